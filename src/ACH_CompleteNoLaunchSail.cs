@@ -1,0 +1,6 @@
+using System.Runtime.CompilerServices;
+
+
+public class ACH_CompleteNoLaunchSail : AchievementDeterminator
+{
+}

@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+
+
+public class ACH_FirstLandInTime : AchievementDeterminator
+{
+	public long limitTick;
+}

@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+
+
+public class ACH_FullTankCount : AchievementDeterminator
+{
+	public int tarCount;
+}

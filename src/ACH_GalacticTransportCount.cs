@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+
+public class ACH_GalacticTransportCount : AchievementDeterminator
+{
+}

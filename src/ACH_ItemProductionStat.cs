@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+
+
+public class ACH_ItemProductionStat : AchievementDeterminator
+{
+	public int tarItemId;
+	public int statType;
+	public int level;
+}

@@ -1,0 +1,6 @@
+public class ACH_ManualUnlock : AchievementDeterminator
+{
+    public void ManualUnlock()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class ACH_MatrixUploaded : AchievementDeterminator
+{
+    public override void OnGameTick(long time)
+    {
+    }
+}

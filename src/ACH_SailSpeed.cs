@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ACH_SailSpeed : AchievementDeterminator
+{
+    public override void OnGameTick(long time)
+    {
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class ACH_TrashPicking : AchievementDeterminator
+{
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override bool OnInit()
+	{
+		return true;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void OnFree()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void OnGameTick(long gameTick)
+	{
+		this.achievementMutex31.WaitOne(10, true);
+		try
+		{
+			base.val = (long)Mathf.Max((uint)this.pickCount, (uint)base.val);
+		}
+		finally
+		{
+			this.achievementMutex31.ReleaseMutex();
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void OnRegEvent()
+	{
+		GameMain.onItemPickInTrash = (Action)Delegate.Combine(GameMain.onItemPickInTrash, new Action(this.OnPickTrash));
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void OnUnregEvent()
+	{
+		GameMain.onItemPickInTrash = (Action)Delegate.Remove(GameMain.onItemPickInTrash, new Action(this.OnPickTrash));
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPickTrash()
+	{
+		this.achievementMutex31.WaitOne(10, true);
+		try
+		{
+			this.pickCount++;
+			if (this.pickItem == 0)
+			{
+				this.avePickCount = (float)this.pickCount;
+				this.CheckVal((long)Mathf.CeilToInt(this.avePickCount));
+			}
+			else
+			{
+				this.avePickCount *= (float)(this.pickItem - 1) / (float)this.pickItem;
+				this.avePickCount += (float)this.pickCount / (float)this.pickItem;
+				this.CheckVal((long)Mathf.CeilToInt(this.avePickCount));
+			}
+			this.pickItem++;
+			this.pickCount = 0;
+		}
+		finally
+		{
+			this.achievementMutex31.ReleaseMutex();
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public ACH_TrashPicking()
+	{
+	}
+
+	public float avePickCount;
+
+	public int pickCount;
+
+	public int pickItem;
+}

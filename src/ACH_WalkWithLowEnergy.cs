@@ -1,0 +1,51 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class ACH_WalkWithLowEnergy : AchievementDeterminator
+{
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override bool OnInit()
+	{
+		return true;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void OnFree()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void OnGameTick(long gameTick)
+	{
+		this.achievementMutex19.WaitOne(10, true);
+		try
+		{
+			if (this.gameData.mainPlayer.mecha.coreEnergy > 0.0 && this.gameData.mainPlayer.sailing)
+			{
+				if (this.gameData.mainPlayer.mecha.coreEnergy / this.gameData.mainPlayer.mecha.coreEnergyCap >= this.percent)
+				{
+					this.unlockTick = gameTick;
+				}
+				if (gameTick - this.unlockTick >= 600L)
+				{
+					base.val = gameTick - this.unlockTick - 600L;
+				}
+			}
+		}
+		finally
+		{
+			this.achievementMutex19.ReleaseMutex();
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public ACH_WalkWithLowEnergy()
+	{
+	}
+
+	public double percent;
+
+	public long unlockTick;
+
+	public long startTick;
+}

@@ -1,0 +1,32 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class ACH_WarpState : AchievementDeterminator
+{
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void OnGameTick(long time)
+	{
+		if (this.mainPlayer.sailing && this.mainPlayer.warping)
+		{
+			if (!base.written)
+			{
+				this.achievementMutex34.WaitOne(10, true);
+				try
+				{
+					base.val = Mathf.CeilToInt((float)this.mainPlayer.mecha.warpStartPowerPerSpeed);
+					this.CheckVal(base.val);
+					base.written = true;
+				}
+				finally
+				{
+					this.achievementMutex34.ReleaseMutex();
+				}
+			}
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public ACH_WarpState()
+	{
+	}
+}

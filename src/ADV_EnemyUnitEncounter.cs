@@ -1,0 +1,6 @@
+public class ADV_EnemyUnitEncounter : AdvisorCombatDeterminator
+{
+	public int detectRange;
+
+	public int baseDistance;
+}

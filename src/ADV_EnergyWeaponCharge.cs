@@ -1,0 +1,4 @@
+public class ADV_EnergyWeaponCharge : AdvisorCombatWaitDeterminator
+{
+	public bool canReport;
+}

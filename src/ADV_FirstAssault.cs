@@ -1,0 +1,6 @@
+public class ADV_FirstAssault : AdvisorCombatWaitDeterminator
+{
+	public int checkLen;
+
+	public int alarmRange;
+}

@@ -1,0 +1,6 @@
+public class ADV_ItemInHand : AdvisorWaitDeterminator
+{
+	public int checkInterval;
+
+	public int itemId;
+}

@@ -1,0 +1,4 @@
+public class ADV_MechaNeedEnergyForCombat : AdvisorCombatWaitDeterminator
+{
+	public int broadCastInc;
+}

@@ -1,0 +1,4 @@
+public class ADV_MechaNeedsPower : AdvisorDeterminator
+{
+	public double tarPercent;
+}

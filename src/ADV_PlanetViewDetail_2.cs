@@ -1,0 +1,3 @@
+public class ADV_PlanetViewDetail_2 : AdvisorWaitDeterminator
+{
+}

@@ -1,0 +1,4 @@
+public class ADV_SolarSailCount : AdvisorDeterminator
+{
+	public int tarCount;
+}

@@ -1,0 +1,4 @@
+public class ADV_SpaceTrash : AdvisorDeterminator
+{
+	public float threshold;
+}

@@ -1,0 +1,4 @@
+public class ADV_ThreatenLevel : AdvisorCombatDeterminator
+{
+	public float percent;
+}

@@ -1,0 +1,4 @@
+public class ADV_UnlockRecipe : AdvisorWaitDeterminator
+{
+	public int tarRecipeId;
+}

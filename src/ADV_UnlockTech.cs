@@ -1,0 +1,4 @@
+public class ADV_UnlockTech : AdvisorWaitDeterminator
+{
+	public int tarTechId;
+}

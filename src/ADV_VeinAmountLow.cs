@@ -1,0 +1,4 @@
+public class ADV_VeinAmountLow : AdvisorDeterminator
+{
+	public float threshold;
+}

@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+
+public class AdvisorCombatDeterminator : AdvisorDeterminator
+{
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public AdvisorCombatDeterminator()
+	{
+	}
+}

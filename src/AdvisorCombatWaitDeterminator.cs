@@ -1,0 +1,9 @@
+using System.Runtime.CompilerServices;
+
+public class AdvisorCombatWaitDeterminator : AdvisorWaitDeterminator
+{
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public AdvisorCombatWaitDeterminator()
+	{
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AdvisorWaitDeterminator : AdvisorDeterminator
+{
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override bool OnInit()
+	{
+		int num = (int)(600L + (long)(new System.Random().NextDouble() * 36001.0));
+		this.waitTick = num * 60;
+		return base.OnInit();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void OnGameTick(long time)
+	{
+		if (this.willUnlock)
+		{
+			this.waitTick--;
+			if (this.waitTick <= 0)
+			{
+				this.UnlockTip();
+				this.willUnlock = false;
+			}
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public AdvisorWaitDeterminator()
+	{
+	}
+
+	public int waitTick;
+
+	public bool willUnlock;
+}

@@ -1,0 +1,255 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+[Serializable]
+public class BoneArmor : BinaryData
+{
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void NotifyDataChanged()
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void NotifyMaterialChanged()
+	{
+		throw null;
+	}
+
+    public int size_x { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } }
+	public int size_y { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } }
+	public int size_z { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } }
+	public int stride_x { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } }
+	public int stride_xz { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } }
+	public int stride_xyz { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } }
+
+	public float voxel_size { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } [MethodImpl(MethodImplOptions.NoInlining)] set { throw null; } }
+
+	public Voxel this[int x, int y, int z]
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)] get { throw null; }
+		[MethodImpl(MethodImplOptions.NoInlining)] set { throw null; }
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public int GetVoxelShapeSafe(IntVector3 v)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void WriteVoxelSafe(IntVector3 v, byte shape, byte style)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void WriteVoxelSafe(IntVector3 v, BoneArmor other)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void WriteVoxelBorderSafe(IntVector3 v, byte shape, byte style)
+	{
+		throw null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool HasVoxel(IntVector3 v)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool HasVoxel(IntVector3 v, byte shape)
+	{
+		throw null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void BeginWriteVoxel()
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void EndWriteVoxel()
+	{
+		throw null;
+	}
+
+	public int filter_cnt { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } }
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public VoxelFilter GetFilterByIndex(int index)
+	{
+		throw null;
+	}
+
+    public bool isEmpty { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } }
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public BoneArmor(int _boneId)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public BoneArmor(int _boneId, BoneArmor _clone)
+	{
+		throw null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Reset()
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetData(byte[] datas)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetSize(int sx, int sy, int sz, int sv)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void NotifyFilterAxisChange(VoxelFilter filter)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Expand(int left, int right, int down, int up, int back, int forward)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool ShrinkToBounds()
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Clear()
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Fill()
+	{
+		throw null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public VoxelFilter PushFilter(int classId, EAxis axis)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void PopFilter()
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void RemoveFilter(VoxelFilter filter)
+	{
+		throw null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetMaterialChannel(int index, int channel)
+	{
+		throw null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ComputeMesh(Mesh mesh, int[] out_subs)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ComputeColliderMesh(Mesh mesh)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ComputeCursorMesh(Mesh mesh)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ComputeBorderMesh(Mesh mesh)
+	{
+		throw null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void Import(BinaryReader r)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ImportOther(BinaryReader r, bool readMatIds = false)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void Export(BinaryWriter w)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool SaveToFile(string filepath)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool LoadFromFile(string filepath, Vector3Int maxSize)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool CopyFromAnotherBone(BoneArmor src, Vector3Int maxSize)
+	{
+		throw null;
+	}
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool CopySameFromAnotherBone(BoneArmor src)
+	{
+		throw null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static int FastRound(float x)
+	{
+		throw null;
+	}
+
+	public int boneId;
+
+	public int xSize;
+	public int ySize;
+	public int zSize;
+	public int xStride;
+	public int xzStride;
+	public int xyzStride;
+
+	public int voxelSize;
+
+	public byte[] voxels;
+	public VoxelFilter[] filters;
+	public bool hide;
+
+	public Vector3 position;
+	public Quaternion rotation;
+	public Vector3 scale;
+
+	public int[] matIds;
+	public const int MAX_MATIDS = 8;
+
+	[NonSerialized]
+	public Action<int> onDataChanged;
+	[NonSerialized]
+	public Action<int> onMaterialChanged;
+
+	[NonSerialized]
+	public bool isWritingVoxel;
+}

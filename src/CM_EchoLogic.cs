@@ -1,0 +1,3 @@
+public class CM_EchoLogic : CosmicMessageLogic
+{
+}

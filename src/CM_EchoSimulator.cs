@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CM_EchoSimulator : CosmicMessageSimulator
+{
+	public MeshRenderer cosmicMsgRenderer;
+}

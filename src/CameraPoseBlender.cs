@@ -1,0 +1,35 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class CameraPoseBlender : CameraPoser
+{
+    // 参与融合的摄像机姿态
+    public CameraPoser[] srcPosers;
+    // 以该点为新环绕中心，若为空，则使用平均
+    [Tooltip("若设置此项，位置/旋转融合将以该位置为环绕中心进行")]
+    public Transform blendCenter;
+    // 当前融合基准下标
+    public int index;
+    // 切换融合方式时的融合时间
+    public float blendTime;
+    // 切换融合方式时的融合曲线
+    public AnimationCurve blendCurve;
+
+    // 权重数组
+    public float[] weights;
+    // 时间数组
+    public float[] times;
+    public int immediateBlendFrames;
+    // 初始化
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public override void Init()
+    {
+        GameCamera.main.farClipPlane = 1000f;
+        GameCamera.main.nearClipPlane = 0.1f;
+    }
+    // 逻辑帧刷新
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public override void Calculate()
+    {
+    }
+}

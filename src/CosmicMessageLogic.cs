@@ -1,0 +1,6 @@
+public class CosmicMessageLogic
+{
+	public const double DBLPI = 6.283185307179586;
+
+	public CosmicMessageData messageData;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CosmicMessageSimulator : MonoBehaviour
+{
+	public float radius;
+
+	public CosmicMessageData messageData;
+}

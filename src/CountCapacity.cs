@@ -1,0 +1,5 @@
+public struct CountCapacity
+{
+    public int count;
+    public int capacity;
+}

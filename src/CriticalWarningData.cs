@@ -1,0 +1,8 @@
+public class CriticalWarningData
+{
+	public ECriticalWarning warningId;
+
+	public int warningParam;
+
+	public string warningText;
+}

@@ -1,0 +1,238 @@
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+public class DESelection
+{
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Init()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Free()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void NotifySelectionChange()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void NotifyDysonShpereChange()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetViewStar(StarData starData)
+	{
+	}
+
+	public DysonSphere viewDysonSphere;
+
+	public StarData viewStar;
+
+	public int layerSelection;
+
+	public int swarmOrbitSelection;
+
+	public List<DysonSphereLayer> _selectedLayers;
+
+	public List<DysonSphereLayer> selectedLayers => null;
+
+	public DysonSphereLayer singleSelectedLayer => null;
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnLayerButtonClick(int id)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool IsLayerSelected(int id)
+	{
+		return false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void AddLayerSelection(int id, bool notify = true)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void RemoveLayerSelection(int id, bool notify = false)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClearLayerSelection(bool notify = false)
+	{
+	}
+
+	public List<int> _selectedSwarmOrbitIds;
+
+	public List<int> selectedSwarmOrbitIds => null;
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnSwarmOrbitButtonClick(int id)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool IsSwarmOrbitSelected(int id)
+	{
+		return false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void AddSwarmOrbitSelection(int id)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void RemoveSwarmOrbitSelection(int id, bool notify = false)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClearSwarmOrbitSelection(bool notify = false)
+	{
+	}
+
+	public bool hasComponentSelection => false;
+
+	public List<DysonNode> selectedNodes;
+
+	public List<DysonFrame> selectedFrames;
+
+	public List<DysonShell> selectedShells;
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnNodeClick(DysonNode node)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SelectAllNode()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool IsNodeSelected(DysonNode node)
+	{
+		return false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void AddNodeSelection(DysonNode node)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void RemoveNodeSelection(DysonNode node, bool notify = false)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClearNodeSelection(bool notify = false)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClearNodeSelectionOnLayer(int layerId)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnFrameClick(DysonFrame frame)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SelectAllFrame()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool IsFrameSelected(DysonFrame frame)
+	{
+		return false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void AddFrameSelection(DysonFrame frame)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void RemoveFrameSelection(DysonFrame frame, bool notify = false)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClearFrameSelection(bool notify = false)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClearFrameSelectionOnLayer(int layerId)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnShellClick(DysonShell shell)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SelectAllShell()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool IsShellSelected(DysonShell shell)
+	{
+		return false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void AddShellSelection(DysonShell shell)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void RemoveShellSelection(DysonShell shell, bool notify = false)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClearShellSelection(bool notify = false)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClearShellSelectionOnLayer(int layerId)
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SyncLayerSelection()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClearComponentSelection()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClearAllSelection()
+	{
+	}
+
+	public Action onViewStarChange;
+
+	public Action onSelectionChange;
+}

@@ -1,0 +1,11 @@
+/*
+ * A position, a rotation and a builder index held together in a struct copied by value.
+ */
+using UnityEngine;
+
+public struct DFDock
+{
+    public Vector3 pos;
+    public Quaternion rot;
+    public int builderIndex;
+}

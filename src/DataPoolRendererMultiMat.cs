@@ -1,0 +1,10 @@
+public class DataPoolRendererMultiMat<T> : DataPoolRenderer<T> where T : struct, IPoolElement
+{
+	public override void InitRenderer(RenderableObjectDesc desc)
+	{
+	}
+
+	public override void Render()
+	{
+	}
+}

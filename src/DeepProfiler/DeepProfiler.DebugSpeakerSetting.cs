@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+namespace DeepProfiler
+{
+	[Serializable]
+	public struct DebugSpeakerSetting
+	{
+		public int tone;
+		public int volume;
+		public int pitch;
+		public float length;
+		public bool repeat;
+		public bool timeElapseForever;
+		public float fadeInDuration;
+		public float fadeOutDuration;
+	}
+}

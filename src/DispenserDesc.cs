@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DispenserDesc : MonoBehaviour
+{
+	public int maxCourierCount;
+	public long maxEnergyAcc;
+}

@@ -1,0 +1,6 @@
+public enum EAchievementTask
+{
+	NONE,
+	UNLOCK,
+	SET_PROGRESS
+}

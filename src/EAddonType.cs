@@ -1,0 +1,6 @@
+public enum EAddonType
+{
+	None,
+	Belt,
+	Storage
+}

@@ -1,0 +1,10 @@
+public enum EAmmoType : byte
+{
+	None,
+	Bullet,
+	Laser,
+	Cannon,
+	Plasma,
+	Missile,
+	EMCapsule
+}

@@ -1,0 +1,14 @@
+public enum EAxis
+{
+	None,
+	X,
+	Y,
+	Z,
+	XY,
+	YZ,
+	ZX,
+	YX,
+	ZY,
+	XZ,
+	XYZ
+}

@@ -1,0 +1,6 @@
+public enum EBlueprintMode
+{
+	None,
+	Copy,
+	Paste
+}

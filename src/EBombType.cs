@@ -1,0 +1,7 @@
+public enum EBombType
+{
+	None,
+	Liquid,
+	ExplosiveUnit,
+	EMCapusle
+}

@@ -1,0 +1,7 @@
+public enum EChartStyleType
+{
+	None,
+	Generic,
+	Background,
+	Border
+}

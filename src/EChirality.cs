@@ -1,0 +1,5 @@
+public enum EChirality
+{
+	LeftHanded,
+	RightHanded
+}

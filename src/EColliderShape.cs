@@ -1,0 +1,6 @@
+public enum EColliderShape
+{
+	Sphere = 1,
+	Capsule,
+	Box
+}

@@ -1,0 +1,7 @@
+public enum EColliderUsage
+{
+	Physics,
+	Build,
+	Through,
+	Belt
+}

@@ -1,0 +1,7 @@
+public enum ECombineKeyAction
+{
+	OnceClick,
+	DoubleClick,
+	LongPress,
+	Drag
+}

@@ -1,0 +1,10 @@
+public enum ECommand
+{
+	None,
+	Move,
+	Follow,
+	Mine,
+	Hand,
+	Build,
+	Plant
+}

@@ -1,0 +1,6 @@
+public enum EComponentSelect
+{
+	None,
+	Assmebler,
+	Lab
+}

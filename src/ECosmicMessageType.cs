@@ -1,0 +1,5 @@
+public enum ECosmicMessageType
+{
+	Normal,
+	DarkFog
+}

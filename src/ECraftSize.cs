@@ -1,0 +1,5 @@
+public enum ECraftSize
+{
+	Small,
+	Large
+}

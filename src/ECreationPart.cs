@@ -1,0 +1,25 @@
+public enum ECreationPart
+{
+	Unknown,
+	VStructure,
+	VDCockpit = 5,
+	VDGyroscope = 6,
+	VDTyre = 10,
+	VDSuspension = 15,
+	VDEngine = 20,
+	VDWarp = 25,
+	VDBattery = 30,
+	VDStorage = 32,
+	VDFuelStorage = 33,
+	VDTank = 34,
+	VDConnector = 40,
+	VWGauss = 51,
+	VWLaser = 52,
+	VWCannon = 53,
+	VWMissile = 54,
+	VWPlasma = 55,
+	VWDisturb = 60,
+	VWThrow = 62,
+	VWShield = 65,
+	ConstructAnchor = 255
+}

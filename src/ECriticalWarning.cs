@@ -1,0 +1,5 @@
+public enum ECriticalWarning
+{
+	Null,
+	Fuel
+}

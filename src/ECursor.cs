@@ -1,0 +1,25 @@
+public enum ECursor
+{
+	Default,
+	Transfer,
+	TargetIn,
+	TargetOut,
+	TargetA,
+	TargetB,
+	Ban,
+	Delete,
+	Reform,
+	DysonNodeCreate,
+	DysonPainter,
+	DysonEyedropper,
+	DysonEraser,
+	Horizontal,
+	Vertical,
+	SlantLeft,
+	SlantRight,
+	Upgrade,
+	Downgrade,
+	Blank,
+	Remove,
+	Max
+}

@@ -1,0 +1,6 @@
+public enum EDFTurretState : byte
+{
+	None,
+	Searching,
+	Aiming
+}

@@ -1,0 +1,5 @@
+public enum EDFTurretType : byte
+{
+	Laser = 1,
+	Plasma
+}

@@ -1,0 +1,10 @@
+public enum EDirection
+{
+	None,
+	PositiveX,
+	NegativeX,
+	PositiveY,
+	NegativeY,
+	PositiveZ,
+	NegativeZ
+}

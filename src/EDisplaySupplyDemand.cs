@@ -1,0 +1,7 @@
+public enum EDisplaySupplyDemand
+{
+	None,
+	OnlyStartSide,
+	WholeLineStreamingBothSide,
+	endPointStreamingBothSide
+}

@@ -1,0 +1,8 @@
+public enum EDysonBlueprintType
+{
+	None,
+	SingleLayer,
+	Layers,
+	SwarmOrbits,
+	DysonSphere
+}

@@ -1,0 +1,7 @@
+public enum EGoalFeatureID
+{
+	None,
+	OpenUIReplicator,
+	OpenUITech,
+	OpenUITechUpgradePanel
+}

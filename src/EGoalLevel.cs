@@ -1,0 +1,7 @@
+public enum EGoalLevel
+{
+	None,
+	Off,
+	Key,
+	Full
+}

@@ -1,0 +1,7 @@
+public enum EGoalStage
+{
+	Disabled,
+	Enabled,
+	Ignored,
+	Completed
+}

@@ -1,0 +1,6 @@
+public enum EGridType
+{
+	None,
+	LatitudeLongitude,
+	HexagonWeb
+}

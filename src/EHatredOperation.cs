@@ -1,0 +1,5 @@
+public enum EHatredOperation
+{
+	Set,
+	Add
+}

@@ -1,0 +1,6 @@
+public enum EHorzAlignment
+{
+	Left,
+	Center,
+	Right
+}

@@ -1,0 +1,7 @@
+public enum EInserterStage
+{
+	Picking,
+	Sending,
+	Inserting,
+	Returning
+}

@@ -1,0 +1,15 @@
+public enum EItemType
+{
+	Unknown,
+	Resource,
+	Material,
+	Component,
+	Product,
+	Logistics,
+	Production,
+	Decoration,
+	Turret,
+	Defense,
+	DarkFog,
+	Matrix
+}

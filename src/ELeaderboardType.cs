@@ -1,0 +1,7 @@
+public enum ELeaderboardType
+{
+	ClusterGeneration,
+	PowerConsumption,
+	SolarSail,
+	UniverseMatrix
+}

@@ -1,0 +1,6 @@
+public enum ELogisticStorage
+{
+	None,
+	Supply,
+	Demand
+}

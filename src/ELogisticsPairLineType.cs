@@ -1,0 +1,8 @@
+public enum ELogisticsPairLineType
+{
+	None,
+	LocalLogistics,
+	RemoteLogisticsLocalSegment,
+	RemoteLogisticsSinglePair,
+	RemoteLogisticsRemoteSegment
+}

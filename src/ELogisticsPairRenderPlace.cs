@@ -1,0 +1,6 @@
+public enum ELogisticsPairRenderPlace
+{
+	None,
+	Universe,
+	Starmap
+}

@@ -1,0 +1,9 @@
+public enum EMarkerLevel
+{
+	Offline,
+	InSight,
+	LocalPlanet,
+	LocalPlanetarySystem,
+	PartialStarCluster,
+	EntireStarCluster
+}

@@ -1,0 +1,7 @@
+public enum EMinerType
+{
+	None,
+	Water,
+	Vein,
+	Oil
+}

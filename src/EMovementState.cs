@@ -1,0 +1,7 @@
+public enum EMovementState
+{
+	Walk,
+	Drift,
+	Fly,
+	Sail
+}

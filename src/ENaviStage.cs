@@ -1,0 +1,10 @@
+public enum ENaviStage
+{
+	None,
+	Departure,
+	OriginOrbit,
+	AccOrbit,
+	Space,
+	DestOrbit,
+	Approaching
+}

@@ -1,0 +1,7 @@
+public enum EOptionDisplayMode
+{
+	BorderlessFullScreenWithCursorConfined,
+	BorderlessFullScreenWithCursorFreed,
+	ExclusiveFullScreen,
+	Windowed
+}

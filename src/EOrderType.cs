@@ -1,0 +1,9 @@
+public enum EOrderType
+{
+	Stop,
+	Move,
+	Attack,
+	Build,
+	Mine,
+	Remove
+}

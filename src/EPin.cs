@@ -1,0 +1,6 @@
+public enum EPin
+{
+	Auto,
+	Show,
+	Hide
+}

@@ -1,0 +1,9 @@
+public enum EPlanetType
+{
+	None,
+	Vocano,
+	Ocean,
+	Desert,
+	Ice,
+	Gas
+}

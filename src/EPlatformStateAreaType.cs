@@ -1,0 +1,6 @@
+public enum EPlatformStateAreaType
+{
+	None,
+	DFGroundBase,
+	Ruin
+}

@@ -1,0 +1,6 @@
+public enum EPlaybackOrigin
+{
+	Begin,
+	Current,
+	End
+}

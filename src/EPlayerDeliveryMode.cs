@@ -1,0 +1,7 @@
+public enum EPlayerDeliveryMode
+{
+	None,
+	Recycle,
+	Both,
+	Supply
+}

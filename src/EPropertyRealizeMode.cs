@@ -1,0 +1,9 @@
+public enum EPropertyRealizeMode
+{
+	Default,
+	Various6006,
+	DFMatrix,
+	EnergyFragment,
+	VariousDF,
+	VirtualParticle
+}

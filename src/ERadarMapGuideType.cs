@@ -1,0 +1,7 @@
+public enum ERadarMapGuideType
+{
+	Default,
+	DFBase,
+	DFHive,
+	DFTinder
+}

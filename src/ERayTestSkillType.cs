@@ -1,0 +1,11 @@
+public enum ERayTestSkillType
+{
+	None,
+	generalProjectile,
+	spaceLaserOneShot,
+	spaceLaserSweep,
+	lancerSpacePlasma,
+	lancerLaserOneShot,
+	lancerLaserSweep,
+	humpbackPlasma
+}

@@ -1,0 +1,6 @@
+public enum ERemoteLogisticsLineType
+{
+	None,
+	Only,
+	Both
+}

@@ -1,0 +1,7 @@
+public enum ERemoteRoutePriority
+{
+	Ignore = 1,
+	Prioritize,
+	Only,
+	Designated
+}

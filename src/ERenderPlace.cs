@@ -1,0 +1,7 @@
+public enum ERenderPlace
+{
+	Universe,
+	Starmap,
+	Dysonmap,
+	DemoScene = -1
+}

@@ -1,0 +1,6 @@
+public enum ERuinType
+{
+	None,
+	Hidden,
+	Normal
+}

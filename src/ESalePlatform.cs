@@ -1,0 +1,7 @@
+public enum ESalePlatform
+{
+	Standalone,
+	Steam,
+	WeGame,
+	XGP
+}

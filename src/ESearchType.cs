@@ -1,0 +1,5 @@
+public enum ESearchType
+{
+	EnemyBase,
+	HashBlock
+}

@@ -1,0 +1,12 @@
+public enum ESpaceGuideType
+{
+	Default,
+	Star,
+	Planet,
+	Ship,
+	Rocket,
+	CosmicMessage,
+	DFHive,
+	DFCarrier,
+	DFCommunicator
+}

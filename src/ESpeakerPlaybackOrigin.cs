@@ -1,0 +1,5 @@
+public enum ESpeakerPlaybackOrigin
+{
+	Begin,
+	Current
+}

@@ -1,0 +1,11 @@
+public enum ESpectrType
+{
+	M,
+	K,
+	G,
+	F,
+	A,
+	B,
+	O,
+	X
+}

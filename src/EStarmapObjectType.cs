@@ -1,0 +1,8 @@
+public enum EStarmapObjectType
+{
+	EnemyHive = 1,
+	EnemyUnit,
+	LogisticShip = 4,
+	Craft = 8,
+	Enemy = 3
+}

@@ -1,0 +1,28 @@
+public enum EStatPlanType
+{
+	None,
+	AstroItemProduction = 1,
+	AstroPower,
+	DysonSphere,
+	AstroTransport = 5,
+	AstroStorage,
+	AstroKill,
+	AstroResource,
+	Tech = 11,
+	PlanetATField,
+	VeinGroup = 21,
+	GroupProducter = 41,
+	SingleProducer = 51,
+	SingleFractionator,
+	SingleEjector,
+	SingleStorage,
+	SingleMonitor = 56,
+	SingleInserter,
+	SingleSolarPowerGen = 71,
+	SingleGammaPowerGen,
+	SingleFuelPowerGen,
+	SinglePowerCharger,
+	SingleBattleBase = 101,
+	DFGroundBase = 131,
+	Warning = 1000
+}

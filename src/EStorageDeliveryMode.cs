@@ -1,0 +1,6 @@
+public enum EStorageDeliveryMode
+{
+	None,
+	Supply,
+	Demand
+}

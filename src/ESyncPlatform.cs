@@ -1,0 +1,9 @@
+using System;
+
+[Flags]
+public enum ESyncPlatform
+{
+	Steam = 1,
+	WeGame = 2,
+	XGP = 4
+}

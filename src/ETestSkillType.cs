@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public enum ETestSkillType
+{
+	LocalGeneralProjectile,
+	LocalLaserContinuous,
+	LocalLaserOneShot,
+	LocalCannonade,
+	LocalDisturbingWave,
+	GeneralProjectile,
+	BombExplosive,
+	BombEMP,
+	BombLiquid,
+	SpaceLaserOneShot,
+	SpaceLaserSweep,
+	SpaceLaserSweepMulti,
+	RaiderLasers,
+	RangerPlasmas,
+	DfgTowerLasers,
+	DfgTowerPlasmas,
+	MechaShieldImpact0,
+	MechaSpaceLaser,
+	MechaSpaceCannonade,
+	PlanetShieldImpact0,
+	TurretMissile,
+	TurretDisturbingWave,
+	HumpbackProjectile,
+	LancerLaserSweep,
+	DfsTowerPlasma,
+	DfsTowerLasers,
+	LancerLaserOneShot,
+	LancerPlasma,
+	WarshipLaser,
+	WarshipAPlasma,
+	WarshipFPlasma,
+	TurretPlasma,
+	MechaShieldBurst
+}

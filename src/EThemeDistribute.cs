@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum EThemeDistribute
+{
+	Default,
+	Birth,
+	Interstellar,
+	Rare
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum ETurretType : byte
+{
+	Gauss = 1,
+	Laser,
+	Cannon,
+	Plasma,
+	Missile,
+	LocalPlasma,
+	Disturb
+}

@@ -1,0 +1,7 @@
+public enum EUIGoalPanelState
+{
+	None,
+	Close,
+	Collapse,
+	Expand
+}

@@ -1,0 +1,10 @@
+public enum EUnitBehavior : byte
+{
+	None,
+	Initialize,
+	Recycled,
+	KeepForm,
+	SeekForm,
+	Engage,
+	Orbiting
+}

@@ -1,0 +1,7 @@
+public enum EUploadDataToMilkyWay
+{
+	Normal,
+	Anonymous,
+	Ban,
+	Max
+}

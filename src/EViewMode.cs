@@ -1,0 +1,10 @@
+public enum EViewMode
+{
+	Normal,
+	Build,
+	Sail,
+	Globe,
+	Starmap,
+	DysonEditor,
+	MilkyWay
+}

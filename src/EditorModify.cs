@@ -1,0 +1,6 @@
+public abstract class EditorModify
+{
+	public abstract void Undo();
+
+	public abstract void Redo();
+}

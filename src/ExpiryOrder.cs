@@ -1,0 +1,6 @@
+public struct ExpiryOrder
+{
+	public int index;
+
+	public long time;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FactoryAudio : MonoBehaviour
+{
+	public PlanetData planet;
+
+	public int frameAudioCount;
+}

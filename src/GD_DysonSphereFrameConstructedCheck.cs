@@ -1,0 +1,16 @@
+public class GD_DysonSphereFrameConstructedCheck : GoalDeterminator
+{
+    public override bool OnInit()
+    {
+        return true;
+    }
+
+    public override void OnGameTick(long gameTick)
+    {
+    }
+
+    public override void Determine()
+    {
+        this._determineState = this.LeftTechMaxed();
+    }
+}

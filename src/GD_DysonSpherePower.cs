@@ -1,0 +1,18 @@
+public class GD_DysonSpherePower : GoalDeterminator
+{
+    public long targetPower;
+
+    public override bool OnInit()
+    {
+        return true;
+    }
+
+    public override void OnGameTick(long gameTick)
+    {
+    }
+
+    public override void Determine()
+    {
+        this._determineState = this.LeftTechMaxed();
+    }
+}

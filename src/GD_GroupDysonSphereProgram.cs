@@ -1,0 +1,3 @@
+public class GD_GroupDysonSphereProgram : GD_Group
+{
+}

@@ -1,0 +1,17 @@
+public class GD_ProliferatorIncEffect : GoalDeterminator
+{
+    public override bool OnInit()
+    {
+        return true;
+    }
+
+    public override void OnGameTick(long gameTick)
+    {
+    }
+
+    public override void Determine()
+    {
+        this._determineState = this.LeftTechMaxed();
+    }
+
+}

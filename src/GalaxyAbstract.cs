@@ -1,0 +1,8 @@
+public class GalaxyAbstract
+{
+	public long seedKey;
+
+	public long caps;
+
+	public string name;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class GameAudio
+{
+	public static Transform _audioBox;
+}

@@ -1,0 +1,8 @@
+using System;
+
+public class GenericAttribute : Attribute
+{
+	public int type;
+
+	public string name;
+}

@@ -1,0 +1,170 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+// 核心类：目标判定器（基类）
+public class GoalDeterminator : DeterminatorBase
+{
+    public static Assembly asm;
+    public GoalSystem goalSystem;
+    public GoalLogic goalLogic;
+
+    private GoalData td;
+
+    public GoalData goalData
+    {
+        get
+        {
+            if(asm == null)
+            {
+                asm = this.GetType().Assembly;
+            }
+
+            return td;
+        }
+
+        set
+        {
+            td = value;
+        }
+    }
+
+    public bool isInitedAndNotFinished => goalData.curStage > EGoalStage.None && goalData.curStage < EGoalStage.Ignored;
+
+    public override bool OnInit()
+    {
+        return true;
+    }
+
+    public override void OnFree()
+    {
+    }
+
+    public void Enable()
+    {
+        if (goalData.isIgnored)
+        {
+            goalData.curStage = EGoalStage.Incomplete;
+            ExecuteCallback();
+        }
+    }
+
+    public void Ignore()
+    {
+        goalData.curStage = EGoalStage.Ignored;
+        ExecuteCallback();
+    }
+
+    public void Complete()
+    {
+        if (goalData.curStage == EGoalStage.Complete)
+        {
+            return;
+        }
+
+        goalData.curStage = EGoalStage.Complete;
+        broadcastMessageParams[10] = (DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1))).TotalSeconds.ToString();
+        ExecuteCallback();
+    }
+
+    public void DetermineOnPatch()
+    {
+        if (OnPatchDetermine())
+        {
+            goalData.patchIgnore = false;
+        }
+        else
+        {
+            goalData.patchIgnore = true;
+            goalSystem.OnStarPatchDetermined();
+        }
+    }
+
+    public void DetermineOnLoad()
+    {
+        if (!OnLoadDetermine())
+        {
+            goalData.onloadIgnore = true;
+        }
+        else
+        {
+            goalData.onloadIgnore = false;
+        }
+    }
+
+    public virtual void Determine()
+    {
+    }
+
+    public virtual bool OnPatchDetermine()
+    {
+        return false;
+    }
+
+    public virtual bool OnLoadDetermine()
+    {
+        return false;
+    }
+
+    public virtual bool OnDetermineComplete()
+    {
+        return false;
+    }
+
+    public virtual bool OnDetermineIgnore1()
+    {
+        return false;
+    }
+
+    public virtual bool OnDetermineIgnore2()
+    {
+        return false;
+    }
+
+    public long GetParam(int index)
+    {
+        return goalData.curLevel < 2 ? goalData.parameters[index] : goalData.parameters2[index];
+    }
+
+    public long GetIgnoreParam(int index, int level)
+    {
+        long result;
+
+        if (level == 0)
+        {
+            result = goalData.parameters[index];
+        }
+        else if (level == 1)
+        {
+            result = goalData.parameters2[index];
+        }
+        else
+        {
+            result = goalData.parameters2[index];
+        }
+
+        return result;
+    }
+
+    public long GetPatchIgnoreParam(int index)
+    {
+        return goalData.parameters[index];
+    }
+
+    public long GetPatchCompleteParam(int index)
+    {
+        return goalData.parameters[index];
+    }
+
+    public long GetEnterQueueParam(int index)
+    {
+        return goalData.curLevel == 0 ? goalData.parameters[index] : goalData.parameters2[index];
+    }
+
+    public long GetOnLoadIgnoreParam(int index)
+    {
+        return goalData.parameters[index];
+    }
+
+
+}

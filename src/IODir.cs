@@ -1,0 +1,6 @@
+public enum IODir
+{
+	None,
+	Output,
+	Input
+}

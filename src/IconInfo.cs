@@ -1,0 +1,6 @@
+public struct IconInfo
+{
+	public int length;
+	public uint icon;
+	public int pixelLength;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ItemBundleCapacity
+{
+    public Dictionary<int, CountCapacity> items;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class ItemBundleInc
+{
+    public Dictionary<int, CountInc> items;
+}

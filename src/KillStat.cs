@@ -1,0 +1,7 @@
+public class KillStat
+{
+    public int[] count;
+    public int[] cursor;
+    public int[] total;
+    public int modelIndex;
+}

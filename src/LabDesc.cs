@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LabDesc : MonoBehaviour
+{
+	public float assembleSpeed;
+
+	public float researchSpeed;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MinerDesc : MonoBehaviour
+{
+	public EMinerType minerType;
+
+	public float periodf;
+}

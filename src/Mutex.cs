@@ -1,0 +1,4 @@
+public class Mutex
+{
+	public int mutex;
+}

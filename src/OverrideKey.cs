@@ -1,0 +1,6 @@
+public class OverrideKey
+{
+	public int id;
+
+	public CombineKey combineKey;
+}

@@ -1,0 +1,4 @@
+public class PackageStatistics
+{
+    public ItemBundleCapacity itemBundle;
+}

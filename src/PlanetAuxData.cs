@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+public class PlanetAuxData
+{
+    public PlanetData planet;
+    public PlanetGrid mainGrid;
+    public List<PlanetGrid> customGrids;
+    public int activeGridIndex;
+}

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class ReqDeleteUserData : ReqBase
+{
+    public ulong userId;
+
+    public int platform;
+}

@@ -1,0 +1,25 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class SpaceColliderHandler : MonoBehaviour
+{
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnEnable()
+	{
+		if (UnityGame.globalInitialize && GameMain.instance != null)
+		{
+			GameMain.instance.spaceSector.FindSpaceCollider(GetComponent<SphereCollider>());
+			UniverseColliderCache.ColliderAttachEvent(GetComponent<SphereCollider>(), base.gameObject);
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnDisable()
+	{
+		if (UnityGame.globalInitialize && GameMain.instance != null)
+		{
+			GameMain.instance.spaceSector.RemoveSpaceCollider(GetComponent<SphereCollider>());
+			UniverseColliderCache.ColliderDetachEvent(GetComponent<SphereCollider>());
+		}
+	}
+}

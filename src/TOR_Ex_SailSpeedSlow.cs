@@ -1,0 +1,5 @@
+public class TOR_Ex_SailSpeedSlow : TutorialDeterminator
+{
+	public float lowResearchSpeedTime;
+	public int lowResearchSpeedPops;
+}

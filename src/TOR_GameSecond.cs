@@ -1,0 +1,4 @@
+public class TOR_GameSecond : TutorialDeterminator
+{
+	public int second;
+}

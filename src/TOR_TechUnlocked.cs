@@ -1,0 +1,5 @@
+public class TOR_TechUnlocked : TutorialDeterminator
+{
+	public int techId;
+	public int delay;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TestGalaxyScanningStatus : MonoBehaviour
+{
+    public GUISkin gskin;
+
+    public void OnGUI()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TestMilkyWayShowMode : MonoBehaviour
+{
+    public UIMilkyWay milkyWay;
+    public int showMode;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class TestModifyMaterialColor : MonoBehaviour
+{
+    public Color color;
+}

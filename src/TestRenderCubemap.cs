@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TestRenderCubemap : MonoBehaviour
+{
+    public Camera cam;
+    public bool render;
+}

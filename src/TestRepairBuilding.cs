@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TestRepairBuilding : MonoBehaviour
+{
+    public PlanetFactory factory;
+}

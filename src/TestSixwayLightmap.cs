@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TestSixwayLightmap : MonoBehaviour
+{
+    public Light sun;
+    public Light lightSource;
+    public Renderer smokeRenderer;
+    public Material mat;
+}

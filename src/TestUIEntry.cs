@@ -1,0 +1,15 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class TestUIEntry : MonoBehaviour
+{
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void Start()
+    {
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void Update()
+    {
+    }
+}

@@ -1,0 +1,64 @@
+/*
+ * Counts one item's traffic in three parallel arrays of 30 entries each. The count and cursor
+ * arrays are ints and the total array is longs.
+ */
+using System.IO;
+
+public class TrafficStat
+{
+	public void Init(int _itemId)
+	{
+		this.itemId = _itemId;
+		this.count = new int[30];
+		this.total = new long[30];
+		// Import fills these arrays in place, so Init must have run first.
+		this.cursor = new int[30];
+	}
+
+	public void Free()
+	{
+	}
+
+	public void Export(Stream s, BinaryWriter w)
+	{
+		w.Write(this.itemId);
+		// The order is count, then cursor, then total; Import reads in the same order.
+		foreach (int num in this.count)
+		{
+			w.Write(num);
+		}
+		foreach (int num2 in this.cursor)
+		{
+			w.Write(num2);
+		}
+		foreach (long num3 in this.total)
+		{
+			w.Write(num3);
+		}
+	}
+
+	public void Import(Stream s, BinaryReader r)
+	{
+		this.itemId = r.ReadInt32();
+		for (int i = 0; i < this.count.Length; i++)
+		{
+			this.count[i] = r.ReadInt32();
+		}
+		for (int i = 0; i < this.cursor.Length; i++)
+		{
+			this.cursor[i] = r.ReadInt32();
+		}
+		for (int i = 0; i < this.total.Length; i++)
+		{
+			this.total[i] = r.ReadInt64();
+		}
+	}
+
+	public int[] count;
+
+	public int[] cursor;
+
+	public long[] total;
+
+	public int itemId;
+}

@@ -1,0 +1,163 @@
+/*
+ * Routes item traffic counts to per-star and per-planet AstroTrafficStat pools. Each Register
+ * method looks up the pool entry by id and skips the call when that slot is empty. The id must
+ * still fall inside the array, or indexing throws. The onItemChange event is kept in a private
+ * delegate field, and the constants describe the tick spans of the statistics levels.
+ */
+using System;
+using System.IO;
+using System.Threading;
+
+public class TrafficStatistics
+{
+	public event Action onItemChange
+	{
+		add
+		{
+			// A lock-free add: the delegate is combined and swapped in with CompareExchange, and
+			// the loop retries whenever another thread changed the field in the meantime.
+			Action action = this.onItemChangeHandler;
+			Action action2;
+			do
+			{
+				action2 = action;
+				Action action3 = (Action)Delegate.Combine(action2, value);
+				action = Interlocked.CompareExchange<Action>(ref this.onItemChangeHandler, action3, action2);
+			}
+			while (action != action2);
+		}
+		remove
+		{
+			// Removal uses the same compare-and-swap retry, so concurrent add and remove calls do
+			// not lose each other's changes.
+			Action action = this.onItemChangeHandler;
+			Action action2;
+			do
+			{
+				action2 = action;
+				Action action3 = (Action)Delegate.Remove(action2, value);
+				action = Interlocked.CompareExchange<Action>(ref this.onItemChangeHandler, action3, action2);
+			}
+			while (action != action2);
+		}
+	}
+
+	public void Init(GameData _gameData)
+	{
+		this.gameData = _gameData;
+	}
+
+	public void Free()
+	{
+	}
+
+	public void Export(BinaryWriter w)
+	{
+	}
+
+	public void Import(BinaryReader r)
+	{
+	}
+
+	public void RegisterStarInputStat(int starId, int itemId, int count)
+	{
+		// A null slot means the star has no traffic stat, and its counts are dropped without
+		// error.
+		if (this.starTrafficPool[starId] == null)
+		{
+			return;
+		}
+		this.starTrafficPool[starId].RegisterInput(itemId, count);
+	}
+
+	public void RegisterStarOutputStat(int starId, int itemId, int count)
+	{
+		if (this.starTrafficPool[starId] == null)
+		{
+			return;
+		}
+		this.starTrafficPool[starId].RegisterOutput(itemId, count);
+	}
+
+	public void RegisterStarInternalStat(int starId, int itemId, int count)
+	{
+		if (this.starTrafficPool[starId] == null)
+		{
+			return;
+		}
+		this.starTrafficPool[starId].RegisterInternal(itemId, count);
+	}
+
+	public void RegisterPlanetInputStat(int planetId, int itemId, int count)
+	{
+		// Planet traffic uses the separate factory pool, and planetId indexes it directly.
+		if (this.factoryTrafficPool[planetId] == null)
+		{
+			return;
+		}
+		this.factoryTrafficPool[planetId].RegisterInput(itemId, count);
+	}
+
+	public void RegisterPlanetOutputStat(int planetId, int itemId, int count)
+	{
+		if (this.factoryTrafficPool[planetId] == null)
+		{
+			return;
+		}
+		this.factoryTrafficPool[planetId].RegisterOutput(itemId, count);
+	}
+
+	public void RegisterPlanetInternalStat(int planetId, int itemId, int count)
+	{
+		if (this.factoryTrafficPool[planetId] == null)
+		{
+			return;
+		}
+		this.factoryTrafficPool[planetId].RegisterInternal(itemId, count);
+	}
+
+	public GameData gameData;
+
+	public AstroTrafficStat[] starTrafficPool;
+
+	public AstroTrafficStat[] factoryTrafficPool;
+
+	public const int STAT_LEVEL_COUNT = 6;
+
+	public const int LEVEL_LENGTH = 60;
+
+	/// <summary>
+	/// Equals STAT_LEVEL_COUNT times LEVEL_LENGTH, 6 × 60 = 360.
+	/// </summary>
+	public const int GROUP_LENGTH = 360;
+
+	public const int TOTAL_LEVEL = 7;
+
+	public const int LEVEL0_TICK = 10;
+
+	public const int LEVEL1_TICK = 60;
+
+	public const int LEVEL2_TICK = 600;
+
+	public const int LEVEL3_TICK = 3600;
+
+	public const int LEVEL4_TICK = 36000;
+
+	public const int LEVEL5_TICK = 360000;
+
+	/// <summary>
+	/// From level 1 up, each level's tick span is ten times its record tick; for example,
+	/// LEVEL3_TICK 3600 is ten times LEVEL3_RECORD_TICK 360.
+	/// </summary>
+	public const int LEVEL1_RECORD_TICK = 6;
+
+	public const int LEVEL2_RECORD_TICK = 60;
+
+	public const int LEVEL3_RECORD_TICK = 360;
+
+	public const int LEVEL4_RECORD_TICK = 3600;
+
+	public const int LEVEL5_RECORD_TICK = 36000;
+
+	private Action onItemChangeHandler;
+}

@@ -1,0 +1,30 @@
+/*
+ * Holds one path-bar segment's references and the full path string it represents.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIBlueprintAddrItem : ManualBehaviour
+{
+    [SerializeField]
+    public UIBlueprintBrowser browser;
+
+    [SerializeField]
+    public RectTransform rectTrans;
+
+    [SerializeField]
+    public Button button;
+
+    [SerializeField]
+    public Text nameText;
+
+    [SerializeField]
+    public Text slashText;
+
+    public string fullPath;
+
+    /// <summary>
+    /// Static, so one unserialized array is shared by every item.
+    /// </summary>
+    public static string[] splitter;
+}

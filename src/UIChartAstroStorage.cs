@@ -1,0 +1,71 @@
+using System.Runtime.CompilerServices;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIChartAstroStorage : UIChart
+{
+	public AstroStorageStatPlan statPlan;
+
+	[SerializeField]
+	public Image itemIcon;
+
+	[SerializeField]
+	public Text storageText;
+
+	[SerializeField]
+	public Text logisticsStorageText;
+
+	[SerializeField]
+	public Text pathText;
+
+	[SerializeField]
+	public Text otherText;
+
+	[SerializeField]
+	public Text playerText;
+
+	[SerializeField]
+	public Text totalCountText;
+
+	[SerializeField]
+	public UIEventReceiver layoutBtnEventReceiver;
+
+	[SerializeField]
+	public GameObject displayGo0;
+
+	[SerializeField]
+	public GameObject displayGo1;
+
+	public StringBuilder sb1;
+
+	public override bool couldTrack
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			if (base.couldTrack && isOpened)
+			{
+				if (statPlan.trackingAstroId != 0 && statPlan.trackingItemId != 0)
+				{
+					return !statPlan.singleAstro;
+				}
+				return true;
+			}
+			return false;
+		}
+	}
+
+	public override bool isTracking
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			if (statPlan.trackingAstroId != 0)
+			{
+				return statPlan.trackingItemId != 0;
+			}
+			return false;
+		}
+	}
+}

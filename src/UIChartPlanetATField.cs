@@ -1,0 +1,110 @@
+using System.Runtime.CompilerServices;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIChartPlanetATField : UIChart
+{
+	[SerializeField]
+	public GameObject warningGroup;
+
+	[SerializeField]
+	public GameObject commonGroup;
+
+	[SerializeField]
+	public Text damageBlockAmountText;
+
+	[SerializeField]
+	public Text resistRecoverRateText;
+
+	[SerializeField]
+	public Text fillAndCoveryRatioText;
+
+	[SerializeField]
+	public Text fillRatioText;
+
+	[SerializeField]
+	public Text coveryRatioText;
+
+	[SerializeField]
+	public Text energyText;
+
+	[SerializeField]
+	public Text rechargeCurrentText;
+
+	[SerializeField]
+	public Text energyMaxText;
+
+	[SerializeField]
+	public GameObject oneElementGroup;
+
+	[SerializeField]
+	public GameObject twoElementGroup;
+
+	[SerializeField]
+	public Text oneGroupMainText;
+
+	[SerializeField]
+	public Text oneGroupSubText;
+
+	[SerializeField]
+	public Text oneGroupLabel;
+
+	[SerializeField]
+	public Image bar;
+
+	[SerializeField]
+	public UIEventReceiver layoutBtnEventReceiver;
+
+	[SerializeField]
+	public RawImage rawImg;
+
+	[SerializeField]
+	public ComputeShader fieldToGraphShader;
+
+	public PlanetATFieldStatPlan statPlan;
+
+	public StringBuilder sbw1;
+
+	public StringBuilder sbw2;
+
+	public Material mat;
+
+	public ComputeBuffer indexBuffer;
+
+	public ComputeBuffer vertexBuffer;
+
+	public float viewRad;
+
+	public const float DOUBLE_PI = 6.2831855f;
+
+	public override bool couldTrack
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			if (base.couldTrack && isOpened)
+			{
+				if (statPlan.trackingStarId != 0)
+				{
+					return statPlan.trackingPlanetId != 0;
+				}
+				return true;
+			}
+			return false;
+		}
+	}
+
+	public override bool isTracking
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			if (statPlan.trackingStarId != 0)
+			{
+				return statPlan.trackingPlanetId != 0;
+			}
+			return false;
+		}
+	}
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIDEOverview : ManualBehaviour
+{
+	[SerializeField] public UIDysonEditor editor;
+	[SerializeField] public RectTransform selfRect;
+	[SerializeField] public Text nameText;
+	[SerializeField] public Text starLuminText;
+	[SerializeField] public Text genEnergyText;
+	[SerializeField] public GameObject bpGroup;
+	[SerializeField] public UIButton bpCopyButton;
+	[SerializeField] public UIButton bpPasteButton;
+	[SerializeField] public GameObject autoConstructGroup;
+	[SerializeField] public UISwitch autoConstructSwitch;
+	public DysonSphere dysonSphere;
+	public StringBuilder sbw;
+
+	public override void _OnCreate()
+	{
+		sbw = new StringBuilder();
+	}
+
+	public override void _OnDestroy()
+	{
+	}
+
+	public override bool _OnInit()
+	{
+		return base._OnInit();
+	}
+
+	public override void _OnFree()
+	{
+	}
+
+	public override void _OnRegEvent()
+	{
+		bpCopyButton.onClick += OnCopyClick;
+		bpPasteButton.onClick += OnPasteClick;
+		editor.onBlueprintSuccess += OnBlueprintSuccess;
+	}
+
+	public override void _OnUnregEvent()
+	{
+		bpCopyButton.onClick -= OnCopyClick;
+		bpPasteButton.onClick -= OnPasteClick;
+		editor.onBlueprintSuccess -= OnBlueprintSuccess;
+	}
+
+	public override void _OnOpen()
+	{
+		UpdateBlueprintGroup();
+	}
+
+	public override void _OnClose()
+	{
+	}
+
+	public override void _OnUpdate()
+	{
+	}
+
+	public override void _OnLateUpdate()
+	{
+	}
+
+	public void UpdateBlueprintGroup()
+	{
+		if (UIDysonLab.enableBlueprint)
+		{
+			if (bpGroup != null)
+			{
+				bpGroup.SetActive(value: true);
+			}
+			if (autoConstructGroup != null)
+			{
+				autoConstructSwitch.on = dysonSphere.autoConstruct;
+				autoConstructGroup.SetActive(value: true);
+			}
+		}
+	}
+
+	public void OnCopyClick(int obj)
+	{
+		editor.AddOperation(UIDysonBlueprintTask.Copy(editor, "Overview".Translate()));
+	}
+
+	public void OnPasteClick(int obj)
+	{
+		UIRealNumberInputWindow uIRealNumberInputWindow = UIRealNumberInputWindow.Create(40f, 90f);
+		uIRealNumberInputWindow.titleText = "Overview";
+		uIRealNumberInputWindow.inputField.text = editor.bpText;
+		uIRealNumberInputWindow.inputField.caretPosition = editor.bpCursor;
+		uIRealNumberInputWindow.onEndEdit += delegate(InputField field)
+		{
+			if (field == uIRealNumberInputWindow.inputField)
+			{
+				editor.bpText = field.text;
+				editor.bpCursor = field.caretPosition;
+			}
+		};
+		uIRealNumberInputWindow.mode = 1;
+		uIRealNumberInputWindow.onReturn += ApplyBlueprint;
+	}
+
+	public void ApplyBlueprint()
+	{
+		if (editor.bpText == null || editor.bpText.Trim().Length == 0)
+		{
+			UIRealtimeTip.Popup("未输入蓝图数据".Translate(), isWarning: true);
+		}
+		else
+		{
+			editor.AddOperation(UIDysonBlueprintTask.Paste(editor, null));
+		}
+	}
+
+	public void OnBlueprintSuccess()
+	{
+		UpdateBlueprintGroup();
+	}
+}

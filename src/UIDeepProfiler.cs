@@ -1,0 +1,80 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class UIDeepProfiler : ManualBehaviour
+{
+  public RectTransform trans;
+  public UIDeepProfilerTitleBanner titleBanner;
+  public UIDeepProfilerBarGraph barGraph;
+  public UIDeepProfilerBottomPanel bottomPanel;
+
+  public override void _OnCreate()
+  {
+    RegisterBinding();
+
+    this.SetTrans(trans);
+
+    this.gameObject.SetActive(false);
+  }
+
+  public override void _OnDestroy()
+  {
+    UnregisterBinding();
+  }
+
+  public override bool _OnInit()
+  {
+    titleBanner.SetData(this);
+    barGraph.profiler = this;
+    bottomPanel.infos.barGraphRef = barGraph;
+    bottomPanel.infos.Refresh();
+    barGraph.Init();
+
+    barGraph.SetBarAlphaScale(1);
+
+    return true;
+  }
+
+  public override void _OnFree()
+  {
+    Dispose();
+  }
+
+  public override void _OnRegEvent()
+  {
+    DeepProfiler.RegListener( DeepProfiler.buildSettings, (DeepProfilerAssist data)=>{bottomPanel.infos.Refresh();} );
+  }
+
+  public override void _OnUnregEvent()
+  {
+    DeepProfiler.RemoveListener( DeepProfiler.buildSettings, (DeepProfilerAssist data)=>{bottomPanel.infos.Refresh();} );
+  }
+
+  public override void _OnOpen()
+  {
+    DeepProfiler.DeactivateProfilerSetting();
+
+    barGraph.threadList.Refresh();
+  }
+
+  public override void _OnClose()
+  {
+    DeepProfiler.ActivateProfilerSetting();
+
+    GameGlobalSettings.RecordSave();
+  }
+
+  public override void _OnUpdate()
+  {
+    UserShortCut();
+  }
+
+  public override void _OnLateUpdate()
+  {
+  }
+
+  public void OnEscClick()
+  {
+    UIManager.CloseWindow( this );
+  }
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIDeepProfilerBottomPanel : ManualBehaviour
+{
+  public UIDeepProfilerInfos infos;
+  public UIDeepProfilerSettings settings;
+
+  public override void _OnCreate()
+  {
+    RegisterBinding();
+    gameObject.SetActive(false);
+  }
+
+  public override void _OnDestroy()
+  {
+    UnregisterBinding();
+  }
+
+  public override bool _OnInit()
+  {
+    return true;
+  }
+
+  public override void _OnFree()
+  {
+    Dispose();
+  }
+
+  public override void _OnRegEvent()
+  {
+  }
+
+  public override void _OnUnregEvent()
+  {
+  }
+
+  public override void _OnOpen()
+  {
+  }
+
+  public override void _OnClose()
+  {
+  }
+
+  public override void _OnLateUpdate()
+  {
+  }
+}

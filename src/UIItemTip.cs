@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIItemTip : MonoBehaviour
+{
+    [SerializeField]
+    public Text nameText;
+
+    [SerializeField]
+    public Text categoryText;
+
+    [SerializeField]
+    public Text descText;
+
+    [SerializeField]
+    public Text propsText;
+
+    [SerializeField]
+    public Text valuesText;
+
+    [SerializeField]
+    public Text preTechText;
+
+    [SerializeField]
+    public Image iconImage;
+
+    [SerializeField]
+    public UnityEngine.RectTransform sepLine;
+
+    [SerializeField]
+    public UIRecipeEntry recipeEntry;
+
+    [SerializeField]
+    public UnityEngine.RectTransform trans;
+
+    [NonSerialized]
+    public int showingItemId;
+
+    [SerializeField]
+    public UnityEngine.RectTransform incSepLine;
+
+    [SerializeField]
+    public Text incPointText;
+
+    [SerializeField]
+    public Text incNameText1;
+
+    [SerializeField]
+    public Text incNameText2;
+
+    [SerializeField]
+    public Text incNameText3;
+
+    [SerializeField]
+    public Text[] incDescText1;
+
+    [SerializeField]
+    public Text[] incDescText2;
+
+    [SerializeField]
+    public Text[] incDescText3;
+
+    [SerializeField]
+    public Text[] incExtraDescText;
+
+    [SerializeField]
+    public Color containIncColor;
+
+    [SerializeField]
+    public Color noIncColor;
+
+    [SerializeField]
+    public Image[] itemIncs;
+
+    public UIRecipeEntry[] recipeEntryArr;
+
+    public bool cannotHandmake;
+
+    public Vector2 posAdjustOffset;
+
+    public static List<RecipeProto> tmp_recipeList;
+
+    public static Dictionary<int, int> tmp_incDic;
+}

@@ -1,0 +1,10 @@
+public class UIKillEntryData
+{
+    public int modelId;
+
+    public long kill;
+
+    public int favoriteMask;
+
+    public long[] detail;
+}

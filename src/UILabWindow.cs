@@ -1,0 +1,195 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Text;
+
+public class UILabWindow : ManualBehaviour
+{
+    [SerializeField]
+    public RectTransform windowTrans;
+
+    [SerializeField]
+    public UIGenericMenuButton menuButton;
+
+    [SerializeField]
+    public GameObject menuButtonGroupGo;
+
+    [SerializeField]
+    public GameObject closeButtonGroupGo;
+
+    [SerializeField]
+    public Text titleText;
+
+    [SerializeField]
+    public Image powerIcon;
+
+    [SerializeField]
+    public Text powerText;
+
+    [SerializeField]
+    public Text stateText;
+
+    [SerializeField]
+    public UIButton alarmSwitchButton;
+
+    [SerializeField]
+    public Text alarmSwitchText;
+
+    [SerializeField]
+    public RectTransform tipsGroup;
+
+    [SerializeField]
+    public RectTransform speedGroup;
+
+    [SerializeField]
+    public GameObject[] centerObjs;
+
+    [SerializeField]
+    public Image[] speedArrows;
+
+    [SerializeField]
+    public Text speedText;
+
+    [SerializeField]
+    public UIButton[] itemButtons;
+
+    [SerializeField]
+    public Image[] itemIcons;
+
+    [SerializeField]
+    public Image[] itemIncs;
+
+    [SerializeField]
+    public Image[] itemPercents;
+
+    [SerializeField]
+    public Text[] itemCountTexts;
+
+    [SerializeField]
+    public Image[] itemLocks;
+
+    [SerializeField]
+    public UIButton backButton;
+
+    [SerializeField]
+    public UIButton productButton;
+
+    [SerializeField]
+    public Image productIcon;
+
+    [SerializeField]
+    public Image productPercent;
+
+    [SerializeField]
+    public Image extraProductPercent;
+
+    [SerializeField]
+    public Text productCountText;
+
+    [SerializeField]
+    public Text productLevelText;
+
+    [SerializeField]
+    public Text[] noTechTips;
+
+    [SerializeField]
+    public Text lackOfItemTip;
+
+    [SerializeField]
+    public Text labShareText;
+
+    [Header("Colors & Settings")]
+    [SerializeField]
+    public Color powerNormalColor;
+
+    [SerializeField]
+    public Color powerLowColor;
+
+    [SerializeField]
+    public Color powerNormalIconColor;
+
+    [SerializeField]
+    public Color powerLowIconColor;
+
+    [SerializeField]
+    public Color powerOffColor;
+
+    [SerializeField]
+    public Color idleColor;
+
+    [SerializeField]
+    public Color workNormalColor;
+
+    [SerializeField]
+    public Color workStoppedColor;
+
+    [SerializeField]
+    public Color marqueeOnColor;
+
+    [SerializeField]
+    public Color marqueeOffColor;
+
+    [SerializeField]
+    public Sprite defaultTechIcon;
+
+    [Header("Inc Settings")]
+    [SerializeField]
+    public RectTransform incInfoGroup;
+
+    [SerializeField]
+    public Text incEffectValueText;
+
+    [SerializeField]
+    public Text incEffectValueText2;
+
+    [SerializeField]
+    public Text incEffectTypeText;
+
+    [SerializeField]
+    public Image incSwitchButtonImage;
+
+    [SerializeField]
+    public Image incSwitchButtonThumb;
+
+    [SerializeField]
+    public Button incSwitchButton;
+
+    [SerializeField]
+    public Color incButtonColor1;
+
+    [SerializeField]
+    public Color incButtonColor2;
+
+    [SerializeField]
+    public Color incTextColor1;
+
+    [SerializeField]
+    public Color incTextColor2;
+
+    public int _labId;
+
+    public PlanetFactory factory;
+
+    public FactorySystem factorySystem;
+
+    public PowerSystem powerSystem;
+
+    public Player player;
+
+    public GameHistoryData history;
+
+    public ItemProto[] matrixProtos;
+
+    public RecipeProto[] matrixRecipes;
+
+    public UIGame uiGame;
+
+    public StringBuilder powerServedSB;
+
+    public float productButtonCdTime;
+
+    public float researchMarqTime;
+
+    public Color textNormalColor;
+
+    public Color arrowNormalColor;
+}

@@ -1,0 +1,75 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class UIMainMenu : ManualBehaviour
+{
+	[SerializeField]
+	public UIRoot root;
+
+	[SerializeField]
+	public UIMainMenuButton newGameButton;
+
+	[SerializeField]
+	public UIMainMenuButton continueButton;
+
+	[SerializeField]
+	public UIMainMenuButton demoButton;
+
+	[SerializeField]
+	public UIMainMenuButton loadGameButton;
+
+	[SerializeField]
+	public UIMainMenuButton galaxyButton;
+
+	[SerializeField]
+	public UIMainMenuButton optionsButton;
+
+	[SerializeField]
+	public UIMainMenuButton creditsButton;
+
+	[SerializeField]
+	public UIMainMenuButton exitButton;
+
+	[SerializeField]
+	public UIMainMenuButton updatelogButton;
+
+	[SerializeField]
+	public RectTransform newGameBtnRt;
+
+	[SerializeField]
+	public RectTransform continueBtnRt;
+
+	[SerializeField]
+	public RectTransform loadGameBtnRt;
+
+	[SerializeField]
+	public RectTransform optionsBtnRt;
+
+	[SerializeField]
+	public RectTransform creditsBtnRt;
+
+	[SerializeField]
+	public RectTransform exitBtnRt;
+
+	[SerializeField]
+	public Image scenesCutBlackImage;
+
+	public float newGameRtPosY;
+
+	public float continueRtPosY;
+
+	public float loadGameRtPosY;
+
+	public float optionsRtPosY;
+
+	public float creditsRtPosY;
+
+	public float exitRtPosY;
+
+	public float btnRtsPosYDiff;
+
+	public bool locked;
+
+	public float scene_cut_alpha;
+}

@@ -1,0 +1,116 @@
+#pragma warning disable
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIMechaColorCards : ManualBehaviour
+{
+	[NonSerialized]
+	public object colorTarget;
+	[NonSerialized]
+	public int targetIndex;
+
+	public RectTransform rectTrans;
+
+	public int[] usedIndex;
+
+	public Image[] colorCards;
+	public string[] colorUsage;
+	public UIMechaEditorColorPicker colorPicker;
+
+	public EHorzAlignment alignment;
+	public bool pickerPosFix;
+	public bool readOnly = false;
+
+	public Button[] colorButton;
+	public UIButton[] colorUIButtons;
+
+	public override void _OnCreate()
+	{
+		base._OnCreate();
+
+		for (int i = 0; i < usedIndex.Length; i++)
+		{
+			colorButton[i] = colorCards[i].GetComponentInChildren<Button>();
+			UIButton uibtn = colorButton[i].EnsureComponent<UIButton>();
+			uibtn.tips.delay = 0.05f;
+			uibtn.tips.tipText = colorUsage[i];
+			colorUIButtons[i] = uibtn;
+		}
+	}
+
+	public override void _OnDestroy()
+	{
+		Array.Clear(colorButton, 0, colorButton.Length);
+		Array.Clear(colorUIButtons, 0, colorUIButtons.Length);
+		base._OnDestroy();
+	}
+
+	public override void _OnOpen()
+	{
+		RefreshLayout();
+		RefreshColorCards();
+	}
+
+	public override void _OnClose()
+	{
+	}
+
+	public override void _OnUpdate()
+	{
+	}
+
+	public void RefreshLayout()
+	{
+	    if (readOnly)
+	    {
+	        foreach (var btn in colorButton)
+	            btn.interactable = false;
+	    }
+	    else
+	    {
+	        foreach (var btn in colorButton)
+	            btn.interactable = true;
+	    }
+	}
+	
+	public void RefreshColorCards()
+	{
+		for (int i = 0; i < usedIndex.Length; i++)
+			colorCards[i].color = GetTargetColor(i);
+	}
+
+	public Color32 GetTargetColor(int index)
+	{
+
+		if (colorTarget is BlueprintCopyTool || colorTarget is MechaForge || colorTarget is GameMain)
+			return GameMain.history.mechaColors[usedIndex[index]];
+		else if (colorTarget is MechaBoneData)
+			return GameMain.history.mechaColors[usedIndex[index]];
+		return new Color32();
+	}
+
+	public void SetTargetColor(int index, Color32 color)
+	{
+		if (colorTarget is BlueprintCopyTool || colorTarget is MechaForge || colorTarget is GameMain)
+			GameMain.history.mechaColors[usedIndex[index]] = color;
+		else if (colorTarget is MechaBoneData)
+			GameMain.history.mechaColors[usedIndex[index]] = color;
+		UIRoot.instance.uiGame.planetAux.vegeColorChanged = true;
+	}
+
+	public void OnCardButtonClick(int _index)
+	{
+		colorPicker.Declare(this, _index, true, GetTargetColor(_index), null, pickerPosFix);
+		colorPicker.transform.localPosition = Vector3.zero;
+		colorPicker._Open();
+	}
+
+	public void OnColorPickerResponse(object _target, int _index)
+	{
+		if (this && this.active)
+		{
+			RefreshColorCards();
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public partial class UIProductSimpleTipTrigger : MonoBehaviour, IPointerEnterHandler, IEventSystemHandler, IPointerExitHandler
+{
+	[SerializeField]
+	public UIProductSimpleTip tip;
+	[SerializeField]
+	public Color tipTextColor;
+	public string label;
+	public string description;
+	public bool needTranslate;
+	public bool showTip;
+	public bool isPointerEnter;
+	public float enterTime;
+}

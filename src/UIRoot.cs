@@ -1,0 +1,472 @@
+using System;
+using GALRIDOR;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+using Profiling;
+using UnityEngine.Video;
+
+public partial class UIRoot : ManualBehaviour
+{
+    public static UIRoot _instance;
+
+    [Header("Canvases")]
+    public Canvas overlayCanvas;
+
+
+    public Canvas overlayCanvasTop;
+
+    [Header("Sub UIs")]
+    public UIMainMenu uiMainMenu;
+    public UIGame uiGame;
+    public UIMilkyWay uiMilkyWay;
+    public UIMechaEditor uiMechaEditor;
+
+    [Header("Groups")]
+    public RectTransform buttonTipTransform;
+    public RectTransform buttonTopTipTransform;
+    public RectTransform itemTipTransform;
+    public RectTransform itemReferenceSpeedTipTransform;
+    public RectTransform itemStorageCountTipTransform;
+    public RectTransform genericMenuTransform;
+
+    [Header("Splashes")]
+    public UIGameLoadingSplash gameLoadingSplash;
+    public Tweener exitProgramSplashTweener;
+    public VFPreload launchSplash;
+    public UICredits creditsScreen;
+    public UIMilkyWayLoadingSplash milkyWayLoadingSplash;
+    public UICombatCutscene combatCutscene;
+
+    [Header("Windows")]
+    public UIGoalSetting goalSetting;
+    public UILoadGameWindow loadGameWindow;
+    public UISaveGameWindow saveGameWindow;
+    public UIOptionWindow optionWindow;
+    public UIGalaxySelect galaxySelect;
+    public UIUpdateLogPanel updateHistoryWindow;
+    public UIDeepProfiler deepProfiler;
+
+    [Header("Debug")]
+    public bool debugMouseInStorage;
+
+    public static int tipLevel = 0;
+    public static UIRoot instance
+    {
+        get
+        {
+            return _instance;
+        }
+    }
+
+    [NonSerialized] public bool backToMainMenu;
+
+    public override void _OnCreate()
+    {
+        _instance = this;
+    }
+
+    public override void _OnDestroy()
+    {
+        _instance = null;
+    }
+
+    public override void _OnOpen()
+    {
+        OpenMainMenuUI();
+    }
+
+    public override void _OnUpdate()
+    {
+        UpdateInput();
+        combatCutscene.UpdateManual();
+    }
+
+    public override void _OnLateUpdate()
+    {
+        if (!uiGame.escMenu.active && popupStack.Count == 0)
+        {
+            ManualBehaviour.Try((x) =>
+            {
+                if (Input.GetKeyDown(KeyCode.Escape) && !UIRoot.ScreenPointIntoRect(Input.mousePosition, x.uiGame.windowTrans as RectTransform, out var _))
+                {
+                    UIRoot.instance.uiGame.escMenu.Open();
+                    return;
+                }
+            }, typeof(UITechTree), typeof(UIDialogueWindow), typeof(UISailIndicator));
+        }
+    }
+
+    public void FixedUpdate()
+    {
+
+    }
+    
+    public void OpenMainMenuUI()
+    {
+        ACManager.StopBGM();
+        gameLoadingSplash.Close();
+        uiMainMenu.Open();
+        galaxySelect.Open();
+    }
+
+    public void CloseMainMenuUI()
+    {
+        uiMainMenu.Close();
+    }
+
+    public void OpenGameUI()
+    {
+        VFVideo vfVideo = launchSplash.gameObject.GetComponent<VFVideo>();
+        if (vfVideo != null)
+        {
+            vfVideo.SkipInput();
+        }
+
+        if (!GameMain.isRunning)
+        {
+            return;
+        }
+        uiGame.Open();
+        uiMilkyWay.Close();
+        uiMechaEditor.Close();
+        if (GameMain.history.videoEnabled)
+        {
+            milkyWayLoadingSplash.Close();
+        }
+    }
+
+    public void CloseGameUI()
+    {
+        if (active)
+        {
+            uiGame.Close();
+        }
+    }
+
+    public void OpenMilkyWayUI()
+    {
+        uiMilkyWay.Open();
+        uiGame.Close();
+        if (!GameMain.history.videoEnabled)
+        {
+            milkyWayLoadingSplash.Close();
+        }
+    }
+
+    public void CloseMilkyWayUI()
+    {
+        if (active)
+        {
+            uiMilkyWay.Close();
+        }
+    }
+
+    public void OpenMechaEditor()
+    {
+        uiMechaEditor.Open();
+        uiGame.Close();
+        milkyWayLoadingSplash.Close();
+    }
+
+    public void CloseMechaEditor()
+    {
+        if (active)
+        {
+            uiMechaEditor.Close();
+        }
+    }
+
+    public void OpenLoadingUI()
+    {
+        gameLoadingSplash.Open();
+    }
+
+    public void CloseLoadingUI()
+    {
+        if (active)
+        {
+            gameLoadingSplash.Close();
+        }
+    }
+
+    public void OpenMilkyWayLoadingUI()
+    {
+        milkyWayLoadingSplash.Open();
+    }
+
+    public void CloseMilkyWayLoadingUI()
+    {
+        if (active)
+        {
+            milkyWayLoadingSplash.Close();
+        }
+    }
+
+    public void StartCombatCutscene(GameDesc gameDesc)
+    {
+        combatCutscene.Open(gameDesc);
+    }
+
+    public void ExitProgramSplash()
+    {
+        exitProgramSplashTweener.Play();
+    }
+
+    public void OpenLoadGameWindow()
+    {
+        loadGameWindow.Open();
+    }
+
+    public void OpenSaveGameWindow()
+    {
+        saveGameWindow.Open();
+    }
+
+    public void OpenOptionWindow()
+    {
+        AccountData.me.deepProfiler.Tick(2, 0);
+        optionWindow.Open();
+    }
+
+    public void OpenCreditsScreen()
+    {
+        creditsScreen.Open();
+    }
+
+    public void OnGameLoadStart()
+    {
+        OpenLoadingUI();
+    }
+
+    public void OnGameLoadFailed()
+    {
+        uiMainMenu.Open();
+        galaxySelect.Open();
+        CloseLoadingUI();
+    }
+
+    public void OnGameMainObjectCreated()
+    {
+        OpenGameUI();
+
+    }
+
+    public void OnGameBegin()
+    {
+        CloseLoadingUI();
+        OpenGameUI();
+    }
+
+    public void OnStartMilkyWayLoading()
+    {
+        OpenMilkyWayUI();
+        OpenMilkyWayLoadingUI();
+    }
+
+    public void OnEndMilkyWayLoading()
+    {
+        milkyWayLoadingSplash.Close();
+    }
+
+    public void OnStartMilkyWay()
+    {
+        
+    }
+
+    public void OnCloseMilkyWay()
+    {
+        OpenGameUI();
+        CloseMilkyWayLoadingUI();
+    }
+
+    public void OnGameEnd()
+    {
+        CloseGameUI();
+        CloseMilkyWayLoadingUI();
+        exitProgramSplash.Close();
+
+        if (backToMainMenu)
+        {
+            OpenMainMenuUI();
+            backToMainMenu = false;
+        }
+    }
+
+    public void UpdateInput()
+    {
+        EscapeInputLogic();
+
+        if (Input.GetKeyDown(KeyCode.F11))
+        {
+            debugMouseInStorage = !debugMouseInStorage;
+        }
+
+        if(VFInput.uiArchive_15.onDown)
+        {
+            deepProfiler.Open();
+        }
+    }
+
+    public void EscapeInputLogic()
+    {
+        if (VFInput.escape)
+        {
+            margedEscapeKeyDownFrame = Time.frameCount;
+
+            if (!gameLoadingSplash.states[0] || popupStack.Count > 0)
+            {
+
+            }
+            else if (uiGame.escMenu.state == EscMenuState.Closed)
+            {
+                if (uiGame.tutorialTip.active)
+                {
+                    uiGame.tutorialTip.Close();
+                }
+                else if (uiGame.techTree.active)
+                {
+                    uiGame.techTree.Close();
+                }
+                else if (uiGame.starDetail.active)
+                {
+                    uiGame.starDetail.Close();
+                }
+                else if (uiGame.planetDetail.active)
+                {
+                    uiGame.planetDetail.Close();
+                }
+                else if (uiGame.productInfo.active)
+                {
+                    uiGame.productInfo.Close();
+                }
+                else if (uiGame.battleBase.active)
+                {
+                    uiGame.battleBase.Close();
+                }
+                else if (uiGame.tutorialWindow.active)
+                {
+                    uiGame.tutorialWindow.Close();
+                }
+                else if (uiGame.starmap.active)
+                {
+                    VFInput.BreakInput(VFInput.escape);
+                    uiGame.starmap.Close();
+                    uiMilkyWay.Close();
+                }
+                else if (uiMilkyWay.active)
+                {
+                    VFInput.BreakInput(VFInput.escape);
+                    uiMilkyWay.Close();
+                }
+                else if (uiMechaEditor.active)
+                {
+                    VFInput.BreakInput(VFInput.escape);
+                    uiMechaEditor.Close();
+                }
+                else if (!uiGame.dFModePanel.active && !uiGame.dFHiveStatPanel.active && !uiGame.dFGlobalStatPanel.active && !uiGame.dFRelayStatPanel.active)
+                {
+                    if (!uiGame.windowTrans.AnyActive())
+                    {
+                        uiGame.escMenu.Open();
+                    }
+                    else
+                    {
+                        UIStationWindow uiStationWindow = uiGame.windowTrans.GetComponentInChildren<UIStationWindow>();
+                        UIBeltWindow uiBeltWindow = uiGame.windowTrans.GetComponentInChildren<UIBeltWindow>();
+                        UIPowerGeneratorWindow uiPowerGeneratorWindow = uiGame.windowTrans.GetComponentInChildren<UIPowerGeneratorWindow>();
+                        UIBlueprintBrowser uiBlueprintBrowser = uiGame.windowTrans.GetComponentInChildren<UIBlueprintBrowser>();
+                        UIRuinFilterPanel runFilter = uiGame.windowTrans.GetComponentInChildren<UIRuinFilterPanel>();
+                        if (uiBeltWindow != null)
+                        {
+                            uiBeltWindow._Close();
+                        }
+                        else if (uiStationWindow != null)
+                        {
+                            uiStationWindow._Close();
+                        }
+                        else if(uiPowerGeneratorWindow != null)
+                        {
+                            uiPowerGeneratorWindow._Close();
+                        }
+                        else if (uiBlueprintBrowser != null)
+                        {
+                            uiBlueprintBrowser._Close();
+                        }
+                        else if (runFilter != null)
+                        {
+                            runFilter._Close();
+                        }
+                        else
+                        {
+                            foreach (RectTransform rectTransform in uiGame.windowTrans)
+                            {
+                                UIWindow uiWindow = rectTransform.GetComponent<UIWindow>();
+                                if (uiWindow != null && uiWindow.isPinned == false && uiWindow.active)
+                                {
+                                    uiWindow._Close();
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            else if (uiGame.escMenu.state == EscMenuState.Opened)
+            {
+                uiGame.escMenu.Close();
+            }
+        }
+    }
+
+    public void ExitProgramSplashTweenIn()
+    {
+        gameLoadingSplash.Close();
+        uiGame.escMenu.Close();
+        launchSplash.Close();
+        creditsScreen.Close();
+        uiMainMenu.Close();
+        uiMilkyWay.Close();
+        uiMechaEditor.Close();
+        milkyWayLoadingSplash.Close();
+        combatCutscene.Close();
+        uiGame.saveGameWindow.Close();
+        galaxySelect.Close();
+        uiGame.hudRoot.gameObject.SetActive(false);
+    }
+
+    public void ExitProgramSplashTweenInEnd()
+    {
+        Application.Quit();
+    }
+
+    public static void ClearFatalError()
+    {
+        if (instance != null && instance.uiGame != null)
+        {
+            instance.uiGame.ClearFatalError();
+        }
+    }
+
+    public static bool ScreenPointIntoRect(Vector3 screenPoint, RectTransform rect, out Vector2 rectPoint)
+    {
+        instance.uiGame.raycaster.eventCamera = rect.GetComponentInParent<Canvas>().worldCamera;
+        return RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, screenPoint, instance.uiGame.raycaster.eventCamera, out rectPoint);
+    }
+
+    public static Vector2 WorldToScreenPoint(Vector3 worldPos)
+    {
+        RectTransform rect = instance.uiGame.hudRoot;
+        instance.uiGame.raycaster.eventCamera = rect.GetComponentInParent<Canvas>().worldCamera;
+        Vector2 point = RectTransformUtility.WorldToScreenPoint(instance.uiGame.raycaster.eventCamera, worldPos);
+        return point;
+    }
+
+    public static Vector2 WorldToScreenPointTop(Vector3 worldPos)
+    {
+        RectTransform rect = instance.uiGame.hudRootTop;
+        instance.uiGame.raycaster.eventCamera = rect.GetComponentInParent<Canvas>().worldCamera;
+        Vector2 point = RectTransformUtility.WorldToScreenPoint(instance.uiGame.raycaster.eventCamera, worldPos);
+        return point;
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UITankWindow : ManualBehaviour
+{
+	[SerializeField]
+	public UIGenericMenuButton menuButton;
+
+	[SerializeField]
+	public Text titleText;
+
+	[SerializeField]
+	public Text countLabel;
+
+	[SerializeField]
+	public Text countText;
+
+	[SerializeField]
+	public Image circle0;
+
+	[SerializeField]
+	public Image circle1;
+
+	[SerializeField]
+	public Image circle2;
+
+	[SerializeField]
+	public Image circle3;
+
+	[SerializeField]
+	public Image productIcon;
+
+	[SerializeField]
+	public UIIncArrow productIncArrow;
+
+	[SerializeField]
+	public UIButton productTipButton;
+
+	[SerializeField]
+	public Image actionImage0;
+
+	[SerializeField]
+	public Text actionText;
+
+	[SerializeField]
+	public Sprite extractSprite;
+
+	[SerializeField]
+	public Sprite injectSprite;
+
+	[SerializeField]
+	public RectTransform circle2RT;
+
+	[SerializeField]
+	public RectTransform circle3RT;
+
+	[SerializeField]
+	public UIButton outputButton;
+
+	[SerializeField]
+	public UIButton inputButton;
+
+	[SerializeField]
+	public Text outputSwitchText;
+
+	[SerializeField]
+	public Text inputSwitchText;
+
+	[SerializeField]
+	public Color oriColor;
+
+	[SerializeField]
+	public Color openMouseOverColor;
+
+	[SerializeField]
+	public Color openPressColor;
+
+	[SerializeField]
+	public Color openNormalColor;
+
+	[SerializeField]
+	public Color closeMouseOverColor;
+
+	[SerializeField]
+	public Color closePressColor;
+
+	[SerializeField]
+	public Color closeNormalColor;
+
+	public PlanetFactory factory;
+
+	public FactoryStorage storage;
+
+	public Player player;
+
+	[NonSerialized]
+	public int _tankId;
+
+	public Color waterColor;
+
+	public Color refinedOilColor;
+
+	public Color oilColor;
+
+	public Color sulfuricAcidColor;
+
+	public Color hydrogenColor;
+
+	public Color heavyHydrogenColor;
+
+	public float countLabelAlpha;
+
+	public float countTextAlpha;
+
+	public float circle0Alpha;
+
+	public float circle1Alpha;
+
+	public float circle2Alpha;
+
+	public float circle3Alpha;
+
+	public float action0Alpha;
+
+	public bool pointerPress;
+
+	public bool pointerPut;
+
+	public bool pointerIn;
+}

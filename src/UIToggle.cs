@@ -1,0 +1,86 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using System.Runtime.CompilerServices;
+
+public class UIToggle : MonoBehaviour, IPointerEnterHandler, IPointerDownHandler, IPointerExitHandler, IPointerUpHandler
+{
+	public RectTransform rectTransform;
+	public Toggle toggle;
+	public Image image;
+	public Sprite onSprite;
+	public Sprite offSprite;
+	public GameObject[] onObjects;
+	public GameObject[] offObjects;
+	public UIButton.AudioSettings audios;
+
+	public bool isMouseEnter;
+
+	public bool isOn
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get => toggle.isOn;
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		set
+		{
+			if(toggle == null)
+			{
+				return;
+			}
+			toggle.isOn = value;
+			if(image != null)
+			{
+				image.sprite = value ? onSprite : offSprite;
+			}
+			Array.ForEach(onObjects, go => go.SetActive(value));
+			Array.ForEach(offObjects, go => go.SetActive(!value));
+		}
+	}
+	
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerDown(PointerEventData eventData)
+	{
+		UIRoot.instance.uiGame.SEClick(eventData.button, 1, audios);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerEnter(PointerEventData eventData)
+	{
+		UIRoot.instance.uiGame.SETick(1, audios);
+		isMouseEnter = true;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerExit(PointerEventData eventData)
+	{
+		isMouseEnter = false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerUp(PointerEventData eventData)
+	{
+		UIRoot.instance.uiGame.SEClick(eventData.button, 0, audios);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnDisable()
+	{
+		isMouseEnter = false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnApplicationFocus(bool focus)
+    {
+		if(!focus)
+		{
+			isMouseEnter = false;
+		}
+    }
+	
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void LateUpdate()
+	{
+		
+	}
+}

@@ -1,0 +1,69 @@
+/*
+ * Describes a vein-group statistics plan, which records a vein proto id, an astro filter and a
+ * group index. It also keeps a list of exhausted veins, each with a life value and a position.
+ */
+using System.Collections.Generic;
+using UnityEngine;
+
+[Generic(21, "矿脉统计项")]
+public class VeinGroupStatPlan : StatPlan
+{
+	public override bool TrackingTarget()
+	{
+		return false;
+	}
+
+	/// <summary>
+	/// A static list, so every VeinGroupStatPlan instance shares the same entries.
+	/// </summary>
+	public static List<VeinGroupStatPlan.StatData> statDatas;
+
+	public int _veinProtoId;
+
+	public int astroFilter;
+
+	public int veinGroupIdx;
+
+	public List<VeinGroupStatPlan.ExhaustedVein> exhaustedVeins;
+
+	public struct ExhaustedVein
+	{
+		public ExhaustedVein(int _life, Vector3 _pos)
+		{
+			this.life = _life;
+			this.pos = _pos;
+		}
+
+		public int life;
+
+		public Vector3 pos;
+	}
+
+	public struct StatData
+	{
+		/// <summary>
+		/// The position is passed by ref, but the assignment still stores its own copy in the
+		/// struct.
+		/// </summary>
+		public StatData(int _veinId, ref Vector3 _pos, int _amount, int _collectingCount, bool _isBuried)
+		{
+			this.veinId = _veinId;
+			this.pos = _pos;
+			this.amount = _amount;
+			this.collectingCount = _collectingCount;
+			this.isBuried = _isBuried;
+		}
+
+		public int veinId;
+
+		public Vector3 pos;
+
+		public int amount;
+
+		public int collectingCount;
+
+		public bool isBuried;
+
+		public const int dataLen = 25;
+	}
+}

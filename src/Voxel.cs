@@ -1,0 +1,5 @@
+public struct Voxel
+{
+    public byte shape;
+    public byte style;
+}
