@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using static DeepProfiler;
 
 public abstract class CameraPoser : MonoBehaviour
 {

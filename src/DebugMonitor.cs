@@ -1,4 +1,5 @@
 using UnityEngine;
+using static DeepProfiler;
 
 public class DebugMonitor : MonoBehaviour
 {

@@ -2,8 +2,9 @@ using System;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using static DeepProfiler;
 
-public class DeepProfiler
+public partial class DeepProfiler
 {
     [DllImport("kernel32.dll", EntryPoint = "QueryPerformanceCounter", ExactSpelling = true)]
     public static extern Int32 QueryPerformanceCounter(ref Int64 count);

@@ -1,5 +1,5 @@
 using System.IO;
-using GameSave;
+using static GameSave;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using GameSave;
+using static GameSave;
 using System.Linq;
 using System;
 

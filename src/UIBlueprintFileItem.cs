@@ -1,4 +1,4 @@
-using GameSave;
+using static GameSave;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

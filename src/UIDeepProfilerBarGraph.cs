@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using static DeepProfiler;
 
 public partial class UIDeepProfilerBarGraph : ManualBehaviour
 {

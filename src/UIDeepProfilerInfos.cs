@@ -2,6 +2,7 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
+using static DeepProfiler;
 
 public partial class UIDeepProfilerInfos : ManualBehaviour
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace DeepProfiler
+public partial class DeepProfiler
 {
 	public enum DPEntry
 	{

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace DeepProfiler
+public partial class DeepProfiler
 {
 	public enum DebugKeyCode
 	{

@@ -1,6 +1,6 @@
 using System;
 
-namespace DeepProfiler
+public partial class DeepProfiler
 {
 	[Serializable]
 	public struct DebugMonitorSetting

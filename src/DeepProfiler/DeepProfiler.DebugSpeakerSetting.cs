@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-namespace DeepProfiler
+public partial class DeepProfiler
 {
 	[Serializable]
 	public struct DebugSpeakerSetting

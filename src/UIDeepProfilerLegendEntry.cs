@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
+using static DeepProfiler;
 
 public class UIDeepProfilerLegendEntry : MonoBehaviour
 {

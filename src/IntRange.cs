@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public struct IntRange
+{
+	public int min;
+	public int max;
+}

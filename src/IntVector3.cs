@@ -1,0 +1,16 @@
+using System;
+
+[Serializable]
+public struct IntVector3
+{
+	public int x;
+	public int y;
+	public int z;
+
+	public IntVector3(int x, int y, int z)
+	{
+		this.x = x;
+		this.y = y;
+		this.z = z;
+	}
+}
