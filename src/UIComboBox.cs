@@ -304,6 +304,22 @@ public partial class UIComboBox : MonoBehaviour {
             m_Scrollbar.value = Mathf.LerpUnclamped(1 + 2 * ((float)(-item * item_height) / drop_height), 0, drop_height / (float)(real_height + ItemPadding));
     }
 }
+public partial class UIComboBox {
+    // Raised by OnInputSubmit with the box, the index and the typed text.
+    [Serializable]
+    public class SubmitEvent : UnityEngine.Events.UnityEvent<UIComboBox, int, string> {
+    }
+    // Raised by the itemIndex setter with the box and the new index.
+    [Serializable]
+    public class ChangeEvent : UnityEngine.Events.UnityEvent<UIComboBox, int> {
+    }
+    // Destroys the component held in old and puts fresh in its place.
+    public void ReplaceDestroy(ref UIData old, UIData fresh) {
+        if (old != null && old != fresh)
+            Destroy(old);
+        old = fresh;
+    }
+}
 /// <summary>
 /// Per-item payload for list and combo nodes: index is the node's position, the data fields carry
 /// caller values, and selected drives sel_highlight.

@@ -132,3 +132,13 @@ public partial class UIFileBrowser : MonoBehaviour {
         return File.Exists(dir) ? new FileInfo(dir).FullName : string.Empty;
     }
 }
+public partial class UIFileBrowser {
+    // Raised with the browser, the full path and the node's data on a double click of a directory or a file.
+    [Serializable]
+    public class SelectEvent : UnityEngine.Events.UnityEvent<UIFileBrowser, string, UIData> {
+    }
+    // The roots of the machine's drives, listed before the directories of the current path.
+    public string[] GetDrivers() {
+        return Directory.GetLogicalDrives();
+    }
+}

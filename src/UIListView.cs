@@ -420,3 +420,15 @@ public partial class UIListView : MonoBehaviour, IPointerEnterHandler, IPointerE
             onClick.Invoke(this);
     }
 }
+public partial class UIListView {
+    // Raised with the list on a selection change, a click and a double click.
+    [Serializable]
+    public class SelectEvent : UnityEngine.Events.UnityEvent<UIListView> {
+    }
+    // Destroys the component held in old and puts fresh in its place.
+    public void ReplaceDestroy(ref UIData old, UIData fresh) {
+        if (old != null && old != fresh)
+            Destroy(old);
+        old = fresh;
+    }
+}

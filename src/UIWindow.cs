@@ -55,3 +55,26 @@ public partial class UIWindow : MonoBehaviour, IPointerEnterHandler, IEventSyste
         streching = 4
     }
 }
+
+public partial class UIWindow
+{
+    /// <summary>
+    /// True while the pointer is over the window (set by the pointer enter and exit events).
+    /// </summary>
+    public bool pointerInside;
+
+    [System.Serializable]
+    public class NotifyEvent : UnityEvent
+    {
+    }
+
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        this.pointerInside = true;
+    }
+
+    public void OnPointerExit(PointerEventData eventData)
+    {
+        this.pointerInside = false;
+    }
+}

@@ -60,4 +60,26 @@ namespace UnityEngine.Events
             foreach (var call in PrepareInvoke()) ((UnityAction<T0>)call)(arg0);
         }
     }
+
+    [Serializable]
+    public class UnityEvent<T0, T1> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
+        public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
+        public void Invoke(T0 arg0, T1 arg1)
+        {
+            foreach (var call in PrepareInvoke()) ((UnityAction<T0, T1>)call)(arg0, arg1);
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0, T1, T2> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
+        public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
+        {
+            foreach (var call in PrepareInvoke()) ((UnityAction<T0, T1, T2>)call)(arg0, arg1, arg2);
+        }
+    }
 }
