@@ -130,6 +130,7 @@ public class UISwitch : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Start()
     {
+        this.uiButton.onClick += this.OnClick;
         this.thumbPosX = this.targetThumbPosX;
         this.switchBarColor = this.targetSwitchBarColor;
     }

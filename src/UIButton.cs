@@ -1,0 +1,321 @@
+/*
+ * The game's button: a pointer target that raises onClick (left button) or onRightClick (right
+ * button) with its data, unless it is disabled or the UnityEngine.UI.Button it drives is not
+ * interactable. Listeners are added with += / -= or AddListener / RemoveListener / SetListener.
+ * highlighted and disabled are states the window sets; each transition fades its graphic toward
+ * the colour of the current state (disabled, pressed, highlighted, pointer over, normal), stepped
+ * for every live button by the static Tween that the UI runner calls once a frame. tips holds the
+ * settings of the tooltip the button shows.
+ */
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+{
+	// The listeners of one of the button's events; each gets the button's data.
+	[Serializable]
+	public class ClickEvent
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void AddListener(Action<int> call)
+		{
+			this.calls = (Action<int>)Delegate.Combine(this.calls, call);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void RemoveListener(Action<int> call)
+		{
+			this.calls = (Action<int>)Delegate.Remove(this.calls, call);
+		}
+
+		// The call becomes the only listener.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void SetListener(Action<int> call)
+		{
+			this.calls = call;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void RemoveAllListeners()
+		{
+			this.calls = null;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void Invoke(int data)
+		{
+			Action<int> action = this.calls;
+			if (action != null)
+			{
+				action(data);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static UIButton.ClickEvent operator +(UIButton.ClickEvent e, Action<int> call)
+		{
+			if (e == null)
+			{
+				e = new UIButton.ClickEvent();
+			}
+			e.AddListener(call);
+			return e;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static UIButton.ClickEvent operator -(UIButton.ClickEvent e, Action<int> call)
+		{
+			if (e != null)
+			{
+				e.RemoveListener(call);
+			}
+			return e;
+		}
+
+		[NonSerialized]
+		private Action<int> calls;
+	}
+
+	// The tooltip of a button: title and text (keys, translated when shown), the corner of the
+	// button it is put at, its offset from there, its size and the hover time before it shows.
+	[Serializable]
+	public class TipSetting
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public TipSetting()
+		{
+		}
+
+		// With defaults: the common tooltip look.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public TipSetting(bool defaults)
+		{
+			if (defaults)
+			{
+				this.corner = 3;
+				this.offset = new Vector2(0f, -10f);
+				this.width = 200;
+				this.delay = 0.4f;
+			}
+		}
+
+		public string tipTitle = "";
+
+		public string tipText = "";
+
+		public string textTran = "";
+
+		public int corner;
+
+		public Vector2 offset;
+
+		public int width;
+
+		public int height;
+
+		public float delay;
+	}
+
+	// A graphic of the button and its colour in each state.
+	[Serializable]
+	public class Transition
+	{
+		// Moves the shown colour toward the colour of the button's state: at once when fade is 0,
+		// otherwise by this frame's share of fade seconds.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void ApplyColor(float fade)
+		{
+			if (this.targetGraphic == null)
+			{
+				return;
+			}
+			Color color = this.targetColor;
+			if (fade > 0f)
+			{
+				color = Color.Lerp(this.targetGraphic.color, this.targetColor, Mathf.Clamp01(Time.unscaledDeltaTime / fade));
+			}
+			this.targetGraphic.color = color;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void SetState(UIButton button)
+		{
+			if (button.disabled)
+			{
+				this.targetColor = this.disabledColor;
+			}
+			else if (button.isPointerDown && button.isPointerEnter)
+			{
+				this.targetColor = this.pressedColor;
+			}
+			else if (button.highlighted)
+			{
+				this.targetColor = this.highlightedColor;
+			}
+			else if (button.isPointerEnter)
+			{
+				this.targetColor = this.mouseoverColor;
+			}
+			else
+			{
+				this.targetColor = this.normalColor;
+			}
+		}
+
+		public Graphic targetGraphic;
+
+		public Color normalColor = Color.white;
+
+		public Color mouseoverColor = Color.white;
+
+		public Color pressedColor = Color.white;
+
+		public Color highlightedColor = Color.white;
+
+		public Color disabledColor = Color.white;
+
+		[NonSerialized]
+		public Color targetColor = Color.white;
+	}
+
+	// Seconds a transition takes to fade to a new state.
+	public const float kFadeTime = 0.1f;
+
+	private static readonly List<UIButton> liveButtons = new List<UIButton>();
+
+	public Button button;
+
+	public int data;
+
+	public bool highlighted;
+
+	public bool disabled;
+
+	public UIButton.TipSetting tips = new UIButton.TipSetting();
+
+	public UIButton.Transition[] transitions;
+
+	public UIButton.ClickEvent onClick = new UIButton.ClickEvent();
+
+	public UIButton.ClickEvent onRightClick = new UIButton.ClickEvent();
+
+	[NonSerialized]
+	public bool isPointerEnter;
+
+	[NonSerialized]
+	public bool isPointerDown;
+
+	public bool isOverDown
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return this.isPointerEnter && this.isPointerDown;
+		}
+	}
+
+	// Clicks go through: not disabled, and the driven Button (if any) is interactable.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private bool IsClickable()
+	{
+		return !this.disabled && (this.button == null || this.button.IsInteractable());
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnEnable()
+	{
+		if (!UIButton.liveButtons.Contains(this))
+		{
+			UIButton.liveButtons.Add(this);
+		}
+		this.UpdateTransitions(0f);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnDisable()
+	{
+		UIButton.liveButtons.Remove(this);
+		this.isPointerEnter = false;
+		this.isPointerDown = false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerEnter(PointerEventData eventData)
+	{
+		this.isPointerEnter = true;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerExit(PointerEventData eventData)
+	{
+		this.isPointerEnter = false;
+		this.isPointerDown = false;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerDown(PointerEventData eventData)
+	{
+		if (eventData == null || eventData.button == PointerEventData.InputButton.Left)
+		{
+			this.isPointerDown = true;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerUp(PointerEventData eventData)
+	{
+		if (eventData == null || eventData.button == PointerEventData.InputButton.Left)
+		{
+			this.isPointerDown = false;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		if (!this.IsClickable())
+		{
+			return;
+		}
+		if (eventData.button == PointerEventData.InputButton.Left)
+		{
+			this.onClick.Invoke(this.data);
+		}
+		else if (eventData.button == PointerEventData.InputButton.Right)
+		{
+			this.onRightClick.Invoke(this.data);
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private void UpdateTransitions(float fade)
+	{
+		if (this.transitions == null)
+		{
+			return;
+		}
+		foreach (UIButton.Transition transition in this.transitions)
+		{
+			if (transition != null)
+			{
+				transition.SetState(this);
+				transition.ApplyColor(fade);
+			}
+		}
+	}
+
+	// Steps the transitions of every live button; the UI runner calls it once a frame.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static void Tween()
+	{
+		UIButton.liveButtons.RemoveAll((UIButton b) => b == null);
+		foreach (UIButton button in UIButton.liveButtons.ToArray())
+		{
+			button.UpdateTransitions(UIButton.kFadeTime);
+		}
+	}
+}

@@ -1,0 +1,117 @@
+/*
+ * A popup window with a title, a message and one to three buttons. Show opens one with the given
+ * texts; a click on a button runs the response given for it (if any) and closes the box. type is
+ * the kind of box the caller asks for (kept for the window's look).
+ */
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIMessageBox : MonoBehaviour
+{
+	public delegate void Response();
+
+	private static readonly List<UIMessageBox> openedBoxes = new List<UIMessageBox>();
+
+	public Text titleText;
+
+	public Text messageText;
+
+	public Button[] buttons;
+
+	public int type;
+
+	[NonSerialized]
+	public UIMessageBox.Response[] responses;
+
+	public bool isOpened
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return UIMessageBox.openedBoxes.Contains(this);
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UIMessageBox Show(string title, string message, string btn1Text, int type)
+	{
+		return UIMessageBox.Open(title, message, new string[] { btn1Text }, type, new UIMessageBox.Response[1]);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UIMessageBox Show(string title, string message, string btn1Text, string btn2Text, int type, UIMessageBox.Response response1, UIMessageBox.Response response2)
+	{
+		return UIMessageBox.Open(title, message, new string[] { btn1Text, btn2Text }, type, new UIMessageBox.Response[] { response1, response2 });
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UIMessageBox Show(string title, string message, string btn1Text, string btn2Text, string btn3Text, int type, UIMessageBox.Response response1, UIMessageBox.Response response2, UIMessageBox.Response response3)
+	{
+		return UIMessageBox.Open(title, message, new string[] { btn1Text, btn2Text, btn3Text }, type, new UIMessageBox.Response[] { response1, response2, response3 });
+	}
+
+	// Builds the box: "UIMessageBox" with "title", "message" and "button-N" (each with its "text").
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private static UIMessageBox Open(string title, string message, string[] buttonTexts, int type, UIMessageBox.Response[] responses)
+	{
+		GameObject gameObject = new GameObject("UIMessageBox", new Type[] { typeof(RectTransform) });
+		UIMessageBox uimessageBox = gameObject.AddComponent<UIMessageBox>();
+		uimessageBox.type = type;
+		uimessageBox.responses = responses;
+		uimessageBox.titleText = UIMessageBox.AddText(gameObject.transform, "title", title);
+		uimessageBox.messageText = UIMessageBox.AddText(gameObject.transform, "message", message);
+		uimessageBox.buttons = new Button[buttonTexts.Length];
+		for (int i = 0; i < buttonTexts.Length; i++)
+		{
+			GameObject gameObject2 = new GameObject("button-" + i.ToString(), new Type[] { typeof(RectTransform) });
+			gameObject2.transform.SetParent(gameObject.transform, false);
+			gameObject2.AddComponent<Image>();
+			Button button = gameObject2.AddComponent<Button>();
+			UIMessageBox.AddText(gameObject2.transform, "text", buttonTexts[i]);
+			int index = i;
+			button.onClick.AddListener(delegate
+			{
+				uimessageBox.OnButtonClick(index);
+			});
+			uimessageBox.buttons[i] = button;
+		}
+		UIMessageBox.openedBoxes.Add(uimessageBox);
+		return uimessageBox;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private static Text AddText(Transform parent, string name, string text)
+	{
+		GameObject gameObject = new GameObject(name, new Type[] { typeof(RectTransform) });
+		gameObject.transform.SetParent(parent, false);
+		Text text2 = gameObject.AddComponent<Text>();
+		text2.text = text ?? "";
+		return text2;
+	}
+
+	// Runs the response of the button and closes the box.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnButtonClick(int index)
+	{
+		if (!this.isOpened)
+		{
+			return;
+		}
+		UIMessageBox.Response response = (this.responses != null && index < this.responses.Length) ? this.responses[index] : null;
+		this.CloseBox();
+		if (response != null)
+		{
+			response();
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void CloseBox()
+	{
+		UIMessageBox.openedBoxes.Remove(this);
+		UnityEngine.Object.Destroy(base.gameObject);
+	}
+}
