@@ -1,0 +1,17 @@
+/*
+ * One entry of the galaxy's astro table, indexed by astro id: a star (id * 100) or one of its
+ * planets (star id * 100 + planet number). Empty slots keep type None.
+ */
+public class AstroData
+{
+	public int astroId;
+
+	public EAstroType type;
+
+	public VectorLF3 uPos;
+
+	/// <summary>
+	/// The planet of a planet entry; null for a star entry.
+	/// </summary>
+	public PlanetData planet;
+}

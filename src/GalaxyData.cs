@@ -1,0 +1,99 @@
+/*
+ * The generated galaxy: its stars (each with its planets), the astro table that maps astro ids to
+ * stars and planets, and the birth star and planet where a new game starts. UniverseGen builds it
+ * from a GameDesc.
+ */
+public class GalaxyData
+{
+	/// <summary>
+	/// Universe units per astronomical unit and per light year.
+	/// </summary>
+	public const double AU = 40000.0;
+
+	public const double LY = 2400000.0;
+
+	public int seed;
+
+	public int starCount;
+
+	public StarData[] stars;
+
+	public AstroData[] astrosFactory;
+
+	public int birthStarId;
+
+	public int birthPlanetId;
+
+	public int astrosTotalCount
+	{
+		get
+		{
+			return (this.astrosFactory != null) ? this.astrosFactory.Length : 0;
+		}
+	}
+
+	/// <summary>
+	/// Star ids run from 1 to starCount; any other id gives null.
+	/// </summary>
+	public StarData StarById(int starId)
+	{
+		int num = starId - 1;
+		if (this.stars == null || num < 0 || num >= this.stars.Length)
+		{
+			return null;
+		}
+		return this.stars[num];
+	}
+
+	/// <summary>
+	/// A planet id is its star's id * 100 plus its number (1 for the innermost).
+	/// </summary>
+	public PlanetData PlanetById(int planetId)
+	{
+		StarData starData = this.StarById(planetId / 100);
+		int num = planetId % 100 - 1;
+		if (starData == null || num < 0 || num >= starData.planetCount)
+		{
+			return null;
+		}
+		return starData.planets[num];
+	}
+
+	public AstroData GetAstroData(int astroId)
+	{
+		if (this.astrosFactory == null || astroId <= 0 || astroId >= this.astrosFactory.Length)
+		{
+			return null;
+		}
+		return this.astrosFactory[astroId];
+	}
+
+	/// <summary>
+	/// Moves every planet to its place on its orbit at the game time (seconds), turns it about its
+	/// axis, and writes the new positions into the astro table.
+	/// </summary>
+	public void UpdatePoses(double time)
+	{
+		for (int i = 0; i < this.starCount; i++)
+		{
+			StarData starData = this.stars[i];
+			for (int j = 0; j < starData.planetCount; j++)
+			{
+				PlanetData planetData = starData.planets[j];
+				if (planetData.orbitAroundPlanet == null)
+				{
+					planetData.UpdateRuntimePose(time);
+				}
+			}
+			for (int k = 0; k < starData.planetCount; k++)
+			{
+				PlanetData planetData2 = starData.planets[k];
+				if (planetData2.orbitAroundPlanet != null)
+				{
+					planetData2.UpdateRuntimePose(time);
+				}
+				this.astrosFactory[planetData2.id].uPos = planetData2.uPosition;
+			}
+		}
+	}
+}

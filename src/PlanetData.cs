@@ -1,0 +1,126 @@
+/*
+ * One planet (or moon) of a star: its orbit and spin, size, type and theme, and once it has been
+ * modeled its raw surface data. Gas giants have no surface and are never modeled.
+ */
+using System;
+using UnityEngine;
+
+public class PlanetData
+{
+	public GalaxyData galaxy;
+
+	public StarData star;
+
+	/// <summary>
+	/// Index in star.planets; id is star.id * 100 + index + 1 and is also the astro id.
+	/// </summary>
+	public int index;
+
+	public int id;
+
+	public int seed;
+
+	public string name;
+
+	public string overrideName;
+
+	/// <summary>
+	/// The id of the planet this one orbits as a moon, 0 when it orbits the star.
+	/// </summary>
+	public int orbitAround;
+
+	public PlanetData orbitAroundPlanet;
+
+	/// <summary>
+	/// In AU, around the star or around orbitAroundPlanet.
+	/// </summary>
+	public float orbitRadius;
+
+	/// <summary>
+	/// Degrees.
+	/// </summary>
+	public float orbitInclination;
+
+	public float orbitLongitude;
+
+	public float orbitPhase;
+
+	/// <summary>
+	/// Seconds of game time.
+	/// </summary>
+	public double orbitalPeriod;
+
+	public float obliquity;
+
+	public double rotationPeriod;
+
+	public float rotationPhase;
+
+	/// <summary>
+	/// Distance to the star in AU (for a moon, its host's).
+	/// </summary>
+	public float sunDistance;
+
+	public float radius;
+
+	public float scale;
+
+	public EPlanetType type;
+
+	public EPlanetSingularity singularity;
+
+	public int theme;
+
+	public int algoId;
+
+	public float habitableBias;
+
+	public PlanetRaw data;
+
+	public bool loaded;
+
+	public bool landed;
+
+	public VectorLF3 uPosition;
+
+	public Quaternion runtimeRotation;
+
+	public float realRadius
+	{
+		get
+		{
+			return this.radius * this.scale;
+		}
+	}
+
+	public string displayName
+	{
+		get
+		{
+			return string.IsNullOrEmpty(this.overrideName) ? this.name : this.overrideName;
+		}
+	}
+
+	/// <summary>
+	/// Places the planet on its circular orbit (inclined by orbitInclination about the line of
+	/// orbitLongitude) and turns it about its tilted axis, for the game time in seconds. A moon's
+	/// host must be placed first.
+	/// </summary>
+	public void UpdateRuntimePose(double time)
+	{
+		double num = (double)this.orbitPhase / 360.0 + time / this.orbitalPeriod;
+		num = (num - Math.Floor(num)) * Math.PI * 2.0;
+		double num2 = (double)this.orbitRadius * GalaxyData.AU;
+		VectorLF3 v = new VectorLF3(Math.Cos(num) * num2, 0.0, Math.Sin(num) * num2);
+		Quaternion q = Quaternion.AngleAxis(this.orbitLongitude, Vector3.up) * Quaternion.AngleAxis(this.orbitInclination, Vector3.forward);
+		VectorLF3 vectorLF = (this.orbitAroundPlanet != null) ? this.orbitAroundPlanet.uPosition : this.star.uPosition;
+		this.uPosition = vectorLF + VectorLF3.Rotate(q, v);
+		double num3 = (double)this.rotationPhase / 360.0 + time / this.rotationPeriod;
+		if ((this.singularity & EPlanetSingularity.ClockwiseRotate) != EPlanetSingularity.None)
+		{
+			num3 = -num3;
+		}
+		num3 = (num3 - Math.Floor(num3)) * 360.0;
+		this.runtimeRotation = q * Quaternion.AngleAxis(this.obliquity, Vector3.forward) * Quaternion.AngleAxis((float)(-num3), Vector3.up);
+	}
+}

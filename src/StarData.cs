@@ -1,0 +1,87 @@
+/*
+ * One star of the galaxy: its place (position in light years, uPosition in universe units), its
+ * physical values and its planets, innermost first.
+ */
+using UnityEngine;
+
+public class StarData
+{
+	public GalaxyData galaxy;
+
+	/// <summary>
+	/// Index in galaxy.stars; id is index + 1 and astroId is id * 100.
+	/// </summary>
+	public int index;
+
+	public int id;
+
+	public int seed;
+
+	public string name;
+
+	public string overrideName;
+
+	public EStarType type;
+
+	public VectorLF3 position;
+
+	public VectorLF3 uPosition;
+
+	/// <summary>
+	/// In solar masses.
+	/// </summary>
+	public float mass;
+
+	/// <summary>
+	/// In solar luminosities.
+	/// </summary>
+	public double luminosity;
+
+	/// <summary>
+	/// In solar radii.
+	/// </summary>
+	public float radius;
+
+	public float temperature;
+
+	public Color color;
+
+	public float brightness;
+
+	public float resourceCoef;
+
+	public int planetCount;
+
+	public PlanetData[] planets;
+
+	public int astroId
+	{
+		get
+		{
+			return this.id * 100;
+		}
+	}
+
+	public string displayName
+	{
+		get
+		{
+			return string.IsNullOrEmpty(this.overrideName) ? this.name : this.overrideName;
+		}
+	}
+
+	/// <summary>
+	/// The planet with this planet id, if it belongs to this star.
+	/// </summary>
+	public PlanetData GetPlanet(int planetId)
+	{
+		for (int i = 0; i < this.planetCount; i++)
+		{
+			if (this.planets[i].id == planetId)
+			{
+				return this.planets[i];
+			}
+		}
+		return null;
+	}
+}
