@@ -9,25 +9,28 @@ public struct CountInc
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public CountInc(int _count, int _inc)
 	{
-		throw null;
+		this.count = _count;
+		this.inc = _inc;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Add(int _add_count, int _add_inc)
 	{
-		throw null;
+		this.count += _add_count;
+		this.inc += _add_inc;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Add(int _add_count)
 	{
-		throw null;
+		this.count += _add_count;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetZero()
 	{
-		throw null;
+		this.count = 0;
+		this.inc = 0;
 	}
 
 	public int incLevel
@@ -35,7 +38,8 @@ public struct CountInc
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			// the spray level each item carries on average, rounded down
+			return (this.count > 0) ? (this.inc / this.count) : 0;
 		}
 	}
 
@@ -44,13 +48,15 @@ public struct CountInc
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			// one arrow per level up to three
+			int level = this.incLevel;
+			return (level > 3) ? 3 : level;
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static int CompareByCount(CountInc lhs, CountInc rhs)
 	{
-		throw null;
+		return lhs.count.CompareTo(rhs.count);
 	}
 }

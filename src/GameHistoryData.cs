@@ -232,4 +232,107 @@ public class GameHistoryData
 			currentTechValue = value;
 		}
 	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Init(GameData _gameData)
+	{
+		this.gameData = _gameData;
+		this.recipeUnlocked = new HashSet<int>();
+		this.enemyDropItemUnlocked = new HashSet<int>();
+		this.tutorialUnlocked = new HashSet<int>();
+		this.techStates = new Dictionary<int, TechState>();
+		this.featureKeys = new HashSet<int>();
+		this.featureValues = new Dictionary<int, int>();
+		this.pinnedPlanets = new SortedList<int, int>();
+		this.techQueue = new int[8];
+	}
+
+	/// <summary>
+	/// A state for every tech of the proto set, locked, at its first level; the recipes that no tech
+	/// unlocks are unlocked from the start.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetForNewGame()
+	{
+		this.recipeUnlocked.Clear();
+		this.techStates.Clear();
+		this.currentTech = 0;
+		this.storageLevel = 1;
+		this.labLevel = 1;
+		this.techSpeed = 1;
+		this.createWithSandboxMode = this.gameData.gameDesc.isSandboxMode;
+		TechProto[] techArray = LDB.techs.dataArray;
+		HashSet<int> byTech = new HashSet<int>();
+		for (int i = 0; i < techArray.Length; i++)
+		{
+			TechProto techProto = techArray[i];
+			TechState state = new TechState();
+			state.unlocked = false;
+			state.curLevel = (techProto.Level > 0) ? techProto.Level : 0;
+			state.maxLevel = (techProto.MaxLevel > 0) ? techProto.MaxLevel : state.curLevel;
+			state.hashUploaded = 0L;
+			state.hashNeeded = techProto.HashNeeded;
+			state.uPointPerHash = 1;
+			state.unlockTick = 0L;
+			this.techStates[techProto.ID] = state;
+			for (int j = 0; j < techProto.UnlockRecipes.Length; j++)
+			{
+				byTech.Add(techProto.UnlockRecipes[j]);
+			}
+		}
+		RecipeProto[] recipeArray = LDB.recipes.dataArray;
+		for (int k = 0; k < recipeArray.Length; k++)
+		{
+			if (!byTech.Contains(recipeArray[k].ID))
+			{
+				this.recipeUnlocked.Add(recipeArray[k].ID);
+			}
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool TechUnlocked(int techId)
+	{
+		TechState state;
+		return this.techStates.TryGetValue(techId, out state) && state.unlocked;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool RecipeUnlocked(int recipeId)
+	{
+		return this.recipeUnlocked.Contains(recipeId);
+	}
+
+	/// <summary>
+	/// Marks the tech unlocked at the current game tick, unlocks its recipes, and raises onTechUnlocked.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void UnlockTech(int techId)
+	{
+		TechState state;
+		if (!this.techStates.TryGetValue(techId, out state) || state.unlocked)
+		{
+			return;
+		}
+		state.unlocked = true;
+		state.hashUploaded = state.hashNeeded;
+		state.unlockTick = this.gameData.gameTick;
+		this.techStates[techId] = state;
+		TechProto techProto = LDB.techs.Select(techId);
+		if (techProto != null)
+		{
+			for (int i = 0; i < techProto.UnlockRecipes.Length; i++)
+			{
+				this.recipeUnlocked.Add(techProto.UnlockRecipes[i]);
+			}
+		}
+		if (this.currentTech == techId)
+		{
+			this.currentTech = 0;
+		}
+		if (this.onTechUnlocked != null)
+		{
+			this.onTechUnlocked(techId, state.curLevel, true);
+		}
+	}
 }

@@ -6,38 +6,67 @@ public class ItemBundle
 	public Dictionary<int, int> items;
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
+	public ItemBundle(int capacity)
+	{
+		this.items = new Dictionary<int, int>(capacity);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Clear()
 	{
-		throw null;
+		this.items.Clear();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Free()
 	{
-		throw null;
+		this.items.Clear();
+		this.items = null;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void CopyTo(ItemBundle other)
 	{
-		throw null;
+		other.items.Clear();
+		foreach (KeyValuePair<int, int> item in this.items)
+		{
+			other.items[item.Key] = item.Value;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Alter(int itemId, int add_or_sub)
 	{
-		throw null;
+		int count;
+		this.items.TryGetValue(itemId, out count);
+		count += add_or_sub;
+		if (count == 0)
+		{
+			this.items.Remove(itemId);
+		}
+		else
+		{
+			this.items[itemId] = count;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public int GetCount(int itemId)
 	{
-		throw null;
+		int count;
+		return this.items.TryGetValue(itemId, out count) ? count : 0;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool HasNegative()
 	{
-		throw null;
+		foreach (KeyValuePair<int, int> item in this.items)
+		{
+			if (item.Value < 0)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 }

@@ -1,0 +1,31 @@
+/*
+ * One item record: its kind, how many fit in one package grid, and its icon, loaded from IconPath on
+ * the first read and cached.
+ */
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ItemProto : Proto
+{
+	public EItemType Type;
+
+	public int StackSize;
+
+	public string IconPath;
+
+	[NonSerialized]
+	public Sprite _iconSprite;
+
+	public Sprite iconSprite
+	{
+		get
+		{
+			if (this._iconSprite == null)
+			{
+				this._iconSprite = Resources.Load<Sprite>(this.IconPath);
+			}
+			return this._iconSprite;
+		}
+	}
+}
