@@ -56,11 +56,6 @@ public class PlanetData
 
 	public float rotationPhase;
 
-	/// <summary>
-	/// Distance to the star in AU (for a moon, its host's).
-	/// </summary>
-	public float sunDistance;
-
 	public float radius;
 
 	public float scale;
@@ -73,11 +68,7 @@ public class PlanetData
 
 	public int algoId;
 
-	public float habitableBias;
-
 	public PlanetRaw data;
-
-	public bool loaded;
 
 	public bool landed;
 

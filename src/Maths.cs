@@ -1,0 +1,53 @@
+/*
+ * Static maths helpers on the engine's float types and the universe's double vectors: inverse
+ * quaternion rotation (in float and in double) and a timed linear fade.
+ */
+using UnityEngine;
+
+public static class Maths
+{
+	/// <summary>
+	/// Rotates v by the inverse of the unit quaternion q (q^-1 * v).
+	/// </summary>
+	public static Vector3 QInvRotate(Quaternion q, Vector3 v)
+	{
+		float num = -q.x;
+		float num2 = -q.y;
+		float num3 = -q.z;
+		float w = q.w;
+		float num4 = 2f * (num2 * v.z - num3 * v.y);
+		float num5 = 2f * (num3 * v.x - num * v.z);
+		float num6 = 2f * (num * v.y - num2 * v.x);
+		return new Vector3(v.x + w * num4 + (num2 * num6 - num3 * num5), v.y + w * num5 + (num3 * num4 - num * num6), v.z + w * num6 + (num * num5 - num2 * num4));
+	}
+
+	/// <summary>
+	/// Rotates v by the inverse of the unit quaternion q, in double.
+	/// </summary>
+	public static VectorLF3 QInvRotateLF(Quaternion q, VectorLF3 v)
+	{
+		return VectorLF3.Rotate(new Quaternion(-q.x, -q.y, -q.z, q.w), v);
+	}
+
+	/// <summary>
+	/// The position rpos seen from a frame at upos turned by q: (rpos - upos) rotated by q^-1, the
+	/// difference taken in double so that large universe coordinates cancel first.
+	/// </summary>
+	public static VectorLF3 QInvRotateLF(Quaternion q, VectorLF3 upos, VectorLF3 rpos)
+	{
+		return Maths.QInvRotateLF(q, rpos - upos);
+	}
+
+	/// <summary>
+	/// Moves current linearly toward target so that a whole fade from 0 to 1 takes duration
+	/// seconds; dt is the time step. A duration of zero or less jumps to target.
+	/// </summary>
+	public static float Lerpable(float current, float target, float duration, float dt)
+	{
+		if (duration <= 0f)
+		{
+			return target;
+		}
+		return Mathf.MoveTowards(current, target, dt / duration);
+	}
+}
