@@ -86,7 +86,8 @@ namespace UnityEngine
         }
 
         // One line "path: text" per active object showing a non-empty Text (or InputField without a label),
-        // in hierarchy order, with "[name]" above the texts of each window, panel or menu.
+        // in hierarchy order, with "[name]" above the texts of each window, panel or menu; a line that says so
+        // when no text is shown.
         public static string DescribeScreen(IEnumerable<GameObject> roots)
         {
             var sb = new StringBuilder();
@@ -98,7 +99,7 @@ namespace UnityEngine
                 Describe(root.transform, root.name, lines);
                 foreach (var l in lines) sb.Append(l).Append('\n');
             }
-            return sb.ToString();
+            return sb.Length > 0 ? sb.ToString() : "(no text on screen)\n";
         }
 
         // The object at PATH ("root/child/..." as DescribeScreen prints it), active or not; null when none.
