@@ -5,7 +5,9 @@
  * highlighted and disabled are states the window sets; each transition fades its graphic toward
  * the colour of the current state (disabled, pressed, highlighted, pointer over, normal), stepped
  * for every live button by the static Tween that the UI runner calls once a frame. tips holds the
- * settings of the tooltip the button shows.
+ * settings of the tooltip the button shows. OnPointerDownFunc and OnPointerEnterFunc get the data when
+ * the left button goes down on it and when the pointer enters it; OnButtonClick0 is the listener that
+ * relays a click of the driven Button as the button's left click.
  */
 using System;
 using System.Collections.Generic;
@@ -203,6 +205,24 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 
 	public UIButton.ClickEvent onRightClick = new UIButton.ClickEvent();
 
+	// The label of the button.
+	public Text text;
+
+	[NonSerialized]
+	public Action<int> OnPointerDownFunc;
+
+	[NonSerialized]
+	public Action<int> OnPointerEnterFunc;
+
+	// The frame of a left click that one of its two paths (the pointer handler, or the driven Button
+	// through OnButtonClick0) raised and the other has yet to see: the other path of that click
+	// raises nothing.
+	[NonSerialized]
+	private int pointerClickFrame = -1;
+
+	[NonSerialized]
+	private int buttonClickFrame = -1;
+
 	[NonSerialized]
 	public bool isPointerEnter;
 
@@ -247,6 +267,10 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 	public void OnPointerEnter(PointerEventData eventData)
 	{
 		this.isPointerEnter = true;
+		if (this.OnPointerEnterFunc != null && !this.disabled)
+		{
+			this.OnPointerEnterFunc(this.data);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -262,6 +286,10 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 		if (eventData == null || eventData.button == PointerEventData.InputButton.Left)
 		{
 			this.isPointerDown = true;
+			if (this.OnPointerDownFunc != null && this.IsClickable())
+			{
+				this.OnPointerDownFunc(this.data);
+			}
 		}
 	}
 
@@ -283,12 +311,52 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 		}
 		if (eventData.button == PointerEventData.InputButton.Left)
 		{
+			if (this.buttonClickFrame == Time.frameCount)
+			{
+				this.buttonClickFrame = -1;
+				return;
+			}
+			this.pointerClickFrame = Time.frameCount;
 			this.onClick.Invoke(this.data);
 		}
 		else if (eventData.button == PointerEventData.InputButton.Right)
 		{
 			this.onRightClick.Invoke(this.data);
 		}
+	}
+
+	// The listener of the driven Button's onClick: its click is this button's left click.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnButtonClick0()
+	{
+		if (this.pointerClickFrame == Time.frameCount)
+		{
+			this.pointerClickFrame = -1;
+			return;
+		}
+		if (!this.IsClickable())
+		{
+			return;
+		}
+		this.buttonClickFrame = Time.frameCount;
+		this.onClick.Invoke(this.data);
+	}
+
+	// Shows the button as the chosen one of its group (or not).
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetHighlighted(bool highlighted)
+	{
+		this.highlighted = highlighted;
+		this.UpdateTransitions(UIButton.kFadeTime);
+	}
+
+	// Enables or disables the button: a disabled one takes no clicks and shows its disabled colour,
+	// faded to it or (fade false) at once.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetButtonEnableState(bool enable, bool fade)
+	{
+		this.disabled = !enable;
+		this.UpdateTransitions(fade ? UIButton.kFadeTime : 0f);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -81,4 +81,7 @@ public class UIHandTip : ManualBehaviour
 	public int totalItemCount;
 
 	public int itemInc;
+
+	// Whether a hand tip is open.
+	public static bool opened;
 }

@@ -249,4 +249,7 @@ public static class VFInput
 			return component != null && component.isFocused;
 		}
 	}
+
+	// The program is on its way out: input and the screens that wait for it stop.
+	public static bool readyToExit;
 }

@@ -6,6 +6,23 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+// What UIRunner.Update calls each frame (UIRunner itself waits for the UI root): the open behaviours'
+// updates, the realtime tips and the button transitions.
+public class UIFrameDriver : MonoBehaviour
+{
+	public void Update()
+	{
+		ManualBehaviour.Update();
+		ManualBehaviour.LateUpdate();
+		UIRealtimeTip.RefreshTips();
+		UIButton.Tween();
+	}
+}
+
 [Collection("boot")]
 public class UITests
 {
@@ -20,10 +37,10 @@ public class UITests
 
 		UIDriver.Click(sw.uiButton.gameObject);
 		StandInHost.RunFrame();
-		Xunit.Assert.True(sw.isOn);
+		Assert.True(sw.isOn);
 		UIDriver.Click(sw.uiButton.gameObject);
-		Xunit.Assert.False(sw.isOn);
-		Xunit.Assert.Equal(new[] { true, false }, raised);
+		Assert.False(sw.isOn);
+		Assert.Equal(new[] { true, false }, raised);
 	}
 
 	[Fact]
@@ -43,15 +60,146 @@ public class UITests
 		box.onItemIndexChange.AddListener((UIComboBox b, int index) => changes.Add(index));
 
 		GameObject item = box.ItemButtons.Find((Button b) => b.name == "item_2").gameObject;
-		Xunit.Assert.Equal("item_2", item.name);
+		Assert.Equal("item_2", item.name);
 		UIDriver.Click(item);
-		Xunit.Assert.True(box.isDroppedDown);
-		Xunit.Assert.True(box.m_DropDownList.gameObject.activeSelf);
+		Assert.True(box.isDroppedDown);
+		Assert.True(box.m_DropDownList.gameObject.activeSelf);
 
 		box.OnSelect(item.GetComponent<UIData>());
-		Xunit.Assert.False(box.isDroppedDown);
-		Xunit.Assert.Equal(2, box.itemIndex);
-		Xunit.Assert.Equal("large", box.text);
-		Xunit.Assert.Equal(new[] { 2 }, changes);
+		Assert.False(box.isDroppedDown);
+		Assert.Equal(2, box.itemIndex);
+		Assert.Equal("large", box.text);
+		Assert.Equal(new[] { 2 }, changes);
+	}
+
+	private static UIUpdateLogPanel OpenUpdateLog()
+	{
+		Boot.Start(new string[0]);
+		LocalizeStringSO.SystemLanguage = 1033;
+		StandInHost.Boot("UIFrameDriver", typeof(UIFrameDriver));
+		UIUpdateLogPanel panel = StandInHost.Boot("UpdateLogPanel", typeof(UIUpdateLogPanel)).GetComponent<UIUpdateLogPanel>();
+		panel._Open();
+		return panel;
+	}
+
+	private static List<string> Lines(Text[] texts)
+	{
+		List<string> lines = new List<string>();
+		foreach (Text text in texts)
+		{
+			if (text != null)
+			{
+				lines.Add(text.text);
+			}
+		}
+		return lines;
+	}
+
+	[Fact]
+	public void UpdateLogListsTheVersionsOfItsLogFilesAndShowsTheChosenOne()
+	{
+		UIUpdateLogPanel panel = OpenUpdateLog();
+
+		// log_en_1024, log_en_1025 and log_en_2048: 0.1.0, 0.1.1 and 0.2.0, listed by their newest release of each 0.x.
+		Assert.Equal(2, panel.versionListButtons0.Length);
+		Assert.Contains("1025</color>", panel.versionListButtons0[0].text.text);
+		Assert.Contains("2048</color>", panel.versionListButtons0[1].text.text);
+		Assert.Equal("2048 [log]", panel.versionTitleText.text);
+		Assert.Contains("- A combo box closes when an item is chosen.", Lines(panel.logTexts));
+		Assert.True(panel.versionListButtons0[1].highlighted);
+
+		UIDriver.Click(panel.versionListButtons0[0].gameObject);
+		Assert.Equal("1025 [log]", panel.versionTitleText.text);
+		Assert.Equal(new[] { "Fixes", "- Tooltips no longer stay on screen after their button closes.", "- The list of saved games is sorted by time." }, Lines(panel.logTexts));
+		Assert.True(panel.versionListButtons0[0].highlighted);
+		Assert.False(panel.versionListButtons0[1].highlighted);
+	}
+
+	[Fact]
+	public void OpenWindowGetsItsUpdateEachFrameAndNoneAfterItCloses()
+	{
+		UIUpdateLogPanel panel = OpenUpdateLog();
+		// The panel's update brakes a vertical scroll by 30 a frame.
+		panel.scrollRect.velocity = new Vector2(0f, -100f);
+		StandInHost.RunFrame();
+		Assert.Equal(-70f, panel.scrollRect.velocity.y);
+		StandInHost.RunFrame();
+		Assert.Equal(-40f, panel.scrollRect.velocity.y);
+
+		panel._Close();
+		StandInHost.RunFrames(3);
+		Assert.Equal(-40f, panel.scrollRect.velocity.y);
+		Assert.False(panel.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void CreditsScrollTheirFirstPageThenTurnToTheNextAndClose()
+	{
+		Boot.Start(new string[0]);
+		StandInHost.Boot("UIFrameDriver", typeof(UIFrameDriver));
+		GameObject root = new GameObject("Credits", typeof(RectTransform));
+		UICredits credits = root.AddComponent<UICredits>();
+		UIThanksPage[] pages = new UIThanksPage[2];
+		for (int i = 0; i < pages.Length; i++)
+		{
+			GameObject go = new GameObject("page-" + i, typeof(RectTransform), typeof(Image));
+			go.transform.SetParent(root.transform, false);
+			pages[i] = go.AddComponent<UIThanksPage>();
+			GameObject line = new GameObject("thanks", typeof(RectTransform));
+			line.transform.SetParent(go.transform, false);
+			pages[i].texts = new[] { line.AddComponent<Text>() };
+		}
+		StandInHost.FillSerializedReferences(root);
+		credits.pages = pages;
+		pages[0].isSpecial = true;
+		pages[0].scrollSpeed = 60f;
+		pages[0].moveLength = 1f;
+		pages[1].showTime = 0.5f;
+
+		credits.Open();
+		StandInHost.RunFrames(30);
+		Assert.True(pages[0].gameObject.activeSelf);
+		Assert.False(pages[1].gameObject.activeSelf);
+		Assert.InRange(pages[0].texts[0].rectTransform.anchoredPosition.y, 25f, 35f);
+
+		StandInHost.RunFrames(32);
+		Assert.False(pages[0].gameObject.activeSelf);
+		Assert.True(pages[1].gameObject.activeSelf);
+		Assert.True(credits.active);
+
+		StandInHost.RunFrames(40);
+		Assert.False(credits.active);
+		Assert.False(root.activeSelf);
+	}
+
+	[Fact]
+	public void MessageBoxButtonRunsItsResponseAndCloses()
+	{
+		Boot.Start(new string[0]);
+		List<string> answers = new List<string>();
+		UIMessageBox box = UIMessageBox.Show("Quit", "Leave the game?", "Yes", "No", 0, () => answers.Add("yes"), () => answers.Add("no"));
+		Assert.True(box.isOpened);
+
+		UIDriver.Click(box.buttons[1].gameObject);
+		StandInHost.RunFrame();
+		Assert.Equal(new[] { "no" }, answers);
+		Assert.False(box.isOpened);
+		Assert.True(box == null);
+	}
+
+	[Fact]
+	public void RealtimeTipPopsUpThenRisesAndGoesAway()
+	{
+		Boot.Start(new string[0]);
+		StandInHost.Boot("UIFrameDriver", typeof(UIFrameDriver));
+		UIRealtimeTip tip = UIRealtimeTip.Popup("Not enough space", true);
+		Assert.Equal("Not enough space", tip.tipText.text);
+		float y = tip.rectTrans.anchoredPosition.y;
+
+		StandInHost.RunFrames(90);
+		Assert.True(tip != null);
+		Assert.True(tip.rectTrans.anchoredPosition.y > y);
+		StandInHost.RunFrames(600);
+		Assert.True(tip == null);
 	}
 }
