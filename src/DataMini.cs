@@ -306,7 +306,7 @@ public struct ShipRenderingData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetPose(ref VectorLF3 upos, ref Quaternion urot, ref VectorLF3 rpos, ref Quaternion rrot, ref Vector3 uvel, int itemid)
     {
-        Vector3 pos_f = Maths.QInvRotateLF(urot, upos, rpos);
+        Vector3 pos_f = Maths.QInvRotateLF(rrot, rpos, upos);
 
         pos.x = pos_f.x;
         pos.y = pos_f.y;
