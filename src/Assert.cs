@@ -79,6 +79,12 @@ public static class Assert
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
+    public static void IsNull(object obj)
+    {
+        Null(obj);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public static void NotNull(object obj)
     {
         NotNull(obj, "Assertion failed: object is null.");

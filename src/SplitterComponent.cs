@@ -299,6 +299,40 @@ public partial struct SplitterComponent
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
+	public int InputPriority(int index)
+	{
+		switch (index)
+		{
+		case 0:
+			return input0;
+		case 1:
+			return input1;
+		case 2:
+			return input2;
+		case 3:
+			return input3;
+		}
+		return 0;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public int OutputPriority(int index)
+	{
+		switch (index)
+		{
+		case 0:
+			return output0;
+		case 1:
+			return output1;
+		case 2:
+			return output2;
+		case 3:
+			return output3;
+		}
+		return 0;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void InputAlternate(int index)
 	{
 		switch (index)

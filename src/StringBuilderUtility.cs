@@ -17,7 +17,7 @@ public static partial class StringBuilderUtility
         'P','Q','R','S','T','U','V','W','X','Y','Z',
         'a','b','c','d','e','f','g','h','i','j','k','l','m','n','o',
         'p','q','r','s','t','u','v','w','x','y','z',
-        ' ',','
+        ' ',',','.'
     };
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void WriteUInt(StringBuilder str, int index, int length, UnsignedInt value, int zerodigits = 1, char blank = ' ') {
@@ -64,16 +64,16 @@ public static partial class StringBuilderUtility
         unchecked {
             for(int i = index + length - 1, charidx = index + length - 1, commaidx = 0; i >= index; --i) {
                 char ch;
-                if(value > 0) {
+                if(value > 0 && commaidx != 3) {
                     ch = numChars[value % 10];
                     value /= 10;
                     --charidx;
                 } else {
-                    if(charidx >= i - zerodigits + 2) {
+                    if(value == 0 && charidx >= i - zerodigits + 2) {
                         ch = numChars[0];
                         --charidx;
-                    } else if(commaidx == 3) {
-                        ch = numChars[(int)CharacterMap.numOfCommaIdx];
+                    } else if(commaidx == 3 && value > 0) {
+                        ch = numChars[(int)CharacterMap.numOfCommaIdx]; --charidx;
                     } else {
                         ch = blank;
                     }
@@ -285,6 +285,16 @@ public static partial class StringBuilderUtility
         int zd = blank ? 3 : 0;
         StringBuilderUtility.WriteSignedInt(str, index, length, (int)(value / b), zd);
         StringBuilderUtility.WriteSignedInt(str, index + 2, length - 2, (int)((value % b) / (b / 1000)));
+    }
+
+    // Puts numChars[charIdx] in the slot at index (a negative index counts back from the end), the slot a
+    // value below 1000 leaves free of a unit letter.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static void UpdSignedInt(StringBuilder str, int index, long value, int charIdx) {
+        int pos = index < 0 ? str.Length + index : index;
+        if(pos >= 0 && pos < str.Length) {
+            str[pos] = numChars[charIdx];
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

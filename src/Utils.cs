@@ -1,0 +1,33 @@
+using System;
+using System.Runtime.CompilerServices;
+
+/// <summary>
+/// Array helpers.
+/// </summary>
+public static class Utils
+{
+	/// <summary>
+	/// Sets every element to zero.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static void SetArrayZero(int[] array)
+	{
+		if (array != null)
+		{
+			Array.Clear(array, 0, array.Length);
+		}
+	}
+
+	/// <summary>
+	/// Copies source into the front of target, as much as both hold.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static void SetArraySafe(int[] target, int[] source)
+	{
+		if (target == null || source == null)
+		{
+			return;
+		}
+		Array.Copy(source, target, Math.Min(target.Length, source.Length));
+	}
+}
