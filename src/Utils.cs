@@ -1,11 +1,21 @@
 using System;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 
 /// <summary>
-/// Array helpers.
+/// Array and text helpers.
 /// </summary>
 public static class Utils
 {
+	/// <summary>
+	/// The number in plain digits, as labels show it.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static string IntToString(int value)
+	{
+		return value.ToString(CultureInfo.InvariantCulture);
+	}
+
 	/// <summary>
 	/// Sets every element to zero.
 	/// </summary>

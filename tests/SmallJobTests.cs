@@ -1,6 +1,7 @@
-// Jobs of files brought in by small utility types: thread affinity masks, number formatting, bucket, splitter priorities, ray casts.
+// Jobs of files brought in by small utility types: thread affinity masks, number formatting, bucket, splitter priorities, ray casts, point graph labels.
 using System.Text;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests;
@@ -85,5 +86,22 @@ public class SmallJobTests
 		Assert.True(Phys.RayCastSphereLF(VectorLF3.zero, new VectorLF3(0.0, 1.0, 0.0), 100.0, new VectorLF3(0.0, 50.0, 0.0), 10.0, out RCHCPULF hitLF));
 		Assert.Equal(40.0, hitLF.point.y);
 		Assert.Equal(-1.0, hitLF.normal.y, 6);
+	}
+
+	[Fact]
+	public void PointGraphLabelsShowTheTotals()
+	{
+		GameObject go = new GameObject("graph", typeof(RectTransform));
+		UIDEPointDescGraph graph = go.AddComponent<UIDEPointDescGraph>();
+		graph.spPlannedLabelText = new GameObject("planned").AddComponent<Text>();
+		graph.spBuiltLabelText = new GameObject("built").AddComponent<Text>();
+		graph.cpPlannedLabelText = new GameObject("cpPlanned").AddComponent<Text>();
+		graph.cpBuiltLabelText = new GameObject("cpBuilt").AddComponent<Text>();
+		graph.SetSPText(1499.6f, 0f, 320.9f);
+		Assert.Equal("1500 W", graph.spPlannedLabelText.text);
+		Assert.Equal("320 W", graph.spBuiltLabelText.text);
+		graph.SetCPText(64L, 0f, 12L);
+		Assert.Equal("64", graph.cpPlannedLabelText.text);
+		Assert.Equal("12", graph.cpBuiltLabelText.text);
 	}
 }
