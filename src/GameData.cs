@@ -3,7 +3,6 @@
  * that loads, saves or runs the game reads and writes these fields directly, so no call order is
  * imposed here.
  */
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class GameData
@@ -108,88 +107,4 @@ public class GameData
     private CustomMission _guideMission;
 
     public WarningSystem warningSystem;
-
-    public GameLogic gameLogic;
-
-    /// <summary>
-    /// The ticks the game has run; GameTick sets it to the tick it runs.
-    /// </summary>
-    public long gameTick;
-
-    public StarData localStar
-    {
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        get { return this._localStar; }
-    }
-
-    public PlanetData localPlanet
-    {
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        get { return this._localPlanet; }
-    }
-
-    public Player mainPlayer
-    {
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        get { return this._mainPlayer; }
-    }
-
-    /// <summary>
-    /// A new game from the description: history, preferences and statistics for a new game, the galaxy
-    /// made from the description's seed, and the main player on the birth planet.
-    /// </summary>
-    [MethodImpl(MethodImplOptions.NoInlining)]
-    public void NewGame(GameDesc _gameDesc)
-    {
-        this.patch = CURRENT_PATCH;
-        this.gameDesc = _gameDesc;
-        this.gameTick = 0L;
-        this.history = new GameHistoryData();
-        this.history.Init(this);
-        this.history.SetForNewGame();
-        this.preferences = new GamePrefsData();
-        this.preferences.Init(this);
-        this.preferences.SetForNewGame();
-        this.statistics = new GameStatData();
-        this.statistics.Init(this);
-        this.statistics.SetForNewGame();
-        this.galaxy = UniverseGen.CreateGalaxy(_gameDesc);
-        this.galaxy.UpdatePoses(0.0);
-        this._mainPlayer = Player.Create(this);
-        this.ArrivePlanet(this.galaxy.PlanetById(this.galaxy.birthPlanetId));
-        this.gameLogic = new GameLogic();
-        this.gameLogic.Init(this);
-    }
-
-    /// <summary>
-    /// The main player lands on the planet, which becomes the local planet, and its star the local star.
-    /// </summary>
-    [MethodImpl(MethodImplOptions.NoInlining)]
-    public void ArrivePlanet(PlanetData planet)
-    {
-        this._localPlanet = planet;
-        this._localStar = planet.star;
-        this._mainPlayer.LandOn(planet);
-    }
-
-    [MethodImpl(MethodImplOptions.NoInlining)]
-    public void GameTick(long time)
-    {
-        this.gameTick = time;
-        this.gameLogic.GameTick(time);
-    }
-
-    [MethodImpl(MethodImplOptions.NoInlining)]
-    public void Destroy()
-    {
-        this.gameLogic.Free();
-        this.gameLogic = null;
-        this._mainPlayer.Free();
-        this._mainPlayer = null;
-        this.statistics.Free();
-        this.preferences.Free();
-        this._localPlanet = null;
-        this._localStar = null;
-        this.galaxy = null;
-    }
 }
