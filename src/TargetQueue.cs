@@ -20,6 +20,12 @@ public partial struct TargetQueue
 		this.count = 0;
 	}
 
+	public void ClearThreat()
+	{
+		this.targetObject = 0;
+		this.threatCarry = 0;
+	}
+
 	public void OrderTarget(Vector3 loc, int _targetAstroId)
 	{
 		this.target = loc;

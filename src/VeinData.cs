@@ -1,6 +1,7 @@
 /*
  * One vein on a planet's surface: its type, the group (deposit) it belongs to and what is left in it.
  */
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public struct VeinData
@@ -14,4 +15,11 @@ public struct VeinData
 	public int amount;
 
 	public Vector3 pos;
+
+	// The vein type's name as the enum spells it ("Iron", "Fireice").
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static string GetEnumString(EVeinType type)
+	{
+		return type.ToString();
+	}
 }

@@ -22,5 +22,20 @@ namespace UniverseBox
 				gen = false;
 			}
 	    }
+
+	    [MethodImpl(MethodImplOptions.NoInlining)]
+	    public void Generate()
+		{
+			// A size by size texture of random opaque colours, written to path as PNG.
+			Texture2D tex = new Texture2D(size, size, TextureFormat.RGBA32, false);
+			Color[] colors = new Color[size * size];
+			for (int i = 0; i < colors.Length; i++)
+			{
+				colors[i] = new Color(Random.value, Random.value, Random.value, 1f);
+			}
+			tex.SetPixels(colors);
+			tex.Apply();
+			System.IO.File.WriteAllBytes(path, tex.EncodeToPNG());
+		}
 	}
 }

@@ -1,0 +1,6 @@
+/*
+ * Windows virtual-key codes, passed as int to GetAsyncKeyState.
+ */
+public enum VKey
+{
+}

@@ -1,0 +1,27 @@
+/*
+ * Text forms of engine vectors for the info texts.
+ */
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public static class Vector3Extension
+{
+	// A direction as two angles in degrees: its heading around the y axis (0 along +z, 90 along +x)
+	// and its elevation above the xz plane, e.g. "90.0°, 0.0°" for +x.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static string AngleRepr(this Vector3 v)
+	{
+		float magnitude = v.magnitude;
+		if (magnitude < 1E-06f)
+		{
+			return "0.0°, 0.0°";
+		}
+		float heading = Mathf.Atan2(v.x, v.z) * 57.29578f;
+		if (heading < 0f)
+		{
+			heading += 360f;
+		}
+		float elevation = Mathf.Asin(Mathf.Clamp(v.y / magnitude, -1f, 1f)) * 57.29578f;
+		return heading.ToString("0.0") + "°, " + elevation.ToString("0.0") + "°";
+	}
+}
