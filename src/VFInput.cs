@@ -223,6 +223,18 @@ public static class VFInput
 		}
 	}
 
+	// The pointer in the UI's local units: pixels from the centre of the screen, as a full-screen canvas
+	// centred on it reads an anchored position.
+	public static Vector2 localUIMousePosition
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			Vector3 mp = Input.mousePosition;
+			return new Vector2(mp.x - Screen.width * 0.5f, mp.y - Screen.height * 0.5f);
+		}
+	}
+
 	// The pointer rests on a UI graphic that takes raycasts.
 	public static bool onGUI
 	{
