@@ -7,6 +7,7 @@ namespace Tests;
 
 using Assert = Xunit.Assert;
 
+[Collection("boot")]
 public class PoserTests
 {
 	static void Near(Vector3 expected, Vector3 actual)

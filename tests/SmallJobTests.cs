@@ -8,6 +8,7 @@ namespace Tests;
 
 using Assert = Xunit.Assert;
 
+[Collection("boot")]
 public class SmallJobTests
 {
 	[Fact]

@@ -11,6 +11,7 @@ namespace Tests;
 
 using Assert = Xunit.Assert;
 
+[Collection("boot")]
 public class WebTests
 {
 	[Fact]
