@@ -2,6 +2,7 @@ public enum EIconLayout
 {
 	None,
 	NoIcon,
+	Empty,
 	OneIcon = 10,
 	OneIconSmall,
 	TwoIcon46 = 20,

@@ -232,6 +232,17 @@ public partial class EditorHistory
 		}
 	}
 
+	/// <summary>
+	/// An action is chained when it is not important: a minor step (a selection, a view change)
+	/// rides along with the important action recorded before it, so Undo and Redo move them
+	/// together.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool IsChainedAction(EditorAction action)
+	{
+		return action != null && !action.important;
+	}
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init(int length = 65535)
 	{

@@ -66,6 +66,26 @@ public partial class HDScreenshot
             DSPCursor.visible = true;
         }
     }
+    // Scales the frame held when the capture began (the screen when that was null) to the target
+    // size through a temporary render texture and reads it back into a new texture.
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
+    public Texture2D GetScreenshotTexture()
+    {
+        int width = targetWidth > 0 ? targetWidth : Screen.width;
+        int height = targetHeight > 0 ? targetHeight : Screen.height;
+        RenderTexture temporary = RenderTexture.GetTemporary(width, height, 24);
+        Graphics.Blit(mainRT, temporary);
+        RenderTexture.active = temporary;
+        Texture2D texture2D = new Texture2D(width, height, TextureFormat.RGB24, false)
+        {
+            name = saveName
+        };
+        texture2D.ReadPixels(new Rect(0f, 0f, (float)width, (float)height), 0, 0);
+        texture2D.Apply();
+        RenderTexture.active = mainRT;
+        RenderTexture.ReleaseTemporary(temporary);
+        return texture2D;
+    }
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static Texture2D ConvertToGammaSpace(Texture2D texture)
     {

@@ -12,6 +12,8 @@ public class SignalProto : Proto
 
     public string IconPath;
 
+    public string Desc;
+
     private string _desc;
 
     public Sprite _iconSprite;
