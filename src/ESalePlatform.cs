@@ -3,5 +3,7 @@ public enum ESalePlatform
 	Standalone,
 	Steam,
 	WeGame,
-	XGP
+	XGP,
+	// No platform: AccountData writes the platform as one byte, so this sits at the top of that range.
+	None = 255
 }

@@ -270,7 +270,14 @@ public struct HatredList
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Reset()
 	{
-		throw null;
+		this.max = default(HatredTarget);
+		this.h1 = default(HatredTarget);
+		this.h2 = default(HatredTarget);
+		this.h3 = default(HatredTarget);
+		this.h4 = default(HatredTarget);
+		this.h5 = default(HatredTarget);
+		this.h6 = default(HatredTarget);
+		this.min = default(HatredTarget);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -288,12 +295,42 @@ public struct HatredList
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Export(BinaryWriter w)
 	{
-		throw null;
+		w.Write(this.max.target);
+		w.Write(this.max.value);
+		w.Write(this.h1.target);
+		w.Write(this.h1.value);
+		w.Write(this.h2.target);
+		w.Write(this.h2.value);
+		w.Write(this.h3.target);
+		w.Write(this.h3.value);
+		w.Write(this.h4.target);
+		w.Write(this.h4.value);
+		w.Write(this.h5.target);
+		w.Write(this.h5.value);
+		w.Write(this.h6.target);
+		w.Write(this.h6.value);
+		w.Write(this.min.target);
+		w.Write(this.min.value);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Import(BinaryReader r)
 	{
-		throw null;
+		this.max.target = r.ReadInt32();
+		this.max.value = r.ReadInt32();
+		this.h1.target = r.ReadInt32();
+		this.h1.value = r.ReadInt32();
+		this.h2.target = r.ReadInt32();
+		this.h2.value = r.ReadInt32();
+		this.h3.target = r.ReadInt32();
+		this.h3.value = r.ReadInt32();
+		this.h4.target = r.ReadInt32();
+		this.h4.value = r.ReadInt32();
+		this.h5.target = r.ReadInt32();
+		this.h5.value = r.ReadInt32();
+		this.h6.target = r.ReadInt32();
+		this.h6.value = r.ReadInt32();
+		this.min.target = r.ReadInt32();
+		this.min.value = r.ReadInt32();
 	}
 }

@@ -2,6 +2,8 @@
  * Pooled class for one map marker: ids that locate it, four icons with a layout, a level, a color,
  * a pose and user text.
  */
+using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public partial class MarkerComponent : IPoolElement
@@ -46,4 +48,101 @@ public partial class MarkerComponent : IPoolElement
 	public string tags;
 
 	public string comment;
+
+	public int ID
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return this.id;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		set
+		{
+			this.id = value;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Reset()
+	{
+		this.id = 0;
+		this.gid = 0;
+		this.astroId = 0;
+		this.entityId = 0;
+		this.pcId = 0;
+		this.iconLayout = EMarkerIconLayout.None;
+		this.icon0 = 0;
+		this.icon1 = 0;
+		this.icon2 = 0;
+		this.icon3 = 0;
+		this.level = EMarkerLevel.Offline;
+		this.color = 0;
+		this.height = 0f;
+		this.power = 0f;
+		this.pos = Vector3.zero;
+		this.rot = Quaternion.identity;
+		this.name = "";
+		this.tags = "";
+		this.comment = "";
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Export(BinaryWriter w)
+	{
+		w.Write(this.id);
+		w.Write(this.gid);
+		w.Write(this.astroId);
+		w.Write(this.entityId);
+		w.Write(this.pcId);
+		w.Write((int)this.iconLayout);
+		w.Write(this.icon0);
+		w.Write(this.icon1);
+		w.Write(this.icon2);
+		w.Write(this.icon3);
+		w.Write((int)this.level);
+		w.Write(this.color);
+		w.Write(this.height);
+		w.Write(this.power);
+		w.Write(this.pos.x);
+		w.Write(this.pos.y);
+		w.Write(this.pos.z);
+		w.Write(this.rot.x);
+		w.Write(this.rot.y);
+		w.Write(this.rot.z);
+		w.Write(this.rot.w);
+		// BinaryWriter refuses null strings, so an unset text goes out as an empty one.
+		w.Write(this.name ?? "");
+		w.Write(this.tags ?? "");
+		w.Write(this.comment ?? "");
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Import(BinaryReader r)
+	{
+		this.id = r.ReadInt32();
+		this.gid = r.ReadInt32();
+		this.astroId = r.ReadInt32();
+		this.entityId = r.ReadInt32();
+		this.pcId = r.ReadInt32();
+		this.iconLayout = (EMarkerIconLayout)r.ReadInt32();
+		this.icon0 = r.ReadInt32();
+		this.icon1 = r.ReadInt32();
+		this.icon2 = r.ReadInt32();
+		this.icon3 = r.ReadInt32();
+		this.level = (EMarkerLevel)r.ReadInt32();
+		this.color = r.ReadByte();
+		this.height = r.ReadSingle();
+		this.power = r.ReadSingle();
+		this.pos.x = r.ReadSingle();
+		this.pos.y = r.ReadSingle();
+		this.pos.z = r.ReadSingle();
+		this.rot.x = r.ReadSingle();
+		this.rot.y = r.ReadSingle();
+		this.rot.z = r.ReadSingle();
+		this.rot.w = r.ReadSingle();
+		this.name = r.ReadString();
+		this.tags = r.ReadString();
+		this.comment = r.ReadString();
+	}
 }

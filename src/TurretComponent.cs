@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 
 public partial struct TurretComponent : IPoolElement{
@@ -48,4 +49,155 @@ public partial struct TurretComponent : IPoolElement{
     public const short SUPERNOVA_CD = 901;
     public const float DELTA_TIME = 0.016666668f;
     public const double eps = 9.9999999999999995E-07;
+
+    public int ID { get => id; set => id = value; }
+
+    public void Reset()
+    {
+        id = 0;
+        entityId = 0;
+        pcId = 0;
+        projectileId = 0;
+        targetBeltId = 0;
+        target = SkillTarget.none;
+        localDir = Vector3.zero;
+        localTargetDir = Vector3.zero;
+        muzzleReset = 0;
+        muzzleIndex = 0;
+        group = 0;
+        vsCaps = VSLayerMask.None;
+        vsSettings = VSLayerMask.None;
+        isAiming = false;
+        isLockingTarget = false;
+        activeSearch = false;
+        type = (ETurretType)0;
+        ammoType = EAmmoType.None;
+        currentBulletInc = 0;
+        supernovaTick = 0;
+        roundFire = 0;
+        muzzleFire = 0;
+        supernovaStrength = 0f;
+        phasePos = 0;
+        hatred0 = default(HatredTarget);
+        itemId = 0;
+        itemCount = 0;
+        itemInc = 0;
+        bulletCount = 0;
+        itemBulletCount = 0;
+        bulletDamage = 0;
+        aimt = 0;
+        totalKillCount = 0;
+        totalDamage = 0;
+        currentAngleVelocity = Vector2.zero;
+        muzzleWPos = Vector3.zero;
+        searchPairBeginIndex = 0;
+        searchPairCount = 0;
+        lastTotalKillCount = 0;
+    }
+
+    public void Export(BinaryWriter w)
+    {
+        w.Write(id);
+        w.Write(entityId);
+        w.Write(pcId);
+        w.Write(projectileId);
+        w.Write(targetBeltId);
+        w.Write((int)target.type);
+        w.Write(target.id);
+        w.Write(target.astroId);
+        w.Write(localDir.x);
+        w.Write(localDir.y);
+        w.Write(localDir.z);
+        w.Write(localTargetDir.x);
+        w.Write(localTargetDir.y);
+        w.Write(localTargetDir.z);
+        w.Write(muzzleReset);
+        w.Write(muzzleIndex);
+        w.Write(group);
+        w.Write((int)vsCaps);
+        w.Write((int)vsSettings);
+        w.Write(isAiming);
+        w.Write(isLockingTarget);
+        w.Write(activeSearch);
+        w.Write((byte)type);
+        w.Write((byte)ammoType);
+        w.Write(currentBulletInc);
+        w.Write(supernovaTick);
+        w.Write(roundFire);
+        w.Write(muzzleFire);
+        w.Write(supernovaStrength);
+        w.Write(phasePos);
+        w.Write(hatred0.target);
+        w.Write(hatred0.value);
+        w.Write(itemId);
+        w.Write(itemCount);
+        w.Write(itemInc);
+        w.Write(bulletCount);
+        w.Write(itemBulletCount);
+        w.Write(bulletDamage);
+        w.Write(aimt);
+        w.Write(totalKillCount);
+        w.Write(totalDamage);
+        w.Write(currentAngleVelocity.x);
+        w.Write(currentAngleVelocity.y);
+        w.Write(muzzleWPos.x);
+        w.Write(muzzleWPos.y);
+        w.Write(muzzleWPos.z);
+        w.Write(searchPairBeginIndex);
+        w.Write(searchPairCount);
+        w.Write(lastTotalKillCount);
+    }
+
+    public void Import(BinaryReader r)
+    {
+        id = r.ReadInt32();
+        entityId = r.ReadInt32();
+        pcId = r.ReadInt32();
+        projectileId = r.ReadInt32();
+        targetBeltId = r.ReadInt32();
+        target.type = (ETargetType)r.ReadInt32();
+        target.id = r.ReadInt32();
+        target.astroId = r.ReadInt32();
+        localDir.x = r.ReadSingle();
+        localDir.y = r.ReadSingle();
+        localDir.z = r.ReadSingle();
+        localTargetDir.x = r.ReadSingle();
+        localTargetDir.y = r.ReadSingle();
+        localTargetDir.z = r.ReadSingle();
+        muzzleReset = r.ReadInt32();
+        muzzleIndex = r.ReadByte();
+        group = r.ReadByte();
+        vsCaps = (VSLayerMask)r.ReadInt32();
+        vsSettings = (VSLayerMask)r.ReadInt32();
+        isAiming = r.ReadBoolean();
+        isLockingTarget = r.ReadBoolean();
+        activeSearch = r.ReadBoolean();
+        type = (ETurretType)r.ReadByte();
+        ammoType = (EAmmoType)r.ReadByte();
+        currentBulletInc = r.ReadByte();
+        supernovaTick = r.ReadInt16();
+        roundFire = r.ReadInt32();
+        muzzleFire = r.ReadInt32();
+        supernovaStrength = r.ReadSingle();
+        phasePos = r.ReadInt32();
+        hatred0.target = r.ReadInt32();
+        hatred0.value = r.ReadInt32();
+        itemId = r.ReadInt16();
+        itemCount = r.ReadInt16();
+        itemInc = r.ReadInt16();
+        bulletCount = r.ReadInt16();
+        itemBulletCount = r.ReadInt16();
+        bulletDamage = r.ReadInt32();
+        aimt = r.ReadInt32();
+        totalKillCount = r.ReadInt32();
+        totalDamage = r.ReadInt64();
+        currentAngleVelocity.x = r.ReadSingle();
+        currentAngleVelocity.y = r.ReadSingle();
+        muzzleWPos.x = r.ReadSingle();
+        muzzleWPos.y = r.ReadSingle();
+        muzzleWPos.z = r.ReadSingle();
+        searchPairBeginIndex = r.ReadInt32();
+        searchPairCount = r.ReadInt32();
+        lastTotalKillCount = r.ReadInt32();
+    }
 }
