@@ -49,6 +49,21 @@ public partial class MarkerComponent : IPoolElement
 
 	public string comment;
 
+	/// <summary>
+	/// The preset colours that a marker's color byte picks from; the marker window edits this list.
+	/// </summary>
+	public static Color[] colors = new Color[]
+	{
+		new Color(1f, 1f, 1f, 1f),
+		new Color(0.93f, 0.27f, 0.24f, 1f),
+		new Color(0.98f, 0.6f, 0.2f, 1f),
+		new Color(0.98f, 0.86f, 0.25f, 1f),
+		new Color(0.42f, 0.8f, 0.3f, 1f),
+		new Color(0.25f, 0.78f, 0.85f, 1f),
+		new Color(0.3f, 0.5f, 0.95f, 1f),
+		new Color(0.7f, 0.4f, 0.9f, 1f)
+	};
+
 	public int ID
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]

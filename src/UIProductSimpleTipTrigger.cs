@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -13,4 +14,17 @@ public partial class UIProductSimpleTipTrigger : MonoBehaviour, IPointerEnterHan
 	public bool showTip;
 	public bool isPointerEnter;
 	public float enterTime;
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerEnter(PointerEventData eventData)
+	{
+		this.isPointerEnter = true;
+		this.enterTime = Time.time;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerExit(PointerEventData eventData)
+	{
+		this.isPointerEnter = false;
+	}
 }

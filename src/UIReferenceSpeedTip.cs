@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -46,4 +47,16 @@ public partial class UIReferenceSpeedTip : MonoBehaviour, IPointerEnterHandler, 
 	public int productionProtoId;
 	public bool isPointerEnter;
 	public bool isSubTipPointerEnter;
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerEnter(PointerEventData eventData)
+	{
+		this.isPointerEnter = true;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerExit(PointerEventData eventData)
+	{
+		this.isPointerEnter = false;
+	}
 }

@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -13,4 +14,18 @@ public partial class UIReferenceSpeedTipTrigger : MonoBehaviour, IPointerEnterHa
 	public bool isPointerEnter;
 	public float enterTime;
 	public float exitTime;
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerEnter(PointerEventData eventData)
+	{
+		this.isPointerEnter = true;
+		this.enterTime = Time.time;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OnPointerExit(PointerEventData eventData)
+	{
+		this.isPointerEnter = false;
+		this.exitTime = Time.time;
+	}
 }
