@@ -14,7 +14,9 @@ public static class Boot
 		Boot.CopyFolder(Path.Combine(AppContext.BaseDirectory, "Data"), Application.dataPath);
 		// The platform managers of the boot scene.
 		StandInHost.Boot("Standalone", typeof(StandaloneManager));
+		StandInHost.Boot("STEAM", typeof(STEAMX));
 		StandInHost.Boot("RAIL", typeof(RAILX));
+		StandInHost.Boot("XGP", typeof(XGPX));
 	}
 
 	private static void CopyFolder(string from, string to)
