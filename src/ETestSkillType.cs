@@ -34,5 +34,6 @@ public enum ETestSkillType
 	WarshipAPlasma,
 	WarshipFPlasma,
 	TurretPlasma,
-	MechaShieldBurst
+	MechaShieldBurst,
+	Railgun
 }

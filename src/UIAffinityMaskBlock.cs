@@ -19,6 +19,13 @@ public partial class UIAffinityMaskBlock : MonoBehaviour
 
 	public const int SPACING = 4;
 
+	// The caption colours of a set and an unset bit.
+	[SerializeField]
+	public Color buttonTextHighlightColor = Color.black;
+
+	[SerializeField]
+	public Color buttonTextNormalColor = Color.white;
+
 	public void OnEnable()
 	{
 		button.onClick.AddListener(OnButtonClick);

@@ -208,6 +208,12 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 	// The label of the button.
 	public Text text;
 
+	// The caption that an owner writes and recolours (the mask blocks show their bit value in it).
+	public Text captionText;
+
+	// The button's own rect, which an owner lays out.
+	public RectTransform rectTrans;
+
 	[NonSerialized]
 	public Action<int> OnPointerDownFunc;
 

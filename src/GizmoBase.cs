@@ -1,0 +1,16 @@
+/*
+ * The common base of the scene gizmos. A pooled gizmo is alive while it is handed out: its
+ * OnDisable and OnDestroy give it back to the pool only then. materialDirity asks the next Update
+ * to push the material values again; Reset puts a gizmo back to its blank state.
+ */
+using System;
+using UnityEngine;
+
+public abstract class GizmoBase : MonoBehaviour
+{
+	public bool alive;
+
+	public bool materialDirity;
+
+	public abstract void Reset();
+}
