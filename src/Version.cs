@@ -13,12 +13,6 @@ public struct Version
     public int Release;
     public int Build;
 
-    // The parts that GlobalObject.VersionCompare orders by, most significant first.
-    public int major;
-    public int minor;
-    public int build;
-    public int superBuild;
-
     [MethodImpl(MethodImplOptions.NoInlining)]
     public Version(int major, int minor, int release)
     {

@@ -85,12 +85,12 @@ public class LastTests
 		obj.OnDestroy();
 		Assert.Null(GlobalObject.shaderInt32ArgBuffer);
 
-		Version a = new Version { major = 1, minor = 2, build = 3, superBuild = 4 };
+		Version a = new Version(1, 2, 3) { Build = 4 };
 		Version b = a;
 		Assert.Equal(0, GlobalObject.VersionCompare(a, b));
-		b.superBuild = 5;
+		b.Build = 5;
 		Assert.Equal(1, GlobalObject.VersionCompare(a, b));
-		b.minor = 1;
+		b.Minor = 1;
 		Assert.Equal(-1, GlobalObject.VersionCompare(a, b));
 		Object.Destroy(obj.gameObject);
 	}
