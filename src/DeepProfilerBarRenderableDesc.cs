@@ -1,3 +1,4 @@
+using static DeepProfiler;
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;

@@ -18,6 +18,7 @@ using UnityEngine.UI;
 
 public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
 {
+	public class AudioSettings {}
 	// The listeners of one of the button's events; each gets the button's data.
 	[Serializable]
 	public class ClickEvent

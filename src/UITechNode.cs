@@ -6,6 +6,18 @@ using UnityEngine.UI;
 
 public partial class UITechNode : ManualBehaviour, IPointerEnterHandler, IEventSystemHandler, IPointerExitHandler, IPointerClickHandler
 {
+	public void OnPointerEnter(PointerEventData eventData)
+	{
+	}
+
+	public void OnPointerExit(PointerEventData eventData)
+	{
+	}
+
+	public void OnPointerClick(PointerEventData eventData)
+	{
+	}
+
 	[SerializeField]
 	public UITechTree tree;
 

@@ -1,0 +1,1 @@
+namespace ABN { public class AbnormalityRuntimeData {} }

@@ -1,0 +1,1 @@
+namespace GALRIDOR { public static class EscMenuState {} }

@@ -1,0 +1,1 @@
+namespace GALRIDOR { public class UIDialogueWindow {} }

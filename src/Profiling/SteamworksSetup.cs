@@ -1,0 +1,1 @@
+namespace Profiling { public static class SteamworksSetup {} }

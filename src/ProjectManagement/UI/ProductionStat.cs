@@ -1,0 +1,1 @@
+namespace ProjectManagement.UI { public static class ProductionStat {} }

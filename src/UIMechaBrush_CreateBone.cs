@@ -1,0 +1,1 @@
+public class UIMechaBrush_CreateBone {}
