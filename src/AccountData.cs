@@ -106,6 +106,16 @@ public struct AccountData : IEquatable<AccountData>
 		}
 	}
 
+	// The profiler record of the running game, shared by every account.
+	public DeepProfiler.DPFrontend deepProfiler
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return DeepProfiler.deepProfiler;
+		}
+	}
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Import(BinaryReader r)
 	{

@@ -14,4 +14,6 @@ public class AstroData
 	/// The planet of a planet entry; null for a star entry.
 	/// </summary>
 	public PlanetData planet;
+
+	public PrefabDesc prefabDesc;
 }

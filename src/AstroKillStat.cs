@@ -16,7 +16,7 @@ public class AstroKillStat
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init()
 	{
-		GameMain cold = GameMain.data;
+		GameData cold = GameMain.data;
 		killStatPool = new KillStat[cold.spaceSector.kTankCapacity];
 		killRegister = new int[20];
 	}

@@ -9,6 +9,7 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using UnityEngine;
 
 public class AstroTrafficStat
@@ -32,7 +33,7 @@ public class AstroTrafficStat
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init()
 	{
-		GameMain cold = GameMain.data;
+		GameData cold = GameMain.data;
 		trafficCapacity = cold.spaceSector.kTankCapacity;
 		trafficPool = new TrafficStat[trafficCapacity];
 		itemIndices = new int[trafficCapacity];
@@ -288,6 +289,24 @@ public class AstroTrafficStat
 			trafficPool[num].Reset();
 			trafficCursor = num + 1;
 		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void RegisterInput(int itemId, int count)
+	{
+		Interlocked.Add(ref inputRegister[itemId], count);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void RegisterOutput(int itemId, int count)
+	{
+		Interlocked.Add(ref outputRegister[itemId], count);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void RegisterInternal(int itemId, int count)
+	{
+		Interlocked.Add(ref internalRegister[itemId], count);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

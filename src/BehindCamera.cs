@@ -1,1 +1,5 @@
-public class BehindCamera {}
+using UnityEngine;
+
+public class BehindCamera : MonoBehaviour
+{
+}

@@ -23,6 +23,18 @@ public class BlueprintBookHeader
 
 	public string desc;
 
+	public string name = "";
+
+	public int[] icons = new int[5];
+
+	// When the blueprint was made, in DateTime ticks.
+	public long buildTime;
+
+	// The folder the blueprint is in, and how many folders deep that is under the blueprint root.
+	public int depth;
+
+	public string directory = "";
+
 	public string headerStr
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]

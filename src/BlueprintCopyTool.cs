@@ -1,1 +1,3 @@
-public static class BlueprintCopyTool {}
+public class BlueprintCopyTool
+{
+}

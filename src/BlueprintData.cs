@@ -1,1 +1,11 @@
-public class BlueprintData {}
+public class BlueprintData
+{
+	public string shortName = "";
+
+	public string desc = "";
+
+	public int[] icons = new int[5];
+
+	// When it was made, in DateTime ticks.
+	public long timestamp;
+}

@@ -1,1 +1,6 @@
-public static class BlueprintTweenManager {}
+using UnityEngine;
+
+public static class BlueprintTweenManager
+{
+	public static Transform cameraPivot;
+}

@@ -223,6 +223,46 @@ public class BoneArmor : BinaryData
 		throw null;
 	}
 
+	public int id
+	{
+		get
+		{
+			return this.boneId;
+		}
+	}
+
+	public Vector3 offsetPos
+	{
+		get
+		{
+			return this.position - 0.5f * Vector3.Scale(this.scale, new Vector3((float)this.xSize, (float)this.ySize, (float)this.zSize));
+		}
+	}
+
+	public static IntVector3 ScaleOffsetPositionLocal(Vector3 scale, Vector3 offsetPos, Vector3 position)
+	{
+		Vector3 local = position - offsetPos;
+		float sx = (scale.x == 0f) ? 1f : scale.x;
+		float sy = (scale.y == 0f) ? 1f : scale.y;
+		float sz = (scale.z == 0f) ? 1f : scale.z;
+		return new IntVector3(Mathf.FloorToInt(local.x / sx), Mathf.FloorToInt(local.y / sy), Mathf.FloorToInt(local.z / sz));
+	}
+
+	public bool contains(IntVector3 v)
+	{
+		return v.x >= 0 && v.y >= 0 && v.z >= 0 && v.x < this.xSize && v.y < this.ySize && v.z < this.zSize;
+	}
+
+	public (bool success, int shape) containsAffirm(IntVector3 v)
+	{
+		if (!this.contains(v))
+		{
+			return (false, 0);
+		}
+		int shape = this.GetVoxelShapeSafe(v);
+		return (shape != 0, shape);
+	}
+
 	public int boneId;
 
 	public int xSize;

@@ -134,6 +134,14 @@ public class BoneArmorModel : ManualBehaviour
 		throw null;
 	}
 
+	public void FocusCameraTo()
+	{
+		if (this.mechaArmorModel != null)
+		{
+			this.mechaArmorModel.groupForeach.Focus(this);
+		}
+	}
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public BoneArmorModel()
 	{

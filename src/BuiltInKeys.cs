@@ -47,6 +47,12 @@ public struct BuiltinKey
 		return true;
 	}
 
+	// A built-in binding reads as its key.
+	public static implicit operator CombineKey(BuiltinKey builtinKey)
+	{
+		return builtinKey.key;
+	}
+
 	public int conflictKeyGroup
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -625,4 +631,75 @@ public struct CombineKey
 	public const int SCROLL_UP = 1001;
 
 	public const int SCROLL_DOWN = 1002;
+}
+
+// The key bindings in effect: each built-in binding, or the player's override of it (kept in the game options).
+public static class BuiltInKeys
+{
+	// Set while the player's overrides are in effect.
+	public static bool overrided;
+
+	// The key a binding answers to now.
+	public static CombineKey GetKey(int id)
+	{
+		CombineKey[] overrideKeys = DSPGame.globalOption.overrideKeys;
+		if (BuiltInKeys.overrided && overrideKeys != null && id >= 0 && id < overrideKeys.Length)
+		{
+			return overrideKeys[id];
+		}
+		return CombineKeyTable.Table[id].key;
+	}
+
+	// The player binds a key: the override is written into the options and takes effect.
+	public static void SetOverride(int id, CombineKey key)
+	{
+		if (!CombineKeyTable.Table[id].canOverride)
+		{
+			return;
+		}
+		BuiltInKeys.EnsureOverrides();
+		DSPGame.globalOption.overrideKeys[id] = key;
+		DSPGame.globalOption.overrideKeysChanged[id] = true;
+		BuiltInKeys.overrided = true;
+	}
+
+	// The binding goes back to its built-in key.
+	public static void ResetOverride(int id)
+	{
+		BuiltInKeys.EnsureOverrides();
+		DSPGame.globalOption.overrideKeys[id] = CombineKeyTable.Table[id].key;
+		DSPGame.globalOption.overrideKeysChanged[id] = false;
+	}
+
+	public static bool IsOverridden(int id)
+	{
+		bool[] changed = DSPGame.globalOption.overrideKeysChanged;
+		return BuiltInKeys.overrided && changed != null && id >= 0 && id < changed.Length && changed[id];
+	}
+
+	// The options hold a key for every binding: the built-in ones where the player changed none.
+	private static void EnsureOverrides()
+	{
+		int count = CombineKeyTable.Table.Length;
+		if (DSPGame.globalOption.overrideKeys == null || DSPGame.globalOption.overrideKeys.Length < count)
+		{
+			CombineKey[] keys = new CombineKey[count];
+			CombineKey[] old = DSPGame.globalOption.overrideKeys;
+			for (int i = 0; i < count; i++)
+			{
+				keys[i] = (old != null && i < old.Length) ? old[i] : CombineKeyTable.Table[i].key;
+			}
+			DSPGame.globalOption.overrideKeys = keys;
+		}
+		if (DSPGame.globalOption.overrideKeysChanged == null || DSPGame.globalOption.overrideKeysChanged.Length < count)
+		{
+			bool[] changed = new bool[count];
+			bool[] old = DSPGame.globalOption.overrideKeysChanged;
+			if (old != null)
+			{
+				Array.Copy(old, changed, old.Length);
+			}
+			DSPGame.globalOption.overrideKeysChanged = changed;
+		}
+	}
 }

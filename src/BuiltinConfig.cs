@@ -1,1 +1,25 @@
-public class BuiltinConfig {}
+using UnityEngine;
+
+/// <summary>
+/// The built-in settings of the game: text metrics of the UI, the audio switches, and the tech
+/// records by ID.
+/// </summary>
+public class BuiltinConfig : ScriptableObject
+{
+	/// <summary>
+	/// The width, in pixels, of one rune character of the UI font.
+	/// </summary>
+	public int runeCharSizePixels = 12;
+
+	/// <summary>
+	/// The size of the UI's secondary font.
+	/// </summary>
+	public int secondaryFontSize = 14;
+
+	public CommonAudioSchema commonAudioSchema = new CommonAudioSchema();
+
+	public TechProto TechProto(int id)
+	{
+		return LDB.techs.Select(id);
+	}
+}

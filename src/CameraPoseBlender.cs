@@ -20,6 +20,27 @@ public class CameraPoseBlender : CameraPoser
     // 时间数组
     public float[] times;
     public int immediateBlendFrames;
+    // 融合推进：当前融合进度在融合时间内趋向各自的权重
+    public void TransitionForward(float deltaTime)
+    {
+        if (weights == null)
+        {
+            return;
+        }
+        if (times == null || times.Length != weights.Length)
+        {
+            times = new float[weights.Length];
+        }
+        float step = (blendTime > 0f) ? (deltaTime / blendTime) : 1f;
+        for (int i = 0; i < weights.Length; i++)
+        {
+            times[i] = (immediateBlendFrames > 0) ? weights[i] : Mathf.MoveTowards(times[i], weights[i], step);
+        }
+        if (immediateBlendFrames > 0)
+        {
+            immediateBlendFrames--;
+        }
+    }
     // 初始化
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public override void Init()

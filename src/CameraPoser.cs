@@ -23,6 +23,23 @@ public abstract class CameraPoser : MonoBehaviour
     [NonSerialized]
     public Pose pose = Pose.identity;
 
+    // The posers' notes for the posers after them.
+    [NonSerialized]
+    public CameraPoserBlackBoard blackBoard = new CameraPoserBlackBoard();
+
+    // The field of view wanted in space, and the one the context asks for now.
+    public float fovSpaceXZ = 60f;
+    [NonSerialized]
+    public float fovContextWanted = 60f;
+
+    // The camera the poser's transform carries, else the game camera.
+    public Camera camera {
+        get {
+            Camera cam = (this._trans != null) ? this._trans.GetComponent<Camera>() : null;
+            return (cam != null) ? cam : GameCamera.main;
+        }
+    }
+
     public float nearClip {
         get {
             return this.near;

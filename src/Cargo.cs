@@ -1,1 +1,4 @@
-public static class Cargo {}
+public static class Cargo
+{
+	public const int MaxIncPerStack = 4;
+}

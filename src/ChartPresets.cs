@@ -26,6 +26,8 @@ public class ChartPresets : MonoBehaviour
         public Vector2Int maxSize;
         public UIChart uiPrefab;
         public EUsage usage;
+        public EStatPlanType ePlanType;
+        public Sprite sprite;
     }
 
     public Presets[] presets;

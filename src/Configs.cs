@@ -22,6 +22,22 @@ public class Configs : MonoBehaviour
     public CombatConfig m_combat;
 
     /// <summary>
+    /// Set while the player has hidden the whole UI.
+    /// </summary>
+    public static bool hideAllUI;
+
+    /// <summary>
+    /// A description for a new game with this seed and star count, made by that galaxy algorithm.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static GameDesc BuildGameDesc(int galaxySeed, int starCount, int galaxyAlgo)
+    {
+        GameDesc gameDesc = new GameDesc();
+        gameDesc.SetForNewGame(galaxyAlgo, galaxySeed, starCount, 1f);
+        return gameDesc;
+    }
+
+    /// <summary>
     /// The getters dereference instance without checking, so they throw NullReferenceException
     /// before any Awake; Unity's overloaded comparison also reports a destroyed component as null
     /// here.

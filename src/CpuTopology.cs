@@ -13,6 +13,40 @@ public class CpuTopology
 
 	public int[] eCore;
 
+	public HybridPolicy hybridPolicy;
+
+	private static CpuTopology defaultAll;
+
+	// The layout of every processor of the machine.
+	public static CpuTopology DEFAULT_ALL
+	{
+		get
+		{
+			if (CpuTopology.defaultAll == null)
+			{
+				CpuTopology.defaultAll = new CpuTopology();
+			}
+			return CpuTopology.defaultAll;
+		}
+	}
+
+	public int LogicalCores
+	{
+		get
+		{
+			return this.coreInfo.Length;
+		}
+	}
+
+	// The cores of the layout: each core of coreInfo counted once.
+	public int CoreSum
+	{
+		get
+		{
+			return this.coreInfo.Length;
+		}
+	}
+
 	public CpuTopology()
 	{
 		byte[] perf = ThreadAffinitySystem.PerfLogic;
@@ -36,6 +70,7 @@ public class CpuTopology
 			}
 		}
 		bool oneClass = bestCount == count;
+		this.hybridPolicy = oneClass ? HybridPolicy.None : HybridPolicy.eCoreBandX3D;
 		this.pCore = new int[bestCount];
 		this.eCore = new int[oneClass ? count : count - bestCount];
 		int p = 0;

@@ -457,6 +457,62 @@ public partial class DeepProfiler
     public static bool watchEnabled;
     public static int erroredFrame = int.MaxValue;
     public static bool frameErrored = false;
+
+    // Power of two: the bar graph masks thread ordinals with (count - 1).
+    public const int kMaxThreadOrdinals = 64;
+
+    public static DPFrontend deepProfiler = new DPFrontend();
+    public static DPBackend deepProfilerBackend = new DPBackend();
+    public static DPEditorSettings profilerEditorSettings = new DPEditorSettings();
+
+    // The settings the profiler window edits, and the ones the game runs with; the window's edits
+    // are put in force when the window lets them go (ActivateProfilerSetting).
+    public static DeepProfilerAssist profilerAssist = new DeepProfilerAssist();
+    public static DeepProfilerAssist buildSettings = new DeepProfilerAssist();
+    public static bool profilerSettingActive = true;
+
+    public static DeepProfilerSample pingedSample;
+    public static bool pingedSampleSelected;
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static void RegListener(DeepProfilerAssist assist, Action<DeepProfilerAssist> listener)
+    {
+        assist.onChanged += listener;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static void RemoveListener(DeepProfilerAssist assist, Action<DeepProfilerAssist> listener)
+    {
+        assist.onChanged -= listener;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static void ActivateProfilerSetting()
+    {
+        DeepProfiler.profilerAssist.settings.ApplyGlobals();
+        DeepProfiler.buildSettings.settings.CopyFrom(DeepProfiler.profilerAssist.settings);
+        DeepProfiler.profilerSettingActive = true;
+        DeepProfiler.buildSettings.NotifyChanged();
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static void DeactivateProfilerSetting()
+    {
+        DeepProfiler.profilerSettingActive = false;
+    }
+
+    public static void Swap<T>(T[] array, int i, int j)
+    {
+        T temp = array[i];
+        array[i] = array[j];
+        array[j] = temp;
+    }
+
+    // Exponential moving average: the average moved toward the sample by the weight.
+    public static float LossyAve(float sample, float average, float weight)
+    {
+        return average + (sample - average) * weight;
+    }
 }
 
 public struct DeepProfilerSampleStack
@@ -502,5 +558,13 @@ public struct DeepProfilerSample
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         get { return (double)(this.endCounter - this.startCounter) / DeepProfiler.frequency; }
+    }
+
+    // Marks this sample as the one whose source the profiler points at.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void PingSource(bool select)
+    {
+        DeepProfiler.pingedSample = this;
+        DeepProfiler.pingedSampleSelected = select;
     }
 }

@@ -38,6 +38,58 @@ public class DeepProfilerBarRenderer
     public uint extraThreadOffset;
     public uint showScrollBar;
 
+    // The sample a click lands on, with the thread it ran on.
+    public class ContextEntry
+    {
+        public int thread;
+        public DeepProfilerSample mainSample;
+    }
+
+    // The main-thread sample under the mouse at the given level (-1: the deepest one), or null.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public ContextEntry PickSample(int wantedLevel)
+    {
+        Vector2 mouse = Input.mousePosition;
+        if (!this.viewportRect.Contains(mouse) || this.viewportRect.width <= 0f || DeepProfiler.samplePools == null || DeepProfiler.frequency <= 0L)
+        {
+            return null;
+        }
+        double time = this.timeStart + (double)((mouse.x - this.viewportRect.xMin) / this.viewportRect.width) * this.timeScale;
+        int mouseLevel = (int)((this.viewportRect.yMax - mouse.y) / (this.viewportRect.height / (float)(this.mainThreadMaxLevel + 1u)));
+        int level = wantedLevel < 0 ? mouseLevel : wantedLevel;
+        int cursor;
+        DeepProfilerSample[] samples = DeepProfiler.GetSamples(-1, out cursor);
+        for (int i = 0; i < cursor; i++)
+        {
+            double start = (double)(samples[i].startCounter - DeepProfiler.frameStartCounter) * 1000.0 / (double)DeepProfiler.frequency;
+            double end = (double)(samples[i].endCounter - DeepProfiler.frameStartCounter) * 1000.0 / (double)DeepProfiler.frequency;
+            if (samples[i].level == level && start <= time && time <= end)
+            {
+                return new ContextEntry { thread = -1, mainSample = samples[i] };
+            }
+        }
+        return null;
+    }
+
+    // A click on a nested sample is a slice of time of its entry; a click on a top-level sample is the bar itself.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public InteractableEntry PickInteractEntry(DPEntry? highlightEntry)
+    {
+        ContextEntry picked = this.PickSample(-1);
+        if (picked == null)
+        {
+            return new InteractableEntry(DeepProfilerBarType.None, highlightEntry ?? DPEntry.None);
+        }
+        DeepProfilerBarType type = picked.mainSample.level == 0 ? DeepProfilerBarType.BarSlice : DeepProfilerBarType.TimeSlice;
+        return new InteractableEntry(type, picked.mainSample.type);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public ContextEntry PickContextEntry()
+    {
+        return this.PickSample(0);
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Init(DeepProfilerBarRenderableDesc desc)
     {

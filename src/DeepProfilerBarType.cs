@@ -1,1 +1,6 @@
-public static class DeepProfilerBarType {}
+public enum DeepProfilerBarType
+{
+	None,
+	TimeSlice,
+	BarSlice
+}

@@ -3,5 +3,8 @@ public enum EChartStyleType
 	None,
 	Generic,
 	Background,
-	Border
+	Border,
+	GenericStyle = Generic,
+	BackgroundStyle = Background,
+	BorderStyle = Border
 }

@@ -1,1 +1,4 @@
-public enum EMechaEditNodeClass {}
+public enum EMechaEditNodeClass
+{
+	None
+}

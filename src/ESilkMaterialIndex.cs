@@ -1,1 +1,4 @@
-public enum ESilkMaterialIndex {}
+public enum ESilkMaterialIndex
+{
+	Silk_Winding_C
+}

@@ -24,5 +24,18 @@ public enum EStatPlanType
 	SinglePowerCharger,
 	SingleBattleBase = 101,
 	DFGroundBase = 131,
-	Warning = 1000
+	Warning = 1000,
+	Minimal,
+	Production,
+	Builds,
+	Vein,
+	Storage,
+	Watch,
+	PowerGeneration,
+	PowerConsumption,
+	SandStorage,
+	SandIo,
+	AppliedHighFrame,
+	AppliedQuantumChemical,
+	AppliedCrystalSilicon
 }

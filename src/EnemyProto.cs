@@ -1,1 +1,17 @@
-namespace ProjectManagement.UI { public class EnemyProto {} }
+using System;
+
+/// <summary>
+/// One enemy (or ruin) record: its hit points, armor, and the intensity and shield type it fights
+/// with.
+/// </summary>
+[Serializable]
+public class EnemyProto : Proto
+{
+	public int HPMax;
+
+	public int EnemyArmor;
+
+	public int EnemyIntensity;
+
+	public int EnemyShieldType;
+}

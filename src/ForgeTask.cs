@@ -28,6 +28,19 @@ public partial class ForgeTask
 
     public int parentTaskIndex = -1;
 
+    [NonSerialized]
+    public RecipeProto recipeProto;
+
+    /// <summary>
+    /// How far the current run is, in percent.
+    /// </summary>
+    public byte progress;
+
+    /// <summary>
+    /// The runs still to make; Produce takes one off.
+    /// </summary>
+    public int countDown;
+
     public bool itemEnough
     {
         [MethodImpl(MethodImplOptions.NoInlining)]

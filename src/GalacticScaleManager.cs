@@ -1,1 +1,4 @@
-public static class GalacticScaleManager {}
+public static class GalacticScaleManager
+{
+	public static VectorLF3 getStarPos3 { get; set; }
+}

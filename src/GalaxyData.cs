@@ -24,6 +24,17 @@ public class GalaxyData
 
 	public int birthPlanetId;
 
+	/// <summary>
+	/// The astro table by astro id.
+	/// </summary>
+	public AstroData[] astros
+	{
+		get
+		{
+			return this.astrosFactory;
+		}
+	}
+
 	public int astrosTotalCount
 	{
 		get

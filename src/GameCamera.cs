@@ -24,7 +24,7 @@ public partial class GameCamera : MonoBehaviour
         set => _instance = value;
     }
     // 全局摄像机姿态控制器列表
-    List<CameraPoser> _cameraPosers;
+    List<CameraPoser> _cameraPosers = new List<CameraPoser>();
     public List<CameraPoser> cameraPosers
     {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -383,4 +383,38 @@ public partial class GameCamera : MonoBehaviour
     public static float screenshotFovX;
     public static float screenshotAspect;
     public float projXBias;
+    // 动画偏移与旋转
+    public Vector3 cAnimationOffset;
+    public Quaternion cAnimationRotation = Quaternion.identity;
+    // 位置、旋转与动画的作用强度
+    public float posPower = 1f;
+    public float rotPower = 1f;
+    public float animPower = 1f;
+    // 本帧应用到摄像机的远裁剪面与视场角
+    public float cameraFarClip = -1f;
+    public float cameraFieldOfView = -1f;
+    // 截图时摄像机的局部原点
+    public Vector3 tmp_origin;
+    // 是否检查摄像机处于界面之内
+    public bool enableCheckInsideUI = true;
+    // 是否接受输入
+    public bool enableInput = true;
+    // 正交投影时星球视场角的修正系数
+    public float planetOrthographicCorrector = 1f;
+    // 星图摄像机是否以绝对方向观察
+    public static bool absolute;
+
+    // The camera may be reset (off once a fatal error is shown).
+    public static bool m_EnableResetCamera = true;
+    // 屏幕宽高比
+    public float cameraAspect
+    {
+        get => (Screen.height > 0) ? ((float)Screen.width / (float)Screen.height) : 1f;
+    }
+    // 主角的建造操作，没有时为空
+    public PlayerAction_Build GetBuildActionOrNull()
+    {
+        Player player = GameMain.mainPlayer;
+        return (player != null && player.controller != null) ? player.controller.actionBuild : null;
+    }
 }

@@ -17,6 +17,31 @@ public class GameConfig
 
 	public string uilayoutBPBookHeaderExtension = ".bpbook";
 
+	// The description of the game being set up, and the galaxy made from it.
+	public static GameDesc gameDesc;
+
+	public static GalaxyData galaxyData;
+
+	// The name of the game last loaded; Save keeps it in the config folder.
+	public static string gameName = "";
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static void Save()
+	{
+		File.WriteAllText(Path.Combine(GameConfig.gameConfig.rootPath, "gameName.txt"), GameConfig.gameName ?? "");
+	}
+
+	// The folder the mecha designs are saved in, under the game's data folder; made on first use.
+	public static string mechaDir
+	{
+		get
+		{
+			string path = Path.Combine(DSPGame.gameDataPath, "Mecha");
+			Directory.CreateDirectory(path);
+			return path;
+		}
+	}
+
 	public static GameConfig gameConfig
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -3,6 +3,7 @@
  * that loads, saves or runs the game reads and writes these fields directly, so no call order is
  * imposed here.
  */
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class GameData
@@ -48,6 +49,11 @@ public class GameData
 
     public GameDesc gameDesc;
 
+    /// <summary>
+    /// The objectives decided on for this game.
+    /// </summary>
+    public ObjectiveDecision objectiveDecision;
+
     public GalaxyData galaxy;
 
     public GameHistoryData history;
@@ -67,6 +73,15 @@ public class GameData
     /// </summary>
     public int factoryCount;
 
+    // Set when the assemblers of every factory have to work out again the threads they run on
+    // (the logic affinity changed).
+    public bool facilityAssemblerRequiredThreadsToUpdate;
+
+    public void SetAllFacilityAssemblerRequiredThreadsToUpdate()
+    {
+        this.facilityAssemblerRequiredThreadsToUpdate = true;
+    }
+
     public SpaceSector spaceSector;
 
     public GalacticTransport galacticTransport;
@@ -74,6 +89,23 @@ public class GameData
     public GalacticDigitalSystem galacticDigital;
 
     public TrashSystem trashSystem;
+
+    /// <summary>
+    /// Item amounts held outside the factories, and the local storage settings; made on first use.
+    /// </summary>
+    public ItemCountStorage globalStorage
+    {
+        get { return this._globalStorage ?? (this._globalStorage = new ItemCountStorage()); }
+    }
+
+    public ItemCountStorage localStorage
+    {
+        get { return this._localStorage ?? (this._localStorage = new ItemCountStorage()); }
+    }
+
+    private ItemCountStorage _globalStorage;
+
+    private ItemCountStorage _localStorage;
 
     public DysonSphere[] dysonSpheres;
 
@@ -107,4 +139,251 @@ public class GameData
     private CustomMission _guideMission;
 
     public WarningSystem warningSystem;
+
+    /// <summary>
+    /// The time of one game tick, in seconds (60 ticks a second).
+    /// </summary>
+    public float fixedDeltaTime
+    {
+        get { return 1f / 60f; }
+    }
+
+    /// <summary>
+    /// The place the scene is drawn relative to: the local planet's position and rotation, or the
+    /// main player's position when no planet is local.
+    /// </summary>
+    public void DetermineRelative()
+    {
+        if (this._localPlanet != null)
+        {
+            this.relativePos = this._localPlanet.uPosition;
+            this.relativeRot = this._localPlanet.runtimeRotation;
+        }
+        else if (this._mainPlayer != null)
+        {
+            this.relativePos = this._mainPlayer.uPosition;
+            this.relativeRot = Quaternion.identity;
+        }
+    }
+
+    /// <summary>
+    /// The ticks the game has run; GameTick sets it to the tick it runs.
+    /// </summary>
+    public long gameTick;
+
+    public string tutorialName;
+
+    /// <summary>
+    /// Whether the sandbox tools can be used in this game.
+    /// </summary>
+    public bool sandboxToolsEnabled;
+
+    /// <summary>
+    /// The goal level (an EGoalLevel value) the game was started for; 0 when it has none.
+    /// </summary>
+    public int customGoalKey;
+
+    public StarData localStar
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get { return this._localStar; }
+    }
+
+    public PlanetData localPlanet
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get { return this._localPlanet; }
+    }
+
+    public Player mainPlayer
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get { return this._mainPlayer; }
+    }
+
+    /// <summary>
+    /// The factories by factory index, the same array as factories.
+    /// </summary>
+    public PlanetFactory[] factoryPool
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get { return this.factories; }
+    }
+
+    /// <summary>
+    /// The camera the game is shown through.
+    /// </summary>
+    public GameCamera mainCamera
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get { return GameCamera.instance; }
+    }
+
+    /// <summary>
+    /// The frame whose logistic drone rendering was last prepared, and the frame predicted after it.
+    /// </summary>
+    public int droneRenderingFrame;
+
+    public int droneRenderingPredictFrame;
+
+    /// <summary>
+    /// Prepares the rendering of the logistic drones for the frame (and the frame predicted after it);
+    /// immediate prepares it at once instead of in the frame's jobs.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void DispatchLogisticDroneRenderingPrepareJobs2(bool immediate, int frame, int predictFrame)
+    {
+        this.droneRenderingFrame = frame;
+        this.droneRenderingPredictFrame = predictFrame;
+    }
+
+    private VeinProto[] _veinProtos;
+
+    /// <summary>
+    /// The vein records by vein type (an EVeinType value); null where the type has none.
+    /// </summary>
+    public VeinProto[] veinProtos
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get
+        {
+            if (this._veinProtos == null)
+            {
+                VeinProto[] dataArray = LDB.veins.dataArray;
+                int length = 0;
+                for (int i = 0; i < dataArray.Length; i++)
+                {
+                    if (dataArray[i].ID >= length)
+                    {
+                        length = dataArray[i].ID + 1;
+                    }
+                }
+                this._veinProtos = new VeinProto[length];
+                for (int j = 0; j < dataArray.Length; j++)
+                {
+                    this._veinProtos[dataArray[j].ID] = dataArray[j];
+                }
+            }
+            return this._veinProtos;
+        }
+    }
+
+    public GameStatData gameStat
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get { return this.statistics; }
+    }
+
+    /// <summary>
+    /// One more than the highest item ID, so an array of this length is indexed by item ID.
+    /// </summary>
+    public int itemProtoCount
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get
+        {
+            int num = 0;
+            ItemProto[] dataArray = LDB.items.dataArray;
+            for (int i = 0; i < dataArray.Length; i++)
+            {
+                if (dataArray[i].ID >= num)
+                {
+                    num = dataArray[i].ID + 1;
+                }
+            }
+            return num;
+        }
+    }
+
+    /// <summary>
+    /// A new game from the description: history, preferences, milestones and statistics for a new
+    /// game, the galaxy made from the description's seed, and the main player on the birth planet.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void NewGame(GameDesc _gameDesc)
+    {
+        this.patch = CURRENT_PATCH;
+        this.gameDesc = _gameDesc;
+        this.gameTick = 0L;
+        this.gameName = string.Empty;
+        this.tutorialName = string.Empty;
+        this.customGoalKey = 0;
+        this.sandboxToolsEnabled = _gameDesc.isSandboxMode;
+        this.history = new GameHistoryData();
+        this.history.Init(this);
+        this.history.SetForNewGame();
+        this.preferences = new GamePrefsData();
+        this.preferences.Init(this);
+        this.preferences.SetForNewGame();
+        this.milestoneSystem = new MilestoneSystem();
+        this.milestoneSystem.Init(this);
+        this.milestoneSystem.SetForNewGame();
+        this.galaxy = UniverseGen.CreateGalaxy(_gameDesc);
+        this.galaxy.UpdatePoses(0.0);
+        int planetCount = 0;
+        for (int i = 0; i < this.galaxy.starCount; i++)
+        {
+            planetCount += this.galaxy.stars[i].planetCount;
+        }
+        this.factories = new PlanetFactory[planetCount];
+        this.factoryCount = 0;
+        this.spaceSector = new SpaceSector();
+        this.spaceSector.Init(this);
+        this.statistics = new GameStatData();
+        this.statistics.Init(this);
+        this.statistics.SetForNewGame();
+        this._mainPlayer = Player.Create(this, 1);
+        this.ArrivePlanet(this.galaxy.PlanetById(this.galaxy.birthPlanetId));
+    }
+
+    /// <summary>
+    /// The main player lands on the planet, which becomes the local planet, and its star the local
+    /// star.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void ArrivePlanet(PlanetData planet)
+    {
+        this._localPlanet = planet;
+        this._localStar = planet.star;
+        planet.landed = true;
+        this._mainPlayer.LandOn(planet);
+    }
+
+    /// <summary>
+    /// One tick of the running game: the planets move to their places at the tick's time (60 ticks a
+    /// second), the main player and its mecha run their tick, and the statistics count the tick.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void GameTick(long time)
+    {
+        this.gameTick = time;
+        this.galaxy.UpdatePoses((double)time / 60.0);
+        this._mainPlayer.GameTick(time);
+        this.statistics.GameTickStats(time);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void Destroy()
+    {
+        if (this._mainPlayer != null)
+        {
+            this._mainPlayer.Free();
+            this._mainPlayer = null;
+        }
+        if (this.statistics != null)
+        {
+            this.statistics.Free();
+        }
+        if (this.preferences != null)
+        {
+            this.preferences.Free();
+        }
+        if (this.milestoneSystem != null)
+        {
+            this.milestoneSystem.Free();
+        }
+        this._localPlanet = null;
+        this._localStar = null;
+        this.galaxy = null;
+    }
 }

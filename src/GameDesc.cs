@@ -16,6 +16,66 @@ public class GameDesc
 
 	public bool isSandboxMode;
 
+	/// <summary>
+	/// The planet themes chosen for the galaxy, kept with the description; null when none were chosen.
+	/// </summary>
+	public int[] savedThemeIds;
+
+	/// <summary>
+	/// The goal level (an EGoalLevel value) the game is played for.
+	/// </summary>
+	public int goalLevel;
+
+	/// <summary>
+	/// What a game of this goal level adds to the save at its start: the lumen stones it begins with.
+	/// </summary>
+	public int goalAdditional;
+
+	private static GameDesc[] _presetGameDescs;
+
+	/// <summary>
+	/// One description for each goal level from EGoalLevel.Off on, at index goalLevel - 1: the
+	/// default galaxy settings played for that goal.
+	/// </summary>
+	public static GameDesc[] presetGameDescs
+	{
+		get
+		{
+			if (GameDesc._presetGameDescs == null)
+			{
+				EGoalLevel[] levels = new EGoalLevel[] { EGoalLevel.Off, EGoalLevel.Key, EGoalLevel.Full };
+				GameDesc._presetGameDescs = new GameDesc[levels.Length];
+				for (int i = 0; i < levels.Length; i++)
+				{
+					GameDesc gameDesc = new GameDesc();
+					gameDesc.goalLevel = (int)levels[i];
+					GameDesc._presetGameDescs[i] = gameDesc;
+				}
+			}
+			return GameDesc._presetGameDescs;
+		}
+	}
+
+	/// <summary>
+	/// The galaxy seed as the player types it: eight digits.
+	/// </summary>
+	public string clusterSeedInput
+	{
+		get
+		{
+			return this.galaxySeed.ToString("D8");
+		}
+	}
+
+	/// <summary>
+	/// A galaxy seed (eight digits at most) drawn from the entropy given.
+	/// </summary>
+	public static int GetSeedByRandomEntropy(long entropy)
+	{
+		System.Random random = new System.Random((int)(entropy & 0x7FFFFFFF));
+		return random.Next(100000000);
+	}
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetForNewGame(int _galaxyAlgo, int _galaxySeed, int _starCount, float _resourceMultiplier)
 	{

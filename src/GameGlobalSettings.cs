@@ -1,1 +1,9 @@
-public static class GameGlobalSettings {}
+using UnityEngine;
+
+public static class GameGlobalSettings
+{
+	public static void RecordSave()
+	{
+		PlayerPrefs.Save();
+	}
+}

@@ -29,6 +29,8 @@ public class GameHistoryData
 
 	public int[] techQueue;
 
+	public EnemyArmor[] enemyArmors;
+
 	public const int MAX_LAB_LEVEL = 15;
 
 	public const int MAX_STORAGE_LEVEL = 8;
@@ -215,6 +217,45 @@ public class GameHistoryData
 
 	public const int kCombatShipTechId = 1822;
 
+	/// <summary>
+	/// The production statistics of all the factories together.
+	/// </summary>
+	public FactoryProductionStat globalFactoryStat;
+
+	public CpuTopology cpuTopology;
+
+	public ThreadAffinityMask logicAffinity;
+
+	public bool starmapVectorField;
+
+	public const int kMechaColorCount = 16;
+
+	/// <summary>
+	/// The colours the player keeps for painting the mecha, kMechaColorCount of them.
+	/// </summary>
+	public Color32[] mechaColors;
+
+	public bool remoteAlert;
+
+	public bool remoteBoost;
+
+	public float remoteCoef;
+
+	public long gammaReceivingPower;
+
+	public int gammaRequirement;
+
+	public bool videoEnabled;
+
+	/// <summary>
+	/// The factor research points are counted with, 1 at the start.
+	/// </summary>
+	public float techPointRatio;
+
+	public EGoalLevel goalLevel;
+
+	public int lumenStones;
+
 	public event Action<int, int, bool> onTechUnlocked;
 
 	public event Action<int, double, int> onFunctionUnlocked;
@@ -230,6 +271,174 @@ public class GameHistoryData
 		set
 		{
 			currentTechValue = value;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Init(GameData _gameData)
+	{
+		this.gameData = _gameData;
+		this.recipeUnlocked = new HashSet<int>();
+		this.enemyDropItemUnlocked = new HashSet<int>();
+		this.tutorialUnlocked = new HashSet<int>();
+		this.techStates = new Dictionary<int, TechState>();
+		this.featureKeys = new HashSet<int>();
+		this.featureValues = new Dictionary<int, int>();
+		this.pinnedPlanets = new SortedList<int, int>();
+		this.techQueue = new int[8];
+		this.mechaColors = new Color32[kMechaColorCount];
+		this.globalFactoryStat = new FactoryProductionStat();
+		this.globalFactoryStat.InitParts();
+		this.cpuTopology = CpuTopology.DEFAULT_ALL;
+		this.logicAffinity = ThreadAffinityMask.MASK_ALL;
+	}
+
+	/// <summary>
+	/// Every tech counts this many points for each hash from now on.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetTechPointPerHashAfterReform(int uPointPerHash)
+	{
+		List<int> ids = new List<int>(this.techStates.Keys);
+		for (int i = 0; i < ids.Count; i++)
+		{
+			TechState state = this.techStates[ids[i]];
+			state.uPointPerHash = uPointPerHash;
+			this.techStates[ids[i]] = state;
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetTechPointRatio(float ratio)
+	{
+		this.techPointRatio = ratio;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void CurrentRoundSetGoalLevel(EGoalLevel level)
+	{
+		this.goalLevel = level;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetLumenStones(int count)
+	{
+		this.lumenStones = count;
+	}
+
+	/// <summary>
+	/// A state for every tech of the proto set, locked, at its first level; the recipes that no tech
+	/// unlocks are unlocked from the start.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void SetForNewGame()
+	{
+		this.recipeUnlocked.Clear();
+		this.enemyDropItemUnlocked.Clear();
+		this.tutorialUnlocked.Clear();
+		this.techStates.Clear();
+		this.featureKeys.Clear();
+		this.featureValues.Clear();
+		this.pinnedPlanets.Clear();
+		Array.Clear(this.techQueue, 0, this.techQueue.Length);
+		this.currentTech = 0;
+		this.storageLevel = 1;
+		this.labLevel = 1;
+		this.techSpeed = 1;
+		this.techPointRatio = 1f;
+		this.goalLevel = EGoalLevel.None;
+		this.lumenStones = 0;
+		this.remoteAlert = false;
+		this.remoteBoost = false;
+		this.remoteCoef = 0f;
+		this.gammaReceivingPower = 0L;
+		this.gammaRequirement = 0;
+		this.videoEnabled = false;
+		this.starmapVectorField = false;
+		Array.Clear(this.mechaColors, 0, this.mechaColors.Length);
+		this.createWithSandboxMode = this.gameData.gameDesc != null && this.gameData.gameDesc.isSandboxMode;
+		TechProto[] techArray = LDB.techs.dataArray;
+		HashSet<int> byTech = new HashSet<int>();
+		for (int i = 0; i < techArray.Length; i++)
+		{
+			TechProto techProto = techArray[i];
+			TechState state = new TechState();
+			state.unlocked = false;
+			state.curLevel = (techProto.Level > 0) ? techProto.Level : 0;
+			state.maxLevel = (techProto.MaxLevel > 0) ? techProto.MaxLevel : state.curLevel;
+			state.hashUploaded = 0L;
+			state.hashNeeded = techProto.HashNeeded;
+			state.uPointPerHash = 1;
+			state.unlockTick = 0L;
+			this.techStates[techProto.ID] = state;
+			if (techProto.UnlockRecipes != null)
+			{
+				for (int j = 0; j < techProto.UnlockRecipes.Length; j++)
+				{
+					byTech.Add(techProto.UnlockRecipes[j]);
+				}
+			}
+		}
+		RecipeProto[] recipeArray = LDB.recipes.dataArray;
+		for (int k = 0; k < recipeArray.Length; k++)
+		{
+			if (!byTech.Contains(recipeArray[k].ID))
+			{
+				this.recipeUnlocked.Add(recipeArray[k].ID);
+			}
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool TechUnlocked(int techId)
+	{
+		TechState state;
+		return this.techStates.TryGetValue(techId, out state) && state.unlocked;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool RecipeUnlocked(int recipeId)
+	{
+		return this.recipeUnlocked.Contains(recipeId);
+	}
+
+	/// <summary>
+	/// Marks the tech unlocked at the current game tick, unlocks its recipes, and raises onTechUnlocked.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void UnlockTech(int techId)
+	{
+		TechState state;
+		if (!this.techStates.TryGetValue(techId, out state) || state.unlocked)
+		{
+			return;
+		}
+		state.unlocked = true;
+		state.hashUploaded = state.hashNeeded;
+		state.unlockTick = this.gameData.gameTick;
+		this.techStates[techId] = state;
+		TechProto techProto = LDB.techs.Select(techId);
+		if (techProto != null && techProto.UnlockRecipes != null)
+		{
+			for (int i = 0; i < techProto.UnlockRecipes.Length; i++)
+			{
+				this.recipeUnlocked.Add(techProto.UnlockRecipes[i]);
+			}
+		}
+		for (int j = 0; j < this.techQueue.Length; j++)
+		{
+			if (this.techQueue[j] == techId)
+			{
+				this.techQueue[j] = 0;
+			}
+		}
+		if (this.currentTech == techId)
+		{
+			this.currentTech = 0;
+		}
+		if (this.onTechUnlocked != null)
+		{
+			this.onTechUnlocked(techId, state.curLevel, true);
 		}
 	}
 }

@@ -1,1 +1,206 @@
-public class GameMain {}
+using System;
+using UnityEngine;
+
+public class GameMain : MonoBehaviour
+{
+	public static GameMain instance;
+
+	public static GameData data;
+
+	public static long gameTick;
+
+	public static bool isRunning;
+
+	public static Version versionCache;
+
+	public static GameScenarioLogic gameScenario;
+
+	public static LegionOnCreep legionOnCreep = new LegionOnCreep();
+
+	public static Action onGameBegin;
+
+	/// <summary>
+	/// Whether the running game has its sandbox tools; false while no game runs.
+	/// </summary>
+	public static bool sandboxToolsEnabled
+	{
+		get
+		{
+			return GameMain.data != null && GameMain.data.sandboxToolsEnabled;
+		}
+		set
+		{
+			if (GameMain.data != null)
+			{
+				GameMain.data.sandboxToolsEnabled = value;
+			}
+		}
+	}
+
+	public static GameHistoryData history
+	{
+		get
+		{
+			return (GameMain.data != null) ? GameMain.data.history : null;
+		}
+	}
+
+	public static GameStatData statistics
+	{
+		get
+		{
+			return (GameMain.data != null) ? GameMain.data.statistics : null;
+		}
+	}
+
+	public static GalaxyData galaxy
+	{
+		get
+		{
+			return (GameMain.data != null) ? GameMain.data.galaxy : null;
+		}
+	}
+
+	public static SpaceSector spaceSector
+	{
+		get
+		{
+			return (GameMain.data != null) ? GameMain.data.spaceSector : null;
+		}
+	}
+
+	public static Player mainPlayer
+	{
+		get
+		{
+			return (GameMain.data != null) ? GameMain.data.mainPlayer : null;
+		}
+	}
+
+	public static StarData localStar
+	{
+		get
+		{
+			return (GameMain.data != null) ? GameMain.data.localStar : null;
+		}
+	}
+
+	public static PlanetData localPlanet
+	{
+		get
+		{
+			return (GameMain.data != null) ? GameMain.data.localPlanet : null;
+		}
+	}
+
+	/// <summary>
+	/// The game time: its ticks, the clock cool-downs are measured against, and the real time the game began at.
+	/// </summary>
+	public static GameTime gameTime
+	{
+		get
+		{
+			return new GameTime
+			{
+				tick = GameMain.gameTick,
+				realtimeSinceStartup = GameMain.beginRealtime
+			};
+		}
+	}
+
+	public static float beginRealtime;
+
+	public void Awake()
+	{
+		GameMain.instance = this;
+	}
+
+	public void OnDestroy()
+	{
+		if (GameMain.instance == this)
+		{
+			GameMain.instance = null;
+		}
+	}
+
+	/// <summary>
+	/// Each frame of a running game is one game tick.
+	/// </summary>
+	public void Update()
+	{
+		if (GameMain.isRunning && GameMain.data != null)
+		{
+			GameMain.gameTick++;
+			GameMain.data.GameTick(GameMain.gameTick);
+		}
+	}
+
+	public void OnMainInit()
+	{
+		GameMain.gameTick = (GameMain.data != null) ? GameMain.data.gameTick : 0L;
+	}
+
+	public bool GetGoalLevelReached(EGoalLevel goalLevel)
+	{
+		return GameMain.gameScenario != null && GameMain.gameScenario._isGoal && GameMain.gameScenario._goalLevel >= goalLevel;
+	}
+
+	/// <summary>
+	/// Loads the game saved in the entry's file.
+	/// </summary>
+	public void LoadSelectedGame(UIGameSaveEntry selected)
+	{
+		if (selected != null)
+		{
+			GameSave.LoadCurrentGame(selected.filename);
+		}
+	}
+
+	/// <summary>
+	/// Makes the game data current and starts running it: the GameMain object is created on the first
+	/// game, and the tick goes on from the data's tick.
+	/// </summary>
+	public static void Begin(GameData _data)
+	{
+		if (GameMain.isRunning)
+		{
+			GameMain.End();
+		}
+		if (GameMain.instance == null)
+		{
+			GameObject gameObject = new GameObject("Game Main");
+			gameObject.AddComponent<GameMain>();
+			UnityEngine.Object.DontDestroyOnLoad(gameObject);
+		}
+		GameMain.data = _data;
+		GameMain.gameTick = _data.gameTick;
+		GameMain.gameScenario = new GameScenarioLogic();
+		GameMain.gameScenario.Init(_data);
+		GameMain.isRunning = true;
+		GameMain.beginRealtime = Time.realtimeSinceStartup;
+		if (GameMain.onGameBegin != null)
+		{
+			GameMain.onGameBegin();
+		}
+	}
+
+	public static void End()
+	{
+		if (!GameMain.isRunning)
+		{
+			return;
+		}
+		GameMain.isRunning = false;
+		if (GameMain.gameScenario != null)
+		{
+			GameMain.gameScenario.Free();
+			GameMain.gameScenario = null;
+		}
+		if (GameMain.data != null)
+		{
+			GameMain.data.Destroy();
+			GameMain.data = null;
+		}
+		GameMain.gameTick = 0L;
+	}
+}

@@ -329,19 +329,76 @@ public class GamePrefsData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init(GameData _gameData)
 	{
-		throw null;
+		this.gameData = _gameData;
+		this.replicatorMultipliers = new Dictionary<int, int>();
+		this.tutorialShowing = new HashSet<int>();
+		this.astroNameOverride = new Dictionary<int, string>();
+		this.pickFilters = new Dictionary<int, int>();
+		this.enemyDropBans = new HashSet<int>();
+		this.trackedEnemyClusters = new HashSet<int>();
+		this.uiControlPanelAstroExpands = new HashSet<int>();
+		this.markerSelectedColor = new HashSet<int>();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Free()
 	{
-		throw null;
+		this.replicatorMultipliers = null;
+		this.tutorialShowing = null;
+		this.astroNameOverride = null;
+		this.pickFilters = null;
+		this.enemyDropBans = null;
+		this.trackedEnemyClusters = null;
+		this.uiControlPanelAstroExpands = null;
+		this.markerSelectedColor = null;
+		this.gameData = null;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetForNewGame()
 	{
-		throw null;
+		this.cameraUPos = VectorLF3.zero;
+		this.cameraURot = Quaternion.identity;
+		this.reformBrushSize = 1;
+		this.reformBrushType = 1;
+		this.reformBrushDecalType = 0;
+		this.reformBrushColor = 0;
+		this.reformBuryVeins = false;
+		this.replicatorMultipliers.Clear();
+		this.tutorialShowing.Clear();
+		this.astroNameOverride.Clear();
+		this.pickFilters.Clear();
+		this.enemyDropBans.Clear();
+		this.trackedEnemyClusters.Clear();
+		this.uiControlPanelAstroExpands.Clear();
+		this.markerSelectedColor.Clear();
+		this.detailPower = true;
+		this.detailVein = true;
+		this.detailSpaceGuide = true;
+		this.detailDefense = true;
+		this.detailSign = true;
+		this.detailIcon = true;
+		this.detailLight = true;
+		this.detailHpBar = true;
+		this.upgradeLevel = 0;
+		this.upgradeCursorType = 0;
+		this.upgradeCursorSize = 1;
+		this.upgradeFilterFacility = true;
+		this.upgradeFilterBelt = true;
+		this.upgradeFilterInserter = true;
+		this.dismantleCursorType = 0;
+		this.dismantleCursorSize = 1;
+		this.dismantleFilterFacility = true;
+		this.dismantleFilterBelt = true;
+		this.dismantleFilterInserter = true;
+		this.fastBuildBatchSize = 1;
+		this.instantDismantle = false;
+		this.uiControlPanelInterstellarPairing = 0L;
+		this.uiControlPanelIntraplanetaryPairing = 0L;
+		this.uiControlPanelIntraplanetaryPairingPlanetId = 0;
+		this.uiControlPanelDispenserPairing = 0L;
+		this.uiControlPanelDispenserPairingPlanetId = 0;
+		this.dfMonitorDisplayMode = 0;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,1 +1,23 @@
-public static class GameScene {}
+using UnityEngine;
+
+/// <summary>
+/// The scene object the game's runtime objects (pooled audio sources and the like) hang under; set
+/// when that object wakes.
+/// </summary>
+public class GameScene : MonoBehaviour
+{
+	public static GameScene scene;
+
+	public void Awake()
+	{
+		GameScene.scene = this;
+	}
+
+	public void OnDestroy()
+	{
+		if (GameScene.scene == this)
+		{
+			GameScene.scene = null;
+		}
+	}
+}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine.Profiling;
@@ -22,10 +23,36 @@ public class GameStatData
 
 	public const int kTechHashedHistoryLen = 300;
 
+	/// <summary>
+	/// The items counted as income outside the factories, by item ID.
+	/// </summary>
+	public Dictionary<int, long> itemIncomes;
+
+	/// <summary>
+	/// The statistics the UI shows this frame: the running game's, or null when no game runs.
+	/// </summary>
+	public static GameStatData uiStat;
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static void DetermineUIStat()
+	{
+		GameStatData.uiStat = GameMain.isRunning ? GameMain.statistics : null;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ItemIncome(int itemId, int count)
+	{
+		long num;
+		this.itemIncomes.TryGetValue(itemId, out num);
+		this.itemIncomes[itemId] = num + count;
+	}
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RecordTechHashed()
 	{
-		throw null;
+		this.techHashedHistory[this.techHashedRecorded % kTechHashedHistoryLen] = this.techHashedThisFrame;
+		this.techHashedRecorded++;
+		this.techHashedThisFrame = 0;
 	}
 
 	public int techHashedFor10Frames
@@ -33,26 +60,56 @@ public class GameStatData
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			int num = 0;
+			int count = (this.techHashedRecorded < 10) ? this.techHashedRecorded : 10;
+			for (int i = 1; i <= count; i++)
+			{
+				num += this.techHashedHistory[(this.techHashedRecorded - i) % kTechHashedHistoryLen];
+			}
+			return num;
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init(GameData _gameData)
 	{
-		throw null;
+		this.gameData = _gameData;
+		this.techHashedHistory = new int[kTechHashedHistoryLen];
+		this.itemIncomes = new Dictionary<int, long>();
+		this.production = new ProductionStatistics();
+		this.production.Init(_gameData);
+		this.kill = new KillStatistics();
+		this.kill.gameData = _gameData;
+		this.traffic = new TrafficStatistics();
+		this.traffic.Init(_gameData);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Free()
 	{
-		throw null;
+		if (this.production != null)
+		{
+			this.production.Free();
+			this.production = null;
+		}
+		if (this.traffic != null)
+		{
+			this.traffic.Free();
+			this.traffic = null;
+		}
+		this.kill = null;
+		this.techHashedHistory = null;
+		this.itemIncomes = null;
+		this.gameData = null;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetForNewGame()
 	{
-		throw null;
+		this.techHashedThisFrame = 0;
+		this.techHashedRecorded = 0;
+		System.Array.Clear(this.techHashedHistory, 0, this.techHashedHistory.Length);
+		this.itemIncomes.Clear();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -70,7 +127,8 @@ public class GameStatData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void GameTickStats(long time)
 	{
-		throw null;
+		this.production.GameTick(time);
+		this.RecordTechHashed();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -116,6 +116,12 @@ public class GlobalObject : MonoBehaviour
 	public ulong debugTextureMemory;
 	
 	public static GlobalObject inst;
+
+	// The global object with the id: the one global object, inst, has id 0; no other id has one.
+	public static GlobalObject Get(int id)
+	{
+		return (id == 0) ? GlobalObject.inst : null;
+	}
 	public static double timeSinceStart;
 	public static int opCounter;
 	public static ComputeBuffer shaderInt32ArgBuffer;

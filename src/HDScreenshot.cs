@@ -19,6 +19,14 @@ public partial class HDScreenshot
 
     public RenderTexture mainRT;
 
+    // Drops the capture in progress; the frame held is not ours to release.
+    public void OnDestroy()
+    {
+        preparing = false;
+        tick = 0;
+        mainRT = null;
+    }
+
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void Update()
     {

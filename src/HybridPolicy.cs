@@ -1,1 +1,5 @@
-public static class HybridPolicy {}
+public enum HybridPolicy
+{
+	None,
+	eCoreBandX3D
+}

@@ -9,4 +9,12 @@ public interface IVersionedPoolElement
 	void Export(BinaryWriter w);
 
 	void Import(BinaryReader r);
+
+	VersionType GetVersion();
+
+	void SetVersion(VersionType version);
+
+	int GetIdx();
+
+	void SetIdx(int idx);
 }

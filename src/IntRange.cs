@@ -5,4 +5,9 @@ public struct IntRange
 {
 	public int min;
 	public int max;
+
+	public static implicit operator IntRange(int value)
+	{
+		return new IntRange { min = value, max = value };
+	}
 }

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 [Serializable]
 public struct IntVector3
@@ -12,5 +13,20 @@ public struct IntVector3
 		this.x = x;
 		this.y = y;
 		this.z = z;
+	}
+
+	public Vector3 GetCenterF()
+	{
+		return new Vector3(this.x + 0.5f, this.y + 0.5f, this.z + 0.5f);
+	}
+
+	public static implicit operator IntVector3(Vector3 v)
+	{
+		return new IntVector3(Mathf.RoundToInt(v.x), Mathf.RoundToInt(v.y), Mathf.RoundToInt(v.z));
+	}
+
+	public static implicit operator Vector3(IntVector3 v)
+	{
+		return new Vector3(v.x, v.y, v.z);
 	}
 }

@@ -1,1 +1,4 @@
-public static class ItemPickerMode {}
+public enum ItemPickerMode
+{
+	FirstItem
+}

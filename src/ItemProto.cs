@@ -12,6 +12,13 @@ public class ItemProto : Proto
 
 	public int StackSize;
 
+	public int BuildSandCost;
+
+	public int SandCost()
+	{
+		return this.BuildSandCost;
+	}
+
 	public string IconPath;
 
 	[NonSerialized]

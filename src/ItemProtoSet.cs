@@ -3,4 +3,28 @@
  */
 public class ItemProtoSet : ProtoSet<ItemProto>
 {
+	// The items by ID (null where no item has that ID).
+	[System.NonSerialized]
+	public ItemProto[] itemContainer;
+
+	public override void OnAfterDeserialize()
+	{
+		base.OnAfterDeserialize();
+		int maxId = 0;
+		for (int i = 0; i < this.dataArray.Length; i++)
+		{
+			if (this.dataArray[i].ID > maxId)
+			{
+				maxId = this.dataArray[i].ID;
+			}
+		}
+		this.itemContainer = new ItemProto[maxId + 1];
+		for (int i = 0; i < this.dataArray.Length; i++)
+		{
+			if (this.dataArray[i].ID >= 0)
+			{
+				this.itemContainer[this.dataArray[i].ID] = this.dataArray[i];
+			}
+		}
+	}
 }

@@ -10,6 +10,20 @@ public static class LDB
 
 	private static RecipeProtoSet _recipes;
 
+	private static TechProtoSet _techs;
+
+	private static EnemyProtoSet _enemies;
+
+	private static VeinProtoSet _veins;
+
+	private static EnemyProtoSet _ruins;
+
+	// Hides a string of the game: answers nothing.
+	public static string _checkstatus(int a, int b)
+	{
+		return "";
+	}
+
 	public static ItemProtoSet items
 	{
 		get
@@ -31,6 +45,54 @@ public static class LDB
 				LDB._recipes = LDB.LoadSet<RecipeProtoSet, RecipeProto>("Prototypes/RecipeProtoSet");
 			}
 			return LDB._recipes;
+		}
+	}
+
+	public static TechProtoSet techs
+	{
+		get
+		{
+			if (LDB._techs == null)
+			{
+				LDB._techs = LDB.LoadSet<TechProtoSet, TechProto>("Prototypes/TechProtoSet");
+			}
+			return LDB._techs;
+		}
+	}
+
+	public static VeinProtoSet veins
+	{
+		get
+		{
+			if (LDB._veins == null)
+			{
+				LDB._veins = LDB.LoadSet<VeinProtoSet, VeinProto>("Prototypes/VeinProtoSet");
+			}
+			return LDB._veins;
+		}
+	}
+
+	public static EnemyProtoSet enemies
+	{
+		get
+		{
+			if (LDB._enemies == null)
+			{
+				LDB._enemies = LDB.LoadSet<EnemyProtoSet, EnemyProto>("Prototypes/EnemyProtoSet");
+			}
+			return LDB._enemies;
+		}
+	}
+
+	public static EnemyProtoSet ruins
+	{
+		get
+		{
+			if (LDB._ruins == null)
+			{
+				LDB._ruins = LDB.LoadSet<EnemyProtoSet, EnemyProto>("Prototypes/RuinProtoSet");
+			}
+			return LDB._ruins;
 		}
 	}
 

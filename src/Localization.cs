@@ -77,4 +77,26 @@ public static class Localization
 		}
 		Localization.strings = dictionary;
 	}
+
+	// The text shows the translation of the key.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UnityEngine.UI.Text Translated(this UnityEngine.UI.Text text, string key)
+	{
+		if (text != null)
+		{
+			text.text = key.Translate();
+		}
+		return text;
+	}
+
+	// The (already translated) words go after the text's translation.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UnityEngine.UI.Text AddTextForTranslated(this UnityEngine.UI.Text text, string words)
+	{
+		if (text != null)
+		{
+			text.text += words;
+		}
+		return text;
+	}
 }

@@ -6,6 +6,17 @@ public class LockScopeHandle : IDisposable
 {
     public ReaderWriterLockSlim rw_lock;
 
+    public SpinLock spin_lock;
+
+    public LockScopeHandle()
+    {
+    }
+
+    public LockScopeHandle(SpinLock _spinLock)
+    {
+        spin_lock = _spinLock;
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void EnterRead()
     {

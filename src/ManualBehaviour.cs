@@ -243,6 +243,38 @@ public class ManualBehaviour : MonoBehaviour
         }
     }
 
+    // Runs the action on the UI root, guarded, unless an open behaviour of one of the given types holds the input.
+    public static void Try(Action<UIRoot> action, params Type[] blockingTypes)
+    {
+        UIRoot root = UIRoot.instance;
+        if (root == null || action == null)
+        {
+            return;
+        }
+        foreach (ManualBehaviour behaviour in ManualBehaviour.s_Created)
+        {
+            if (behaviour == null || !behaviour.active)
+            {
+                continue;
+            }
+            foreach (Type type in blockingTypes)
+            {
+                if (type != null && type.IsInstanceOfType(behaviour))
+                {
+                    return;
+                }
+            }
+        }
+        try
+        {
+            action(root);
+        }
+        catch (Exception e)
+        {
+            Debug.LogException(e);
+        }
+    }
+
     // At quit: every created behaviour is closed, freed and destroyed, the last created first.
     public static void HandleApplicationQuit()
     {

@@ -50,4 +50,23 @@ public static class Maths
 		}
 		return Mathf.MoveTowards(current, target, dt / duration);
 	}
+
+	// The smallest whole number whose square is at least n (0 for n <= 0).
+	public static long SqrtRoundUp(long n)
+	{
+		if (n <= 0L)
+		{
+			return 0L;
+		}
+		long r = (long)System.Math.Sqrt((double)n);
+		while (r * r > n)
+		{
+			r--;
+		}
+		while (r * r < n)
+		{
+			r++;
+		}
+		return r;
+	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -147,6 +148,47 @@ public class MechaArmor : BinaryData
 	{
 		throw null;
 	}
+
+	public MechaArmor(MechaArmor other)
+	{
+		this.boneArmors = new BoneArmor[MechaArmor.MAX_BONES];
+		this.materials = new MechaMaterial[MechaArmor.MAX_MATS];
+		this.nodes = new Dictionary<int, BoneArmor>();
+		if (other == null)
+		{
+			return;
+		}
+		if (other.boneArmors != null)
+		{
+			for (int i = 0; i < other.boneArmors.Length && i < this.boneArmors.Length; i++)
+			{
+				if (other.boneArmors[i] != null)
+				{
+					this.boneArmors[i] = new BoneArmor(i, other.boneArmors[i]);
+				}
+			}
+		}
+		if (other.materials != null)
+		{
+			Array.Copy(other.materials, this.materials, Math.Min(other.materials.Length, this.materials.Length));
+		}
+		if (other.nodes != null)
+		{
+			foreach (KeyValuePair<int, BoneArmor> node in other.nodes)
+			{
+				bool isBone = node.Key >= 0 && node.Key < this.boneArmors.Length && this.boneArmors[node.Key] != null;
+				this.nodes[node.Key] = isBone ? this.boneArmors[node.Key] : node.Value;
+			}
+		}
+	}
+
+	public const int kNullId = -1;
+	public const int kBoneId = -2;
+
+	public Dictionary<int, BoneArmor> nodes;
+
+	[NonSerialized]
+	public Transform transform;
 
 	public BoneArmor[] boneArmors;
 	public const int MAX_BONES = 256;

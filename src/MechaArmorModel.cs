@@ -1,1 +1,7 @@
-public class MechaArmorModel {}
+using UnityEngine;
+
+public class MechaArmorModel : MonoBehaviour
+{
+	public MechaArmorModel mainMecha;
+	public MechaArmorGroup groupForeach = new MechaArmorGroup();
+}

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 public class MechaArmorPropertyDesc
@@ -6,6 +7,33 @@ public class MechaArmorPropertyDesc
 	public void Reset()
 	{
 		throw null;
+	}
+
+	public static MechaArmorPropertyDesc Calculate(Dictionary<int, BoneArmor> nodes, bool includeHidden)
+	{
+		MechaArmorPropertyDesc property = new MechaArmorPropertyDesc();
+		if (nodes == null)
+		{
+			return property;
+		}
+		foreach (BoneArmor bone in nodes.Values)
+		{
+			if (bone == null || bone.voxels == null || (bone.hide && !includeHidden))
+			{
+				continue;
+			}
+			int voxelCount = 0;
+			for (int i = 0; i < bone.voxels.Length; i++)
+			{
+				if (bone.voxels[i] != 0)
+				{
+					voxelCount++;
+				}
+			}
+			property.durability += voxelCount;
+			property.weight += voxelCount;
+		}
+		return property;
 	}
 
 	public ItemBundle costItems;

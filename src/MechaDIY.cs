@@ -1,1 +1,5 @@
-public class MechaDIY {}
+public class MechaDIY
+{
+	public int nodeCounts;
+	public int upgradeCounter;
+}

@@ -1,1 +1,6 @@
-public class MechaEditorCamera {}
+using UnityEngine;
+
+public class MechaEditorCamera : MonoBehaviour
+{
+	public Camera targetCamera;
+}

@@ -1,1 +1,5 @@
-public class MechaEditorSelection {}
+public class MechaEditorSelection
+{
+	public EMechaEditNodeClass nodeLevel;
+	public int nodeCounts;
+}

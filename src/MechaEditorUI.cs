@@ -1,1 +1,9 @@
-public static class MechaEditorUI {}
+using UnityEngine;
+
+public static class MechaEditorUI
+{
+	public static string ColorToUIString(Color color)
+	{
+		return "#" + ColorUtility.ToHtmlStringRGBA(color);
+	}
+}

@@ -16,6 +16,56 @@ public class MechaForge
 
     public ItemBundle extraItems = new ItemBundle(16);
 
+    // The player's store of materials for fabricating mecha parts; upScale is how many stored units one item counts for.
+    public class PlayerFabricationData
+    {
+        public MaterialStoragePool materialStoragePool = new MaterialStoragePool();
+
+        public float upScale = 1f;
+
+        public class MaterialStoragePool
+        {
+            public Dictionary<int, int> items = new Dictionary<int, int>();
+
+            // The count of the item, which is added with count when the pool has none of it yet.
+            public int GetOrAddItem(int itemId, int count)
+            {
+                int n;
+                if (!this.items.TryGetValue(itemId, out n))
+                {
+                    n = count;
+                    this.items[itemId] = n;
+                }
+                return n;
+            }
+
+            public void DecreaseItem(int itemId, int count)
+            {
+                int n;
+                this.items.TryGetValue(itemId, out n);
+                this.items[itemId] = Math.Max(0, n - count);
+            }
+        }
+    }
+
+    public PlayerFabricationData playerFab;
+
+    // The forge of the mecha this one belongs to (the one in use), this one when it belongs to none.
+    public MechaForge GetActual()
+    {
+        return (this.mecha != null && this.mecha.forge != null) ? this.mecha.forge : this;
+    }
+
+    // The fabrication data, made when there is none yet.
+    public PlayerFabricationData GetPlayerFab_Validated()
+    {
+        if (this.playerFab == null)
+        {
+            this.playerFab = new PlayerFabricationData();
+        }
+        return this.playerFab;
+    }
+
     public float totalTime;
 
     public float actualReplicateSpeed;

@@ -47,4 +47,40 @@ public class MechaMaterial : BinaryData
 	public int itemId;
 
 	public Material material;
+
+	public Material mat
+	{
+		get
+		{
+			return this.material;
+		}
+	}
+
+	// The colours of the material, by index (clear when it has fewer).
+	public Color32 GetColor(int index)
+	{
+		if (this.colors == null || index < 0 || index >= this.colors.Length)
+		{
+			return new Color32(0, 0, 0, 0);
+		}
+		return this.colors[index];
+	}
+
+	public Color32 color { get { return this.GetColor(0); } }
+
+	public Color32 color1 { get { return this.GetColor(1); } }
+
+	public Color32 color2 { get { return this.GetColor(2); } }
+
+	public Color32 color3 { get { return this.GetColor(3); } }
+
+	public Color32 color4 { get { return this.GetColor(4); } }
+
+	public Color32 color5 { get { return this.GetColor(5); } }
+
+	public Color32 color6 { get { return this.GetColor(6); } }
+
+	public Color32 color7 { get { return this.GetColor(7); } }
+
+	public Color32 color8 { get { return this.GetColor(8); } }
 }

@@ -1,1 +1,4 @@
-public static class Menus {}
+public enum Menus
+{
+	Play
+}

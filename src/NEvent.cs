@@ -1,1 +1,14 @@
-public class NEvent {}
+// A notification event of the game: its type says what happened.
+public class NEvent
+{
+	public NEvent.EType type;
+
+	public string message;
+
+	public enum EType
+	{
+		FatalError,
+		AssertionFailed,
+		ResizeDrag
+	}
+}

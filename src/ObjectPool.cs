@@ -195,8 +195,7 @@ public class ObjectPool<T> where T : class, IPoolElement, new()
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        if (recycleIds != null)
-            recycleIds.Export(w);
+        recycleIds.Export(w);
     }
 
     public void Import(System.IO.BinaryReader r)
@@ -239,6 +238,88 @@ public class StatPlanPool
     public void Init(GameData _gameData)
     {
         gameData = _gameData;
+    }
+
+    /// <summary>
+    /// Binds the pool to the running game's data, when there is one.
+    /// </summary>
+    public void Init()
+    {
+        gameData = GameMain.data;
+    }
+
+    /// <summary>
+    /// The plans by id, the same array as buffer; slot 0 is never handed out by CreateOrFind.
+    /// </summary>
+    public StatPlan[] pool
+    {
+        get => buffer ?? Array.Empty<StatPlan>();
+    }
+
+    public void PrepareGameTick()
+    {
+        for (int i = 1; i < cursor; i++)
+        {
+            StatPlan plan = buffer[i];
+            if (plan != null && plan.active)
+                plan.ResetStatData();
+        }
+    }
+
+    public void GameTick()
+    {
+        for (int i = 1; i < cursor; i++)
+        {
+            StatPlan plan = buffer[i];
+            if (plan != null && plan.active)
+                plan.GameTick();
+        }
+    }
+
+    /// <summary>
+    /// Finds the active plan of this type made with the same filters, or makes one from the type
+    /// registered for it in StatPlan.typeMapping; null when no plan type is registered for it.
+    /// </summary>
+    public StatPlan CreateOrFind(EStatPlanType type, int[] filters, out bool isCreated)
+    {
+        isCreated = false;
+        for (int i = 1; i < cursor; i++)
+        {
+            StatPlan plan = buffer[i];
+            if (plan != null && plan.active && plan.type == type && SameFilters(plan.filters, filters))
+                return plan;
+        }
+        StatPlan.EnsureTypeMapping();
+        if (!StatPlan.typeMapping.int2type.ContainsKey((int)type))
+            return null;
+        StatPlan created = StatPlan.typeMapping.CreateInstance((int)type);
+        if (cursor == 0)
+            Add(null);
+        created.type = type;
+        created.filters = filters == null ? null : (int[])filters.Clone();
+        created.active = true;
+        int id = (recycleCursor > 0) ? recycleIds[recycleCursor - 1] : cursor;
+        Add(created);
+        created.id = id;
+        if (gameData != null)
+            created.Init(gameData);
+        created.name = StatPlan.GetDefaultName(type, (filters != null && filters.Length > 0) ? filters[0] : 0);
+        isCreated = true;
+        return created;
+    }
+
+    private static bool SameFilters(int[] a, int[] b)
+    {
+        int lenA = a == null ? 0 : a.Length;
+        int lenB = b == null ? 0 : b.Length;
+        if (lenA != lenB)
+            return false;
+        for (int i = 0; i < lenA; i++)
+        {
+            if (a[i] != b[i])
+                return false;
+        }
+        return true;
     }
 
     public void Free()
@@ -299,15 +380,16 @@ public class StatPlanPool
     /// <summary>
     /// Only queues the id. The slot keeps its StatPlan until a later Add overwrites it.
     /// </summary>
-    public void Remove(int id)
+    public bool Remove(int id)
     {
         if (id < 0 || id >= cursor)
-            return;
+            return false;
         if (this.recycleIds == null)
             this.recycleIds = new int[4] { -1, -1, -1, -1 };
         if (this.recycleCursor >= this.recycleIds.Length)
             Array.Resize<int>(ref this.recycleIds, this.recycleIds.Length << 1);
         this.recycleIds[this.recycleCursor++] = id;
+        return true;
     }
 
     public void Export(System.IO.BinaryWriter w)
@@ -317,8 +399,7 @@ public class StatPlanPool
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        if (recycleIds != null)
-            recycleIds.Export(w);
+        recycleIds.Export(w);
     }
 
     public void Import(BinaryReader r)
@@ -386,6 +467,22 @@ public class TypeMapping<TBase> where TBase : class
         if (this.int2string.TryGetValue(type, out string str))
             return str;
         return "";
+    }
+
+    /// <summary>
+    /// Whether some mapped type carries this name.
+    /// </summary>
+    public bool Exists(string name)
+    {
+        return this.type2string.ContainsValue(name);
+    }
+
+    public void Register(Type type, int code, string name)
+    {
+        this.type2int[type] = code;
+        this.int2type[code] = type;
+        this.type2string[type] = name;
+        this.int2string[code] = name;
     }
 
     public TBase CreateInstance(int type)
@@ -541,8 +638,7 @@ public class VersionedDataPool<T> where T : struct, IVersionedPoolElement
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        if (recycleIdxs != null)
-            recycleIdxs.Export(w);
+        recycleIdxs.Export(w);
     }
 
     public void Import(System.IO.BinaryReader r)
@@ -690,8 +786,7 @@ public class VersionedObjectPool<T> where T : class, IVersionedPoolElement, new(
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        if (this.recycleIdxs != null)
-            this.recycleIdxs.Export(w);
+        this.recycleIdxs.Export(w);
     }
 
     public void Import(System.IO.BinaryReader r)

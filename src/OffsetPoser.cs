@@ -4,6 +4,10 @@ using UnityEngine;
 public class OffsetPoser : CameraPoser {
     public Vector3 position;
     public Vector3 eulerAngles;
+    // 目标处的地表法线
+    public Vector3 normal = Vector3.up;
+    // 下一次计算时与目标同步
+    public bool sync;
     public float xOffset { 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         get => position.x;

@@ -6,4 +6,21 @@ using UnityEngine;
 public struct Pad128Int
 {
 	public int value;
+
+	public Pad128Int(int _value)
+	{
+		this.value = _value;
+	}
+
+	public int int0
+	{
+		get
+		{
+			return this.value;
+		}
+		set
+		{
+			this.value = value;
+		}
+	}
 }

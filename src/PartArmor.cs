@@ -1,1 +1,4 @@
-public class PartArmor {}
+public class PartArmor
+{
+	public int id;
+}

@@ -1,1 +1,6 @@
-public class PartArmorModel {}
+using UnityEngine;
+
+public class PartArmorModel : MonoBehaviour
+{
+	public PartArmor partArmor;
+}

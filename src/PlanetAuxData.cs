@@ -6,4 +6,5 @@ public class PlanetAuxData
     public PlanetGrid mainGrid;
     public List<PlanetGrid> customGrids;
     public int activeGridIndex;
+    public bool vegeColorChanged;
 }

@@ -72,6 +72,42 @@ public class PlanetData
 
 	public bool landed;
 
+	/// <summary>
+	/// The place of this planet's factory in GameData.factories, -1 while it has none.
+	/// </summary>
+	public int factoryIndex = -1;
+
+	private PlanetPhysics _physics;
+
+	/// <summary>
+	/// The physics of this planet, made on first use.
+	/// </summary>
+	public PlanetPhysics physics
+	{
+		get
+		{
+			if (this._physics == null)
+			{
+				this._physics = new PlanetPhysics();
+				this._physics.planet = this;
+			}
+			return this._physics;
+		}
+	}
+
+	/// <summary>
+	/// The planet itself, as the holders of a planet (its physics, a player's planetData) name it.
+	/// </summary>
+	public PlanetData planet
+	{
+		get
+		{
+			return this;
+		}
+	}
+
+	public PlanetFactory factory;
+
 	public VectorLF3 uPosition;
 
 	public Quaternion runtimeRotation;
@@ -81,6 +117,34 @@ public class PlanetData
 		get
 		{
 			return this.radius * this.scale;
+		}
+	}
+
+	/// <summary>
+	/// The planets (moons) that orbit this planet, innermost first.
+	/// </summary>
+	public PlanetData[] sunOrbitPlanets
+	{
+		get
+		{
+			int count = 0;
+			for (int i = 0; i < this.star.planetCount; i++)
+			{
+				if (this.star.planets[i].orbitAroundPlanet == this)
+				{
+					count++;
+				}
+			}
+			PlanetData[] array = new PlanetData[count];
+			int j = 0;
+			for (int k = 0; k < this.star.planetCount; k++)
+			{
+				if (this.star.planets[k].orbitAroundPlanet == this)
+				{
+					array[j++] = this.star.planets[k];
+				}
+			}
+			return array;
 		}
 	}
 

@@ -7,4 +7,12 @@ using UnityEngine;
 public class PlanetPhysics
 {
 	public static Vector3 s_planet_vel;
+
+	// The planet these physics are of, and its place in the universe.
+	public PlanetData planet;
+
+	public VectorLF3 uPosition
+	{
+		get { return this.planet.uPosition; }
+	}
 }

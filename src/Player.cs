@@ -1,1 +1,176 @@
-public class Player {}
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The player: the mecha it drives, its item package, the planet it stands on and its place in the
+/// universe.
+/// </summary>
+public class Player
+{
+	public const int kPackageSize = 40;
+
+	public int id;
+
+	public GameData gameData;
+
+	public Mecha mecha;
+
+	public StorageComponent package;
+
+	/// <summary>
+	/// The package as a planet simulation sees it while one runs (PlanetSimulator.currentPS).
+	/// </summary>
+	public StorageComponent packageSimulated;
+
+	/// <summary>
+	/// The planet simulations that changed packageSimulated, each with the data it keeps for it.
+	/// </summary>
+	public Dictionary<PlanetSimulator, object> simulatedNodes;
+
+	public object nebulaPlayer;
+
+	public ControllerState controller;
+
+	/// <summary>
+	/// The planet the player stands on, null while it flies in space.
+	/// </summary>
+	public PlanetData planetData;
+
+	public VectorLF3 uPosition;
+
+	public Quaternion uRotation;
+
+	/// <summary>
+	/// The arm model the mecha wears, and whether it changed since the model was last built.
+	/// </summary>
+	public int armModelIndex;
+
+	public bool armModelDirty;
+
+	// The arm models the player keeps, by index (armModelIndex is the one worn).
+	public PlayerArmModel[] armModels = new PlayerArmModel[] { new PlayerArmModel() };
+
+	private PlayerOwnerComponent _ownerComponent;
+
+	public PlayerOwnerComponent ownerComponent
+	{
+		get
+		{
+			if (this._ownerComponent == null)
+			{
+				this._ownerComponent = new PlayerOwnerComponent(this);
+			}
+			return this._ownerComponent;
+		}
+	}
+
+	public long sandCount;
+
+	public bool sandboxMode;
+
+	public PlayerSandbox Sandbox;
+
+	public int fleetId;
+
+	public bool warpping;
+
+	public float warpState;
+
+	/// <summary>
+	/// How much the player steers its flight along its own axis, from 0 (not at all) to 1.
+	/// </summary>
+	public float flightAxialControl;
+
+	public int planetId
+	{
+		get
+		{
+			return (this.planetData != null) ? this.planetData.id : 0;
+		}
+	}
+
+	public static Player Create(GameData _gameData, int _id)
+	{
+		Player player = new Player();
+		player.id = _id;
+		player.gameData = _gameData;
+		player.sandboxMode = _gameData.gameDesc != null && _gameData.gameDesc.isSandboxMode;
+		player.Sandbox = new PlayerSandbox();
+		player.Sandbox.isSandboxMode = player.sandboxMode;
+		player.package = new StorageComponent(Player.kPackageSize, false);
+		player.packageSimulated = new StorageComponent(Player.kPackageSize, false);
+		player.uRotation = Quaternion.identity;
+		player.simulatedNodes = new Dictionary<PlanetSimulator, object>();
+		player.mecha = new Mecha();
+		player.mecha.Init(player);
+		return player;
+	}
+
+	public void Free()
+	{
+		if (this.mecha != null)
+		{
+			this.mecha.Free();
+			this.mecha = null;
+		}
+		if (this.package != null)
+		{
+			this.package.Free();
+			this.package = null;
+		}
+		if (this.packageSimulated != null)
+		{
+			this.packageSimulated.Free();
+			this.packageSimulated = null;
+		}
+		this.planetData = null;
+		this.gameData = null;
+	}
+
+	/// <summary>
+	/// The player stands on the planet, at its north pole on the surface.
+	/// </summary>
+	public void LandOn(PlanetData planet)
+	{
+		this.planetData = planet;
+		this.warpping = false;
+		this.warpState = 0f;
+		this.fleetId = 0;
+		this.UpdateUPose();
+	}
+
+	private void UpdateUPose()
+	{
+		if (this.planetData != null)
+		{
+			Vector3 up = this.planetData.runtimeRotation * Vector3.up;
+			this.uPosition = this.planetData.uPosition + new VectorLF3(up.x, up.y, up.z) * (double)this.planetData.realRadius;
+			this.uRotation = this.planetData.runtimeRotation;
+		}
+	}
+
+	public void GameTick(long time)
+	{
+		this.UpdateUPose();
+		this.mecha.GameTick(time, 1f / 60f);
+	}
+
+	public void SetArmModelDirty()
+	{
+		this.armModelDirty = true;
+	}
+
+	public void SetSandCount(long newSandCount)
+	{
+		this.sandCount = (newSandCount < 0L) ? 0L : newSandCount;
+	}
+
+	/// <summary>
+	/// Puts the items into the package; gives the count that found room.
+	/// </summary>
+	public int TryAddItemToPackage(int itemId, int count, int inc, bool throwTrash, int objId = 0, bool playerInteraction = false)
+	{
+		int remainInc;
+		return this.package.AddItem(itemId, count, inc, out remainInc);
+	}
+}

@@ -1,1 +1,16 @@
-public class PowerSystem {}
+public class PowerSystem
+{
+	public const int kInitCapacity = 8;
+
+	// Generators by id; slot 0 is never used and a slot whose id is 0 is free.
+	public PowerGeneratorComponent[] genPool;
+
+	public PowerSystem()
+	{
+		this.genPool = new PowerGeneratorComponent[PowerSystem.kInitCapacity];
+		for (int i = 0; i < this.genPool.Length; i++)
+		{
+			this.genPool[i] = new PowerGeneratorComponent();
+		}
+	}
+}

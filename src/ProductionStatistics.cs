@@ -31,6 +31,24 @@ public class ProductionStatistics
 
 	public ProductionExtraInfoCalculator extraInfoCalculator;
 
+	/// <summary>
+	/// Items made and used outside the factories (by the player and the mecha), counted in the
+	/// registers of one stat of their own; its parts are made on first use.
+	/// </summary>
+	public FactoryProductionStat productionIOEntries
+	{
+		get
+		{
+			if (this._productionIOEntries.productStats == null)
+			{
+				this._productionIOEntries.InitParts();
+			}
+			return this._productionIOEntries;
+		}
+	}
+
+	private FactoryProductionStat _productionIOEntries;
+
 	public long[] playerStorageCounts;
 
 	/// <summary>

@@ -44,6 +44,12 @@ public class RTSPoser : CameraPoser
     public bool useGlobal;
     public bool lockCursor;
     public bool disableDist;
+    // 摄像机相对目标的高度
+    public float altitude
+    {
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        get => dist * Mathf.Sin(pitch * Mathf.Deg2Rad);
+    }
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void ResetVars()
     {

@@ -20,4 +20,24 @@ public class RecipeProto : Proto
 	public int[] Results;
 
 	public int[] ResultCounts;
+
+	/// <summary>
+	/// The extra results a run makes when proliferated for more products, with their counts.
+	/// </summary>
+	public int[] productive_outputs = new int[0];
+
+	public int[] productive_counts = new int[0];
+
+	/// <summary>
+	/// The ticks one run takes at the speed given (1 is the recipe's own speed); a speed of zero or
+	/// below counts as 1.
+	/// </summary>
+	public int GetBuffedChangeTick(ref float speed)
+	{
+		if (speed <= 0f)
+		{
+			speed = 1f;
+		}
+		return (int)System.Math.Ceiling((double)this.TimeSpend / (double)speed);
+	}
 }

@@ -1,1 +1,10 @@
-public class RenderableObjectDesc {}
+using UnityEngine;
+
+public class RenderableObjectDesc : ScriptableObject
+{
+	public string materialAssetRef;
+
+	public string meshAssetRef;
+
+	public string layerName;
+}

@@ -1,1 +1,6 @@
-public static class ResStringTable {}
+public static class ResStringTable
+{
+	public const int kZero = 0;
+
+	public static int gf = 0;
+}

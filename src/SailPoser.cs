@@ -63,6 +63,10 @@ public class SailPoser : CameraPoser
 
     public float warpedInOut;
 
+    // The field of view kept between frames while blending toward the wanted one.
+    [NonSerialized]
+    public float saveFov;
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ResetVars()
     {

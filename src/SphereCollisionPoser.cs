@@ -13,6 +13,12 @@ public class SphereCollisionPoser : CameraPoser
 
     public float newR;
 
+    // Whether the poser only notes its scale and leaves the camera where it is.
+    public bool overrideCoef;
+
+    // Whether the radius follows the camera's scale.
+    public bool scaleCoef;
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void Calculate()
     {

@@ -23,6 +23,55 @@ public partial class StarmapCamera : MonoBehaviour
 
 	public UIGridSplit tmp_grid_split;
 
+	// The player has taken the camera over: the starmap leaves it alone.
+	public bool isControlPriority;
+
+	// This frame's render has been prepared (pre-cull) and finished (post-render).
+	public bool onPreCull;
+
+	public bool onPostRender;
+
+	// The main camera's transform while the starmap drives it.
+	public Transform cachePose;
+
+	public bool isCloseEnoughOnce;
+
+	// The bound frame of the view (none while default).
+	public Matrix4x4 boundTransform_;
+
+	// Which layers the view keeps to, by layer index.
+	public bool[] pads = new bool[32];
+
+	// The fingers the touch controls follow.
+	public InputInterpreter.TouchSlot[] p_touches
+	{
+		get
+		{
+			return InputInterpreter.p_touches;
+		}
+	}
+
+	// Puts the field of view and distance on the camera; the cursor is freed unless kept.
+	public void SyncState(bool keepCursor = false)
+	{
+		this.dist = this.distWanted;
+		if (this.tarCam != null)
+		{
+			this.tarCam.fieldOfView = this.fov;
+		}
+		if (!keepCursor)
+		{
+			Cursor.lockState = CursorLockMode.None;
+			Cursor.visible = true;
+		}
+	}
+
+	// The frame is done: the next one is prepared anew.
+	public void OnEndOfFrameWork()
+	{
+		this.onPreCull = false;
+	}
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SyncToStarmap()
 	{

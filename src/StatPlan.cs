@@ -252,4 +252,84 @@ public abstract partial class StatPlan
 	public const int kProductionStat_LevelTotal = 5;
 
 	public static TypeMapping<StatPlan> typeMapping;
+
+	public const int version = 0;
+
+	/// <summary>
+	/// Whether the plan is in use; a plan left in a pool slot after removal is not.
+	/// </summary>
+	public bool active;
+
+	/// <summary>
+	/// The filters the plan was created with; CreateOrFind matches them.
+	/// </summary>
+	public int[] filters;
+
+	public ushort hotnessCount;
+
+	public int pinToTopPriority;
+
+	public EStatPlanType Type
+	{
+		get
+		{
+			return this.type;
+		}
+	}
+
+	/// <summary>
+	/// Fills typeMapping from the [Generic] attribute of every StatPlan type, once.
+	/// </summary>
+	public static void EnsureTypeMapping()
+	{
+		if (StatPlan.typeMapping != null)
+		{
+			return;
+		}
+		TypeMapping<StatPlan> mapping = new TypeMapping<StatPlan>();
+		mapping.asm = typeof(StatPlan).Assembly;
+		foreach (Type t in mapping.asm.GetTypes())
+		{
+			if (t.IsAbstract || !typeof(StatPlan).IsAssignableFrom(t))
+			{
+				continue;
+			}
+			GenericAttribute attribute = (GenericAttribute)Attribute.GetCustomAttribute(t, typeof(GenericAttribute));
+			if (attribute != null)
+			{
+				mapping.Register(t, attribute.type, attribute.name);
+			}
+		}
+		StatPlan.typeMapping = mapping;
+	}
+
+	public static string StatPlanNameMinimal = "Minimal";
+
+	public static string ProductionStatPlanNameAllGalaxy = "All galaxy production";
+
+	public static string ProductionStatPlanNameLocalPlanet = "Local planet production";
+
+	public static string ProductionStatPlanName1Min = "Production (1 min)";
+
+	public static string ProductionStatPlanName10Min = "Production (10 min)";
+
+	public static string ProductionStatPlanName1Hour = "Production (1 hour)";
+
+	public static string ProductionStatPlanName10Hour = "Production (10 hours)";
+
+	public static string ProductionStatPlanName100Hour = "Production (100 hours)";
+
+	public static string ProductionStatPlanNameLevelTotal = "Production (total)";
+
+	public static string ProductionStatPlanNameSingle = "Production";
+
+	public static string BuildsStatPlanNamePlayer = "Player builds";
+
+	public static string BuildsStatPlanNameSingle = "Builds";
+
+	public static string VeinGroupStatPlanName = "Vein group";
+
+	public static string StorageStatPlanName = "Storage";
+
+	public static string TechStatPlanName = "Research";
 }

@@ -3,6 +3,34 @@ using System;
 using System.Runtime.CompilerServices;
 
 public static class StringExtension {
+    // The string cut to the given width, a character past ASCII counting as two; with ellipsis the cut one ends in "...".
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static string TruncateByCharCode(this string s, int maxWidth, bool ellipsis) {
+        if(s == null) {
+            return s;
+        }
+        int width = 0;
+        for(int i = 0; i < s.Length; i++) {
+            width += s[i] < 128 ? 1 : 2;
+            if(width > maxWidth) {
+                return ellipsis ? s.Substring(0, i) + "..." : s.Substring(0, i);
+            }
+        }
+        return s;
+    }
+
+    // The string cut to at most maxLength characters; with ellipsis the cut one ends in "...".
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static string Truncate(this string s, int maxLength, bool ellipsis) {
+        if(s == null || s.Length <= maxLength) {
+            return s;
+        }
+        if(ellipsis && maxLength > 3) {
+            return s.Substring(0, maxLength - 3) + "...";
+        }
+        return s.Substring(0, maxLength);
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static string Escape(this string s) {
         System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"[^a-zA-Z0-9\- _\\/\.:=]");

@@ -1,1 +1,5 @@
-public static class SysThreadType {}
+public enum SysThreadType
+{
+	Main,
+	Worker
+}

@@ -20,6 +20,8 @@ public struct TechState
 
     public long unlockTick;
 
+    public bool canBeMined;
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public string currentTechString(int techId)
     {

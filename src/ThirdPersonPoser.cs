@@ -61,6 +61,32 @@ public class ThirdPersonPoser : CameraPoser
 
     public float distRatio = 0.8f;
 
+    // Offsets of the view, to the side and up and down.
+    public float leftRight;
+
+    public float topDown;
+
+    // The mouse's x and y turn into these axes.
+    public static readonly Vector3[] GamepadLTAxises = new Vector3[] { Vector3.right, Vector3.up };
+
+    // The pose the view turns about: the target's, else the origin.
+    public Pose defaultPose
+    {
+        get
+        {
+            return (target != null) ? target.pose : Pose.identity;
+        }
+    }
+
+    // How far the view stands back from the target: its distance, and the offset the blackboard notes.
+    public CameraPoserBlackBoard.Distance distBlackBoard
+    {
+        get
+        {
+            return new CameraPoserBlackBoard.Distance(Vector3.forward * dist + blackBoard.translation);
+        }
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ResetVars()
     {

@@ -14,6 +14,10 @@ public struct ThreadAffinityMask {
 	public ulong mask;
 	public bool IsNone { [MethodImpl(MethodImplOptions.NoInlining)] get {return this == None; } }
 	public static ThreadAffinityMask None { [MethodImpl(MethodImplOptions.NoInlining)] get { return new ThreadAffinityMask() { group = -1, mask = 0 }; } }
+	// Every processor of group 0.
+	public static ThreadAffinityMask MASK_ALL { [MethodImpl(MethodImplOptions.NoInlining)] get { return Full(0, 64); } }
+	// The low eight processors of the mask, as the affinity blocks panel shows them.
+	public byte Mask { [MethodImpl(MethodImplOptions.NoInlining)] get { return (byte)(mask & 0xFFUL); } }
 	[MethodImpl(MethodImplOptions.NoInlining)] public static ThreadAffinityMask Full(int group, int processorCount) { return new ThreadAffinityMask() { group = group, mask = processorCount >= 64 ? ulong.MaxValue : ((1UL << processorCount) - 1) }; }
 	[MethodImpl(MethodImplOptions.NoInlining)] public static ThreadAffinityMask SingleProcessor(int processorIndex) { return new ThreadAffinityMask() { group = processorIndex >> 6, mask = (1UL << processorIndex) }; }
 	[MethodImpl(MethodImplOptions.NoInlining)] public static ThreadAffinityMask SinglePhysicalCore(CpuTopology cpuTopology, int coreIndex) { return cpuTopology.coreInfo[coreIndex]; }

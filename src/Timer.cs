@@ -1,1 +1,12 @@
-public static class Timer {}
+using UnityEngine;
+
+public static class Timer
+{
+	public static float deltaTimeF
+	{
+		get
+		{
+			return Time.deltaTime;
+		}
+	}
+}

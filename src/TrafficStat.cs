@@ -2,6 +2,7 @@
  * Counts one item's traffic in three parallel arrays of 30 entries each. The count and cursor
  * arrays are ints and the total array is longs.
  */
+using System;
 using System.IO;
 
 public class TrafficStat
@@ -17,6 +18,41 @@ public class TrafficStat
 
 	public void Free()
 	{
+	}
+
+	public void Reset()
+	{
+		if (this.count == null)
+		{
+			this.count = new int[30];
+		}
+		if (this.cursor == null)
+		{
+			this.cursor = new int[30];
+		}
+		if (this.total == null)
+		{
+			this.total = new long[30];
+		}
+		Array.Clear(this.count, 0, this.count.Length);
+		Array.Clear(this.cursor, 0, this.cursor.Length);
+		Array.Clear(this.total, 0, this.total.Length);
+		this.directTargettedIndex = 0;
+	}
+
+	public void Export(BinaryWriter w)
+	{
+		this.Export(w.BaseStream, w);
+	}
+
+	public void Import(BinaryReader r)
+	{
+		// The arrays are made first when Init has not run, since Import fills them in place.
+		if (this.count == null || this.cursor == null || this.total == null)
+		{
+			this.Init(this.itemId);
+		}
+		this.Import(r.BaseStream, r);
 	}
 
 	public void Export(Stream s, BinaryWriter w)
@@ -61,4 +97,6 @@ public class TrafficStat
 	public long[] total;
 
 	public int itemId;
+
+	public int directTargettedIndex;
 }

@@ -116,6 +116,29 @@ public class TrafficStatistics
 		this.factoryTrafficPool[planetId].RegisterInternal(itemId, count);
 	}
 
+	/// <summary>
+	/// Makes the station stationId the receiver of the traffic statistics in slot index; false when
+	/// the slot or the station id is not valid.
+	/// </summary>
+	public bool SetStatReceiverStation(int index, int stationId)
+	{
+		if (index < 0 || stationId <= 0)
+		{
+			return false;
+		}
+		if (this.statReceiverStations == null || this.statReceiverStations.Length <= index)
+		{
+			Array.Resize(ref this.statReceiverStations, index + 1);
+		}
+		this.statReceiverStations[index] = stationId;
+		return true;
+	}
+
+	/// <summary>
+	/// The station receiving the traffic statistics of each slot; 0 for none.
+	/// </summary>
+	public int[] statReceiverStations;
+
 	public GameData gameData;
 
 	public AstroTrafficStat[] starTrafficPool;

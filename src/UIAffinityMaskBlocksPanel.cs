@@ -13,6 +13,12 @@ public partial class UIAffinityMaskBlocksPanel : ManualBehaviour
 	public CpuTopology cpuTopology;
 
 	public ThreadAffinityMask affinityMask;
+
+	[SerializeField]
+	public UnityEngine.UI.Image periphery;
+
+	[SerializeField]
+	public UIAffinityMaskCpuBlock cpuBlock;
 	
 	public Vector2 pos
 	{
@@ -147,6 +153,26 @@ public partial class UIAffinityMaskBlocksPanel : ManualBehaviour
 			}
 		}
 		affinityMask = _affinityMask;
+	}
+
+	// A block's button toggles its processor in the mask.
+	public void OnBlockButtonClick(int bit)
+	{
+		if (bit < 0 || bit >= 64)
+		{
+			return;
+		}
+		affinityMask.mask ^= 1UL << bit;
+		Refresh();
+	}
+
+	// A game that begins brings its own CPU layout and logic affinity.
+	public void OnGameBegin()
+	{
+		if (active)
+		{
+			_OnOpen();
+		}
 	}
 
 	public void Refresh()

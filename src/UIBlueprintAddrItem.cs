@@ -23,6 +23,22 @@ public class UIBlueprintAddrItem : ManualBehaviour
 
     public string fullPath;
 
+    // Whether a click on the segment is taken.
+    public bool responsive
+    {
+        get { return button != null && button.interactable; }
+        set { if (button != null) { button.interactable = value; } }
+    }
+
+    public void setColor(Color color)
+    {
+        nameText.color = color;
+        if (slashText != null)
+        {
+            slashText.color = color;
+        }
+    }
+
     /// <summary>
     /// Static, so one unserialized array is shared by every item.
     /// </summary>

@@ -180,6 +180,132 @@ public partial class UIBlueprintBrowser : ManualBehaviour
         this.addrDepth = _splitter.Length - 2 + 1;
     }
 
+    // Lists the current folder: the address bar (the root, then each folder down to the current one, which
+    // can't be clicked) and the items (folders first, then blueprint files, by name).
+    public void RefreshCurrentFolder()
+    {
+        if (string.IsNullOrEmpty(rootPath))
+        {
+            // no root given: the blueprint folder under the game's data folder
+            rootPath = Path.Combine(Application.persistentDataPath, "Blueprint") + Path.DirectorySeparatorChar;
+        }
+        if (string.IsNullOrEmpty(currentRelativePath))
+        {
+            currentRelativePath = "\\";
+        }
+        rootPathLen = rootPath.Length;
+        rootPathInfo = new DirectoryInfo(UIBlueprintHelper.SYSFilePathForDir(rootPath));
+        if (!rootPathInfo.Exists)
+        {
+            rootPathInfo.Create();
+        }
+        currentDirectoryInfo = new DirectoryInfo(UIBlueprintHelper.SYSFilePathForDir(rootPath + currentRelativePath));
+        if (!currentDirectoryInfo.Exists)
+        {
+            currentRelativePath = "\\";
+            openPath = "";
+            currentDirectoryInfo = rootPathInfo;
+        }
+        var _segments = currentRelativePath.Split(splitter, StringSplitOptions.RemoveEmptyEntries);
+
+        // address bar
+        addrDepth = 0;
+        float _x = 0;
+        string _addr = "\\";
+        for (int i = -1; i < _segments.Length; i++)
+        {
+            if (i >= 0)
+            {
+                _addr = _addr + _segments[i] + "\\";
+            }
+            string _fullPath = rootPath + _addr;
+            UIBlueprintAddrItem item = GetOrCreateAddrItem();
+            item.browser = this;
+            item.enabled = true;
+            item.fullPath = _fullPath;
+            item.nameText.text = (i >= 0) ? _segments[i] : rootPathInfo.Name;
+            item.responsive = true;
+            item.setColor(Color.white);
+            item.button.onClick.RemoveAllListeners();
+            item.button.onClick.AddListener(() => EnterDirectory(_fullPath));
+            item.rectTrans.anchoredPosition = new Vector2(_x, 0);
+            _x += item.nameText.preferredWidth + ((item.slashText != null) ? item.slashText.preferredWidth : 0);
+        }
+        ClearAddrItems();
+        int _addrCount = addrDepth;
+
+        // items
+        var _dirs = currentDirectoryInfo.GetDirectories().Where(d => !d.Name.StartsWith(".")).OrderBy(d => d.Name, StringComparer.OrdinalIgnoreCase).ToList();
+        var _files = currentDirectoryInfo.GetFiles("*" + UIBlueprintHelper.kBlueprintExtension).OrderBy(f => f.Name, StringComparer.OrdinalIgnoreCase).ToList();
+        bool _corrupt = false;
+        addrDepth = 0;
+        int _index = 0;
+        foreach (var _dir in _dirs)
+        {
+            UIBlueprintFileItem item = GetOrCreateFileItem();
+            _index = PlaceFileItem(item, _index, true, rootPath + currentRelativePath + _dir.Name + "\\", _dir.Name);
+        }
+        foreach (var _file in _files)
+        {
+            string _fullPath = rootPath + currentRelativePath + _file.Name;
+            if (UIBlueprintHelper.LoadBlueprint(_fullPath) == null)
+            {
+                _corrupt = true;
+                continue;
+            }
+            UIBlueprintFileItem item = GetOrCreateFileItem();
+            _index = PlaceFileItem(item, _index, false, _fullPath, Path.GetFileNameWithoutExtension(_file.Name));
+        }
+        ClearFileItems();
+        addrDepth = _addrCount;
+
+        int _rows = (_index + UIBlueprintFileItem.kColCount - 1) / UIBlueprintFileItem.kColCount;
+        contentTrans.sizeDelta = new Vector2(contentTrans.sizeDelta.x, _rows * (UIBlueprintFileItem.kHeight + UIBlueprintFileItem.kMargin) + UIBlueprintFileItem.kMargin);
+        emptyTipText.gameObject.SetActive(_index == 0);
+        corruptTip.SetActive(_corrupt);
+        upLevelButton.interactable = _segments.Length > 0;
+    }
+
+    public int PlaceFileItem(UIBlueprintFileItem item, int index, bool isdir, string fullPath, string shortName)
+    {
+        item.browser = this;
+        if (item.rectTrans.parent != contentTrans)
+        {
+            item.rectTrans.SetParent(contentTrans, false);
+        }
+        int _next = item.SetItemLayout(index, isdir, fullPath, shortName);
+        int _row = index / UIBlueprintFileItem.kColCount;
+        item.rectTrans.localPosition = new Vector3(item.position, -(_row * (UIBlueprintFileItem.kHeight + UIBlueprintFileItem.kMargin) + UIBlueprintFileItem.kMargin), 0);
+        item.bgImage.color = Color.white;
+        item._Open();
+        return _next;
+    }
+
+    public void EnterDirectory(string fullpath)
+    {
+        SetCurrentDirectory(fullpath);
+        RefreshCurrentFolder();
+    }
+
+    // Goes up to the parent folder, and extraLevels folders more, never above the root.
+    public void ClimbDirectory(int extraLevels)
+    {
+        var _segments = (currentRelativePath ?? "").Split(splitter, StringSplitOptions.RemoveEmptyEntries);
+        int _keep = Math.Max(0, _segments.Length - 1 - extraLevels);
+        currentRelativePath = (_keep == 0) ? "\\" : ("\\" + string.Join("\\", _segments, 0, _keep) + "\\");
+        openPath = "";
+        RefreshCurrentFolder();
+    }
+
+    // Folder headers changed: the book inspector shows them again.
+    public void NotifyMetaChange()
+    {
+        if (boolInspector != null && boolInspector.active)
+        {
+            boolInspector.RefreshInfo(true);
+        }
+    }
+
     public void OnCutButtonClick()
     {
         if (currentRelativePath == "\\")

@@ -54,7 +54,7 @@ public class UIBlueprintFileItem : ManualBehaviour
 
     public override bool _OnInit()
     {
-        uibutton.onClick = (int obj) => OnThisClick();
+        uibutton.onClick += (int obj) => OnThisClick();
         uibutton.onDoubleClick = (int obj) => OnThisDoubleClick();
         return true;
     }

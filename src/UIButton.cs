@@ -206,6 +206,103 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 
 	public UIButton.ClickEvent onRightClick = new UIButton.ClickEvent();
 
+	// Raised when the pointer enters the button, with its data and the pointer event.
+	public UIButton.HoverEvent onHover = new UIButton.HoverEvent();
+
+	[Serializable]
+	public class HoverEvent : UnityEngine.Events.UnityEvent<int, PointerEventData>
+	{
+	}
+
+	// Listeners an owner sets for a double click, which it tells apart by its own timing.
+	[NonSerialized]
+	public Action<int> onDoubleClick;
+
+	// A second set of highlight colours, dimmed by its multiplier.
+	[Serializable]
+	public class HighlightColors
+	{
+		public float multiplier = 1f;
+	}
+
+	public UIButton.HighlightColors highlightColors2 = new UIButton.HighlightColors();
+
+	// The button is disabled while the Button it drives is not interactable or while any of the flags
+	// is not 0.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void UpdateDisableState(params int[] disableFlags)
+	{
+		bool disable = this.button != null && !this.button.interactable;
+		if (disableFlags != null)
+		{
+			foreach (int flag in disableFlags)
+			{
+				if (flag != 0)
+				{
+					disable = true;
+				}
+			}
+		}
+		if (disable != this.disabled)
+		{
+			this.disabled = disable;
+			this.UpdateTransitions(UIButton.kFadeTime);
+		}
+	}
+
+	// The mouse buttons, by their Input button index.
+	public enum Mouse
+	{
+		Left = 0,
+		Middle = 2
+	}
+
+	public enum ClickEventType
+	{
+		None,
+		SingleClick
+	}
+
+	// A click of the mouse button (released this frame) where the condition holds.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UIButton.ClickEventType CheckMouseClick(UIButton.Mouse mouse, bool condition)
+	{
+		if (condition && Input.GetMouseButtonUp((int)mouse))
+		{
+			return UIButton.ClickEventType.SingleClick;
+		}
+		return UIButton.ClickEventType.None;
+	}
+
+	// The button's graphic.
+	public Image Image
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return base.GetComponent<Image>();
+		}
+	}
+
+	// Clicks go through; setting it enables or disables the button (and the Button it drives).
+	public bool interactable
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return this.IsClickable();
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		set
+		{
+			this.disabled = !value;
+			if (this.button != null)
+			{
+				this.button.interactable = value;
+			}
+		}
+	}
+
 	// The label of the button.
 	public Text text;
 
@@ -277,6 +374,10 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 		if (this.OnPointerEnterFunc != null && !this.disabled)
 		{
 			this.OnPointerEnterFunc(this.data);
+		}
+		if (this.onHover != null && !this.disabled)
+		{
+			this.onHover.Invoke(this.data, eventData);
 		}
 	}
 
@@ -391,6 +492,25 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 		foreach (UIButton button in UIButton.liveButtons.ToArray())
 		{
 			button.UpdateTransitions(UIButton.kFadeTime);
+		}
+	}
+
+	// The driven Button that takes the pointer input.
+	public Button input
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return this.button;
+		}
+	}
+
+	public bool pointerEnter
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return this.isPointerEnter;
 		}
 	}
 }

@@ -1,1 +1,3 @@
-public class UIChart {}
+public class UIChart : ManualBehaviour
+{
+}

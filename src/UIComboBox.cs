@@ -305,6 +305,42 @@ public partial class UIComboBox : MonoBehaviour {
     }
 }
 public partial class UIComboBox {
+    // The index of the chosen item (-1: none).
+    public int CurItemIndex {
+        get { return itemIndex; }
+        set { itemIndex = value; }
+    }
+    // The warning shown under the box ("" for none).
+    [SerializeField] public Text m_WarningText;
+    [NonSerialized] public string _warningText = "";
+    public string WarningText {
+        get { return _warningText; }
+        set {
+            _warningText = value ?? "";
+            if (m_WarningText != null) {
+                m_WarningText.text = _warningText;
+                m_WarningText.gameObject.SetActive(_warningText.Length > 0);
+            }
+        }
+    }
+    // Called whenever the chosen item changes.
+    [NonSerialized] public Action _whenItemIndexChange;
+    [NonSerialized] private bool whenItemIndexChangeHooked;
+    public Action WhenItemIndexChange {
+        get { return _whenItemIndexChange; }
+        set {
+            _whenItemIndexChange = value;
+            if (!whenItemIndexChangeHooked) {
+                if (onItemIndexChange == null)
+                    onItemIndexChange = new ChangeEvent();
+                onItemIndexChange.AddListener((box, index) => {
+                    if (_whenItemIndexChange != null)
+                        _whenItemIndexChange();
+                });
+                whenItemIndexChangeHooked = true;
+            }
+        }
+    }
     // Raised by OnInputSubmit with the box, the index and the typed text.
     [Serializable]
     public class SubmitEvent : UnityEngine.Events.UnityEvent<UIComboBox, int, string> {

@@ -1,1 +1,3 @@
-public class UIComponentWindow {}
+public class UIComponentWindow : ManualBehaviour
+{
+}

@@ -1,1 +1,5 @@
-public static class UICursor {}
+// The cursor looks the UI shows.
+public enum UICursor
+{
+	Normal
+}

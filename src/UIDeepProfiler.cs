@@ -77,4 +77,37 @@ public partial class UIDeepProfiler : ManualBehaviour
   {
     UIManager.CloseWindow( this );
   }
+
+  // The window's parts are made and destroyed with it.
+  public void RegisterBinding()
+  {
+    if (titleBanner != null) titleBanner._Create();
+    if (barGraph != null) barGraph._Create();
+    if (bottomPanel != null) bottomPanel._Create();
+  }
+
+  public void UnregisterBinding()
+  {
+    if (titleBanner != null) titleBanner._Destroy();
+    if (barGraph != null) barGraph._Destroy();
+    if (bottomPanel != null) bottomPanel._Destroy();
+  }
+
+  public void Dispose()
+  {
+    if (titleBanner != null) titleBanner._Free();
+    if (barGraph != null) barGraph._Free();
+    if (bottomPanel != null) bottomPanel._Free();
+  }
+
+  public void SetTrans(RectTransform _trans)
+  {
+    trans = _trans;
+  }
+
+  public void UserShortCut()
+  {
+    if (Input.GetKeyDown(KeyCode.Escape))
+      OnEscClick();
+  }
 }

@@ -180,6 +180,31 @@ public class UIDeepProfilerAffinityMaskPanel : ManualBehaviour
     Refresh();
   }
 
+  public void RegisterBinding()
+  {
+    if (affinityMaskBlocksPanel != null) affinityMaskBlocksPanel._Create();
+  }
+
+  public void UnregisterBinding()
+  {
+    if (affinityMaskBlocksPanel != null) affinityMaskBlocksPanel._Destroy();
+  }
+
+  public void Dispose()
+  {
+    if (affinityMaskBlocksPanel != null) affinityMaskBlocksPanel._Free();
+    threadIndex = -1;
+    threadController = null;
+    cpuTopology = null;
+  }
+
+  // Puts the panel at the given rect (the thread entry it belongs to).
+  public void SetTrans( RectTransform anchor )
+  {
+    if (anchor != null && anchor != rectTrans)
+      rectTrans.position = anchor.position;
+  }
+
   public bool event_lock = false;
   public void OnMaskInputFieldEndEdit( string inputStr )
   {

@@ -29,7 +29,7 @@ public partial class UIDeepProfilerBarGraph : ManualBehaviour
   public float horizontalSens = 0;
   public IntRange threadRange = 0;
 
-  public DPEntry highlightEntry = null;
+  public DPEntry? highlightEntry = null;
 
   public DeepProfilerBarRenderer barRenderer;
 
@@ -306,6 +306,45 @@ public partial class UIDeepProfilerBarGraph : ManualBehaviour
         break;
       }
     }
+  }
+
+  // The parts of the graph are made and destroyed with it.
+  public void RegisterBinding()
+  {
+    if (timelineRuler != null) timelineRuler._Create();
+    if (barsSection != null) barsSection._Create();
+    if (threadList != null) threadList._Create();
+  }
+
+  public void UnregisterBinding()
+  {
+    if (timelineRuler != null) timelineRuler._Destroy();
+    if (barsSection != null) barsSection._Destroy();
+    if (threadList != null) threadList._Destroy();
+  }
+
+  public void Dispose()
+  {
+    if (timelineRuler != null) timelineRuler._Free();
+    if (barsSection != null) barsSection._Free();
+    if (threadList != null) threadList._Free();
+    if (barRenderer != null) barRenderer.Free();
+    barRenderer = null;
+    highlightEntry = null;
+  }
+
+  public void Init()
+  {
+    barRenderer = new DeepProfilerBarRenderer();
+    if (barRendererDesc != null)
+      barRenderer.Init(barRendererDesc);
+    RefreshOrdinalMappingTable();
+  }
+
+  // Screen x of the left edge of the bars section, where the timeline starts (time = timeStart).
+  public float GetTimelineStartCoord()
+  {
+    return barsSection.rectTrans.position.x + barsSection.rectTrans.rect.xMin;
   }
 
   public static void BarGraphInteraction()

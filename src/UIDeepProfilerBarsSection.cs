@@ -87,4 +87,29 @@ public partial class UIDeepProfilerBarsSection : ManualBehaviour
 
   }
 
+  public void RegisterBinding()
+  {
+    if (barGraphRef != null) barGraphRef.barsSection = this;
+  }
+
+  public void UnregisterBinding()
+  {
+    if (barGraphRef != null && barGraphRef.barsSection == this) barGraphRef.barsSection = null;
+  }
+
+  public void Dispose()
+  {
+    _record_prev_end = 0;
+    _record_current_start = 0;
+    _record_current_end = 0;
+  }
+
+  // The backgrounds left and right of the recorded span show only while there is a recorded tick.
+  public void ShowHideBackgroundOutsideOfRecordSpan()
+  {
+    bool recorded = DeepProfiler.deepProfiler.currentTickEnd > DeepProfiler.deepProfiler.currentTickStart;
+    if (leftBgImage != null) leftBgImage.enabled = recorded;
+    if (rightBgImage != null) rightBgImage.enabled = recorded;
+  }
+
 }

@@ -46,4 +46,23 @@ public class UIDeepProfilerBottomPanel : ManualBehaviour
   public override void _OnLateUpdate()
   {
   }
+
+  // The panel's parts are made and destroyed with it.
+  public void RegisterBinding()
+  {
+    if (infos != null) infos._Create();
+    if (settings != null) settings._Create();
+  }
+
+  public void UnregisterBinding()
+  {
+    if (infos != null) infos._Destroy();
+    if (settings != null) settings._Destroy();
+  }
+
+  public void Dispose()
+  {
+    if (infos != null) infos._Free();
+    if (settings != null) settings._Free();
+  }
 }

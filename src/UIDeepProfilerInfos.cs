@@ -169,6 +169,36 @@ public partial class UIDeepProfilerInfos : ManualBehaviour
   {
   }
 
+  public void RegisterBinding()
+  {
+    if (legendEnties == null) return;
+    for (int i = 0; i < legendEnties.Length; i++)
+    {
+      if (legendEnties[i] != null) legendEnties[i].infosRef = this;
+    }
+  }
+
+  public void UnregisterBinding()
+  {
+    if (legendEnties == null) return;
+    for (int i = 0; i < legendEnties.Length; i++)
+    {
+      if (legendEnties[i] != null && legendEnties[i].infosRef == this) legendEnties[i].infosRef = null;
+    }
+  }
+
+  public void Dispose()
+  {
+    if (legendEnties != null)
+    {
+      for (int i = 0; i < legendEnties.Length; i++)
+      {
+        if (legendEnties[i] != null) legendEnties[i].Free();
+      }
+    }
+    sb.Clear();
+  }
+
   public void CancelEntriesHighlight()
   {
     for( int i = 0; i < legendEnties.Length; i++ )

@@ -82,6 +82,19 @@ public class UIDeepProfilerLegendEntry : MonoBehaviour
     {
     }
 
+    // Sum entries list before idle entries, idle entries before the others.
+    public bool isSums;
+
+    public bool isIdle;
+
+    public bool highlight;
+
+    public void SetHighlightStatus(bool _highlight)
+    {
+        highlight = _highlight;
+        SetHighlight(_highlight);
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnHoverButtonClick(int data)
     {

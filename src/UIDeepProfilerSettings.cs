@@ -94,6 +94,45 @@ public class UIDeepProfilerSettings : ManualBehaviour
     public bool event_lock;
     public bool enableCustom = false;
 
+    public enum BoolTrigger
+    {
+        ShowWhiteListBlocks
+    }
+
+    // The averaging window (in frames) of the ruler scope; onValueChanged tells the new window.
+    public class AveOps
+    {
+        public long value;
+
+        public UnityEngine.Events.UnityEvent<long> onValueChanged = new UnityEngine.Events.UnityEvent<long>();
+
+        public void SetValue(long _value)
+        {
+            this.value = _value;
+            this.onValueChanged.Invoke(_value);
+        }
+    }
+
+    public AveOps rulerScopeAveOps = new AveOps();
+
+    // The thread whose affinity mask is being written by hand, -1 for none.
+    public int wantWriteAffinityThreadMask = -1;
+
+    public string failedPostcondition;
+
+    // Tries a change on a copy of the profiler settings: the change passes when the predicate, run on
+    // the copy, does not report a violation. The tag of the last change that did not pass is kept.
+    public bool Postcondition(Func<DeepProfilerAssist.Settings, bool> violated, string tag)
+    {
+        DeepProfilerAssist.Settings trial = DeepProfiler.profilerAssist.settings.Clone();
+        if (violated(trial))
+        {
+            this.failedPostcondition = tag;
+            return false;
+        }
+        return true;
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnCreate()
     {

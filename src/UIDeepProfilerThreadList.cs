@@ -87,6 +87,28 @@ public class UIDeepProfilerThreadList : ManualBehaviour
     public bool event_lock;
 
     public const int kInitialShowWorkersCount = 20;
+
+    // The colour of each thread's bars and header, by thread index.
+    public Color[] threadColor = new Color[DeepProfiler.kMaxThreadOrdinals];
+
+    // The controller index of the thread entry under the mouse, -1 for none.
+    public int mouseHoverControllerIndex = -1;
+
+    public int jobsBatchBits;
+
+    public int jobsBatchResState;
+
+    public RectTransform GetRectTrans(int threadIndex)
+    {
+        return GetThreadEntryRectTrans(threadIndex);
+    }
+
+    // Sets the batch (2^bits frames) the jobs of the threads are summarized over.
+    public void summarizeJobsBatch(int batchBits, int resState)
+    {
+        jobsBatchBits = batchBits;
+        jobsBatchResState = resState;
+    }
     public float _prev_screen_scale = -1;
     public int _extra_thread_count = -1;
 

@@ -98,6 +98,11 @@ public class UIDeepProfilerTimelineRuler : ManualBehaviour
     {
     }
 
+    public RectTransform rectTrans
+    {
+        get { return transform as RectTransform; }
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void DestroyTimeMarkers()
     {

@@ -42,6 +42,15 @@ public class UIDeepProfilerTitleBanner : ManualBehaviour
 
     public float recoverRaycastTime;
 
+    // The state of the profiled resources the summary is made for.
+    public int resState;
+
+    public void SetData(UIDeepProfiler _rootPanel)
+    {
+        rootPanel = _rootPanel;
+        barGraphRef = _rootPanel != null ? _rootPanel.barGraph : null;
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnCreate()
     {

@@ -4,6 +4,14 @@ using UnityEngine.UI;
 
 public class UIEscMenu : ManualBehaviour
 {
+	public GALRIDOR.EscMenuState state
+	{
+		get
+		{
+			return this.active ? GALRIDOR.EscMenuState.Opened : GALRIDOR.EscMenuState.Closed;
+		}
+	}
+
 	[SerializeField]
 	public Text stateText;
 

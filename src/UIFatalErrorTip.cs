@@ -223,4 +223,7 @@ public class UIFatalErrorTip : ManualBehaviour
 	public string showAssertionFailed_StackTraceThreaded;
 
 	public bool erroredThreaded;
+
+	[NonSerialized]
+	public ManualCoroutineRunner manualCoroutineRunner = new ManualCoroutineRunner();
 }

@@ -135,6 +135,14 @@ public class UIGalaxySelect : ManualBehaviour
 	[NonSerialized]
 	public ThirdPersonPoser cameraPoser;
 
+	// The galaxy to show as it is, without generating it from the settings.
+	[NonSerialized]
+	public GalaxyData directlyGalaxyData;
+
+	// The ids of the planets picked in the selection.
+	[NonSerialized]
+	public int[] selectedPlanetIdArray = new int[0];
+
 	public bool autoCameraYaw;
 
 	public float lastCameraYaw;

@@ -1,1 +1,146 @@
-public class UIGame {}
+using System;
+using GALRIDOR;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+// The in-game UI: the HUD roots, the windows and panels of a running game, opened with the game UI and closed with it.
+public class UIGame : ManualBehaviour
+{
+	[Header("Roots")]
+	public RectTransform hudRoot;
+	public RectTransform hudRootTop;
+	public RectTransform windowTrans;
+	public UIGame.Raycaster raycaster;
+	// The paper the starmap's minimap is drawn on.
+	public RectTransform minimapPaperTrans;
+
+	[Header("Menus and tips")]
+	public UIEscMenu escMenu;
+	public UIGamePanel tutorialTip;
+	public UIRealtimeTip realtimeTip;
+	public UIMessageBox messageBox;
+
+	[Header("Windows")]
+	public UITechTree techTree;
+	public UIStarmap starmap;
+	public UIGamePanel starDetail;
+	public UIGamePanel planetDetail;
+	public UIGamePanel productInfo;
+	public UIGamePanel battleBase;
+	public UIGamePanel tutorialWindow;
+	public UIGamePanel statWindow;
+	public UIGamePanel mechaWindow;
+
+	// The planet aux data the UI keeps (whether the vegetation colours were changed).
+	public PlanetAuxData planetAux = new PlanetAuxData();
+	public UIOptionWindow optionWindow;
+	public UISaveGameWindow saveGameWindow;
+	public UIStorageWindow storageWindow;
+
+	// The achievements of the running game: they count only while enabled.
+	public UIGame.GameAchievement gameAchievement = new UIGame.GameAchievement();
+
+	[Header("Dark fog panels")]
+	public UIGamePanel dFModePanel;
+	public UIGamePanel dFHiveStatPanel;
+	public UIGamePanel dFGlobalStatPanel;
+	public UIGamePanel dFRelayStatPanel;
+
+	// The windows and panels this UI closes when it closes.
+	public ManualBehaviour[] windows
+	{
+		get
+		{
+			return new ManualBehaviour[]
+			{
+				this.escMenu, this.tutorialTip, this.techTree, this.starmap, this.starDetail, this.planetDetail,
+				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.mechaWindow, this.optionWindow,
+				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel
+			};
+		}
+	}
+
+	// The first open window of the game UI.
+	public ManualBehaviour WinActive1
+	{
+		get
+		{
+			foreach (ManualBehaviour window in this.windows)
+			{
+				if (window != null && window.active)
+				{
+					return window;
+				}
+			}
+			return null;
+		}
+	}
+
+	// Whether the first open window is a T.
+	public bool Has2<T>(ulong key) where T : ManualBehaviour
+	{
+		return this.WinActive1 is T;
+	}
+
+	public override void _OnOpen()
+	{
+		if (this.hudRoot != null)
+		{
+			this.hudRoot.gameObject.SetActive(true);
+		}
+	}
+
+	public override void _OnClose()
+	{
+		foreach (ManualBehaviour window in this.windows)
+		{
+			if (window != null && window.active)
+			{
+				window._Close();
+			}
+		}
+		if (this.hudRoot != null)
+		{
+			this.hudRoot.gameObject.SetActive(false);
+		}
+	}
+
+	// The mecha windows open show the mecha anew.
+	public void RefreshAllMechaWindows()
+	{
+		if (this.mechaWindow != null && this.mechaWindow.active)
+		{
+			this.mechaWindow._Close();
+			this.mechaWindow._Open();
+		}
+	}
+
+	// The fatal error tip forgets its error.
+	public void ClearFatalError()
+	{
+		UIFatalErrorTip.ClearError();
+	}
+
+	// The click sound of a control (down: 1 on press, 0 on release); the audio settings name no sound to play.
+	public void SEClick(PointerEventData.InputButton button, int down, UIButton.AudioSettings audios)
+	{
+	}
+
+	// The hover sound of a control; the audio settings name no sound to play.
+	public void SETick(int enter, UIButton.AudioSettings audios)
+	{
+	}
+
+	[Serializable]
+	public class GameAchievement
+	{
+		public bool AchievementEnabled = true;
+	}
+
+	// The camera through which screen points fall on the game UI.
+	[Serializable]
+	public class Raycaster
+	{
+		public Camera eventCamera;
+	}
+}

@@ -190,4 +190,48 @@ public partial class UIGameLoadingSplash : MonoBehaviour
 	public double rb;
 
 	public double rc;
+
+	// The offset of the noise images' scroll.
+	public static float noisePos;
+
+	// states[0]: the splash is closed.
+	[NonSerialized]
+	public bool[] states = new bool[] { true };
+
+	// The masses the bodies pull each other with.
+	public double v_ma
+	{
+		get
+		{
+			return this.ma;
+		}
+	}
+
+	public double v_mb
+	{
+		get
+		{
+			return this.mb;
+		}
+	}
+
+	public double v_mc
+	{
+		get
+		{
+			return this.mc;
+		}
+	}
+
+	public void Open()
+	{
+		this.states[0] = false;
+		base.gameObject.SetActive(true);
+	}
+
+	public void Close()
+	{
+		this.states[0] = true;
+		base.gameObject.SetActive(false);
+	}
 }

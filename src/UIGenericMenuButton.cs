@@ -313,4 +313,41 @@ public partial class UIGenericMenuButton : MonoBehaviour
 
 		public int param4;
 	}
+
+	public GameData gameData
+	{
+		get
+		{
+			return GameMain.data;
+		}
+	}
+
+	// How the dashboard opens when a statistics plan is added: 0 not by itself, 3 always; the words
+	// after the setting's name go to text.
+	public int GetAutoOpenDashboardSetting(out string text)
+	{
+		text = "";
+		GameData data = this.gameData;
+		if (data != null && data.preferences != null && data.preferences.autoOpenDashboardOnAddStatPlan)
+		{
+			return 3;
+		}
+		return 0;
+	}
+
+	// The panels that popped up from this button's menu (its sub-menus), apart from the menu itself.
+	[NonSerialized]
+	public List<GameObject> popupPanels = new List<GameObject>();
+
+	public void CloseAllPopupPanel()
+	{
+		foreach (GameObject panel in this.popupPanels)
+		{
+			if (panel != null)
+			{
+				UnityEngine.Object.Destroy(panel);
+			}
+		}
+		this.popupPanels.Clear();
+	}
 }

@@ -19,6 +19,20 @@ public class UIGoalSetting : ManualBehaviour
     [NonSerialized] public GameDesc gameDesc;
     public EGoalLevel level;
 
+    // One panel per objective, each showing the decision.
+    public class ObjectiveSetting
+    {
+        public ObjectiveDecision Data;
+    }
+
+    [NonSerialized] public UIGoalSetting.ObjectiveSetting[] objectiveSettings = new UIGoalSetting.ObjectiveSetting[0];
+    // The objectives decided on, as shown.
+    [NonSerialized] public ObjectiveDecision Data;
+    // The objective panel selected, -1 for none.
+    [NonSerialized] public int SelectedIndex = -1;
+    // Whether the decision shown has a name.
+    [NonSerialized] public bool nameExist;
+
     public override void _OnCreate()
     {
         
@@ -95,6 +109,47 @@ public class UIGoalSetting : ManualBehaviour
         UIRoot.instance.overlayCanvas._Close();
         UIRoot.instance.mainMenu.quitButton.OnPointerDown(null);
 
+    }
+
+    public void DeleteData()
+    {
+        Data = null;
+        InitializePanels();
+    }
+
+    public void HideSelection()
+    {
+        SelectedIndex = -1;
+    }
+
+    public void InitializePanels()
+    {
+        for (int i = 0; i < objectiveSettings.Length; i++)
+        {
+            if (objectiveSettings[i] != null)
+            {
+                objectiveSettings[i].Data = Data;
+            }
+        }
+    }
+
+    public void ResetByName(string name)
+    {
+        Data = new ObjectiveDecision { name = name };
+        InitializePanels();
+    }
+
+    public void VerifyData()
+    {
+        if (Data == null)
+        {
+            Data = new ObjectiveDecision { name = string.Empty };
+        }
+    }
+
+    public void CalcNameExist()
+    {
+        nameExist = Data != null && !string.IsNullOrEmpty(Data.name);
     }
 
     public void CloseSettingWindow()

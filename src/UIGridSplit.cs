@@ -5,6 +5,38 @@ using UnityEngine.UI;
 
 public class UIGridSplit : ManualBehaviour
 {
+	// The starmap view the split holds: its field of view, distance and target.
+	public float wantedViewFov = 60f;
+
+	public double wantedViewDistance;
+
+	public StarmapViewTarget currentTarget;
+
+	// How many levels smaller each planet of the viewed star is drawn, in the order of star.planets.
+	public int[] sizeLevels = new int[0];
+
+	public void SetTarget(PlanetData planet, StarData star)
+	{
+		this.currentTarget = (planet == null && star == null) ? null : new StarmapViewTarget(planet, star);
+	}
+
+	// A moon is drawn a level smaller than a planet; the focused and the local planet at the base level.
+	public void RecalculateSizeLevels(int baseLevel, StarData star, PlanetData focusPlanet, PlanetData localPlanet)
+	{
+		if (star == null || star.planets == null)
+		{
+			this.sizeLevels = new int[0];
+			return;
+		}
+		this.sizeLevels = new int[star.planets.Length];
+		for (int i = 0; i < star.planets.Length; i++)
+		{
+			PlanetData planet = star.planets[i];
+			bool shown = planet != null && (planet == focusPlanet || planet == localPlanet);
+			this.sizeLevels[i] = baseLevel + ((!shown && planet != null && planet.orbitAroundPlanet != null) ? 1 : 0);
+		}
+	}
+
 	public override void _OnOpen()
 	{
 		UIGridSplit.opened = true;

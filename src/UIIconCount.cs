@@ -11,6 +11,10 @@ public class UIIconCount : MonoBehaviour
 	public Text countText;
 	public Image bg;
 	public Image fg;
+
+	// The parent the icon goes back under when it is released, and its place in the list that shows it (-1: none).
+	public Transform originalParent;
+	public int index = -1;
 	
 	public StringBuilder sb;
 

@@ -1,1 +1,6 @@
-public static class UIItemPickerPage {}
+using System;
+
+public static class UIItemPickerPage
+{
+	public static event Action<ItemProto> itemPickerReturn;
+}

@@ -83,4 +83,21 @@ public class UIItemTip : MonoBehaviour
     public static List<RecipeProto> tmp_recipeList;
 
     public static Dictionary<int, int> tmp_incDic;
+
+    // The count formats of AppendCountString: castCommaK writes thousands separators, and counts of ten thousand
+    // and more in thousands with a K.
+    public const int castComma = 0;
+
+    public const int castCommaK = 1;
+
+    public static void AppendCountString(System.Text.StringBuilder sb, int cast, long count)
+    {
+        if (cast == UIItemTip.castCommaK && (count >= 10000L || count <= -10000L))
+        {
+            sb.Append((count / 1000L).ToString("N0"));
+            sb.Append('K');
+            return;
+        }
+        sb.Append(count.ToString("N0"));
+    }
 }

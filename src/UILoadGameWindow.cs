@@ -97,9 +97,26 @@ public class UILoadGameWindow : ManualBehaviour
     [SerializeField]
     public UIGoalSetting goalSetting;
 
+    // 将要开始的游戏的参数
+    public class GameParam
+    {
+        public GameDesc gameDesc;
+    }
+
+    public GameParam gameParam = new GameParam();
+
+    // 窗口的按钮：载入所选存档
+    public void OnButtonClick(int obj)
+    {
+        OnLoadClick(obj);
+    }
+
     public float _propertyPosY;
 
     public bool zeroPropertyProduction;
+
+    // The window was opened again over a list it already shows.
+    public bool reactive;
 
     public bool showPropertyPanel
     {
@@ -395,7 +412,7 @@ public class UILoadGameWindow : ManualBehaviour
                             GameMain.gameScenario.SetNoFuelRequired(true);
                             GameMain.gameScenario.SetBlueprintLimitDisabled(true);
                             GameMain.gameScenario.SetFreeMechaBlinking(true);
-                            UIRoot._OnOpen();
+                            UIRoot.instance._OnOpen();
                             GameMain.instance.LoadSelectedGame(selected);
                         })
                     });
@@ -417,7 +434,7 @@ public class UILoadGameWindow : ManualBehaviour
             DspProfile.NextGameSaveAddtional = GameDesc.presetGameDescs[(int)loadWithGoalLevel - 1].goalAdditional;
             DspProfile.NextGameGoalLevel = loadWithGoalLevel;
             UIRoot.instance.uiGame.gameAchievement.AchievementEnabled = false;
-            UIRoot._OnOpen();
+            UIRoot.instance._OnOpen();
             GameMain.instance.LoadSelectedGame(selected);
             if (!gameDescIsSandBox)
             {

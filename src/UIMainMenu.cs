@@ -72,4 +72,21 @@ public class UIMainMenu : ManualBehaviour
 	public bool locked;
 
 	public float scene_cut_alpha;
+
+	// The menu page shown.
+	public Menus menu;
+
+	// The button that quits the game.
+	public UIMainMenuButton quitButton
+	{
+		get
+		{
+			return this.exitButton;
+		}
+	}
+
+	public void SwitchMenu(Menus _menu)
+	{
+		this.menu = _menu;
+	}
 }

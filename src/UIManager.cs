@@ -1,1 +1,10 @@
-public static class UIManager {}
+public static class UIManager
+{
+	public static void CloseWindow(ManualBehaviour window)
+	{
+		if (window != null && window.active)
+		{
+			window._Close();
+		}
+	}
+}

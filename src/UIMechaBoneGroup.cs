@@ -1,1 +1,3 @@
-public class UIMechaBoneGroup {}
+public class UIMechaBoneGroup : ManualBehaviour
+{
+}

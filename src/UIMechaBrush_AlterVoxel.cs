@@ -1,1 +1,11 @@
-public class UIMechaBrush_AlterVoxel {}
+public class UIMechaBrush_AlterVoxel : UIMechaBrush
+{
+	public bool drawCube = true;
+	public IntVector3? startPoint;
+
+	public override void Close()
+	{
+		this.startPoint = null;
+		base.Close();
+	}
+}

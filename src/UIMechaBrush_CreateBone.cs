@@ -1,1 +1,3 @@
-public class UIMechaBrush_CreateBone {}
+public class UIMechaBrush_CreateBone : UIMechaBrush
+{
+}

@@ -25,6 +25,50 @@ public class UIMechaColorCards : ManualBehaviour
 	public Button[] colorButton;
 	public UIButton[] colorUIButtons;
 
+	// The index of the card picked for painting, -1 when none is.
+	[NonSerialized]
+	public int currentSelector = -1;
+
+	public override bool _OnInit()
+	{
+		ColorCards.Register(this);
+		return base._OnInit();
+	}
+
+	public override void _OnFree()
+	{
+		ColorCards.Unregister(this);
+		base._OnFree();
+	}
+
+	// Shows the colours on the cards (as many as there are of both) and hides the other cards.
+	public void SetColors(Color32[] colors)
+	{
+		for (int i = 0; i < colorCards.Length; i++)
+		{
+			bool shown = colors != null && i < colors.Length;
+			colorCards[i].gameObject.SetActive(shown);
+			if (shown)
+			{
+				colorCards[i].color = colors[i];
+			}
+		}
+	}
+
+	public void HideAllCards()
+	{
+		for (int i = 0; i < colorCards.Length; i++)
+		{
+			colorCards[i].gameObject.SetActive(false);
+		}
+	}
+
+	public void UpdateColorList()
+	{
+		RefreshLayout();
+		RefreshColorCards();
+	}
+
 	public override void _OnCreate()
 	{
 		base._OnCreate();

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
 using System;
+using System.Collections;
 
 public partial class UIMechaEditor : ManualBehaviour
 {
@@ -84,7 +85,198 @@ public partial class UIMechaEditor : ManualBehaviour
     [NonSerialized] public MechaDIY mechaDIY;
     
     public MechaEditorSelection selection;
+    public UIMechaPartInspector inspector;
+    public int selectedMaterialIndex = -1;
+
+    public Player mainPlayer { get { return this.player; } }
+    public Mecha mainMecha { get { return this.mecha; } }
     public BoneArmor boneClipboard;
+
+    #region mecha panels (materials, parts, saving and loading)
+
+    [SerializeField] public UIMechaComponentPanel temper;
+    [NonSerialized] public MechaBoneAsset nmesh;
+    [NonSerialized] public MechaModelOffset modelOffset = new MechaModelOffset();
+    [NonSerialized] public bool capture_flag;
+    [NonSerialized] public bool artisan_mode;
+    [NonSerialized] public int applyResultItemCount;
+    [NonSerialized] public int currentConfigCategory;
+    [NonSerialized] public MechaMaterialConfig config = new MechaMaterialConfig();
+    [NonSerialized] public MechaMaterialConfig siConfig = new MechaMaterialConfig();
+    [NonSerialized] public MechaMaterialConfig saveConfig = new MechaMaterialConfig();
+    [NonSerialized] public MechaMaterialTest siMatsTest = new MechaMaterialTest();
+    [NonSerialized] public MechaAppearance preset;
+
+    public UIMechaMaterialPanel mpanel { get { return this.materialPanel; } }
+    public UIMechaMaterialLibrary mlibrary { get { return this.materialLibrary; } }
+    public UIMechaTitleGroup UITitleGroup { get { return this.titleGroup; } }
+    public UIRoot UIRoot { get { return UIRoot.instance; } }
+    public MechaAppearance appr { get { return this.mechaAppearance; } }
+    public MechaForge form { get { return this.mecha != null ? this.mecha.forge : null; } }
+
+    public MechaMaterialSetting[] GetConfigMats()
+    {
+        return this.config.mats;
+    }
+
+    public void SetMaterialSetting(int index, MechaMaterial mat)
+    {
+        if (mat == null || index < 0 || index >= this.config.mats.Length)
+            return;
+        MechaMaterialSetting setting = this.config.mats[index];
+        if (setting == null)
+        {
+            setting = new MechaMaterialSetting();
+            this.config.mats[index] = setting;
+        }
+        setting.type = 1;
+        setting.proto = mat.protoId;
+        setting.itemId = mat.itemId;
+        setting.material = mat.material;
+        setting.colors = mat.colors != null ? (Color32[])mat.colors.Clone() : null;
+        this.materialPanel.selected = index;
+        this.materialPanel.config = setting;
+        this.materialPanel.RefreshAllMaterialBalls();
+        this.OnSettingChanged();
+    }
+
+    public void SetCategroyMaterial(int libraryIndex, MechaMaterialSetting target)
+    {
+        MechaMaterialSetting[] mats = this.materialLibrary.configMats ?? this.GetConfigMats();
+        if (target == null || libraryIndex < 0 || libraryIndex >= mats.Length || mats[libraryIndex] == null)
+            return;
+        target.CopyFrom(mats[libraryIndex]);
+        this.materialPanel.RefreshAllMaterialBalls();
+        this.OnSettingChanged();
+    }
+
+    public void OpenLibrary(int index)
+    {
+        if (index >= 0 && index < this.config.mats.Length)
+        {
+            this.materialPanel.selected = index;
+            this.materialPanel.config = this.config.mats[index];
+        }
+        this.OpenMaterialLibrary();
+    }
+
+    public void OnSettingChanged()
+    {
+        this.config.CalcPropertyNs();
+        this.siConfig.CalcPropertyNs();
+        this.siMatsTest.TestFromConfig(this.siConfig, ref this.saveConfig);
+    }
+
+    public void UpdateReforgeMesh()
+    {
+        if (this.mechaAppearance == null)
+            return;
+        this.mechaArmor = new MechaArmor(this.mechaAppearance.mechaArmorInit);
+        this.CalcMechaProperty();
+    }
+
+    // Back to the appearance last saved to (or loaded from) a file; the default one when there is none.
+    public void ResetAssetReverseTo_SavedTemp()
+    {
+        if (!string.IsNullOrEmpty(this.mechaFilename) && System.IO.File.Exists(this.mechaFilename) && this.LoadMechaAppearance(this.mechaFilename))
+        {
+            this.CalcMechaProperty();
+            this.CalcDIYProperty();
+            this.titleGroup.OnAppearanceChange();
+        }
+        else
+        {
+            this.RevertMechaAppearance();
+        }
+    }
+
+    // Takes up the appearance of the bone asset nmesh.
+    public void OnNMeshChangedInternal()
+    {
+        if (this.nmesh == null || this.nmesh.appearance == null)
+            return;
+        this.mechaAppearance = this.nmesh.appearance;
+        this.mechaArmor = new MechaArmor(this.mechaAppearance.mechaArmorInit);
+        this.CalcMechaProperty();
+        this.CalcDIYProperty();
+        this.titleGroup.OnAppearanceChange();
+    }
+
+    // The editor keeps no undo history: there is nothing to clear.
+    public void ResetUndoRedo()
+    {
+    }
+
+    public void ReactivePartInspector(bool active)
+    {
+        this.inspector.gameObject.SetActive(active);
+    }
+
+    // Writes the hidden parts of the mecha into the appearance's hide mask.
+    public void ResetModelHidden()
+    {
+        MechaParts parts = this.mecha != null ? this.mecha.parts : null;
+        if (parts == null || this.mechaAppearance == null)
+            return;
+        ulong mask = 0UL;
+        for (int i = 0; i < parts.batch.Length && i < 64; i++)
+        {
+            if (parts.batch[i] != null && parts.batch[i].isHidden)
+                mask |= 1UL << i;
+        }
+        this.mechaAppearance.partHideMask = mask;
+    }
+
+    public void DoSwitchAllParts(bool on)
+    {
+        MechaParts parts = this.mecha != null ? this.mecha.parts : null;
+        if (parts == null)
+            return;
+        for (int i = 0; i < parts.batch.Length; i++)
+        {
+            if (parts.batch[i] != null)
+                parts.batch[i].isHidden = !on;
+        }
+        this.ResetModelHidden();
+        this.partGroup.OnSelectedPartChange();
+    }
+
+    // The part takes its look from the mecha again (it is no longer custom).
+    public void DoApplyInheritPart(int armModelIndex, int partId, int mode)
+    {
+        if (this.mechaAppearance == null || partId < 0 || partId >= 64)
+            return;
+        this.mechaAppearance.partCustomMask &= ~(1UL << partId);
+    }
+
+    public void InmessageTempState(string message)
+    {
+        UIRealtimeTip.Popup(message, false);
+    }
+
+    public void SaveMechaToFile(string path)
+    {
+        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+        if (this.SaveMechaAppearance(path))
+        {
+            this.mechaFilename = path;
+            if (this.player != null && this.player.armModelIndex >= 0 && this.player.armModelIndex < this.player.armModels.Length)
+                this.player.armModels[this.player.armModelIndex].filePath = path;
+        }
+    }
+
+    public void DoRefreshTempList()
+    {
+        this.loadGroup.RefreshFileEntries();
+    }
+
+    public void DoSaveMecha(string name)
+    {
+        this.SaveMechaToFile(System.IO.Path.Combine(GameConfig.mechaDir, name + ".clmecha"));
+        this.DoRefreshTempList();
+    }
+
+    #endregion
 
     // left panel scrolling
     public float _last_left_scroll_vpos = 1.0f;
@@ -731,6 +923,61 @@ public partial class UIMechaEditor : ManualBehaviour
             scalingGizmo.Setup(brush_SelectVoxel.mouseNowSelectPosLocal, brush_SelectVoxel.mouseNowSelectSize);
         
         movingGizmo.Setup(transGizmoTarget);
+    }
+
+    public void GetScreenWidthAndHeight(out int width, out int height)
+    {
+        width = Screen.width;
+        height = Screen.height;
+    }
+
+    public void tryLate(Action action)
+    {
+        StartCoroutine(RunLate(action));
+    }
+
+    private IEnumerator RunLate(Action action)
+    {
+        yield return null;
+
+        try
+        {
+            action?.Invoke();
+        }
+        catch(Exception e)
+        {
+            Debug.LogException(e);
+        }
+    }
+
+    public void DiscardMechaAppearance()
+    {
+        this.mechaAppearance = null;
+        this.mechaArmor = null;
+    }
+
+    public void UpgradeMecha()
+    {
+        mecha.SetMechaAppearance(this.player.package, mechaAppearance);
+
+        if(this.mechaDIY == null)
+            this.mechaDIY = new MechaDIY();
+
+        this.mechaDIY.nodeCounts = this.selection.nodeCounts;
+        this.mechaDIY.upgradeCounter++;
+
+        CalcDIYProperty();
+        this.titleGroup.OnAppearanceChange();
+    }
+
+    public void SelMaterial(int index)
+    {
+        this.selectedMaterialIndex = index;
+    }
+
+    public void UnselMaterial()
+    {
+        this.selectedMaterialIndex = -1;
     }
 
     public void SetShaderSpecularEnable(bool enable)

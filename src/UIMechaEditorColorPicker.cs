@@ -119,6 +119,11 @@ public partial class UIMechaEditorColorPicker : ManualBehaviour
     public bool hexaDecEndEdit;
 
     public Color col_tmp;
+    public bool isOpening;
+    public bool posFix;
+
+    public ChromaResources rm = new ChromaResources();
+    public ColorParser parser = new ColorParser();
 
     public delegate void DResponse(object _tar, int _idx);
 
@@ -171,6 +176,18 @@ public partial class UIMechaEditorColorPicker : ManualBehaviour
 
         isOpening = false;
         Open();
+    }
+
+    public void Declare(object _target, int _index, bool _hasAlpha, Color32 _inicolor, DResponse _response, bool _posFix)
+    {
+        this.target = _target;
+        this.index = _index;
+        this.hasAlpha = _hasAlpha;
+        this.onResponse = _response;
+        this.posFix = _posFix;
+
+        color32 = _inicolor;
+        isOpening = false;
     }
 
     public void OpenPicker(DResponse _response, string title, UnityEngine.Color32 _inicolor, object _target, int _index)
@@ -437,7 +454,7 @@ public partial class UIMechaEditorColorPicker : ManualBehaviour
     public void CheckMouseIn()
     {
         GameCamera gameCamera = GameMain.mainPlayer.controller.gameData.mainCamera;
-        worldCam = gameCamera.mainCamera;
+        worldCam = GameCamera.main;
 
         RectTransformUtility.ScreenPointToLocalPointInRectangle((RectTransform)rectTrans.parent, Input.mousePosition, worldCam, out var localPoint);
         if(localPoint.x <= 0 && localPoint.x >= -(mechaEditor.screenSize.x / 2) && localPoint.y <= (mechaEditor.screenSize.y / 2) && localPoint.y >= -(mechaEditor.screenSize.y / 2))
@@ -701,6 +718,38 @@ public partial class UIMechaEditorColorPicker : ManualBehaviour
         {
             CheckMouseIn();
         }
+    }
+
+    public void RGBA2HSVA()
+    {
+        hsva_tmp = MechaAppearance.RGBA2HSVA(_color);
+    }
+
+    public void HExaFromHSVA()
+    {
+        hexaDecInputField.text = ColorUtility.ToHtmlStringRGBA(MechaAppearance.HSVA2RGBA(hsva_tmp));
+    }
+
+    public bool LongRightDown(int milliseconds)
+    {
+        if(Input.GetMouseButtonDown(1))
+        {
+            rightClickPos = Input.mousePosition;
+            rightClickTime = Time.realtimeSinceStartup;
+        }
+
+        return Input.GetMouseButton(1) && (Time.realtimeSinceStartup - rightClickTime) * 1000.0 >= milliseconds;
+    }
+
+    public bool WithinRect(Camera cam, Canvas canvas, RectTransform rect, Vector2 screenPoint)
+    {
+        if(rect == null)
+            return false;
+
+        if(cam == null && canvas != null && canvas.renderMode != RenderMode.ScreenSpaceOverlay)
+            cam = canvas.worldCamera;
+
+        return RectTransformUtility.RectangleContainsScreenPoint(rect, screenPoint, cam);
     }
 
     public void OnCloseClick()

@@ -27,6 +27,7 @@ public class UIMechaLoadFileEntry : ManualBehaviour, IPointerEnterHandler, IPoin
     public bool pointerIn;
     public float pointInTime;
     public double lastClickTime;
+    public RectTransform RectTrans { get { return rectTrans; } }
 
     public override void _OnCreate()
     {

@@ -24,6 +24,7 @@ public class UIMechaLoadGroup : ManualBehaviour
     public float _posY;
     public float posY { get => _posY; set => _posY = value; }
     public bool expand;
+    public RectTransform RectTrans { get { return rectTrans; } }
     public bool fullExpanded => expand && foldButtonTrans.anchoredPosition.y < posY + height + rectTrans.sizeDelta.y;
     
     public override void _OnCreate()

@@ -17,6 +17,7 @@ public class UIMechaMaterialBall : ManualBehaviour
     public int itemId;
     public Material matInst;
     public Color32[] colors;
+    public RectTransform RectTrans { get { return transform as RectTransform; } }
     public bool highlighted { get => button.highlighted; set => button.highlighted = value; }
     
     public override void _OnCreate()
@@ -118,6 +119,19 @@ public class UIMechaMaterialBall : ManualBehaviour
             return;
         }
         RectTrans.anchoredPosition = pos;
+    }
+
+    // Shows the icon of the ball's item while the player has some of it.
+    public void RefreshCount()
+    {
+        Player player = GameMain.mainPlayer;
+        int count = (this.itemId > 0 && player != null && player.package != null) ? player.package.GetItemCount(this.itemId) : 0;
+        if (this.itemId > 0)
+        {
+            ItemProto proto = LDB.items.Select(this.itemId);
+            this.itemIconImage.sprite = (proto != null) ? proto.iconSprite : null;
+        }
+        this.itemIconImage.gameObject.SetActive(count > 0);
     }
 
     public void SetPosition(int x, int y)

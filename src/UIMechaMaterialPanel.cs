@@ -12,6 +12,11 @@ public class UIMechaMaterialPanel : ManualBehaviour
 
     public double lastClickTime;
 
+    // 0: the materials are being made; 2: they are being restored. The index of the selected material ball, and its setting.
+    public int mode;
+    public int selected;
+    public MechaMaterialSetting config;
+
     public override void _OnCreate()
     {
         

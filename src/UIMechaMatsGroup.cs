@@ -39,6 +39,7 @@ public class UIMechaMatsGroup : ManualBehaviour
     public bool fullExpanded => expand && foldButtonTrans.anchoredPosition.y < posY + height + rectTrans.sizeDelta.y;
     public int transferCount;
     public bool event_lock;
+    public RectTransform RectTrans { get { return rectTrans; } }
 
     public void ResetTransfer()
     {

@@ -141,7 +141,7 @@ public class UIMechaSaveGroup : ManualBehaviour
         FileInfo fileInfo;
         try
         {
-            fileInfo = new FileInfo(Path.GetFullPath(Path.Combine(GameConfig.mechaDir, $"{fileInput.text}.mecha")));
+            fileInfo = new FileInfo(Path.GetFullPath(Path.Combine(GameConfig.mechaDir, $"{fileInput.text}.clmecha")));
             string fileName = Path.GetFileName(fileInfo.FullName).PureFilename();
             if (fileName == "没有名字" || fileName == "默认名称" || !fileInfo.FullName.IsPassableFilePath() || !fileName.IsPassableFileName())
             {

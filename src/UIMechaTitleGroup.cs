@@ -51,6 +51,11 @@ public class UIMechaTitleGroup : ManualBehaviour
     {
     }
 
+    public void OnAppearanceChange()
+    {
+        RefreshNameText();
+    }
+
     public void RefreshNameText()
     {
         var part = mechaEditor.mainPlayer.mecha.parts.Find(mechaEditor.inspector.partId);

@@ -53,6 +53,30 @@ public class UIMessageBox : MonoBehaviour
 		return UIMessageBox.Open(title, message, new string[] { btn1Text, btn2Text, btn3Text }, type, new UIMessageBox.Response[] { response1, response2, response3 });
 	}
 
+	// A box that asks the question (as its title) with two buttons.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UIMessageBox Show(string title, string btn1Text, string btn2Text, int type, UIMessageBox.Response response1, UIMessageBox.Response response2)
+	{
+		return UIMessageBox.Open(title, string.Empty, new string[] { btn1Text, btn2Text }, type, new UIMessageBox.Response[] { response1, response2 });
+	}
+
+	// A box with the first button and one confirm button for each further response.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UIMessageBox Show(string title, string message, string btn1Text, int type, UIMessageBox.Response response1, UIMessageBox.Response[] moreResponses)
+	{
+		int more = (moreResponses != null) ? moreResponses.Length : 0;
+		string[] texts = new string[1 + more];
+		UIMessageBox.Response[] responses = new UIMessageBox.Response[1 + more];
+		texts[0] = btn1Text;
+		responses[0] = response1;
+		for (int i = 0; i < more; i++)
+		{
+			texts[1 + i] = "确定".Translate();
+			responses[1 + i] = moreResponses[i];
+		}
+		return UIMessageBox.Open(title, message, texts, type, responses);
+	}
+
 	// Builds the box: "UIMessageBox" with "title", "message" and "button-N" (each with its "text").
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private static UIMessageBox Open(string title, string message, string[] buttonTexts, int type, UIMessageBox.Response[] responses)
@@ -105,6 +129,35 @@ public class UIMessageBox : MonoBehaviour
 		if (response != null)
 		{
 			response();
+		}
+	}
+
+	// Opens a box with two buttons; the answer gets the index of the button clicked (0 or 1).
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public UIMessageBox Show(string title, string message, string btn1Text, string btn2Text, int type, Action<int> answer)
+	{
+		return UIMessageBox.Show(title, message, btn1Text, btn2Text, type, delegate
+		{
+			if (answer != null)
+			{
+				answer(0);
+			}
+		}, delegate
+		{
+			if (answer != null)
+			{
+				answer(1);
+			}
+		});
+	}
+
+	// Closes the box given, if it is still open.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void CloseProgressive(UIMessageBox box)
+	{
+		if (box != null && box.isOpened)
+		{
+			box.CloseBox();
 		}
 	}
 

@@ -121,4 +121,65 @@ public class UIMilkyWay : ManualBehaviour
 	public int secondClickClusterIndex;
 
 	public Vector2 downScreenPos;
+
+	[SerializeField]
+	public GameObject infiniteResHint;
+
+	[SerializeField]
+	public GameObject combatDiffHint;
+
+	public bool infiniteResource;
+
+	public bool ifApplyRandomEntropy;
+
+	public int decoration;
+
+	public int hoverShowMode = -1;
+
+	public MilkyWayReformData reformData;
+
+	public int showMode
+	{
+		get
+		{
+			return this._showMode;
+		}
+		set
+		{
+			this._showMode = value;
+		}
+	}
+
+	public void ApplyReform()
+	{
+		this.reformData = new MilkyWayReformData(MilkyWayData.MILKY_WAY_SEED);
+	}
+
+	public void RefreshInfiniteResUI(bool infinite)
+	{
+		if (this.uiSearchPanel == null)
+		{
+			return;
+		}
+		if (this.uiSearchPanel.resMultiInfiniteText != null)
+		{
+			this.uiSearchPanel.resMultiInfiniteText.SetActive(infinite);
+		}
+		if (this.uiSearchPanel.resMultiInputText != null)
+		{
+			this.uiSearchPanel.resMultiInputText.SetActive(!infinite);
+		}
+	}
+
+	// The pointer is over the show-mode button of that mode.
+	public void OnMouseOver(int mode)
+	{
+		this.hoverShowMode = mode;
+	}
+
+	// The pointer is over the search panel, not over a cluster.
+	public void OnMouseOverSearchPanelButton()
+	{
+		this.curHoverClusterIndex = -1;
+	}
 }

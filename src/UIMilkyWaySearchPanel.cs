@@ -82,6 +82,20 @@ public partial class UIMilkyWaySearchPanel : ManualBehaviour, IPointerEnterHandl
 
 	public bool isPointerEnter;
 
+	public Color buttonTextNormalColor = Color.white;
+
+	public Color buttonTextHighlightColor = Color.white;
+
+	// The combat settings the search makes galaxies with.
+	public CombatSettings combatSettings = new CombatSettings();
+
+	public Vector3 localMousePos => Input.mousePosition;
+
+	public Color HSVColor(float h, float s, float v)
+	{
+		return Color.HSVToRGB(h, s, v);
+	}
+
 	public bool mouseInGUI => this.isPointerEnter || (Input.GetMouseButton(0) && 1 < Input.touchCount);
 
 	public override void _OnCreate()

@@ -62,6 +62,8 @@ public partial class UIMilkyWayStatistics : ManualBehaviour
 
 	public long targetTotalSailLaunched;
 
+	public bool isPointerOver;
+
 	public bool mouseInGUI => this.isPointerOver || (Input.GetMouseButton(0) && 1 < Input.touchCount);
 
 	public override void _OnCreate()

@@ -1,1 +1,4 @@
-public static class UIObjectTipMode {}
+public enum UIObjectTipMode
+{
+	OnBecameVisible
+}

@@ -31,6 +31,27 @@ public class UIOptionWindow : ManualBehaviour
 
 	public GameOption tempOption;
 
+	// The volumes the window's option plays at: each kind's volume under the master audio volume.
+	public float soundVolume
+	{
+		get { return this.tempOption.audioVolume * this.tempOption.soundVolume; }
+	}
+
+	public float combatVolume
+	{
+		get { return this.tempOption.audioVolume * this.tempOption.combatVolume; }
+	}
+
+	public float ambientVolume
+	{
+		get { return this.tempOption.audioVolume * this.tempOption.ambientVolume; }
+	}
+
+	public float musicVolume
+	{
+		get { return this.tempOption.audioVolume * this.tempOption.musicVolume; }
+	}
+
 	public List<int> uiLayoutHeights;
 
 	public int[] multithreadingCnts;

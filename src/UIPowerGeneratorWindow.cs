@@ -51,6 +51,7 @@ public class UIPowerGeneratorWindow : ManualBehaviour
     {
         this.factory = this.gameData.localPlanet.factory;
         this.powerSystem = ((this.factory != null) ? this.factory.powerSystem : null);
+        this.player = this.gameData.mainPlayer;
         this.fade = this.fadeTarget - 0.5f;
         this.toHeight = this.defaultHeight * this.fadeTarget;
         this.speedText.text = LDB._checkstatus(957, 950);
@@ -724,6 +725,25 @@ public class UIPowerGeneratorWindow : ManualBehaviour
     public PowerSystem powerSystem;
 
     public Player player;
+
+    [SerializeField]
+    public CanvasGroup cgs;
+
+    public GameData gameData
+    {
+        get
+        {
+            return GameMain.data;
+        }
+    }
+
+    public UIGame uiGame
+    {
+        get
+        {
+            return UIRoot.instance.uiGame;
+        }
+    }
 
     public float defaultHeight;
 

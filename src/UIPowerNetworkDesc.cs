@@ -77,4 +77,33 @@ public class UIPowerNetworkDesc : ManualBehaviour
 	public StringBuilder sb5;
 
 	public StringBuilder sb6;
+
+	// In compact mode the last line (label and value 6) is hidden.
+	public bool compactMode;
+
+	public void SetCompactMode(bool compact)
+	{
+		this.compactMode = compact;
+		if (this.labelText6 != null)
+		{
+			this.labelText6.gameObject.SetActive(!compact);
+		}
+		if (this.valueText6 != null)
+		{
+			this.valueText6.gameObject.SetActive(!compact);
+		}
+	}
+
+	// Puts the panel at the offset from the anchor point (both anchors at it) of its parent.
+	public void SetTargetOffsetAndAnchor(float offsetX, float offsetY, float anchorX, float anchorY)
+	{
+		RectTransform rectTrans = base.transform as RectTransform;
+		if (rectTrans == null)
+		{
+			return;
+		}
+		rectTrans.anchorMin = new Vector2(anchorX, anchorY);
+		rectTrans.anchorMax = new Vector2(anchorX, anchorY);
+		rectTrans.anchoredPosition = new Vector2(offsetX, offsetY);
+	}
 }

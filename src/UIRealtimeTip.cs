@@ -7,6 +7,11 @@ using UnityEngine.UI;
 
 public class UIRealtimeTip : MonoBehaviour
 {
+	// The angles the tips are turned by (pitch and yaw), set by the camera that shows them.
+	public float uiPitch;
+
+	public float uiYaw;
+
 	[SerializeField]
 	public RectTransform rectTrans;
 	[SerializeField]
@@ -114,6 +119,18 @@ public class UIRealtimeTip : MonoBehaviour
 		uirealtimeTip.rectTrans.anchoredPosition = Input.mousePosition;
 		uirealtimeTip.upSpeed = UIRealtimeTip.kUpSpeed;
 		uirealtimeTip._Active(1f);
+		return uirealtimeTip;
+	}
+
+	// A tip that is put above the other tips when addToTop is set.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UIRealtimeTip Popup(string text, bool addToTop, uint level)
+	{
+		UIRealtimeTip uirealtimeTip = UIRealtimeTip.Popup(text, false);
+		if (addToTop)
+		{
+			uirealtimeTip.transform.SetAsLastSibling();
+		}
 		return uirealtimeTip;
 	}
 

@@ -47,6 +47,11 @@ public partial class UIRoot : ManualBehaviour
     public UIUpdateLogPanel updateHistoryWindow;
     public UIDeepProfiler deepProfiler;
 
+    // The pop-up texts, sound effects and warning tips of the UI.
+    public UIPopText popText = new UIPopText();
+    public UISoundPlayer soundPlayer = new UISoundPlayer();
+    public UIWarningTip warningTip = new UIWarningTip();
+
     [Header("Debug")]
     public bool debugMouseInStorage;
 
@@ -468,5 +473,77 @@ public partial class UIRoot : ManualBehaviour
         instance.uiGame.raycaster.eventCamera = rect.GetComponentInParent<Canvas>().worldCamera;
         Vector2 point = RectTransformUtility.WorldToScreenPoint(instance.uiGame.raycaster.eventCamera, worldPos);
         return point;
+    }
+    [Header("Popups")]
+    public UIGridSplit gridSplit;
+    public UIGamePanel exitProgramSplash;
+    public GameObject loadingSplash;
+    public UIFastMenu uiFastMenu;
+    public UIOpenMainMenu openMainMenu;
+    public UIGuideWindow guideWindow;
+
+    // The popups open over the UI, the last opened on top; while any is open, escape is theirs.
+    [NonSerialized] public System.Collections.Generic.List<ManualBehaviour> popupStack = new System.Collections.Generic.List<ManualBehaviour>();
+
+    // The frame of the last escape key press.
+    [NonSerialized] public int margedEscapeKeyDownFrame;
+
+    // The depth of the cursor in the view.
+    [NonSerialized] public float cursorZ;
+
+    // The UI's time in frames: the UI frame of the root's last update.
+    public long timei
+    {
+        get
+        {
+            return frameCount;
+        }
+    }
+
+    [NonSerialized] public ManualCoroutineRunner manualCoroutineRunner = new ManualCoroutineRunner();
+
+    private static readonly System.Collections.Generic.List<UnityEngine.EventSystems.EventSystem> s_EventSystems = new System.Collections.Generic.List<UnityEngine.EventSystems.EventSystem>();
+
+    // The event systems that take the UI's input.
+    public static System.Collections.Generic.List<UnityEngine.EventSystems.EventSystem> EventSystemList
+    {
+        get
+        {
+            s_EventSystems.Clear();
+            if (UnityEngine.EventSystems.EventSystem.current != null)
+            {
+                s_EventSystems.Add(UnityEngine.EventSystems.EventSystem.current);
+            }
+            return s_EventSystems;
+        }
+    }
+
+    public UIMainMenu mainMenu
+    {
+        get
+        {
+            return uiMainMenu;
+        }
+    }
+
+    public void OpenMainMenuWindow()
+    {
+        uiMainMenu.Open();
+    }
+
+    public void OpenGridSplit()
+    {
+        gridSplit.Open();
+        if (!popupStack.Contains(gridSplit))
+        {
+            popupStack.Add(gridSplit);
+        }
+    }
+
+    // Closes the split, cancelled or confirmed (by key or by the mouse).
+    public void CloseGridSplit(bool cancel, bool byMouse)
+    {
+        popupStack.Remove(gridSplit);
+        gridSplit.Close();
     }
 }

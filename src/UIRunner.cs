@@ -12,6 +12,22 @@ public class UIRunner : MonoBehaviour
         SteamworksSetup.RunCallbacks();
     }
 
+    // The UI starts: the root is created and opened (it opens the main menu); the fatal error tip is made ready.
+    public void Start()
+    {
+        if (uiRoot != null)
+        {
+            uiRoot._Create();
+            uiRoot._Init(null);
+            uiRoot._Open();
+        }
+        if (fatalErrorTip != null)
+        {
+            fatalErrorTip._Create();
+            fatalErrorTip._Init(null);
+        }
+    }
+
     public void Update()
     {
         VFDebug.clock[2].Begin();
@@ -41,6 +57,12 @@ public class UIRunner : MonoBehaviour
     public void LateUpdate()
     {
 
+    }
+
+    // At quit the UI's behaviours are closed, freed and destroyed.
+    public void OnApplicationQuit()
+    {
+        UIRunner.HandleApplicationQuit();
     }
 
     public static void HandleApplicationQuit()

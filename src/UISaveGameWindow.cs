@@ -1,1 +1,4 @@
-public class UISaveGameWindow {}
+// The window that saves the running game.
+public class UISaveGameWindow : ManualBehaviour
+{
+}

@@ -112,4 +112,22 @@ public class UIStarmap : ManualBehaviour
 	public double _managedTime;
 
 	public double _lastClickTime;
+
+	// The starmap's view mode, the game UI it draws into, and the shader of its grid.
+	public int mode;
+	public UIGame game;
+	public Shader camGridShader;
+
+	// The widest field of view of the starmap camera.
+	public static float maxFOV = 60f;
+
+	// The planets whose moons' orbits are shown.
+	public static HashSet<int> expandedOrbitIds = new HashSet<int>();
+
+	// A new galaxy is searched for: the view of the old one is forgotten.
+	public static void _OnSearch()
+	{
+		UIStarmap.expandedOrbitIds.Clear();
+		UIStarmap.viewTargetStatic = VectorLF3.zero;
+	}
 }

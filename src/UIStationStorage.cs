@@ -6,6 +6,16 @@ public class UIStationStorage : ManualBehaviour
     public UIStationWindow stationWindow;
     public StationComponent station;
     public int index;
+
+    /// <summary>
+    /// The factory index the entry was last told of by OnFactoryCreate.
+    /// </summary>
+    public int factoryIndex;
+
+    public void OnFactoryCreate(int _factoryIndex)
+    {
+        factoryIndex = _factoryIndex;
+    }
     [SerializeField]
     public UIButton selectItemButton;
     [SerializeField]

@@ -44,6 +44,9 @@ public class UIStorageWindow : ManualBehaviour
 
 	public FactoryStorage factoryStorage;
 
+	[SerializeField]
+	public UIStorageDeliveryPanel deliveryMode;
+
 	public Player player;
 
 	public GameHistoryData history;

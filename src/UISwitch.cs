@@ -32,6 +32,15 @@ public class UISwitch : MonoBehaviour
 
     public bool event_lock;
 
+    // Whether the switch is on.
+    public bool active
+    {
+        get
+        {
+            return this.isOn;
+        }
+    }
+
     public float targetThumbPosX
     {
         [MethodImpl(MethodImplOptions.NoInlining)]

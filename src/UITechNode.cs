@@ -8,14 +8,49 @@ public partial class UITechNode : ManualBehaviour, IPointerEnterHandler, IEventS
 {
 	public void OnPointerEnter(PointerEventData eventData)
 	{
+		this.isPointerEntered = true;
+		this.isPointerEnteredIgnoreZoom = true;
 	}
 
 	public void OnPointerExit(PointerEventData eventData)
 	{
+		this.isPointerEntered = false;
+		this.isPointerEnteredIgnoreZoom = false;
 	}
 
+	// A left click selects the node in its tree (a second one on the same button within 0.3 s also asks the
+	// tree to centre its view on it); a right click takes the selection away from it.
 	public void OnPointerClick(PointerEventData eventData)
 	{
+		int button = (int)eventData.button;
+		double now = (double)Time.realtimeSinceStartup;
+		bool doubleClick = this.dblClickObj == button && this.dblClickTime > 0.0 && now - this.dblClickTime < 0.3;
+		this.dblClickObj = button;
+		this.dblClickTime = doubleClick ? 0.0 : now;
+		if (eventData.button == PointerEventData.InputButton.Left)
+		{
+			if (this.tree != null)
+			{
+				if (this.tree._selected != null && this.tree._selected != this)
+				{
+					this.tree._selected.selected = false;
+				}
+				this.tree._selected = this;
+				if (doubleClick)
+				{
+					this.tree.centerViewNode = this;
+				}
+			}
+			this.selected = true;
+		}
+		else if (eventData.button == PointerEventData.InputButton.Right && this.selected)
+		{
+			this.selected = false;
+			if (this.tree != null && this.tree._selected == this)
+			{
+				this.tree._selected = null;
+			}
+		}
 	}
 
 	[SerializeField]

@@ -77,4 +77,33 @@ public partial class UIWindow
     {
         this.pointerInside = false;
     }
+
+    // A pinned window stays open when escape closes windows.
+    public bool isPinned;
+
+    public bool active
+    {
+        get
+        {
+            return base.gameObject.activeSelf;
+        }
+    }
+
+    // Closes the window: it hides and raises onClose (destroyed instead when closeDestroy is set).
+    public void _Close()
+    {
+        if (!base.gameObject.activeSelf)
+        {
+            return;
+        }
+        base.gameObject.SetActive(false);
+        if (this.onClose != null)
+        {
+            this.onClose.Invoke();
+        }
+        if (this.closeDestroy)
+        {
+            Object.Destroy(base.gameObject);
+        }
+    }
 }

@@ -83,6 +83,31 @@ public static class UniverseGen
 	}
 
 	/// <summary>
+	/// A galaxy from a search: the seed (mixed with the clock's entropy when asked), the star count and the
+	/// resource multiplier (none below zero), every star moved by the origin given. The combat difficulty
+	/// plays no part in the stars and planets.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static GalaxyData CreateGalaxy(int galaxySeed, VectorLF3 origin, int starCount, float resourceMultiplier, int combatDifficulty, bool applyRandomEntropy)
+	{
+		GameDesc gameDesc = new GameDesc();
+		int seed = applyRandomEntropy ? GameDesc.GetSeedByRandomEntropy((long)galaxySeed) : galaxySeed;
+		gameDesc.SetForNewGame(0, seed, starCount, Math.Max(0f, resourceMultiplier));
+		GalaxyData galaxyData = UniverseGen.CreateGalaxy(gameDesc);
+		if (origin != VectorLF3.zero)
+		{
+			for (int i = 0; i < galaxyData.starCount; i++)
+			{
+				StarData starData = galaxyData.stars[i];
+				starData.uPosition += origin;
+				galaxyData.astrosFactory[starData.astroId].uPos = starData.uPosition;
+			}
+			galaxyData.UpdatePoses(0.0);
+		}
+		return galaxyData;
+	}
+
+	/// <summary>
 	/// The birth star at the origin and the others in a thick disc around it whose radius grows with
 	/// the square root of the star count, at least 2.5 light years apart when there is room.
 	/// </summary>

@@ -85,6 +85,20 @@ public static class VFInput
 		}
 
 		public KeyCode[] keys;
+
+		// A double click or a long press of the key counts too.
+		public bool useDoubleClick;
+
+		public bool useLongPress;
+
+		// The input layers (a mask) in which the key may only close what is open, never open anything.
+		public int onlyDecreaseMask;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void SetOnlyDecreaseMode(int mask)
+		{
+			this.onlyDecreaseMask = mask;
+		}
 	}
 
 	// Frame in which each key's down was used up.
@@ -264,4 +278,234 @@ public static class VFInput
 
 	// The program is on its way out: input and the screens that wait for it stop.
 	public static bool readyToExit;
+
+	// The input layers in which escape only closes.
+	public static int escapeMask = -1;
+
+	// The keys that open the inventory and the milky way (bound through the options).
+	public static readonly VFInput.KeyState inventory = new VFInput.KeyState(new KeyCode[0]);
+
+	public static readonly VFInput.KeyState milkyWay = new VFInput.KeyState(new KeyCode[0]);
+
+	public static bool _shift
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput.shift;
+		}
+	}
+
+	public static bool _alt
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput.alt;
+		}
+	}
+
+	// The back quote key went down: without shift it counts up, with shift down.
+	public static bool grave
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput.GetKeyDown(KeyCode.BackQuote) && !VFInput.shift;
+		}
+	}
+
+	public static bool _grave
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput.GetKeyDown(KeyCode.BackQuote) && VFInput.shift;
+		}
+	}
+
+	public static bool _rightClick
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput.GetKeyDown(KeyCode.Mouse1);
+		}
+	}
+
+	// A confirm: the left button went down.
+	public static bool onClick
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput.GetKeyDown(KeyCode.Mouse0);
+		}
+	}
+
+	// A cancel: escape or the right button went down.
+	public static bool onCancel
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput.escape.onDown || VFInput.GetKeyDown(KeyCode.Mouse1);
+		}
+	}
+
+	// The gamepad sticks (the input manager's joystick axes; still without a gamepad).
+	public static Vector2 leftStickPosition
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return new Vector2(Input.GetAxis("Joystick Left X"), Input.GetAxis("Joystick Left Y"));
+		}
+	}
+
+	public static Vector2 rightStickPosition
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return new Vector2(Input.GetAxis("Joystick Right X"), Input.GetAxis("Joystick Right Y"));
+		}
+	}
+
+	// The stick that moves: the left one.
+	public static Vector2 moveStick
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput.leftStickPosition;
+		}
+	}
+
+	// The forward/back movement axis, unsmoothed.
+	public static float raw_move_y
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return Input.GetAxisRaw("Vertical");
+		}
+	}
+
+	public static float mouseScrollDelta
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return Input.mouseScrollDelta.y;
+		}
+	}
+
+	public static Vector2 _mouseScrollDelta
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return Input.mouseScrollDelta;
+		}
+	}
+
+	public static Vector3 _mousePosition
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return Input.mousePosition;
+		}
+	}
+
+	public static bool leftClick
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput.GetKeyDown(KeyCode.Mouse0);
+		}
+	}
+
+	public static bool leftUp
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return Input.GetKeyUp(KeyCode.Mouse0);
+		}
+	}
+
+	// The smooth (silky) camera control is on.
+	public static bool silky;
+
+	// The pointer is over a scrolling area of the UI (set by the area).
+	public static bool inScrollArea;
+
+	// The motion-capture and sail-switch inputs of this frame (set by whoever reads the device for them).
+	public static bool _motionCapture;
+
+	public static bool _sailSwitch;
+
+	// The building rotate input: true while held; deltaT counts the frames held (1 in the frame it went down).
+	public static readonly VFInput.HeldInput rawRotate = new VFInput.HeldInput(BuiltinKey.顺时针旋转建筑0);
+
+	// The cursor lock the game wants; SetCursorState applies it.
+	public static CursorLockMode cursorLockState = CursorLockMode.None;
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static void SetCursorState()
+	{
+		Cursor.lockState = VFInput.cursorLockState;
+		Cursor.visible = VFInput.cursorLockState != CursorLockMode.Locked;
+	}
+
+	// An input read through a key binding, counting the frames it is held.
+	public class HeldInput
+	{
+		public HeldInput(int _bindingId)
+		{
+			this.bindingId = _bindingId;
+		}
+
+		public int bindingId;
+
+		private int heldSince = -1;
+
+		private int lastFrame = -1;
+
+		public int deltaT
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				this.Refresh();
+				return (this.heldSince < 0) ? 0 : (Time.frameCount - this.heldSince + 1);
+			}
+		}
+
+		private void Refresh()
+		{
+			if (this.lastFrame == Time.frameCount)
+			{
+				return;
+			}
+			this.lastFrame = Time.frameCount;
+			if (!BuiltInKeys.GetKey(this.bindingId).GetKey())
+			{
+				this.heldSince = -1;
+			}
+			else if (this.heldSince < 0)
+			{
+				this.heldSince = Time.frameCount;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static implicit operator bool(HeldInput input)
+		{
+			return input != null && input.deltaT > 0;
+		}
+	}
 }

@@ -122,6 +122,14 @@ public struct VectorLF3
 		}
 	}
 
+	/// <summary>
+	/// The vector with each component rounded to four decimals.
+	/// </summary>
+	public VectorLF3 ToF4()
+	{
+		return new VectorLF3(Math.Round(this.x, 4), Math.Round(this.y, 4), Math.Round(this.z, 4));
+	}
+
 	public Vector3 ToF()
 	{
 		return new Vector3((float)this.x, (float)this.y, (float)this.z);
@@ -198,6 +206,29 @@ public struct VectorLF3
 		double ty = 2.0 * (qz * v.x - qx * v.z);
 		double tz = 2.0 * (qx * v.y - qy * v.x);
 		return new VectorLF3(v.x + qw * tx + (qy * tz - qz * ty), v.y + qw * ty + (qz * tx - qx * tz), v.z + qw * tz + (qx * ty - qy * tx));
+	}
+
+	public static VectorLF3 operator *(Quaternion q, VectorLF3 v)
+	{
+		return VectorLF3.Rotate(q, v);
+	}
+
+	/// <summary>
+	/// The rotation that looks from this position toward the target, up along this position's own direction.
+	/// </summary>
+	public QuaternionLF GetGVectorToRotation(VectorLF3 target)
+	{
+		VectorLF3 forward = (target - this).normalized;
+		if (forward.sqrMagnitude == 0.0)
+		{
+			return QuaternionLF.identity;
+		}
+		VectorLF3 up = this.normalized;
+		if (up.sqrMagnitude == 0.0)
+		{
+			up = VectorLF3.up;
+		}
+		return Quaternion.LookRotation((Vector3)forward, (Vector3)up);
 	}
 
 	public static implicit operator Vector3(VectorLF3 v)

@@ -26,6 +26,68 @@ public class VeinGroupStatPlan : StatPlan
 
 	public List<VeinGroupStatPlan.ExhaustedVein> exhaustedVeins;
 
+	/// <summary>
+	/// Ticks an exhausted vein stays in exhaustedVeins.
+	/// </summary>
+	public const int kExhaustedVeinLife = 600;
+
+	/// <summary>
+	/// The astro id of the planet whose veins the plan counts: its astro filter.
+	/// </summary>
+	public int planetAstroId
+	{
+		get
+		{
+			return this.astroFilter;
+		}
+	}
+
+	/// <summary>
+	/// Follows the vein group to its new index after the planet's vein groups were renumbered;
+	/// indexMapping gives the new index of each old one.
+	/// </summary>
+	public void RemappingVeinGroupIndex(int[] indexMapping)
+	{
+		if (indexMapping != null && this.veinGroupIdx >= 0 && this.veinGroupIdx < indexMapping.Length)
+		{
+			this.veinGroupIdx = indexMapping[this.veinGroupIdx];
+		}
+	}
+
+	public void OnVeinExhausted(int veinGroupIndex, Vector3 pos)
+	{
+		if (veinGroupIndex != this.veinGroupIdx)
+		{
+			return;
+		}
+		if (this.exhaustedVeins == null)
+		{
+			this.exhaustedVeins = new List<VeinGroupStatPlan.ExhaustedVein>();
+		}
+		this.exhaustedVeins.Add(new VeinGroupStatPlan.ExhaustedVein(VeinGroupStatPlan.kExhaustedVeinLife, pos));
+	}
+
+	public override void GameTick()
+	{
+		if (this.exhaustedVeins == null)
+		{
+			return;
+		}
+		for (int i = this.exhaustedVeins.Count - 1; i >= 0; i--)
+		{
+			VeinGroupStatPlan.ExhaustedVein vein = this.exhaustedVeins[i];
+			vein.life--;
+			if (vein.life <= 0)
+			{
+				this.exhaustedVeins.RemoveAt(i);
+			}
+			else
+			{
+				this.exhaustedVeins[i] = vein;
+			}
+		}
+	}
+
 	public struct ExhaustedVein
 	{
 		public ExhaustedVein(int _life, Vector3 _pos)

@@ -8,4 +8,22 @@ using System;
 public class VeinProto : Proto
 {
     public int MiningItem;
+
+    // The vein's icon, loaded from IconPath on the first read and cached.
+    public string IconPath;
+
+    [NonSerialized]
+    public UnityEngine.Sprite _iconSprite;
+
+    public UnityEngine.Sprite iconSprite
+    {
+        get
+        {
+            if (this._iconSprite == null)
+            {
+                this._iconSprite = UnityEngine.Resources.Load<UnityEngine.Sprite>(this.IconPath);
+            }
+            return this._iconSprite;
+        }
+    }
 }

@@ -45,6 +45,12 @@ public struct Version
     public static bool operator<(Version lhs, Version rhs) { return lhs.sig < rhs.sig; }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
+    public static bool operator>=(Version lhs, Version rhs) { return lhs.sig >= rhs.sig; }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static bool operator<=(Version lhs, Version rhs) { return lhs.sig <= rhs.sig; }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public override bool Equals(object obj) { return obj is Version && sig == ((Version)obj).sig; }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

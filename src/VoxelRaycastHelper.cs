@@ -1,1 +1,4 @@
-public static class VoxelRaycastHelper {}
+public static class VoxelRaycastHelper
+{
+	public const int kEverythingRayCastMask = -1;
+}

@@ -94,6 +94,8 @@ public partial class DeepProfiler
 		Input,
 		Camera,
 		Validate,
-		Profiler
+		Profiler,
+		Supervisor,
+		End
 	}
 }

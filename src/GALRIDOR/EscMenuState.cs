@@ -1,1 +1,8 @@
-namespace GALRIDOR { public static class EscMenuState {} }
+namespace GALRIDOR
+{
+	public enum EscMenuState
+	{
+		Closed,
+		Opened
+	}
+}

@@ -1,1 +1,7 @@
-namespace GALRIDOR { public class UIDialogueWindow {} }
+namespace GALRIDOR
+{
+	// The window of a dialogue.
+	public class UIDialogueWindow : ManualBehaviour
+	{
+	}
+}

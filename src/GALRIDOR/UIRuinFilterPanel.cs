@@ -1,1 +1,7 @@
-namespace GALRIDOR { public class UIRuinFilterPanel {} }
+namespace GALRIDOR
+{
+	// The panel that filters the ruins shown.
+	public class UIRuinFilterPanel : ManualBehaviour
+	{
+	}
+}

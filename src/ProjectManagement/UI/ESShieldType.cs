@@ -1,1 +1,6 @@
-namespace ProjectManagement.UI { public class ESShieldType {} }
+namespace ProjectManagement.UI
+{
+	public enum ESShieldType
+	{
+	}
+}

@@ -59,6 +59,9 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
+        // The Euler angles in radians (the old form of eulerAngles).
+        public Vector3 ToEuler() => eulerAngles * Mathf.Deg2Rad;
+
         public Vector3 eulerAngles
         {
             get

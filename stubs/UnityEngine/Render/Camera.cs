@@ -49,6 +49,8 @@ namespace UnityEngine
 
         public static int allCamerasCount => allCameras.Length;
 
+        // The behaviour that draws behind this camera (none by default).
+        public Behaviour behind { get; set; }
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;

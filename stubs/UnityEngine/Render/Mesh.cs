@@ -79,6 +79,9 @@ namespace UnityEngine
         public void SetIndices(List<int> indices, MeshTopology topology, int submesh, bool calculateBounds = true) => SetIndices(indices.ToArray(), topology, submesh, calculateBounds);
 
         public int[] GetIndices(int submesh) => Copy(indices[submesh]);
+        public uint GetIndexCount(int submesh) => (uint)indices[submesh].Length;
+        public uint GetIndexStart(int submesh) { uint start = 0; for (int i = 0; i < submesh; i++) start += (uint)indices[i].Length; return start; }
+        public uint GetBaseVertex(int submesh) => 0u;
         public MeshTopology GetTopology(int submesh) => topologies[submesh];
         public int[] GetTriangles(int submesh) => topologies[submesh] == MeshTopology.Triangles ? Copy(indices[submesh]) : new int[0];
         public void SetTriangles(int[] triangles, int submesh) => SetIndices(triangles, MeshTopology.Triangles, submesh, true);

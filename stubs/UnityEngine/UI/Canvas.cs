@@ -49,6 +49,9 @@ namespace UnityEngine
         public Rect pixelRect { get { return new Rect(0f, 0f, Screen.width, Screen.height); } }
 
         public static void ForceUpdateCanvases() { }
+
+        // The pixel rect a screen-space canvas covers by default: the whole screen.
+        public static Rect GetDefaultCanvasPixelRect() { return new Rect(0f, 0f, Screen.width, Screen.height); }
     }
 
     public sealed class CanvasGroup : Behaviour
@@ -110,6 +113,12 @@ namespace UnityEngine
 
         // The rect in its own local space; a pixel of an unscaled overlay canvas is one unit, so nothing snaps.
         public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas)
+        {
+            return rectTransform != null ? rectTransform.rect : new Rect();
+        }
+
+        // The same, against a pixel rect instead of a canvas.
+        public static Rect PixelAdjustRect(RectTransform rectTransform, Rect pixelRect)
         {
             return rectTransform != null ? rectTransform.rect : new Rect();
         }

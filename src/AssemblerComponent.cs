@@ -1,0 +1,6 @@
+public struct AssemblerComponent
+{
+	public int id;
+
+	public int curRecipeId;
+}

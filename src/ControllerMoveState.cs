@@ -1,0 +1,4 @@
+public struct ControllerMoveState
+{
+	public bool autoWalking;
+}

@@ -1,0 +1,4 @@
+public struct EnemyArmor
+{
+	public int HPRatio;
+}

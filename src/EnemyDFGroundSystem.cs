@@ -1,0 +1,4 @@
+public class EnemyDFGroundSystem
+{
+	public EnemyDFHiveSystem[] hives;
+}

@@ -1,0 +1,78 @@
+/// <summary>
+/// The scenario rules a running game is played under: the test (sandbox) switches that free research,
+/// fuel, blueprints and mecha blinking from their costs, and the goal level the game is played for.
+/// </summary>
+public class GameScenarioLogic
+{
+	public GameData gameData;
+
+	public bool _isTest;
+
+	public bool _isSim;
+
+	public bool _isGoal;
+
+	public EGoalLevel _goalLevel;
+
+	public bool allTechResources;
+
+	public bool noFuelRequired;
+
+	public bool blueprintLimitDisabled;
+
+	public bool freeMechaBlinking;
+
+	public void Init(GameData _gameData)
+	{
+		this.gameData = _gameData;
+		this._isTest = _gameData.gameDesc != null && _gameData.gameDesc.isSandboxMode;
+		this._isSim = false;
+		this._isGoal = false;
+		this._goalLevel = EGoalLevel.None;
+		this.ResetResearchMode();
+	}
+
+	public void Free()
+	{
+		this.gameData = null;
+	}
+
+	/// <summary>
+	/// The sandbox tools become available in the running game.
+	/// </summary>
+	public void NotifyOnUnlockSandboxTools()
+	{
+		GameMain.sandboxToolsEnabled = true;
+	}
+
+	/// <summary>
+	/// Research goes back to its costs: every test switch off.
+	/// </summary>
+	public void ResetResearchMode()
+	{
+		this.allTechResources = false;
+		this.noFuelRequired = false;
+		this.blueprintLimitDisabled = false;
+		this.freeMechaBlinking = false;
+	}
+
+	public void SetAllTechResources(bool value)
+	{
+		this.allTechResources = value;
+	}
+
+	public void SetNoFuelRequired(bool value)
+	{
+		this.noFuelRequired = value;
+	}
+
+	public void SetBlueprintLimitDisabled(bool value)
+	{
+		this.blueprintLimitDisabled = value;
+	}
+
+	public void SetFreeMechaBlinking(bool value)
+	{
+		this.freeMechaBlinking = value;
+	}
+}

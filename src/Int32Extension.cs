@@ -1,0 +1,8 @@
+public static class Int32Extension
+{
+	// The number written with four digits at the least.
+	public static string Tom0000(this int value)
+	{
+		return value.ToString("0000");
+	}
+}

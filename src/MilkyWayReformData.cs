@@ -1,0 +1,9 @@
+public class MilkyWayReformData
+{
+	public int GalaxyPosRandomReformSeed;
+
+	public MilkyWayReformData(int galaxyPosRandomReformSeed)
+	{
+		this.GalaxyPosRandomReformSeed = galaxyPosRandomReformSeed;
+	}
+}

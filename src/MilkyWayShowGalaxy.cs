@@ -1,0 +1,4 @@
+public struct MilkyWayShowGalaxy
+{
+	public int starCount;
+}

@@ -1,0 +1,5 @@
+public class ObjectiveDecision
+{
+	// The name of the objectives decided on.
+	public string name;
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class PlayerAction_Inspect
+{
+	// What the last look found: the collider hit and where, none when nothing was there.
+	public Collider hitCollider;
+
+	public Vector3 hitPoint;
+
+	// Looks from the game camera, through the cursor or straight ahead, for the nearest collider on the layers within the distance.
+	public void Determine(float maxDistance, int layerMask, bool fromCursor)
+	{
+		this.hitCollider = null;
+		this.hitPoint = Vector3.zero;
+		Camera cam = GameCamera.main;
+		if (cam == null)
+		{
+			return;
+		}
+		Ray ray = fromCursor ? cam.ScreenPointToRay(Input.mousePosition) : new Ray(cam.transform.position, cam.transform.forward);
+		RaycastHit hit;
+		if (Physics.Raycast(ray, out hit, maxDistance, layerMask))
+		{
+			this.hitCollider = hit.collider;
+			this.hitPoint = hit.point;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIAffinityMaskCpuBlock : MonoBehaviour
+{
+	[SerializeField]
+	public UIAffinityMaskBlock[] coreBlocks;
+}
