@@ -195,7 +195,8 @@ public class ObjectPool<T> where T : class, IPoolElement, new()
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        recycleIds.Export(w);
+        if (recycleIds != null)
+            recycleIds.Export(w);
     }
 
     public void Import(System.IO.BinaryReader r)
@@ -399,7 +400,8 @@ public class StatPlanPool
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        recycleIds.Export(w);
+        if (recycleIds != null)
+            recycleIds.Export(w);
     }
 
     public void Import(BinaryReader r)
@@ -638,7 +640,8 @@ public class VersionedDataPool<T> where T : struct, IVersionedPoolElement
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        recycleIdxs.Export(w);
+        if (recycleIdxs != null)
+            recycleIdxs.Export(w);
     }
 
     public void Import(System.IO.BinaryReader r)
@@ -786,7 +789,8 @@ public class VersionedObjectPool<T> where T : class, IVersionedPoolElement, new(
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        this.recycleIdxs.Export(w);
+        if (this.recycleIdxs != null)
+            this.recycleIdxs.Export(w);
     }
 
     public void Import(System.IO.BinaryReader r)
