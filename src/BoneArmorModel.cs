@@ -145,7 +145,6 @@ public class BoneArmorModel : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public BoneArmorModel()
 	{
-		throw null;
 	}
 
 	public int boneId;

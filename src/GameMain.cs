@@ -115,6 +115,15 @@ public class GameMain : MonoBehaviour
 		GameMain.instance = this;
 	}
 
+	// The game's object is made: the UI turns to the game.
+	public void Start()
+	{
+		if (UIRoot.instance != null)
+		{
+			UIRoot.instance.OnGameMainObjectCreated();
+		}
+	}
+
 	public void OnDestroy()
 	{
 		if (GameMain.instance == this)
@@ -182,6 +191,10 @@ public class GameMain : MonoBehaviour
 		{
 			GameMain.onGameBegin();
 		}
+		if (UIRoot.instance != null)
+		{
+			UIRoot.instance.OnGameBegin();
+		}
 	}
 
 	public static void End()
@@ -202,5 +215,9 @@ public class GameMain : MonoBehaviour
 			GameMain.data = null;
 		}
 		GameMain.gameTick = 0L;
+		if (UIRoot.instance != null)
+		{
+			UIRoot.instance.OnGameEnd();
+		}
 	}
 }

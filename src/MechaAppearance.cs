@@ -146,7 +146,6 @@ public class MechaAppearance : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public MechaAppearance()
 	{
-		throw null;
 	}
 
 	public string overrideName;

@@ -146,7 +146,6 @@ public class MechaArmor : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public MechaArmor()
 	{
-		throw null;
 	}
 
 	public MechaArmor(MechaArmor other)

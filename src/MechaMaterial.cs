@@ -37,7 +37,6 @@ public class MechaMaterial : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public MechaMaterial()
 	{
-		throw null;
 	}
 
 	public int protoId;

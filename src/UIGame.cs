@@ -60,6 +60,12 @@ public class UIGame : ManualBehaviour
 		}
 	}
 
+	// The update log opens.
+	public void ShowUpdateLog()
+	{
+		UIRoot.instance.updateHistoryWindow.Open();
+	}
+
 	// The first open window of the game UI.
 	public ManualBehaviour WinActive1
 	{

@@ -52,7 +52,7 @@ public class UIVersionText : MonoBehaviour
 		#region account text
 		if (showAccountName)
 		{
-			sb.Append("[<color=#FFD47F>"+displayAccount.Username+"</color>] << ");
+			sb.Append("[<color=#FFD47F>"+displayAccount.userName+"</color>] << ");
 		}
 		#endregion
 

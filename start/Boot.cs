@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 public static class Boot
 {
@@ -17,6 +18,21 @@ public static class Boot
 		StandInHost.Boot("STEAM", typeof(STEAMX));
 		StandInHost.Boot("RAIL", typeof(RAILX));
 		StandInHost.Boot("XGP", typeof(XGPX));
+		// The UI: the event system and the UI runner with the UI root, whose open shows the main menu.
+		StandInHost.Boot("EventSystem", typeof(EventSystem));
+		UIRunner runner = StandInHost.Boot("UI Runner", typeof(UIRunner)).GetComponent<UIRunner>();
+		// The version text in the main menu's corner.
+		GameObject versionText = new GameObject("versionText");
+		versionText.transform.SetParent(runner.uiRoot.uiMainMenu.transform, false);
+		versionText.AddComponent<UIVersionText>().firstFrame = true;
+		StandInHost.FillSerializedReferences(versionText);
+		// A new game from the arguments: seed and star count.
+		if (args.Length > 0)
+		{
+			GameDesc gameDesc = new GameDesc();
+			gameDesc.SetForNewGame(0, int.Parse(args[0]), args.Length > 1 ? int.Parse(args[1]) : 64, 1f);
+			DSPGame.StartGame(gameDesc);
+		}
 	}
 
 	private static void CopyFolder(string from, string to)
