@@ -18,7 +18,9 @@ public static class Boot
 		StandInHost.Boot("STEAM", typeof(STEAMX));
 		StandInHost.Boot("RAIL", typeof(RAILX));
 		StandInHost.Boot("XGP", typeof(XGPX));
-		// The UI: the event system and the UI runner with the UI root, whose open shows the main menu.
+		// The UI: the event system and the UI runner with the UI root, whose open shows the main menu. The
+		// scene's references go 13 objects deep (the profiler's mask blocks in the option window).
+		StandInHost.FillDepth = 13;
 		StandInHost.Boot("EventSystem", typeof(EventSystem));
 		UIRunner runner = StandInHost.Boot("UI Runner", typeof(UIRunner)).GetComponent<UIRunner>();
 		// The version text in the main menu's corner.
