@@ -18,11 +18,13 @@ public class UIVersionText : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnEnable()
 	{
+		this.showLogButton.onClick += this.OnShowLogButtonClick;
 	}
 	
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnDisable()
 	{
+		this.showLogButton.onClick -= this.OnShowLogButtonClick;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

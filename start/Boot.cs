@@ -25,9 +25,13 @@ public static class Boot
 		UIRunner runner = StandInHost.Boot("UI Runner", typeof(UIRunner)).GetComponent<UIRunner>();
 		// The version text in the main menu's corner.
 		GameObject versionText = new GameObject("versionText");
+		versionText.SetActive(false);
 		versionText.transform.SetParent(runner.uiRoot.uiMainMenu.transform, false);
-		versionText.AddComponent<UIVersionText>().firstFrame = true;
+		UIVersionText text = versionText.AddComponent<UIVersionText>();
+		text.firstFrame = true;
 		StandInHost.FillSerializedReferences(versionText);
+		text.showLogButton.gameObject.AddComponent<UnityEngine.UI.Image>();
+		versionText.SetActive(true);
 		// A new game from the arguments: seed and star count.
 		if (args.Length > 0)
 		{

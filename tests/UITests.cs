@@ -10,19 +10,6 @@ namespace Tests;
 
 using Assert = Xunit.Assert;
 
-// What UIRunner.Update calls each frame (UIRunner itself waits for the UI root): the open behaviours'
-// updates, the realtime tips and the button transitions.
-public class UIFrameDriver : MonoBehaviour
-{
-	public void Update()
-	{
-		ManualBehaviour.Update();
-		ManualBehaviour.LateUpdate();
-		UIRealtimeTip.RefreshTips();
-		UIButton.Tween();
-	}
-}
-
 [Collection("boot")]
 public class UITests
 {
@@ -76,7 +63,6 @@ public class UITests
 	{
 		Boot.Start(new string[0]);
 		LocalizeStringSO.SystemLanguage = 1033;
-		StandInHost.Boot("UIFrameDriver", typeof(UIFrameDriver));
 		UIUpdateLogPanel panel = StandInHost.Boot("UpdateLogPanel", typeof(UIUpdateLogPanel)).GetComponent<UIUpdateLogPanel>();
 		panel._Open();
 		return panel;
@@ -116,9 +102,31 @@ public class UITests
 	}
 
 	[Fact]
-	public void OpenWindowGetsItsUpdateEachFrameAndNoneAfterItCloses()
+	public void MainMenuIsOpenAfterBootWithItsVersionText()
 	{
-		UIUpdateLogPanel panel = OpenUpdateLog();
+		Boot.Start(new string[0]);
+		VFEmbedded.allVersionString = "0.10.30.22241";
+		StandInHost.RunFrame();
+		Assert.True(UIRoot.instance.uiMainMenu.active);
+		UIVersionText versionText = UIRoot.instance.uiMainMenu.GetComponentInChildren<UIVersionText>();
+		Assert.StartsWith("<color=#44FF44>0.10.30.22241</color> | ", versionText.textComp.text);
+
+		VFEmbedded.allVersionString = null;
+		versionText.Refresh();
+		Assert.StartsWith("<color=#44FF44>20050728</color>", versionText.textComp.text);
+	}
+
+	[Fact]
+	public void WindowOpenedByItsButtonGetsItsUpdateEachFrameAndNoneAfterItCloses()
+	{
+		Boot.Start(new string[0]);
+		LocalizeStringSO.SystemLanguage = 1033;
+		StandInHost.RunFrame();
+		UIVersionText versionText = UIRoot.instance.uiMainMenu.GetComponentInChildren<UIVersionText>();
+		UIDriver.Click(versionText.showLogButton.gameObject);
+		UIUpdateLogPanel panel = UIRoot.instance.updateHistoryWindow;
+		Assert.True(panel.active);
+
 		// The panel's update brakes a vertical scroll by 30 a frame.
 		panel.scrollRect.velocity = new Vector2(0f, -100f);
 		StandInHost.RunFrame();
@@ -136,7 +144,6 @@ public class UITests
 	public void CreditsScrollTheirFirstPageThenTurnToTheNextAndClose()
 	{
 		Boot.Start(new string[0]);
-		StandInHost.Boot("UIFrameDriver", typeof(UIFrameDriver));
 		GameObject root = new GameObject("Credits", typeof(RectTransform));
 		UICredits credits = root.AddComponent<UICredits>();
 		UIThanksPage[] pages = new UIThanksPage[2];
@@ -191,7 +198,6 @@ public class UITests
 	public void RealtimeTipPopsUpThenRisesAndGoesAway()
 	{
 		Boot.Start(new string[0]);
-		StandInHost.Boot("UIFrameDriver", typeof(UIFrameDriver));
 		UIRealtimeTip tip = UIRealtimeTip.Popup("Not enough space", true);
 		Assert.Equal("Not enough space", tip.tipText.text);
 		float y = tip.rectTrans.anchoredPosition.y;
