@@ -144,19 +144,28 @@ public struct GameOption
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void InitKeys()
 	{
-		throw null;
+		this.overrideKeys = new CombineKey[CombineKeyTable.Table.Length];
+		this.overrideKeysChanged = new bool[CombineKeyTable.Table.Length];
+		this.SetDefaultKeys();
+		BuiltInKeys.overrided = true;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void FreeKeys()
 	{
-		throw null;
+		this.overrideKeys = null;
+		this.overrideKeysChanged = null;
+		BuiltInKeys.overrided = false;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetDefaultKeys()
 	{
-		throw null;
+		for (int i = 0; i < this.overrideKeys.Length; i++)
+		{
+			this.overrideKeys[i] = CombineKeyTable.Table[i].key;
+			this.overrideKeysChanged[i] = false;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

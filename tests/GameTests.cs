@@ -1,12 +1,81 @@
-// The game model: the prototype database from the shipped data, and the small counting types.
+// The game model: a new game from the start, its tick, history, statistics and preferences; the prototype database from the shipped data, and the small counting types.
+using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 namespace Tests;
 
 using Assert = Xunit.Assert;
 
+[Collection("boot")]
 public class GameTests
 {
+	private static GameData StartGame(int seed, int starCount)
+	{
+		Boot.Start(new string[] { seed.ToString(), starCount.ToString() });
+		return GameMain.data;
+	}
+
+	[Fact]
+	public void NewGameFromTheStartPutsThePlayerOnTheBirthPlanetAndTicksOnceAFrame()
+	{
+		GameData data = StartGame(42, 16);
+		Assert.True(GameMain.isRunning);
+		Assert.Equal(16, data.galaxy.starCount);
+		PlanetData birth = data.galaxy.PlanetById(data.galaxy.birthPlanetId);
+		Assert.NotNull(birth);
+		Assert.Same(data.mainPlayer, GameMain.mainPlayer);
+		Assert.Same(birth, GameMain.localPlanet);
+		Assert.Same(birth, data.mainPlayer.planetData);
+
+		long tick = GameMain.gameTick;
+		StandInHost.RunFrames(60);
+		Assert.Equal(tick + 60, GameMain.gameTick);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+		Assert.Equal(0L, GameMain.gameTick);
+	}
+
+	[Fact]
+	public void TechUnlockRecordedInTheHistoryReadsBack()
+	{
+		GameData data = StartGame(7, 8);
+		List<int> unlocked = new List<int>();
+		data.history.onTechUnlocked += (int techId, int level, bool byMission) => unlocked.Add(techId);
+		Assert.False(data.history.TechUnlocked(1001));
+		data.history.UnlockTech(1001);
+		Assert.True(data.history.TechUnlocked(1001));
+		Assert.Equal(new[] { 1001 }, unlocked);
+	}
+
+	[Fact]
+	public void StatisticsCountIncomesAndTechHashesOverTenFrames()
+	{
+		GameData data = StartGame(7, 8);
+		GameStatData stat = data.statistics;
+		stat.ItemIncome(1101, 3);
+		stat.ItemIncome(1101, 4);
+		Assert.Equal(7L, stat.itemIncomes[1101]);
+		for (int i = 0; i < 12; i++)
+		{
+			stat.techHashedThisFrame = i;
+			stat.RecordTechHashed();
+		}
+		Assert.Equal(2 + 3 + 4 + 5 + 6 + 7 + 8 + 9 + 10 + 11, stat.techHashedFor10Frames);
+		Assert.Equal(0, stat.techHashedThisFrame);
+	}
+
+	[Fact]
+	public void PreferencesOfANewGameStartBlank()
+	{
+		GameData data = StartGame(7, 8);
+		data.preferences.replicatorMultipliers[1101] = 5;
+		data.preferences.reformBrushSize = 9;
+		data.preferences.SetForNewGame();
+		Assert.Empty(data.preferences.replicatorMultipliers);
+		Assert.Equal(1, data.preferences.reformBrushSize);
+	}
+
 	[Fact]
 	public void ProtoDatabaseFindsAnItemAndARecipeByIdFromTheShippedData()
 	{

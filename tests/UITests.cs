@@ -141,6 +141,43 @@ public class UITests
 	}
 
 	[Fact]
+	public void ToggleFlipsOnAClickAndRaisesItsChange()
+	{
+		Boot.Start(new string[0]);
+		StandInHost.RunFrame();
+		UIToggle toggle = StandInHost.Boot("Toggle", typeof(UIToggle)).GetComponent<UIToggle>();
+		toggle.toggle.gameObject.AddComponent<Image>();
+		List<bool> raised = new List<bool>();
+		toggle.toggle.onValueChanged.AddListener(raised.Add);
+
+		UIDriver.Click(toggle.toggle.gameObject);
+		Assert.True(toggle.isOn);
+		UIDriver.Click(toggle.toggle.gameObject);
+		Assert.False(toggle.isOn);
+		Assert.Equal(new[] { true, false }, raised);
+	}
+
+	[Fact]
+	public void KeyBindingAnswersToTheKeyItsOverrideNames()
+	{
+		Boot.Start(new string[0]);
+		DSPGame.globalOption.InitKeys();
+		StandInHost.PressKey(KeyCode.R);
+		StandInHost.RunFrame();
+		Assert.False(VFInput.rawRotate);
+
+		DSPGame.globalOption.overrideKeys[BuiltinKey.顺时针旋转建筑0] = new CombineKey((int)KeyCode.R, 0, ECombineKeyAction.OnceClick, false);
+		DSPGame.globalOption.overrideKeysChanged[BuiltinKey.顺时针旋转建筑0] = true;
+		StandInHost.PressKey(KeyCode.R);
+		StandInHost.RunFrame();
+		Assert.True(VFInput.rawRotate);
+
+		DSPGame.globalOption.SetDefaultKeys();
+		Assert.False(DSPGame.globalOption.overrideKeysChanged[BuiltinKey.顺时针旋转建筑0]);
+		DSPGame.globalOption.FreeKeys();
+	}
+
+	[Fact]
 	public void CreditsScrollTheirFirstPageThenTurnToTheNextAndClose()
 	{
 		Boot.Start(new string[0]);
