@@ -22,7 +22,7 @@ public static class Boot
 		// scene's references go 13 objects deep (the profiler's mask blocks in the option window).
 		StandInHost.FillDepth = 13;
 		StandInHost.Boot("EventSystem", typeof(EventSystem));
-		UIRunner runner = StandInHost.Boot("UI Runner", typeof(UIRunner)).GetComponent<UIRunner>();
+		UIRunner runner = StandInHost.Boot("UIRunner", typeof(UIRunner)).GetComponent<UIRunner>();
 		// The version text in the main menu's corner.
 		GameObject versionText = new GameObject("versionText");
 		versionText.SetActive(false);
