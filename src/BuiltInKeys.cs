@@ -47,6 +47,12 @@ public struct BuiltinKey
 		return true;
 	}
 
+	// A built-in binding reads as its key.
+	public static implicit operator CombineKey(BuiltinKey builtinKey)
+	{
+		return builtinKey.key;
+	}
+
 	public int conflictKeyGroup
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -625,4 +631,22 @@ public struct CombineKey
 	public const int SCROLL_UP = 1001;
 
 	public const int SCROLL_DOWN = 1002;
+}
+
+// The key bindings in effect: each built-in binding, or the player's override of it (kept in the game options).
+public static class BuiltInKeys
+{
+	// Set while the player's overrides are in effect.
+	public static bool overrided;
+
+	// The key a binding answers to now.
+	public static CombineKey GetKey(int id)
+	{
+		CombineKey[] overrideKeys = DSPGame.globalOption.overrideKeys;
+		if (BuiltInKeys.overrided && overrideKeys != null && id >= 0 && id < overrideKeys.Length)
+		{
+			return overrideKeys[id];
+		}
+		return CombineKeyTable.Table[id].key;
+	}
 }

@@ -18,11 +18,13 @@ public class UIVersionText : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnEnable()
 	{
+		this.showLogButton.onClick += this.OnShowLogButtonClick;
 	}
 	
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnDisable()
 	{
+		this.showLogButton.onClick -= this.OnShowLogButtonClick;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -52,7 +54,7 @@ public class UIVersionText : MonoBehaviour
 		#region account text
 		if (showAccountName)
 		{
-			sb.Append("[<color=#FFD47F>"+displayAccount.Username+"</color>] << ");
+			sb.Append("[<color=#FFD47F>"+displayAccount.userName+"</color>] << ");
 		}
 		#endregion
 

@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 public static class Boot
 {
@@ -17,6 +18,27 @@ public static class Boot
 		StandInHost.Boot("STEAM", typeof(STEAMX));
 		StandInHost.Boot("RAIL", typeof(RAILX));
 		StandInHost.Boot("XGP", typeof(XGPX));
+		// The UI: the event system and the UI runner with the UI root, whose open shows the main menu. The
+		// scene's references go 13 objects deep (the profiler's mask blocks in the option window).
+		StandInHost.FillDepth = 13;
+		StandInHost.Boot("EventSystem", typeof(EventSystem));
+		UIRunner runner = StandInHost.Boot("UIRunner", typeof(UIRunner)).GetComponent<UIRunner>();
+		// The version text in the main menu's corner.
+		GameObject versionText = new GameObject("versionText");
+		versionText.SetActive(false);
+		versionText.transform.SetParent(runner.uiRoot.uiMainMenu.transform, false);
+		UIVersionText text = versionText.AddComponent<UIVersionText>();
+		text.firstFrame = true;
+		StandInHost.FillSerializedReferences(versionText);
+		text.showLogButton.gameObject.AddComponent<UnityEngine.UI.Image>();
+		versionText.SetActive(true);
+		// A new game from the arguments: seed and star count.
+		if (args.Length > 0)
+		{
+			GameDesc gameDesc = new GameDesc();
+			gameDesc.SetForNewGame(0, int.Parse(args[0]), args.Length > 1 ? int.Parse(args[1]) : 64, 1f);
+			DSPGame.StartGame(gameDesc);
+		}
 	}
 
 	private static void CopyFolder(string from, string to)

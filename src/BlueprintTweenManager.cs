@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class BlueprintTweenManager
+{
+	public static Transform cameraPivot;
+}

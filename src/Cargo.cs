@@ -1,0 +1,4 @@
+public static class Cargo
+{
+	public const int MaxIncPerStack = 4;
+}

@@ -1,0 +1,6 @@
+public enum DeepProfilerBarType
+{
+	None,
+	TimeSlice,
+	BarSlice
+}

@@ -1,0 +1,4 @@
+public enum ESilkMaterialIndex
+{
+	Silk_Winding_C
+}

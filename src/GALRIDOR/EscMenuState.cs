@@ -1,0 +1,8 @@
+namespace GALRIDOR
+{
+	public enum EscMenuState
+	{
+		Closed,
+		Opened
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALRIDOR
+{
+	// The window of a dialogue.
+	public class UIDialogueWindow : ManualBehaviour
+	{
+	}
+}

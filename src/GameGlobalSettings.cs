@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class GameGlobalSettings
+{
+	public static void RecordSave()
+	{
+		PlayerPrefs.Save();
+	}
+}

@@ -1,0 +1,5 @@
+public enum HybridPolicy
+{
+	None,
+	eCoreBandX3D
+}

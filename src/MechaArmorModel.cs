@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MechaArmorModel : MonoBehaviour
+{
+	public MechaArmorModel mainMecha;
+	public MechaArmorGroup groupForeach = new MechaArmorGroup();
+}

@@ -1,0 +1,5 @@
+public class MechaDIY
+{
+	public int nodeCounts;
+	public int upgradeCounter;
+}

@@ -1,0 +1,5 @@
+public class MechaEditorSelection
+{
+	public EMechaEditNodeClass nodeLevel;
+	public int nodeCounts;
+}

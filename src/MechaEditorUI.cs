@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class MechaEditorUI
+{
+	public static string ColorToUIString(Color color)
+	{
+		return "#" + ColorUtility.ToHtmlStringRGBA(color);
+	}
+}

@@ -1,0 +1,4 @@
+public class PartArmor
+{
+	public int id;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PartArmorModel : MonoBehaviour
+{
+	public PartArmor partArmor;
+}

@@ -1,0 +1,6 @@
+namespace ProjectManagement.UI
+{
+	public enum ESShieldType
+	{
+	}
+}

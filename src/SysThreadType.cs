@@ -1,0 +1,5 @@
+public enum SysThreadType
+{
+	Main,
+	Worker
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public static class Timer
+{
+	public static float deltaTimeF
+	{
+		get
+		{
+			return Time.deltaTime;
+		}
+	}
+}

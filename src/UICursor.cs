@@ -1,0 +1,5 @@
+// The cursor looks the UI shows.
+public enum UICursor
+{
+	Normal
+}

@@ -1,0 +1,6 @@
+using System;
+
+public static class UIItemPickerPage
+{
+	public static event Action<ItemProto> itemPickerReturn;
+}

@@ -1,0 +1,3 @@
+public class UIMechaBrush_CreateBone : UIMechaBrush
+{
+}

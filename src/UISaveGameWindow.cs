@@ -1,0 +1,4 @@
+// The window that saves the running game.
+public class UISaveGameWindow : ManualBehaviour
+{
+}
