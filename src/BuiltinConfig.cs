@@ -18,6 +18,11 @@ public class BuiltinConfig : ScriptableObject
 
 	public CommonAudioSchema commonAudioSchema = new CommonAudioSchema();
 
+	/// <summary>
+	/// The colours of the build cursor's text, by colour index.
+	/// </summary>
+	public Color[] buildCursorTextColors;
+
 	public TechProto TechProto(int id)
 	{
 		return LDB.techs.Select(id);

@@ -1,4 +1,6 @@
 public static class Cargo
 {
 	public const int MaxIncPerStack = 4;
+
+	public static int[] incTableMilli;
 }

@@ -1,1 +1,5 @@
-public class CargoTraffic {}
+public class CargoTraffic
+{
+	// The prefab description of the belts of this traffic.
+	public PrefabDesc prefabDesc;
+}

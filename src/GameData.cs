@@ -195,6 +195,15 @@ public class GameData
         get { return this._localPlanet; }
     }
 
+    /// <summary>
+    /// The factory of the planet the player is on, null where it has none.
+    /// </summary>
+    public PlanetFactory factory
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get { return (this._localPlanet != null) ? this._localPlanet.factory : null; }
+    }
+
     public Player mainPlayer
     {
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -55,6 +55,8 @@ public struct GameOption
 
 	public float mechaAlertVolume;
 
+	public float mechaVolume;
+
 	public float broadcastWarningVolume;
 
 	public int[] broadcastVocalStyles;

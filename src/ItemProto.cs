@@ -21,6 +21,10 @@ public class ItemProto : Proto
 
 	public string IconPath;
 
+	// The description of the prefab the item builds, set at run time.
+	[NonSerialized]
+	public PrefabDesc prefabDesc;
+
 	[NonSerialized]
 	public Sprite _iconSprite;
 

@@ -96,6 +96,20 @@ public static class LDB
 		}
 	}
 
+	private static SignalProtoSet _signals;
+
+	public static SignalProtoSet signals
+	{
+		get
+		{
+			if (LDB._signals == null)
+			{
+				LDB._signals = LDB.LoadSet<SignalProtoSet, SignalProto>("Prototypes/SignalProtoSet");
+			}
+			return LDB._signals;
+		}
+	}
+
 	private static S LoadSet<S, T>(string path) where S : ProtoSet<T> where T : Proto
 	{
 		S set = Resources.Load<S>(path);

@@ -9,6 +9,15 @@ public class NEvent
 	{
 		FatalError,
 		AssertionFailed,
-		ResizeDrag
+		ResizeDrag,
+		ErrMissingPower,
+		ErrNoFreePort,
+		ErrWarpNoEnergy,
+		LogOnlyStatisticMessage,
+		LogOnlyStatisticError,
+		ErrStationStorageFull,
+		ErrClusterNoFreePort,
+		ErrClusterNoWarper,
+		ShieldWarningAttack
 	}
 }

@@ -36,6 +36,11 @@ public class PlanetFactory
 
 	public PlanetTransport transport;
 
+	// The entities of this factory by entity ID, and the prefab descriptions its entities refer to by index.
+	public EntityData[] entityPool;
+
+	public PrefabDesc[] prefabDescPool;
+
 	public int planetId
 	{
 		get

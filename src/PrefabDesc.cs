@@ -1,1 +1,19 @@
-public class PrefabDesc {}
+public class PrefabDesc
+{
+	// Bit flags of the inventories the prefab's item is shown in (2: every item, 4: the items shown by default).
+	public int buildInInventory;
+
+	// The building lets only the filtered item out of its output.
+	public bool isOutputFiltered;
+
+	// The entity of the local factory is a spraycoater.
+	public static bool IsSpraycoaterEntity(int entityId)
+	{
+		PlanetFactory factory = (GameMain.data != null) ? GameMain.data.factory : null;
+		if (factory == null || factory.entityPool == null || entityId <= 0 || entityId >= factory.entityPool.Length)
+		{
+			return false;
+		}
+		return factory.entityPool[entityId].id == entityId && factory.entityPool[entityId].spraycoaterId > 0;
+	}
+}

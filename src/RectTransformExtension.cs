@@ -86,6 +86,28 @@ public static class RectTransformExtension
 		return false;
 	}
 
+	// The rect's size delta.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static Vector2 SizeDelta(this RectTransform rectTrans)
+	{
+		return rectTrans.sizeDelta;
+	}
+
+	// The T on the component's object or on the nearest of its parents that has one.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static T GetComponentInParent<T>(Component component) where T : Component
+	{
+		return component.GetComponentInParent<T>();
+	}
+
+	// The world point in the rect's local plane.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static Vector2 InverseTransformPoint(this RectTransform rectTrans, Vector3 worldPoint)
+	{
+		Vector3 local = rectTrans.InverseTransformPoint(worldPoint);
+		return new Vector2(local.x, local.y);
+	}
+
 	// The colours the vein icons are tinted with.
 	public static readonly Color sColor8F8FFF = new Color(0x8F / 255f, 0x8F / 255f, 1f, 1f);
 

@@ -3,6 +3,12 @@ using System;
 using System.Runtime.CompilerServices;
 
 public static class StringExtension {
+    // The string used as a format with the given arguments.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static string Formatted(this string format, params object[] args) {
+        return string.Format(format, args);
+    }
+
     // The string cut to the given width, a character past ASCII counting as two; with ellipsis the cut one ends in "...".
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static string TruncateByCharCode(this string s, int maxWidth, bool ellipsis) {

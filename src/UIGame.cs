@@ -9,6 +9,8 @@ public class UIGame : ManualBehaviour
 	[Header("Roots")]
 	public RectTransform hudRoot;
 	public RectTransform hudRootTop;
+	// The parent of the tips drawn above everything else.
+	public RectTransform tipTop;
 	public RectTransform windowTrans;
 	public UIGame.Raycaster raycaster;
 	// The paper the starmap's minimap is drawn on.
@@ -18,6 +20,8 @@ public class UIGame : ManualBehaviour
 	public UIEscMenu escMenu;
 	public UIGamePanel tutorialTip;
 	public UIRealtimeTip realtimeTip;
+	// The area the realtime tips are put in.
+	public UITipArea tipArea;
 	public UIMessageBox messageBox;
 
 	[Header("Windows")]
@@ -30,6 +34,10 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel tutorialWindow;
 	public UIGamePanel statWindow;
 	public UIGamePanel mechaWindow;
+	public UISignalPicker signalPicker;
+
+	// The game is only looked at: the UI lets nothing be changed.
+	public static bool viewMode;
 
 	// The planet aux data the UI keeps (whether the vegetation colours were changed).
 	public PlanetAuxData planetAux = new PlanetAuxData();

@@ -80,6 +80,18 @@ public class UIItemTip : MonoBehaviour
 
     public Vector2 posAdjustOffset;
 
+    // The UI element the tip is shown for, and the seconds the tip takes to pop up.
+    public Component tipBinder;
+
+    public float popupTimeCost;
+
+    // The tip hides and is bound to nothing.
+    public void _Close()
+    {
+        this.tipBinder = null;
+        this.gameObject.SetActive(false);
+    }
+
     public static List<RecipeProto> tmp_recipeList;
 
     public static Dictionary<int, int> tmp_incDic;

@@ -22,6 +22,9 @@ public partial class UIRoot : ManualBehaviour
     public UIMilkyWay uiMilkyWay;
     public UIMechaEditor uiMechaEditor;
 
+    // The texture all item icons are packed in, read by the icon grids' materials.
+    public Texture2D iconAtlas;
+
     [Header("Groups")]
     public RectTransform buttonTipTransform;
     public RectTransform buttonTopTipTransform;

@@ -237,6 +237,17 @@ public static class VFInput
 		}
 	}
 
+	// The pointer in the UI's units: pixels from the bottom left of the screen, as the overlay canvas places its elements.
+	public static Vector2 uiMousePosition
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			Vector3 mp = Input.mousePosition;
+			return new Vector2(mp.x, mp.y);
+		}
+	}
+
 	// The pointer in the UI's local units: pixels from the centre of the screen, as a full-screen canvas
 	// centred on it reads an anchored position.
 	public static Vector2 localUIMousePosition

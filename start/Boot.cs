@@ -18,6 +18,8 @@ public static class Boot
 		StandInHost.Boot("STEAM", typeof(STEAMX));
 		StandInHost.Boot("RAIL", typeof(RAILX));
 		StandInHost.Boot("XGP", typeof(XGPX));
+		// The shared config assets that game code reads through Configs.
+		StandInHost.Boot("Configs", typeof(Configs));
 		// The UI: the event system and the UI runner with the UI root, whose open shows the main menu. The
 		// scene's references go 13 objects deep (the profiler's mask blocks in the option window).
 		StandInHost.FillDepth = 13;

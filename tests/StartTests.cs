@@ -15,6 +15,8 @@ public class StartTests
 	{
 		Boot.Start(new string[0]);
 		Assert.NotNull(StandInHost.FindByPath("Standalone").GetComponent<StandaloneManager>());
+		Assert.True(Configs.loaded);
+		Assert.NotNull(Configs.builtin);
 		int frame = Time.frameCount;
 		StringWriter output = new StringWriter();
 		Program.Run("frames 10", output);

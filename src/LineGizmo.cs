@@ -1,0 +1,6 @@
+public class LineGizmo : GizmoBase
+{
+	public override void Reset()
+	{
+	}
+}
