@@ -79,6 +79,12 @@ public class DysonSphere
 
 	public float grossRadius;
 
+	// The square of the sphere's gross radius.
+	public float RadiusSqr()
+	{
+		return this.grossRadius * this.grossRadius;
+	}
+
 	public long energyGenPerSail;
 
 	public long energyGenPerNode;

@@ -82,6 +82,8 @@ public partial class GameCamera : MonoBehaviour
     public float generalDist;
     public bool sailOverride;
     public bool planetMode;
+    // The camera follows the mecha (then the player's controller keeps its own rotation).
+    public bool trackingToMecha;
     public int overrideGameMode;
     public float rtsFocusLR;
     public float rtsFocusT;

@@ -258,6 +258,17 @@ public class GameHistoryData
 
 	public event Action<int, int, bool> onTechUnlocked;
 
+	public event Action onPlayerKill;
+
+	// Tells the listeners that the player was killed.
+	public void DispatchPlayerKillEvent()
+	{
+		if (this.onPlayerKill != null)
+		{
+			this.onPlayerKill();
+		}
+	}
+
 	public event Action<int, double, int> onFunctionUnlocked;
 
 	public int currentTech

@@ -18,6 +18,9 @@ public static class LDB
 
 	private static EnemyProtoSet _ruins;
 
+	// The models of the effects (a corpse, an explosion), by id.
+	public static ModelProtoSet _effectModels;
+
 	// Hides a string of the game: answers nothing.
 	public static string _checkstatus(int a, int b)
 	{

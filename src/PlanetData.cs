@@ -72,6 +72,21 @@ public class PlanetData
 
 	public bool landed;
 
+	// How near the planet is drawn and simulated now.
+	public EPlanetRuntimeLODLevel runtimeLODLevel;
+
+	// The pull at its surface, in m/s².
+	public double gravity;
+
+	// The main player arrives on the planet.
+	public void OnArrive()
+	{
+		if (GameMain.data != null)
+		{
+			GameMain.data.ArrivePlanet(this);
+		}
+	}
+
 	/// <summary>
 	/// The place of this planet's factory in GameData.factories, -1 while it has none.
 	/// </summary>

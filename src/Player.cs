@@ -29,7 +29,47 @@ public class Player
 
 	public object nebulaPlayer;
 
-	public ControllerState controller;
+	public PlayerController controller;
+
+	// The player's object in the scene: it carries the controller.
+	public GameObject gameObject;
+
+	public Transform transform
+	{
+		get
+		{
+			return (this.gameObject != null) ? this.gameObject.transform : null;
+		}
+	}
+
+	public EMovementState movementState;
+
+	public VectorLF3 uVelocity;
+
+	// The player is not yet placed in the world this frame (it spawns in the next one).
+	public bool inhibitSpawnFrame;
+
+	public SkillTargetLocal skillTargetLocal;
+
+	public int viewingObjectIndex;
+
+	public int life;
+
+	public bool dead;
+
+	public bool swimming;
+
+	public bool warping
+	{
+		get
+		{
+			return this.warpping;
+		}
+		set
+		{
+			this.warpping = value;
+		}
+	}
 
 	/// <summary>
 	/// The planet the player stands on, null while it flies in space.

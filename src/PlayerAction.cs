@@ -24,4 +24,9 @@ public abstract class PlayerAction
         player = null;
         controller = null;
     }
+
+    // Reads the player's input for the action, before the tick.
+    public virtual void GetInput()
+    {
+    }
 }

@@ -7,6 +7,20 @@ public class PlayerAction_Inspect
 
 	public Vector3 hitPoint;
 
+	// What may not happen this tick: the inspection window open, construction start, the guide cards show.
+	public bool inhibitedInspectionWindow;
+
+	public bool inhibitedConstruction;
+
+	public bool guideCardBlocked;
+
+	public void HandleInput(bool inhibitedInspectionWindow, bool inhibitedConstruction, bool guideCardBlocked)
+	{
+		this.inhibitedInspectionWindow = inhibitedInspectionWindow;
+		this.inhibitedConstruction = inhibitedConstruction;
+		this.guideCardBlocked = guideCardBlocked;
+	}
+
 	// Looks from the game camera, through the cursor or straight ahead, for the nearest collider on the layers within the distance.
 	public void Determine(float maxDistance, int layerMask, bool fromCursor)
 	{

@@ -687,6 +687,20 @@ public class PlayerController : MonoBehaviour
 
 	public int lastLandPlanetId;
 
+	// The player travels through a blur (between stars) or through a flux: the guide cards wait meanwhile.
+	public bool isBlurTraveling;
+
+	public bool isFluxTraveling;
+
+	// The factory of the planet the player is on, none in space.
+	public PlanetFactory factory
+	{
+		get
+		{
+			return (this.player != null && this.player.planetData != null) ? this.player.planetData.factory : null;
+		}
+	}
+
 	public float softLandingRecover
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -6,6 +6,18 @@ public class PrefabDesc
 	// The building lets only the filtered item out of its output.
 	public bool isOutputFiltered;
 
+	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
+	public UnityEngine.GameObject prefab;
+
+	public UnityEngine.GameObject inst(UnityEngine.Transform parent)
+	{
+		if (this.prefab == null)
+		{
+			return null;
+		}
+		return (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefab, parent);
+	}
+
 	// The entity of the local factory is a spraycoater.
 	public static bool IsSpraycoaterEntity(int entityId)
 	{

@@ -6,6 +6,9 @@ public struct SkillTargetLocal
 
 	public int id;
 
+	// The target is only the shadow of a planet (a planet seen from afar, not loaded).
+	public bool isPlanetShadow;
+
 	public static SkillTargetLocal none
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -10,6 +10,19 @@ public class SpaceSector
 
 	public int enemyCursor;
 
+	// The rotation that looks along forward with up above (the positions, in the scene and in the universe, do not turn it).
+	public static UnityEngine.Quaternion OptimizedRotation2(UnityEngine.Vector3 forward, VectorLF3 uPos, UnityEngine.Vector3 up, VectorLF3 scenePos, VectorLF3 uPosRef)
+	{
+		return UnityEngine.Quaternion.LookRotation(forward, up);
+	}
+
+	// The universe velocity takes the rigid body's, and the universe position moves on by it for one tick.
+	public static void UpdateRigidbody(UnityEngine.Rigidbody rigid, ref VectorLF3 uPos, ref VectorLF3 uVel)
+	{
+		uVel = rigid.velocity;
+		uPos += uVel * (1.0 / 60.0);
+	}
+
 	public EnemyData[] enemyPool;
 
 	public PlanetData relay;

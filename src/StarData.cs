@@ -42,6 +42,9 @@ public class StarData
 	/// </summary>
 	public float radius;
 
+	// The Dyson sphere built around the star, none before one is started.
+	public DysonSphere dysonSphere;
+
 	public float temperature;
 
 	public Color color;

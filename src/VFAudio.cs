@@ -13,6 +13,21 @@ public class VFAudio : MonoBehaviour
     public static float musicVolume;
     public static bool backgroundMute;
     public AudioSource audioSource;
+
+    // The background music channels.
+    public static AudioSource[] bgmChannels = new AudioSource[0];
+
+    // Plays the channel again from its start (the stand-in audio has no fade, decay is not used).
+    public static void RestartWithDecay(AudioSource channel, float decay)
+    {
+        if (channel == null)
+        {
+            return;
+        }
+        channel.Stop();
+        channel.time = 0f;
+        channel.Play();
+    }
     public AudioProto proto;
     public Transform trans;
     public Vector3 pos;

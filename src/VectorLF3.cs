@@ -101,6 +101,12 @@ public struct VectorLF3
 		}
 	}
 
+	// Makes the vector one long (zero stays zero).
+	public void Normalize()
+	{
+		this = this.normalized;
+	}
+
 	public VectorLF3 normalized
 	{
 		get

@@ -1,0 +1,6 @@
+public class PlayerAction_Mine : PlayerAction
+{
+	public override void GameTick(long timei)
+	{
+	}
+}

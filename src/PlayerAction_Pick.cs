@@ -1,0 +1,6 @@
+public class PlayerAction_Pick : PlayerAction
+{
+	public override void GameTick(long timei)
+	{
+	}
+}

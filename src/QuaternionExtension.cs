@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public static class QuaternionExtension
+{
+	extension(Quaternion rotation)
+	{
+		// The directions the rotation turns forward and up into.
+		public Vector3 forward
+		{
+			get
+			{
+				return rotation * Vector3.forward;
+			}
+		}
+
+		public Vector3 up
+		{
+			get
+			{
+				return rotation * Vector3.up;
+			}
+		}
+	}
+}
