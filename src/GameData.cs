@@ -140,6 +140,8 @@ public class GameData
 
     public WarningSystem warningSystem;
 
+    public GameLogic gameLogic;
+
     /// <summary>
     /// The time of one game tick, in seconds (60 ticks a second).
     /// </summary>
@@ -343,6 +345,8 @@ public class GameData
         this.statistics.SetForNewGame();
         this._mainPlayer = Player.Create(this, 1);
         this.ArrivePlanet(this.galaxy.PlanetById(this.galaxy.birthPlanetId));
+        this.gameLogic = new GameLogic();
+        this.gameLogic.Init(this);
     }
 
     /// <summary>
@@ -369,11 +373,20 @@ public class GameData
         this.galaxy.UpdatePoses((double)time / 60.0);
         this._mainPlayer.GameTick(time);
         this.statistics.GameTickStats(time);
+        if (this.gameLogic != null)
+        {
+            this.gameLogic.GameTick(time);
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Destroy()
     {
+        if (this.gameLogic != null)
+        {
+            this.gameLogic.Free();
+            this.gameLogic = null;
+        }
         if (this._mainPlayer != null)
         {
             this._mainPlayer.Free();

@@ -13,4 +13,81 @@ public class TutorialLogic
 	public event Action<int, int, int> onBuild;
 	public event Action onRecipeCopyTip;
 	public List<TutorialPopupDesc> popOrders;
+
+	public void Init(GameData _gameData)
+	{
+		this.gameData = _gameData;
+		this.history = _gameData.history;
+		this.uiGame = (UIRoot.instance != null) ? UIRoot.instance.uiGame : null;
+		this.determinators = new Dictionary<int, TutorialDeterminator>();
+		this.popOrders = new List<TutorialPopupDesc>();
+		this.extraResearchSlow = new TOR_Ex_ResearchSlow();
+		this.extraSailSpeedSlow = new TOR_Ex_SailSpeedSlow();
+		this.extraFlightMode = new TOR_Ex_FlightMode();
+		TutorialDeterminator[] extras = new TutorialDeterminator[] { this.extraResearchSlow, this.extraSailSpeedSlow, this.extraFlightMode };
+		foreach (TutorialDeterminator extra in extras)
+		{
+			extra.tutorialLogic = this;
+			extra.history = this.history;
+			extra.uiGame = this.uiGame;
+			extra.Init(_gameData, 0, new long[0]);
+		}
+	}
+
+	public void Free()
+	{
+		if (this.determinators != null)
+		{
+			foreach (TutorialDeterminator determinator in this.determinators.Values)
+			{
+				determinator.Free();
+			}
+			this.determinators.Clear();
+		}
+		if (this.extraResearchSlow != null)
+		{
+			this.extraResearchSlow.Free();
+			this.extraResearchSlow = null;
+		}
+		if (this.extraSailSpeedSlow != null)
+		{
+			this.extraSailSpeedSlow.Free();
+			this.extraSailSpeedSlow = null;
+		}
+		if (this.extraFlightMode != null)
+		{
+			this.extraFlightMode.Free();
+			this.extraFlightMode = null;
+		}
+		if (this.popOrders != null)
+		{
+			this.popOrders.Clear();
+		}
+		this.gameData = null;
+		this.history = null;
+		this.uiGame = null;
+	}
+
+	public void GameTick(long time)
+	{
+		if (this.extraResearchSlow != null)
+		{
+			this.extraResearchSlow.GameTick(time);
+		}
+		if (this.extraSailSpeedSlow != null)
+		{
+			this.extraSailSpeedSlow.GameTick(time);
+		}
+		if (this.extraFlightMode != null)
+		{
+			this.extraFlightMode.GameTick(time);
+		}
+		if (this.determinators != null)
+		{
+			foreach (TutorialDeterminator determinator in this.determinators.Values)
+			{
+				determinator.GameTick(time);
+			}
+		}
+	}
 }

@@ -36,6 +36,36 @@ public class GameTests
 		Assert.Equal(0L, GameMain.gameTick);
 	}
 
+	private class TickCountingTutorial : TutorialDeterminator
+	{
+		public List<long> ticks = new List<long>();
+
+		public override void OnGameTick(long time)
+		{
+			this.ticks.Add(time);
+		}
+	}
+
+	[Fact]
+	public void DeterminatorRegisteredWithTheGameLogicGetsOnGameTickOnceAFrame()
+	{
+		GameData data = StartGame(7, 8);
+		TutorialLogic logic = data.gameLogic.tutorialLogic;
+		TickCountingTutorial determinator = new TickCountingTutorial();
+		logic.determinators[901] = determinator;
+		determinator.Init(data, 901, new long[0]);
+		Assert.Same(data.gameLogic, determinator.gameLogic);
+		Assert.True(determinator.inited);
+
+		long tick = GameMain.gameTick;
+		StandInHost.RunFrames(5);
+		Assert.Equal(new[] { tick + 1, tick + 2, tick + 3, tick + 4, tick + 5 }, determinator.ticks);
+		GameMain.End();
+		Assert.Null(data.gameLogic);
+		StandInHost.RunFrames(2);
+		Assert.Equal(5, determinator.ticks.Count);
+	}
+
 	[Fact]
 	public void TechUnlockRecordedInTheHistoryReadsBack()
 	{
