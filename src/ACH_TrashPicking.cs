@@ -74,6 +74,8 @@ public class ACH_TrashPicking : AchievementDeterminator
 	{
 	}
 
+	public Mutex achievementMutex31 = new Mutex(false);
+
 	public float avePickCount;
 
 	public int pickCount;

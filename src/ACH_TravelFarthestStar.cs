@@ -66,5 +66,7 @@ public class ACH_TravelFarthestStar : AchievementDeterminator
 	{
 	}
 
+	public Mutex achievementMutex16 = new Mutex(false);
+
 	public int fartherstStarId;
 }

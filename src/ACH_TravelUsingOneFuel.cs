@@ -81,6 +81,8 @@ public class ACH_TravelUsingOneFuel : AchievementDeterminator
 	{
 	}
 
+	public Mutex achievementMutex25 = new Mutex(false);
+
 	public int fuelItemId;
 
 	public bool checkFlag;

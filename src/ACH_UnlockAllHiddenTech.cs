@@ -75,4 +75,6 @@ public class ACH_UnlockAllHiddenTech : AchievementDeterminator
 	public ACH_UnlockAllHiddenTech()
 	{
 	}
+
+	public Mutex achievementMutex11 = new Mutex(false);
 }

@@ -38,4 +38,6 @@ public class ACH_UploadMilkyWay : AchievementDeterminator
 	public ACH_UploadMilkyWay()
 	{
 	}
+
+	public Mutex achievementMutex27 = new Mutex(false);
 }

@@ -176,6 +176,21 @@ public partial class AchievementLogic
         AddAchievementDeterminator<AM_RotorDrone>(5005);
     }
 
+    public void AddAchievementDeterminator<T>(int id, string paramKey = null) where T : AchievementDeterminator, new()
+    {
+        if (this.determinators.ContainsKey(id))
+        {
+            return;
+        }
+        T determinator = new T();
+        determinator.id = id;
+        determinator.paramKey = paramKey;
+        determinator.achievementLogic = this;
+        determinator.Init(this.gameData, id, new long[0]);
+        determinator.isChecking = determinator.inited;
+        this.determinators.Add(id, determinator);
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void NotifyOnBuild(int planetId, int protoId, int entityId)
     {

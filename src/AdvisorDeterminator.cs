@@ -27,6 +27,8 @@ public class AdvisorDeterminator : DeterminatorBase
 	{
 	}
 
+	public int id;
+
 	public AdvisorLogic advisorLogic;
 
 	public UIGame uiGame;

@@ -6,6 +6,16 @@ public class GD_Group : GoalDeterminator
 {
     public bool isFinished;
 
+    // The group's name, for its messages.
+    public string Name;
+
+    // Sets the group's values to their start; false when the goal has no data to work on.
+    public bool InitValues()
+    {
+        isFinished = false;
+        return goalData != null;
+    }
+
     public static bool IsSameClassOrSubclass(string className)
     {
         return asm.GetType(className).IsAssignableFrom(Type.GetType(className));

@@ -13,6 +13,9 @@ public class GameHistoryData
 
 	public HashSet<int> tutorialUnlocked;
 
+	// What the player did with each advisor tip (read, used), by tip id.
+	public TutorialTipTable tutorialTips = new TutorialTipTable();
+
 	public Dictionary<int, TechState> techStates;
 
 	public HashSet<int> featureKeys;

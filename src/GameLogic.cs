@@ -4,11 +4,23 @@ public class GameLogic
 
 	public TutorialLogic tutorialLogic;
 
+	public MilestoneLogic milestoneLogic;
+
+	public AchievementLogic achievementLogic;
+
+	public GoalLogic goalLogic;
+
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;
 		this.tutorialLogic = new TutorialLogic();
 		this.tutorialLogic.Init(_gameData);
+		this.milestoneLogic = new MilestoneLogic();
+		this.milestoneLogic.Init(_gameData);
+		this.achievementLogic = new AchievementLogic();
+		this.achievementLogic.Init(_gameData);
+		this.goalLogic = new GoalLogic();
+		this.goalLogic.Init(_gameData);
 	}
 
 	public void Free()
@@ -18,6 +30,21 @@ public class GameLogic
 			this.tutorialLogic.Free();
 			this.tutorialLogic = null;
 		}
+		if (this.milestoneLogic != null)
+		{
+			this.milestoneLogic.Free();
+			this.milestoneLogic = null;
+		}
+		if (this.achievementLogic != null)
+		{
+			this.achievementLogic.Free();
+			this.achievementLogic = null;
+		}
+		if (this.goalLogic != null)
+		{
+			this.goalLogic.Free();
+			this.goalLogic = null;
+		}
 		this.gameData = null;
 	}
 
@@ -26,6 +53,18 @@ public class GameLogic
 		if (this.tutorialLogic != null)
 		{
 			this.tutorialLogic.GameTick(time);
+		}
+		if (this.milestoneLogic != null)
+		{
+			this.milestoneLogic.GameTick(time);
+		}
+		if (this.achievementLogic != null)
+		{
+			this.achievementLogic.GameTick(time);
+		}
+		if (this.goalLogic != null)
+		{
+			this.goalLogic.GameTick(time);
 		}
 	}
 }

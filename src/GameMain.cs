@@ -19,6 +19,20 @@ public class GameMain : MonoBehaviour
 
 	public static Action onGameBegin;
 
+	public static Action onUploadMilkyWay;
+
+	public static Action<StarData> onTravelToStar;
+
+	public static Action onItemPickInTrash;
+
+	public static Action<PlanetData> onLandOnPlanet;
+
+	public static Action<PlanetData> onLaunchFromPlanet;
+
+	public static Action<int> onTechUnlocked;
+
+	public static Action onVeinExhausted;
+
 	/// <summary>
 	/// Whether the running game has its sandbox tools; false while no game runs.
 	/// </summary>

@@ -22,6 +22,13 @@ public class GameScenarioLogic
 
 	public bool freeMechaBlinking;
 
+	public enum ECustomEvent
+	{
+		UnlockAllTech
+	}
+
+	public static System.Action<GameScenarioLogic.ECustomEvent, int> onCustomEventTriggered;
+
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;

@@ -11,6 +11,37 @@ public class GoalDeterminator : DeterminatorBase
 
     private GoalData td;
 
+    // The texts of the goal's message: the determinators fill them, Complete stamps the time in the last one.
+    public string[] broadcastMessageParams = new string[11];
+
+    // What the last determination found.
+    public EGoalState _determineState;
+
+    // Raised with the goal id and its new stage whenever a goal's stage changes.
+    public static event Action<int, int> OnGoalStageChanged_1;
+
+    public void ExecuteCallback()
+    {
+        if (OnGoalStageChanged_1 != null)
+        {
+            OnGoalStageChanged_1(goalData.protoId, (int)goalData.curStage);
+        }
+    }
+
+    // Success once every tech is researched, nothing left to unlock.
+    public EGoalState LeftTechMaxed()
+    {
+        TechProto[] techs = LDB.techs.dataArray;
+        for (int i = 0; i < techs.Length; i++)
+        {
+            if (!gameData.history.TechUnlocked(techs[i].ID))
+            {
+                return EGoalState._RESERVE_;
+            }
+        }
+        return EGoalState.Success;
+    }
+
     public GoalData goalData
     {
         get

@@ -1,1 +1,19 @@
-public class GoalSystem {}
+using System.Collections.Generic;
+
+public class GoalSystem
+{
+	public GameData gameData;
+
+	public GoalLogic goalLogic;
+
+	// The group determinators, by goal id.
+	public Dictionary<int, GD_Group> determinators = new Dictionary<int, GD_Group>();
+
+	// How many goals the star patch has set aside.
+	public int patchIgnoreCount;
+
+	public void OnStarPatchDetermined()
+	{
+		this.patchIgnoreCount++;
+	}
+}

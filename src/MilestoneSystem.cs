@@ -16,25 +16,42 @@ public class MilestoneSystem
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		add
-		{ }
+		{
+			this._onUnlockMilestone = (Action<int>)Delegate.Combine(this._onUnlockMilestone, value);
+		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		remove
-		{ }
+		{
+			this._onUnlockMilestone = (Action<int>)Delegate.Remove(this._onUnlockMilestone, value);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void NotifyUnlockMilestone(int id)
 	{
+		if (this._onUnlockMilestone != null)
+		{
+			this._onUnlockMilestone(id);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init(GameData _gameData)
 	{
+		this.gameData = _gameData;
+		this.milestoneDatas = new Dictionary<int, MilestoneData>();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Free()
 	{
+		if (this.milestoneDatas != null)
+		{
+			this.milestoneDatas.Clear();
+			this.milestoneDatas = null;
+		}
+		this._onUnlockMilestone = null;
+		this.gameData = null;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -51,6 +68,11 @@ public class MilestoneSystem
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public MilestoneData GetMilestone(int id)
 	{
+		MilestoneData data;
+		if (this.milestoneDatas != null && this.milestoneDatas.TryGetValue(id, out data))
+		{
+			return data;
+		}
 		return null;
 	}
 
@@ -63,6 +85,7 @@ public class MilestoneSystem
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetForNewGame()
 	{
+		this.milestoneDatas.Clear();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -54,6 +54,27 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel dFGlobalStatPanel;
 	public UIGamePanel dFRelayStatPanel;
 
+	// The advisor of the running game: made for the game's data, it runs a tick with each frame of the running game.
+	public AdvisorLogic advisorLogic;
+
+	public override void _OnUpdate()
+	{
+		if (!GameMain.isRunning || GameMain.data == null)
+		{
+			return;
+		}
+		if (this.advisorLogic == null || this.advisorLogic.gameData != GameMain.data)
+		{
+			if (this.advisorLogic != null)
+			{
+				this.advisorLogic.Free();
+			}
+			this.advisorLogic = new AdvisorLogic();
+			this.advisorLogic.Init(GameMain.data);
+		}
+		this.advisorLogic.GameTick(GameMain.gameTick);
+	}
+
 	// The windows and panels this UI closes when it closes.
 	public ManualBehaviour[] windows
 	{

@@ -1,0 +1,3 @@
+public class ACH_VerticalConstructionQuantityAndHeight : AchievementDeterminator
+{
+}

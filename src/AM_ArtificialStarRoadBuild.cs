@@ -1,0 +1,3 @@
+public class AM_ArtificialStarRoadBuild : AchievementDeterminator
+{
+}

@@ -1,0 +1,3 @@
+public class EAM_AstraRepeaterBuild2000GW : AchievementDeterminator
+{
+}

@@ -1,0 +1,3 @@
+public class EAM_Interstellar : AchievementDeterminator
+{
+}

@@ -1,0 +1,5 @@
+public enum EGoalState
+{
+	_RESERVE_,
+	Success
+}

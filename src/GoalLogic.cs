@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class GoalLogic
+{
+	public GameData gameData;
+
+	public GoalSystem goalSystem;
+
+	// The goal determinators, by goal id.
+	public Dictionary<int, GoalDeterminator> determinators;
+
+	// The goals of the game, from their resource; null when there is none.
+	public GoalProtoSet goalProtos;
+
+	public void Init(GameData _gameData)
+	{
+		this.gameData = _gameData;
+		if (_gameData.goalSystem == null)
+		{
+			_gameData.goalSystem = new GoalSystem();
+		}
+		this.goalSystem = _gameData.goalSystem;
+		this.goalSystem.gameData = _gameData;
+		this.goalSystem.goalLogic = this;
+		this.determinators = new Dictionary<int, GoalDeterminator>();
+		this.goalProtos = Resources.Load<GoalProtoSet>("Prototypes/GoalProtoSet");
+		if (this.goalProtos != null)
+		{
+			this.goalProtos.OnAfterDeserialize();
+		}
+	}
+
+	public void Free()
+	{
+		if (this.determinators != null)
+		{
+			foreach (GoalDeterminator determinator in this.determinators.Values)
+			{
+				determinator.Free();
+			}
+			this.determinators.Clear();
+		}
+		if (this.goalSystem != null)
+		{
+			this.goalSystem.determinators.Clear();
+			this.goalSystem.goalLogic = null;
+			this.goalSystem = null;
+		}
+		this.goalProtos = null;
+		this.gameData = null;
+	}
+
+	public void GameTick(long time)
+	{
+		if (this.determinators == null)
+		{
+			return;
+		}
+		this.RegisterReachedGoals();
+		foreach (GoalDeterminator determinator in this.determinators.Values)
+		{
+			if (determinator.inited && determinator.isInitedAndNotFinished)
+			{
+				determinator.GameTick(time);
+				determinator.Determine();
+			}
+		}
+	}
+
+	// The goal level is set once the game has begun: each goal whose level the game reaches gets its
+	// determinator.
+	public void RegisterReachedGoals()
+	{
+		if (this.goalProtos == null || GameMain.instance == null || GameMain.gameScenario == null)
+		{
+			return;
+		}
+		GoalProto[] protos = this.goalProtos.dataArray;
+		for (int i = 0; i < protos.Length; i++)
+		{
+			GoalProto proto = protos[i];
+			if (!this.determinators.ContainsKey(proto.ID) && GameMain.instance.GetGoalLevelReached(proto.Level))
+			{
+				this.Register(this.NewGoalData(proto));
+			}
+		}
+	}
+
+	public GoalData NewGoalData(GoalProto proto)
+	{
+		GoalData goalData = new GoalData();
+		goalData.protoId = proto.ID;
+		goalData.className = proto.DeterminatorName;
+		goalData.name = proto.name;
+		goalData.curLevel = (int)GameMain.gameScenario._goalLevel;
+		goalData.parameters = proto.DeterminatorParams ?? new long[0];
+		goalData.parameters2 = goalData.parameters;
+		goalData.children = proto.Childs ?? new int[0];
+		goalData.parent = (proto.ParentId > 0) ? new int[] { proto.ParentId } : new int[0];
+		return goalData;
+	}
+
+	// Makes the determinator of a goal from the class its data names, and starts it.
+	public GoalDeterminator Register(GoalData goalData)
+	{
+		Type type = typeof(GoalDeterminator).Assembly.GetType(goalData.className ?? string.Empty);
+		if (type == null || !typeof(GoalDeterminator).IsAssignableFrom(type))
+		{
+			return null;
+		}
+		GoalDeterminator determinator = (GoalDeterminator)Activator.CreateInstance(type);
+		determinator.goalLogic = this;
+		determinator.goalSystem = this.goalSystem;
+		determinator.goalData = goalData;
+		if (goalData.curStage == EGoalStage.None)
+		{
+			goalData.curStage = EGoalStage.Incomplete;
+		}
+		this.determinators[goalData.protoId] = determinator;
+		if (determinator is GD_Group)
+		{
+			this.goalSystem.determinators[goalData.protoId] = (GD_Group)determinator;
+		}
+		determinator.Init(this.gameData, goalData.protoId, goalData.parameters);
+		return determinator;
+	}
+
+	public GoalDeterminator Determinator(int protoId)
+	{
+		GoalDeterminator determinator;
+		if (this.determinators != null && this.determinators.TryGetValue(protoId, out determinator))
+		{
+			return determinator;
+		}
+		return null;
+	}
+
+	public bool IsGoalComplete(int protoId)
+	{
+		GoalDeterminator determinator = this.Determinator(protoId);
+		return determinator != null && determinator.goalData.curStage == EGoalStage.Complete;
+	}
+}

@@ -1,0 +1,6 @@
+public class TutorialTipRecord
+{
+	public int Read;
+
+	public int Used;
+}
