@@ -27,6 +27,25 @@ public class AdvisorDeterminator : DeterminatorBase
 	{
 	}
 
+	public virtual bool enabled
+	{
+		get
+		{
+			return this._enabled;
+		}
+		set
+		{
+			bool wasEnabled = this._enabled;
+			this._enabled = value;
+			if (value && !wasEnabled)
+			{
+				this.UnlockTip();
+			}
+		}
+	}
+
+	protected bool _enabled;
+
 	public int id;
 
 	public AdvisorLogic advisorLogic;

@@ -32,6 +32,23 @@ public class AdvisorWaitDeterminator : AdvisorDeterminator
 	{
 	}
 
+	public override bool enabled
+	{
+		get
+		{
+			return this._enabled;
+		}
+		set
+		{
+			bool wasEnabled = this._enabled;
+			this._enabled = value;
+			if (value && !wasEnabled)
+			{
+				this.willUnlock = true;
+			}
+		}
+	}
+
 	public int waitTick;
 
 	public bool willUnlock;

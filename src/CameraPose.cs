@@ -7,6 +7,65 @@ public struct CameraPose
     public float near;
     public float far;
 
+    public Transform transform;
+
+    public float fieldOfView {
+        get {
+            return this.fov;
+        }
+        set {
+            this.fov = value;
+        }
+    }
+
+    public float nearClipPlane {
+        get {
+            return this.near;
+        }
+        set {
+            this.near = value;
+        }
+    }
+
+    public void TryAssignCamera()
+    {
+        if (this.transform == null)
+        {
+            return;
+        }
+        this.pose = new Pose(this.transform.position, this.transform.rotation);
+        Camera cam = this.transform.GetComponent<Camera>();
+        if (cam != null)
+        {
+            this.fov = cam.fieldOfView;
+            this.near = cam.nearClipPlane;
+            this.far = cam.farClipPlane;
+        }
+    }
+
+    public void PutToClients(System.Collections.Generic.Stack<CameraPose> sendStack, CameraPoser[] clients, bool keepStack)
+    {
+        if (sendStack != null)
+        {
+            if (!keepStack)
+            {
+                sendStack.Clear();
+            }
+            sendStack.Push(this);
+        }
+        if (clients == null)
+        {
+            return;
+        }
+        foreach (CameraPoser client in clients)
+        {
+            if (client != null)
+            {
+                client.cameraPose = this;
+            }
+        }
+    }
+
     public CameraPose(Pose pose)
     {
         this.pose = pose;

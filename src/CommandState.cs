@@ -46,4 +46,17 @@ public struct CommandState
 	public float motionX;
 
 	public float motionY;
+
+	public GSCutsceneManager cutsceneManager;
+
+	public void AbortInto()
+	{
+		if (this.cutsceneManager == null || this.cutsceneManager.cutsceneExecutor == null)
+		{
+			return;
+		}
+		CutsceneExecutor executor = this.cutsceneManager.cutsceneExecutor;
+		this.cutsceneManager.cutsceneExecutor = null;
+		executor._Close();
+	}
 }

@@ -60,6 +60,18 @@ public class CutsceneDirector : ManualBehaviour
 
 	public bool forceClearUnitHatred;
 
+	public PlayerController controller;
+
+	public GSCutsceneManager cutsceneManager;
+
+	public CameraPoser[] clients;
+
+	public Camera mainCamera;
+
+	public bool shaking;
+
+	public float shakeStartTime;
+
 	public const int kHumpbackModelIndex = 284;
 
 	public const int kCoreModelIndex = 273;

@@ -14,6 +14,9 @@ public class Mecha
 
 	public Player ownerPlayer;
 
+	// The fuel chamber of the mecha's reactor.
+	public StorageComponent reactorStorage = new StorageComponent(4, false);
+
 	public MechaForge forge;
 
 	public MechaParts parts;

@@ -23,6 +23,8 @@ public class PlanetGrid
 	/// </summary>
 	public static Vector3[] tmp_snaps;
 
+	public static readonly Vector3 zero = Vector3.zero;
+
 	public static int[] segmentTable;
 }
 public class PowerStat

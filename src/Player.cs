@@ -17,6 +17,9 @@ public class Player
 
 	public StorageComponent package;
 
+	// The delivery package of the player; null while it has none.
+	public StorageComponent deliveryPackage;
+
 	/// <summary>
 	/// The package as a planet simulation sees it while one runs (PlanetSimulator.currentPS).
 	/// </summary>
@@ -79,6 +82,8 @@ public class Player
 	public VectorLF3 uPosition;
 
 	public Quaternion uRotation;
+
+	public Vector3 targetPos;
 
 	/// <summary>
 	/// The arm model the mecha wears, and whether it changed since the model was last built.

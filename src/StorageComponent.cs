@@ -27,6 +27,9 @@ public class StorageComponent
 
 	public GRID[] grids;
 
+	// Called by the storage's users when its content changes.
+	public System.Action onStorageChange;
+
 	/// <summary>
 	/// The item held in each grid, by grid index (0 for an empty grid).
 	/// </summary>
@@ -105,6 +108,16 @@ public class StorageComponent
 				this.grids[i].stackSize = this.StackSizeOf(this.grids[i].itemId);
 			}
 		}
+	}
+
+	public int TryGetItemCount(int itemId)
+	{
+		return (this.grids != null) ? this.GetItemCount(itemId) : 0;
+	}
+
+	public int TakeableItemCount(int itemId)
+	{
+		return (this.grids != null) ? this.GetItemCount(itemId) : 0;
 	}
 
 	public int GetItemCount(int itemId)

@@ -32,7 +32,7 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel productInfo;
 	public UIGamePanel battleBase;
 	public UIGamePanel tutorialWindow;
-	public UIGamePanel statWindow;
+	public UIStatisticsWindow statWindow;
 	public UIGamePanel mechaWindow;
 	public UISignalPicker signalPicker;
 

@@ -129,6 +129,15 @@ public partial class UIStorageCountTip : MonoBehaviour, IPointerEnterHandler, IP
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
+    public void OnStorageChange()
+    {
+        if (this.entryDatas != null)
+        {
+            this.Refresh();
+        }
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void SetTip(int _itemId, int _astroFilter, Transform _parent)
     {
         if (this.itemId != _itemId || this.astroFilter != _astroFilter)

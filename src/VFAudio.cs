@@ -17,6 +17,45 @@ public class VFAudio : MonoBehaviour
     // The background music channels.
     public static AudioSource[] bgmChannels = new AudioSource[0];
 
+    public class VFAudioManager
+    {
+        public static VFAudioManager instance = new VFAudioManager();
+
+        public SourceManager AudioSourceManager = new SourceManager();
+
+        public class SourceManager
+        {
+            public ChannelSource BGMAudioSource = new ChannelSource();
+        }
+
+        public class ChannelSource
+        {
+            public AudioSource source
+            {
+                get
+                {
+                    AudioSource first = null;
+                    foreach (AudioSource channel in VFAudio.bgmChannels)
+                    {
+                        if (channel == null)
+                        {
+                            continue;
+                        }
+                        if (channel.isPlaying)
+                        {
+                            return channel;
+                        }
+                        if (first == null)
+                        {
+                            first = channel;
+                        }
+                    }
+                    return first;
+                }
+            }
+        }
+    }
+
     // Plays the channel again from its start (the stand-in audio has no fade, decay is not used).
     public static void RestartWithDecay(AudioSource channel, float decay)
     {

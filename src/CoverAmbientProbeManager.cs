@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class CoverAmbientProbeManager
+{
+	public static Vector3 lightDirection;
+}
