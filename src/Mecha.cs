@@ -50,6 +50,22 @@ public class Mecha
 
 	public MechaIndustryStat industryStat;
 
+	// The energy of the mecha's core and its capacity, in joules.
+	public double coreEnergy;
+
+	public double coreEnergyCap;
+
+	public float walkSpeed;
+
+	// How many fighter slots of each fleet are unlocked.
+	public int unlockedFighterCount;
+
+	public const int kFleetCount = 3;
+
+	public ModuleFleet[] groundFleets;
+
+	public ModuleFleet[] spaceFleets;
+
 	public void AddConsumptionStat(int itemId, int count, object nebulaPlayer)
 	{
 		long num;
@@ -74,6 +90,17 @@ public class Mecha
 		this.forge.Init(this);
 		this.forge.player = _player;
 		this.forge.gameHistory = _player.gameData.history;
+		this.coreEnergyCap = Configs.freeMode.mechaCoreEnergyCap;
+		this.coreEnergy = this.coreEnergyCap;
+		this.walkSpeed = Configs.freeMode.mechaWalkSpeed;
+		this.unlockedFighterCount = 2;
+		this.groundFleets = new ModuleFleet[Mecha.kFleetCount];
+		this.spaceFleets = new ModuleFleet[Mecha.kFleetCount];
+		for (int i = 0; i < Mecha.kFleetCount; i++)
+		{
+			this.groundFleets[i] = new ModuleFleet(this);
+			this.spaceFleets[i] = new ModuleFleet(this);
+		}
 	}
 
 	public void Free()
@@ -147,5 +174,69 @@ public class Mecha
 			this.SetMechaAppearance(package, _appearance);
 		}
 		return stateChanged;
+	}
+
+	// The fleet of the fleet number (1 for the first).
+	public ModuleFleet GetFleet(bool isSpace, int fleetNumber)
+	{
+		return (isSpace ? this.spaceFleets : this.groundFleets)[fleetNumber - 1];
+	}
+
+	public int GetFleetFighterCount(bool isSpace, int fleetNumber)
+	{
+		int count = 0;
+		foreach (ModuleFighter fighter in this.GetFleet(isSpace, fleetNumber).fighters)
+		{
+			if (fighter.protoId > 0)
+			{
+				count++;
+			}
+		}
+		return count;
+	}
+
+	// A fleet whose type is still to be chosen by hand.
+	public static bool TestIsManualFleet(int fleetProtoId)
+	{
+		return fleetProtoId <= 0;
+	}
+
+	// The fleet's fighters go back to the package and the fleet has no type.
+	public void RemoveFleet(bool isSpace, int fleetNumber)
+	{
+		ModuleFleet fleet = this.GetFleet(isSpace, fleetNumber);
+		foreach (ModuleFighter fighter in fleet.fighters)
+		{
+			fighter.Clear(true);
+		}
+		fleet.protoId = 0;
+	}
+
+	// The fighter slot of the fleet index (0 for the first).
+	public ModuleFighter GetFighter(bool isSpace, int fleetIndex, int fighterIndex)
+	{
+		return this.GetFleet(isSpace, fleetIndex + 1).fighters[fighterIndex];
+	}
+
+	// 1 when the slot holds a fighter though it is locked, else 0.
+	public int TrashTest(bool isSpace, int fleetIndex, int fighterIndex)
+	{
+		return (fighterIndex >= this.unlockedFighterCount && this.GetFighter(isSpace, fleetIndex, fighterIndex).protoId > 0) ? 1 : 0;
+	}
+
+	// The slot's fighter goes back to the package.
+	public void RemoveFighter(bool isSpace, int fleetIndex, int fighterIndex)
+	{
+		this.GetFighter(isSpace, fleetIndex, fighterIndex).Clear(true);
+	}
+
+	// Takes the slot's fighter out (to be put elsewhere); gives the count taken.
+	public int TakeTileItemFromFighter(bool isSpace, int fleetIndex, int fighterIndex, int count, out int inc)
+	{
+		inc = 0;
+		ModuleFighter fighter = this.GetFighter(isSpace, fleetIndex, fighterIndex);
+		int taken = (fighter.count < count) ? fighter.count : count;
+		fighter.Clear(false);
+		return taken;
 	}
 }

@@ -33,7 +33,7 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel battleBase;
 	public UIGamePanel tutorialWindow;
 	public UIStatisticsWindow statWindow;
-	public UIGamePanel mechaWindow;
+	public UIMechaWindow mechaWindow;
 	public UISignalPicker signalPicker;
 
 	// The game is only looked at: the UI lets nothing be changed.
@@ -53,6 +53,10 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel dFHiveStatPanel;
 	public UIGamePanel dFGlobalStatPanel;
 	public UIGamePanel dFRelayStatPanel;
+
+	// The icon panel windows pop up to ask for items, and the item held in hand.
+	public UIIconPanel iconPanel;
+	public UIHand hand;
 
 	// The advisor of the running game: made for the game's data, it runs a tick with each frame of the running game.
 	public AdvisorLogic advisorLogic;
@@ -148,6 +152,12 @@ public class UIGame : ManualBehaviour
 			this.mechaWindow._Close();
 			this.mechaWindow._Open();
 		}
+	}
+
+	// The personal button of the game menu opens the mecha window.
+	public void OnPersonalButtonClick()
+	{
+		this.mechaWindow._Open();
 	}
 
 	// The fatal error tip forgets its error.

@@ -208,4 +208,104 @@ public class UIMechaWindow : ManualBehaviour
     public int frame;
     public int _info2_sens_counter;
     public int _mecha_energy_detail_frame;
+
+    // The parent of the fleet entries and the switch groups of the ground and space fleets.
+    [SerializeField] public RectTransform fleetListTrans;
+    [SerializeField] public RectTransform[] switchGroups;
+
+    public Player player;
+    public Mecha mecha;
+
+    public override void _OnCreate()
+    {
+        this.gFleetEntries = new List<UIMechaFleetEntry>();
+        this.sFleetEntries = new List<UIMechaFleetEntry>();
+    }
+
+    // The window takes the running game's mecha and makes an entry per fleet slot.
+    public override bool _OnInit()
+    {
+        this.player = GameMain.mainPlayer;
+        this.mecha = this.player.mecha;
+        this.history = GameMain.history;
+        this.InitFleetEntries(this.gFleetEntries, this.groundFleetEntry, false);
+        this.InitFleetEntries(this.sFleetEntries, this.SpaceFleetEntry, true);
+        return true;
+    }
+
+    public void InitFleetEntries(List<UIMechaFleetEntry> entries, UIMechaFleetEntry template, bool isSpace)
+    {
+        template.gameObject.SetActive(false);
+        for (int i = 0; i < Mecha.kFleetCount; i++)
+        {
+            if (entries.Count <= i)
+            {
+                entries.Add(GameObject.Instantiate(template, template.transform.parent));
+            }
+            // An entry's fleet index is its place in the list, after the template's.
+            entries[i].transform.SetSiblingIndex(i + 1);
+            entries[i].mecha = this.mecha;
+            entries[i].gameData = GameMain.data;
+            entries[i].mechaWindow = this;
+            entries[i].isSpace = isSpace;
+            entries[i]._Init();
+        }
+    }
+
+    public override void _OnFree()
+    {
+        foreach (UIMechaFleetEntry entry in this.gFleetEntries)
+        {
+            entry._Free();
+        }
+        foreach (UIMechaFleetEntry entry in this.sFleetEntries)
+        {
+            entry._Free();
+        }
+        this.mecha = null;
+        this.player = null;
+        this.history = null;
+    }
+
+    public override void _OnOpen()
+    {
+        this.OpenFleetEntries(this.gFleetEntries);
+        this.OpenFleetEntries(this.sFleetEntries);
+        this.frame = 0;
+        this._OnUpdate();
+    }
+
+    public void OpenFleetEntries(List<UIMechaFleetEntry> entries)
+    {
+        foreach (UIMechaFleetEntry entry in entries)
+        {
+            entry._Open();
+            foreach (UIMechaFighterEntry fighterEntry in entry.fighterEntries)
+            {
+                fighterEntry._Open();
+            }
+        }
+    }
+
+    public override void _OnClose()
+    {
+        foreach (UIMechaFleetEntry entry in this.gFleetEntries)
+        {
+            entry._Close();
+        }
+        foreach (UIMechaFleetEntry entry in this.sFleetEntries)
+        {
+            entry._Close();
+        }
+    }
+
+    // The mecha's energy, core, speeds, appearance and fleets.
+    public override void _OnUpdate()
+    {
+        this.frame++;
+        this.propValue1_1.text = (this.mecha.appearance != null) ? this.mecha.appearance.displayName : "";
+        this.propValue3_1.text = (this.mecha.coreEnergy / 1000000.0).ToString("0.0") + " / " + (this.mecha.coreEnergyCap / 1000000.0).ToString("0.0") + " MJ";
+        this.propValue4_1.text = this.mecha.walkSpeed.ToString("0.0") + " m/s";
+        this.propValue5_1.text = this.mecha.replicateSpeed.ToString("0.0") + "x";
+    }
 }

@@ -20,6 +20,11 @@ public static class Boot
 		StandInHost.Boot("XGP", typeof(XGPX));
 		// The shared config assets that game code reads through Configs.
 		StandInHost.Boot("Configs", typeof(Configs));
+		// The scene's audio: its settings and the pool of sound players (Create adds players when all are busy),
+		// with the cool-down table of the sounds.
+		StandInHost.Boot("AudioSetting", typeof(AudioSetting));
+		VFAudio.pool = new System.Collections.Generic.List<VFAudio> { StandInHost.Boot("VFAudio", typeof(AudioSource), typeof(VFAudio)).GetComponent<VFAudio>() };
+		VFAudio.coldTimes = new long[1024];
 		// The UI: the event system and the UI runner with the UI root, whose open shows the main menu. The
 		// scene's references go 13 objects deep (the profiler's mask blocks in the option window).
 		StandInHost.FillDepth = 13;
@@ -34,6 +39,15 @@ public static class Boot
 		StandInHost.FillSerializedReferences(versionText);
 		text.showLogButton.gameObject.AddComponent<UnityEngine.UI.Image>();
 		versionText.SetActive(true);
+		// The number labels of the mecha window's fleet entries, which the entries find by path.
+		UIMechaWindow mechaWindow = runner.uiRoot.uiGame.mechaWindow;
+		foreach (UIMechaFleetEntry entry in new[] { mechaWindow.groundFleetEntry, mechaWindow.SpaceFleetEntry })
+		{
+			GameObject label = new GameObject("title-text");
+			label.AddComponent<UnityEngine.UI.Text>();
+			label.transform.SetParent(new GameObject("echelon").transform, false);
+			label.transform.parent.SetParent(entry.transform, false);
+		}
 		// A new game from the arguments: seed and star count.
 		if (args.Length > 0)
 		{

@@ -1,0 +1,4 @@
+// The proto of a creation part that a CreationPartPropertyBlock holds.
+public class CreationPartProto
+{
+}

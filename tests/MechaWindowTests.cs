@@ -1,0 +1,61 @@
+// The mecha window opened from the game menu's personal button, its fleet and fighter entries, and the
+// mecha appearance that the editor saves and loads.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class MechaWindowTests
+{
+	[Fact]
+	public void PersonalButtonOpensTheMechaWindowShowingTheCoreEnergy()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		Mecha mecha = GameMain.mainPlayer.mecha;
+		mecha.coreEnergy = 123400000.0;
+		UIGame game = UIRoot.instance.uiGame;
+		game.OnPersonalButtonClick();
+		StandInHost.RunFrames(1);
+		Assert.True(game.mechaWindow.active);
+		Assert.StartsWith("123.4 / ", game.mechaWindow.propValue3_1.text);
+		Assert.Equal(Mecha.kFleetCount, game.mechaWindow.gFleetEntries.Count);
+		Assert.Equal(2, game.mechaWindow.gFleetEntries[0].fighterEntries.Count);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void FighterClickedIntoAFleetSlotIsTakenFromThePackageAndListedThere()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		Player player = GameMain.mainPlayer;
+		player.TryAddItemToPackage(5101, 2, 0, false);
+		UIGame game = UIRoot.instance.uiGame;
+		game.OnPersonalButtonClick();
+		UIMechaFighterEntry entry = game.mechaWindow.gFleetEntries[1].fighterEntries[0];
+		game.iconPanel.actionCode = 1;
+		game.iconPanel.needItemCount = 1;
+		game.iconPanel.itemTypeSelected = 5101;
+		game.hand.protoId = 5101;
+		Assert.True(UIDriver.Click(entry.fighterButton.gameObject));
+		StandInHost.RunFrames(1);
+		Assert.Equal(5101, player.mecha.GetFighter(false, 1, 0).protoId);
+		Assert.Equal(1, player.package.GetItemCount(5101));
+		Assert.True(entry.fighterIconSprite.enabled);
+		Assert.Equal(0, game.iconPanel.actionCode);
+
+		// A right click with an empty hand takes it back into the package.
+		game.hand.protoId = 0;
+		entry.OnFighterButtonRightClick(0);
+		Assert.Equal(0, player.mecha.GetFighter(false, 1, 0).protoId);
+		Assert.Equal(2, player.package.GetItemCount(5101));
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
