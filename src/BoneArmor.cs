@@ -10,12 +10,18 @@ public class BoneArmor : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void NotifyDataChanged()
 	{
-		throw null;
+		if (this.onDataChanged != null)
+		{
+			this.onDataChanged(this.boneId);
+		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void NotifyMaterialChanged()
 	{
-		throw null;
+		if (this.onMaterialChanged != null)
+		{
+			this.onMaterialChanged(this.boneId);
+		}
 	}
 
     public int size_x { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } }
@@ -89,18 +95,26 @@ public class BoneArmor : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public BoneArmor(int _boneId)
 	{
-		throw null;
+		this.boneId = _boneId;
+		this.Reset();
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public BoneArmor(int _boneId, BoneArmor _clone)
 	{
-		throw null;
+		_clone.CopyTo(this);
+		this.boneId = _boneId;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Reset()
 	{
-		throw null;
+		this.SetSize(0, 0, 0, 0);
+		this.filters = new VoxelFilter[0];
+		this.hide = false;
+		this.position = Vector3.zero;
+		this.rotation = Quaternion.identity;
+		this.scale = Vector3.one;
+		this.matIds = new int[BoneArmor.MAX_MATIDS];
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetData(byte[] datas)
@@ -110,7 +124,15 @@ public class BoneArmor : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetSize(int sx, int sy, int sz, int sv)
 	{
-		throw null;
+		this.xSize = sx;
+		this.ySize = sy;
+		this.zSize = sz;
+		this.voxelSize = sv;
+		this.xStride = sx;
+		this.xzStride = sx * sz;
+		this.xyzStride = sx * sy * sz;
+		// A voxel is two bytes: its shape and its style.
+		this.voxels = new byte[this.xyzStride * 2];
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void NotifyFilterAxisChange(VoxelFilter filter)
@@ -157,7 +179,8 @@ public class BoneArmor : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetMaterialChannel(int index, int channel)
 	{
-		throw null;
+		this.matIds[index] = channel;
+		this.NotifyMaterialChanged();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -184,7 +207,23 @@ public class BoneArmor : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void Import(BinaryReader r)
 	{
-		throw null;
+		r.ReadInt32();
+		this.boneId = r.ReadInt32();
+		int sx = r.ReadInt32();
+		int sy = r.ReadInt32();
+		int sz = r.ReadInt32();
+		this.SetSize(sx, sy, sz, r.ReadInt32());
+		r.Read(this.voxels, 0, this.voxels.Length);
+		this.filters = new VoxelFilter[0];
+		this.hide = r.ReadBoolean();
+		this.position = new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+		this.rotation = new Quaternion(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+		this.scale = new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+		this.matIds = new int[r.ReadInt32()];
+		for (int i = 0; i < this.matIds.Length; i++)
+		{
+			this.matIds[i] = r.ReadInt32();
+		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ImportOther(BinaryReader r, bool readMatIds = false)
@@ -194,7 +233,29 @@ public class BoneArmor : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void Export(BinaryWriter w)
 	{
-		throw null;
+		w.Write(0);
+		w.Write(this.boneId);
+		w.Write(this.xSize);
+		w.Write(this.ySize);
+		w.Write(this.zSize);
+		w.Write(this.voxelSize);
+		w.Write(this.voxels);
+		w.Write(this.hide);
+		w.Write(this.position.x);
+		w.Write(this.position.y);
+		w.Write(this.position.z);
+		w.Write(this.rotation.x);
+		w.Write(this.rotation.y);
+		w.Write(this.rotation.z);
+		w.Write(this.rotation.w);
+		w.Write(this.scale.x);
+		w.Write(this.scale.y);
+		w.Write(this.scale.z);
+		w.Write(this.matIds.Length);
+		for (int i = 0; i < this.matIds.Length; i++)
+		{
+			w.Write(this.matIds[i]);
+		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool SaveToFile(string filepath)

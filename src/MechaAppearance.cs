@@ -11,7 +11,10 @@ public class MechaAppearance : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init()
 	{
-		throw null;
+		this.mainColors = new Color32[MechaAppearance.kColorMaxCount];
+		this.partColors = new Color32[MechaParts.kPartCount, MechaAppearance.kColorMaxCount];
+		this.customArmor = new MechaArmor();
+		this.customArmor.Init();
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Free()
@@ -22,32 +25,45 @@ public class MechaAppearance : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ResetAppearance()
 	{
-		throw null;
+		this.Init();
+		this.ResetHeader();
+		this.ResetPartAppearance();
+		this.ResetBoneAppearance();
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ResetHeader()
 	{
-		throw null;
+		this.overrideName = "";
+		this.description = "";
+		this.thumbnail = new byte[0];
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ResetPartAppearance()
 	{
-		throw null;
+		this.partHideMask = 0UL;
+		this.partCustomMask = 0UL;
+		this.ResetPartColors();
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ResetBoneAppearance()
 	{
-		throw null;
+		this.customArmor.Reset();
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ResetPartColors()
 	{
-		throw null;
+		for (int i = 0; i < this.partColors.GetLength(0); i++)
+		{
+			this.ResetPartColors(i);
+		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ResetPartColors(int partId)
 	{
-		throw null;
+		for (int i = 0; i < this.partColors.GetLength(1); i++)
+		{
+			this.partColors[partId, i] = this.mainColors[i];
+		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void NormalizePartColors()
@@ -74,22 +90,97 @@ public class MechaAppearance : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void Import(BinaryReader r)
 	{
-		throw null;
+		r.ReadInt32();
+		this.overrideName = r.ReadString();
+		this.description = r.ReadString();
+		this.thumbnail = r.ReadBytes(r.ReadInt32());
+		this.mainColors = new Color32[r.ReadInt32()];
+		for (int i = 0; i < this.mainColors.Length; i++)
+		{
+			this.mainColors[i] = MechaAppearance.ReadColor(r);
+		}
+		this.partHideMask = r.ReadUInt64();
+		this.partCustomMask = r.ReadUInt64();
+		this.partColors = new Color32[r.ReadInt32(), r.ReadInt32()];
+		for (int i = 0; i < this.partColors.GetLength(0); i++)
+		{
+			for (int j = 0; j < this.partColors.GetLength(1); j++)
+			{
+				this.partColors[i, j] = MechaAppearance.ReadColor(r);
+			}
+		}
+		this.customArmor = new MechaArmor();
+		this.customArmor.Import(r);
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void Export(BinaryWriter w)
 	{
-		throw null;
+		w.Write(0);
+		w.Write(this.overrideName ?? "");
+		w.Write(this.description ?? "");
+		byte[] thumb = this.thumbnail ?? new byte[0];
+		w.Write(thumb.Length);
+		w.Write(thumb);
+		w.Write(this.mainColors.Length);
+		for (int i = 0; i < this.mainColors.Length; i++)
+		{
+			MechaAppearance.WriteColor(w, this.mainColors[i]);
+		}
+		w.Write(this.partHideMask);
+		w.Write(this.partCustomMask);
+		w.Write(this.partColors.GetLength(0));
+		w.Write(this.partColors.GetLength(1));
+		for (int i = 0; i < this.partColors.GetLength(0); i++)
+		{
+			for (int j = 0; j < this.partColors.GetLength(1); j++)
+			{
+				MechaAppearance.WriteColor(w, this.partColors[i, j]);
+			}
+		}
+		this.customArmor.Export(w);
+	}
+
+	public static void WriteColor(BinaryWriter w, Color32 c)
+	{
+		w.Write(c.r);
+		w.Write(c.g);
+		w.Write(c.b);
+		w.Write(c.a);
+	}
+
+	public static Color32 ReadColor(BinaryReader r)
+	{
+		return new Color32(r.ReadByte(), r.ReadByte(), r.ReadByte(), r.ReadByte());
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool SaveToFile(string filepath)
 	{
-		throw null;
+		try
+		{
+			File.WriteAllBytes(filepath, this.ToByte());
+			return true;
+		}
+		catch (IOException)
+		{
+			return false;
+		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool LoadFromFile(string filepath)
 	{
-		throw null;
+		if (!File.Exists(filepath))
+		{
+			return false;
+		}
+		try
+		{
+			this.FromByte(File.ReadAllBytes(filepath));
+			return true;
+		}
+		catch (EndOfStreamException)
+		{
+			return false;
+		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LoadHeaderFromFile(string filepath)

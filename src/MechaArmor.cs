@@ -11,7 +11,13 @@ public class MechaArmor : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init()
 	{
-		throw null;
+		this.boneArmors = new BoneArmor[MechaArmor.MAX_BONES];
+		this.materials = new MechaMaterial[MechaArmor.MAX_MATS];
+		for (int i = 0; i < this.materials.Length; i++)
+		{
+			this.materials[i] = new MechaMaterial();
+		}
+		this.nodes = new Dictionary<int, BoneArmor>();
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Free()
@@ -21,13 +27,27 @@ public class MechaArmor : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Reset()
 	{
-		throw null;
+		for (int i = 0; i < this.boneArmors.Length; i++)
+		{
+			if (this.boneArmors[i] != null)
+			{
+				this.UnregisterBoneEvent(i);
+				this.boneArmors[i] = null;
+			}
+		}
+		this.nodes.Clear();
+		this.NotifyBoneArmorArrayChange();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void CreateBone(int boneId, int voxelsize, Vector3Int initbox)
 	{
-		throw null;
+		BoneArmor bone = new BoneArmor(boneId);
+		bone.SetSize(initbox.x, initbox.y, initbox.z, voxelsize);
+		this.boneArmors[boneId] = bone;
+		this.nodes[boneId] = bone;
+		this.RegisterBoneEvent(boneId);
+		this.NotifyBoneArmorArrayChange();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -38,18 +58,23 @@ public class MechaArmor : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void DestroyBone(int boneId)
 	{
-		throw null;
+		this.UnregisterBoneEvent(boneId);
+		this.boneArmors[boneId] = null;
+		this.nodes.Remove(boneId);
+		this.NotifyBoneArmorArrayChange();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RegisterBoneEvent(int boneId)
 	{
-		throw null;
+		this.boneArmors[boneId].onDataChanged += this.OnBoneArmorDataChange;
+		this.boneArmors[boneId].onMaterialChanged += this.OnBoneMaterialChange;
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void UnregisterBoneEvent(int boneId)
 	{
-		throw null;
+		this.boneArmors[boneId].onDataChanged -= this.OnBoneArmorDataChange;
+		this.boneArmors[boneId].onMaterialChanged -= this.OnBoneMaterialChange;
 	}
 
 	public event Action<int> onBoneArmorChange
@@ -57,12 +82,12 @@ public class MechaArmor : BinaryData
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		add
 		{
-			throw null;
+			this.boneArmorChangeHandlers += value;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		remove
 		{
-			throw null;
+			this.boneArmorChangeHandlers -= value;
 		}
 	}
 
@@ -71,19 +96,22 @@ public class MechaArmor : BinaryData
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		add
 		{
-			throw null;
+			this.boneArmorArrayChangeHandlers += value;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		remove
 		{
-			throw null;
+			this.boneArmorArrayChangeHandlers -= value;
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnBoneArmorDataChange(int boneId)
 	{
-		throw null;
+		if (this.boneArmorChangeHandlers != null)
+		{
+			this.boneArmorChangeHandlers(boneId);
+		}
 	}
 
 	public event Action onMaterialChange
@@ -91,12 +119,12 @@ public class MechaArmor : BinaryData
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		add
 		{
-			throw null;
+			this.materialChangeHandlers += value;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		remove
 		{
-			throw null;
+			this.materialChangeHandlers -= value;
 		}
 	}
 
@@ -105,42 +133,100 @@ public class MechaArmor : BinaryData
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		add
 		{
-			throw null;
+			this.boneMaterialChangeHandlers += value;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		remove
 		{
-			throw null;
+			this.boneMaterialChangeHandlers -= value;
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetMaterial(int channel, int matProtoId)
 	{
-		throw null;
+		this.materials[channel].SetProto(matProtoId);
+		if (this.materialChangeHandlers != null)
+		{
+			this.materialChangeHandlers();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnBoneMaterialChange(int boneId)
 	{
-		throw null;
+		if (this.boneMaterialChangeHandlers != null)
+		{
+			this.boneMaterialChangeHandlers(boneId);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void NotifyBoneArmorArrayChange()
 	{
-		throw null;
+		if (this.boneArmorArrayChangeHandlers != null)
+		{
+			this.boneArmorArrayChangeHandlers();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void Export(BinaryWriter w)
 	{
-		throw null;
+		w.Write(0);
+		w.Write(this.materials.Length);
+		for (int i = 0; i < this.materials.Length; i++)
+		{
+			w.Write(this.materials[i] != null);
+			if (this.materials[i] != null)
+			{
+				this.materials[i].Export(w);
+			}
+		}
+		int count = 0;
+		for (int i = 0; i < this.boneArmors.Length; i++)
+		{
+			count += (this.boneArmors[i] != null) ? 1 : 0;
+		}
+		w.Write(count);
+		for (int i = 0; i < this.boneArmors.Length; i++)
+		{
+			if (this.boneArmors[i] != null)
+			{
+				w.Write(i);
+				this.boneArmors[i].Export(w);
+			}
+		}
 	}
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void Import(BinaryReader r)
 	{
-		throw null;
+		r.ReadInt32();
+		this.Init();
+		int matCount = r.ReadInt32();
+		for (int i = 0; i < matCount; i++)
+		{
+			MechaMaterial material = null;
+			if (r.ReadBoolean())
+			{
+				material = new MechaMaterial();
+				material.Import(r);
+			}
+			if (i < this.materials.Length)
+			{
+				this.materials[i] = material;
+			}
+		}
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int boneId = r.ReadInt32();
+			BoneArmor bone = new BoneArmor(boneId);
+			bone.Import(r);
+			this.boneArmors[boneId] = bone;
+			this.nodes[boneId] = bone;
+			this.RegisterBoneEvent(boneId);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -9,28 +9,47 @@ public class MechaMaterial : BinaryData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetProto(int _protoId)
 	{
-		throw null;
+		this.protoId = _protoId;
 	}
 
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Free()
 	{
-		throw null;
+		this.colors = null;
+		this.material = null;
 	}
 
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void Import(BinaryReader r)
 	{
-		throw null;
+		r.ReadInt32();
+		this.protoId = r.ReadInt32();
+		this.itemId = r.ReadInt32();
+		int count = r.ReadInt32();
+		this.colors = (count < 0) ? null : new Color32[count];
+		for (int i = 0; i < count; i++)
+		{
+			this.colors[i] = new Color32(r.ReadByte(), r.ReadByte(), r.ReadByte(), r.ReadByte());
+		}
 	}
 
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void Export(BinaryWriter w)
 	{
-		throw null;
+		w.Write(0);
+		w.Write(this.protoId);
+		w.Write(this.itemId);
+		w.Write((this.colors == null) ? -1 : this.colors.Length);
+		for (int i = 0; this.colors != null && i < this.colors.Length; i++)
+		{
+			w.Write(this.colors[i].r);
+			w.Write(this.colors[i].g);
+			w.Write(this.colors[i].b);
+			w.Write(this.colors[i].a);
+		}
 	}
 
 

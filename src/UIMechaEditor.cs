@@ -389,6 +389,8 @@ public partial class UIMechaEditor : ManualBehaviour
     public override bool _OnInit()
     {
         UIGame game = UIRoot.instance.uiGame;
+        this.player = GameMain.mainPlayer;
+        this.mecha = this.player?.mecha;
 
         base._OnInit();
         return true;

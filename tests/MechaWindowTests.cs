@@ -58,4 +58,39 @@ public class MechaWindowTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void AppearanceSavedByTheEditorLoadsBackEqualWithItsBoneMaterial()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		UIRoot.instance.OpenMechaEditor();
+		UIMechaEditor editor = UIRoot.instance.uiMechaEditor;
+		Assert.Same(GameMain.mainPlayer, editor.player);
+		MechaAppearance saved = editor.mechaAppearance;
+		saved.overrideName = "Blue";
+		saved.customArmor.CreateBone(3, 10, new Vector3Int(2, 3, 4));
+		saved.customArmor.SetMaterial(1, 7);
+		int changed = -1;
+		saved.customArmor.onBoneMaterialChange += id => changed = id;
+		saved.customArmor.boneArmors[3].SetMaterialChannel(0, 1);
+		Assert.Equal(3, changed);
+		string path = Path.Combine(GameConfig.mechaDir, "blue.clmecha");
+		editor.SaveMechaToFile(path);
+		Assert.Equal(path, editor.mechaFilename);
+
+		Assert.True(editor.LoadMechaAppearance(path));
+		Assert.NotSame(saved, editor.mechaAppearance);
+		Assert.Equal(saved.ToByte(), editor.mechaAppearance.ToByte());
+		Assert.Equal(1, editor.mechaArmor.boneArmors[3].matIds[0]);
+		Assert.Equal(7, editor.mechaArmor.materials[1].protoId);
+		Assert.Same(editor.mechaArmor.boneArmors[3], editor.mechaArmor.nodes[3]);
+
+		// A file cut short or missing loads nothing.
+		File.WriteAllBytes(path, new byte[] { 0, 0, 0, 0, 3 });
+		Assert.False(editor.LoadMechaAppearance(path));
+		Assert.Null(MechaAppearance.LoadFrom(path + ".none"));
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }
