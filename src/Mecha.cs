@@ -94,6 +94,8 @@ public class Mecha
 		this.coreEnergy = this.coreEnergyCap;
 		this.walkSpeed = Configs.freeMode.mechaWalkSpeed;
 		this.unlockedFighterCount = 2;
+		this.appearance = new MechaAppearance();
+		this.appearance.ResetAppearance();
 		this.groundFleets = new ModuleFleet[Mecha.kFleetCount];
 		this.spaceFleets = new ModuleFleet[Mecha.kFleetCount];
 		for (int i = 0; i < Mecha.kFleetCount; i++)

@@ -6,7 +6,7 @@ using UnityEngine;
 [Serializable]
 public class MechaAppearance : BinaryData
 {
-	public string displayName { [MethodImpl(MethodImplOptions.NoInlining)] get { return this.overrideName ?? ""; } }
+	public string displayName { [MethodImpl(MethodImplOptions.NoInlining)] get { throw null; } }
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init()

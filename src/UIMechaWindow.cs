@@ -299,11 +299,11 @@ public class UIMechaWindow : ManualBehaviour
         }
     }
 
-    // The mecha's energy, core, speeds, appearance and fleets.
+    // The mecha's durability (of the armor of its appearance), energy, core and speeds.
     public override void _OnUpdate()
     {
         this.frame++;
-        this.propValue1_1.text = (this.mecha.appearance != null) ? this.mecha.appearance.displayName : "";
+        this.propValue1_1.text = MechaArmorPropertyDesc.Calculate(this.mecha.appearance.customArmor.nodes, false).durability.ToString("0");
         this.propValue3_1.text = (this.mecha.coreEnergy / 1000000.0).ToString("0.0") + " / " + (this.mecha.coreEnergyCap / 1000000.0).ToString("0.0") + " MJ";
         this.propValue4_1.text = this.mecha.walkSpeed.ToString("0.0") + " m/s";
         this.propValue5_1.text = this.mecha.replicateSpeed.ToString("0.0") + "x";

@@ -18,11 +18,14 @@ public class MechaWindowTests
 		StandInHost.RunFrames(2);
 		Mecha mecha = GameMain.mainPlayer.mecha;
 		mecha.coreEnergy = 123400000.0;
+		mecha.appearance.customArmor.CreateBone(1, 10, new Vector3Int(1, 1, 1));
+		mecha.appearance.customArmor.boneArmors[1].voxels[0] = 1;
 		UIGame game = UIRoot.instance.uiGame;
 		game.OnPersonalButtonClick();
 		StandInHost.RunFrames(1);
 		Assert.True(game.mechaWindow.active);
 		Assert.StartsWith("123.4 / ", game.mechaWindow.propValue3_1.text);
+		Assert.Equal("1", game.mechaWindow.propValue1_1.text);
 		Assert.Equal(Mecha.kFleetCount, game.mechaWindow.gFleetEntries.Count);
 		Assert.Equal(2, game.mechaWindow.gFleetEntries[0].fighterEntries.Count);
 		GameMain.End();
