@@ -58,6 +58,19 @@ public class MechaWindowTests
 		entry.OnFighterButtonRightClick(0);
 		Assert.Equal(0, player.mecha.GetFighter(false, 1, 0).protoId);
 		Assert.Equal(2, player.package.GetItemCount(5101));
+
+		// A slot takes nothing the package lacks; a click on a locked slot empties it into the package.
+		ModuleFighter locked = player.mecha.GetFighter(false, 1, 3);
+		locked.SetDirective(1201, 1, false, out int none);
+		Assert.Equal(0, none);
+		Assert.Equal(0, locked.protoId);
+		locked.SetDirective(5101, 1, false, out int taken);
+		Assert.Equal(1, taken);
+		game.iconPanel.actionCode = 1;
+		Assert.True(UIDriver.Click(game.mechaWindow.gFleetEntries[1].fighterEntries[3].fighterButton.gameObject));
+		Assert.Equal(0, locked.protoId);
+		Assert.Equal(2, player.package.GetItemCount(5101));
+		Assert.Equal(0, game.iconPanel.actionCode);
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
