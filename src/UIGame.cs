@@ -157,6 +157,11 @@ public class UIGame : ManualBehaviour
 	// The personal button of the game menu opens the mecha window.
 	public void OnPersonalButtonClick()
 	{
+		// A window made for the mecha of an earlier game is made anew.
+		if (this.mechaWindow.inited && this.mechaWindow.player != GameMain.mainPlayer)
+		{
+			this.mechaWindow._Free();
+		}
 		this.mechaWindow._Open();
 	}
 

@@ -28,6 +28,18 @@ public class MechaWindowTests
 		Assert.Equal("1", game.mechaWindow.propValue1_1.text);
 		Assert.Equal(Mecha.kFleetCount, game.mechaWindow.gFleetEntries.Count);
 		Assert.Equal(2, game.mechaWindow.gFleetEntries[0].fighterEntries.Count);
+
+		// In the next game the window shows the next game's mecha.
+		game.mechaWindow._Close();
+		GameMain.End();
+		GameDesc desc = new GameDesc();
+		desc.SetForNewGame(0, 43, 8, 1f);
+		DSPGame.StartGame(desc);
+		StandInHost.RunFrames(2);
+		GameMain.mainPlayer.mecha.coreEnergy = 5600000.0;
+		game.OnPersonalButtonClick();
+		Assert.StartsWith("5.6 / ", game.mechaWindow.propValue3_1.text);
+		Assert.Same(GameMain.mainPlayer.mecha, game.mechaWindow.gFleetEntries[0].mecha);
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
