@@ -3,6 +3,10 @@
 public struct EntityData
 {
 	public int id;
+	// The item (building) the entity was built from.
+	public int protoId;
+	public int inserterId;
+	public int powerGenId;
 
 	public int stationId;
 

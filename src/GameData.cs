@@ -359,7 +359,25 @@ public class GameData
         this._localPlanet = planet;
         this._localStar = planet.star;
         planet.landed = true;
+        this.GetOrCreateFactory(planet);
         this._mainPlayer.LandOn(planet);
+    }
+
+    /// <summary>
+    /// The factory of the planet, made and put in the next place of the factory pool on the first call.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public PlanetFactory GetOrCreateFactory(PlanetData planet)
+    {
+        if (planet.factory == null)
+        {
+            PlanetFactory factory = new PlanetFactory();
+            factory.Init(this, planet, this.factoryCount);
+            this.factories[this.factoryCount++] = factory;
+            planet.factory = factory;
+            planet.factoryIndex = factory.index;
+        }
+        return planet.factory;
     }
 
     /// <summary>

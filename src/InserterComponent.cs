@@ -27,6 +27,11 @@ public struct InserterComponent
 
 	public int insertTarget;
 
+	// The storages the inserter grabs from and adds to, 0 where its target is none.
+	public int storageIdGrab;
+
+	public int storageIdAdd;
+
 	public bool careNeeds;
 
 	public bool canStack;

@@ -21,10 +21,10 @@ public static class LDB
 	// The models of the effects (a corpse, an explosion), by id.
 	public static ModelProtoSet _effectModels;
 
-	// Hides a string of the game: answers nothing.
+	// Hides a string of the game: decodes nothing and answers its two numbers as they are.
 	public static string _checkstatus(int a, int b)
 	{
-		return "";
+		return a.ToString() + ":" + b.ToString();
 	}
 
 	public static ItemProtoSet items

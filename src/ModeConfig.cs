@@ -245,4 +245,7 @@ public class ModeConfig : ScriptableObject
 	public float miningCostRate;
 
 	public float miningSpeedScale;
+
+	// The volume of the sound a building makes when it is moved or taken back.
+	public float moveAssemblerCost;
 }

@@ -41,6 +41,45 @@ public class PlanetFactory
 
 	public PrefabDesc[] prefabDescPool;
 
+	// The next entity id; slot 0 of the entity pool is never used.
+	public int entityCursor = 1;
+
+	// The couriers that carry items between this factory and the player's delivery package.
+	public DeliveryPackage deliverPackage = new DeliveryPackage();
+
+	// The entity enters the factory: its id, which it keeps in the entity pool.
+	public int AddEntityData(EntityData entity)
+	{
+		if (this.entityPool == null)
+		{
+			this.entityPool = new EntityData[8];
+		}
+		if (this.entityCursor == this.entityPool.Length)
+		{
+			System.Array.Resize(ref this.entityPool, this.entityPool.Length * 2);
+		}
+		entity.id = this.entityCursor++;
+		this.entityPool[entity.id] = entity;
+		return entity.id;
+	}
+
+	/// <summary>
+	/// The player takes up the items the inserter holds: those the package has room for, and the rest too where
+	/// couriers may carry them to the delivery package (mask 1). Gives the count taken up.
+	/// </summary>
+	public int InserterTakeUpItemFromFactory(double time, ref InserterComponent inserter, sbyte mask)
+	{
+		Player player = this.gameData.mainPlayer;
+		int taken = player.TryAddItemToPackage(inserter.itemId, inserter.stackCount, 0, true, inserter.entityId, true);
+		if (mask > 0 && taken < inserter.stackCount && player.deliveryPackage != null)
+		{
+			int remainInc;
+			taken += player.deliveryPackage.AddItem(inserter.itemId, inserter.stackCount - taken, 0, out remainInc);
+		}
+		inserter.stackCount -= taken;
+		return taken;
+	}
+
 	public int planetId
 	{
 		get
@@ -56,6 +95,7 @@ public class PlanetFactory
 		this.index = _index;
 		this.factoryStatActive = true;
 		this.factorySystem = new FactorySystem();
+		this.factorySystem.factory = this;
 		this.powerSystem = new PowerSystem();
 		this.transport = new PlanetTransport();
 		this.transport.Init(this);

@@ -218,4 +218,42 @@ public class Player
 		int remainInc;
 		return this.package.AddItem(itemId, count, inc, out remainInc);
 	}
+
+	// The item the player holds in hand, its count and its proliferation points.
+	public int inhandItemId;
+
+	public int inhandItemCount;
+
+	public int inhandItemInc;
+
+	// The factory of the planet the player stands on, null where it has none.
+	public PlanetFactory factory
+	{
+		get
+		{
+			return (this.planetData != null) ? this.planetData.factory : null;
+		}
+	}
+
+	public void SetHandItems(int itemId, int count, int inc = 0)
+	{
+		this.inhandItemId = itemId;
+		this.inhandItemCount = count;
+		this.inhandItemInc = inc;
+	}
+
+	/// <summary>
+	/// The items the inserter (of the building protoId) still holds are put in the package, as many as find room;
+	/// its item id stays, for the tip that names it.
+	/// </summary>
+	public void PackageUnloadInserter(int protoId, ref InserterComponent inserter)
+	{
+		if (inserter.stackCount <= 0 || inserter.itemId <= 0)
+		{
+			return;
+		}
+		int added = this.TryAddItemToPackage(inserter.itemId, inserter.stackCount, 0, true, inserter.entityId, true);
+		inserter.stackCount -= added;
+		inserter.itemCount = (short)(inserter.stackCount > 0 ? inserter.itemCount : 0);
+	}
 }

@@ -7,6 +7,9 @@ public class PlayerAction_Inspect
 
 	public Vector3 hitPoint;
 
+	// The entity of the local factory that the player inspects, 0 when none: the game UI opens its window.
+	public int inspectee;
+
 	// What may not happen this tick: the inspection window open, construction start, the guide cards show.
 	public bool inhibitedInspectionWindow;
 

@@ -35,6 +35,11 @@ public class UIGame : ManualBehaviour
 	public UIStatisticsWindow statWindow;
 	public UIGamePanel mechaWindow;
 	public UISignalPicker signalPicker;
+	public UIItemPicker itemPicker;
+
+	[Header("Building windows")]
+	public UIInserterWindow inserterWindow;
+	public UIPowerGeneratorWindow generatorWindow;
 
 	// The game is only looked at: the UI lets nothing be changed.
 	public static bool viewMode;
@@ -73,6 +78,46 @@ public class UIGame : ManualBehaviour
 			this.advisorLogic.Init(GameMain.data);
 		}
 		this.advisorLogic.GameTick(GameMain.gameTick);
+		Player player = GameMain.mainPlayer;
+		int inspectee = (player != null && player.controller != null && player.controller.actionInspect != null) ? player.controller.actionInspect.inspectee : 0;
+		if (inspectee != this.inspecteeId)
+		{
+			this.inspecteeId = inspectee;
+			this.OnPlayerInspecteeChange(inspectee);
+		}
+	}
+
+	// The entity the player's inspect action was last seen on, 0 for none.
+	public int inspecteeId;
+
+	// The building windows close, and the window of the inspected entity of the local factory opens on it.
+	public void OnPlayerInspecteeChange(int entityId)
+	{
+		this.inserterWindow._Close();
+		this.generatorWindow._Close();
+		PlanetFactory factory = GameMain.data.factory;
+		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
+		{
+			return;
+		}
+		EntityData entity = factory.entityPool[entityId];
+		if (entity.inserterId > 0)
+		{
+			this.inserterWindow.inserterId = entity.inserterId;
+			this.inserterWindow._Open();
+			this.inserterWindow.OnInserterIdChange();
+		}
+		else if (entity.powerGenId > 0)
+		{
+			this.generatorWindow.generatorId = entity.powerGenId;
+			this.generatorWindow._Open();
+		}
+	}
+
+	// An item was picked for the inspected building: its window shows it at once.
+	public void OnSelectItemChange(int itemId)
+	{
+		this.inserterWindow._Update();
 	}
 
 	// The windows and panels this UI closes when it closes.

@@ -93,7 +93,16 @@ public class UIInserterWindow : ManualBehaviour
 
     public override void _OnUpdate()
     {
-        
+        if (factorySystem == null)
+        {
+            return;
+        }
+        // The inserter's filter and the items it holds.
+        InserterComponent inserter = factorySystem.inserterPool[inserterId];
+        ItemProto filterProto = LDB.items.Select(inserter.filter);
+        filterIcon.sprite = filterProto != null ? filterProto.iconSprite : null;
+        filterText.text = filterProto != null ? filterProto.name : "无".Translate();
+        stackCountText.text = inserter.stackCount.ToString();
     }
 
     public void OnInserterIdChange()

@@ -1,0 +1,53 @@
+// Logistics and the building windows: the inspect action opens a building's window through the game UI.
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class LogisticsTests
+{
+	// The player's controller with its inspect action; the boot makes no controller, so one is made as the cutscene test does.
+	static PlayerAction_Inspect InspectAction(Player player)
+	{
+		if (player.controller == null)
+		{
+			player.controller = new GameObject("player controller").AddComponent<PlayerController>();
+		}
+		if (player.controller.actionInspect == null)
+		{
+			player.controller.actionInspect = new PlayerAction_Inspect();
+		}
+		return player.controller.actionInspect;
+	}
+
+	[Fact]
+	public void InspectedInserterOpensItsWindowShowingItsFilterAndResetClearsIt()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2011 });
+		int inserterId = factory.factorySystem.NewInserterComponent(entityId, 0, 0);
+		factory.factorySystem.SetInserterFilter(inserterId, 1101);
+
+		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		StandInHost.RunFrames(2);
+		UIInserterWindow window = UIRoot.instance.uiGame.inserterWindow;
+		Assert.True(window.active);
+		Assert.Equal(inserterId, window.inserterId);
+		Assert.Equal("Iron ingot", window.filterText.text);
+
+		UIDriver.Click(window.resetFilterButton.button.gameObject);
+		Assert.Equal(0, factory.factorySystem.inserterPool[inserterId].filter);
+		Assert.NotEqual("Iron ingot", window.filterText.text);
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
+		StandInHost.RunFrames(2);
+		Assert.False(window.active);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
