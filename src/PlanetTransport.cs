@@ -21,6 +21,28 @@ public class PlanetTransport
 		this.stationCursor = 1;
 	}
 
+	// A new station for the entity of this factory: its id, which the entity keeps.
+	public int NewStationComponent(int _entityId, int _pcId, bool _isStellar, bool _isCollector, bool _isVeinCollector)
+	{
+		if (this.stationCursor == this.stationCapacity)
+		{
+			this.stationCapacity *= 2;
+			System.Array.Resize(ref this.stationPool, this.stationCapacity);
+		}
+		int id = this.stationCursor++;
+		StationComponent station = new StationComponent();
+		station.id = id;
+		station.entityId = _entityId;
+		station.planetId = this.factory.planetId;
+		station.pcId = _pcId;
+		station.isStellar = _isStellar;
+		station.isCollector = _isCollector;
+		station.isVeinCollector = _isVeinCollector;
+		this.stationPool[id] = station;
+		this.factory.entityPool[_entityId].stationId = id;
+		return id;
+	}
+
 	public void Free()
 	{
 		this.factory = null;

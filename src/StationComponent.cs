@@ -1,1 +1,25 @@
-public class StationComponent {}
+/// <summary>
+/// One logistics station of a factory: its ids, the planet it stands on, its kind and the name the player gave it.
+/// </summary>
+public class StationComponent
+{
+	// Its id in the planet's transport, and in the galaxy's where it is interstellar (0 where not).
+	public int id;
+
+	public int gid;
+
+	public int entityId;
+
+	public int planetId;
+
+	// Its power consumer.
+	public int pcId;
+
+	public bool isStellar;
+
+	public bool isCollector;
+
+	public bool isVeinCollector;
+
+	public string name;
+}

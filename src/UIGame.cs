@@ -36,6 +36,7 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel mechaWindow;
 	public UISignalPicker signalPicker;
 	public UIItemPicker itemPicker;
+	public UIControlPanelWindow controlPanelWindow;
 
 	[Header("Building windows")]
 	public UIInserterWindow inserterWindow;
@@ -112,6 +113,12 @@ public class UIGame : ManualBehaviour
 			this.generatorWindow.generatorId = entity.powerGenId;
 			this.generatorWindow._Open();
 		}
+	}
+
+	// The control panel opens on the game's factories.
+	public void OpenControlPanelWindow()
+	{
+		this.controlPanelWindow._Open();
 	}
 
 	// An item was picked for the inspected building: its window shows it at once.

@@ -1,0 +1,155 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The control panel: the planets of the game's factories and the stations on them that pass its filter,
+/// determined anew whenever the filter changes or the window opens.
+/// </summary>
+public class UIControlPanelWindow : ManualBehaviour
+{
+	public GameData gameData;
+
+	public ControlPanelFilter filter;
+
+	// The list has to be determined anew before it is shown.
+	public bool resultDetermineNeeded;
+
+	// What the list shows: each planet with objects that pass the filter, followed by those objects.
+	public List<ControlPanelTarget> results = new List<ControlPanelTarget>();
+
+	public override bool _OnInit()
+	{
+		this.filter.typeFilter = ControlPanelFilter.EEntryFilter.AnyStation;
+		this.filter.astroFilter = ControlPanelFilter.ASTRO_ALL;
+		this.filter.stateFilter = ControlPanelFilter.STATE_ALL;
+		this.filter.itemsFilter = new int[0];
+		this.filter.tagFilter = "";
+		this.filter.searchFilter = "";
+		return true;
+	}
+
+	public override void _OnOpen()
+	{
+		this.gameData = GameMain.data;
+		this.resultDetermineNeeded = true;
+	}
+
+	public override void _OnClose()
+	{
+		this.results.Clear();
+	}
+
+	public override void _OnUpdate()
+	{
+		if (this.resultDetermineNeeded)
+		{
+			this.resultDetermineNeeded = false;
+			this.DetermineFilterResults();
+		}
+	}
+
+	// The filter is taken when it differs from the one in use; the list follows it.
+	public bool SetNewFilter(ControlPanelFilter newFilter)
+	{
+		bool changed = newFilter.typeFilter != this.filter.typeFilter || newFilter.astroFilter != this.filter.astroFilter || newFilter.searchFilter != this.filter.searchFilter;
+		this.filter = newFilter;
+		if (changed)
+		{
+			this.resultDetermineNeeded = true;
+		}
+		return changed;
+	}
+
+	public void DetermineFilterResults()
+	{
+		this.results.Clear();
+		for (int i = 0; i < this.gameData.factoryCount; i++)
+		{
+			PlanetFactory factory = this.gameData.factories[i];
+			if (!this.TestAstro(factory.planetId))
+			{
+				continue;
+			}
+			int planetIndex = this.results.Count;
+			StationComponent[] stationPool = factory.transport.stationPool;
+			for (int j = 1; j < factory.transport.stationCursor; j++)
+			{
+				StationComponent station = stationPool[j];
+				if (station != null && station.id == j && this.TestStation(factory, station))
+				{
+					if (planetIndex == this.results.Count)
+					{
+						this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = 0, astroId = factory.planetId, entryType = EControlPanelEntryType.Planet });
+					}
+					this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = station.entityId, astroId = factory.planetId, entryType = UIControlPanelWindow.EntryTypeOf(station) });
+				}
+			}
+		}
+	}
+
+	public static EControlPanelEntryType EntryTypeOf(StationComponent station)
+	{
+		if (station.isVeinCollector)
+		{
+			return EControlPanelEntryType.VeinCollector;
+		}
+		if (station.isCollector)
+		{
+			return EControlPanelEntryType.OrbitCollector;
+		}
+		return station.isStellar ? EControlPanelEntryType.InterstellarStation : EControlPanelEntryType.LocalStation;
+	}
+
+	// The planet passes the astro filter: all, the local planet (0), or the planet itself.
+	public bool TestAstro(int planetId)
+	{
+		if (this.filter.astroFilter == ControlPanelFilter.ASTRO_ALL)
+		{
+			return true;
+		}
+		if (this.filter.astroFilter == ControlPanelFilter.ASTRO_LOCAL)
+		{
+			return this.gameData.localPlanet != null && this.gameData.localPlanet.id == planetId;
+		}
+		return this.filter.astroFilter == planetId;
+	}
+
+	// The station is of a kind the type filter lets through, and every word of the search names it: its name,
+	// its planet or its id.
+	public bool TestStation(PlanetFactory factory, StationComponent station)
+	{
+		ControlPanelFilter.EEntryFilter kind;
+		switch (UIControlPanelWindow.EntryTypeOf(station))
+		{
+			case EControlPanelEntryType.VeinCollector:
+				kind = ControlPanelFilter.EEntryFilter.VeinCollector;
+				break;
+			case EControlPanelEntryType.OrbitCollector:
+				kind = ControlPanelFilter.EEntryFilter.OrbitCollector;
+				break;
+			case EControlPanelEntryType.InterstellarStation:
+				kind = ControlPanelFilter.EEntryFilter.InterstellarStation;
+				break;
+			default:
+				kind = ControlPanelFilter.EEntryFilter.LocalStation;
+				break;
+		}
+		if ((this.filter.typeFilter & kind) == ControlPanelFilter.EEntryFilter.None)
+		{
+			return false;
+		}
+		if (string.IsNullOrEmpty(this.filter.searchFilter))
+		{
+			return true;
+		}
+		string names = (station.name ?? "") + " " + factory.planet.displayName + " " + station.id + " " + station.gid;
+		foreach (string word in this.filter.searchFilter.Split(' '))
+		{
+			if (word.Length > 0 && names.IndexOf(word, System.StringComparison.OrdinalIgnoreCase) < 0)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+}
