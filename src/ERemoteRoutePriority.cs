@@ -3,5 +3,7 @@ public enum ERemoteRoutePriority
 	Ignore = 1,
 	Prioritize,
 	Only,
-	Designated
+	Designated,
+	// The test of ship routes starts with it.
+	UpOnlyUrgent
 }

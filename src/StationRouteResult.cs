@@ -1,4 +1,3 @@
-using CommonAPI;
 using UnityEngine;
 using System.Runtime.CompilerServices;
 
