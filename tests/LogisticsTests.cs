@@ -1,0 +1,90 @@
+// Logistics and the building windows: the inspect action opens a building's window through the game UI.
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class LogisticsTests
+{
+	// The player's controller with its inspect action; the boot makes no controller, so one is made as the cutscene test does.
+	static PlayerAction_Inspect InspectAction(Player player)
+	{
+		if (player.controller == null)
+		{
+			player.controller = new GameObject("player controller").AddComponent<PlayerController>();
+		}
+		if (player.controller.actionInspect == null)
+		{
+			player.controller.actionInspect = new PlayerAction_Inspect();
+		}
+		return player.controller.actionInspect;
+	}
+
+	[Fact]
+	public void InspectedInserterOpensItsWindowShowingItsFilterAndResetClearsIt()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2011 });
+		int inserterId = factory.factorySystem.NewInserterComponent(entityId, 0, 0);
+		factory.factorySystem.SetInserterFilter(inserterId, 1101);
+
+		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		StandInHost.RunFrames(2);
+		UIInserterWindow window = UIRoot.instance.uiGame.inserterWindow;
+		Assert.True(window.active);
+		Assert.Equal(inserterId, window.inserterId);
+		Assert.Equal("Iron ingot", window.filterText.text);
+
+		UIDriver.Click(window.resetFilterButton.button.gameObject);
+		Assert.Equal(0, factory.factorySystem.inserterPool[inserterId].filter);
+		Assert.NotEqual("Iron ingot", window.filterText.text);
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
+		StandInHost.RunFrames(2);
+		Assert.False(window.active);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void ControlPanelListsAStationOfTheLocalFactoryAndAFilterNarrowsItOut()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2103 });
+		factory.transport.NewStationComponent(entityId, 0, false, false, false);
+		factory.transport.stationPool[1].name = "North depot";
+
+		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		StandInHost.RunFrames(2);
+		Assert.Equal(new[] { EControlPanelEntryType.Planet, EControlPanelEntryType.LocalStation }, window.results.ConvertAll(r => r.entryType).ToArray());
+		Assert.Equal(entityId, window.results[1].objId);
+		Assert.Equal(factory.planetId, window.results[0].astroId);
+
+		ControlPanelFilter filter = window.filter;
+		filter.searchFilter = "north";
+		Assert.True(window.SetNewFilter(filter));
+		StandInHost.RunFrames(1);
+		Assert.Equal(2, window.results.Count);
+		filter.typeFilter = ControlPanelFilter.EEntryFilter.InterstellarStation;
+		window.SetNewFilter(filter);
+		StandInHost.RunFrames(1);
+		Assert.Empty(window.results);
+		filter.typeFilter = ControlPanelFilter.EEntryFilter.AnyStation;
+		filter.searchFilter = "north south";
+		window.SetNewFilter(filter);
+		StandInHost.RunFrames(1);
+		Assert.Empty(window.results);
+
+		window._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
