@@ -7,6 +7,7 @@ public struct EntityData
 	public int protoId;
 	public int inserterId;
 	public int powerGenId;
+	public int powerExcId;
 
 	public int stationId;
 

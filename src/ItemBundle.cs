@@ -25,6 +25,9 @@ public class ItemBundle
 
 	public int count;
 
+	// The proliferator points of a bundle of one item, taken with its count.
+	public int inc;
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public ItemBundle(int capacity)
 	{

@@ -41,6 +41,7 @@ public class UIGame : ManualBehaviour
 	[Header("Building windows")]
 	public UIInserterWindow inserterWindow;
 	public UIPowerGeneratorWindow generatorWindow;
+	public UIPowerExchangerWindow exchangerWindow;
 
 	// The game is only looked at: the UI lets nothing be changed.
 	public static bool viewMode;
@@ -96,6 +97,7 @@ public class UIGame : ManualBehaviour
 	{
 		this.inserterWindow._Close();
 		this.generatorWindow._Close();
+		this.exchangerWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -112,6 +114,12 @@ public class UIGame : ManualBehaviour
 		{
 			this.generatorWindow.generatorId = entity.powerGenId;
 			this.generatorWindow._Open();
+		}
+		else if (entity.powerExcId > 0)
+		{
+			this.exchangerWindow.exchangerId = entity.powerExcId;
+			this.exchangerWindow._Open();
+			this.exchangerWindow.OnExchangerIdChange();
 		}
 	}
 

@@ -49,6 +49,7 @@ public class UIPowerExchangerWindow : ManualBehaviour
 	{
 		this.factory = this.gameData.localPlanet.factory;
 		this.powerSystem = ((this.factory != null) ? this.factory.powerSystem : null);
+		this.player = this.gameData.mainPlayer;
 		this.fade = this.fadeTarget - 0.5f;
 		this.toHeight = this.defaultHeight * this.fadeTarget;
 		this.rectTransform.sizeDelta = new Vector2(this.rectTransform.sizeDelta.x, this.rectTransform.sizeDelta.y * 0.5f);
@@ -289,6 +290,25 @@ public class UIPowerExchangerWindow : ManualBehaviour
 	public float fade;
 
 	public float toHeight;
+
+	[SerializeField]
+	public CanvasGroup cgs;
+
+	public GameData gameData
+	{
+		get
+		{
+			return GameMain.data;
+		}
+	}
+
+	public UIGame uiGame
+	{
+		get
+		{
+			return UIRoot.instance.uiGame;
+		}
+	}
 
 	public int _exchangerId = -1;
 

@@ -82,6 +82,9 @@ public class UIStorageGrid : ManualBehaviour
 
 	public Text[] numTexts;
 
+	// The item icons of the grid.
+	public Image[] icons;
+
 	public int[] numbers;
 
 	public const int kMaxGrid = 400;

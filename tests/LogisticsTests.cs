@@ -87,4 +87,36 @@ public class LogisticsTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void InspectedExchangerTakesItsItemsFromThePackageAndGivesBackWhatItsModeMakes()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2209 });
+		int excId = factory.powerSystem.NewExchangerComponent(factory, entityId, 1101, 1104);
+		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		StandInHost.RunFrames(2);
+		UIPowerExchangerWindow window = UIRoot.instance.uiGame.exchangerWindow;
+		Assert.True(window.active);
+		Assert.EndsWith("(" + excId + ")", window.titleText.text);
+
+		StorageComponent package = GameMain.mainPlayer.package;
+		package.AddItem(1101, 5, 0, out _);
+		package.AddItem(1201, 4, 0, out _);
+		window.OnPlayerIntendToTransferItems(1101, 3, 0);
+		window.OnPlayerIntendToTransferItems(1201, 4, 0);
+		Assert.Equal(3, factory.powerSystem.excPool[excId].emptyCount);
+		Assert.Equal((2, 4), (package.GetItemCount(1101), package.GetItemCount(1201)));
+
+		window.OnModeButtonClick(-1);
+		window.OnPlayerIntendToTransferItems(1101, -3, 0);
+		Assert.Equal(0, factory.powerSystem.excPool[excId].emptyCount);
+		Assert.Equal(5, package.GetItemCount(1101));
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }
