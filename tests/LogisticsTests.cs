@@ -119,4 +119,32 @@ public class LogisticsTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void TakeBackPutsTheInsertersItemsInThePackageAndClosesTheWindow()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2011 });
+		int inserterId = factory.factorySystem.NewInserterComponent(entityId, 0, 0);
+		factory.factorySystem.inserterPool[inserterId].itemId = 1101;
+		factory.factorySystem.inserterPool[inserterId].stackCount = 3;
+		StorageComponent package = GameMain.mainPlayer.package;
+		package.AddItem(1101, 98, 0, out _);
+
+		PlayerAction_Inspect inspect = InspectAction(GameMain.mainPlayer);
+		inspect.inspectee = entityId;
+		StandInHost.RunFrames(2);
+		UIInserterWindow window = UIRoot.instance.uiGame.inserterWindow;
+		Assert.True(window.active);
+		UIDriver.Click(window.takeBackButton.button.gameObject);
+		Assert.False(window.active);
+		Assert.Equal(0, inspect.inspectee);
+		Assert.Equal(0, factory.factorySystem.inserterPool[inserterId].stackCount);
+		Assert.Equal(101, package.GetItemCount(1101));
+		Assert.Equal(new[] { 100, 1 }, new[] { package.grids[0].count, package.grids[1].count });
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }
