@@ -5,6 +5,26 @@ public class PowerSystem
 	// Generators by id; slot 0 is never used and a slot whose id is 0 is free.
 	public PowerGeneratorComponent[] genPool;
 
+	// The next generator id.
+	public int genCursor = 1;
+
+	// A new generator for the entity: its id, which the entity keeps.
+	public int NewGeneratorComponent(PlanetFactory factory, int entityId)
+	{
+		if (this.genCursor == this.genPool.Length)
+		{
+			System.Array.Resize(ref this.genPool, this.genPool.Length * 2);
+			for (int i = this.genCursor; i < this.genPool.Length; i++)
+			{
+				this.genPool[i] = new PowerGeneratorComponent();
+			}
+		}
+		int id = this.genCursor++;
+		this.genPool[id].id = id;
+		factory.entityPool[entityId].powerGenId = id;
+		return id;
+	}
+
 	// Power exchangers by id; slot 0 is never used and a slot whose id is 0 is free.
 	public PowerExchangerComponent[] excPool;
 

@@ -144,7 +144,8 @@ public class UIGame : ManualBehaviour
 			{
 				this.escMenu, this.tutorialTip, this.techTree, this.starmap, this.starDetail, this.planetDetail,
 				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.mechaWindow, this.optionWindow,
-				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel
+				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
+				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow
 			};
 		}
 	}

@@ -1,5 +1,6 @@
 // Logistics and the building windows: the inspect action opens a building's window through the game UI.
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests;
@@ -144,6 +145,28 @@ public class LogisticsTests
 		Assert.Equal(0, factory.factorySystem.inserterPool[inserterId].stackCount);
 		Assert.Equal(101, package.GetItemCount(1101));
 		Assert.Equal(new[] { 100, 1 }, new[] { package.grids[0].count, package.grids[1].count });
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void InspectedGammaGeneratorShowsItsOutput()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2208 });
+		int genId = factory.powerSystem.NewGeneratorComponent(factory, entityId);
+		factory.powerSystem.genPool[genId].genEnergyPerTick = 123456L;
+		UIPowerGeneratorWindow window = UIRoot.instance.uiGame.generatorWindow;
+		// The window's wind arrows, which the missing prefab would hold.
+		window.speedArrows = new[] { new GameObject("arrow0").AddComponent<Image>(), new GameObject("arrow1").AddComponent<Image>(), new GameObject("arrow2").AddComponent<Image>() };
+		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		StandInHost.RunFrames(2);
+		Assert.True(window.active);
+		Assert.Equal(genId, window.generatorId);
+		Assert.Equal(123456L.ToString("n2"), window.gammaOutputText.text);
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
