@@ -41,6 +41,7 @@ public class UIGame : ManualBehaviour
 	[Header("Building windows")]
 	public UIInserterWindow inserterWindow;
 	public UIPowerGeneratorWindow generatorWindow;
+	public UIPowerExchangerWindow exchangerWindow;
 
 	// The game is only looked at: the UI lets nothing be changed.
 	public static bool viewMode;
@@ -100,6 +101,7 @@ public class UIGame : ManualBehaviour
 	{
 		this.inserterWindow._Close();
 		this.generatorWindow._Close();
+		this.exchangerWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -116,6 +118,12 @@ public class UIGame : ManualBehaviour
 		{
 			this.generatorWindow.generatorId = entity.powerGenId;
 			this.generatorWindow._Open();
+		}
+		else if (entity.powerExcId > 0)
+		{
+			this.exchangerWindow.exchangerId = entity.powerExcId;
+			this.exchangerWindow._Open();
+			this.exchangerWindow.OnExchangerIdChange();
 		}
 	}
 
@@ -140,7 +148,8 @@ public class UIGame : ManualBehaviour
 			{
 				this.escMenu, this.tutorialTip, this.techTree, this.starmap, this.starDetail, this.planetDetail,
 				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.mechaWindow, this.optionWindow,
-				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel
+				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
+				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow
 			};
 		}
 	}

@@ -1,5 +1,6 @@
 // Logistics and the building windows: the inspect action opens a building's window through the game UI.
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests;
@@ -84,6 +85,88 @@ public class LogisticsTests
 		Assert.Empty(window.results);
 
 		window._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void InspectedExchangerTakesItsItemsFromThePackageAndGivesBackWhatItsModeMakes()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2209 });
+		int excId = factory.powerSystem.NewExchangerComponent(factory, entityId, 1101, 1104);
+		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		StandInHost.RunFrames(2);
+		UIPowerExchangerWindow window = UIRoot.instance.uiGame.exchangerWindow;
+		Assert.True(window.active);
+		Assert.EndsWith("(" + excId + ")", window.titleText.text);
+
+		StorageComponent package = GameMain.mainPlayer.package;
+		package.AddItem(1101, 5, 0, out _);
+		package.AddItem(1201, 4, 0, out _);
+		window.OnPlayerIntendToTransferItems(1101, 3, 0);
+		window.OnPlayerIntendToTransferItems(1201, 4, 0);
+		Assert.Equal(3, factory.powerSystem.excPool[excId].emptyCount);
+		Assert.Equal((2, 4), (package.GetItemCount(1101), package.GetItemCount(1201)));
+
+		window.OnModeButtonClick(-1);
+		window.OnPlayerIntendToTransferItems(1101, -3, 0);
+		Assert.Equal(0, factory.powerSystem.excPool[excId].emptyCount);
+		Assert.Equal(5, package.GetItemCount(1101));
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void TakeBackPutsTheInsertersItemsInThePackageAndClosesTheWindow()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2011 });
+		int inserterId = factory.factorySystem.NewInserterComponent(entityId, 0, 0);
+		factory.factorySystem.inserterPool[inserterId].itemId = 1101;
+		factory.factorySystem.inserterPool[inserterId].stackCount = 3;
+		StorageComponent package = GameMain.mainPlayer.package;
+		package.AddItem(1101, 98, 0, out _);
+
+		PlayerAction_Inspect inspect = InspectAction(GameMain.mainPlayer);
+		inspect.inspectee = entityId;
+		StandInHost.RunFrames(2);
+		UIInserterWindow window = UIRoot.instance.uiGame.inserterWindow;
+		Assert.True(window.active);
+		UIDriver.Click(window.takeBackButton.button.gameObject);
+		Assert.False(window.active);
+		Assert.Equal(0, inspect.inspectee);
+		Assert.Equal(0, factory.factorySystem.inserterPool[inserterId].stackCount);
+		Assert.Equal(101, package.GetItemCount(1101));
+		Assert.Equal(new[] { 100, 1 }, new[] { package.grids[0].count, package.grids[1].count });
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void InspectedGammaGeneratorShowsItsOutput()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2208 });
+		int genId = factory.powerSystem.NewGeneratorComponent(factory, entityId);
+		factory.powerSystem.genPool[genId].genEnergyPerTick = 123456L;
+		UIPowerGeneratorWindow window = UIRoot.instance.uiGame.generatorWindow;
+		// The window's wind arrows, which the missing prefab would hold.
+		window.speedArrows = new[] { new GameObject("arrow0").AddComponent<Image>(), new GameObject("arrow1").AddComponent<Image>(), new GameObject("arrow2").AddComponent<Image>() };
+		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		StandInHost.RunFrames(2);
+		Assert.True(window.active);
+		Assert.Equal(genId, window.generatorId);
+		Assert.Equal(123456L.ToString("n2"), window.gammaOutputText.text);
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
