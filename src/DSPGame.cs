@@ -24,12 +24,18 @@ public static class DSPGame
 	}
 
 	/// <summary>
-	/// Starts a new game from the description: the game data is made for a new game and runs from the
-	/// next frame on, one game tick a frame.
+	/// Starts a new game from the description: the main menu closes, the game data is made for a new game
+	/// and runs from the next frame on, one game tick a frame, under the game UI.
 	/// </summary>
 	public static GameData StartGame(GameDesc gameDesc)
 	{
 		DSPGame.IsMenuDemo = false;
+		// The UI turns from the main menu to the loading splash; the game UI opens when the game begins.
+		if (UIRoot.instance != null)
+		{
+			UIRoot.instance.OnGameLoadStart();
+			UIRoot.instance.CloseMainMenuUI();
+		}
 		GameData gameData = new GameData();
 		gameData.NewGame(gameDesc);
 		GameMain.Begin(gameData);

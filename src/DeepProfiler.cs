@@ -31,7 +31,7 @@ public partial class DeepProfiler
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void Init()
     {
-        QueryPerformanceFrequency(ref DeepProfiler.frequency);
+        DeepProfiler.frequency = System.Diagnostics.Stopwatch.Frequency;
 
         DeepProfiler.threadStacks = new DeepProfilerSampleStack[WORKER_THREAD_OFFSET + EXTRA_THREAD_COUNT];
         DeepProfiler.samplePools = new DeepProfilerSample[threadStacks.Length][];
@@ -219,7 +219,7 @@ public partial class DeepProfiler
     public static long GetCounter()
     {
         Int64 c = 0;
-        DeepProfiler.QueryPerformanceCounter(ref c);
+        c = System.Diagnostics.Stopwatch.GetTimestamp();
         return c;
     }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Rendering;
 using System.Runtime.CompilerServices;
+using static DeepProfiler;
 
 [DefaultExecutionOrder(-32000)]
 public class DeepProfilerEarlyScript : MonoBehaviour

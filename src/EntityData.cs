@@ -24,4 +24,20 @@ public struct EntityData
 		EntityData entity = factory.entityPool[entityId];
 		return entity.id == entityId && (entity.minerId > 0 || entity.fractionatorId > 0);
 	}
+
+	// The prototype of the entity, its turret, and its power components: consumer, generator, accumulator
+	// (with the accumulators it links), and the network they belong to.
+	public short protoId;
+
+	public ushort turretId;
+
+	public int powerConId;
+
+	public int powerGenId;
+
+	public int powerAccId;
+
+	public int[] powerAccIds;
+
+	public int powerNetId;
 }

@@ -455,4 +455,9 @@ public class GameHistoryData
 			this.onTechUnlocked(techId, state.curLevel, true);
 		}
 	}
+
+	// The grades of the monitor's sections, and whether the vertical launch is done.
+	public int[] monitorSectionGrades;
+
+	public bool verticalLaunching;
 }

@@ -97,4 +97,9 @@ public struct PrebuildData
 	public int paramCount;
 
 	public string content;
+
+	// The object and slot an output connection leads to.
+	public int output1;
+
+	public int output2;
 }

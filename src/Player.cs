@@ -85,6 +85,15 @@ public class Player
 
 	public Vector3 targetPos;
 
+	// The player sails through space: it stands on no planet.
+	public bool sailing
+	{
+		get
+		{
+			return this.planetData == null;
+		}
+	}
+
 	/// <summary>
 	/// The arm model the mecha wears, and whether it changed since the model was last built.
 	/// </summary>

@@ -1,1 +1,15 @@
-public class PowerNetwork {}
+// A power network of a factory: its ID, the entity at its head, and the energy its pool holds.
+public class PowerNetwork
+{
+	public int id;
+
+	public int ptr;
+
+	public long energyPool;
+
+	// The energy pool of the network of the ID (none for another network).
+	public long TotalPoolOfNetworkId(int netId)
+	{
+		return (netId == this.id) ? this.energyPool : 0L;
+	}
+}

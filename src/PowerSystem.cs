@@ -12,5 +12,13 @@ public class PowerSystem
 		{
 			this.genPool[i] = new PowerGeneratorComponent();
 		}
+		this.networkServes = new PowerNetwork[16];
+		for (int i = 0; i < this.networkServes.Length; i++)
+		{
+			this.networkServes[i] = new PowerNetwork();
+		}
 	}
+
+	// The networks the detail functions count, by sign icon.
+	public PowerNetwork[] networkServes;
 }

@@ -654,4 +654,29 @@ public class ProductionStatistics
 			factoryStatPool[factory.index].RefreshPowerNetworkConsumptionDemands(netId);
 		}
 	}
+
+	// The first time level (0: one minute ... 5: all time) at which the galaxy has produced items of the
+	// type (EItemType); 6 while it has produced none.
+	public int GetItemStartLevel(int itemType)
+	{
+		ProductStat[] stats = this.gameData.history.globalFactoryStat.productStats;
+		for (int level = 0; level < 6; level++)
+		{
+			for (int i = 1; i < stats.Length; i++)
+			{
+				ItemProto item = LDB.items.Select(i);
+				if (item != null && (int)item.Type == itemType && stats[i].total[level] > 0L)
+				{
+					return level;
+				}
+			}
+		}
+		return 6;
+	}
+
+	// The start level of the defense equipment: of the turrets and the defense items, the earlier.
+	public int GetDefenseEquipmentStartLevel()
+	{
+		return Math.Min(this.GetItemStartLevel((int)EItemType.Turret), this.GetItemStartLevel((int)EItemType.Defense));
+	}
 }

@@ -49,6 +49,11 @@ public struct SignData
 
 	public uint iconId3;
 
+	// The icons of the sign's last two marks (the light and the HP bar).
+	public uint iconId4;
+
+	public uint iconId5;
+
 	public float count0;
 
 	public float count1;

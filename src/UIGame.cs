@@ -123,6 +123,8 @@ public class UIGame : ManualBehaviour
 		{
 			this.hudRoot.gameObject.SetActive(true);
 		}
+		this.gameData = GameMain.data;
+		this.gameMenu._Open();
 	}
 
 	public override void _OnClose()
@@ -138,6 +140,7 @@ public class UIGame : ManualBehaviour
 		{
 			this.hudRoot.gameObject.SetActive(false);
 		}
+		this.gameMenu._Close();
 	}
 
 	// The mecha windows open show the mecha anew.
@@ -164,6 +167,143 @@ public class UIGame : ManualBehaviour
 	// The hover sound of a control; the audio settings name no sound to play.
 	public void SETick(int enter, UIButton.AudioSettings audios)
 	{
+	}
+
+	// The game menu under the game UI: its buttons open the game's windows.
+	public UIGameMenu gameMenu;
+
+	// The data of the game the UI shows, set when it opens.
+	[NonSerialized]
+	public GameData gameData;
+
+	// The display states that the game menu's detail-function buttons switch: the digital signs and the HP bars.
+	[NonSerialized]
+	public int digitalSystemState;
+
+	[NonSerialized]
+	public int showHpBar;
+
+	// The ocean cursor has been turned off by hand (a detail-function button).
+	[NonSerialized]
+	public bool oceanCursorDisabled;
+
+	[Header("Function panels")]
+	public UIGamePanel powerPanel;
+	public UIGamePanel adventurePanel;
+	public UIGamePanel signPanel;
+	public UIGamePanel monitorWindow;
+	public UIGamePanel guide;
+	public UIGamePanel combatUI;
+
+	// The function windows that ToggleWindow opens and closes, by number.
+	public const int PRODUCTION_WINDOW = 1;
+	public const int DYSON_WINDOW = 2;
+	public const int STAT_WINDOW = 3;
+	public const int TECH_WINDOW = 4;
+	public const int PERSONAL_WINDOW = 5;
+	public const int STATISTICS_WINDOW = 6;
+	public const int SETTINGS_WINDOW = 7;
+	public const int VEIN_WINDOW = 8;
+	public const int POWER_WINDOW = 9;
+	public const int GUIDE_WINDOW = 10;
+	public const int ADVENTURE_WINDOW = 11;
+	public const int DEFENSE_WINDOW = 12;
+	public const int SIGN_WINDOW = 13;
+
+	// The window of a number; null where the window is not in the UI (the Dyson editor and the dashboard
+	// are not yet; the detail functions draw over the planet and have none).
+	public ManualBehaviour FunctionWindow(int window)
+	{
+		switch (window)
+		{
+			case UIGame.PRODUCTION_WINDOW:
+				return this.productInfo;
+			case UIGame.TECH_WINDOW:
+				return this.techTree;
+			case UIGame.PERSONAL_WINDOW:
+				return this.mechaWindow;
+			case UIGame.STATISTICS_WINDOW:
+				return this.statWindow;
+			case UIGame.SETTINGS_WINDOW:
+				return this.optionWindow;
+			case UIGame.POWER_WINDOW:
+				return this.powerPanel;
+			case UIGame.ADVENTURE_WINDOW:
+				return this.adventurePanel;
+			case UIGame.SIGN_WINDOW:
+				return this.signPanel;
+			default:
+				return null;
+		}
+	}
+
+	// An open function window closes; a closed one opens and the other function windows close.
+	public void ToggleWindow(int window)
+	{
+		ManualBehaviour target = this.FunctionWindow(window);
+		if (target != null && target.active)
+		{
+			target._Close();
+			return;
+		}
+		this.ShutAllFunctionWindow();
+		if (target != null)
+		{
+			target._Open();
+		}
+	}
+
+	// Every open function window closes.
+	public void ShutAllFunctionWindow()
+	{
+		for (int i = UIGame.PRODUCTION_WINDOW; i <= UIGame.SIGN_WINDOW; i++)
+		{
+			ManualBehaviour window = this.FunctionWindow(i);
+			if (window != null && window.active)
+			{
+				window._Close();
+			}
+		}
+	}
+
+	public void ManualDisableOceanCursor()
+	{
+		this.oceanCursorDisabled = true;
+	}
+
+	// The entities' signs switched between their kinds; nothing in the build draws the signs.
+	public void OnSystemSignChanged()
+	{
+	}
+
+	public void OnProductionButtonClick()
+	{
+		this.ToggleWindow(UIGame.PRODUCTION_WINDOW);
+	}
+
+	public void OnDysonButtonClick()
+	{
+		this.ToggleWindow(UIGame.DYSON_WINDOW);
+	}
+
+	public void OnStatButtonClick()
+	{
+		this.ToggleWindow(UIGame.STAT_WINDOW);
+	}
+
+	public void OnTechButtonClick()
+	{
+		this.ToggleWindow(UIGame.TECH_WINDOW);
+	}
+
+	public void OnPersonalButtonClick()
+	{
+		this.ToggleWindow(UIGame.PERSONAL_WINDOW);
+	}
+
+	public void OnStatisticsButtonClick()
+	{
+		this.ToggleWindow(UIGame.STATISTICS_WINDOW);
 	}
 
 	[Serializable]

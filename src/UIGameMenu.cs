@@ -63,9 +63,9 @@ public class UIGameMenu : ManualBehaviour
 	{
 		for (int i = 0; i < 3; i++)
 		{
-			StatisticsRecord.startLvParts[i] = GameMain.statistics.productStats.GetItemStartLevel(i + 1);
+			StatisticsRecord.startLvParts[i] = GameMain.statistics.production.GetItemStartLevel(i + 1);
 		}
-		StatisticsRecord.startDefenseEquipment = GameMain.statistics.productStats.GetDefenseEquipmentStartLevel();
+		StatisticsRecord.startDefenseEquipment = GameMain.statistics.production.GetDefenseEquipmentStartLevel();
 		Localization.onLanguageChange = (Localization.LanguageChange)Delegate.Combine(Localization.onLanguageChange, new Localization.LanguageChange(OnLanguageChange));
 		OnLanguageChange();
 	}
@@ -429,7 +429,7 @@ public class UIGameMenu : ManualBehaviour
 					}
 					ref SignData reference = ref planetFactory.entitySignPool[entityData.id];
 					ushort turretId = entityData.turretId;
-					ushort stationId = entityData.stationId;
+					ushort stationId = (ushort)entityData.stationId;
 					if (reference.iconId0 == 0)
 					{
 						if (turretId > 0)
@@ -467,7 +467,7 @@ public class UIGameMenu : ManualBehaviour
 					}
 					ref SignData reference2 = ref planetFactory2.entitySignPool[entityData2.id];
 					ushort turretId2 = entityData2.turretId;
-					ushort stationId2 = entityData2.stationId;
+					ushort stationId2 = (ushort)entityData2.stationId;
 					if (reference2.iconId0 == 0)
 					{
 						if (turretId2 > 0)
@@ -518,7 +518,7 @@ public class UIGameMenu : ManualBehaviour
 					{
 						if (array[i].id != 0)
 						{
-							planetFactory.entitySignPool[i].signType = uiGame.digitalSystemState;
+							planetFactory.entitySignPool[i].signType = (uint)uiGame.digitalSystemState;
 						}
 					}
 				}
@@ -642,7 +642,7 @@ public class UIGameMenu : ManualBehaviour
 		else
 		{
 			uiGame.monitorWindow.OnLightJumpClick();
-			uiGame.monitorWindow.lightBtn.Highlighted = !uiGame.monitorWindow.lightBtn.Highlighted;
+			uiGame.monitorWindow.lightBtn.highlighted = !uiGame.monitorWindow.lightBtn.highlighted;
 		}
 	}
 

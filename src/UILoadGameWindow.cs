@@ -305,7 +305,7 @@ public class UILoadGameWindow : ManualBehaviour
 
     public void RefreshList()
     {
-        string filter = scrollContentRect.GetComponentInChildren<InputField>().text;
+        string filter = scrollContentRect.GetComponentInChildren<InputField>(true).text;
         ClearList();
         List<string> gameSaveArr = new List<string>(GameSave_Local.GetGameSaves());
         int index = 0;
@@ -330,7 +330,7 @@ public class UILoadGameWindow : ManualBehaviour
         }
         if (scrollVbarRect != null)
         {
-            scrollVbarRect.GetComponentInChildren<UIScrollbar>().size = 1.0f * scrollViewportRect.sizeDelta.x / Math.Max(scrollViewportRect.sizeDelta.x,scrollContentRect.sizeDelta.x);
+            scrollVbarRect.GetComponentInChildren<UIScrollbar>(true).size = 1.0f * scrollViewportRect.sizeDelta.x / Math.Max(scrollViewportRect.sizeDelta.x,scrollContentRect.sizeDelta.x);
         }
         if(!foundSelected)
         {

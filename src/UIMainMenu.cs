@@ -89,4 +89,62 @@ public class UIMainMenu : ManualBehaviour
 	{
 		this.menu = _menu;
 	}
+
+	// The buttons call the root: a new game, the load, option and update-log windows, the credits and the exit.
+	public override void _OnRegEvent()
+	{
+		this.newGameButton.button.onClick += this.OnNewGameButtonClick;
+		this.loadGameButton.button.onClick += this.OnLoadGameButtonClick;
+		this.optionsButton.button.onClick += this.OnOptionsButtonClick;
+		this.creditsButton.button.onClick += this.OnCreditsButtonClick;
+		this.exitButton.button.onClick += this.OnExitButtonClick;
+		this.updatelogButton.button.onClick += this.OnUpdateLogButtonClick;
+	}
+
+	public override void _OnUnregEvent()
+	{
+		this.newGameButton.button.onClick -= this.OnNewGameButtonClick;
+		this.loadGameButton.button.onClick -= this.OnLoadGameButtonClick;
+		this.optionsButton.button.onClick -= this.OnOptionsButtonClick;
+		this.creditsButton.button.onClick -= this.OnCreditsButtonClick;
+		this.exitButton.button.onClick -= this.OnExitButtonClick;
+		this.updatelogButton.button.onClick -= this.OnUpdateLogButtonClick;
+	}
+
+	// A new game from the galaxy the galaxy select holds; a new seed and the default star count where it holds none.
+	public void OnNewGameButtonClick(int data)
+	{
+		GameDesc gameDesc = this.root.galaxySelect.gameDesc;
+		if (gameDesc == null)
+		{
+			gameDesc = new GameDesc();
+			gameDesc.SetForNewGame(0, Random.Range(0, 100000000), 64, 1f);
+		}
+		DSPGame.StartGame(gameDesc);
+	}
+
+	public void OnLoadGameButtonClick(int data)
+	{
+		this.root.OpenLoadGameWindow();
+	}
+
+	public void OnOptionsButtonClick(int data)
+	{
+		this.root.OpenOptionWindow();
+	}
+
+	public void OnCreditsButtonClick(int data)
+	{
+		this.root.OpenCreditsScreen();
+	}
+
+	public void OnExitButtonClick(int data)
+	{
+		this.root.ExitProgramSplash();
+	}
+
+	public void OnUpdateLogButtonClick(int data)
+	{
+		this.root.updateHistoryWindow.Open();
+	}
 }

@@ -32,4 +32,11 @@ public class UIRandomTip : ManualBehaviour
 
 	public int popCount;
 	public int pop;
+
+	// The tooltip of the tip's button, and the title and text of the tip it pops.
+	public UIButton.TipSetting tips;
+
+	public string tipTitle;
+
+	public string tipText;
 }

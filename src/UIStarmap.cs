@@ -130,4 +130,7 @@ public class UIStarmap : ManualBehaviour
 		UIStarmap.expandedOrbitIds.Clear();
 		UIStarmap.viewTargetStatic = VectorLF3.zero;
 	}
+
+	// The points marked on the starmap.
+	public UIPointMarker pointMarker = new UIPointMarker();
 }

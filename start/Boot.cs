@@ -24,7 +24,30 @@ public static class Boot
 		// scene's references go 13 objects deep (the profiler's mask blocks in the option window).
 		StandInHost.FillDepth = 13;
 		StandInHost.Boot("EventSystem", typeof(EventSystem));
-		UIRunner runner = StandInHost.Boot("UIRunner", typeof(UIRunner)).GetComponent<UIRunner>();
+		// The scene holds the game UI and its windows closed (their objects inactive) until they open; the
+		// starmap's camera runs only while the starmap is open.
+		GameObject runnerObject = new GameObject("UIRunner");
+		runnerObject.SetActive(false);
+		UIRunner runner = runnerObject.AddComponent<UIRunner>();
+		StandInHost.FillSerializedReferences(runnerObject);
+		foreach (ManualBehaviour behaviour in runnerObject.GetComponentsInChildren<ManualBehaviour>(true))
+		{
+			if (behaviour != runner.uiRoot)
+			{
+				behaviour.gameObject.SetActive(false);
+			}
+		}
+		// The load window's filter field lies in its list's scroll content.
+		GameObject filter = new GameObject("filterInput");
+		filter.transform.SetParent(runner.uiRoot.loadGameWindow.scrollContentRect, false);
+		filter.AddComponent<UnityEngine.UI.InputField>();
+		GameObject scrollbar = new GameObject("scrollbar");
+		scrollbar.transform.SetParent(runner.uiRoot.loadGameWindow.scrollVbarRect, false);
+		scrollbar.AddComponent<UIScrollbar>();
+		// The exit splash, once faded in, closes the UI and quits.
+		runner.uiRoot.exitProgramSplashTweener.onComplete.AddListener(runner.uiRoot.ExitProgramSplashTweenIn);
+		runner.uiRoot.exitProgramSplashTweener.onComplete.AddListener(runner.uiRoot.ExitProgramSplashTweenInEnd);
+		runnerObject.SetActive(true);
 		// The version text in the main menu's corner.
 		GameObject versionText = new GameObject("versionText");
 		versionText.SetActive(false);
@@ -34,9 +57,10 @@ public static class Boot
 		StandInHost.FillSerializedReferences(versionText);
 		text.showLogButton.gameObject.AddComponent<UnityEngine.UI.Image>();
 		versionText.SetActive(true);
-		// A new game from the arguments: seed and star count.
+		// A new game from the arguments: seed and star count, started from the main menu of the first frame.
 		if (args.Length > 0)
 		{
+			StandInHost.RunFrame();
 			GameDesc gameDesc = new GameDesc();
 			gameDesc.SetForNewGame(0, int.Parse(args[0]), args.Length > 1 ? int.Parse(args[1]) : 64, 1f);
 			DSPGame.StartGame(gameDesc);

@@ -95,6 +95,8 @@ public partial class DeepProfiler
 		Camera,
 		Validate,
 		Profiler,
+		PreCull,
+		PostRender,
 		Supervisor,
 		End
 	}

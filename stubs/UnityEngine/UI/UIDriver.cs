@@ -142,7 +142,7 @@ namespace UnityEngine
                 var c = t.GetChild(i);
                 Describe(c, path + "/" + c.name, lines);
             }
-            if (lines.Count > start && IsWindow(go)) lines.Insert(start, "[" + go.name + "]");
+            if (IsWindow(go)) lines.Insert(start, "[" + go.name + "]");
         }
 
         // A CanvasGroup at alpha 0 hides its subtree.
@@ -171,7 +171,7 @@ namespace UnityEngine
             string n = go.name;
             if (n.EndsWith("Window", StringComparison.Ordinal) || n.EndsWith("Panel", StringComparison.Ordinal) || n.EndsWith("Menu", StringComparison.Ordinal)) return true;
             foreach (var c in go.GetComponents<Component>())
-                if (c != null && c.GetType().Name.EndsWith("Window", StringComparison.Ordinal)) return true;
+                if (c != null && (c.GetType().Name.EndsWith("Window", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Panel", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Tree", StringComparison.Ordinal))) return true;
             return false;
         }
 

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+// The game's event system: the UI's event system, and the helpers with which a window joins a control's
+// event to its listener and parts them again.
+public class EventSystem : UnityEngine.EventSystems.EventSystem
+{
+	// The relays of the listeners that take no data, by button and listener, so that they can be removed.
+	private static readonly Dictionary<(UIButton, Action), Action<int>> s_Relays = new Dictionary<(UIButton, Action), Action<int>>();
+
+	public static void AddUIButtonClickListener(UIButton button, Action<int> listener)
+	{
+		button.onClick.AddListener(listener);
+	}
+
+	public static void RemoveUIButtonClickListener(UIButton button, Action<int> listener)
+	{
+		button.onClick.RemoveListener(listener);
+	}
+
+	public static void AddUIButtonClickListener(UIButton button, Action listener)
+	{
+		EventSystem.RemoveUIButtonClickListener(button, listener);
+		Action<int> relay = (int data) => listener();
+		EventSystem.s_Relays[(button, listener)] = relay;
+		button.onClick.AddListener(relay);
+	}
+
+	public static void RemoveUIButtonClickListener(UIButton button, Action listener)
+	{
+		Action<int> relay;
+		if (EventSystem.s_Relays.Remove((button, listener), out relay))
+		{
+			button.onClick.RemoveListener(relay);
+		}
+	}
+
+	public static void AddUIButtonClickListener(Button button, UnityAction listener)
+	{
+		button.onClick.AddListener(listener);
+	}
+
+	public static void RemoveUIButtonClickListener(Button button, UnityAction listener)
+	{
+		button.onClick.RemoveListener(listener);
+	}
+
+	public static void AddSliderOnValueChangedIntListener(Slider slider, UnityAction<float> listener)
+	{
+		slider.onValueChanged.AddListener(listener);
+	}
+
+	public static void RemoveSliderOnValueChangedIntListener(Slider slider, UnityAction<float> listener)
+	{
+		slider.onValueChanged.RemoveListener(listener);
+	}
+}

@@ -1,0 +1,118 @@
+// The game UI from the start: a new game replaces the main menu with the game UI and its menu, the game menu's
+// buttons open the game's windows, and the main menu's buttons open theirs.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class GameMenuTests
+{
+	private const string GameMenu = "UIRunner/uiRoot/uiGame/gameMenu/";
+
+	private const string MainMenu = "UIRunner/uiRoot/uiMainMenu/";
+
+	private static string Run(params string[] lines)
+	{
+		StringWriter output = new StringWriter();
+		foreach (string line in lines)
+		{
+			Program.Run(line, output);
+		}
+		return output.ToString();
+	}
+
+	[Fact]
+	public void NewGameFromTheStartShowsTheGameUIWithItsMenuInPlaceOfTheMainMenu()
+	{
+		Boot.Start(new[] { "42", "16" });
+		string screen = Run("frames 3", "screen");
+		UIRoot root = UIRoot.instance;
+		Assert.False(root.uiMainMenu.active);
+		Assert.True(root.uiGame.active);
+		Assert.True(root.uiGame.gameMenu.active);
+		Assert.Same(GameMain.data, root.uiGame.gameData);
+		Assert.Contains("[gameMenu]", screen);
+		Assert.DoesNotContain("[uiMainMenu]", screen);
+		// The starmap is closed: its camera does not run.
+		Assert.False(root.uiGame.starmap.screenCameraController.isActiveAndEnabled);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
+
+	[Fact]
+	public void GameMenuButtonsToggleTheirWindowsOneAtATime()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 2");
+		UIGame game = UIRoot.instance.uiGame;
+		Assert.Contains("[techTree]", Run("click " + GameMenu + "button3", "screen"));
+		Assert.True(game.techTree.active);
+		Run("click " + GameMenu + "button5");
+		Assert.True(game.statWindow.active);
+		Assert.False(game.techTree.active);
+		Run("click " + GameMenu + "button5");
+		Assert.False(game.statWindow.active);
+		Run("click " + GameMenu + "buttonS");
+		Assert.True(game.optionWindow.active);
+		Run("click " + GameMenu + "button4");
+		Assert.True(game.mechaWindow.active);
+		Assert.False(game.optionWindow.active);
+		Run("click " + GameMenu + "button0");
+		Assert.True(game.productInfo.active);
+		// The Dyson editor is not in the UI yet: its button only shuts the open window.
+		Run("click " + GameMenu + "button1");
+		Assert.Null(game.WinActive1);
+	}
+
+	[Fact]
+	public void MainMenuButtonsOpenTheirWindowsStartAGameAndQuit()
+	{
+		Boot.Start(new string[0]);
+		Run("frames 1");
+		UIRoot root = UIRoot.instance;
+		Assert.Contains("[optionWindow]", Run("click " + MainMenu + "optionsButton", "screen"));
+		Run("click " + MainMenu + "loadGameButton", "click " + MainMenu + "creditsButton", "click " + MainMenu + "updatelogButton");
+		Assert.True(root.loadGameWindow.active);
+		Assert.True(root.creditsScreen.active);
+		Assert.True(root.updateHistoryWindow.active);
+
+		Run("click " + MainMenu + "newGameButton", "frames 2");
+		Assert.True(GameMain.isRunning);
+		Assert.Equal(64, GameMain.data.galaxy.starCount);
+		Assert.False(root.uiMainMenu.active);
+		Assert.True(root.uiGame.active);
+
+		root.uiMainMenu.Open();
+		Run("click " + MainMenu + "exitButton", "frames 30");
+		Assert.True(StandInHost.QuitRequested);
+	}
+
+	[Fact]
+	public void FreedMenusLetGoOfTheirButtons()
+	{
+		Boot.Start(new[] { "7", "8" });
+		Run("frames 2");
+		UIRoot root = UIRoot.instance;
+		root.uiGame.gameMenu._Free();
+		root.uiGame.gameMenu.gameObject.SetActive(true);
+		Run("click " + GameMenu + "button3", "click " + GameMenu + "dfVeinButton");
+		Assert.False(root.uiGame.techTree.active);
+
+		// A detail-function button, heard through a relay, is let go of as well: a new init hears it once.
+		root.uiGame.gameMenu._Open();
+		Run("click " + GameMenu + "buttonS");
+		Assert.True(root.uiGame.optionWindow.active);
+		Run("click " + GameMenu + "dfSignButton");
+		Assert.False(root.uiGame.optionWindow.active);
+		Assert.True(root.uiGame.signPanel.active);
+
+		root.uiMainMenu.Open();
+		root.uiMainMenu._Free();
+		root.uiMainMenu.gameObject.SetActive(true);
+		Run("click " + MainMenu + "optionsButton");
+		Assert.False(root.optionWindow.active);
+	}
+}
