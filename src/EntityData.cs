@@ -29,4 +29,16 @@ public struct EntityData
 		EntityData entity = factory.entityPool[entityId];
 		return entity.id == entityId && (entity.minerId > 0 || entity.fractionatorId > 0);
 	}
+
+	// Its turret, and its power components: consumer, accumulator (with the accumulators it links), and the
+	// network they belong to.
+	public ushort turretId;
+
+	public int powerConId;
+
+	public int powerAccId;
+
+	public int[] powerAccIds;
+
+	public int powerNetId;
 }

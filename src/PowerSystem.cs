@@ -62,5 +62,13 @@ public class PowerSystem
 		{
 			this.excPool[i] = new PowerExchangerComponent();
 		}
+		this.networkServes = new PowerNetwork[16];
+		for (int i = 0; i < this.networkServes.Length; i++)
+		{
+			this.networkServes[i] = new PowerNetwork();
+		}
 	}
+
+	// The networks the detail functions count, by sign icon.
+	public PowerNetwork[] networkServes;
 }
