@@ -8,4 +8,7 @@ public class BlueprintData
 
 	// When it was made, in DateTime ticks.
 	public long timestamp;
+
+	// The buildings the blueprint places.
+	public BlueprintBuilding[] buildings = new BlueprintBuilding[0];
 }

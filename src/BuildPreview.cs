@@ -81,4 +81,10 @@ public partial class BuildPreview
     public EBuildCondition condition;
 
     public string content;
+
+    // The text the player reads for the condition (none when it holds).
+    public static string GetConditionText(EBuildCondition condition)
+    {
+        return (condition == EBuildCondition.Ok) ? "" : condition.ToString().Translate();
+    }
 }

@@ -176,4 +176,184 @@ public abstract class BuildTool
     public static Vector3[] emptyExtArr;
 
     public static int[] emptyRefArr;
+
+    // Where the cursor is on the planet: whether it is on the ground, the place there, and the entity at that place.
+    public bool castGround;
+
+    public Vector3 castGroundPos;
+
+    public int castObjectId;
+
+    public void Init(Player _player, PlayerAction_Build _actionBuild)
+    {
+        this.name = this.GetType().Name;
+        this.player = _player;
+        this.gameData = _player.gameData;
+        this.controller = _player.controller;
+        this.actionBuild = _actionBuild;
+        this.tmpPackage = _player.package;
+        this.buildPreviews = new List<BuildPreview>();
+        this.inited = true;
+    }
+
+    // Whether the player is in this tool's mode.
+    public abstract bool DetermineActive();
+
+    public virtual void _OnOpen()
+    {
+    }
+
+    public virtual void _OnClose()
+    {
+        this.buildPreviews.Clear();
+    }
+
+    public virtual void _OnTick(long time)
+    {
+    }
+
+    // The cursor's place on the ground from the game camera's ray through the mouse (kept as it is without a
+    // camera), and the entity standing there.
+    public void UpdateRaycast()
+    {
+        this.mainCamera = GameCamera.main;
+        if (this.mainCamera != null)
+        {
+            this.mainCameraTrans = this.mainCamera.transform;
+            this.mouseRay = this.mainCamera.ScreenPointToRay(Input.mousePosition);
+            RaycastHit hit;
+            this.castGround = Physics.Raycast(this.mouseRay, out hit, 800f, (int)LayerMaskPreset.Terrain);
+            if (this.castGround)
+            {
+                this.castGroundPos = hit.point;
+            }
+        }
+        this.castObjectId = this.castGround ? this.GetObjectAt(this.castGroundPos) : 0;
+    }
+
+    // The entity of the factory whose room holds the place, the nearest one; 0 when none does.
+    public int GetObjectAt(Vector3 pos)
+    {
+        int found = 0;
+        float best = float.MaxValue;
+        for (int i = 1; i < this.factory.entityCursor; i++)
+        {
+            EntityData entity = this.factory.entityPool[i];
+            ItemProto item = LDB.items.Select(entity.protoId);
+            float dist = (entity.pos - pos).magnitude;
+            if (entity.id == i && item != null && item.prefabDesc != null && dist < item.prefabDesc.buildRadius && dist < best)
+            {
+                found = i;
+                best = dist;
+            }
+        }
+        return found;
+    }
+
+    // Upright on the planet's surface at the place, turned by the yaw (degrees) about its up axis.
+    public static Quaternion SphericalRotation(Vector3 pos, float yaw)
+    {
+        Vector3 dir = pos.normalized;
+        Vector3 axis = Vector3.Cross(Vector3.up, dir);
+        Quaternion rot = (axis.sqrMagnitude < 1E-08f) ? ((dir.y > 0f) ? Quaternion.identity : Quaternion.AngleAxis(180f, Vector3.right)) : Quaternion.AngleAxis(Vector3.Angle(Vector3.up, dir), axis.normalized);
+        return rot * Quaternion.Euler(0f, yaw, 0f);
+    }
+
+    // A preview of the item standing on the ground at the place.
+    public BuildPreview CreatePreview(ItemProto item, Vector3 pos, float yaw)
+    {
+        BuildPreview bp = new BuildPreview();
+        bp.item = item;
+        bp.desc = (item != null) ? item.prefabDesc : null;
+        Vector3 dir = pos.normalized;
+        bp.lpos = dir * Mathf.Max(this.planet.data.QueryHeight(dir), this.planet.radius);
+        bp.lrot = BuildTool.SphericalRotation(bp.lpos, yaw);
+        bp.previewIndex = this.buildPreviews.Count;
+        bp.needModel = true;
+        return bp;
+    }
+
+    // The build condition of each preview: the item is a building, the ground under it is above the sea, it
+    // keeps its room from each entity and each preview before it, and the package holds its item (counted
+    // over the previews so far). Whether all hold.
+    public bool CheckBuildConditions()
+    {
+        bool ok = this.buildPreviews.Count > 0;
+        for (int i = 0; i < this.buildPreviews.Count; i++)
+        {
+            BuildPreview bp = this.buildPreviews[i];
+            bp.condition = this.CheckBuildCondition(i);
+            ok &= bp.condition == EBuildCondition.Ok;
+        }
+        return ok;
+    }
+
+    public EBuildCondition CheckBuildCondition(int index)
+    {
+        BuildPreview bp = this.buildPreviews[index];
+        if (bp.desc == null)
+        {
+            return EBuildCondition.Failure;
+        }
+        if (this.planet.data.QueryHeight(bp.lpos) < this.planet.radius)
+        {
+            return EBuildCondition.NeedGround;
+        }
+        for (int i = 1; i < this.factory.entityCursor; i++)
+        {
+            EntityData entity = this.factory.entityPool[i];
+            ItemProto item = LDB.items.Select(entity.protoId);
+            if (entity.id == i && item != null && item.prefabDesc != null && (entity.pos - bp.lpos).magnitude < item.prefabDesc.buildRadius + bp.desc.buildRadius)
+            {
+                return EBuildCondition.Collide;
+            }
+        }
+        int need = 1;
+        for (int j = 0; j < index; j++)
+        {
+            BuildPreview other = this.buildPreviews[j];
+            if (other.desc != null && (other.lpos - bp.lpos).magnitude < other.desc.buildRadius + bp.desc.buildRadius)
+            {
+                return EBuildCondition.Collide;
+            }
+            need += (other.item == bp.item) ? 1 : 0;
+        }
+        if (this.tmpPackage.GetItemCount(bp.item.ID) < need)
+        {
+            return EBuildCondition.NotEnoughItem;
+        }
+        return EBuildCondition.Ok;
+    }
+
+    // The cursor shows the first error of the previews (nothing when all hold).
+    public void ShowConditions()
+    {
+        this.actionBuild.model.cursorState = 0;
+        this.actionBuild.model.cursorText = "";
+        for (int i = 0; i < this.buildPreviews.Count; i++)
+        {
+            if (this.buildPreviews[i].condition != EBuildCondition.Ok)
+            {
+                this.actionBuild.model.cursorState = -1;
+                this.actionBuild.model.cursorText = this.buildPreviews[i].conditionText;
+                break;
+            }
+        }
+    }
+
+    // Each preview becomes an entity of the factory, its item taken from the package.
+    public void CreateBuildings()
+    {
+        for (int i = 0; i < this.buildPreviews.Count; i++)
+        {
+            BuildPreview bp = this.buildPreviews[i];
+            int inc;
+            this.tmpPackage.TakeItem(bp.item.ID, 1, out inc);
+            EntityData entity = default(EntityData);
+            entity.protoId = bp.item.ID;
+            entity.pos = bp.lpos;
+            entity.rot = bp.lrot;
+            bp.objId = this.factory.AddEntityData(entity);
+        }
+    }
 }

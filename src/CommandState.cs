@@ -23,6 +23,9 @@ public struct CommandState
 		public int chainWidth;
 	}
 
+	// The build mode the player is in: 0 none (an item in hand builds), -1 dismantle, -2 upgrade.
+	public int mode;
+
 	public bool currValid;
 
 	public bool lastValid;

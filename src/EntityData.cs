@@ -4,6 +4,13 @@ public struct EntityData
 {
 	public int id;
 
+	// The item (building) the entity was built from, and where it stands on the planet.
+	public int protoId;
+
+	public UnityEngine.Vector3 pos;
+
+	public UnityEngine.Quaternion rot;
+
 	public int stationId;
 
 	public int minerId;

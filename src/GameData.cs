@@ -360,6 +360,30 @@ public class GameData
         this._localStar = planet.star;
         planet.landed = true;
         this._mainPlayer.LandOn(planet);
+        this.GetOrCreateFactory(planet);
+    }
+
+    /// <summary>
+    /// The factory of the planet, made (with the planet's surface data) and put in the factory pool
+    /// the first time it is asked for; none for a planet without a surface.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public PlanetFactory GetOrCreateFactory(PlanetData planet)
+    {
+        if (planet.factory != null)
+        {
+            return planet.factory;
+        }
+        if (!PlanetModelingManager.ModelingPlanetData(planet))
+        {
+            return null;
+        }
+        PlanetFactory factory = new PlanetFactory();
+        factory.Init(this, planet, this.factoryCount);
+        this.factories[this.factoryCount++] = factory;
+        planet.factory = factory;
+        planet.factoryIndex = factory.index;
+        return factory;
     }
 
     /// <summary>

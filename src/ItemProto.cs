@@ -21,6 +21,16 @@ public class ItemProto : Proto
 
 	public string IconPath;
 
+	// The item is a building: the build tools place it. Grade is its place (from 1) among the items of
+	// Upgrades, the grades of the same building from lowest to highest; BuildRadius the room it takes.
+	public bool CanBuild;
+
+	public int Grade;
+
+	public int[] Upgrades;
+
+	public float BuildRadius;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

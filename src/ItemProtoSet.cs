@@ -25,6 +25,11 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 			{
 				this.itemContainer[this.dataArray[i].ID] = this.dataArray[i];
 			}
+			if (this.dataArray[i].CanBuild)
+			{
+				this.dataArray[i].prefabDesc = new PrefabDesc();
+				this.dataArray[i].prefabDesc.buildRadius = this.dataArray[i].BuildRadius;
+			}
 		}
 	}
 }

@@ -41,6 +41,16 @@ public class PlanetFactory
 
 	public PrefabDesc[] prefabDescPool;
 
+	// The next entity ID never used (IDs start at 1), and the IDs freed for reuse.
+	public int entityCursor;
+
+	public int[] entityRecycle;
+
+	public int entityRecycleCursor;
+
+	// The reformed ground of the planet: its type over the planet's grid.
+	public PlatformSystem platformSystem;
+
 	public int planetId
 	{
 		get
@@ -59,6 +69,44 @@ public class PlanetFactory
 		this.powerSystem = new PowerSystem();
 		this.transport = new PlanetTransport();
 		this.transport.Init(this);
+		this.entityPool = new EntityData[64];
+		this.entityRecycle = new int[64];
+		this.entityCursor = 1;
+		this.entityRecycleCursor = 0;
+		this.platformSystem = new PlatformSystem(this);
+	}
+
+	// Puts the entity into the pool under a free ID (a recycled one first) and gives the ID.
+	public int AddEntityData(EntityData entity)
+	{
+		int id;
+		if (this.entityRecycleCursor > 0)
+		{
+			id = this.entityRecycle[--this.entityRecycleCursor];
+		}
+		else
+		{
+			id = this.entityCursor++;
+			if (id >= this.entityPool.Length)
+			{
+				System.Array.Resize<EntityData>(ref this.entityPool, this.entityPool.Length * 2);
+				System.Array.Resize<int>(ref this.entityRecycle, this.entityPool.Length);
+			}
+		}
+		entity.id = id;
+		this.entityPool[id] = entity;
+		return id;
+	}
+
+	// Takes the entity out of the pool; its ID is free for the next one.
+	public void RemoveEntityData(int id)
+	{
+		if (id <= 0 || id >= this.entityCursor || this.entityPool[id].id != id)
+		{
+			return;
+		}
+		this.entityPool[id] = default(EntityData);
+		this.entityRecycle[this.entityRecycleCursor++] = id;
 	}
 
 	public void Free()

@@ -34,6 +34,9 @@ public class Player
 
 	public PlayerController controller;
 
+	// The item the player holds in hand to build with (0: none).
+	public int inhandItemId;
+
 	// The player's object in the scene: it carries the controller.
 	public GameObject gameObject;
 
@@ -148,6 +151,7 @@ public class Player
 		player.simulatedNodes = new Dictionary<PlanetSimulator, object>();
 		player.mecha = new Mecha();
 		player.mecha.Init(player);
+		player.CreateController();
 		return player;
 	}
 
@@ -167,6 +171,12 @@ public class Player
 		{
 			this.packageSimulated.Free();
 			this.packageSimulated = null;
+		}
+		if (this.controller != null)
+		{
+			this.controller.actionBuild.Free();
+			Object.Destroy(this.gameObject);
+			this.controller = null;
 		}
 		this.planetData = null;
 		this.gameData = null;
@@ -198,6 +208,30 @@ public class Player
 	{
 		this.UpdateUPose();
 		this.mecha.GameTick(time, 1f / 60f);
+		if (this.controller != null)
+		{
+			PlayerAction[] actions = this.controller.actions;
+			for (int i = 0; i < actions.Length; i++)
+			{
+				actions[i].GameTick(time);
+			}
+		}
+	}
+
+	// The player's object carries its controller, and the controller the player's actions (building).
+	// The object stays inactive: the controller's own frame messages need the game camera, which the
+	// running program lacks; the player's tick runs the actions.
+	private void CreateController()
+	{
+		this.gameObject = new GameObject("Player");
+		this.gameObject.SetActive(false);
+		this.controller = this.gameObject.AddComponent<PlayerController>();
+		this.controller.player = this;
+		this.controller.gameData = this.gameData;
+		this.controller.mecha = this.mecha;
+		this.controller.actionBuild = new PlayerAction_Build();
+		this.controller.actions = new PlayerAction[] { this.controller.actionBuild };
+		this.controller.actionBuild.Init(this);
 	}
 
 	public void SetArmModelDirty()

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PlayerAction_Build
+public class PlayerAction_Build : PlayerAction
 {
 	public float yaw;
 
@@ -12,6 +12,104 @@ public class PlayerAction_Build
 	public BlueprintData blueprint;
 
 	public string blueprintPath;
+
+	// The build tools, the one at work this tick (none when no tool is active), and the preview model they show.
+	public BuildTool_Click clickTool;
+
+	public BuildTool_Path pathTool;
+
+	public BuildTool_Inserter inserterTool;
+
+	public BuildTool_Addon addonTool;
+
+	public BuildTool_Dismantle dismantleTool;
+
+	public BuildTool_Upgrade upgradeTool;
+
+	public BuildTool_Reform reformTool;
+
+	public BuildTool_BlueprintCopy blueprintCopyTool;
+
+	public BuildTool_BlueprintPaste blueprintPasteTool;
+
+	public BuildTool[] tools;
+
+	public BuildTool activeTool;
+
+	public BuildModel model;
+
+	public override void Init(Player _player)
+	{
+		base.Init(_player);
+		this.clickTool = new BuildTool_Click();
+		this.pathTool = new BuildTool_Path();
+		this.inserterTool = new BuildTool_Inserter();
+		this.addonTool = new BuildTool_Addon();
+		this.dismantleTool = new BuildTool_Dismantle();
+		this.upgradeTool = new BuildTool_Upgrade();
+		this.reformTool = new BuildTool_Reform();
+		this.blueprintCopyTool = new BuildTool_BlueprintCopy();
+		this.blueprintPasteTool = new BuildTool_BlueprintPaste();
+		this.tools = new BuildTool[] { this.blueprintPasteTool, this.blueprintCopyTool, this.dismantleTool, this.upgradeTool, this.reformTool, this.pathTool, this.inserterTool, this.addonTool, this.clickTool };
+		this.model = new BuildModel();
+		this.model.actionBuild = this;
+		for (int i = 0; i < this.tools.Length; i++)
+		{
+			this.tools[i].Init(_player, this);
+		}
+	}
+
+	public override void Free()
+	{
+		this.SetActiveTool(null);
+		this.tools = null;
+		base.Free();
+	}
+
+	// The first tool whose mode the player is in works this tick; a tool the player left closes.
+	public override void GameTick(long timei)
+	{
+		BuildTool tool = null;
+		for (int i = 0; i < this.tools.Length; i++)
+		{
+			if (this.tools[i].DetermineActive())
+			{
+				tool = this.tools[i];
+				break;
+			}
+		}
+		if (tool != null)
+		{
+			tool.factory = this.player.planetData.factory;
+			tool.planet = this.player.planetData;
+		}
+		this.SetActiveTool(tool);
+		if (this.activeTool != null)
+		{
+			this.activeTool.frame++;
+			this.activeTool._OnTick(timei);
+		}
+	}
+
+	public void SetActiveTool(BuildTool tool)
+	{
+		if (this.activeTool == tool)
+		{
+			return;
+		}
+		if (this.activeTool != null)
+		{
+			this.activeTool.active = false;
+			this.activeTool._OnClose();
+		}
+		this.activeTool = tool;
+		if (tool != null)
+		{
+			tool.active = true;
+			tool.frame = 0;
+			tool._OnOpen();
+		}
+	}
 
 	public void OpenBlueprintCopyMode()
 	{

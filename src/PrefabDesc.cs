@@ -6,6 +6,16 @@ public class PrefabDesc
 	// The building lets only the filtered item out of its output.
 	public bool isOutputFiltered;
 
+	// The room the building takes around its place: no other building may stand closer than the sum of both.
+	public float buildRadius;
+
+	// The building is a belt, an inserter or an addon (each placed by a build tool of its own).
+	public bool isBelt;
+
+	public bool isInserter;
+
+	public bool isAddon;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

@@ -32,8 +32,8 @@ public class UIBlueprintComponentItem : ManualBehaviour
 
     public override bool _OnInit()
     {
-        button.onRightClick = OnRightClick;
-        button.onClick = OnLeftClick;
+        button.onRightClick += OnRightClick;
+        button.onClick += OnLeftClick;
         return true;
     }
 

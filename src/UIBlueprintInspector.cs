@@ -17,6 +17,15 @@ public class UIBlueprintInspector : ManualBehaviour
 		base._Open();
 	}
 
+	// A material item of the blueprint clicked (left, right): nothing in the build reacts to it yet.
+	public void OnLeftClickMaterialItem(int itemId)
+	{
+	}
+
+	public void OnRightClickMaterialItem(int itemId)
+	{
+	}
+
 	// Leaves the file shown and closes.
 	public void Esc()
 	{

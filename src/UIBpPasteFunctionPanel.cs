@@ -53,4 +53,25 @@ public class UIBpPasteFunctionPanel : ManualBehaviour
 	public Color costItemColor;
 
 	public BuildTool_BlueprintPaste pasteBuildTool;
+
+	public override void _OnRegEvent()
+	{
+		this.layBtn.onClick += this.OnLayButtonClick;
+	}
+
+	public override void _OnUnregEvent()
+	{
+		this.layBtn.onClick -= this.OnLayButtonClick;
+	}
+
+	// The lay button works while every preview of the paste can be built.
+	public override void _OnUpdate()
+	{
+		this.layBtn.button.interactable = this.pasteBuildTool.allOk;
+	}
+
+	public void OnLayButtonClick(int obj)
+	{
+		this.pasteBuildTool.Paste();
+	}
 }

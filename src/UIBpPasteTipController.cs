@@ -60,4 +60,35 @@ public class UIBpPasteTipController : ManualBehaviour
 	/// Being const, the value 5 is fixed at compile time and copied into any code that reads it.
 	/// </summary>
 	public const int kMaxTipCount = 5;
+
+	public override bool _OnInit()
+	{
+		this.conditionCounter = new Dictionary<EBuildCondition, int>();
+		return true;
+	}
+
+	// The panel tip tells how many buildings the paste places, or each error of the previews with how many
+	// previews it holds back; its border takes the error colour while there is one.
+	public override void _OnUpdate()
+	{
+		this.conditionCounter.Clear();
+		List<BuildPreview> previews = this.pasteBuildTool.buildPreviews;
+		for (int i = 0; i < previews.Count; i++)
+		{
+			if (previews[i].condition != EBuildCondition.Ok)
+			{
+				int count;
+				this.conditionCounter.TryGetValue(previews[i].condition, out count);
+				this.conditionCounter[previews[i].condition] = count + 1;
+			}
+		}
+		System.Text.StringBuilder sb = new System.Text.StringBuilder();
+		foreach (KeyValuePair<EBuildCondition, int> pair in this.conditionCounter)
+		{
+			sb.Append(BuildPreview.GetConditionText(pair.Key)).Append(" x").Append(pair.Value).Append('\n');
+		}
+		this.panelTipErrorState = (this.conditionCounter.Count > 0) ? 1f : 0f;
+		this.panelTipText.text = (sb.Length > 0) ? sb.ToString().TrimEnd() : "Buildings: {0}".Translate(previews.Count);
+		this.panelTipBorder.color = (this.conditionCounter.Count > 0) ? this.errorColor : this.normalColor;
+	}
 }

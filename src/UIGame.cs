@@ -36,6 +36,12 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel mechaWindow;
 	public UISignalPicker signalPicker;
 
+	[Header("Build")]
+	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
+	public UIBpPasteTipController blueprintPasteTip;
+	public UIBpPasteFunctionPanel blueprintPastePanel;
+	public UIReformSelect reformSelect;
+
 	// The game is only looked at: the UI lets nothing be changed.
 	public static bool viewMode;
 

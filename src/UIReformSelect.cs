@@ -50,6 +50,7 @@ public class UIReformSelect : ManualBehaviour
 
  public void OnTypeSelectClicked(int data)
  {
+  this.reformTool.brushType = data;
  }
 
  public void CloseReformColor()

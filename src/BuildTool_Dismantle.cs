@@ -1,0 +1,30 @@
+// The dismantle tool: the entity at the cursor leaves the factory at a click and its item goes back into the
+// package.
+public class BuildTool_Dismantle : BuildTool
+{
+	public override bool DetermineActive()
+	{
+		return this.controller.cmd.mode == -1;
+	}
+
+	public override void _OnTick(long time)
+	{
+		this.UpdateRaycast();
+		this.buildPreviews.Clear();
+		if (this.castObjectId == 0)
+		{
+			return;
+		}
+		EntityData entity = this.factory.entityPool[this.castObjectId];
+		BuildPreview bp = this.CreatePreview(LDB.items.Select(entity.protoId), entity.pos, 0f);
+		bp.lrot = entity.rot;
+		bp.objId = this.castObjectId;
+		this.buildPreviews.Add(bp);
+		if (VFInput.onClick)
+		{
+			this.player.TryAddItemToPackage(entity.protoId, 1, 0, true, bp.objId, true);
+			this.factory.RemoveEntityData(bp.objId);
+			this.buildPreviews.Clear();
+		}
+	}
+}

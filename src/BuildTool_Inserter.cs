@@ -1,0 +1,9 @@
+// The build tool for an inserter, set between two buildings: active with such an item in hand.
+public class BuildTool_Inserter : BuildTool
+{
+	public override bool DetermineActive()
+	{
+		ItemProto item = LDB.items.Select(this.player.inhandItemId);
+		return this.controller.cmd.mode == 0 && item != null && item.prefabDesc != null && item.prefabDesc.isInserter;
+	}
+}

@@ -1,0 +1,4 @@
+// Draws the connection gizmo graph of the build preview; BuildModel holds one.
+public class ConnGizmoRenderer
+{
+}
