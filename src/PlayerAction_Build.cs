@@ -66,11 +66,12 @@ public class PlayerAction_Build : PlayerAction
 		base.Free();
 	}
 
-	// The first tool whose mode the player is in works this tick; a tool the player left closes.
+	// The first tool whose mode the player is in works this tick, on the factory of the planet the player
+	// stands on (none works elsewhere); a tool the player left closes.
 	public override void GameTick(long timei)
 	{
 		BuildTool tool = null;
-		for (int i = 0; i < this.tools.Length; i++)
+		for (int i = 0; this.player.planetData != null && this.player.planetData.factory != null && i < this.tools.Length; i++)
 		{
 			if (this.tools[i].DetermineActive())
 			{
