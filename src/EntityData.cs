@@ -3,11 +3,16 @@
 public struct EntityData
 {
 	public int id;
-	// The item (building) the entity was built from.
-	public int protoId;
 	public int inserterId;
 	public int powerGenId;
 	public int powerExcId;
+
+	// The item (building) the entity was built from, and where it stands on the planet.
+	public int protoId;
+
+	public UnityEngine.Vector3 pos;
+
+	public UnityEngine.Quaternion rot;
 
 	public int stationId;
 
