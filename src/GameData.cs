@@ -3,6 +3,7 @@
  * that loads, saves or runs the game reads and writes these fields directly, so no call order is
  * imposed here.
  */
+using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -345,6 +346,72 @@ public class GameData
         this.statistics.SetForNewGame();
         this._mainPlayer = Player.Create(this, 1);
         this.ArrivePlanet(this.galaxy.PlanetById(this.galaxy.birthPlanetId));
+        this.gameLogic = new GameLogic();
+        this.gameLogic.Init(this);
+    }
+
+    /// <summary>
+    /// The game's own fields and the parts that have an Export of their own: the account, the statistics and
+    /// the milestones. Import reads them in the same order.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void Export(BinaryWriter w)
+    {
+        w.Write(this.patch);
+        w.Write(this.gameName ?? string.Empty);
+        w.Write(this.tutorialName ?? string.Empty);
+        w.Write(this.customGoalKey);
+        w.Write(this.sandboxToolsEnabled);
+        w.Write(this.gameTick);
+        w.Write((this._localPlanet != null) ? this._localPlanet.id : 0);
+        this.account.Export(w);
+        this.statistics.Export(w);
+        this.milestoneSystem.Export(w);
+    }
+
+    /// <summary>
+    /// The game from a save, for the gameDesc already set: the saved fields and parts are read, the parts
+    /// with no Import of their own (history, galaxy, space sector, player, game logic) are made as in a new
+    /// game at the saved tick, and the player lands on the saved local planet. The preferences are made
+    /// ready for their Import.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void Import(BinaryReader r)
+    {
+        this.patch = r.ReadInt32();
+        this.gameName = r.ReadString();
+        this.tutorialName = r.ReadString();
+        this.customGoalKey = r.ReadInt32();
+        this.sandboxToolsEnabled = r.ReadBoolean();
+        this.gameTick = r.ReadInt64();
+        int localPlanetId = r.ReadInt32();
+        this.account.Import(r);
+        this.history = new GameHistoryData();
+        this.history.Init(this);
+        this.history.SetForNewGame();
+        this.preferences = new GamePrefsData();
+        this.preferences.Init(this);
+        this.preferences.SetForNewGame();
+        this.galaxy = UniverseGen.CreateGalaxy(this.gameDesc);
+        this.galaxy.UpdatePoses((double)this.gameTick / 60.0);
+        int planetCount = 0;
+        for (int i = 0; i < this.galaxy.starCount; i++)
+        {
+            planetCount += this.galaxy.stars[i].planetCount;
+        }
+        this.factories = new PlanetFactory[planetCount];
+        this.factoryCount = 0;
+        this.spaceSector = new SpaceSector();
+        this.spaceSector.Init(this);
+        this.statistics = new GameStatData();
+        this.statistics.Init(this);
+        this.statistics.Import(r);
+        this.milestoneSystem = new MilestoneSystem();
+        this.milestoneSystem.Init(this);
+        this.milestoneSystem.Import(r);
+        this._mainPlayer = Player.Create(this, 1);
+        PlanetData planet = this.galaxy.PlanetById(localPlanetId);
+        this.ArrivePlanet(planet ?? this.galaxy.PlanetById(this.galaxy.birthPlanetId));
         this.gameLogic = new GameLogic();
         this.gameLogic.Init(this);
     }

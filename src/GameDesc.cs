@@ -2,6 +2,7 @@
  * The settings a galaxy and a game are made from: the galaxy algorithm, the seed and the star count,
  * and the game mode flags that the running game reads through GameMain.data.gameDesc.
  */
+using System.IO;
 using System.Runtime.CompilerServices;
 
 public class GameDesc
@@ -83,5 +84,40 @@ public class GameDesc
 		this.galaxySeed = _galaxySeed;
 		this.starCount = _starCount;
 		this.resourceMultiplier = _resourceMultiplier;
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Export(BinaryWriter w)
+	{
+		w.Write(this.galaxyAlgo);
+		w.Write(this.galaxySeed);
+		w.Write(this.starCount);
+		w.Write(this.resourceMultiplier);
+		w.Write(this.isSandboxMode);
+		w.Write(this.goalLevel);
+		w.Write(this.goalAdditional);
+		w.Write((this.savedThemeIds != null) ? this.savedThemeIds.Length : -1);
+		for (int i = 0; this.savedThemeIds != null && i < this.savedThemeIds.Length; i++)
+		{
+			w.Write(this.savedThemeIds[i]);
+		}
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Import(BinaryReader r)
+	{
+		this.galaxyAlgo = r.ReadInt32();
+		this.galaxySeed = r.ReadInt32();
+		this.starCount = r.ReadInt32();
+		this.resourceMultiplier = r.ReadSingle();
+		this.isSandboxMode = r.ReadBoolean();
+		this.goalLevel = r.ReadInt32();
+		this.goalAdditional = r.ReadInt32();
+		int count = r.ReadInt32();
+		this.savedThemeIds = (count >= 0) ? new int[count] : null;
+		for (int i = 0; i < count; i++)
+		{
+			this.savedThemeIds[i] = r.ReadInt32();
+		}
 	}
 }

@@ -158,6 +158,15 @@ public class GameMain : MonoBehaviour
 		}
 	}
 
+	// The game quits: the running game is saved as the last exit, which the main menu's continue button loads.
+	public void OnApplicationQuit()
+	{
+		if (GameMain.isRunning && !DSPGame.IsMenuDemo)
+		{
+			GameSave.SaveAsLastExit();
+		}
+	}
+
 	public void OnMainInit()
 	{
 		GameMain.gameTick = (GameMain.data != null) ? GameMain.data.gameTick : 0L;

@@ -445,108 +445,300 @@ public class GamePrefsData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Export(BinaryWriter w)
 	{
-		throw null;
+		w.Write(1);
+		w.Write(this.cameraUPos.x);
+		w.Write(this.cameraUPos.y);
+		w.Write(this.cameraUPos.z);
+		w.Write(this.cameraURot.x);
+		w.Write(this.cameraURot.y);
+		w.Write(this.cameraURot.z);
+		w.Write(this.cameraURot.w);
+		w.Write(this.reformBrushSize);
+		w.Write(this.reformBrushType);
+		w.Write(this.reformBrushDecalType);
+		w.Write(this.reformBrushColor);
+		w.Write(this.reformBuryVeins);
+		this.SaveReplicatorMultipliers(w);
+		this.SaveTutorialShowing(w);
+		this.SaveAstroNames(w);
+		this.SavePickFilters(w);
+		this.SaveEnemyDropBans(w);
+		this.SaveTrackedEnemyClusters(w);
+		bool[] flags = new bool[]
+		{
+			this.detailPower, this.detailVein, this.detailSpaceGuide, this.detailDefense, this.detailSign, this.detailIcon,
+			this.detailLight, this.detailHpBar, this.upgradeFilterFacility, this.upgradeFilterBelt, this.upgradeFilterInserter,
+			this.dismantleFilterFacility, this.dismantleFilterBelt, this.dismantleFilterInserter, this.blueprintSelectReform,
+			this.blueprintSelectUndecalReforms, this.blueprintReformPartialPaste, this.blueprintReformFillOnly,
+			this.blueprintSaveReform, this.blueprintQuickPaste, this.blueprintUseReforms, this.blueprintUsePalette,
+			this.blueprintAutoBuryBase, this.dysonSphereHideFarSideInEditor, this.dysonSphereHideRocketBodies,
+			this.techTreeShowProperty, this.instantDismantle, this.sandboxIsDirectlyObtain, this.sandboxDirectlyObtainIsStack,
+			this.autoOpenDashboardOnAddStatPlan
+		};
+		w.Write(flags.Length);
+		for (int i = 0; i < flags.Length; i++)
+		{
+			w.Write(flags[i]);
+		}
+		w.Write(this.upgradeLevel);
+		w.Write(this.upgradeCursorType);
+		w.Write(this.upgradeCursorSize);
+		w.Write(this.dismantleCursorType);
+		w.Write(this.dismantleCursorSize);
+		w.Write(this.turretBurstMode);
+		w.Write(this.fastBuildBatchSize);
+		this.SaveUIControlPanelWindowPrefs(w);
+		w.Write(this.dfMonitorDisplayMode);
+		w.Write((int)this.uiGoalPanelState);
+		this.SaveMarkerPrefs(w);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Import(BinaryReader r)
 	{
-		throw null;
+		r.ReadInt32();
+		this.cameraUPos = new VectorLF3(r.ReadDouble(), r.ReadDouble(), r.ReadDouble());
+		this.cameraURot = new Quaternion(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+		this.reformBrushSize = r.ReadInt32();
+		this.reformBrushType = r.ReadInt32();
+		this.reformBrushDecalType = r.ReadInt32();
+		this.reformBrushColor = r.ReadInt32();
+		this.reformBuryVeins = r.ReadBoolean();
+		this.LoadReplicatorMultipliers(r);
+		this.LoadTutorialShowing(r);
+		this.LoadAstroNames(r);
+		this.LoadPickFilters(r);
+		this.LoadEnemyDropBans(r);
+		this.LoadTrackedEnemyClusters(r);
+		bool[] flags = new bool[r.ReadInt32()];
+		for (int i = 0; i < flags.Length; i++)
+		{
+			flags[i] = r.ReadBoolean();
+		}
+		this.detailPower = flags[0];
+		this.detailVein = flags[1];
+		this.detailSpaceGuide = flags[2];
+		this.detailDefense = flags[3];
+		this.detailSign = flags[4];
+		this.detailIcon = flags[5];
+		this.detailLight = flags[6];
+		this.detailHpBar = flags[7];
+		this.upgradeFilterFacility = flags[8];
+		this.upgradeFilterBelt = flags[9];
+		this.upgradeFilterInserter = flags[10];
+		this.dismantleFilterFacility = flags[11];
+		this.dismantleFilterBelt = flags[12];
+		this.dismantleFilterInserter = flags[13];
+		this.blueprintSelectReform = flags[14];
+		this.blueprintSelectUndecalReforms = flags[15];
+		this.blueprintReformPartialPaste = flags[16];
+		this.blueprintReformFillOnly = flags[17];
+		this.blueprintSaveReform = flags[18];
+		this.blueprintQuickPaste = flags[19];
+		this.blueprintUseReforms = flags[20];
+		this.blueprintUsePalette = flags[21];
+		this.blueprintAutoBuryBase = flags[22];
+		this.dysonSphereHideFarSideInEditor = flags[23];
+		this.dysonSphereHideRocketBodies = flags[24];
+		this.techTreeShowProperty = flags[25];
+		this.instantDismantle = flags[26];
+		this.sandboxIsDirectlyObtain = flags[27];
+		this.sandboxDirectlyObtainIsStack = flags[28];
+		this.autoOpenDashboardOnAddStatPlan = flags[29];
+		this.upgradeLevel = r.ReadInt32();
+		this.upgradeCursorType = r.ReadInt32();
+		this.upgradeCursorSize = r.ReadInt32();
+		this.dismantleCursorType = r.ReadInt32();
+		this.dismantleCursorSize = r.ReadInt32();
+		this.turretBurstMode = r.ReadInt32();
+		this.fastBuildBatchSize = r.ReadInt32();
+		this.LoadUIControlPanelWindowPrefs(r);
+		this.dfMonitorDisplayMode = r.ReadInt32();
+		this.uiGoalPanelState = (EUIGoalPanelState)r.ReadInt32();
+		this.LoadMarkerPrefs(r);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SaveUIControlPanelWindowPrefs(BinaryWriter w)
 	{
-		throw null;
+		ControlPanelFilter f = this.uiControlPanelFilter;
+		w.Write((int)f.typeFilter);
+		w.Write(f.astroFilter);
+		w.Write((f.itemsFilter != null) ? f.itemsFilter.Length : -1);
+		for (int i = 0; f.itemsFilter != null && i < f.itemsFilter.Length; i++)
+		{
+			w.Write(f.itemsFilter[i]);
+		}
+		w.Write(f.tagFilter ?? string.Empty);
+		w.Write(f.stateFilter);
+		w.Write(f.searchFilter ?? string.Empty);
+		w.Write((int)f.sortMethod);
+		GamePrefsData.SaveIntSet(w, this.uiControlPanelAstroExpands);
+		w.Write(this.uiControlPanelInterstellarPairing);
+		w.Write(this.uiControlPanelIntraplanetaryPairing);
+		w.Write(this.uiControlPanelIntraplanetaryPairingPlanetId);
+		w.Write(this.uiControlPanelDispenserPairing);
+		w.Write(this.uiControlPanelDispenserPairingPlanetId);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LoadUIControlPanelWindowPrefs(BinaryReader r)
 	{
-		throw null;
+		ControlPanelFilter f = default(ControlPanelFilter);
+		f.typeFilter = (ControlPanelFilter.EEntryFilter)r.ReadInt32();
+		f.astroFilter = r.ReadInt32();
+		int count = r.ReadInt32();
+		f.itemsFilter = (count >= 0) ? new int[count] : null;
+		for (int i = 0; i < count; i++)
+		{
+			f.itemsFilter[i] = r.ReadInt32();
+		}
+		f.tagFilter = r.ReadString();
+		f.stateFilter = r.ReadInt32();
+		f.searchFilter = r.ReadString();
+		f.sortMethod = (ControlPanelFilter.ESortMethod)r.ReadInt32();
+		this.uiControlPanelFilter = f;
+		GamePrefsData.LoadIntSet(r, this.uiControlPanelAstroExpands);
+		this.uiControlPanelInterstellarPairing = r.ReadInt64();
+		this.uiControlPanelIntraplanetaryPairing = r.ReadInt64();
+		this.uiControlPanelIntraplanetaryPairingPlanetId = r.ReadInt32();
+		this.uiControlPanelDispenserPairing = r.ReadInt64();
+		this.uiControlPanelDispenserPairingPlanetId = r.ReadInt32();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SaveReplicatorMultipliers(BinaryWriter w)
 	{
-		throw null;
+		w.Write(this.replicatorMultipliers.Count);
+		foreach (KeyValuePair<int, int> pair in this.replicatorMultipliers)
+		{
+			w.Write(pair.Key);
+			w.Write(pair.Value);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LoadReplicatorMultipliers(BinaryReader r)
 	{
-		throw null;
+		this.replicatorMultipliers.Clear();
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int key = r.ReadInt32();
+			this.replicatorMultipliers[key] = r.ReadInt32();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SaveTutorialShowing(BinaryWriter w)
 	{
-		throw null;
+		GamePrefsData.SaveIntSet(w, this.tutorialShowing);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LoadTutorialShowing(BinaryReader r)
 	{
-		throw null;
+		GamePrefsData.LoadIntSet(r, this.tutorialShowing);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SaveAstroNames(BinaryWriter w)
 	{
-		throw null;
+		w.Write(this.astroNameOverride.Count);
+		foreach (KeyValuePair<int, string> pair in this.astroNameOverride)
+		{
+			w.Write(pair.Key);
+			w.Write(pair.Value ?? string.Empty);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LoadAstroNames(BinaryReader r)
 	{
-		throw null;
+		this.astroNameOverride.Clear();
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int key = r.ReadInt32();
+			this.astroNameOverride[key] = r.ReadString();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SavePickFilters(BinaryWriter w)
 	{
-		throw null;
+		w.Write(this.pickFilters.Count);
+		foreach (KeyValuePair<int, int> pair in this.pickFilters)
+		{
+			w.Write(pair.Key);
+			w.Write(pair.Value);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LoadPickFilters(BinaryReader r)
 	{
-		throw null;
+		this.pickFilters.Clear();
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int key = r.ReadInt32();
+			this.pickFilters[key] = r.ReadInt32();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SaveEnemyDropBans(BinaryWriter w)
 	{
-		throw null;
+		GamePrefsData.SaveIntSet(w, this.enemyDropBans);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LoadEnemyDropBans(BinaryReader r)
 	{
-		throw null;
+		GamePrefsData.LoadIntSet(r, this.enemyDropBans);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SaveTrackedEnemyClusters(BinaryWriter w)
 	{
-		throw null;
+		GamePrefsData.SaveIntSet(w, this.trackedEnemyClusters);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LoadTrackedEnemyClusters(BinaryReader r)
 	{
-		throw null;
+		GamePrefsData.LoadIntSet(r, this.trackedEnemyClusters);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SaveMarkerPrefs(BinaryWriter w)
 	{
-		throw null;
+		GamePrefsData.SaveIntSet(w, this.markerSelectedColor);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LoadMarkerPrefs(BinaryReader r)
 	{
-		throw null;
+		GamePrefsData.LoadIntSet(r, this.markerSelectedColor);
+	}
+
+	private static void SaveIntSet(BinaryWriter w, HashSet<int> set)
+	{
+		w.Write(set.Count);
+		foreach (int value in set)
+		{
+			w.Write(value);
+		}
+	}
+
+	private static void LoadIntSet(BinaryReader r, HashSet<int> set)
+	{
+		set.Clear();
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			set.Add(r.ReadInt32());
+		}
 	}
 }

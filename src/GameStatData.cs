@@ -146,12 +146,39 @@ public class GameStatData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Export(BinaryWriter w)
 	{
-		throw null;
+		w.Write(this.techHashedThisFrame);
+		w.Write(this.techHashedRecorded);
+		for (int i = 0; i < kTechHashedHistoryLen; i++)
+		{
+			w.Write(this.techHashedHistory[i]);
+		}
+		w.Write(this.itemIncomes.Count);
+		foreach (KeyValuePair<int, long> pair in this.itemIncomes)
+		{
+			w.Write(pair.Key);
+			w.Write(pair.Value);
+		}
+		this.production.Export(w);
+		this.traffic.Export(w);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Import(BinaryReader r)
 	{
-		throw null;
+		this.techHashedThisFrame = r.ReadInt32();
+		this.techHashedRecorded = r.ReadInt32();
+		for (int i = 0; i < kTechHashedHistoryLen; i++)
+		{
+			this.techHashedHistory[i] = r.ReadInt32();
+		}
+		this.itemIncomes.Clear();
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int itemId = r.ReadInt32();
+			this.itemIncomes[itemId] = r.ReadInt64();
+		}
+		this.production.Import(r);
+		this.traffic.Import(r);
 	}
 }

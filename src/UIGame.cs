@@ -44,6 +44,8 @@ public class UIGame : ManualBehaviour
 	public UIOptionWindow optionWindow;
 	public UISaveGameWindow saveGameWindow;
 	public UIStorageWindow storageWindow;
+	// The auto save: it runs while the game UI is open.
+	public UIAutoSave autoSave;
 
 	// The achievements of the running game: they count only while enabled.
 	public UIGame.GameAchievement gameAchievement = new UIGame.GameAchievement();
@@ -123,6 +125,10 @@ public class UIGame : ManualBehaviour
 		{
 			this.hudRoot.gameObject.SetActive(true);
 		}
+		if (this.autoSave != null)
+		{
+			this.autoSave._Open();
+		}
 	}
 
 	public override void _OnClose()
@@ -133,6 +139,10 @@ public class UIGame : ManualBehaviour
 			{
 				window._Close();
 			}
+		}
+		if (this.autoSave != null)
+		{
+			this.autoSave._Close();
 		}
 		if (this.hudRoot != null)
 		{

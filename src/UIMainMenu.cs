@@ -89,4 +89,20 @@ public class UIMainMenu : ManualBehaviour
 	{
 		this.menu = _menu;
 	}
+
+	public override void _OnRegEvent()
+	{
+		this.continueButton.button.onClick += this.OnContinueClick;
+	}
+
+	public override void _OnUnregEvent()
+	{
+		this.continueButton.button.onClick -= this.OnContinueClick;
+	}
+
+	// The continue button loads the save made when the last game quit.
+	public void OnContinueClick(int data)
+	{
+		GameSave.LoadCurrentGame(GameSave.LastExit);
+	}
 }

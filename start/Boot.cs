@@ -34,6 +34,10 @@ public static class Boot
 		StandInHost.FillSerializedReferences(versionText);
 		text.showLogButton.gameObject.AddComponent<UnityEngine.UI.Image>();
 		versionText.SetActive(true);
+		// The load window's filter field and scrollbar, found below its scroll rects.
+		UILoadGameWindow loadWindow = runner.uiRoot.loadGameWindow;
+		new GameObject("filterInput").AddComponent<UnityEngine.UI.InputField>().transform.SetParent(loadWindow.scrollContentRect, false);
+		new GameObject("scrollbar").AddComponent<UIScrollbar>().transform.SetParent(loadWindow.scrollVbarRect, false);
 		// A new game from the arguments: seed and star count.
 		if (args.Length > 0)
 		{
