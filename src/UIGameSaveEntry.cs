@@ -91,8 +91,33 @@ public class UIGameSaveEntry : MonoBehaviour
 
 	public float lastClickTime;
 
+	// The row shows the save's name and time from its file and header; a file with no header is corrupted.
 	public void SetEntry(int _index, int displayIndex, FileInfo _fileInfo)
 	{
+		this.index = _index;
+		this.displayIndex = displayIndex;
+		this.fileInfo = _fileInfo;
+		this._saveName = Path.GetFileNameWithoutExtension(_fileInfo.Name);
+		GameSaveHeader header;
+		GameDesc desc;
+		ClusterPropertyData property;
+		GameSave.ReadHeaderAndDescAndProperty(this._saveName, false, out header, out desc, out property);
+		this.isCorrupted = header == null;
+		this.gameData = new GameData();
+		this.gameData.gameName = this._saveName;
+		this.gameData.tutorialName = string.Empty;
+		this.gameData.gameDesc = desc;
+		this.gameData.gameTick = (header != null) ? header.gameTick : 0L;
+		this.indexText.text = (displayIndex + 1).ToString();
+		this.nameText.text = this._saveName;
+		this.timeText.text = this.fileDate.ToString("yyyy-MM-dd HH:mm");
+		this.button.onClick -= this.OnButtonClick;
+		this.button.onClick += this.OnButtonClick;
+	}
+
+	private void OnButtonClick(int data)
+	{
+		this.OnClick();
 	}
 
 	public void OnDisable()
@@ -103,7 +128,7 @@ public class UIGameSaveEntry : MonoBehaviour
 	{
 		get
 		{
-			return null;
+			return this._saveName;
 		}
 	}
 
@@ -111,12 +136,14 @@ public class UIGameSaveEntry : MonoBehaviour
 	{
 		get
 		{
-			return default(DateTime);
+			return (this.fileInfo != null) ? this.fileInfo.LastWriteTime : default(DateTime);
 		}
 	}
 
+	// A click selects the save in the load window.
 	public void OnClick()
 	{
+		this.loadWindow.selected = this;
 	}
 
 	public void Update()

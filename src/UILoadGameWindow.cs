@@ -345,6 +345,8 @@ public class UILoadGameWindow : ManualBehaviour
         obj.index = index;
         obj.displayIndex = displayIndex;
         obj.filename = filename;
+        obj.loadWindow = this;
+        obj.SetEntry(index, displayIndex, new System.IO.FileInfo(GameSave.SavePath(filename)));
         RectTransform rectTransform = obj.transform as RectTransform;
         rectTransform.SetParent(scrollContentRect, false);
         rectTransform.sizeDelta = new Vector2(920, 118);

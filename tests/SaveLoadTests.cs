@@ -41,8 +41,13 @@ public class SaveLoadTests
 		StandInHost.RunFrames(10);
 
 		UIRoot.instance.OpenLoadGameWindow();
-		UIGameSaveEntry entry = UIRoot.instance.loadGameWindow.entries.Find(e => e.filename == "slot");
-		GameMain.instance.LoadSelectedGame(entry);
+		UILoadGameWindow window = UIRoot.instance.loadGameWindow;
+		UIGameSaveEntry entry = window.entries.Find(e => e.filename == "slot");
+		Assert.Equal("slot", entry.nameText.text);
+		Assert.False(entry.isCorrupted);
+		Assert.True(UIDriver.Click(entry.button.gameObject));
+		Assert.Same(entry, window.selected);
+		GameMain.instance.LoadSelectedGame(window.selected);
 		GameData loaded = GameMain.data;
 		Assert.NotSame(data, loaded);
 		Assert.Equal(7, loaded.gameDesc.galaxySeed);
