@@ -5,6 +5,12 @@ public static class DSPGame
 {
 	public static GameOption globalOption;
 
+	// The options are the saved ones, or the defaults when none were saved.
+	static DSPGame()
+	{
+		DSPGame.globalOption.LoadGlobal();
+	}
+
 	/// <summary>
 	/// True while the game that runs is the main menu's demo, not a player's game.
 	/// </summary>

@@ -122,25 +122,68 @@ public struct GameOption
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetDefault()
 	{
-		throw null;
+		this.SetDefaultGraphic();
+		this.SetDefaultAudio();
+		this.SetDefaultGameplay();
+		this.SetDefaultMisc();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetDefaultGraphic()
 	{
-		throw null;
+		this.resolution = Screen.currentResolution;
+		this.displayMode = EOptionDisplayMode.BorderlessFullScreenWithCursorConfined;
+		this.vSync = true;
+		this.maxFps = 60;
+		this.imfxMasterToggle = true;
+		this.bloomLevel = 1;
+		this.ssao = true;
+		this.msaa = 0;
+		this.fxaa = true;
+		this.shadowMode = 1;
+		this.terrainShadow = true;
+		this.dof = 0f;
+		this.nephogram = 1;
+		this.cloud = 1;
+		this.wreckageLimit = 1000;
+		this.wreckageNormalizedLifeTime = 1f;
+		this.dithering = true;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetDefaultAudio()
 	{
-		throw null;
+		this.audioVolume = 1f;
+		this.soundVolume = 1f;
+		this.combatVolume = 1f;
+		this.alertVolume = 1f;
+		this.ambientVolume = 1f;
+		this.musicVolume = 1f;
+		this.dfAssaultAlertVolume = 1f;
+		this.mechaAlertVolume = 1f;
+		this.mechaVolume = 1f;
+		this.broadcastWarningVolume = 1f;
+		this.broadcastVocalStyles = new int[0];
+		this.backgroundMute = false;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetDefaultGameplay()
 	{
-		throw null;
+		// The game saves itself every five minutes.
+		this.autoSaveTime = 300;
+		this.camRotSensX = 1f;
+		this.camRotSensY = 1f;
+		this.camZoomSens = 1f;
+		this.buildingWarningMask = -1;
+		this.showTechQueue = true;
+		this.buildTargetAutoMove = true;
+		this.buildingViewMode = 0;
+		this.uiLayoutHeight = 900;
+		this.showDemolishContainerQuery = true;
+		this.milkyWayActivated = false;
+		this.dataUploadToMilkyWay = EUploadDataToMilkyWay.Normal;
+		this.backgroundPause = false;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -173,31 +216,85 @@ public struct GameOption
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetDefaultMisc()
 	{
-		throw null;
+		this.threadCount = System.Environment.ProcessorCount;
+		this.parallelFrameworkEnabled = true;
+		this.parallelThreadCount = System.Environment.ProcessorCount;
+		this.languageLCID = 0;
+		this.tipLevel = 1;
+		this.advisorTips = true;
+		this.openCg = true;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ImportXML(string xmlPath)
 	{
-		throw null;
+		// Each element under the root sets the field of its name; a field the file lacks keeps its value.
+		System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+		doc.Load(xmlPath);
+		object boxed = this;
+		foreach (System.Xml.XmlNode node in doc.DocumentElement.ChildNodes)
+		{
+			System.Reflection.FieldInfo field = typeof(GameOption).GetField(node.Name);
+			if (field == null || field.IsStatic)
+			{
+				continue;
+			}
+			if (field.FieldType.IsEnum)
+			{
+				field.SetValue(boxed, System.Enum.Parse(field.FieldType, node.InnerText));
+			}
+			else if (field.FieldType.IsPrimitive)
+			{
+				field.SetValue(boxed, System.Convert.ChangeType(node.InnerText, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+			}
+		}
+		this = (GameOption)boxed;
+		System.Xml.XmlNode res = doc.DocumentElement["resolution"];
+		if (res != null)
+		{
+			this.resolution.width = int.Parse(res["width"].InnerText);
+			this.resolution.height = int.Parse(res["height"].InnerText);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ExportXML(System.Xml.XmlWriter w)
 	{
-		throw null;
+		w.WriteStartElement("resolution");
+		w.WriteElementString("width", this.resolution.width.ToString());
+		w.WriteElementString("height", this.resolution.height.ToString());
+		w.WriteEndElement();
+		foreach (System.Reflection.FieldInfo field in typeof(GameOption).GetFields())
+		{
+			if (!field.IsStatic && (field.FieldType.IsEnum || field.FieldType.IsPrimitive))
+			{
+				w.WriteElementString(field.Name, System.Convert.ToString(field.GetValue(this), System.Globalization.CultureInfo.InvariantCulture));
+			}
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LoadGlobal()
 	{
-		throw null;
+		this.SetDefault();
+		string path = Path.Combine(GameConfig.gameConfig.rootPath, "options.xml");
+		GameOption.newlyCreated = !File.Exists(path);
+		if (!GameOption.newlyCreated)
+		{
+			this.ImportXML(path);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SaveGlobal()
 	{
-		throw null;
+		using (System.Xml.XmlWriter w = System.Xml.XmlWriter.Create(Path.Combine(GameConfig.gameConfig.rootPath, "options.xml")))
+		{
+			w.WriteStartElement("GameOption");
+			w.WriteElementString("version", GameOption.CURR_VERSION.ToString());
+			this.ExportXML(w);
+			w.WriteEndElement();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

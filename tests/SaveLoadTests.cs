@@ -82,6 +82,7 @@ public class SaveLoadTests
 	[Fact]
 	public void AutoSaveSavesOnTheOptionsInterval()
 	{
+		int interval = DSPGame.globalOption.autoSaveTime;
 		DSPGame.globalOption.autoSaveTime = 1;
 		try
 		{
@@ -96,7 +97,28 @@ public class SaveLoadTests
 		}
 		finally
 		{
-			DSPGame.globalOption.autoSaveTime = 0;
+			DSPGame.globalOption.autoSaveTime = interval;
+		}
+	}
+
+	[Fact]
+	public void AutoSaveIntervalIsReadBackFromTheSavedOptions()
+	{
+		Boot.Start(new string[0]);
+		GameOption option = DSPGame.globalOption;
+		option.autoSaveTime = 120;
+		option.SaveGlobal();
+		try
+		{
+			GameOption read = default(GameOption);
+			read.LoadGlobal();
+			Assert.False(GameOption.newlyCreated);
+			Assert.Equal(120, read.autoSaveTime);
+			Assert.Equal(option.displayMode, read.displayMode);
+		}
+		finally
+		{
+			File.Delete(Path.Combine(GameConfig.gameConfig.rootPath, "options.xml"));
 		}
 	}
 
