@@ -99,6 +99,7 @@ public class UIMainMenu : ManualBehaviour
 		this.creditsButton.button.onClick += this.OnCreditsButtonClick;
 		this.exitButton.button.onClick += this.OnExitButtonClick;
 		this.updatelogButton.button.onClick += this.OnUpdateLogButtonClick;
+		this.continueButton.button.onClick += this.OnContinueClick;
 	}
 
 	public override void _OnUnregEvent()
@@ -109,6 +110,7 @@ public class UIMainMenu : ManualBehaviour
 		this.creditsButton.button.onClick -= this.OnCreditsButtonClick;
 		this.exitButton.button.onClick -= this.OnExitButtonClick;
 		this.updatelogButton.button.onClick -= this.OnUpdateLogButtonClick;
+		this.continueButton.button.onClick -= this.OnContinueClick;
 	}
 
 	// A new game from the galaxy the galaxy select holds; a new seed and the default star count where it holds none.
@@ -146,5 +148,11 @@ public class UIMainMenu : ManualBehaviour
 	public void OnUpdateLogButtonClick(int data)
 	{
 		this.root.updateHistoryWindow.Open();
+	}
+
+	// The continue button loads the save made when the last game quit.
+	public void OnContinueClick(int data)
+	{
+		GameSave.LoadCurrentGame(GameSave.LastExit);
 	}
 }
