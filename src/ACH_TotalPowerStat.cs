@@ -23,7 +23,7 @@ public class ACH_TotalPowerStat : AchievementDeterminator
 					PowerGeneratorComponent powerGeneratorComponent = power.genPool[i];
 					if (powerGeneratorComponent.fuelMask > 0)
 					{
-						num += power.genPool[i].capacityCurrentTick;
+						num += (int)power.genPool[i].capacityCurrentTick;
 						num2 += power.genPool[i].fullCapacity;
 					}
 				}
@@ -78,4 +78,6 @@ public class ACH_TotalPowerStat : AchievementDeterminator
 	public int type;
 
 	public long value;
+
+	public Mutex achievementMutex17 = new Mutex(false);
 }

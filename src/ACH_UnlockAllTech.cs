@@ -1,3 +1,4 @@
+using System.Threading;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -77,4 +78,6 @@ public class ACH_UnlockAllTech : AchievementDeterminator
 	public ACH_UnlockAllTech()
 	{
 	}
+
+	public Mutex achievementMutex10 = new Mutex(false);
 }

@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -99,4 +100,6 @@ public class ACH_UpgradeTechValue : AchievementDeterminator
 	public ValueCompare.ECompare c;
 
 	public double value;
+
+	public Mutex achievementMutex15 = new Mutex(false);
 }

@@ -1,3 +1,4 @@
+using System.Threading;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -59,4 +60,6 @@ public class ACH_VeinBuried : AchievementDeterminator
 	public ACH_VeinBuried()
 	{
 	}
+
+	public Mutex achievementMutex20 = new Mutex(false);
 }

@@ -1,3 +1,4 @@
+using System.Threading;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -102,4 +103,6 @@ public class ACH_VeinCoveredByMiner : AchievementDeterminator
 	}
 
 	public int coverCount;
+
+	public Mutex achievementMutex30 = new Mutex(false);
 }

@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -48,4 +49,6 @@ public class ACH_WalkWithLowEnergy : AchievementDeterminator
 	public long unlockTick;
 
 	public long startTick;
+
+	public Mutex achievementMutex19 = new Mutex(false);
 }

@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -28,5 +29,15 @@ public class ACH_WarpState : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public ACH_WarpState()
 	{
+	}
+
+	public Mutex achievementMutex34 = new Mutex(false);
+
+	public Player mainPlayer
+	{
+		get
+		{
+			return this.gameData.mainPlayer;
+		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -56,4 +57,6 @@ public class ACH_WorkingDroneShipCount : AchievementDeterminator
 	}
 
 	public int type;
+
+	public Mutex achievementMutex31 = new Mutex(false);
 }

@@ -174,6 +174,13 @@ public partial class AchievementLogic
         AddAchievementDeterminator<EAM_AstroyaModPlugin>(5003);
         AddAchievementDeterminator<EAM_GraviLensPlugin>(5004);
         AddAchievementDeterminator<AM_RotorDrone>(5005);
+        AddAchievementDeterminator<ACH_TotalPowerStat>(6001);
+        AddAchievementDeterminator<ACH_UnlockAllTech>(6002);
+        AddAchievementDeterminator<ACH_VeinBuried>(6004);
+        AddAchievementDeterminator<ACH_VeinCoveredByMiner>(6005);
+        AddAchievementDeterminator<ACH_WalkWithLowEnergy>(6006);
+        AddAchievementDeterminator<ACH_WarpState>(6007);
+        AddAchievementDeterminator<ACH_WorkingDroneShipCount>(6008);
     }
 
     public void AddAchievementDeterminator<T>(int id, string paramKey = null) where T : AchievementDeterminator, new()
@@ -186,7 +193,14 @@ public partial class AchievementLogic
         determinator.id = id;
         determinator.paramKey = paramKey;
         determinator.achievementLogic = this;
-        determinator.Init(this.gameData, id, new long[0]);
+        try
+        {
+            determinator.Init(this.gameData, id, new long[0]);
+        }
+        catch (Exception _e)
+        {
+            Debug.LogWarning(_e.Message);
+        }
         determinator.isChecking = determinator.inited;
         this.determinators.Add(id, determinator);
     }

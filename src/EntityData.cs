@@ -12,6 +12,15 @@ public struct EntityData
 
 	public int spraycoaterId;
 
+	public int powerConId;
+
+	public int vaneId;
+
+	public int pumpId;
+
+	// Where the entity stands on its planet.
+	public UnityEngine.Vector3 pos;
+
 	public CargoTraffic cargoTraffic;
 
 	// The entity of the factory is a miner or a fractionator.

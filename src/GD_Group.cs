@@ -9,6 +9,24 @@ public class GD_Group : GoalDeterminator
     // The group's name, for its messages.
     public string Name;
 
+    // The tech of the goal's first parameter is unlocked.
+    public bool IsTechUnlocked => goalData.parameters.Length > 0 && gameData.history.TechUnlocked((int)goalData.parameters[0]);
+
+    // Every child goal of the group is complete.
+    public bool IsFullBuilded => Array.TrueForAll(goalData.children, (int id) => goalLogic.IsGoalComplete(id));
+
+    // How many planets have a factory.
+    public int GetBestCreatorFactoryCount()
+    {
+        return gameData.factoryCount;
+    }
+
+    // The planet the player stands on is an ice planet.
+    public bool IsIce()
+    {
+        return gameData.localPlanet != null && gameData.localPlanet.type == EPlanetType.Ice;
+    }
+
     // Sets the group's values to their start; false when the goal has no data to work on.
     public bool InitValues()
     {

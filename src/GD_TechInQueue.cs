@@ -28,8 +28,8 @@ public class GD_TechInQueue : GoalDeterminator
         {
             return;
         }
-        GameHistoryData gameHistoryData = gameMain.history;
-        int queueIndex = gameHistoryData.techQueue.IndexOf(techId);
+        GameHistoryData gameHistoryData = GameMain.history;
+        int queueIndex = System.Array.IndexOf(gameHistoryData.techQueue, techId);
         if (gameHistoryData.currentTech != techId && queueIndex == -1)
         {
             Ignore();

@@ -44,7 +44,7 @@ public class GD_UnlockTech : GoalDeterminator
 
     public override void Determine()
     {
-        GameHistoryData history = GameMain.instance.history;
+        GameHistoryData history = GameMain.history;
         bool flag1 = true;
         for (int i = 0; i < techIds.Length; i++)
         {

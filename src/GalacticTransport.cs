@@ -1,1 +1,5 @@
-public class GalacticTransport {}
+public class GalacticTransport
+{
+	// How many interstellar stations the galaxy's transport holds room for.
+	public int stationCapacity;
+}

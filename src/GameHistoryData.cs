@@ -274,6 +274,30 @@ public class GameHistoryData
 
 	public event Action<int, double, int> onFunctionUnlocked;
 
+	// Every tech, hidden ones too: their ids, and in rows of 33 each tech's id while locked, -1 once
+	// unlocked (and -1 past the last tech).
+	public class TechUnlockTable
+	{
+		public int[] unlockedTechs;
+
+		public int[] unlockArray;
+	}
+
+	public GameHistoryData.TechUnlockTable techEvenHidden
+	{
+		get
+		{
+			GameHistoryData.TechUnlockTable table = new GameHistoryData.TechUnlockTable();
+			table.unlockedTechs = new List<int>(this.techStates.Keys).ToArray();
+			table.unlockArray = new int[Mathf.CeilToInt((float)table.unlockedTechs.Length / 33f) * 33];
+			for (int i = 0; i < table.unlockArray.Length; i++)
+			{
+				table.unlockArray[i] = (i < table.unlockedTechs.Length && !this.techStates[table.unlockedTechs[i]].unlocked) ? table.unlockedTechs[i] : -1;
+			}
+			return table;
+		}
+	}
+
 	public int currentTech
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -453,6 +477,10 @@ public class GameHistoryData
 		if (this.onTechUnlocked != null)
 		{
 			this.onTechUnlocked(techId, state.curLevel, true);
+		}
+		if (GameMain.onTechUnlocked != null)
+		{
+			GameMain.onTechUnlocked(techId);
 		}
 	}
 }

@@ -33,6 +33,10 @@ public class GameMain : MonoBehaviour
 
 	public static Action onVeinExhausted;
 
+	public static Action<int> onVeinReformed;
+
+	public static Action<int, int, int> onBuild;
+
 	/// <summary>
 	/// Whether the running game has its sandbox tools; false while no game runs.
 	/// </summary>

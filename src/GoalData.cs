@@ -7,6 +7,12 @@ public class GoalData
 
 	public string name;
 
+	// The text the star patch left with the goal (a tech id for some groups).
+	public string patch = string.Empty;
+
+	// How far the goal has come, from 0 to 1.
+	public double progress;
+
 	public EGoalStage curStage = EGoalStage.None;
 
 	// The goal level the goal is played at; from level 2 on the determinator reads parameters2.

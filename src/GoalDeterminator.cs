@@ -20,6 +20,22 @@ public class GoalDeterminator : DeterminatorBase
     // Raised with the goal id and its new stage whenever a goal's stage changes.
     public static event Action<int, int> OnGoalStageChanged_1;
 
+    // The history's tech unlock, as the determinators listen to it.
+    public static event Action<int, int, bool> GameHistoryData_SetTechUnlocked
+    {
+        add
+        {
+            GameMain.history.onTechUnlocked += value;
+        }
+        remove
+        {
+            if (GameMain.history != null)
+            {
+                GameMain.history.onTechUnlocked -= value;
+            }
+        }
+    }
+
     public void ExecuteCallback()
     {
         if (OnGoalStageChanged_1 != null)

@@ -43,6 +43,14 @@ public class Mecha
 	/// </summary>
 	public float replicateSpeed;
 
+	// The core's energy and its capacity.
+	public double coreEnergy;
+
+	public double coreEnergyCap;
+
+	// The energy that a warp asks for each unit of speed.
+	public double warpStartPowerPerSpeed;
+
 	/// <summary>
 	/// The items the forge has used, by item id.
 	/// </summary>

@@ -40,6 +40,9 @@ public struct MinerComponent
 
 	public double costFrac;
 
+	// Where the miner samples its vein, from the entity's position.
+	public UnityEngine.Vector3 sample_vein_normal_local;
+
 	public const int kMaxStack = 50;
 
 	public const int kInsufficientVeinAmount = 1000;

@@ -123,6 +123,11 @@ public class PlanetData
 
 	public PlanetFactory factory;
 
+	// The planet's veins by id, and the first slot never used.
+	public VeinData[] veinPool = new VeinData[2];
+
+	public int veinCursor = 1;
+
 	public VectorLF3 uPosition;
 
 	public Quaternion runtimeRotation;

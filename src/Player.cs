@@ -62,6 +62,14 @@ public class Player
 
 	public bool swimming;
 
+	public bool sailing
+	{
+		get
+		{
+			return this.movementState == EMovementState.Sail;
+		}
+	}
+
 	public bool warping
 	{
 		get

@@ -35,6 +35,12 @@ public class PowerGeneratorComponent
 
 	public long genEnergyPerTick;
 
+	// Nonzero for a generator that burns fuel.
+	public int fuelMask;
+
+	// What the generator gives at full load.
+	public int fullCapacity;
+
 	public float wind;
 
 	public PowerGeneratorComponent.ProjectShadow projectShadow;

@@ -20,6 +20,11 @@ public struct TechState
 
     public long unlockTick;
 
+    // The research time spent on the current level, and the time at which it unlocks.
+    public long curLevelTime;
+
+    public long unlockTime;
+
     public bool canBeMined;
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,0 +1,4 @@
+// The cluster property data of a game, which the property logic reads.
+public class PropertySystem
+{
+}

@@ -1,0 +1,55 @@
+// Goals of the goal set in a running game, the last achievements, and what they read of the game.
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class GoalGroupTests
+{
+	private static GoalLogic StartWithGoals()
+	{
+		Boot.Start(new[] { "7", "8" });
+		GameMain.gameScenario._isGoal = true;
+		GameMain.gameScenario._goalLevel = EGoalLevel.Off;
+		StandInHost.RunFrames(1);
+		return GameMain.data.gameLogic.goalLogic;
+	}
+
+	[Fact]
+	public void TheUnlockTechGoalOfTheSetCompletesWhenItsTechIsResearched()
+	{
+		GoalLogic logic = StartWithGoals();
+		Assert.IsType<GD_UnlockTech>(logic.Determinator(1204));
+		StandInHost.RunFrames(2);
+		Assert.Equal(EGoalStage.Incomplete, logic.Determinator(1204).goalData.curStage);
+
+		GameMain.history.UnlockTech(1001);
+		Assert.True(logic.IsGoalComplete(1204));
+		GameMain.End();
+	}
+
+	[Fact]
+	public void ATechGoalIsIgnoredWhileItsTechIsNeitherResearchedNorQueued()
+	{
+		GoalLogic logic = StartWithGoals();
+		Assert.Equal(EGoalStage.Ignored, logic.Determinator(1681).goalData.curStage);
+		GameMain.End();
+	}
+
+	[Fact]
+	public void TheAllTechsAchievementCountsOnceTheLastTechIsUnlocked()
+	{
+		Boot.Start(new[] { "7", "8" });
+		AchievementDeterminator allTechs = GameMain.data.gameLogic.achievementLogic.determinators[6002];
+		Assert.IsType<ACH_UnlockAllTech>(allTechs);
+		GameMain.history.UnlockTech(1001);
+		Assert.Equal(0L, allTechs.val);
+		GameMain.history.UnlockTech(1002);
+		Assert.Equal(1L, allTechs.val);
+		GameMain.End();
+	}
+}
