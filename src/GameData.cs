@@ -117,6 +117,18 @@ public class GameData
 
     public ABN.GameAbnormalityData_0925 abnormalData;
 
+    // A tech is unlocked (the game's tech event under the name the checks use).
+    public event System.Action<int> onUnlockTech
+    {
+        add { GameMain.onTechUnlocked += value; }
+        remove { GameMain.onTechUnlocked -= value; }
+    }
+
+    public GameScenarioLogic gameScenario
+    {
+        get { return GameMain.gameScenario; }
+    }
+
     public byte[] screenShot;
 
     public VectorLF3 relativePos;

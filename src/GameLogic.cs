@@ -10,6 +10,8 @@ public class GameLogic
 
 	public GoalLogic goalLogic;
 
+	public AbnormalityLogic abnormalityLogic;
+
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;
@@ -21,6 +23,8 @@ public class GameLogic
 		this.achievementLogic.Init(_gameData);
 		this.goalLogic = new GoalLogic();
 		this.goalLogic.Init(_gameData);
+		this.abnormalityLogic = new AbnormalityLogic();
+		this.abnormalityLogic.Init(_gameData);
 	}
 
 	public void Free()
@@ -45,6 +49,11 @@ public class GameLogic
 			this.goalLogic.Free();
 			this.goalLogic = null;
 		}
+		if (this.abnormalityLogic != null)
+		{
+			this.abnormalityLogic.Free();
+			this.abnormalityLogic = null;
+		}
 		this.gameData = null;
 	}
 
@@ -65,6 +74,10 @@ public class GameLogic
 		if (this.goalLogic != null)
 		{
 			this.goalLogic.GameTick(time);
+		}
+		if (this.abnormalityLogic != null)
+		{
+			this.abnormalityLogic.GameTick(time);
 		}
 	}
 }

@@ -6,6 +6,25 @@ public class GameScenarioLogic
 {
 	public GameData gameData;
 
+	// The goal line the game follows, and for each line the goal that an abnormality decides.
+	public int CurLineId;
+
+	public System.Collections.Generic.Dictionary<int, GameScenarioLogic.AbnormalityLineInfo> abnormalityInfosByLine = new System.Collections.Generic.Dictionary<int, GameScenarioLogic.AbnormalityLineInfo>();
+
+	public class AbnormalityLineInfo
+	{
+		public int goalIdUsingAbnormality;
+	}
+
+	// The goals of the game.
+	public GoalLogic GoalManager
+	{
+		get
+		{
+			return (this.gameData != null && this.gameData.gameLogic != null) ? this.gameData.gameLogic.goalLogic : null;
+		}
+	}
+
 	public bool _isTest;
 
 	public bool _isSim;

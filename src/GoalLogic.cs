@@ -142,4 +142,14 @@ public class GoalLogic
 		GoalDeterminator determinator = this.Determinator(protoId);
 		return determinator != null && determinator.goalData.curStage == EGoalStage.Complete;
 	}
+
+	// The goal is determined now (the times are how long its tip fades in and out).
+	public void SetGoalAsDetermined(int protoId, float fadeIn, float fadeOut)
+	{
+		GoalDeterminator determinator = this.Determinator(protoId);
+		if (determinator != null)
+		{
+			determinator.Determine();
+		}
+	}
 }

@@ -183,4 +183,11 @@ public class UIAbnormalityTip : ManualBehaviour
 			sizeTween.enabled = true;
 		}
 	}
+
+	// The tip names the abnormality it shows.
+	public void OnUpdate()
+	{
+		ABN.AbnormalityRuntimeData runtimeData = (this.gameData != null && this.gameData.abnormalData != null && this.curAbnormalityId >= 0) ? this.gameData.abnormalData.runtimeDatas[this.curAbnormalityId] : null;
+		this.abnormalityNameText.text = (runtimeData != null) ? runtimeData.name : string.Empty;
+	}
 }

@@ -36,6 +36,12 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel mechaWindow;
 	public UISignalPicker signalPicker;
 
+	public UIMilkyWay milkyWay;
+	// Shows each abnormality that the game's checks record.
+	public UIAbnormalityTip abnormalityTip;
+
+	public event Action<int> onAbnormalityChecked;
+
 	// The game is only looked at: the UI lets nothing be changed.
 	public static bool viewMode;
 
@@ -71,8 +77,26 @@ public class UIGame : ManualBehaviour
 			}
 			this.advisorLogic = new AdvisorLogic();
 			this.advisorLogic.Init(GameMain.data);
+			if (GameMain.data.abnormalData != null)
+			{
+				GameMain.data.abnormalData.onAbnormalityChecked = this.OnAbnormalityChecked;
+			}
 		}
 		this.advisorLogic.GameTick(GameMain.gameTick);
+	}
+
+	// An abnormality the game recorded: the tip opens for the game and shows it.
+	public void OnAbnormalityChecked(int protoId)
+	{
+		if (!this.abnormalityTip.active)
+		{
+			this.abnormalityTip.gameData = GameMain.data;
+			this.abnormalityTip._Open();
+		}
+		if (this.onAbnormalityChecked != null)
+		{
+			this.onAbnormalityChecked(protoId);
+		}
 	}
 
 	// The windows and panels this UI closes when it closes.

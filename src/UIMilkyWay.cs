@@ -182,4 +182,15 @@ public class UIMilkyWay : ManualBehaviour
 	{
 		this.curHoverClusterIndex = -1;
 	}
+
+	// The milky way opens on its Dyson sphere tip, or on its supernova tip.
+	public void OpenDysonSphereTip()
+	{
+		this._Open();
+	}
+
+	public void OpenSuperNovaTip()
+	{
+		this._Open();
+	}
 }

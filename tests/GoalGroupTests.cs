@@ -52,4 +52,25 @@ public class GoalGroupTests
 		Assert.Equal(1L, allTechs.val);
 		GameMain.End();
 	}
+
+	[Fact]
+	public void ATechUnlockedBeforeItsPreTechIsRecordedAndItsTipShown()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(1);
+		UIAbnormalityTip tip = UIRoot.instance.uiGame.abnormalityTip;
+		Assert.False(tip.active);
+
+		GameMain.history.UnlockTech(1002);
+		ABN.AbnormalityRuntimeData record = GameMain.data.abnormalData.runtimeDatas[(int)EAbnormality.PreTechUnlocked];
+		Assert.Equal(1, record.count);
+		Assert.Equal("1002 - 1001", record.info);
+		Assert.True(tip.active && tip.isWarned);
+		Assert.Equal((int)EAbnormality.PreTechUnlocked, tip.curAbnormalityId);
+		Assert.Equal("Pre-Tech Unlocked", tip.abnormalityNameText.text);
+
+		GameMain.history.UnlockTech(1001);
+		Assert.Equal(1, record.count);
+		GameMain.End();
+	}
 }

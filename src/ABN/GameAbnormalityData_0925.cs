@@ -26,5 +26,12 @@ namespace ABN
         public AbnormalityRuntimeData[] runtimeDatas;
 
         public Action<int> onAbnormalityChecked;
+
+        // A slot for each abnormality id, empty until a check registers it.
+        public void Init(GameData _gameData)
+        {
+            this.gameData = _gameData;
+            this.runtimeDatas = new AbnormalityRuntimeData[MAX_ABNORMALITY_COUNT];
+        }
     }
 }
