@@ -40,6 +40,19 @@ public class GoalData
 	// Whether the goal's chapter stays unfinished until the goal itself is.
 	public bool isLockChapterFinish;
 
+	// The goal's proto, for the goals of the goal set.
+	public GoalData.TrunkData goalTrunkData;
+
+	public class TrunkData
+	{
+		public GoalProto proto;
+	}
+
+	// The goal logic that holds the goal, and whether the player set the goal aside.
+	public GoalLogic goalLogicSystem;
+
+	public bool isManualIgnore;
+
 	public bool isIgnored
 	{
 		get

@@ -99,6 +99,8 @@ public class GoalLogic
 		goalData.parameters2 = goalData.parameters;
 		goalData.children = proto.Childs ?? new int[0];
 		goalData.parent = (proto.ParentId > 0) ? new int[] { proto.ParentId } : new int[0];
+		goalData.goalTrunkData = new GoalData.TrunkData();
+		goalData.goalTrunkData.proto = proto;
 		return goalData;
 	}
 
@@ -114,6 +116,7 @@ public class GoalLogic
 		determinator.goalLogic = this;
 		determinator.goalSystem = this.goalSystem;
 		determinator.goalData = goalData;
+		goalData.goalLogicSystem = this;
 		if (goalData.curStage == EGoalStage.None)
 		{
 			goalData.curStage = EGoalStage.Incomplete;
@@ -151,5 +154,16 @@ public class GoalLogic
 		{
 			determinator.Determine();
 		}
+	}
+
+	// The player sets a goal aside, or takes it up again.
+	public void SetManualIgnore(GoalData goalData, bool ignore)
+	{
+		goalData.isManualIgnore = ignore;
+	}
+
+	public void SetActive(GoalData goalData, bool active)
+	{
+		goalData.isManualIgnore = !active;
 	}
 }

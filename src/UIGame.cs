@@ -39,6 +39,8 @@ public class UIGame : ManualBehaviour
 	public UIMilkyWay milkyWay;
 	// Shows each abnormality that the game's checks record.
 	public UIAbnormalityTip abnormalityTip;
+	// Lists the goals of the running game.
+	public UIGoalPanel goalPanel;
 
 	public event Action<int> onAbnormalityChecked;
 
@@ -81,8 +83,12 @@ public class UIGame : ManualBehaviour
 			{
 				GameMain.data.abnormalData.onAbnormalityChecked = this.OnAbnormalityChecked;
 			}
+			this.goalPanel._Free();
+			this.goalPanel._Init(GameMain.data);
+			this.goalPanel._Open();
 		}
 		this.advisorLogic.GameTick(GameMain.gameTick);
+		this.goalPanel._Update();
 	}
 
 	// An abnormality the game recorded: the tip opens for the game and shows it.

@@ -55,6 +55,35 @@ public class UIGoalDelLine : MonoBehaviour
 		{
 			return 0f;
 		}
+		set
+		{
+		}
+	}
+
+	// Where the line starts and ends as it is drawn, where it is drawn to, and how long it lives.
+	[NonSerialized]
+	public Vector2 satrtTPoint;
+
+	[NonSerialized]
+	public Vector2 endTPoint;
+
+	[NonSerialized]
+	public Vector2 delLinePos;
+
+	[NonSerialized]
+	public RectTransform targetRect;
+
+	[NonSerialized]
+	public float lifeTimer;
+
+	// The line is back in its pool, free for another entry.
+	[NonSerialized]
+	public bool free;
+
+	// The line leaves the entry it was drawn on.
+	public void UntieGameObjectFromPool()
+	{
+		base.transform.SetParent(null, false);
 	}
 
 	public void Reset()

@@ -153,6 +153,15 @@ public class UIGoalInfoEntry : ManualBehaviour
     #endregion
 
     #region UI Process
+    // The entry starts from its place and animation.
+    public void Reset()
+    {
+        needSetStartPos = true;
+        isAnimation = false;
+        animTime = 0.0f;
+        toDelLineDelayTimer = 0.0f;
+    }
+
     public override void _OnCreate()
     {
         textGenerator = new TextGenerator();

@@ -101,4 +101,88 @@ public partial class UIGoalPanel : ManualBehaviour
     public Color normalHeaderTextColor;
     public Color normalHeaderOffSignTextColor;
     public Color normalInfoTextColor;
+
+    public EUIGoalPanelState state
+    {
+        get
+        {
+            if (isUseOverwrittenState)
+            {
+                return stateOverwritten;
+            }
+            return show ? EUIGoalPanelState.Expand : EUIGoalPanelState.Close;
+        }
+    }
+
+    public bool CheckGoalLogicActive()
+    {
+        return gameData != null && gameData.gameLogic != null && gameData.gameLogic.goalLogic != null;
+    }
+
+    public override bool _OnInit()
+    {
+        gameData = (data as GameData) ?? GameMain.data;
+        goalSystem = (gameData != null) ? gameData.goalSystem : null;
+        goalInfoPool = goalInfoPool ?? new List<UIGoalInfoEntry>();
+        return gameData != null;
+    }
+
+    public override void _OnFree()
+    {
+        for (int i = 0; i < goalInfoPool.Count; i++)
+        {
+            goalInfoPool[i]._Free();
+            Destroy(goalInfoPool[i].gameObject);
+        }
+        goalInfoPool.Clear();
+        gameData = null;
+        goalSystem = null;
+    }
+
+    public override void _OnOpen()
+    {
+        show = true;
+        RefreshGoals();
+    }
+
+    public override void _OnClose()
+    {
+        show = false;
+    }
+
+    public override void _OnUpdate()
+    {
+        RefreshGoals();
+    }
+
+    // Each goal of the game's goal logic has an info entry that names it and ticks it once complete.
+    public void RefreshGoals()
+    {
+        if (!CheckGoalLogicActive())
+        {
+            return;
+        }
+        foreach (GoalDeterminator determinator in gameData.gameLogic.goalLogic.determinators.Values)
+        {
+            if (goalInfoPool.Exists((UIGoalInfoEntry e) => e.goalData == determinator.goalData))
+            {
+                continue;
+            }
+            UIGoalInfoEntry entry = Instantiate(uiGoalInfoEntryPrefab, groupContent);
+            entry.uiGoalPanel = this;
+            entry.goalData = determinator.goalData;
+            entry.delLines = new List<UIGoalDelLine>();
+            entry._Create();
+            entry._Init(entry.goalData);
+            entry._Open();
+            goalInfoPool.Add(entry);
+        }
+        for (int i = 0; i < goalInfoPool.Count; i++)
+        {
+            UIGoalInfoEntry entry = goalInfoPool[i];
+            entry.nameText.text = entry.goalData.name;
+            entry.DetermineTransform();
+            entry._Update();
+        }
+    }
 }

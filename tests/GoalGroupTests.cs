@@ -20,15 +20,23 @@ public class GoalGroupTests
 	}
 
 	[Fact]
-	public void TheUnlockTechGoalOfTheSetCompletesWhenItsTechIsResearched()
+	public void TheUnlockTechGoalOfTheSetCompletesWhenItsTechIsResearchedAndThePanelTicksIt()
 	{
 		GoalLogic logic = StartWithGoals();
 		Assert.IsType<GD_UnlockTech>(logic.Determinator(1204));
 		StandInHost.RunFrames(2);
 		Assert.Equal(EGoalStage.Incomplete, logic.Determinator(1204).goalData.curStage);
 
+		UIGoalPanel panel = UIRoot.instance.uiGame.goalPanel;
+		UIGoalInfoEntry entry = panel.goalInfoPool.Find((UIGoalInfoEntry e) => e.protoId == 1204);
+		Assert.True(panel.active && entry.active);
+		Assert.Equal("Research basic machines", entry.nameText.text);
+		Assert.False(entry.checkImage.gameObject.activeSelf);
+
 		GameMain.history.UnlockTech(1001);
 		Assert.True(logic.IsGoalComplete(1204));
+		StandInHost.RunFrames(1);
+		Assert.True(entry.checkImage.gameObject.activeSelf);
 		GameMain.End();
 	}
 

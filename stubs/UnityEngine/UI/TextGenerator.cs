@@ -32,6 +32,8 @@ namespace UnityEngine
     {
         public Vector2 cursorPos;
         public float charWidth;
+        // The character itself.
+        public char charValue;
     }
 
     public struct UILineInfo
@@ -157,7 +159,7 @@ namespace UnityEngine
                     StartLine(m_Characters.Count, lineHeight);
                     column = 0;
                 }
-                m_Characters.Add(new UICharInfo { cursorPos = new Vector2(column * charWidth, -(m_Lines.Count - 1) * lineHeight), charWidth = c == '\n' ? 0f : charWidth });
+                m_Characters.Add(new UICharInfo { cursorPos = new Vector2(column * charWidth, -(m_Lines.Count - 1) * lineHeight), charWidth = c == '\n' ? 0f : charWidth, charValue = c });
                 if (c == '\n')
                 {
                     if (m_Lines.Count >= maxLines) break;
