@@ -22,6 +22,12 @@ public struct EntityData
 
 	public int spraycoaterId;
 
+	public int powerConId;
+
+	public int vaneId;
+
+	public int pumpId;
+
 	public CargoTraffic cargoTraffic;
 
 	// The entity of the factory is a miner or a fractionator.
@@ -38,8 +44,6 @@ public struct EntityData
 	// Its turret, and its power components: consumer, accumulator (with the accumulators it links), and the
 	// network they belong to.
 	public ushort turretId;
-
-	public int powerConId;
 
 	public int powerAccId;
 

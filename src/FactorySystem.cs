@@ -31,6 +31,9 @@ public class FactorySystem {
 		this.inserterPool[inserterId].filter = itemId;
 	}
 
+	// Miners by id; a slot whose id is 0 is free.
+	public MinerComponent[] minerPool = new MinerComponent[8];
+
 	// The armor model the mecha editor shows for this factory.
 	public MechaArmorModel mechaArmorModel;
 }

@@ -7,6 +7,12 @@ public class GoalData
 
 	public string name;
 
+	// The text the star patch left with the goal (a tech id for some groups).
+	public string patch = string.Empty;
+
+	// How far the goal has come, from 0 to 1.
+	public double progress;
+
 	public EGoalStage curStage = EGoalStage.None;
 
 	// The goal level the goal is played at; from level 2 on the determinator reads parameters2.
@@ -33,6 +39,19 @@ public class GoalData
 
 	// Whether the goal's chapter stays unfinished until the goal itself is.
 	public bool isLockChapterFinish;
+
+	// The goal's proto, for the goals of the goal set.
+	public GoalData.TrunkData goalTrunkData;
+
+	public class TrunkData
+	{
+		public GoalProto proto;
+	}
+
+	// The goal logic that holds the goal, and whether the player set the goal aside.
+	public GoalLogic goalLogicSystem;
+
+	public bool isManualIgnore;
 
 	public bool isIgnored
 	{

@@ -99,6 +99,8 @@ public class GoalLogic
 		goalData.parameters2 = goalData.parameters;
 		goalData.children = proto.Childs ?? new int[0];
 		goalData.parent = (proto.ParentId > 0) ? new int[] { proto.ParentId } : new int[0];
+		goalData.goalTrunkData = new GoalData.TrunkData();
+		goalData.goalTrunkData.proto = proto;
 		return goalData;
 	}
 
@@ -114,6 +116,7 @@ public class GoalLogic
 		determinator.goalLogic = this;
 		determinator.goalSystem = this.goalSystem;
 		determinator.goalData = goalData;
+		goalData.goalLogicSystem = this;
 		if (goalData.curStage == EGoalStage.None)
 		{
 			goalData.curStage = EGoalStage.Incomplete;
@@ -141,5 +144,26 @@ public class GoalLogic
 	{
 		GoalDeterminator determinator = this.Determinator(protoId);
 		return determinator != null && determinator.goalData.curStage == EGoalStage.Complete;
+	}
+
+	// The goal is determined now (the times are how long its tip fades in and out).
+	public void SetGoalAsDetermined(int protoId, float fadeIn, float fadeOut)
+	{
+		GoalDeterminator determinator = this.Determinator(protoId);
+		if (determinator != null)
+		{
+			determinator.Determine();
+		}
+	}
+
+	// The player sets a goal aside, or takes it up again.
+	public void SetManualIgnore(GoalData goalData, bool ignore)
+	{
+		goalData.isManualIgnore = ignore;
+	}
+
+	public void SetActive(GoalData goalData, bool active)
+	{
+		goalData.isManualIgnore = !active;
 	}
 }

@@ -43,6 +43,14 @@ public class Mecha
 	/// </summary>
 	public float replicateSpeed;
 
+	// The core's energy and its capacity.
+	public double coreEnergy;
+
+	public double coreEnergyCap;
+
+	// The energy that a warp asks for each unit of speed.
+	public double warpStartPowerPerSpeed;
+
 	/// <summary>
 	/// The items the forge has used, by item id.
 	/// </summary>
@@ -50,10 +58,6 @@ public class Mecha
 
 	public MechaIndustryStat industryStat;
 
-	// The energy of the mecha's core and its capacity, in joules.
-	public double coreEnergy;
-
-	public double coreEnergyCap;
 
 	public float walkSpeed;
 

@@ -62,6 +62,14 @@ public class Player
 
 	public bool swimming;
 
+	public bool sailing
+	{
+		get
+		{
+			return this.movementState == EMovementState.Sail;
+		}
+	}
+
 	public bool warping
 	{
 		get
@@ -85,14 +93,6 @@ public class Player
 
 	public Vector3 targetPos;
 
-	// The player sails through space: it stands on no planet.
-	public bool sailing
-	{
-		get
-		{
-			return this.planetData == null;
-		}
-	}
 
 	/// <summary>
 	/// The arm model the mecha wears, and whether it changed since the model was last built.

@@ -50,6 +50,9 @@ public class PowerSystem
 		return id;
 	}
 
+	// Consumers by id; slot 0 is never used.
+	public PowerConsumerComponent[] consumerPool = new PowerConsumerComponent[PowerSystem.kInitCapacity];
+
 	public PowerSystem()
 	{
 		this.genPool = new PowerGeneratorComponent[PowerSystem.kInitCapacity];

@@ -22,4 +22,7 @@ public class StationComponent
 	public bool isVeinCollector;
 
 	public string name;
+
+	// The ships the station has out at work.
+	public ShipData[] workShipDatas = new ShipData[0];
 }

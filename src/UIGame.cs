@@ -49,6 +49,14 @@ public class UIGame : ManualBehaviour
 	public UIBpPasteFunctionPanel blueprintPastePanel;
 	public UIReformSelect reformSelect;
 
+	public UIMilkyWay milkyWay;
+	// Shows each abnormality that the game's checks record.
+	public UIAbnormalityTip abnormalityTip;
+	// Lists the goals of the running game.
+	public UIGoalPanel goalPanel;
+
+	public event Action<int> onAbnormalityChecked;
+
 	// The game is only looked at: the UI lets nothing be changed.
 	public static bool viewMode;
 
@@ -90,8 +98,16 @@ public class UIGame : ManualBehaviour
 			}
 			this.advisorLogic = new AdvisorLogic();
 			this.advisorLogic.Init(GameMain.data);
+			if (GameMain.data.abnormalData != null)
+			{
+				GameMain.data.abnormalData.onAbnormalityChecked = this.OnAbnormalityChecked;
+			}
+			this.goalPanel._Free();
+			this.goalPanel._Init(GameMain.data);
+			this.goalPanel._Open();
 		}
 		this.advisorLogic.GameTick(GameMain.gameTick);
+		this.goalPanel._Update();
 		Player player = GameMain.mainPlayer;
 		int inspectee = (player != null && player.controller != null && player.controller.actionInspect != null) ? player.controller.actionInspect.inspectee : 0;
 		if (inspectee != this.inspecteeId)
@@ -145,6 +161,20 @@ public class UIGame : ManualBehaviour
 	public void OnSelectItemChange(int itemId)
 	{
 		this.inserterWindow._Update();
+	}
+
+	// An abnormality the game recorded: the tip opens for the game and shows it.
+	public void OnAbnormalityChecked(int protoId)
+	{
+		if (!this.abnormalityTip.active)
+		{
+			this.abnormalityTip.gameData = GameMain.data;
+			this.abnormalityTip._Open();
+		}
+		if (this.onAbnormalityChecked != null)
+		{
+			this.onAbnormalityChecked(protoId);
+		}
 	}
 
 	// The windows and panels this UI closes when it closes.
