@@ -90,6 +90,9 @@ public class GameData
 
     public TrashSystem trashSystem;
 
+    // The test bed of the game: whether it runs on Dyson power.
+    public TestBed testBed = new TestBed();
+
     /// <summary>
     /// Item amounts held outside the factories, and the local storage settings; made on first use.
     /// </summary>
@@ -340,6 +343,8 @@ public class GameData
         this.factoryCount = 0;
         this.spaceSector = new SpaceSector();
         this.spaceSector.Init(this);
+        this.trashSystem = new TrashSystem();
+        this.trashSystem.Init(this);
         this.statistics = new GameStatData();
         this.statistics.Init(this);
         this.statistics.SetForNewGame();
@@ -403,6 +408,10 @@ public class GameData
         if (this.milestoneSystem != null)
         {
             this.milestoneSystem.Free();
+        }
+        if (this.trashSystem != null)
+        {
+            this.trashSystem.Free();
         }
         this._localPlanet = null;
         this._localStar = null;

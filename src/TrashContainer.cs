@@ -82,4 +82,51 @@ public class TrashContainer
 		}
 		return amount.ToString("0.##");
 	}
+
+	// The trash system whose objects the container holds.
+	public TrashSystem system;
+
+	// The slots handed out so far, the slots the system has, and the trash objects held.
+	public int trashCursor
+	{
+		get
+		{
+			return this.system.trashCursor;
+		}
+	}
+
+	public int trashCapacity
+	{
+		get
+		{
+			return this.system.trashObjPool.Length;
+		}
+	}
+
+	public int trashCount
+	{
+		get
+		{
+			return this.GetTrashCount();
+		}
+	}
+
+	public int GetTrashCount()
+	{
+		int count = 0;
+		for (int i = 0; i < this.system.trashCursor; i++)
+		{
+			if (this.system.trashObjPool[i].item != 0)
+			{
+				count++;
+			}
+		}
+		return count;
+	}
+
+	// The trash object of the slot is gone: its slot is free.
+	public void RemoveTrashAt(int index)
+	{
+		this.system.trashObjPool[index] = default(TrashObject);
+	}
 }

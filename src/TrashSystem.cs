@@ -17,6 +17,7 @@ public class TrashSystem
 		this.trashObjPool = new TrashObject[64];
 		this.trashCursor = 0;
 		this.container = new TrashContainer();
+		this.container.system = this;
 	}
 
 	public void Free()

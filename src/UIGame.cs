@@ -125,6 +125,7 @@ public class UIGame : ManualBehaviour
 		}
 		this.gameData = GameMain.data;
 		this.gameMenu._Open();
+		this.trashPanel._Open();
 	}
 
 	public override void _OnClose()
@@ -141,6 +142,7 @@ public class UIGame : ManualBehaviour
 			this.hudRoot.gameObject.SetActive(false);
 		}
 		this.gameMenu._Close();
+		this.trashPanel._Close();
 	}
 
 	// The mecha windows open show the mecha anew.
@@ -274,6 +276,15 @@ public class UIGame : ManualBehaviour
 	// The entities' signs switched between their kinds; nothing in the build draws the signs.
 	public void OnSystemSignChanged()
 	{
+	}
+
+	// The trash panel on the HUD: it opens with the game UI.
+	public UITrashPanel trashPanel;
+
+	// The trash system's window is the trash panel.
+	public void ShowTrashSystemWindow()
+	{
+		this.trashPanel._Open();
 	}
 
 	public void OnProductionButtonClick()

@@ -89,6 +89,7 @@ public class UITrashPanel : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnUpdate()
 	{
+		RefreshText();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -115,4 +115,18 @@ public class GameMenuTests
 		Run("click " + MainMenu + "optionsButton");
 		Assert.False(root.optionWindow.active);
 	}
+
+	[Fact]
+	public void TrashPanelCountsTheRunningGamesTrashAndItsClearButtonEmptiesIt()
+	{
+		Boot.Start(new[] { "42", "16" });
+		TrashSystem trash = GameMain.data.trashSystem;
+		trash.trashObjPool[1] = new TrashObject { item = 1001, itemCount = 5 };
+		trash.trashObjPool[2] = new TrashObject { item = 1002, itemCount = 1 };
+		trash.trashCursor = 3;
+		Assert.Contains("trashPanel/countText: 2/64", Run("frames 2", "screen"));
+
+		UIRoot.instance.uiGame.trashPanel.OnClearButtonClick(0);
+		Assert.Contains("trashPanel/countText: 0/64", Run("frames 1", "screen"));
+	}
 }
