@@ -93,6 +93,17 @@ public class GameData
     // The test bed of the game: whether it runs on Dyson power.
     public TestBed testBed = new TestBed();
 
+    // The game's ticks a second (its simulation speed times 60), and the multiplayer session (none alone).
+    public double updateRate
+    {
+        get
+        {
+            return (this.gameDesc != null ? this.gameDesc.simSpeedMultiple : 1.0) * (GameMain.is120UPSFlag ? 120.0 : 60.0);
+        }
+    }
+
+    public object session;
+
     /// <summary>
     /// Item amounts held outside the factories, and the local storage settings; made on first use.
     /// </summary>

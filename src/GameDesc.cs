@@ -16,6 +16,11 @@ public class GameDesc
 
 	public bool isSandboxMode;
 
+	// The simulation speed as a multiple of the normal, and whether the game is played by several players.
+	public double simSpeedMultiple = 1.0;
+
+	public bool isMultiPlayer;
+
 	/// <summary>
 	/// The planet themes chosen for the galaxy, kept with the description; null when none were chosen.
 	/// </summary>

@@ -11,6 +11,13 @@ public class GameMain : MonoBehaviour
 
 	public static bool isRunning;
 
+	// The game ticks run since the program started; the game time is frozen; the game runs 120 ticks a second.
+	public static int fixedFrameCount;
+
+	public static bool isTimeFreeze;
+
+	public static bool is120UPSFlag;
+
 	public static Version versionCache;
 
 	public static GameScenarioLogic gameScenario;
@@ -154,6 +161,7 @@ public class GameMain : MonoBehaviour
 		if (GameMain.isRunning && GameMain.data != null)
 		{
 			GameMain.gameTick++;
+			GameMain.fixedFrameCount++;
 			GameMain.data.GameTick(GameMain.gameTick);
 		}
 	}

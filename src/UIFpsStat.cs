@@ -350,4 +350,40 @@ public partial class UIFpsStat : ManualBehaviour
 	public bool showFPSSetting;
 
 	public float showFPSSettingTime;
+
+	// The time the frames and ticks cost.
+	public FrameTimeSystem timeSystem = new FrameTimeSystem();
+
+	// The custom frame rate while there is no input: whether it is on, the rate measured, the rate set and its floor.
+	public static bool customFPSEnable;
+
+	public static float minNoInputFps;
+
+	public static float minNoInputFpsSet = 10f;
+
+	public static float minNoInputFpsMinLimit = 1f;
+
+	// The real-time clock shows 24 hours.
+	public static bool twentyfourhmode = true;
+
+	// The time of the last frame, in ms.
+	public double UpdateTime()
+	{
+		return (double)Time.unscaledDeltaTime * 1000.0;
+	}
+
+	// The texts built in Update are shown.
+	public void LateUpdate()
+	{
+		if (this.timeTextChanged)
+		{
+			this.timeTextComp.text = this.timeText.ToString();
+			this.timeTextChanged = false;
+		}
+		if (this.fpsTextChanged)
+		{
+			this.fpsTextComp.text = this.fpsText1.ToString();
+			this.fpsTextChanged = false;
+		}
+	}
 }

@@ -126,6 +126,8 @@ public class UIGame : ManualBehaviour
 		this.gameData = GameMain.data;
 		this.gameMenu._Open();
 		this.trashPanel._Open();
+		this.upsTool._Open();
+		this.upsTool.uiFpsStat._Open();
 	}
 
 	public override void _OnClose()
@@ -143,6 +145,8 @@ public class UIGame : ManualBehaviour
 		}
 		this.gameMenu._Close();
 		this.trashPanel._Close();
+		this.upsTool._Close();
+		this.upsTool.uiFpsStat._Close();
 	}
 
 	// The mecha windows open show the mecha anew.
@@ -278,8 +282,10 @@ public class UIGame : ManualBehaviour
 	{
 	}
 
-	// The trash panel on the HUD: it opens with the game UI.
+	// The trash panel and the UPS tool (with its FPS statistics) on the HUD: they open with the game UI.
 	public UITrashPanel trashPanel;
+
+	public UIUPSTool upsTool;
 
 	// The trash system's window is the trash panel.
 	public void ShowTrashSystemWindow()

@@ -118,6 +118,7 @@ public class UIUPSTool : ManualBehaviour
 	public override void _OnOpen()
 	{
 		gameData = GameMain.data;
+		targetSimSpeed = gameData.gameDesc.simSpeedMultiple;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -261,6 +261,15 @@ public static class VFInput
 	}
 
 	// The pointer rests on a UI graphic that takes raycasts.
+	// The pointer is in a valid view: over the game, not over the UI.
+	public static bool InValidView
+	{
+		get
+		{
+			return !VFInput.onGUI;
+		}
+	}
+
 	public static bool onGUI
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -129,4 +129,42 @@ public class GameMenuTests
 		UIRoot.instance.uiGame.trashPanel.OnClearButtonClick(0);
 		Assert.Contains("trashPanel/countText: 0/64", Run("frames 1", "screen"));
 	}
+
+	[Fact]
+	public void FpsStatOfTheGameUIShowsTheRunningGamesTickRate()
+	{
+		Boot.Start(new[] { "42", "16" });
+		string screen = Run("frames 10", "screen");
+		Assert.Contains("uiFpsStat/fpsTextComp: FPS: ", screen);
+		Assert.Contains("UPS: 60.00(60.0/60.0/60.0)", screen);
+		GameMain.isTimeFreeze = true;
+		try
+		{
+			Assert.Contains("UPS: 0.00(0.0/60.0/60.0)", Run("frames 2", "screen"));
+		}
+		finally
+		{
+			GameMain.isTimeFreeze = false;
+		}
+	}
+
+	[Fact]
+	public void UpsToolSpeedsTheGameUpWithinItsBoundOnly()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 2");
+		UIUPSTool tool = UIRoot.instance.uiGame.upsTool;
+		// The pointer rests on the tool's button (a graphic of the UI).
+		tool.simSpeedIncreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();
+		UIDriver.Click(tool.simSpeedIncreaseButton.gameObject);
+		for (int i = 0; i < 25; i++)
+		{
+			tool.OnSimSpeedIncreaseButtonClick(0, true);
+		}
+		Assert.Equal(2.0, GameMain.data.gameDesc.simSpeedMultiple, 3);
+		Assert.Equal(120.0, GameMain.data.updateRate, 3);
+		Assert.Equal("2.0x", tool.simSpeedValueText.text);
+		tool.RevertSimSpeed();
+		Assert.Equal(60.0, GameMain.data.updateRate, 3);
+	}
 }

@@ -1,0 +1,5 @@
+// The question dialog: whether it is quitting the game.
+public static class UIQuestionDialog
+{
+	public static bool isQuitting;
+}
