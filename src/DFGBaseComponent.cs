@@ -1,0 +1,4 @@
+// A dark fog base on a planet's ground.
+public class DFGBaseComponent
+{
+}
