@@ -91,6 +91,20 @@ public class GameData
 
     public TrashSystem trashSystem;
 
+    // The test bed of the game: whether it runs on Dyson power.
+    public TestBed testBed = new TestBed();
+
+    // The game's ticks a second (its simulation speed times 60), and the multiplayer session (none alone).
+    public double updateRate
+    {
+        get
+        {
+            return (this.gameDesc != null ? this.gameDesc.simSpeedMultiple : 1.0) * (GameMain.is120UPSFlag ? 120.0 : 60.0);
+        }
+    }
+
+    public object session;
+
     /// <summary>
     /// Item amounts held outside the factories, and the local storage settings; made on first use.
     /// </summary>
@@ -353,6 +367,8 @@ public class GameData
         this.factoryCount = 0;
         this.spaceSector = new SpaceSector();
         this.spaceSector.Init(this);
+        this.trashSystem = new TrashSystem();
+        this.trashSystem.Init(this);
         this.statistics = new GameStatData();
         this.statistics.Init(this);
         this.statistics.SetForNewGame();
@@ -506,6 +522,10 @@ public class GameData
         if (this.milestoneSystem != null)
         {
             this.milestoneSystem.Free();
+        }
+        if (this.trashSystem != null)
+        {
+            this.trashSystem.Free();
         }
         this._localPlanet = null;
         this._localStar = null;

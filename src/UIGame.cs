@@ -232,6 +232,9 @@ public class UIGame : ManualBehaviour
 		{
 			this.autoSave._Open();
 		}
+		this.trashPanel._Open();
+		this.upsTool._Open();
+		this.upsTool.uiFpsStat._Open();
 	}
 
 	public override void _OnClose()
@@ -252,6 +255,9 @@ public class UIGame : ManualBehaviour
 			this.hudRoot.gameObject.SetActive(false);
 		}
 		this.gameMenu._Close();
+		this.trashPanel._Close();
+		this.upsTool._Close();
+		this.upsTool.uiFpsStat._Close();
 	}
 
 	// The mecha windows open show the mecha anew.
@@ -386,6 +392,17 @@ public class UIGame : ManualBehaviour
 	// The entities' signs switched between their kinds; nothing in the build draws the signs.
 	public void OnSystemSignChanged()
 	{
+	}
+
+	// The trash panel and the UPS tool (with its FPS statistics) on the HUD: they open with the game UI.
+	public UITrashPanel trashPanel;
+
+	public UIUPSTool upsTool;
+
+	// The trash system's window is the trash panel.
+	public void ShowTrashSystemWindow()
+	{
+		this.trashPanel._Open();
 	}
 
 	public void OnProductionButtonClick()

@@ -115,4 +115,56 @@ public class GameMenuTests
 		Run("click " + MainMenu + "optionsButton");
 		Assert.False(root.optionWindow.active);
 	}
+
+	[Fact]
+	public void TrashPanelCountsTheRunningGamesTrashAndItsClearButtonEmptiesIt()
+	{
+		Boot.Start(new[] { "42", "16" });
+		TrashSystem trash = GameMain.data.trashSystem;
+		trash.trashObjPool[1] = new TrashObject { item = 1001, itemCount = 5 };
+		trash.trashObjPool[2] = new TrashObject { item = 1002, itemCount = 1 };
+		trash.trashCursor = 3;
+		Assert.Contains("trashPanel/countText: 2/64", Run("frames 2", "screen"));
+
+		UIRoot.instance.uiGame.trashPanel.OnClearButtonClick(0);
+		Assert.Contains("trashPanel/countText: 0/64", Run("frames 1", "screen"));
+	}
+
+	[Fact]
+	public void FpsStatOfTheGameUIShowsTheRunningGamesTickRate()
+	{
+		Boot.Start(new[] { "42", "16" });
+		string screen = Run("frames 10", "screen");
+		Assert.Contains("uiFpsStat/fpsTextComp: FPS: ", screen);
+		Assert.Contains("UPS: 60.00(60.0/60.0/60.0)", screen);
+		GameMain.isTimeFreeze = true;
+		try
+		{
+			Assert.Contains("UPS: 0.00(0.0/60.0/60.0)", Run("frames 2", "screen"));
+		}
+		finally
+		{
+			GameMain.isTimeFreeze = false;
+		}
+	}
+
+	[Fact]
+	public void UpsToolSpeedsTheGameUpWithinItsBoundOnly()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 2");
+		UIUPSTool tool = UIRoot.instance.uiGame.upsTool;
+		// The pointer rests on the tool's button (a graphic of the UI).
+		tool.simSpeedIncreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();
+		UIDriver.Click(tool.simSpeedIncreaseButton.gameObject);
+		for (int i = 0; i < 25; i++)
+		{
+			tool.OnSimSpeedIncreaseButtonClick(0, true);
+		}
+		Assert.Equal(2.0, GameMain.data.gameDesc.simSpeedMultiple, 3);
+		Assert.Equal(120.0, GameMain.data.updateRate, 3);
+		Assert.Equal("2.0x", tool.simSpeedValueText.text);
+		tool.RevertSimSpeed();
+		Assert.Equal(60.0, GameMain.data.updateRate, 3);
+	}
 }
