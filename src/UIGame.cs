@@ -143,6 +143,7 @@ public class UIGame : ManualBehaviour
 		{
 			this.hudRoot.gameObject.SetActive(false);
 		}
+		this.ShutAllFunctionWindow();
 		this.gameMenu._Close();
 		this.trashPanel._Close();
 		this.upsTool._Close();
