@@ -16,6 +16,15 @@ public class CustomCharts
 
 	public StatPlanPool statPlans;
 
+	// The stat plans, as the statboard names them.
+	public StatPlanPool plans
+	{
+		get
+		{
+			return this.statPlans;
+		}
+	}
+
 	public DashboardLayout dashboardLayout;
 
 	public WatchLayout watchLayout;

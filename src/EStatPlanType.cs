@@ -37,5 +37,6 @@ public enum EStatPlanType
 	SandIo,
 	AppliedHighFrame,
 	AppliedQuantumChemical,
-	AppliedCrystalSilicon
+	AppliedCrystalSilicon,
+	EItemStack
 }

@@ -363,6 +363,27 @@ public class GameData
     }
 
     /// <summary>
+    /// The factory of the planet, made on first use: it takes the next place in the factory pool and
+    /// the production statistics count it from then on.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public PlanetFactory GetOrCreateFactory(PlanetData planet)
+    {
+        if (planet.factory != null)
+        {
+            return planet.factory;
+        }
+        PlanetFactory factory = new PlanetFactory();
+        factory.Init(this, planet, this.factoryCount);
+        this.factories[this.factoryCount] = factory;
+        planet.factory = factory;
+        planet.factoryIndex = this.factoryCount;
+        this.factoryCount++;
+        this.statistics.production.CreateFactoryStat(factory.index);
+        return factory;
+    }
+
+    /// <summary>
     /// One tick of the running game: the planets move to their places at the tick's time (60 ticks a
     /// second), the main player and its mecha run their tick, and the statistics count the tick.
     /// </summary>
@@ -371,6 +392,12 @@ public class GameData
     {
         this.gameTick = time;
         this.galaxy.UpdatePoses((double)time / 60.0);
+        // The planet the game runs on has its factory from its first tick.
+        if (this._localPlanet != null)
+        {
+            this.GetOrCreateFactory(this._localPlanet);
+        }
+        this.statistics.PrepareTick(time);
         this._mainPlayer.GameTick(time);
         this.statistics.GameTickStats(time);
         if (this.gameLogic != null)

@@ -82,6 +82,13 @@ public class GameStatData
 		this.kill.gameData = _gameData;
 		this.traffic = new TrafficStatistics();
 		this.traffic.Init(_gameData);
+		if (ChartPresetsDB.presetsDict == null)
+		{
+			ChartPresetsDB.Load();
+		}
+		this.charts = new CustomCharts();
+		this.charts.Init(_gameData);
+		this.charts.statPlans.Init(_gameData);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -96,6 +103,11 @@ public class GameStatData
 		{
 			this.traffic.Free();
 			this.traffic = null;
+		}
+		if (this.charts != null)
+		{
+			this.charts.Free();
+			this.charts = null;
 		}
 		this.kill = null;
 		this.techHashedHistory = null;
@@ -115,7 +127,9 @@ public class GameStatData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PrepareTick(long time)
 	{
-		throw null;
+		this.production.PrepareTick_Parallel(0, 1);
+		this.production.PrepareTick();
+		this.charts.PrepareTick();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -231,6 +231,7 @@ public class StatPlanPool
     public GameData gameData;
     //相关属性
     public int count { get => cursor - recycleCursor; }
+    public int size { get => count; }
     public StatPlan this[int index] => buffer[index];
 
     /// <summary>
@@ -348,7 +349,7 @@ public class StatPlanPool
         }
 
         StatPlan[] newBuffer = new StatPlan[newCap];
-        for (int i = 0; i < cursor; i++)
+        for (int i = 0; i < capacity; i++)
         {
             newBuffer[i] = buffer[i];
         }
@@ -379,12 +380,14 @@ public class StatPlanPool
     }
 
     /// <summary>
-    /// Only queues the id. The slot keeps its StatPlan until a later Add overwrites it.
+    /// Only queues the id and marks the plan no longer in use. The slot keeps its StatPlan until a later
+    /// Add overwrites it; a plan already removed is not queued again.
     /// </summary>
     public bool Remove(int id)
     {
-        if (id < 0 || id >= cursor)
+        if (id < 0 || id >= cursor || buffer[id] == null || !buffer[id].active)
             return false;
+        buffer[id].active = false;
         if (this.recycleIds == null)
             this.recycleIds = new int[4] { -1, -1, -1, -1 };
         if (this.recycleCursor >= this.recycleIds.Length)

@@ -18,8 +18,7 @@ public class ProductionExtraInfoCalculator
 
 	/// <summary>
 	/// Factory indices queued by AddFactory; ProductionStatistics.PrepareTick calls PrepareStart on
-	/// each non-negative one. This class never creates the set, so it must be assigned before
-	/// AddFactory runs.
+	/// each non-negative one. Init creates the set.
 	/// </summary>
 	public HashSet<int> prepareCalcFactoryIndices;
 
@@ -43,6 +42,7 @@ public class ProductionExtraInfoCalculator
 	public void Init(ProductionStatistics production)
 	{
 		productionStatistics = production;
+		prepareCalcFactoryIndices = new HashSet<int>();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

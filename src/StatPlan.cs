@@ -332,4 +332,45 @@ public abstract partial class StatPlan
 	public static string StorageStatPlanName = "Storage";
 
 	public static string TechStatPlanName = "Research";
+
+	// A plan reference tests true while it is set.
+	public static implicit operator bool(StatPlan statPlan)
+	{
+		return (object)statPlan != null;
+	}
+
+	public void SetStatPlanName(string newName)
+	{
+		this.name = newName;
+	}
+
+	/// <summary>
+	/// The charts of the dashboard pages and the watch layout that draw this plan.
+	/// </summary>
+	public int SafeGetChildCount()
+	{
+		if (this.charts == null)
+		{
+			return 0;
+		}
+		int count = 0;
+		foreach (DashboardPage page in this.charts.dashboardLayout.pages)
+		{
+			if (page != null)
+			{
+				count += page.chartDatas.FindAll((ChartData c) => c.statPlanId == this.id).Count;
+			}
+		}
+		return count + this.charts.watchLayout.chartDatas.FindAll((ChartData c) => c.statPlanId == this.id).Count;
+	}
+
+	/// <summary>
+	/// A chart of this plan at the cell given, on the dashboard page in view.
+	/// </summary>
+	public ChartData CreateNewGraph(Vec2i pos, StatPlan refPlan)
+	{
+		DashboardPage page = this.charts.dashboardLayout.pages[this.charts.currentView.pageIndex];
+		UnityEngine.Vector2Int cell = pos;
+		return page.AddChart(this, ref cell, ChartPresetsDB.GetDefaultCreatePresetIndex(this.type));
+	}
 }

@@ -263,6 +263,13 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 		SingleClick
 	}
 
+	// How an item tip shows its item.
+	public enum ItemTipType
+	{
+		Normal,
+		Other
+	}
+
 	// A click of the mouse button (released this frame) where the condition holds.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static UIButton.ClickEventType CheckMouseClick(UIButton.Mouse mouse, bool condition)

@@ -137,12 +137,22 @@ public class UIChartSingleProducer : UIChart
     // Update refresh
     public override void _OnUpdate()
     {
-
+        SingleProducerStatPlan plan = basePlan as SingleProducerStatPlan;
+        if (plan != null && plan != statPlan)
+        {
+            statPlan = plan;
+            dataView = statPlan.GetDataView();
+        }
+        Refresh();
     }
 
+    // The item made and used on the plan's planet so far.
     public override void Refresh()
     {
-        
+        sbw.Clear();
+        sbw.Append(statPlan.GetTotal(0)).Append(" / ").Append(statPlan.GetTotal(1));
+        cycleSpeed.text = sbw.ToString();
+        warningGroup.SetActive(statPlan.itemId <= 0);
     }
 
     public override void SetOtherGroupPopupMenuButtons(UIPopupMenu popupMenu)

@@ -1,4 +1,3 @@
-using BlueprintTreatise;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;

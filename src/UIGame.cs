@@ -28,11 +28,13 @@ public class UIGame : ManualBehaviour
 	public UITechTree techTree;
 	public UIStarmap starmap;
 	public UIGamePanel starDetail;
-	public UIGamePanel planetDetail;
+	public UIPlanetStorage planetDetail;
 	public UIGamePanel productInfo;
 	public UIGamePanel battleBase;
 	public UIGamePanel tutorialWindow;
 	public UIStatisticsWindow statWindow;
+	// The statistics dashboard: the chart tiles of the game's stat plans.
+	public UIDashboard dashboard;
 	public UIGamePanel mechaWindow;
 	public UISignalPicker signalPicker;
 
@@ -83,9 +85,22 @@ public class UIGame : ManualBehaviour
 			return new ManualBehaviour[]
 			{
 				this.escMenu, this.tutorialTip, this.techTree, this.starmap, this.starDetail, this.planetDetail,
-				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.mechaWindow, this.optionWindow,
+				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.dashboard, this.mechaWindow, this.optionWindow,
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel
 			};
+		}
+	}
+
+	// The game menu's stat button opens the dashboard, or closes it when it is open.
+	public void OnStatButtonClick()
+	{
+		if (this.dashboard.active)
+		{
+			this.dashboard._Close();
+		}
+		else
+		{
+			this.dashboard._Open();
 		}
 	}
 

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public static class UIManager
 {
 	public static void CloseWindow(ManualBehaviour window)
@@ -5,6 +7,21 @@ public static class UIManager
 		if (window != null && window.active)
 		{
 			window._Close();
+		}
+	}
+
+	// The canvases of the UI root.
+	public static UIManager.Canvases inst = new UIManager.Canvases();
+
+	public class Canvases
+	{
+		// The overlay canvas that popups are put under.
+		public RectTransform uiCanvasTrans
+		{
+			get
+			{
+				return (UIRoot.instance != null && UIRoot.instance.overlayCanvas != null) ? (RectTransform)UIRoot.instance.overlayCanvas.transform : null;
+			}
 		}
 	}
 }

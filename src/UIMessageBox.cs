@@ -167,4 +167,32 @@ public class UIMessageBox : MonoBehaviour
 		UIMessageBox.openedBoxes.Remove(this);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
+
+	// The answer given to PopupOkCancel when the ok button is clicked (cancel gives ItemCancel).
+	public const int ItemOK = 1;
+
+	public const int ItemCancel = 0;
+
+	// A box with a cancel and an ok button; the answer gets ItemCancel or ItemOK.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UIMessageBox PopupOkCancel(string title, string message, Action<int> answer)
+	{
+		return UIMessageBox.Show(title, message, "取消".Translate(), "确定".Translate(), 1, delegate
+		{
+			answer?.Invoke(UIMessageBox.ItemCancel);
+		}, delegate
+		{
+			answer?.Invoke(UIMessageBox.ItemOK);
+		});
+	}
+
+	// Closes the last box opened, when it is still open (a clicked box has closed itself).
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static void Close(int answer)
+	{
+		if (UIMessageBox.openedBoxes.Count > 0)
+		{
+			UIMessageBox.openedBoxes[UIMessageBox.openedBoxes.Count - 1].CloseBox();
+		}
+	}
 }

@@ -75,4 +75,46 @@ public class UIPopupMenu : MonoBehaviour
         }
         return menu;
     }
+
+    // The button whose click opened this menu.
+    public UIButton rootBtnTriggerSource;
+
+    // A blank menu of type T under the parent.
+    public static T Create<T>(Transform parent) where T : UIPopupMenu
+    {
+        GameObject menuObject = new GameObject("popup-menu", typeof(RectTransform));
+        RectTransform menuTrans = (RectTransform)menuObject.transform;
+        menuTrans.SetParent(parent, false);
+        T menu = menuObject.AddComponent<T>();
+        menu.m_RectTrans = menuTrans;
+        menu.m_ButtonGroup = menuTrans;
+        menu.childButtons = new List<UIPopupMenuButton>();
+        return menu;
+    }
+
+    // The source puts the menu's buttons in.
+    public UIPopupMenu SetPopupMenuSource(System.Action<UIPopupMenu> source)
+    {
+        source?.Invoke(this);
+        return this;
+    }
+
+    public UIPopupMenu SetPivotAlign(float pivotX, float pivotY, float alignX, float alignY)
+    {
+        this.m_RectTrans.pivot = new Vector2(pivotX, pivotY);
+        this.m_RectTrans.anchorMin = this.m_RectTrans.anchorMax = new Vector2(alignX, alignY);
+        return this;
+    }
+
+    public UIPopupMenu SetRootBtnTriggerSource(UIButton button)
+    {
+        this.rootBtnTriggerSource = button;
+        return this;
+    }
+
+    public UIPopupMenu SetPos(Vector3 position)
+    {
+        this.m_RectTrans.position = position;
+        return this;
+    }
 }

@@ -184,11 +184,7 @@ public partial class UIStatPlanEntry : ManualBehaviour
   {
     if( statPlan )
     {
-#if UNITY_EDITOR
-      UnityEditor.Undo.DestroyObjectImmediate( statPlan );
-#else
-      UnityEngine.Object.Destroy( statPlan );
-#endif
+      statPlan.charts.RemoveStatPlan( statPlan.id );
       ResetTarget( null );
     }
   }
@@ -216,5 +212,37 @@ public partial class UIStatPlanEntry : ManualBehaviour
 
   public virtual void SetPopupMenuButtons( UIPopupMenu popupMenu )
   {
+  }
+
+  // The entry is one of the statboard's entries while it lives.
+  public void RegisterBinding()
+  {
+    if( masterWindow != null && !masterWindow.objectEntryPool.Contains( this ) )
+      masterWindow.objectEntryPool.Add( this );
+  }
+
+  public void UnregisterBinding()
+  {
+    if( masterWindow != null )
+      masterWindow.objectEntryPool.Remove( this );
+  }
+
+  public void UpdateChartRefButton()
+  {
+    _saved_chart_count = ChartRefCount();
+    chartRefCountText.text = _saved_chart_count.ToString();
+  }
+
+  public void Dispose()
+  {
+    generation = -1;
+    statPlan = null;
+    inUse = false;
+  }
+
+  public void disableFocusState()
+  {
+    isFocus = false;
+    focusTime = 0;
   }
 }

@@ -8,11 +8,12 @@ namespace ProjectManagement.UI
 		public const string kDashboardPrefabFolder = "UI/Dashboard/";
 
 		/// <summary>
-		/// The resource path of the chart prefab for a plan type, named after the type.
+		/// The resource path of the chart prefab for a plan type, named after the chart class of the type
+		/// (UIChart and the type's name).
 		/// </summary>
 		public static string Dashboard_SubUIPrefabPath(int planType)
 		{
-			return OFAbstractions.kDashboardPrefabFolder + ((EStatPlanType)planType).ToString();
+			return OFAbstractions.kDashboardPrefabFolder + "UIChart" + ((EStatPlanType)planType).ToString();
 		}
 	}
 }

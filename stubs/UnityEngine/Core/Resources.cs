@@ -103,6 +103,10 @@ namespace UnityEngine
                 if (named != null) StandInLoop.AddComponent(go, named);
                 if (type != typeof(GameObject) && !type.IsAbstract && go.GetComponent(type) == null) StandInLoop.AddComponent(go, type);
                 StandInSerialized.FillHierarchy(go, 0);
+                // A JSON file of the prefab's name holds the serialized fields of its behaviour.
+                string json = FindFile(path);
+                if (named != null && json != null && json.EndsWith(".json", StringComparison.OrdinalIgnoreCase))
+                    JsonUtility.FromJsonOverwrite(File.ReadAllText(json), go.GetComponent(named));
                 s_Cache[key] = go;
             }
             if (type == typeof(GameObject)) return go;

@@ -1,0 +1,91 @@
+// The statistics dashboard: it opens from the game UI with the tiles of the game's stat plans, and the production
+// statistics that its single-producer chart reads are counted each game tick.
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class DashboardTests
+{
+	private static SingleProducerStatPlan StartWithPlan(int itemId)
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		bool created;
+		return (SingleProducerStatPlan)GameMain.data.statistics.charts.CreateOrFindStatPlan(EStatPlanType.SingleProducer, new[] { GameMain.localPlanet.id, itemId }, out created);
+	}
+
+	[Fact]
+	public void AChartTileAddedFromAStatPlanIsOnTheDashboardAndGoneAfterThePlanIsRemoved()
+	{
+		SingleProducerStatPlan plan = StartWithPlan(1101);
+		UIDashboard dashboard = UIRoot.instance.uiGame.dashboard;
+		UIRoot.instance.uiGame.OnStatButtonClick();
+		StandInHost.RunFrames(1);
+		Assert.True(dashboard.active);
+		Assert.True(dashboard.emptyTip.gameObject.activeSelf);
+
+		UIStatPlanEntry entry = dashboard.statboard.objectEntryPool.Find(e => e.statPlan == plan);
+		entry.OnFocusChartClick(0);
+		entry.createChartBtn.onClick.Invoke(entry.createChartBtn.data);
+		StandInHost.RunFrames(1);
+		UIChart tile = dashboard.chartPool.Find(c => c.chartData != null);
+		Assert.IsType<UIChartSingleProducer>(tile);
+		Assert.Same(plan, tile.basePlan);
+		Assert.True(tile.gameObject.activeSelf);
+		Assert.False(dashboard.emptyTip.gameObject.activeSelf);
+
+		entry.delBtn.onClick.Invoke(entry.delBtn.data);
+		UIMessageBox box = GameObject.Find("UIMessageBox").GetComponent<UIMessageBox>();
+		UIDriver.Click(box.buttons[1].gameObject);
+		StandInHost.RunFrames(1);
+		Assert.Null(tile.chartData);
+		Assert.False(tile.gameObject.activeSelf);
+		Assert.DoesNotContain(entry, dashboard.statboard.objectEntryPool.FindAll(e => e.inUse));
+	}
+
+	[Fact]
+	public void AnItemProducedOnTheLocalPlanetIsCountedAndShownByTheSingleProducerChart()
+	{
+		SingleProducerStatPlan plan = StartWithPlan(1101);
+		GameData data = GameMain.data;
+		Vector2Int cell = Vector2Int.zero;
+		data.statistics.charts.dashboardLayout.pages[0].AddChart(plan, ref cell, 0);
+		UIRoot.instance.uiGame.OnStatButtonClick();
+		StandInHost.RunFrames(1);
+		int index = GameMain.localPlanet.factory.index;
+
+		// A tick as the game runs it: the registers are cleared, a building of the local planet's
+		// factory counts what it makes and uses, and the statistics take the counts.
+		long time = data.gameTick + 1;
+		data.statistics.PrepareTick(time);
+		data.statistics.production.factoryStatPool[index].productRegister[1101] = 3;
+		data.statistics.production.factoryStatPool[index].consumeRegister[1101] = 1;
+		data.statistics.GameTickStats(time);
+		StandInHost.RunFrames(2);
+
+		ProductStat stat = data.statistics.production.factoryStatPool[index].productStats[1101];
+		Assert.Equal(3L, stat.total[0]);
+		Assert.Equal(1L, stat.total[1]);
+		UIChartSingleProducer chart = (UIChartSingleProducer)UIRoot.instance.uiGame.dashboard.chartPool.Find(c => c.chartData != null);
+		Assert.Equal("3 / 1", chart.cycleSpeed.text);
+	}
+
+	[Fact]
+	public void ARemovedPlanIsNotFoundAgainAndItsIdIsHandedOutOnce()
+	{
+		SingleProducerStatPlan plan = StartWithPlan(1101);
+		CustomCharts charts = GameMain.data.statistics.charts;
+		charts.RemoveStatPlan(plan.id);
+		charts.RemoveStatPlan(plan.id);
+		bool created;
+		StatPlan again = charts.CreateOrFindStatPlan(EStatPlanType.SingleProducer, new[] { GameMain.localPlanet.id, 1101 }, out created);
+		StatPlan other = charts.CreateOrFindStatPlan(EStatPlanType.SingleProducer, new[] { GameMain.localPlanet.id, 1102 }, out created);
+		Assert.NotSame(plan, again);
+		Assert.Equal(plan.id, again.id);
+		Assert.NotEqual(again.id, other.id);
+	}
+}
