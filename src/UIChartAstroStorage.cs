@@ -56,6 +56,22 @@ public class UIChartAstroStorage : UIChart
 		}
 	}
 
+	// The item held on the plan's astro: in its factories' storages and with the player, and their sum.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void _OnUpdate()
+	{
+		statPlan = basePlan as AstroStorageStatPlan;
+		if (statPlan == null)
+		{
+			return;
+		}
+		long storage = statPlan.GetStorageCount();
+		long player = statPlan.GetPlayerCount();
+		storageText.text = storage.ToString();
+		playerText.text = player.ToString();
+		totalCountText.text = (storage + player).ToString();
+	}
+
 	public override bool isTracking
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]

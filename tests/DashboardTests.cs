@@ -12,10 +12,24 @@ public class DashboardTests
 {
 	private static SingleProducerStatPlan StartWithPlan(int itemId)
 	{
+		return (SingleProducerStatPlan)StartWithPlan(EStatPlanType.SingleProducer, itemId);
+	}
+
+	private static StatPlan StartWithPlan(EStatPlanType type, int itemId)
+	{
 		Boot.Start(new[] { "7", "8" });
 		StandInHost.RunFrames(2);
 		bool created;
-		return (SingleProducerStatPlan)GameMain.data.statistics.charts.CreateOrFindStatPlan(EStatPlanType.SingleProducer, new[] { GameMain.localPlanet.id, itemId }, out created);
+		return GameMain.data.statistics.charts.CreateOrFindStatPlan(type, new[] { GameMain.localPlanet.id, itemId }, out created);
+	}
+
+	private static UIChart OpenWithChart(StatPlan plan)
+	{
+		Vector2Int cell = Vector2Int.zero;
+		GameMain.data.statistics.charts.dashboardLayout.pages[0].AddChart(plan, ref cell, 0);
+		UIRoot.instance.uiGame.OnStatButtonClick();
+		StandInHost.RunFrames(1);
+		return UIRoot.instance.uiGame.dashboard.chartPool.Find(c => c.chartData != null);
 	}
 
 	[Fact]
@@ -52,10 +66,7 @@ public class DashboardTests
 	{
 		SingleProducerStatPlan plan = StartWithPlan(1101);
 		GameData data = GameMain.data;
-		Vector2Int cell = Vector2Int.zero;
-		data.statistics.charts.dashboardLayout.pages[0].AddChart(plan, ref cell, 0);
-		UIRoot.instance.uiGame.OnStatButtonClick();
-		StandInHost.RunFrames(1);
+		UIChartSingleProducer chart = (UIChartSingleProducer)OpenWithChart(plan);
 		int index = GameMain.localPlanet.factory.index;
 
 		// A tick as the game runs it: the registers are cleared, a building of the local planet's
@@ -70,8 +81,20 @@ public class DashboardTests
 		ProductStat stat = data.statistics.production.factoryStatPool[index].productStats[1101];
 		Assert.Equal(3L, stat.total[0]);
 		Assert.Equal(1L, stat.total[1]);
-		UIChartSingleProducer chart = (UIChartSingleProducer)UIRoot.instance.uiGame.dashboard.chartPool.Find(c => c.chartData != null);
 		Assert.Equal("3 / 1", chart.cycleSpeed.text);
+	}
+
+	[Fact]
+	public void TheAstroStorageChartShowsTheItemStoredOnThePlanetAndCarriedByThePlayer()
+	{
+		StatPlan plan = StartWithPlan(EStatPlanType.AstroStorage, 1001);
+		GameMain.localPlanet.factory.entityStorage.count[1001] = 5;
+		GameMain.mainPlayer.package.AddItem(1001, 7, 0, out _);
+		int carried = GameMain.mainPlayer.package.GetItemCount(1001);
+		UIChartAstroStorage chart = (UIChartAstroStorage)OpenWithChart(plan);
+		StandInHost.RunFrames(1);
+		Assert.Equal("5", chart.storageText.text);
+		Assert.Equal((5 + carried).ToString(), chart.totalCountText.text);
 	}
 
 	[Fact]
