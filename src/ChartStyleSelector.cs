@@ -7,5 +7,7 @@ using System;
 public class ChartStyleSelector
 {
     public string name;
+    // The name that a painter's selectorName is matched against.
+    public string selectorName => name;
     public ChartStyleDeclaration[] declarations;
 }

@@ -31,6 +31,13 @@ public struct Compound
         obj = _obj;
     }
 
+    // The four doubles as a vector (x, y, z, w).
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public Vector4 AsVec4()
+    {
+        return new Vector4((float)double0, (float)double1, (float)double2, (float)double3);
+    }
+
     public bool isObjNull
     {
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -663,6 +663,36 @@ public class ChartStyleDeclaration
 
 	public Compound value;
 
+	// The property the declaration sets, and how its value is laid out (0: padding of the border, 3: of the rect transform).
+	public EStyleKeys key;
+
+	public int typesetting;
+
+	/// <summary>
+	/// Sets the text's colour (the value's four doubles), its anchor (uint0) or its font (obj), as the
+	/// declaration's type says; other types leave the text as it is.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Apply(Text text)
+	{
+		if (text == null)
+		{
+			return;
+		}
+		switch (this.type)
+		{
+		case ChartStyleDeclaration.EType.Color:
+			text.color = this.value.AsVec4();
+			break;
+		case ChartStyleDeclaration.EType.TextAnchor:
+			text.alignment = (TextAnchor)this.value.uint0;
+			break;
+		case ChartStyleDeclaration.EType.Font:
+			text.font = this.value.obj as Font;
+			break;
+		}
+	}
+
 	public enum EType
 	{
 		None,

@@ -1,0 +1,6 @@
+// The property of a chart part that a style declaration sets.
+public enum EStyleKeys
+{
+	None,
+	BORDER
+}
