@@ -460,7 +460,8 @@ public class GameData
 
     /// <summary>
     /// The factory of the planet, made (with the planet's surface data) and put in the factory pool
-    /// the first time it is asked for; none for a planet without a surface.
+    /// the first time it is asked for, and counted by the production statistics from then on; none for a
+    /// planet without a surface.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public PlanetFactory GetOrCreateFactory(PlanetData planet)
@@ -478,6 +479,7 @@ public class GameData
         this.factories[this.factoryCount++] = factory;
         planet.factory = factory;
         planet.factoryIndex = factory.index;
+        this.statistics.production.CreateFactoryStat(factory.index);
         return factory;
     }
 
@@ -490,6 +492,7 @@ public class GameData
     {
         this.gameTick = time;
         this.galaxy.UpdatePoses((double)time / 60.0);
+        this.statistics.PrepareTick(time);
         this._mainPlayer.GameTick(time);
         this.statistics.GameTickStats(time);
         if (this.gameLogic != null)

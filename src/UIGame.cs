@@ -28,11 +28,13 @@ public class UIGame : ManualBehaviour
 	public UITechTree techTree;
 	public UIStarmap starmap;
 	public UIGamePanel starDetail;
-	public UIGamePanel planetDetail;
+	public UIPlanetStorage planetDetail;
 	public UIGamePanel productInfo;
 	public UIGamePanel battleBase;
 	public UIGamePanel tutorialWindow;
 	public UIStatisticsWindow statWindow;
+	// The statistics dashboard: the chart tiles of the game's stat plans.
+	public UIDashboard dashboard;
 	public UIMechaWindow mechaWindow;
 	public UISignalPicker signalPicker;
 	public UIItemPicker itemPicker;
@@ -185,7 +187,7 @@ public class UIGame : ManualBehaviour
 			return new ManualBehaviour[]
 			{
 				this.escMenu, this.tutorialTip, this.techTree, this.starmap, this.starDetail, this.planetDetail,
-				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.mechaWindow, this.optionWindow,
+				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.dashboard, this.mechaWindow, this.optionWindow,
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow
 			};
@@ -329,14 +331,16 @@ public class UIGame : ManualBehaviour
 	public const int DEFENSE_WINDOW = 12;
 	public const int SIGN_WINDOW = 13;
 
-	// The window of a number; null where the window is not in the UI (the Dyson editor and the dashboard
-	// are not yet; the detail functions draw over the planet and have none).
+	// The window of a number; null where the window is not in the UI (the Dyson editor is not yet; the detail
+	// functions draw over the planet and have none).
 	public ManualBehaviour FunctionWindow(int window)
 	{
 		switch (window)
 		{
 			case UIGame.PRODUCTION_WINDOW:
 				return this.productInfo;
+			case UIGame.STAT_WINDOW:
+				return this.dashboard;
 			case UIGame.TECH_WINDOW:
 				return this.techTree;
 			case UIGame.PERSONAL_WINDOW:
