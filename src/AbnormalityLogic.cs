@@ -25,6 +25,8 @@ public class AbnormalityLogic
 	{
 		this.begun = true;
 		this.Add(new ABN_PreTechUnlocked());
+		this.Add(new ABN_StarValue());
+		this.Add(new ABN_UpgradeTechValue());
 	}
 
 	public void Add(AbnormalityDeterminator determinator)

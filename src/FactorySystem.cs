@@ -5,6 +5,8 @@ public class FactorySystem {
 	// Miners by id; a slot whose id is 0 is free.
 	public MinerComponent[] minerPool = new MinerComponent[8];
 
+	public int minerCursor = 1;
+
 	// The armor model the mecha editor shows for this factory.
 	public MechaArmorModel mechaArmorModel;
 }

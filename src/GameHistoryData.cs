@@ -18,6 +18,9 @@ public class GameHistoryData
 
 	public Dictionary<int, TechState> techStates;
 
+	// The upgrades of the techs' levels, by tech: the level before and the level after.
+	public Dictionary<int, ValueTuple<int, int>> techUpgrade = new Dictionary<int, ValueTuple<int, int>>();
+
 	public HashSet<int> featureKeys;
 
 	public Dictionary<int, int> featureValues;

@@ -43,6 +43,9 @@ public struct MinerComponent
 	// Where the miner samples its vein, from the entity's position.
 	public UnityEngine.Vector3 sample_vein_normal_local;
 
+	// The miner is forced to its speed-up mode.
+	public bool forceAccMode;
+
 	public const int kMaxStack = 50;
 
 	public const int kInsufficientVeinAmount = 1000;
