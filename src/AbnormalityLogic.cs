@@ -27,6 +27,7 @@ public class AbnormalityLogic
 		this.Add(new ABN_PreTechUnlocked());
 		this.Add(new ABN_StarValue());
 		this.Add(new ABN_UpgradeTechValue());
+		this.Add(new ABN_RecipeUnlockCondition());
 	}
 
 	public void Add(AbnormalityDeterminator determinator)

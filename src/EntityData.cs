@@ -4,6 +4,9 @@ public struct EntityData
 {
 	public int id;
 
+	// The item (building) the entity was built from.
+	public int protoId;
+
 	public int stationId;
 
 	public int minerId;

@@ -7,6 +7,9 @@ public class FactorySystem {
 
 	public int minerCursor = 1;
 
+	// The factory the system belongs to.
+	public PlanetFactory factory;
+
 	// The armor model the mecha editor shows for this factory.
 	public MechaArmorModel mechaArmorModel;
 }

@@ -117,6 +117,9 @@ public class GameData
 
     public ABN.GameAbnormalityData_0925 abnormalData;
 
+    // An assembler of a factory is set to a recipe (factory, assembler, recipe, items and counts, products and counts).
+    public event System.Action<int, int, int, int[], int[], int[], int[]> onFactorySelectRecipe;
+
     // A tech is unlocked (the game's tech event under the name the checks use).
     public event System.Action<int> onUnlockTech
     {

@@ -443,6 +443,29 @@ public class GameHistoryData
 		return this.recipeUnlocked.Contains(recipeId);
 	}
 
+	// An item is unlocked once an unlocked recipe makes it.
+	public bool ItemUnlocked(int itemId)
+	{
+		foreach (int recipeId in this.recipeUnlocked)
+		{
+			RecipeProto recipeProto = LDB.recipes.Select(recipeId);
+			if (recipeProto != null && recipeProto.Results != null && Array.IndexOf(recipeProto.Results, itemId) >= 0)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	// The techs by id, as the goals look them up.
+	public Dictionary<int, TechState> tech
+	{
+		get
+		{
+			return this.techStates;
+		}
+	}
+
 	/// <summary>
 	/// Marks the tech unlocked at the current game tick, unlocks its recipes, and raises onTechUnlocked.
 	/// </summary>

@@ -56,6 +56,7 @@ public class PlanetFactory
 		this.index = _index;
 		this.factoryStatActive = true;
 		this.factorySystem = new FactorySystem();
+		this.factorySystem.factory = this;
 		this.powerSystem = new PowerSystem();
 		this.transport = new PlanetTransport();
 		this.transport.Init(this);

@@ -15,6 +15,9 @@ public class Player
 
 	public Mecha mecha;
 
+	// The mecha's forge crafts by a recipe (recipe, items and counts taken, products and counts made).
+	public event System.Action<int, int[], int[], int[], int[]> onMechaUseRecipe;
+
 	public StorageComponent package;
 
 	// The delivery package of the player; null while it has none.

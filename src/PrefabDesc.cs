@@ -6,6 +6,11 @@ public class PrefabDesc
 	// The building lets only the filtered item out of its output.
 	public bool isOutputFiltered;
 
+	// The recipes an assembler of this model takes, and whether it is a lab.
+	public ERecipeType assemblerRecipeType;
+
+	public bool isLab;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

@@ -25,6 +25,11 @@ public struct TechState
 
     public long unlockTime;
 
+    public bool Unlocked()
+    {
+        return this.unlocked;
+    }
+
     public bool canBeMined;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
