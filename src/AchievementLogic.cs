@@ -60,6 +60,11 @@ public partial class AchievementLogic
         gameData = null;
         foreach (AchievementDeterminator determinator in determinators.Values)
         {
+            if (!determinator.inited)
+            {
+                // Its events were registered before its init failed or answered false.
+                determinator.OnUnregEvent();
+            }
             determinator.Disable();
         }
         determinators.Clear();

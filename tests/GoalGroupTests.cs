@@ -81,4 +81,15 @@ public class GoalGroupTests
 		Assert.Equal(1, record.count);
 		GameMain.End();
 	}
+
+	[Fact]
+	public void TheChecksAndAchievementsLeaveTheStaticTechEventWithTheGame()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(1);
+		Assert.Contains(GameMain.onTechUnlocked.GetInvocationList(), (System.Delegate d) => d.Target is ABN_PreTechUnlocked);
+		GameMain.End();
+		System.Delegate[] left = (GameMain.onTechUnlocked != null) ? GameMain.onTechUnlocked.GetInvocationList() : new System.Delegate[0];
+		Assert.DoesNotContain(left, (System.Delegate d) => d.Target is DeterminatorBase);
+	}
 }
