@@ -1,4 +1,3 @@
-using System.Threading;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -100,6 +99,4 @@ public class ACH_UpgradeTechValue : AchievementDeterminator
 	public ValueCompare.ECompare c;
 
 	public double value;
-
-	public Mutex achievementMutex15 = new Mutex(false);
 }
