@@ -25,6 +25,9 @@ public class AbnormalityLogic
 	{
 		this.begun = true;
 		this.Add(new ABN_PreTechUnlocked());
+		this.Add(new ABN_StarValue());
+		this.Add(new ABN_UpgradeTechValue());
+		this.Add(new ABN_RecipeUnlockCondition());
 	}
 
 	public void Add(AbnormalityDeterminator determinator)

@@ -18,6 +18,9 @@ public class GameHistoryData
 
 	public Dictionary<int, TechState> techStates;
 
+	// The upgrades of the techs' levels, by tech: the level before and the level after.
+	public Dictionary<int, ValueTuple<int, int>> techUpgrade = new Dictionary<int, ValueTuple<int, int>>();
+
 	public HashSet<int> featureKeys;
 
 	public Dictionary<int, int> featureValues;
@@ -438,6 +441,29 @@ public class GameHistoryData
 	public bool RecipeUnlocked(int recipeId)
 	{
 		return this.recipeUnlocked.Contains(recipeId);
+	}
+
+	// An item is unlocked once an unlocked recipe makes it.
+	public bool ItemUnlocked(int itemId)
+	{
+		foreach (int recipeId in this.recipeUnlocked)
+		{
+			RecipeProto recipeProto = LDB.recipes.Select(recipeId);
+			if (recipeProto != null && recipeProto.Results != null && Array.IndexOf(recipeProto.Results, itemId) >= 0)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	// The techs by id, as the goals look them up.
+	public Dictionary<int, TechState> tech
+	{
+		get
+		{
+			return this.techStates;
+		}
 	}
 
 	/// <summary>
