@@ -11,6 +11,9 @@ public class BuiltinConfig : ScriptableObject
 	/// </summary>
 	public int runeCharSizePixels = 12;
 
+	// The editor's UI is on: building windows take ids that no entity holds.
+	public bool enableEditorUI;
+
 	/// <summary>
 	/// The size of the UI's secondary font.
 	/// </summary>

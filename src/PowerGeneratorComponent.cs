@@ -71,4 +71,14 @@ public class PowerGeneratorComponent
 		this.productInc = 0;
 		return count;
 	}
+
+	// The power network the generator feeds, 0 for none.
+	public int networkId;
+
+	// Whether the generator is on a network (1) or not (0), and the energy it can give this tick.
+	public void GetRequiredEnergy(out int coverage, out int energy)
+	{
+		coverage = ((this.networkId > 0) ? 1 : 0);
+		energy = (int)this.capacityCurrentTick;
+	}
 }

@@ -71,4 +71,68 @@ public class PowerSystem
 
 	// The networks the detail functions count, by sign icon.
 	public PowerNetwork[] networkServes;
+
+	// Consumers by id, as the generators.
+	public PowerConsumerComponent[] consumerPool = PowerSystem.NewPool<PowerConsumerComponent>();
+
+	public int consumerCursor = 1;
+
+	// A new consumer for the entity: its id, which the entity keeps.
+	public int NewConsumerComponent(PlanetFactory factory, int entityId, long requiredEnergy)
+	{
+		PowerSystem.Grow(ref this.consumerPool, this.consumerCursor);
+		int id = this.consumerCursor++;
+		this.consumerPool[id].id = id;
+		this.consumerPool[id].entityId = entityId;
+		this.consumerPool[id].requiredEnergy = requiredEnergy;
+		factory.entityPool[entityId].powerConId = id;
+		return id;
+	}
+
+	// Accumulators by id, as the generators.
+	public PowerAccumulatorComponent[] accPool = PowerSystem.NewPool<PowerAccumulatorComponent>();
+
+	public int accCursor = 1;
+
+	// A new accumulator for the entity, charged through its consumer and discharged through its generator: its
+	// id, which the entity keeps.
+	public int NewAccumulatorComponent(PlanetFactory factory, int entityId, long maxEnergy)
+	{
+		PowerSystem.Grow(ref this.accPool, this.accCursor);
+		int id = this.accCursor++;
+		PowerAccumulatorComponent acc = this.accPool[id];
+		acc.id = id;
+		acc.entityId = entityId;
+		acc.maxEnergy = maxEnergy;
+		acc.name = LDB.items.Select(factory.entityPool[entityId].protoId)?.name;
+		acc.pcId = this.NewConsumerComponent(factory, entityId, 0L);
+		acc.gid = this.NewGeneratorComponent(factory, entityId);
+		factory.entityPool[entityId].powerAccId = id;
+		return id;
+	}
+
+	static T[] NewPool<T>() where T : new()
+	{
+		T[] pool = new T[PowerSystem.kInitCapacity];
+		PowerSystem.Grow(ref pool, 0);
+		return pool;
+	}
+
+	// The pool doubles when the cursor reaches its end; its empty slots are filled.
+	static void Grow<T>(ref T[] pool, int cursor) where T : new()
+	{
+		int from = 0;
+		if (cursor == pool.Length)
+		{
+			from = pool.Length;
+			System.Array.Resize(ref pool, pool.Length * 2);
+		}
+		for (int i = from; i < pool.Length; i++)
+		{
+			if (pool[i] == null)
+			{
+				pool[i] = new T();
+			}
+		}
+	}
 }

@@ -72,7 +72,9 @@ public class UIAccumulatorWindow : ManualBehaviour
 
 	public override void _OnOpen()
     {
-		
+		this.factory = GameMain.data.localPlanet.factory;
+		this.powerSystem = this.factory.powerSystem;
+		this.player = GameMain.data.mainPlayer;
     }
 
     public override void _OnClose()
@@ -96,7 +98,7 @@ public class UIAccumulatorWindow : ManualBehaviour
 		int inputCoverage, outputCoverage;
 		PowerAccumulatorComponent component = factory.powerSystem.accPool[accId];
 		powerSystem.consumerPool[component.pcId].GetRequiredEnergy(out inputCoverage,out energy);
-		powerSystem.generatorPool[component.gid].GetRequiredEnergy(out outputCoverage,out energyMax);
+		powerSystem.genPool[component.gid].GetRequiredEnergy(out outputCoverage,out energyMax);
 		
 		if (energy > 0 && inputCoverage > 0 && outputCoverage > 0)
 		{

@@ -42,6 +42,7 @@ public class UIGame : ManualBehaviour
 	public UIInserterWindow inserterWindow;
 	public UIPowerGeneratorWindow generatorWindow;
 	public UIPowerExchangerWindow exchangerWindow;
+	public UIAccumulatorWindow accumulatorWindow;
 
 	[Header("Build")]
 	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
@@ -110,6 +111,7 @@ public class UIGame : ManualBehaviour
 		this.inserterWindow._Close();
 		this.generatorWindow._Close();
 		this.exchangerWindow._Close();
+		this.accumulatorWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -121,6 +123,11 @@ public class UIGame : ManualBehaviour
 			this.inserterWindow.inserterId = entity.inserterId;
 			this.inserterWindow._Open();
 			this.inserterWindow.OnInserterIdChange();
+		}
+		else if (entity.powerAccId > 0)
+		{
+			this.accumulatorWindow._Open();
+			this.accumulatorWindow.accId = entity.powerAccId;
 		}
 		else if (entity.powerGenId > 0)
 		{
@@ -157,7 +164,7 @@ public class UIGame : ManualBehaviour
 				this.escMenu, this.tutorialTip, this.techTree, this.starmap, this.starDetail, this.planetDetail,
 				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.mechaWindow, this.optionWindow,
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
-				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow
+				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow
 			};
 		}
 	}

@@ -2,6 +2,9 @@
 // classes are not in the build yet are held as these).
 public class UIGamePanel : ManualBehaviour
 {
+	// The block menu that a building window's menu button opens (the battle base's).
+	public ManualBehaviour commonBlockMenu;
+
 	public UnityEngine.RectTransform rectTrans
 	{
 		get

@@ -8,6 +8,11 @@ using UnityEngine.UI;
 
 public partial class UIGenericMenuButton : MonoBehaviour
 {
+	// The accumulator whose window holds this button, and the menu the button opens.
+	public int accId;
+
+	public ManualBehaviour menuWindow;
+
 	public void Awake()
 	{
 		this.rectTrans = (base.transform as RectTransform);

@@ -170,4 +170,35 @@ public class LogisticsTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void InspectedAccumulatorShowsItsEnergyAndWhetherItIsMaintained()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2206 });
+		int accId = factory.powerSystem.NewAccumulatorComponent(factory, entityId, 10000000L);
+		PowerAccumulatorComponent acc = factory.powerSystem.accPool[accId];
+		acc.curEnergy = 5000000L;
+		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		StandInHost.RunFrames(2);
+		UIAccumulatorWindow window = UIRoot.instance.uiGame.accumulatorWindow;
+		Assert.True(window.active);
+		Assert.Equal("5.0 M / 10.0 M", window.energyText.text);
+		Assert.Equal("无维护", window.energyLabel.text);
+
+		factory.powerSystem.consumerPool[acc.pcId].networkId = 1;
+		factory.powerSystem.genPool[acc.gid].networkId = 1;
+		factory.powerSystem.consumerPool[acc.pcId].requiredEnergy = 2000L;
+		StandInHost.RunFrames(1);
+		Assert.Equal("供应", window.energyLabel.text);
+		Assert.Equal(window.powerInColor, window.titleText.color);
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
+		StandInHost.RunFrames(2);
+		Assert.False(window.active);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }

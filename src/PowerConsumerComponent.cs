@@ -1,0 +1,21 @@
+/// <summary>
+/// One power consumer of a factory: the network it draws from and the energy it asks for each tick.
+/// </summary>
+public class PowerConsumerComponent
+{
+	public int id;
+
+	public int entityId;
+
+	// The power network the consumer draws from, 0 for none.
+	public int networkId;
+
+	public long requiredEnergy;
+
+	// Whether the consumer is on a network (1) or not (0), and the energy it asks for this tick.
+	public void GetRequiredEnergy(out int coverage, out int energy)
+	{
+		coverage = ((this.networkId > 0) ? 1 : 0);
+		energy = (int)this.requiredEnergy;
+	}
+}
