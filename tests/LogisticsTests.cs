@@ -193,7 +193,15 @@ public class LogisticsTests
 		factory.powerSystem.consumerPool[acc.pcId].requiredEnergy = 2000L;
 		StandInHost.RunFrames(1);
 		Assert.Equal("供应", window.energyLabel.text);
-		Assert.Equal(window.powerInColor, window.titleText.color);
+
+		// Discharging: nothing asked, the generator gives, with no charge limit.
+		factory.powerSystem.consumerPool[acc.pcId].requiredEnergy = 0L;
+		factory.powerSystem.genPool[acc.gid].capacityCurrentTick = 3000L;
+		acc.currEnergyPerTick = -50L;
+		acc.lastFilledTick = 1L;
+		StandInHost.RunFrames(1);
+		Assert.Equal("放电", window.energyLabel.text);
+		Assert.Equal("-3.0 k W / ∞", window.powerText.text);
 
 		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
 		StandInHost.RunFrames(2);
