@@ -377,8 +377,6 @@ public class GameData
         this.statistics.SetForNewGame();
         this._mainPlayer = Player.Create(this, 1);
         this.ArrivePlanet(this.galaxy.PlanetById(this.galaxy.birthPlanetId));
-        this.gameLogic = new GameLogic();
-        this.gameLogic.Init(this);
     }
 
     /// <summary>
@@ -443,8 +441,6 @@ public class GameData
         this._mainPlayer = Player.Create(this, 1);
         PlanetData planet = this.galaxy.PlanetById(localPlanetId);
         this.ArrivePlanet(planet ?? this.galaxy.PlanetById(this.galaxy.birthPlanetId));
-        this.gameLogic = new GameLogic();
-        this.gameLogic.Init(this);
     }
 
     /// <summary>

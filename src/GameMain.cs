@@ -218,6 +218,9 @@ public class GameMain : MonoBehaviour
 		}
 		GameMain.data = _data;
 		GameMain.gameTick = _data.gameTick;
+		// The game's logics start with the running game: their checks read it through GameMain.
+		_data.gameLogic = new GameLogic();
+		_data.gameLogic.Init(_data);
 		GameMain.gameScenario = new GameScenarioLogic();
 		GameMain.gameScenario.Init(_data);
 		GameMain.isRunning = true;
