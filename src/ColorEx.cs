@@ -36,4 +36,46 @@ public static class ColorEx
 		color.a = a;
 		return color;
 	}
+
+	// Lighter, darker, and a colour with one HSV part set (the editor's palette).
+	public static Color Lighten(this Color c, float amount)
+	{
+		return Color.Lerp(c, Color.white, 0.25f * amount);
+	}
+
+	public static Color Darken(this Color c, float amount)
+	{
+		return Color.Lerp(c, Color.black, 0.25f * amount);
+	}
+
+	// The hue in degrees (0..360).
+	public static void HueToColor(ref this Color32 c, int hue)
+	{
+		float h, s, v;
+		Color.RGBToHSV(c, out h, out s, out v);
+		ColorEx.Set(ref c, hue / 360f, s, v);
+	}
+
+	// The saturation in percent.
+	public static void SaturationToColor(ref this Color32 c, int saturation)
+	{
+		float h, s, v;
+		Color.RGBToHSV(c, out h, out s, out v);
+		ColorEx.Set(ref c, h, saturation / 100f, v);
+	}
+
+	// The value in percent.
+	public static void ValueToColor(ref this Color32 c, int value)
+	{
+		float h, s, v;
+		Color.RGBToHSV(c, out h, out s, out v);
+		ColorEx.Set(ref c, h, s, value / 100f);
+	}
+
+	private static void Set(ref Color32 c, float h, float s, float v)
+	{
+		byte a = c.a;
+		c = Color.HSVToRGB(Mathf.Repeat(h, 1f), Mathf.Clamp01(s), Mathf.Clamp01(v));
+		c.a = a;
+	}
 }

@@ -9,6 +9,11 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init()
 	{
+		this._selectedLayers = new List<DysonSphereLayer>();
+		this._selectedSwarmOrbitIds = new List<int>();
+		this.selectedNodes = new List<DysonNode>();
+		this.selectedFrames = new List<DysonFrame>();
+		this.selectedShells = new List<DysonShell>();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -19,6 +24,10 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void NotifySelectionChange()
 	{
+		if (this.onSelectionChange != null)
+		{
+			this.onSelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -29,6 +38,12 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetViewStar(StarData starData)
 	{
+		this.viewStar = starData;
+		this.viewDysonSphere = starData != null ? starData.dysonSphere : null;
+		if (this.onViewStarChange != null)
+		{
+			this.onViewStarChange();
+		}
 	}
 
 	public DysonSphere viewDysonSphere;
@@ -235,4 +250,41 @@ public class DESelection
 	public Action onViewStarChange;
 
 	public Action onSelectionChange;
+
+	// The star's sphere, and the layer, orbit, part and prototypes the editor looks at.
+	public DysonSphere sphere => this.viewDysonSphere;
+	public StarData viewStarData => this.viewStar;
+	public DysonSphereLayer viewLayer;
+	public DysonSphereLayer viewDysonSphereLayer => this.viewLayer;
+	public DysonSphereLayer startLayer;
+	public int viewSpace;
+	public int orbitId;
+	public int[] protoId = new int[] { 0, 0 };
+	public object hoveredModel;
+	public object viewModel;
+	public object viewTarget;
+	public object viewTargetModel;
+	public DysonShell focusShell;
+	public DESelection.NodeGroup viewNodeGroup = new DESelection.NodeGroup();
+	public bool hasSelection => this.selectedNodes.Count + this.selectedFrames.Count + this.selectedShells.Count > 0;
+
+	// The sail swarm of the sphere in view (none without a sphere).
+	public DysonSwarm GetSolarSail()
+	{
+		return this.viewDysonSphere != null ? this.viewDysonSphere.swarm : null;
+	}
+
+	public void ResetSelection()
+	{
+		this.selectedNodes.Clear();
+		this.selectedFrames.Clear();
+		this.selectedShells.Clear();
+		this.NotifySelectionChange();
+	}
+
+	public class NodeGroup
+	{
+		public int orbitId;
+		public List<int> orbitIds = new List<int>();
+	}
 }

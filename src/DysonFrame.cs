@@ -19,4 +19,7 @@ public class DysonFrame
     public Color32 color;
     public const float kSegLength = 300f;
     public const int kSpPerSeg = 10;
+
+    public bool showHide;
+    public bool isNeurons;
 }

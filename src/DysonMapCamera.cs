@@ -256,4 +256,10 @@ public class DysonMapCamera : ManualBehaviour
     public void OnPostRender()
     {
     }
+
+    // Whether the render context must be made anew (the screen target is gone).
+    public bool ContextCreate()
+    {
+        return this.screenRT == null;
+    }
 }

@@ -23,4 +23,46 @@ public class DysonNode
     public const int kSpPerNode = 30;
     public int _spReq;
     public int _cpReq;
+
+    public DysonSphereLayer layer;
+    public DysonCell cell;
+    public DysonCell[] cells = new DysonCell[0];
+    public DysonCell firstCell;
+    public DysonCell secondCell;
+    public long energy;
+    public long energyMax;
+    public long supply;
+    public double gravity;
+    public bool showHide;
+
+    // The node's place as longitude and latitude (degrees, about its layer's orbit) and as x, y, z.
+    public DysonNode.CPos cpos
+    {
+        get
+        {
+            DysonNode.CPos c = new DysonNode.CPos();
+            c.x = this.pos.x;
+            c.y = this.pos.y;
+            c.z = this.pos.z;
+            if (this.layer != null)
+            {
+                this.layer.GetNodeLonLat2(this.pos, out c.longitude, out c.latitude);
+            }
+            return c;
+        }
+    }
+
+    public string MultipleOutputStr()
+    {
+        return this.energy.ToString();
+    }
+
+    public struct CPos
+    {
+        public float longitude;
+        public float latitude;
+        public float x;
+        public float y;
+        public float z;
+    }
 }

@@ -13,4 +13,7 @@ public struct DysonRocket
     public Vector3 uVel;
     public Vector3 launch;
     public DysonNode node;
+
+    public int protoId;
+    public int nodeOrbitId;
 }

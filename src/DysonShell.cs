@@ -64,4 +64,15 @@ public class DysonShell
     public bool[] _tmp_opened;
     public bool[] _tmp_marked;
     public int _tmp_openCount;
+
+    public DysonSphereLayer layer => this.parentLayer;
+    public int index => this.id;
+    public string name;
+    public float life;
+    public float maxLife;
+    public float angularSpeed;
+
+    public void SetProtoCount(int count)
+    {
+    }
 }

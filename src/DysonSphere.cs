@@ -108,4 +108,192 @@ public class DysonSphere
 	public Mutex dysonSphere_mx;
 
 	public static ERenderPlace renderPlace;
+
+	public const float kRocketLifeYears = 10000f;
+
+	public int node_dn;
+
+	public bool autoConstruct;
+	public double energyDeliverRate = 1.0;
+	public float energyGenCurrentTimes;
+	public float energyGenPerSecByFuel = 1f;
+	public double energyReqCoef = 1.0;
+	public long energySendOutByDysonNodeCurrentTick;
+	public int gene;
+	public bool[] injectLockRequired = new bool[1];
+	public int rocketCount;
+	public double totalSailPower;
+	public DysonSphere.EnergySystem energySystem = new DysonSphere.EnergySystem();
+	public DysonSphere.Statistics statistics = new DysonSphere.Statistics();
+	public DysonSphere.Topology topology = new DysonSphere.Topology();
+
+	// The sphere of the star in the game: its orbit limits from the star, no layer yet and an empty swarm.
+	public void Init(GameData _gameData, StarData _starData)
+	{
+		this.gameData = _gameData;
+		this.starData = _starData;
+		this.randSeed = _starData.seed;
+		this.minOrbitRadius = _starData.radius * 800f * 1.5f;
+		this.maxOrbitRadius = Mathf.Max(this.minOrbitRadius * 4f, 50000f);
+		this.defOrbitRadius = Mathf.Clamp(40000f, this.minOrbitRadius, this.maxOrbitRadius);
+		this.layersSorted = new DysonSphereLayer[DysonSphere.kMaxLayerCount];
+		this.layersIdBased = new DysonSphereLayer[DysonSphere.kMaxLayerCount + 1];
+		this.layerCount = 0;
+		this.swarm = new DysonSwarm(this);
+	}
+
+	// A layer at the radius, its orbit tilted by the inclination about the ascending node's longitude (degrees);
+	// none past the layer count, outside the orbit limits, or nearer than kMinOrbitInterval to another layer.
+	public DysonSphereLayer AddLayer(float orbitRadius, float inclination, float longitude)
+	{
+		if (this.layerCount >= DysonSphere.kMaxLayerCount || orbitRadius < this.minOrbitRadius || orbitRadius > this.maxOrbitRadius)
+		{
+			return null;
+		}
+		int id = 0;
+		for (int i = 1; i <= DysonSphere.kMaxLayerCount; i++)
+		{
+			DysonSphereLayer other = this.layersIdBased[i];
+			if (other == null)
+			{
+				if (id == 0)
+				{
+					id = i;
+				}
+			}
+			else if (Mathf.Abs(other.orbitRadius - orbitRadius) < DysonSphere.kMinOrbitInterval)
+			{
+				return null;
+			}
+		}
+		Quaternion rotation = Quaternion.Euler(0f, longitude, 0f) * Quaternion.Euler(0f, 0f, inclination);
+		DysonSphereLayer layer = new DysonSphereLayer(this, id, orbitRadius, rotation);
+		layer.protoOrbit.inclination = inclination;
+		layer.protoOrbit.longitude = longitude;
+		this.layersIdBased[id] = layer;
+		this.layerCount++;
+		this.SortLayers();
+		return layer;
+	}
+
+	// The layer with the id is taken away.
+	public void RemoveLayer(int id)
+	{
+		if (id <= 0 || id > DysonSphere.kMaxLayerCount || this.layersIdBased[id] == null)
+		{
+			return;
+		}
+		this.layersIdBased[id] = null;
+		this.layerCount--;
+		this.SortLayers();
+	}
+
+	public void SortLayers()
+	{
+		int n = 0;
+		for (int i = 0; i < this.layersSorted.Length; i++)
+		{
+			this.layersSorted[i] = null;
+		}
+		foreach (DysonSphereLayer layer in this.layersIdBased)
+		{
+			if (layer != null)
+			{
+				this.layersSorted[n++] = layer;
+			}
+		}
+		System.Array.Sort(this.layersSorted, 0, n, Comparer.instance);
+		this.grossRadius = n > 0 ? this.layersSorted[n - 1].orbitRadius : 0f;
+	}
+
+	// The nodes, frames and shells of every layer.
+	public void CalcLayerCellCounts(out int nodeCnt, out int frameCnt, out int shellCnt)
+	{
+		nodeCnt = frameCnt = shellCnt = 0;
+		foreach (DysonSphereLayer layer in this.layersIdBased)
+		{
+			if (layer != null)
+			{
+				nodeCnt += layer.nodeCount;
+				frameCnt += layer.frameCount;
+				shellCnt += layer.shellCount;
+			}
+		}
+	}
+
+	// The power the sphere gives: its sails, nodes, frames and shells.
+	public long power
+	{
+		get
+		{
+			this.CalcLayerCellCounts(out int nodeCnt, out int frameCnt, out int shellCnt);
+			return this.swarm.sailCount * this.energyGenPerSail + nodeCnt * this.energyGenPerNode + frameCnt * this.energyGenPerFrame + shellCnt * this.energyGenPerShell;
+		}
+	}
+
+	public long totalConsumption => this.energyReqCurrentTick;
+
+	public static int RocketGen(StarData star)
+	{
+		return 0;
+	}
+
+	public static float RocketLifeInFrame(StarData star)
+	{
+		return DysonSphere.RocketLifeInYear(star) * 60f * 60f;
+	}
+
+	public static float RocketLifeInYear(StarData star)
+	{
+		return star.dysonLumino > 0.0001f ? DysonSphere.kRocketLifeYears / star.dysonLumino : float.PositiveInfinity;
+	}
+
+	public static float SailConnectionCost(StarData star)
+	{
+		return 180f;
+	}
+
+	public void RefreshSupply(DysonNode node, bool syncUpdate)
+	{
+	}
+
+	public void RefreshShell(DysonShell shell, bool syncUpdate)
+	{
+	}
+
+	public enum SailStatus
+	{
+		Normal,
+		Eternal
+	}
+
+	public class EnergySystem
+	{
+		public float layerConstructSpeedMultiplier = 100f;
+	}
+
+	public class Statistics
+	{
+		public long sumNewInjected;
+		public long sumConsumed;
+	}
+
+	public class Topology
+	{
+		public int[] previousNotInjectedCount = new int[1];
+
+		public void RecalculateStatus(DysonSphere sphere, DysonSphere.SailStatus status)
+		{
+		}
+	}
+
+	private class Comparer : System.Collections.Generic.IComparer<DysonSphereLayer>
+	{
+		public static readonly Comparer instance = new Comparer();
+
+		public int Compare(DysonSphereLayer a, DysonSphereLayer b)
+		{
+			return a.orbitRadius.CompareTo(b.orbitRadius);
+		}
+	}
 }

@@ -146,4 +146,151 @@ public class DysonSwarm
 	public int autoConstructSeed;
 
 	public const int kAbsorbTick = 14400;
+
+	public DysonRocket[] sailPool = new DysonRocket[1];
+	public int cursor;
+	public int capacity = 1;
+	public long energy;
+	public float bulletGenPerFrame = 1f;
+	public int nextNormalSailLife;
+	public int nextUltraSailLife;
+
+	// The swarm of the sphere: no orbit yet (orbit ids from 1).
+	public DysonSwarm(DysonSphere _dysonSphere)
+	{
+		this.dysonSphere = _dysonSphere;
+		this.gameData = _dysonSphere.gameData;
+		this.starData = _dysonSphere.starData;
+		this.orbitCapacity = DysonSwarm.kMaxOrbit + 1;
+		this.orbits = new SailOrbit[this.orbitCapacity];
+		this.orbitColorsHSVA = new Vector4[this.orbitCapacity];
+		this.orbitCursor = 1;
+		this._add_solar_sail_list = new List<ValueTuple<DysonSail, int>>();
+		this._add_solar_sail_list_lock = new object();
+	}
+
+	public int sailCount => this.cursor;
+
+	// The ids of the orbits the swarm holds.
+	public List<int> orbitIds
+	{
+		get
+		{
+			List<int> ids = new List<int>();
+			for (int i = 1; i < this.orbitCursor; i++)
+			{
+				if (this.orbits[i].id == i)
+				{
+					ids.Add(i);
+				}
+			}
+			return ids;
+		}
+	}
+
+	// An orbit of the radius, tilted by the inclination about the ascending node's longitude (degrees); its id
+	// (0: none, when kMaxOrbit orbits are held or the radius is outside the sphere's orbit limits).
+	public int NewOrbit(float radius, float inclination, float lan)
+	{
+		if (radius < this.dysonSphere.minOrbitRadius || radius > this.dysonSphere.maxOrbitRadius)
+		{
+			return 0;
+		}
+		int id = 0;
+		for (int i = 1; i < this.orbitCursor; i++)
+		{
+			if (this.orbits[i].id == 0)
+			{
+				id = i;
+				break;
+			}
+		}
+		if (id == 0)
+		{
+			if (this.orbitCursor > DysonSwarm.kMaxOrbit)
+			{
+				return 0;
+			}
+			id = this.orbitCursor++;
+		}
+		this.orbits[id] = default(SailOrbit);
+		this.orbits[id].id = id;
+		this.orbits[id].enabled = true;
+		this.orbits[id].color = Color.white;
+		this.SetOrbit(id, radius, inclination, lan);
+		return id;
+	}
+
+	private void SetOrbit(int id, float radius, float inclination, float lan)
+	{
+		this.orbits[id].radius = radius;
+		this.orbits[id].inclination = inclination;
+		this.orbits[id].lan = lan;
+		this.orbits[id].rotation = Quaternion.Euler(0f, lan, 0f) * Quaternion.Euler(0f, 0f, inclination);
+		this.orbits[id].up = this.orbits[id].rotation * Vector3.up;
+	}
+
+	public void RemoveOrbit(int id)
+	{
+		if (id > 0 && id < this.orbitCursor && this.orbits[id].id == id)
+		{
+			this.orbits[id] = default(SailOrbit);
+		}
+	}
+
+	// The orbit takes the radius, inclination and ascending node of the data.
+	public void ModifyOrbit(int id, DysonOrbitData data)
+	{
+		if (id > 0 && id < this.orbitCursor && this.orbits[id].id == id)
+		{
+			this.SetOrbit(id, data.radius, data.inclination, data.lan);
+		}
+	}
+
+	public void ModifyOrbitColor(int id, Color color)
+	{
+		if (id > 0 && id < this.orbitCursor && this.orbits[id].id == id)
+		{
+			this.orbits[id].color = color;
+			float h, s, v;
+			Color.RGBToHSV(color, out h, out s, out v);
+			this.orbitColorsHSVA[id] = new Vector4(h, s, v, color.a);
+		}
+	}
+
+	public void GetColorHSV(Color color, out float h, out float s, out float v)
+	{
+		Color.RGBToHSV(color, out h, out s, out v);
+	}
+
+	// The layer of the sphere whose radius is the orbit's (none).
+	public DysonSphereLayer GetOrbitLayer(int orbitId)
+	{
+		foreach (DysonSphereLayer layer in this.dysonSphere.layersIdBased)
+		{
+			if (layer != null && orbitId > 0 && orbitId < this.orbitCursor && layer.orbitRadius == this.orbits[orbitId].radius)
+			{
+				return layer;
+			}
+		}
+		return null;
+	}
+
+	public void NotifyOrbitUpdate()
+	{
+	}
+
+	public void RemoveSolarSail(int id)
+	{
+	}
+
+	public void EnqueueCommand(DysonSwarm.SailCommand command, int orbitId, int status, float value)
+	{
+	}
+
+	public enum SailCommand
+	{
+		PostLife,
+		SetStatus
+	}
 }

@@ -419,4 +419,10 @@ public partial class GameCamera : MonoBehaviour
         Player player = GameMain.mainPlayer;
         return (player != null && player.controller != null) ? player.controller.actionBuild : null;
     }
+
+	// The near clip distance for a camera at the distance.
+	public static float CALC_NEAR_DIST(float dist)
+	{
+		return Mathf.Max(dist * 0.01f, 0.1f);
+	}
 }

@@ -408,4 +408,24 @@ public class GameData
         this._localStar = null;
         this.galaxy = null;
     }
+
+    public bool isInfluenceMission => this.gameDesc != null && this.gameDesc.isInfluenceMission;
+
+    // The sphere of the star (made the first time it is asked for): kept by star index and on the star.
+    public DysonSphere CreateDysonSphere(int starIndex)
+    {
+        if (this.dysonSpheres == null || this.dysonSpheres.Length != this.galaxy.starCount)
+        {
+            this.dysonSpheres = new DysonSphere[this.galaxy.starCount];
+        }
+        if (this.dysonSpheres[starIndex] == null)
+        {
+            StarData star = this.galaxy.stars[starIndex];
+            DysonSphere sphere = new DysonSphere();
+            sphere.Init(this, star);
+            this.dysonSpheres[starIndex] = sphere;
+            star.dysonSphere = sphere;
+        }
+        return this.dysonSpheres[starIndex];
+    }
 }

@@ -84,4 +84,7 @@ public class GameDesc
 		this.starCount = _starCount;
 		this.resourceMultiplier = _resourceMultiplier;
 	}
+
+    // The game is an influence mission.
+    public bool isInfluenceMission;
 }

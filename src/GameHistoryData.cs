@@ -455,4 +455,10 @@ public class GameHistoryData
 			this.onTechUnlocked(techId, state.curLevel, true);
 		}
 	}
+
+	// Whether the solar latitude of the layer is defined (no layer's is).
+	public bool DysonLayerSolarLatDefined(int layerId)
+	{
+		return false;
+	}
 }

@@ -234,4 +234,10 @@ public class GameMain : MonoBehaviour
 			UIRoot.instance.OnGameEnd();
 		}
 	}
+
+	// The star in view changed: its sphere.
+	public static event Action<DysonSphere> onViewStarChange;
+
+	// The screen resolution changed this frame.
+	public static bool resolutionChanged;
 }

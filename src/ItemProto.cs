@@ -39,4 +39,7 @@ public class ItemProto : Proto
 			return this._iconSprite;
 		}
 	}
+
+	// The item's prototype kind.
+	public int prototype;
 }

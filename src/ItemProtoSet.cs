@@ -27,4 +27,10 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 			}
 		}
 	}
+
+	// Another name for Select.
+	public ItemProto GetProtoById(int id)
+	{
+		return this.Select(id);
+	}
 }

@@ -124,4 +124,16 @@ public static class LDB
 		set.OnAfterDeserialize();
 		return set;
 	}
+
+	public static ItemProtoSet protoItem => LDB.items;
+
+	// The keys that close a window.
+	public static LDB.InputSystem inputSystem = new LDB.InputSystem();
+
+	public class InputSystem
+	{
+		public VFInput.KeyState escape = VFInput.escape;
+		public VFInput.KeyState back = new VFInput.KeyState(new KeyCode[0]);
+		public VFInput.KeyState cancel = new VFInput.KeyState(new KeyCode[0]);
+	}
 }

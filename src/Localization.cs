@@ -20,6 +20,12 @@ public static class Localization
 	private static Dictionary<string, string> strings;
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
+	// Another name for Translate.
+	public static string Langue(this string s)
+	{
+		return s.Translate();
+	}
+
 	public static string Translate(this string s)
 	{
 		if (s == null)

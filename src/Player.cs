@@ -218,4 +218,16 @@ public class Player
 		int remainInc;
 		return this.package.AddItem(itemId, count, inc, out remainInc);
 	}
+
+	// The item the player holds in hand, how many, and where it was taken from.
+	public int inhandItemId;
+	public int inhandItemCount;
+	public int inhandSource;
+
+	public void SetHandItem(int itemId, int count, int source)
+	{
+		this.inhandItemId = itemId;
+		this.inhandItemCount = count;
+		this.inhandSource = source;
+	}
 }

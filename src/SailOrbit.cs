@@ -16,4 +16,21 @@ public struct SailOrbit
 	public int count;
 
 	public bool enabled;
+
+	public Color color;
+
+	public float inclination;
+
+	// The longitude of the ascending node.
+	public float lan;
+
+	public SailOrbit.Node node;
+
+	// The sails' progress along the orbit.
+	public struct Node
+	{
+		public float percent;
+		public int porder;
+		public int pn;
+	}
 }

@@ -87,4 +87,10 @@ public class StarData
 		}
 		return null;
 	}
+
+	// The star's luminosity as the sphere's sails and shells take it.
+	public float dysonLumino => (float)this.luminosity;
+
+	// The layers of the star's sphere by id (none without a sphere).
+	public DysonSphereLayer[] layers => this.dysonSphere != null ? this.dysonSphere.layersIdBased : null;
 }

@@ -358,4 +358,12 @@ public static class StringConversion {
     public static bool ToColorArray(this string s, out Color[] o) { return ToArray(s, out o, ToColor); }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool ToColor32Array(this string s, out Color32[] o) { return ToArray(s, out o, ToColor32); }
+
+    // The number the text holds (0 when it holds none).
+    public static double ToDouble(this string s)
+    {
+        double o;
+        s.ToDouble(out o);
+        return o;
+    }
 }

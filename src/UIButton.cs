@@ -513,4 +513,16 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 			return this.isPointerEnter;
 		}
 	}
+
+	// The time the button went down.
+	public float downTime;
+
+	public UIButton.ButtonText buttonText = new UIButton.ButtonText();
+
+	// The button's label: its style and rect.
+	public class ButtonText
+	{
+		public GUIStyle style = new GUIStyle();
+		public RectTransform rect;
+	}
 }

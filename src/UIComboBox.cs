@@ -345,6 +345,12 @@ public partial class UIComboBox {
     [Serializable]
     public class SubmitEvent : UnityEngine.Events.UnityEvent<UIComboBox, int, string> {
     }
+    // Other names of itemIndex and of its change, which hands the item's text.
+    public int ItemIndex {
+        get { return this.itemIndex; }
+        set { this.itemIndex = value; }
+    }
+    public UnityEngine.Events.UnityEvent<string> onItemIndexChanged = new UnityEngine.Events.UnityEvent<string>();
     // Raised by the itemIndex setter with the box and the new index.
     [Serializable]
     public class ChangeEvent : UnityEngine.Events.UnityEvent<UIComboBox, int> {

@@ -71,6 +71,19 @@ public class UIDEControlPanel : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnCreate()
 	{
+		this.hierarchy.editor = this.editor;
+		this.hierarchy.inspector = this.inspector;
+		this.inspector.editor = this.editor;
+		this.inspector.controlPanel = this;
+		this.inspector.hierarchy = this.hierarchy;
+		this.addLayerDialogue.editor = this.editor;
+		this.addLayerDialogue.controlPanel = this;
+		this.addSwarmOrbitDialogue.editor = this.editor;
+		this.addSwarmOrbitDialogue.controlPanel = this;
+		this.toolbox.nodeInputPanel.editor = this.editor;
+		this.toolbox.nodeInputPanel.toolbox = this.toolbox;
+		this.hierarchy._Create();
+		this.inspector._Create();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -81,7 +94,9 @@ public class UIDEControlPanel : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override bool _OnInit()
 	{
-		return false;
+		this.hierarchy._Init(this.gameData);
+		this.inspector._Init(this.gameData);
+		return true;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -102,11 +117,19 @@ public class UIDEControlPanel : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnOpen()
 	{
+		this.hierarchy._Open();
+		this.inspector._Open();
+		this.toolbox._Open();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnClose()
 	{
+		this.addLayerDialogue._Close();
+		this.addSwarmOrbitDialogue._Close();
+		this.toolbox._Close();
+		this.inspector._Close();
+		this.hierarchy._Close();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -122,10 +145,115 @@ public class UIDEControlPanel : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnViewStarChange(DysonSphere dysonSphere)
 	{
+		this.inspector.OnViewStarChange(dysonSphere);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnSelectionChange()
 	{
+	}
+
+	[UnityEngine.SerializeField]
+	public UIDESphereInfo sphereInfo;
+
+	[UnityEngine.SerializeField]
+	public UIDELayerInfo layerInfo;
+
+	[UnityEngine.SerializeField]
+	public UIDESwarmOrbitInfo swarmOrbitInfo;
+
+	[UnityEngine.SerializeField]
+	public UIDENodeInfo nodeInfo;
+
+	[UnityEngine.SerializeField]
+	public UIDEFrameInfo frameInfo;
+
+	[UnityEngine.SerializeField]
+	public UIDEShellInfo shellInfo;
+
+	// The radii a new orbit can take, in the order of the orbit preferences.
+	public static float[] orbitRadiuses = new float[] { 10000f, 20000f, 30000f, 40000f };
+
+	public DESelection selection => this.editor.selection;
+	public UIDEControlPanel.BlueprintPanel blueprintPanel = new UIDEControlPanel.BlueprintPanel();
+	public UIDEControlPanel.BuildConfig buildConfig = new UIDEControlPanel.BuildConfig();
+	public UIDEControlPanel.WindowControl windowCtl = new UIDEControlPanel.WindowControl();
+	public int cursorState;
+	public object cursorTarget;
+	public int trackId;
+	public int trackIndex;
+	public int frameCounts;
+	public int[] pages = new int[0];
+	public int pageIndex;
+
+	// Every info section of the inspector closes.
+	public void HideAllInfos()
+	{
+		this.sphereInfo._Close();
+		this.layerInfo._Close();
+		this.swarmOrbitInfo._Close();
+		this.nodeInfo._Close();
+		this.frameInfo._Close();
+		this.shellInfo._Close();
+	}
+
+	public void CloseAllBrushWindow()
+	{
+		this.editor.brushMode = UIDysonEditor.EBrushMode.None;
+	}
+
+	public void SetPages(int[] pages, int index)
+	{
+		this.pages = pages;
+		this.pageIndex = index;
+	}
+
+	public void ResetCursorState()
+	{
+		this.cursorState = 0;
+		this.cursorTarget = null;
+	}
+
+	// The edit of the orbit ends (0: confirmed, 1: cancelled).
+	public void OnEditButtonClick(int obj)
+	{
+		UIDysonEditor.editingSwarmOrbitIdCache.Clear();
+		this.inspector.OnSelectionChange();
+	}
+
+	public class BlueprintPanel
+	{
+		public int[] layerIds = new int[0];
+
+		public void SinglePaste()
+		{
+		}
+
+		public void LayerPaste()
+		{
+		}
+
+		public void FeedbackSinglePaste()
+		{
+		}
+	}
+
+	public class BuildConfig
+	{
+		public void Copy()
+		{
+		}
+
+		public void ApplyDysonSphereLayerBluePrint(DysonSphere sphere)
+		{
+		}
+	}
+
+	public class WindowControl
+	{
+		public void ForceClose()
+		{
+			UIRoot.instance.uiGame.dysonEditor._Close();
+		}
 	}
 }

@@ -72,11 +72,11 @@ public class UIDEFrameInfo : ManualBehaviour
         sbw.Clear();
         if (editor.selection.viewModel == null && editor.selection.hoveredModel is DysonFrame { isNeurons: true } dysonFrame)
         {
-            sbw.Append(dysonFrame.spA.id.ToDatString());
+            sbw.Append(dysonFrame.nodeA.id.ToDatString());
             sbw.Append(" ");
             sbw.Append("-");
             sbw.Append(" ");
-            sbw.Append(dysonFrame.spB.id.ToDatString());
+            sbw.Append(dysonFrame.nodeB.id.ToDatString());
         }
         else if (editor.modelIdentify.TryGetValue(editor.selection.hoveredModel ?? editor.selection.viewModel, out int modelId))
         {
@@ -93,8 +93,8 @@ public class UIDEFrameInfo : ManualBehaviour
         int count = 0;
         for (int j = 0; j < editor.layers[editor.layerIndex].orbitRadiusCount; j++)
         {
-	        if (editor.layers[editor.layerIndex].orbitRadius[j] is null) continue;
-	        count += editor.layers[editor.layerIndex].orbitRadius[j].frameCount;
+	        if (editor.layers[editor.layerIndex].orbits[j] is null) continue;
+	        count += editor.layers[editor.layerIndex].orbits[j].frameCount;
         }
         sbw.Clear();
         sbw.Append("(");
@@ -197,4 +197,7 @@ public class UIDEFrameInfo : ManualBehaviour
         }
         editor.inspector.ClearRightInsp();
     }
+
+	// The ends of the frames whose point A the info shows.
+	public List<int> ShowPointAIndex = new List<int>();
 }

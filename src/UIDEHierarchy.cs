@@ -37,8 +37,46 @@ public class UIDEHierarchy : ManualBehaviour
 	public StringBuilder sbw;
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
+	// The panels take the editor, and the buttons the missing scene would hold are made: 11 layer buttons,
+	// 10 orbit buttons (each handing its number, from 1 for the layers).
 	public override void _OnCreate()
 	{
+		this.layerPanel.editor = this.editor;
+		this.layerPanel.controlPanel = this.editor.controlPanel;
+		this.layerPanel.hierarchy = this;
+		this.layerPanel.inspector = this.inspector;
+		this.swarmPanel.editor = this.editor;
+		this.swarmPanel.controlPanel = this.editor.controlPanel;
+		this.swarmPanel.hierarchy = this;
+		this.swarmPanel.inspector = this.inspector;
+		if (this.layerPanel.layerButtons.Length == 0)
+		{
+			this.layerPanel.layerButtons = UIDEHierarchy.MakeButtons(this.layerPanel.transform, "layerButton", 11, 1);
+		}
+		if (this.swarmPanel.orbitButtons.Length == 0)
+		{
+			this.swarmPanel.orbitButtons = UIDEHierarchy.MakeButtons(this.swarmPanel.transform, "orbitButton", 10, 0);
+		}
+		this.overview.editor = this.editor;
+		this.overview._Create();
+	}
+
+	private static UIButton[] MakeButtons(Transform parent, string name, int count, int firstData)
+	{
+		UIButton[] buttons = new UIButton[count];
+		for (int i = 0; i < count; i++)
+		{
+			GameObject go = new GameObject(name + i);
+			go.transform.SetParent(parent, false);
+			buttons[i] = go.AddComponent<UIButton>();
+			buttons[i].button = go.AddComponent<Button>();
+			buttons[i].data = firstData + i;
+			GameObject label = new GameObject("text");
+			label.transform.SetParent(go.transform, false);
+			label.AddComponent<Text>();
+			go.SetActive(false);
+		}
+		return buttons;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -49,7 +87,7 @@ public class UIDEHierarchy : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override bool _OnInit()
 	{
-		return false;
+		return true;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -60,11 +98,14 @@ public class UIDEHierarchy : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnOpen()
 	{
+		this.DisplayAccordingly();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnClose()
 	{
+		this.layerPanel._Close();
+		this.swarmPanel._Close();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -80,11 +121,23 @@ public class UIDEHierarchy : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnUpdate()
 	{
+		this.DisplayAccordingly();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
+	// The layer and swarm panels are shown while the editor is on a layer of its sphere.
 	public void DisplayAccordingly()
 	{
+		if (this.ShouldLayerPanelDisplay())
+		{
+			this.layerPanel._Open();
+			this.swarmPanel._Open();
+		}
+		else
+		{
+			this.layerPanel._Close();
+			this.swarmPanel._Close();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -95,7 +148,8 @@ public class UIDEHierarchy : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool ShouldLayerPanelDisplay()
 	{
-		return false;
+		DysonSphereLayer[] layers = this.editor.layers;
+		return this.editor.layerIndex > 0 && this.editor.layerIndex < layers.Length && layers[this.editor.layerIndex] != null;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -112,4 +166,10 @@ public class UIDEHierarchy : ManualBehaviour
 	public void OnSelectAllShellButtonClick(int obj)
 	{
 	}
+
+	[UnityEngine.SerializeField]
+	public UIDEOverview overview;
+
+	// Per layer: whether its indicator is open.
+	public bool[] layerIndicatorOpenState = new bool[0];
 }

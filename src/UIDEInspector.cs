@@ -204,4 +204,14 @@ public class UIDEInspector : ManualBehaviour
 			controlPanel.SetPages(new int[1] { 2 }, 2);
 		}
 	}
+
+	public UIDysonEditor.EInspectorState state;
+
+	public UIDESwarmOrbitInfo swarmOrbit => this.swarmInfo;
+
+	// The right-hand sections are laid out anew.
+	public void ClearRightInsp()
+	{
+		this.RefreshLayout();
+	}
 }

@@ -276,7 +276,7 @@ public class UIDELayerInfo : ManualBehaviour
 			}
 		}
 		editor.AddOperation(new UIDEOperationAdjustOrbit(controlPanel.selection.viewStarData.index, controlPanel.selection.viewDysonSphereLayer.orbitId, input1.text.ToDouble(), num, num2));
-		controlPanel.selection.viewDysonSphereLayer.orbitRadius = input1.text.ToDouble();
+		controlPanel.selection.viewDysonSphereLayer.orbitRadius = (float)input1.text.ToDouble();
 		if (num != 0f)
 		{
 			controlPanel.selection.viewDysonSphereLayer.protoOrbit.inclination = num;

@@ -296,7 +296,7 @@ public class UIDELayerPanel : ManualBehaviour
             }
 
             layerButtons[index].gameObject.SetActive(true);
-            layerButtons[index].GetComponentInChildren<Text>().text = text;
+            layerButtons[index].GetComponentInChildren<Text>(true).text = text;
             layerButtons[index].tips.textTran = text;
             layerButtons[index].tips.tipText = tip;
             index++;
@@ -304,7 +304,7 @@ public class UIDELayerPanel : ManualBehaviour
         for (int i = index; i < 11; i++)
         {
             layerButtons[i].gameObject.SetActive(false);
-            layerButtons[i].GetComponentInChildren<Text>().text = "";
+            layerButtons[i].GetComponentInChildren<Text>(true).text = "";
             layerButtons[i].tips.textTran = "";
             layerButtons[i].tips.tipText = "";
         }
@@ -327,7 +327,7 @@ public class UIDELayerPanel : ManualBehaviour
 				text = string.Concat("闲置".Translate(), (index + 1).ToString(), "###", layer.id);
 
 			layerButtons[index].gameObject.SetActive(true);
-			layerButtons[index].GetComponentInChildren<Text>().text = text;
+			layerButtons[index].GetComponentInChildren<Text>(true).text = text;
 			layerButtons[index].tips.textTran = text;
 			index++;
 		}
@@ -339,7 +339,7 @@ public class UIDELayerPanel : ManualBehaviour
 		}
 
 		layerAddButton.gameObject.SetActive(true);
-		layerAddButton.GetComponentInChildren<Text>().text = "";
+		layerAddButton.GetComponentInChildren<Text>(true).text = "";
 		layerAddButton.tips.textTran = "";
     }
 

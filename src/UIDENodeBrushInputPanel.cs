@@ -121,10 +121,24 @@ public class UIDENodeBrushInputPanel : ManualBehaviour
 
     public override void _OnRegEvent()
     {
+        this.longInput.onEndEdit.AddListener(this.OnLongInputValueEnd);
+        this.latInput.onEndEdit.AddListener(this.OnLatInputValueEnd);
+        this.xInput.onEndEdit.AddListener(this.OnXInputValueEnd);
+        this.yInput.onEndEdit.AddListener(this.OnYInputValueEnd);
+        this.zInput.onEndEdit.AddListener(this.OnZInputValueEnd);
+        this.inputConfirmButton.onClick += this.OnConfirmButtonClick;
+        this.findNodeButton.onClick += this.OnFindNodeButtonClick;
     }
 
     public override void _OnUnregEvent()
     {
+        this.longInput.onEndEdit.RemoveListener(this.OnLongInputValueEnd);
+        this.latInput.onEndEdit.RemoveListener(this.OnLatInputValueEnd);
+        this.xInput.onEndEdit.RemoveListener(this.OnXInputValueEnd);
+        this.yInput.onEndEdit.RemoveListener(this.OnYInputValueEnd);
+        this.zInput.onEndEdit.RemoveListener(this.OnZInputValueEnd);
+        this.inputConfirmButton.onClick -= this.OnConfirmButtonClick;
+        this.findNodeButton.onClick -= this.OnFindNodeButtonClick;
     }
 
     public override void _OnUpdate()

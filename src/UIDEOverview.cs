@@ -52,6 +52,7 @@ public class UIDEOverview : ManualBehaviour
 
 	public override void _OnOpen()
 	{
+		dysonSphere = editor.sphere;
 		UpdateBlueprintGroup();
 	}
 
@@ -59,8 +60,17 @@ public class UIDEOverview : ManualBehaviour
 	{
 	}
 
+	// The star's name, its luminosity and the power its sphere gives.
 	public override void _OnUpdate()
 	{
+		dysonSphere = editor.sphere;
+		if (dysonSphere == null)
+		{
+			return;
+		}
+		nameText.text = dysonSphere.starData.displayName;
+		starLuminText.text = dysonSphere.starData.dysonLumino.ToString("0.000") + " L";
+		genEnergyText.text = UIRoot.FormatPowerNoUnit(dysonSphere.power * 60.0) + "W";
 	}
 
 	public override void _OnLateUpdate()

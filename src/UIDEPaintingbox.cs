@@ -81,13 +81,13 @@ public class UIDEPaintingbox : ManualBehaviour
         {
             this.switchBar.color = value;
             this.brushSizePlusButton.button.image.color = value;
-            this.brushSizePlusButton.highlighted.color = value;
-            this.brushSizePlusButton.pressed.color = value;
-            this.brushSizePlusButton.disabled.color = value;
+            foreach (UIButton.Transition tr in this.brushSizePlusButton.transitions) tr.highlightedColor = value;
+            foreach (UIButton.Transition tr in this.brushSizePlusButton.transitions) tr.pressedColor = value;
+            foreach (UIButton.Transition tr in this.brushSizePlusButton.transitions) tr.disabledColor = value;
             this.brushSizeMinusButton.button.image.color = value;
-            this.brushSizeMinusButton.highlighted.color = value;
-            this.brushSizeMinusButton.pressed.color = value;
-            this.brushSizeMinusButton.disabled.color = value;
+            foreach (UIButton.Transition tr in this.brushSizeMinusButton.transitions) tr.highlightedColor = value;
+            foreach (UIButton.Transition tr in this.brushSizeMinusButton.transitions) tr.pressedColor = value;
+            foreach (UIButton.Transition tr in this.brushSizeMinusButton.transitions) tr.disabledColor = value;
         }
     }
 
@@ -96,22 +96,22 @@ public class UIDEPaintingbox : ManualBehaviour
     #region LocalEvent Funcs
     public override void _OnCreate()
     {
-        this.colorPaletteButton.OnPointerDown += this.OnColorPaletteButtonClick;
-        this.nodeButton.OnPointerDown += this.OnNodeButtonClick;
-        this.frameButton.OnPointerDown += this.OnFrameButtonClick;
-        this.shellButton.OnPointerDown += this.OnShellButtonClick;
-        this.gridButton.OnPointerDown += this.OnGridButtonClick;
-        this.eraserButton.OnPointerDown += this.OnEraserButtonClick;
+        this.colorPaletteButton.OnPointerDownFunc += this.OnColorPaletteButtonClick;
+        this.nodeButton.OnPointerDownFunc += this.OnNodeButtonClick;
+        this.frameButton.OnPointerDownFunc += this.OnFrameButtonClick;
+        this.shellButton.OnPointerDownFunc += this.OnShellButtonClick;
+        this.gridButton.OnPointerDownFunc += this.OnGridButtonClick;
+        this.eraserButton.OnPointerDownFunc += this.OnEraserButtonClick;
     }
 
     public override void _OnDestroy()
     {
-        this.colorPaletteButton.OnPointerDown -= this.OnColorPaletteButtonClick;
-        this.nodeButton.OnPointerDown -= this.OnNodeButtonClick;
-        this.frameButton.OnPointerDown -= this.OnFrameButtonClick;
-        this.shellButton.OnPointerDown -= this.OnShellButtonClick;
-        this.gridButton.OnPointerDown -= this.OnGridButtonClick;
-        this.eraserButton.OnPointerDown -= this.OnEraserButtonClick;
+        this.colorPaletteButton.OnPointerDownFunc -= this.OnColorPaletteButtonClick;
+        this.nodeButton.OnPointerDownFunc -= this.OnNodeButtonClick;
+        this.frameButton.OnPointerDownFunc -= this.OnFrameButtonClick;
+        this.shellButton.OnPointerDownFunc -= this.OnShellButtonClick;
+        this.gridButton.OnPointerDownFunc -= this.OnGridButtonClick;
+        this.eraserButton.OnPointerDownFunc -= this.OnEraserButtonClick;
     }
 
     public override bool _OnInit()
@@ -404,8 +404,6 @@ public class UIDEPaintingbox : ManualBehaviour
     // 그리드 선택창 그리드 모드 실행
     public void OnGridOptionButtonClick(int gridMode)
     {
-        this.nodeButton.highlighted.sprite = this.gridOptionSprites[gridMode];
-        this.nodeButton.pressed.sprite = this.gridOptionSprites[gridMode];
         this.nodeButton.button.image.sprite = this.gridOptionSprites[gridMode];
         this.brush_paint.active = false;
         this.brush_paint.paintGridMode = gridMode + 2;

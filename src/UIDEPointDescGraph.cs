@@ -196,5 +196,8 @@ public class UIDEPointDescGraph : ManualBehaviour
         return Sprite.Create(tex, rect, pivot);
     }
     #endregion
+
+    public VectorLF3[] gaugePoints = new VectorLF3[0];
+    public int[] gaugePointHighlights = new int[0];
+    public string title;
 }
-#pragma warning restore 0649

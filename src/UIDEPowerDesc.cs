@@ -144,4 +144,22 @@ public class UIDEPowerDesc : ManualBehaviour
 			ResetUI();
 		}
 	}
+
+	[SerializeField] public UIDEPowerDesc.Module powerModuleC;
+	[SerializeField] public UIDEPowerDesc.Module powerModuleE;
+	[SerializeField] public UIDEPowerDesc.Module powerModuleG;
+
+	// A power line of the description: the text it shows.
+	public class Module : MonoBehaviour
+	{
+		public Text text;
+
+		public void SetText(StringBuilder sb)
+		{
+			if (this.text != null)
+			{
+				this.text.text = sb.ToString();
+			}
+		}
+	}
 }

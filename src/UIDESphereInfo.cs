@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Text;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -209,7 +210,7 @@ public class UIDESphereInfo : ManualBehaviour
     {
         if (manualRefreshHisto)
         {
-            histoRefreshCd -= t;
+            histoRefreshCd -= Time.deltaTime;
             if (histoRefreshCd <= 0f)
             {
                 histoRefreshCd = histoRefreshInterval;
@@ -362,4 +363,6 @@ public class UIDESphereInfo : ManualBehaviour
         }
         dysonSphere.swarm.EnqueueCommand(DysonSwarm.SailCommand.SetStatus, -1, hasCinder ? 0 : 1, num);
     }
+
+	public List<DysonLayerPainting> swarmPaints = new List<DysonLayerPainting>();
 }

@@ -319,7 +319,7 @@ public class UIDESwarmOrbitInfo : ManualBehaviour
     {
         if (manualRefreshHisto)
         {
-            histoRefreshCd -= t;
+            histoRefreshCd -= Time.deltaTime;
             if (histoRefreshCd <= 0f)
             {
                 histoRefreshCd = histoRefreshInterval;
@@ -927,6 +927,16 @@ public class UIDESwarmOrbitInfo : ManualBehaviour
         swarm.ModifyOrbitColor(editor.selection.orbitId, color);
     }
     #endregion
-}
 
-#pragma warning restore 0649
+    public List<int> orbitIds = new List<int>();
+
+    // The info shows the selected orbit anew.
+    public void InitUI()
+    {
+        this.orbitIds.Clear();
+        if (this.editor.selection.orbitId != 0)
+        {
+            this.orbitIds.Add(this.editor.selection.orbitId);
+        }
+    }
+}

@@ -187,7 +187,7 @@ public class UIDESwarmPanel : ManualBehaviour
         int index = 0;
         for (int i = 0; i < editor.layers[editor.layerIndex].orbitRadiusCount; i++)
         {
-            DysonOrbit? o = editor.layers[editor.layerIndex].orbitRadius[i];
+            DysonOrbit? o = editor.layers[editor.layerIndex].orbits[i];
             if (o is null) continue;
 
 			var j = 0;
@@ -235,7 +235,7 @@ public class UIDESwarmPanel : ManualBehaviour
         for (int i = index; i < 10; i++)
         {
             orbitButtons[i].gameObject.SetActive(false);
-            orbitButtons[i].GetComponentInChildren<Text>().text = "";
+            orbitButtons[i].GetComponentInChildren<Text>(true).text = "";
             orbitButtons[i].tips.textTran = "";
             orbitButtons[i].tips.tipText = "";
         }
@@ -251,14 +251,14 @@ public class UIDESwarmPanel : ManualBehaviour
 		controlPanel.trackIndex = obj;
 		if (editor.controlPanel.cursorState == 6 || editor.controlPanel.cursorState == 7)
 		{
-			controlPanel.cursorTarget = editor.layers[editor.layerIndex].orbitRadius[obj];
+			controlPanel.cursorTarget = editor.layers[editor.layerIndex].orbits[obj];
 			controlPanel.ResetCursorState();
 			return;
 		}
 		if (UIDysonEditor.inSafeArea)
 		{
 			editor.selection.viewTarget = this;
-			editor.selection.viewTargetModel = editor.layers[editor.layerIndex].orbitRadius[obj];
+			editor.selection.viewTargetModel = editor.layers[editor.layerIndex].orbits[obj];
 		}
 
 		editor.inspector.ClearRightInsp();
@@ -268,7 +268,7 @@ public class UIDESwarmPanel : ManualBehaviour
 	{
 		if (obj < editor.layers[editor.layerIndex].orbitRadiusCount)
 		{
-			editor.RemoveOrbitRadius(editor.layers[editor.layerIndex].orbitRadius[obj]);
+			editor.RemoveOrbitRadius(editor.layers[editor.layerIndex].orbits[obj]);
 		}
 	}
 
@@ -282,9 +282,9 @@ public class UIDESwarmPanel : ManualBehaviour
 		int orbitCount = editor.layers[editor.layerIndex].orbitRadiusCount;
 		for (int i = orbitCount - 1; i >= 0; i--)
 		{
-			if (editor.layers[editor.layerIndex].orbitRadius[i] != null)
+			if (editor.layers[editor.layerIndex].orbits[i] != null)
 			{
-				editor.RemoveOrbitRadius(editor.layers[editor.layerIndex].orbitRadius[i]);
+				editor.RemoveOrbitRadius(editor.layers[editor.layerIndex].orbits[i]);
 			}
 		}
 	}
@@ -379,9 +379,9 @@ public class UIDESwarmPanel : ManualBehaviour
 		DysonLayer layer = editor.layers[editor.layerIndex];
 		for (int i = 0; i < layer.orbitRadiusCount; i++)
 		{
-			if (layer.orbitRadius[i] == null) continue;
+			if (layer.orbits[i] == null) continue;
 
-			foreach (DysonNode node in layer.orbitRadius[i].nodes)
+			foreach (DysonNode node in layer.orbits[i].nodes)
 				node.showHide = displayStateE1 == 0;
 		}
 		editor.inspector.ClearRightInsp();
@@ -392,11 +392,23 @@ public class UIDESwarmPanel : ManualBehaviour
 		DysonLayer layer = editor.layers[editor.layerIndex];
 		for (int i = 0; i < layer.orbitRadiusCount; i++)
 		{
-			if (layer.orbitRadius[i] == null) continue;
+			if (layer.orbits[i] == null) continue;
 
-			foreach (DysonFrame frame in layer.orbitRadius[i].frames)
+			foreach (DysonFrame frame in layer.orbits[i].frames)
 				frame.showHide = displayStateG1 == 0;
 		}
 		editor.inspector.ClearRightInsp();
+	}
+
+	public bool blueprintGroupExpand => this.bpGroupPosY >= 0f;
+
+	public void OnCreate()
+	{
+		this._Create();
+	}
+
+	public void OnInit()
+	{
+		this._Init();
 	}
 }

@@ -10,4 +10,16 @@ public abstract class UIDysonBrush : ManualBehaviour
 	public DysonSphere dysonSphere;
 
 	public DysonSphereLayer layer;
+
+	public string brushName;
+
+	public string brushMode;
+
+	// The brush opens under the name, in the mode.
+	public void _Open(string name, string mode)
+	{
+		this.brushName = name;
+		this.brushMode = mode;
+		this._Open();
+	}
 }

@@ -92,4 +92,15 @@ public class UIDysonBrush_Paint : UIDysonBrush
 		get { return _castShellGizmo; }
 		set { _castShellGizmo = value; }
 	}
+
+	public UIDEToolboxBrush.OverrideModel overrideModel = new UIDEToolboxBrush.OverrideModel();
+
+	// 0 node, 1 frame, 2 eraser, from 3 the grid modes.
+	public int paintGridMode;
+
+	public Color paintingColor = Color.white;
+
+	public float subPaintStrength = 1f;
+
+	public event System.Action onSelectionChange;
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -209,4 +210,245 @@ public class UIDysonEditor : ManualBehaviour
 
     public const int bpCheckThreshold = 300000;
     public float bpCheckTime;
+
+    // The game UI the editor is part of, and the player who builds.
+    public UIGame uiGame => UIRoot.instance.uiGame;
+    public Player player => GameMain.mainPlayer;
+    public UIDysonEditor.Prefs preferences = new UIDysonEditor.Prefs();
+
+    // The sphere being edited: the one of the star in view.
+    public DysonSphere sphere => this.selection != null ? this.selection.viewDysonSphere : null;
+    public DysonSphere dysonSphere => this.sphere;
+
+    // The sphere's layers by id (index 0 holds none).
+    public DysonSphereLayer[] layers => this.sphere != null ? this.sphere.layersIdBased : new DysonSphereLayer[0];
+
+    public int[] layerIndices
+    {
+        get
+        {
+            List<int> ids = new List<int>();
+            foreach (DysonSphereLayer layer in this.layers)
+            {
+                if (layer != null)
+                {
+                    ids.Add(layer.id);
+                }
+            }
+            return ids.ToArray();
+        }
+    }
+
+    public int _layerIndex;
+
+    // The layer the editor works on (by id); a change to a layer the sphere holds is announced.
+    public int layerIndex
+    {
+        get
+        {
+            return this._layerIndex;
+        }
+        set
+        {
+            this._layerIndex = value;
+            DysonSphereLayer[] layers = this.layers;
+            this.selection.viewLayer = value > 0 && value < layers.Length ? layers[value] : null;
+            this.selection.viewSpace = this.selection.viewLayer != null ? 1 : 0;
+            SphereModel.layerRadius = this.selection.viewLayer != null ? this.selection.viewLayer.orbitRadius : 0f;
+            if (this.selection.viewLayer != null && this.onLayerIndexChanged != null)
+            {
+                this.onLayerIndexChanged();
+            }
+        }
+    }
+
+    public UIDEHierarchy hierarchy => this.controlPanel.hierarchy;
+    public UIDEInspector inspector => this.controlPanel.inspector;
+    public UIDEToolbox toolbox => this.controlPanel.toolbox;
+    public UIDEControlPanel inputPanel => this.controlPanel;
+    public UIDESwarmPanel uiSwarmPanel => this.hierarchy.swarmPanel;
+    public UIDysonEditor.GroupState uiShellPanel = new UIDysonEditor.GroupState();
+    public UIButton[] layerButtons => this.hierarchy.layerPanel.layerButtons;
+    public UIButton[] displayGroups = new UIButton[0];
+    public UIDysonDrawingGrid nodeLayer;
+    public UIDysonDrawingGrid frameLayer;
+    public UIDysonDrawingGrid starLayer;
+    public UIDysonEditor.MouseRecord ETGroup = new UIDysonEditor.MouseRecord();
+    public UIDEEditorEnv _editorEnv = new UIDEEditorEnv();
+    public Dictionary<object, int> modelIdentify = new Dictionary<object, int>();
+    public object DEFactory;
+    public object _onBrushEyeDropperTest;
+    public string bpText;
+    public int bpCursor;
+    public bool customColorOpen;
+    public bool hideFarSideDysonShell;
+    public bool hideAllDysonRocket;
+    public UIDysonEditor.EInspectorState state;
+    public static List<int> editingSwarmOrbitIdCache = new List<int>();
+    public static Color hardYellow = new Color(1f, 0.8f, 0f, 0.6f);
+    public static bool inSafeArea = true;
+
+    public event Action onLayerIndexChanged;
+    public event Action onSelectionChanged;
+    public event Action onSelectionChange;
+    public event Action onReviewAllBegin;
+    public event Action onReviewAllEnd;
+    public event Action onBlueprintSuccess;
+    public event Action onSingleBlueprintSuccess;
+    public event Action onShellBlueprintSuccess;
+
+    public enum EInspectorState
+    {
+        None,
+        Sphere,
+        Layer,
+        Swarm,
+        Node,
+        Frame,
+        Shell
+    }
+
+    public enum BrushID
+    {
+        SELECT,
+        FRAME,
+        NODE,
+        SHELL,
+        PAINT,
+        REMOVE
+    }
+
+    public class GroupState
+    {
+        public bool displayGroupExpand;
+        public bool blueprintGroupExpand;
+    }
+
+    public class Prefs
+    {
+        public int orbitId = 1;
+    }
+
+    public class MouseRecord
+    {
+        public Vector3 mouseRecordUI;
+    }
+
+    public override void _OnCreate()
+    {
+        this.selection = new DESelection();
+        this.selection.Init();
+        this.controlPanel.editor = this;
+        this.controlPanel._Create();
+    }
+
+    public override bool _OnInit()
+    {
+        this.gameData = GameMain.data;
+        this.controlPanel.gameData = this.gameData;
+        return this.controlPanel._Init(this.gameData);
+    }
+
+    public override void _OnRegEvent()
+    {
+        this.selection.onSelectionChange += this.NotifySelectionChange;
+    }
+
+    public override void _OnUnregEvent()
+    {
+        this.selection.onSelectionChange -= this.NotifySelectionChange;
+    }
+
+    // The editor opens on the local star: its sphere is the one in view.
+    public override void _OnOpen()
+    {
+        this.selection.SetViewStar(GameMain.localStar);
+        int first = 0;
+        foreach (DysonSphereLayer layer in this.layers)
+        {
+            if (layer != null && first == 0)
+            {
+                first = layer.id;
+            }
+        }
+        this.layerIndex = first;
+        this.controlPanel._Open();
+        this.controlPanel.OnViewStarChange(this.sphere);
+    }
+
+    public override void _OnClose()
+    {
+        this.controlPanel._Close();
+        this.selection.ClearAllSelection();
+    }
+
+    // Esc closes the editor.
+    public override void _OnUpdate()
+    {
+        if (VFInput.escape)
+        {
+            VFInput.BreakInput(VFInput.escape);
+            this._Close();
+        }
+    }
+
+    public void NotifySelectionChange()
+    {
+        if (this.onSelectionChange != null)
+        {
+            this.onSelectionChange();
+        }
+        if (this.onSelectionChanged != null)
+        {
+            this.onSelectionChanged();
+        }
+    }
+
+    public void OpenDysonEditor(UIDysonEditor.EInspectorState state)
+    {
+        this.state = state;
+        this._Open();
+    }
+
+    // A panel of the editor (the colour palette) opens with its arguments.
+    public void _Open(string name, string mode, object[] args)
+    {
+        if (name == "ColorPalette" && this.controlPanel.paintingbox != null)
+        {
+            this.customColorOpen = true;
+            this.controlPanel.paintingbox.colorPalette._Open();
+        }
+    }
+
+    // The operation runs on the editor.
+    public void AddOperation(UIDEOperation operation)
+    {
+        operation.Do(this);
+    }
+
+    // The add-layer dialogue opens.
+    public void AddLayer(UnityEngine.Object source)
+    {
+        this.controlPanel.addLayerDialogue._Open();
+    }
+
+    // The add-orbit dialogue opens.
+    public void AddOrbitRadius(DysonSphereLayer layer, DysonOrbit orbit)
+    {
+        this.controlPanel.addSwarmOrbitDialogue._Open();
+    }
+
+    // The swarm orbit is taken away.
+    public void RemoveOrbitRadius(DysonOrbit orbit)
+    {
+        if (orbit != null && this.sphere != null)
+        {
+            this.sphere.swarm.RemoveOrbit(orbit.id);
+        }
+    }
+
+    public void ClearShellPanel(bool switchOffLayer = false)
+    {
+        this.selection.ClearComponentSelection();
+    }
 }

@@ -93,4 +93,6 @@ public class UIEscMenu : ManualBehaviour
 	public TextGenerationSettings stateTextGenerationSettings;
 
 	public bool locked;
+
+    public bool isOpened => this.active;
 }

@@ -54,6 +54,28 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel dFGlobalStatPanel;
 	public UIGamePanel dFRelayStatPanel;
 
+	// The sphere editor.
+	public UIDysonEditor dysonEditor;
+
+	// The game's tick, as the game UI's panels read it.
+	public long gameTick => GameMain.gameTick;
+
+	// The Dyson button opens the sphere editor on the local star's sphere.
+	public void OnDysonButtonClick()
+	{
+		if (GameMain.localStar == null)
+		{
+			return;
+		}
+		GameMain.data.CreateDysonSphere(GameMain.localStar.index);
+		this.dysonEditor._Open();
+	}
+
+	// The influence mission's goals are counted anew.
+	public void SetMissionDirty()
+	{
+	}
+
 	// The advisor of the running game: made for the game's data, it runs a tick with each frame of the running game.
 	public AdvisorLogic advisorLogic;
 

@@ -252,4 +252,14 @@ public class UIHistogram : ManualBehaviour
 		this.mat.SetTexture("_MainTex", tex);
 	}
 
+
+	public UIHistogram uiSailHisto => this;
+
+	public void RefreshStaticMesh(Gradient gradient, float offset)
+	{
+	}
+
+	public static void RefreshHistogram(UIHistogram histogram, Gradient gradient, int count, float[] values, float max, float offset)
+	{
+	}
 }

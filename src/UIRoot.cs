@@ -549,4 +549,29 @@ public partial class UIRoot : ManualBehaviour
         popupStack.Remove(gridSplit);
         gridSplit.Close();
     }
+
+    // A colour as the palette keeps it (bytes) and as the engine draws it.
+    public static Color ColorCompToUnity(Color32 c, object space = null)
+    {
+        return c;
+    }
+
+    public static Color32 ColorUnityToComp(Color c)
+    {
+        return c;
+    }
+
+    // A power in watts with its SI prefix (k, M, G, T, P) and no unit.
+    public static string FormatPowerNoUnit(double watts)
+    {
+        string[] prefixes = { "", " k", " M", " G", " T", " P" };
+        int i = 0;
+        double v = watts;
+        while (Math.Abs(v) >= 1000.0 && i < prefixes.Length - 1)
+        {
+            v /= 1000.0;
+            i++;
+        }
+        return v.ToString(i == 0 ? "0" : "0.00") + prefixes[i];
+    }
 }

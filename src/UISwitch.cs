@@ -185,4 +185,10 @@ public class UISwitch : MonoBehaviour
     {
         this.SetToggle(!this.isOn);
     }
+
+    public bool on
+    {
+        get { return this.isOn; }
+        set { this.SetToggleNoEvent(value); }
+    }
 }

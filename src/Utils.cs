@@ -40,4 +40,10 @@ public static class Utils
 		}
 		Array.Copy(source, target, Math.Min(target.Length, source.Length));
 	}
+
+	// The text in the colour (hex RRGGBB) as rich text.
+	public static string ConnectColor(string text, string hex)
+	{
+		return "<color=#" + hex + ">" + text + "</color>";
+	}
 }

@@ -519,4 +519,18 @@ public static class VFInput
 			return input != null && input.deltaT > 0;
 		}
 	}
+
+	// The mouse as the map cameras read it.
+	public static readonly VFInput.KeyState rightMouse = new VFInput.KeyState(new KeyCode[] { KeyCode.Mouse1 });
+	public static readonly VFInput.KeyState middleMouse = new VFInput.KeyState(new KeyCode[] { KeyCode.Mouse2 });
+	public static bool mouse2 => Input.GetMouseButton(2);
+	public static bool inScreen = true;
+	public static bool isMouseOverUI;
+	public static bool onScrollRelease;
+	public static float onScrollDelta;
+	public static float _rmx;
+	public static float _rmy;
+	public static float _mmx;
+	public static float _mmy;
+	public static Vector2 _mmposdt;
 }

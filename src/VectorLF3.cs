@@ -384,4 +384,9 @@ public struct VectorLF3
 	{
 		return string.Format("[{0},{1},{2}]", this.x, this.y, this.z);
 	}
+
+    public bool equals(VectorLF3 other)
+    {
+        return this.x == other.x && this.y == other.y && this.z == other.z;
+    }
 }

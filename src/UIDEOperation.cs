@@ -1,0 +1,5 @@
+// An operation of the sphere editor, run when the editor takes it.
+public abstract class UIDEOperation
+{
+	public abstract void Do(UIDysonEditor editor);
+}

@@ -1,0 +1,7 @@
+// What a prototype change is made to.
+public enum UIDEProtoType
+{
+	DysonNode,
+	DysonFrame,
+	DysonShell
+}

@@ -1,0 +1,4 @@
+// The editor's top function bar.
+public class UIDETopFunction : ManualBehaviour
+{
+}

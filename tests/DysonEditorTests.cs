@@ -1,0 +1,134 @@
+// The sphere editor of a running game: opened from the game UI on the local star's sphere, layers and orbits
+// added through its dialogues, nodes typed into the node brush's input panel.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class DysonEditorTests
+{
+	private static UIDysonEditor OpenEditor()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		// The player's controller and its build action, as the player's scene object holds them (the game makes none).
+		Player player = GameMain.mainPlayer;
+		if (player.controller == null)
+		{
+			player.controller = new GameObject("player controller").AddComponent<PlayerController>();
+		}
+		player.controller.actionBuild = new PlayerAction_Build();
+		UIRoot.instance.uiGame.OnDysonButtonClick();
+		StandInHost.RunFrames(1);
+		return UIRoot.instance.uiGame.dysonEditor;
+	}
+
+	private static string Screen()
+	{
+		StringWriter w = new StringWriter();
+		Program.Run("screen", w);
+		return w.ToString();
+	}
+
+	private static DysonSphereLayer AddLayer(UIDysonEditor editor, string radius, string inclination, string longitude)
+	{
+		UIDEAddLayerDialogue dialogue = editor.controlPanel.addLayerDialogue;
+		editor.AddLayer(editor.gameObject);
+		UIDriver.Type(dialogue.input0.gameObject, radius);
+		UIDriver.Type(dialogue.input1.gameObject, inclination);
+		UIDriver.Type(dialogue.input2.gameObject, longitude);
+		UIDriver.Click(dialogue.okButton.gameObject);
+		StandInHost.RunFrames(1);
+		return editor.selection.viewLayer;
+	}
+
+	[Fact]
+	public void DysonButtonOpensTheEditorOnTheLocalStarsSphereAndEscClosesIt()
+	{
+		UIDysonEditor editor = OpenEditor();
+		StarData star = GameMain.localStar;
+		Assert.True(editor.active);
+		Assert.Same(star.dysonSphere, editor.sphere);
+		Assert.Same(GameMain.data.dysonSpheres[star.index], editor.sphere);
+		Assert.Contains(star.displayName, Screen());
+		Assert.True(editor.controlPanel.hierarchy.active);
+		Assert.True(editor.controlPanel.inspector.active);
+
+		Program.Run("key Escape", TextWriter.Null);
+		Assert.False(editor.active);
+	}
+
+	[Fact]
+	public void LayerAddedThroughTheDialogueIsListedAndHoldsATypedNode()
+	{
+		UIDysonEditor editor = OpenEditor();
+		DysonSphereLayer layer = AddLayer(editor, "30000", "10", "45");
+		Assert.NotNull(layer);
+		Assert.Equal(30000f, layer.orbitRadius);
+		Assert.Equal(10f, layer.protoOrbit.inclination);
+		Assert.Same(layer, editor.sphere.layersIdBased[layer.id]);
+		Assert.True(editor.controlPanel.hierarchy.layerPanel.active);
+		Assert.Contains("###" + layer.id, Screen());
+
+		UIDENodeBrushInputPanel panel = editor.toolbox.nodeInputPanel;
+		UIDriver.Type(panel.longInput.gameObject, "30");
+		UIDriver.Click(panel.inputConfirmButton.gameObject);
+		Assert.Equal(1, layer.nodeCount);
+		DysonNode node = layer.nodePool[1];
+		Assert.Equal(30000f, node.pos.magnitude, 1);
+		Assert.Equal(30f, node.cpos.longitude, 1);
+	}
+
+	[Fact]
+	public void SphereRefusesALayerTooNearAnotherAndANodeTooNearAnother()
+	{
+		UIDysonEditor editor = OpenEditor();
+		DysonSphereLayer layer = AddLayer(editor, "30000", "0", "0");
+		Assert.Null(editor.sphere.AddLayer(30500f, 0f, 0f));
+		Assert.Equal(1, editor.sphere.layerCount);
+
+		UIDENodeBrushInputPanel panel = editor.toolbox.nodeInputPanel;
+		UIDriver.Type(panel.longInput.gameObject, "30");
+		UIDriver.Click(panel.inputConfirmButton.gameObject);
+		UIRoot.instance.uiGame.OnDysonButtonClick();
+		editor.layerIndex = layer.id;
+		UIDriver.Type(panel.longInput.gameObject, "31");
+		UIDriver.Click(panel.inputConfirmButton.gameObject);
+		Assert.Equal(1, layer.nodeCount);
+		Assert.Equal(UIDysonBrush_Node.BuildCondition.TooClose, GameMain.mainPlayer.controller.actionBuild.nodeCondition);
+
+		layer.Free();
+		Assert.Null(editor.sphere.layersIdBased[layer.id]);
+		Assert.Equal(0, editor.sphere.layerCount);
+	}
+
+	[Fact]
+	public void SwarmOrbitAddedThroughTheDialogueIsHeldAndAnOrbitEditChangesIt()
+	{
+		UIDysonEditor editor = OpenEditor();
+		AddLayer(editor, "30000", "0", "0");
+		UIDEAddSwarmDialogue dialogue = editor.controlPanel.addSwarmOrbitDialogue;
+		editor.AddOrbitRadius(editor.selection.viewLayer, null);
+		UIDriver.Type(dialogue.input0.gameObject, "20000");
+		UIDriver.Type(dialogue.input1.gameObject, "30");
+		UIDriver.Click(dialogue.okButton.gameObject);
+		DysonSwarm swarm = editor.sphere.swarm;
+		int id = editor.selection.orbitId;
+		Assert.Equal(new[] { id }, swarm.orbitIds);
+		Assert.Equal(20000f, swarm.orbits[id].radius);
+		Assert.Equal(30f, swarm.orbits[id].inclination);
+		Assert.Single(editor.selection.viewLayer.orbits);
+
+		DysonOrbitData data = new DysonOrbitData { id = id, radius = 25000f, inclination = 5f, lan = 90f };
+		swarm.ModifyOrbit(id, data);
+		Assert.Equal(25000f, swarm.orbits[id].radius);
+		Assert.Equal(90f, swarm.orbits[id].lan);
+
+		editor.RemoveOrbitRadius(editor.selection.viewLayer.orbits[0]);
+		Assert.Empty(swarm.orbitIds);
+	}
+}
