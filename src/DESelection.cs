@@ -127,6 +127,14 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnNodeClick(DysonNode node)
 	{
+		if (this.IsNodeSelected(node))
+		{
+			this.RemoveNodeSelection(node, true);
+		}
+		else
+		{
+			this.AddNodeSelection(node);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -137,17 +145,26 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool IsNodeSelected(DysonNode node)
 	{
-		return false;
+		return this.selectedNodes.Contains(node);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void AddNodeSelection(DysonNode node)
 	{
+		if (!this.selectedNodes.Contains(node))
+		{
+			this.selectedNodes.Add(node);
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RemoveNodeSelection(DysonNode node, bool notify = false)
 	{
+		if (this.selectedNodes.Remove(node) && notify)
+		{
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -163,6 +180,14 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnFrameClick(DysonFrame frame)
 	{
+		if (this.IsFrameSelected(frame))
+		{
+			this.RemoveFrameSelection(frame, true);
+		}
+		else
+		{
+			this.AddFrameSelection(frame);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -173,17 +198,26 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool IsFrameSelected(DysonFrame frame)
 	{
-		return false;
+		return this.selectedFrames.Contains(frame);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void AddFrameSelection(DysonFrame frame)
 	{
+		if (!this.selectedFrames.Contains(frame))
+		{
+			this.selectedFrames.Add(frame);
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RemoveFrameSelection(DysonFrame frame, bool notify = false)
 	{
+		if (this.selectedFrames.Remove(frame) && notify)
+		{
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -199,6 +233,14 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnShellClick(DysonShell shell)
 	{
+		if (this.IsShellSelected(shell))
+		{
+			this.RemoveShellSelection(shell, true);
+		}
+		else
+		{
+			this.AddShellSelection(shell);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -209,17 +251,26 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool IsShellSelected(DysonShell shell)
 	{
-		return false;
+		return this.selectedShells.Contains(shell);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void AddShellSelection(DysonShell shell)
 	{
+		if (!this.selectedShells.Contains(shell))
+		{
+			this.selectedShells.Add(shell);
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RemoveShellSelection(DysonShell shell, bool notify = false)
 	{
+		if (this.selectedShells.Remove(shell) && notify)
+		{
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -240,11 +291,16 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ClearComponentSelection()
 	{
+		this.selectedNodes.Clear();
+		this.selectedFrames.Clear();
+		this.selectedShells.Clear();
+		this.NotifySelectionChange();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ClearAllSelection()
 	{
+		this.ClearComponentSelection();
 	}
 
 	public Action onViewStarChange;

@@ -190,6 +190,12 @@ public class DysonSphereLayer
 		node.spMax = DysonNode.kSpPerNode;
 		node.frames = new List<DysonFrame>();
 		node.shells = new List<DysonShell>();
+		node.firstCell = new DysonCell();
+		node.firstCell.owner = node;
+		node.firstCell.layer = this;
+		this.GetNodeLonLat2(pos, out node.firstCell.pos.longitude, out node.firstCell.pos.latitude);
+		node.cell = node.firstCell;
+		node.cells = new DysonCell[] { node.firstCell };
 		this.nodePool[id] = node;
 		return id;
 	}

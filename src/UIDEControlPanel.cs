@@ -82,6 +82,21 @@ public class UIDEControlPanel : ManualBehaviour
 		this.addSwarmOrbitDialogue.controlPanel = this;
 		this.toolbox.nodeInputPanel.editor = this.editor;
 		this.toolbox.nodeInputPanel.toolbox = this.toolbox;
+		this.sphereInfo.editor = this.editor;
+		this.layerInfo.editor = this.editor;
+		this.layerInfo.controlPanel = this;
+		this.swarmOrbitInfo.editor = this.editor;
+		this.swarmOrbitInfo.controlPanel = this;
+		this.nodeInfo.editor = this.editor;
+		this.nodeInfo.controlPanel = this;
+		this.frameInfo.editor = this.editor;
+		this.frameInfo.controlPanel = this;
+		this.shellInfo.editor = this.editor;
+		this.shellInfo.controlPanel = this;
+		foreach (ManualBehaviour info in new ManualBehaviour[] { this.sphereInfo, this.layerInfo, this.swarmOrbitInfo, this.nodeInfo, this.frameInfo, this.shellInfo })
+		{
+			info._Create();
+		}
 		this.hierarchy._Create();
 		this.inspector._Create();
 	}

@@ -83,4 +83,37 @@ public class UIDysonBrush_Frame : UIDysonBrush
 			return editor.selection.protoId[Upgrade.EulerEdge];
 		}
 	}
+
+	// A left click on a node starts a frame there, or ends the frame begun at the last node and starts the next
+	// one: refused when the nodes are further apart than kMaxFrameLen (on the unit sphere) or already joined.
+	public override void _OnUpdate()
+	{
+		if (!Input.GetMouseButtonDown(0) || this.nearestNode == null)
+		{
+			return;
+		}
+		DysonSphereLayer layer = this.nearestNode.layer;
+		DysonNode prev = this.prevNodeId > 0 && this.prevNodeId < layer.nodeCursor ? layer.nodePool[this.prevNodeId] : null;
+		this.condition = UIDysonBrush_Frame.BuildCondition.Ok;
+		if (prev != null && prev != this.nearestNode)
+		{
+			if ((prev.pos.normalized - this.nearestNode.pos.normalized).magnitude > UIDysonBrush_Frame.kMaxFrameLen)
+			{
+				this.condition = UIDysonBrush_Frame.BuildCondition.TooLong;
+			}
+			foreach (DysonFrame frame in prev.frames)
+			{
+				if (frame.nodeA == this.nearestNode || frame.nodeB == this.nearestNode)
+				{
+					this.condition = UIDysonBrush_Frame.BuildCondition.Exist;
+				}
+			}
+			if (this.condition != UIDysonBrush_Frame.BuildCondition.Ok)
+			{
+				return;
+			}
+			layer.NewDysonFrame(this.frameProtoId, prev.id, this.nearestNode.id, this.isEuler);
+		}
+		this.prevNodeId = this.nearestNode.id;
+	}
 }

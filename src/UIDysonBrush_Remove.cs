@@ -3,6 +3,7 @@
  * pass-through properties, scratch frame and shell lists, and a list of shell ids.
  */
 using System.Collections.Generic;
+using UnityEngine;
 
 public class UIDysonBrush_Remove : UIDysonBrush
 {
@@ -43,5 +44,34 @@ public class UIDysonBrush_Remove : UIDysonBrush
 	{
 		get { return _castShellGizmo; }
 		set { _castShellGizmo = value; }
+	}
+
+	// A left click removes the node (with its frames and shells), frame or shell under the cursor.
+	public override void _OnUpdate()
+	{
+		if (!Input.GetMouseButtonDown(0))
+		{
+			return;
+		}
+		if (this.castNodeGizmo != null)
+		{
+			this.castNodeGizmo.layer.RemoveDysonNode(this.castNodeGizmo.id);
+		}
+		else if (this.castFrameGizmo != null)
+		{
+			this.castFrameGizmo.nodeA.layer.RemoveDysonFrame(this.castFrameGizmo.id);
+		}
+		else if (this.castShellGizmo != null)
+		{
+			this.castShellGizmo.parentLayer.RemoveDysonShell(this.castShellGizmo.id);
+		}
+		else
+		{
+			return;
+		}
+		this.castNodeGizmo = null;
+		this.castFrameGizmo = null;
+		this.castShellGizmo = null;
+		this.editor.selection.ClearComponentSelection();
 	}
 }

@@ -4,6 +4,7 @@
  * frame and shell lists.
  */
 using System.Collections.Generic;
+using UnityEngine;
 
 public class UIDysonBrush_Select : UIDysonBrush
 {
@@ -50,5 +51,26 @@ public class UIDysonBrush_Select : UIDysonBrush
 	{
 		get { return _castShellGizmo; }
 		set { _castShellGizmo = value; }
+	}
+
+	// A left click selects the node, frame or shell under the cursor, or takes it off the selection.
+	public override void _OnUpdate()
+	{
+		if (!Input.GetMouseButtonDown(0))
+		{
+			return;
+		}
+		if (this.castNodeGizmo != null)
+		{
+			this.editor.selection.OnNodeClick(this.castNodeGizmo);
+		}
+		else if (this.castFrameGizmo != null)
+		{
+			this.editor.selection.OnFrameClick(this.castFrameGizmo);
+		}
+		else if (this.castShellGizmo != null)
+		{
+			this.editor.selection.OnShellClick(this.castShellGizmo);
+		}
 	}
 }

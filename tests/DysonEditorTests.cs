@@ -131,4 +131,50 @@ public class DysonEditorTests
 		editor.RemoveOrbitRadius(editor.selection.viewLayer.orbits[0]);
 		Assert.Empty(swarm.orbitIds);
 	}
+
+	private static T Brush<T>(UIDysonEditor editor) where T : UIDysonBrush
+	{
+		// A brush of the editor's brushes (the scene that holds them is missing).
+		T brush = editor.gameObject.AddComponent<T>();
+		brush.editor = editor;
+		brush._Open();
+		return brush;
+	}
+
+	[Fact]
+	public void BrushesJoinNodesWithAFrameSelectItAndRemoveANodeWithItsFrame()
+	{
+		UIDysonEditor editor = OpenEditor();
+		DysonSphereLayer layer = AddLayer(editor, "30000", "0", "0");
+		int a = layer.NewDysonNode(1, new Vector3(30000f, 0f, 0f));
+		int b = layer.NewDysonNode(1, Quaternion.Euler(0f, 20f, 0f) * new Vector3(30000f, 0f, 0f));
+		int far = layer.NewDysonNode(1, new Vector3(-30000f, 0f, 0f));
+
+		UIDysonBrush_Frame frameBrush = Brush<UIDysonBrush_Frame>(editor);
+		foreach (int id in new[] { a, b, far })
+		{
+			frameBrush.nearestNode = layer.nodePool[id];
+			Program.Run("key Mouse0", TextWriter.Null);
+		}
+		Assert.Equal(1, layer.frameCount);
+		Assert.Equal(UIDysonBrush_Frame.BuildCondition.TooLong, frameBrush.condition);
+		frameBrush._Close();
+
+		UIDysonBrush_Select select = Brush<UIDysonBrush_Select>(editor);
+		select.castNodeGizmo = layer.nodePool[a];
+		Program.Run("key Mouse0", TextWriter.Null);
+		Assert.Equal(new[] { layer.nodePool[a] }, editor.selection.selectedNodes);
+		Assert.True(editor.controlPanel.nodeInfo.active);
+		StandInHost.RunFrames(1);
+		Assert.Contains("0.0 :: 0.0", Screen());
+		select._Close();
+
+		UIDysonBrush_Remove remove = Brush<UIDysonBrush_Remove>(editor);
+		remove.castNodeGizmo = layer.nodePool[a];
+		Program.Run("key Mouse0", TextWriter.Null);
+		Assert.Null(layer.nodePool[a]);
+		Assert.Equal(0, layer.frameCount);
+		Assert.Empty(layer.nodePool[b].frames);
+		Assert.Empty(editor.selection.selectedNodes);
+	}
 }
