@@ -140,6 +140,11 @@ public class DysonSphere
 		this.layersIdBased = new DysonSphereLayer[DysonSphere.kMaxLayerCount + 1];
 		this.layerCount = 0;
 		this.swarm = new DysonSwarm(this);
+		float lumino = _starData.dysonLumino;
+		this.energyGenPerSail = (long)(400.0 * lumino);
+		this.energyGenPerNode = (long)(1500.0 * lumino);
+		this.energyGenPerFrame = (long)(1500.0 * lumino);
+		this.energyGenPerShell = (long)(300.0 * lumino);
 	}
 
 	// A layer at the radius, its orbit tilted by the inclination about the ascending node's longitude (degrees);

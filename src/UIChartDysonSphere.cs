@@ -211,4 +211,35 @@ public class UIChartDysonSphere : UIChart
 			return false;
 		}
 	}
+
+	// The sphere the chart follows: the tracked star's, else the local star's.
+	public DysonSphere dysonSphere
+	{
+		get
+		{
+			GameData data = GameMain.data;
+			if (data == null || data.dysonSpheres == null)
+			{
+				return null;
+			}
+			int index = (this.statPlan != null && this.statPlan.trackingStarId != 0) ? this.statPlan.trackingStarId - 1 : (GameMain.localStar != null ? GameMain.localStar.index : -1);
+			return index >= 0 && index < data.dysonSpheres.Length ? data.dysonSpheres[index] : null;
+		}
+	}
+
+	// The sphere's power (per second) and its sails, nodes, frames and shells.
+	public override void _OnUpdate()
+	{
+		DysonSphere sphere = this.dysonSphere;
+		if (sphere == null)
+		{
+			return;
+		}
+		sphere.CalcLayerCellCounts(out int nodeCnt, out int frameCnt, out int shellCnt);
+		this.totalPowerGenValue.text = UIRoot.FormatPowerNoUnit(sphere.power * 60.0) + "W";
+		this.sailCountValue.text = sphere.swarm.sailCount.ToString();
+		this.nodeCountValue.text = nodeCnt.ToString();
+		this.frameCountValue.text = frameCnt.ToString();
+		this.shellCountValue.text = shellCnt.ToString();
+	}
 }

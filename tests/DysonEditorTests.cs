@@ -177,4 +177,18 @@ public class DysonEditorTests
 		Assert.Empty(layer.nodePool[b].frames);
 		Assert.Empty(editor.selection.selectedNodes);
 	}
+
+	[Fact]
+	public void DysonChartShowsTheLocalSpheresPowerAndParts()
+	{
+		UIDysonEditor editor = OpenEditor();
+		DysonSphereLayer layer = AddLayer(editor, "30000", "0", "0");
+		layer.NewDysonNode(1, new Vector3(30000f, 0f, 0f));
+		UIChartDysonSphere chart = StandInHost.Boot("chart", typeof(UIChartDysonSphere)).GetComponent<UIChartDysonSphere>();
+		chart._Open();
+		StandInHost.RunFrames(1);
+		Assert.Equal("1", chart.nodeCountValue.text);
+		Assert.Equal(UIRoot.FormatPowerNoUnit(editor.sphere.energyGenPerNode * 60.0) + "W", chart.totalPowerGenValue.text);
+		Assert.True(editor.sphere.energyGenPerNode > 0);
+	}
 }
