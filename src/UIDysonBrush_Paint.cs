@@ -98,9 +98,45 @@ public class UIDysonBrush_Paint : UIDysonBrush
 	// 0 node, 1 frame, 2 eraser, from 3 the grid modes.
 	public int paintGridMode;
 
-	public Color paintingColor = Color.white;
+	// Another name of the paint.
+	public Color paintingColor
+	{
+		get { return this.paint; }
+		set { this.paint = value; }
+	}
 
 	public float subPaintStrength = 1f;
 
 	public event System.Action onSelectionChange;
+
+	// A left click paints the node, frame or shell under the cursor (erase mode: takes its paint away), and the
+	// paint is announced to the painting box.
+	public override void _OnUpdate()
+	{
+		if (!Input.GetMouseButtonDown(0))
+		{
+			return;
+		}
+		Color32 c = this.eraseMode ? new Color32(0, 0, 0, 0) : this.paint;
+		if (this.castNodeGizmo != null)
+		{
+			this.castNodeGizmo.color = c;
+		}
+		else if (this.castFrameGizmo != null)
+		{
+			this.castFrameGizmo.color = c;
+		}
+		else if (this.castShellGizmo != null)
+		{
+			this.castShellGizmo.color = c;
+		}
+		else
+		{
+			return;
+		}
+		if (this.onSelectionChange != null)
+		{
+			this.onSelectionChange();
+		}
+	}
 }

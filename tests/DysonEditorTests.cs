@@ -191,4 +191,23 @@ public class DysonEditorTests
 		Assert.Equal(UIRoot.FormatPowerNoUnit(editor.sphere.energyGenPerNode * 60.0) + "W", chart.totalPowerGenValue.text);
 		Assert.True(editor.sphere.energyGenPerNode > 0);
 	}
+
+	[Fact]
+	public void PaintBrushPaintsTheClickedNodeAndErasesIt()
+	{
+		UIDysonEditor editor = OpenEditor();
+		DysonSphereLayer layer = AddLayer(editor, "30000", "0", "0");
+		DysonNode node = layer.nodePool[layer.NewDysonNode(1, new Vector3(30000f, 0f, 0f))];
+		UIDysonBrush_Paint brush = editor.brush_paint;
+		brush.editor = editor;
+		brush.paintingColor = Color.red;
+		brush._Open("pwrpainting", "");
+		brush.castNodeGizmo = node;
+		Program.Run("key Mouse0", TextWriter.Null);
+		Assert.Equal(new Color32(255, 0, 0, 255), node.color);
+
+		brush.eraseMode = true;
+		Program.Run("key Mouse0", TextWriter.Null);
+		Assert.Equal(0, node.color.a);
+	}
 }
