@@ -5,6 +5,7 @@ public class UIScifiTip : ManualBehaviour
 {
  public void SetText(string text)
  {
+  this.tipText.text = text;
  }
 
  public override void _OnCreate()

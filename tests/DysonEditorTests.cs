@@ -100,6 +100,11 @@ public class DysonEditorTests
 		UIDriver.Click(panel.inputConfirmButton.gameObject);
 		Assert.Equal(1, layer.nodeCount);
 		Assert.Equal(UIDysonBrush_Node.BuildCondition.TooClose, GameMain.mainPlayer.controller.actionBuild.nodeCondition);
+		Assert.Equal("DysonNodeTooClose".Translate(), editor.controlPanel.brushCursorErrorTip.tipText.text);
+
+		UIRoot.instance.uiGame.OnDysonButtonClick();
+		UIDriver.Type(panel.longInput.gameObject, "east");
+		Assert.Equal("경도를 다시 입력하세요".Langue(), panel.errorText.text);
 
 		layer.Free();
 		Assert.Null(editor.sphere.layersIdBased[layer.id]);
@@ -123,8 +128,13 @@ public class DysonEditorTests
 		Assert.Equal(30f, swarm.orbits[id].inclination);
 		Assert.Single(editor.selection.viewLayer.orbits);
 
-		DysonOrbitData data = new DysonOrbitData { id = id, radius = 25000f, inclination = 5f, lan = 90f };
-		swarm.ModifyOrbit(id, data);
+		UIDESwarmOrbitInfo info = editor.controlPanel.swarmOrbitInfo;
+		info._Open();
+		info.slider0.maxValue = 40000f;
+		info.slider0.value = 25000f;
+		info.slider2.maxValue = 360f;
+		info.slider2.value = 90f;
+		UIDriver.Click(info.editConfirmButton.gameObject);
 		Assert.Equal(25000f, swarm.orbits[id].radius);
 		Assert.Equal(90f, swarm.orbits[id].lan);
 
