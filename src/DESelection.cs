@@ -9,6 +9,11 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init()
 	{
+		this._selectedLayers = new List<DysonSphereLayer>();
+		this._selectedSwarmOrbitIds = new List<int>();
+		this.selectedNodes = new List<DysonNode>();
+		this.selectedFrames = new List<DysonFrame>();
+		this.selectedShells = new List<DysonShell>();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -19,6 +24,10 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void NotifySelectionChange()
 	{
+		if (this.onSelectionChange != null)
+		{
+			this.onSelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -29,6 +38,12 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetViewStar(StarData starData)
 	{
+		this.viewStar = starData;
+		this.viewDysonSphere = starData != null ? starData.dysonSphere : null;
+		if (this.onViewStarChange != null)
+		{
+			this.onViewStarChange();
+		}
 	}
 
 	public DysonSphere viewDysonSphere;
@@ -112,6 +127,14 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnNodeClick(DysonNode node)
 	{
+		if (this.IsNodeSelected(node))
+		{
+			this.RemoveNodeSelection(node, true);
+		}
+		else
+		{
+			this.AddNodeSelection(node);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -122,17 +145,26 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool IsNodeSelected(DysonNode node)
 	{
-		return false;
+		return this.selectedNodes.Contains(node);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void AddNodeSelection(DysonNode node)
 	{
+		if (!this.selectedNodes.Contains(node))
+		{
+			this.selectedNodes.Add(node);
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RemoveNodeSelection(DysonNode node, bool notify = false)
 	{
+		if (this.selectedNodes.Remove(node) && notify)
+		{
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -148,6 +180,14 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnFrameClick(DysonFrame frame)
 	{
+		if (this.IsFrameSelected(frame))
+		{
+			this.RemoveFrameSelection(frame, true);
+		}
+		else
+		{
+			this.AddFrameSelection(frame);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -158,17 +198,26 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool IsFrameSelected(DysonFrame frame)
 	{
-		return false;
+		return this.selectedFrames.Contains(frame);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void AddFrameSelection(DysonFrame frame)
 	{
+		if (!this.selectedFrames.Contains(frame))
+		{
+			this.selectedFrames.Add(frame);
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RemoveFrameSelection(DysonFrame frame, bool notify = false)
 	{
+		if (this.selectedFrames.Remove(frame) && notify)
+		{
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -184,6 +233,14 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnShellClick(DysonShell shell)
 	{
+		if (this.IsShellSelected(shell))
+		{
+			this.RemoveShellSelection(shell, true);
+		}
+		else
+		{
+			this.AddShellSelection(shell);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -194,17 +251,26 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool IsShellSelected(DysonShell shell)
 	{
-		return false;
+		return this.selectedShells.Contains(shell);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void AddShellSelection(DysonShell shell)
 	{
+		if (!this.selectedShells.Contains(shell))
+		{
+			this.selectedShells.Add(shell);
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RemoveShellSelection(DysonShell shell, bool notify = false)
 	{
+		if (this.selectedShells.Remove(shell) && notify)
+		{
+			this.NotifySelectionChange();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -225,14 +291,56 @@ public class DESelection
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ClearComponentSelection()
 	{
+		this.selectedNodes.Clear();
+		this.selectedFrames.Clear();
+		this.selectedShells.Clear();
+		this.NotifySelectionChange();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ClearAllSelection()
 	{
+		this.ClearComponentSelection();
 	}
 
 	public Action onViewStarChange;
 
 	public Action onSelectionChange;
+
+	// The star's sphere, and the layer, orbit, part and prototypes the editor looks at.
+	public DysonSphere sphere => this.viewDysonSphere;
+	public StarData viewStarData => this.viewStar;
+	public DysonSphereLayer viewLayer;
+	public DysonSphereLayer viewDysonSphereLayer => this.viewLayer;
+	public DysonSphereLayer startLayer;
+	public int viewSpace;
+	public int orbitId;
+	public int[] protoId = new int[] { 0, 0 };
+	public object hoveredModel;
+	public object viewModel;
+	public object viewTarget;
+	public object viewTargetModel;
+	public DysonShell focusShell;
+	public DESelection.NodeGroup viewNodeGroup = new DESelection.NodeGroup();
+	public bool hasSelection => this.selectedNodes.Count + this.selectedFrames.Count + this.selectedShells.Count > 0;
+
+	// The sail swarm of the sphere in view (none without a sphere).
+	public DysonSwarm GetSolarSail()
+	{
+		return this.viewDysonSphere != null ? this.viewDysonSphere.swarm : null;
+	}
+
+	public void ResetSelection()
+	{
+		this.selectedNodes.Clear();
+		this.selectedFrames.Clear();
+		this.selectedShells.Clear();
+		this.NotifySelectionChange();
+	}
+
+	public class NodeGroup
+	{
+		public int orbitId;
+		public List<int> orbitIds = new List<int>();
+	}
 }

@@ -125,4 +125,7 @@ public class GameDesc
 			this.savedThemeIds[i] = r.ReadInt32();
 		}
 	}
+
+    // The game is an influence mission.
+    public bool isInfluenceMission;
 }

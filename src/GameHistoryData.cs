@@ -514,4 +514,10 @@ public class GameHistoryData
 	public int[] monitorSectionGrades;
 
 	public bool verticalLaunching;
+
+	// Whether the solar latitude of the layer is defined (no layer's is).
+	public bool DysonLayerSolarLatDefined(int layerId)
+	{
+		return false;
+	}
 }

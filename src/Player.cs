@@ -269,6 +269,16 @@ public class Player
 
 	public int inhandItemInc;
 
+	// Where the item in hand was taken from.
+	public int inhandSource;
+
+	public void SetHandItem(int itemId, int count, int source)
+	{
+		this.inhandItemId = itemId;
+		this.inhandItemCount = count;
+		this.inhandSource = source;
+	}
+
 	// The factory of the planet the player stands on, null where it has none.
 	public PlanetFactory factory
 	{

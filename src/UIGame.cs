@@ -84,6 +84,17 @@ public class UIGame : ManualBehaviour
 	public UIIconPanel iconPanel;
 	public UIHand hand;
 
+	// The sphere editor.
+	public UIDysonEditor dysonEditor;
+
+	// The game's tick, as the game UI's panels read it.
+	public long gameTick => GameMain.gameTick;
+
+	// The influence mission's goals are counted anew.
+	public void SetMissionDirty()
+	{
+	}
+
 	// The advisor of the running game: made for the game's data, it runs a tick with each frame of the running game.
 	public AdvisorLogic advisorLogic;
 
@@ -338,14 +349,16 @@ public class UIGame : ManualBehaviour
 	public const int DEFENSE_WINDOW = 12;
 	public const int SIGN_WINDOW = 13;
 
-	// The window of a number; null where the window is not in the UI (the Dyson editor is not yet; the detail
-	// functions draw over the planet and have none).
+	// The window of a number; null where the window is not in the UI (the detail functions draw over the planet
+	// and have none).
 	public ManualBehaviour FunctionWindow(int window)
 	{
 		switch (window)
 		{
 			case UIGame.PRODUCTION_WINDOW:
 				return this.productInfo;
+			case UIGame.DYSON_WINDOW:
+				return this.dysonEditor;
 			case UIGame.STAT_WINDOW:
 				return this.dashboard;
 			case UIGame.TECH_WINDOW:
@@ -422,8 +435,14 @@ public class UIGame : ManualBehaviour
 		this.ToggleWindow(UIGame.PRODUCTION_WINDOW);
 	}
 
+	// The Dyson button opens the sphere editor on the local star's sphere.
 	public void OnDysonButtonClick()
 	{
+		if (GameMain.localStar == null)
+		{
+			return;
+		}
+		GameMain.data.CreateDysonSphere(GameMain.localStar.index);
 		this.ToggleWindow(UIGame.DYSON_WINDOW);
 	}
 
