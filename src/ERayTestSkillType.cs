@@ -7,5 +7,7 @@ public enum ERayTestSkillType
 	lancerSpacePlasma,
 	lancerLaserOneShot,
 	lancerLaserSweep,
-	humpbackPlasma
+	humpbackPlasma,
+	GetFullRes,
+	SkipUnitAndBattleBase
 }

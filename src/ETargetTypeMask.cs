@@ -12,6 +12,7 @@ public enum ETargetTypeMask
 	Enemy = 0x10,
 	Ruin = 0x20,
 	Craft = 0x40,
+	Unit = 0x100,
 	Astro = 0x4000,
 	Player = 0x8000,
 	NotPlayer = 0x7f,

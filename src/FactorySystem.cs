@@ -33,4 +33,96 @@ public class FactorySystem {
 
 	// The armor model the mecha editor shows for this factory.
 	public MechaArmorModel mechaArmorModel;
+
+	// The planet of this factory.
+	public PlanetData planet
+	{
+		get
+		{
+			return (this.factory != null) ? this.factory.planet : null;
+		}
+	}
+
+	// How far past its end a space laser reaches when it missed on the last tick.
+	public int castLaserExRes;
+
+	// Where the last ray test hit.
+	public VectorLF3[] laserOneShotHitResult = new VectorLF3[1];
+
+	// Where the last ray met an astro's surface.
+	public FSRAttackResult astroAttackResult;
+
+	// Set by a ray event that hit a planet or star: the astro and the heat it took.
+	public bool notifyLaserHitPlanet;
+
+	public int notifyLaserHitAstroId;
+
+	public int notifyLaserHitHeat;
+
+	// An astro hit event for the views: the astro, the local point and the heat.
+	public bool notifyAstroHitEvent;
+
+	public int notifyAstroHitAstroId;
+
+	public VectorLF3 notifyAstroHitPosLocal;
+
+	public int notifyAstroHitHeat;
+
+	// The kind of the local target and the astro (or enemy) it stands for; false where there is none.
+	public bool GetTargetAstroId(SkillTargetLocal target, out ETargetType type, out int astroId)
+	{
+		type = target.type;
+		astroId = target.id;
+		return target.id > 0;
+	}
+
+	// The damage that reaches a target of this kind (none is negative).
+	public int RegulateDamage(int damage, ETargetType type, int astroId)
+	{
+		return (damage > 0) ? damage : 0;
+	}
+
+	// A ray from begin along dir reaches the astro (or enemy unit) astroId with its damage: an enemy unit of the
+	// space sector loses hp (and dies at 0); a planet or star takes it as heat.
+	public void DispatchLocalAstroRayEvent(int astroId, VectorLF3 begin, VectorLF3 dir, int rayId, long damage, long flags, bool stopAndHandle)
+	{
+		SpaceSector sector = GameMain.data.spaceSector;
+		if (rayId < 1000 && astroId > 0 && astroId < sector.enemyCursor && sector.enemyPool[astroId].id == astroId)
+		{
+			sector.DamageEnemy(astroId, (int)damage);
+			return;
+		}
+		AstroData astro = GameMain.data.galaxy.GetAstroData(astroId);
+		if (astro != null && (astro.type == EAstroType.Planet || astro.type == EAstroType.Star))
+		{
+			this.notifyLaserHitPlanet = true;
+			this.notifyLaserHitAstroId = astroId;
+			this.notifyLaserHitHeat = (int)damage;
+		}
+	}
+
+	// Where the ray from begin along dir (towards end) meets the surface of the planet of aux; radius 0 where it misses.
+	public FSRAttackResult GetLocalRadius(VectorLF3 begin, VectorLF3 dir, VectorLF3 end, PlanetAuxData aux)
+	{
+		FSRAttackResult result = default(FSRAttackResult);
+		PlanetData planet = (aux != null) ? aux.planet : null;
+		if (planet == null)
+		{
+			result.pos = end;
+			return result;
+		}
+		VectorLF3 toCenter = planet.uPosition - begin;
+		double along = toCenter.x * dir.x + toCenter.y * dir.y + toCenter.z * dir.z;
+		double sqrDist = toCenter.sqrMagnitudeLF - along * along;
+		double r = planet.realRadius;
+		if (along < 0.0 || sqrDist > r * r)
+		{
+			result.pos = end;
+			return result;
+		}
+		result.distance = along - System.Math.Sqrt(r * r - sqrDist);
+		result.pos = begin + dir * result.distance - planet.uPosition;
+		result.radius = (int)r;
+		return result;
+	}
 }

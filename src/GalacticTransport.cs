@@ -1,1 +1,4 @@
-public class GalacticTransport {}
+public class GalacticTransport {
+	// The interstellar stations by id (astro ids from 1000000 name them).
+	public StationComponent[] stationPool = new StationComponent[8];
+}

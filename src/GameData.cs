@@ -391,6 +391,7 @@ public class GameData
         this.galaxy.UpdatePoses((double)time / 60.0);
         this._mainPlayer.GameTick(time);
         this.statistics.GameTickStats(time);
+        this.spaceSector.GameTick(time);
         if (this.gameLogic != null)
         {
             this.gameLogic.GameTick(time);
@@ -425,5 +426,17 @@ public class GameData
         this._localPlanet = null;
         this._localStar = null;
         this.galaxy = null;
+    }
+
+    /// <summary>
+    /// The kinds of target that a unit caster's own side holds (its lasers pass them): an enemy unit's side is the enemies.
+    /// </summary>
+    public ETargetTypeMask DescendantMaskFromSkillTarget(SkillTarget caster)
+    {
+        if (caster.type == ETargetType.Unit && caster.id > 0 && caster.id < this.spaceSector.enemyCursor && this.spaceSector.enemyPool[caster.id].id == caster.id)
+        {
+            return ETargetTypeMask.Enemy;
+        }
+        return ETargetTypeMask.None;
     }
 }

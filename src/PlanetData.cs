@@ -125,6 +125,18 @@ public class PlanetData
 
 	public VectorLF3 uPosition;
 
+	// Its id in the galaxy's astro table (the same as its planet id).
+	public int astroId
+	{
+		get
+		{
+			return this.id;
+		}
+	}
+
+	// Its surface grid, where the game shows it.
+	public PlanetAuxData aux;
+
 	public Quaternion runtimeRotation;
 
 	public float realRadius

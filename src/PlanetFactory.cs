@@ -32,6 +32,15 @@ public class PlanetFactory
 
 	public FactorySystem factorySystem;
 
+	// The factory system as the space skills sense the planet through it.
+	public FactorySystem systemSense
+	{
+		get
+		{
+			return this.factorySystem;
+		}
+	}
+
 	public PowerSystem powerSystem;
 
 	public PlanetTransport transport;

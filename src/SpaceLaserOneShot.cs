@@ -160,7 +160,7 @@ public struct SpaceLaserOneShot : IPoolElement
 		beginPosU += (Vector3)relativePos;
 		endPosU += (Vector3)relativePos;
 		life--;
-		float step = (endVelU - relativePos - relativeRot * deltaPos).magnitude * 10f + 1f;
+		float step = (float)(endVelU - relativePos - relativeRot * deltaPos).magnitude * 10f + 1f;
 		ERayTestSkillType eRayTestSkillType = ERayTestSkillType.GetFullRes;
 		FactorySystem factorySystem = skillSystem.factorySystem;
 		VectorLF3 normalized = (endPosU - beginPosU).normalized;

@@ -40,11 +40,57 @@ public class SpaceSector
 		}
 	}
 
+	public SkillSystem skillSystem;
+
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;
 		this.galaxyData = _gameData.galaxy;
 		this.enemyCursor = 1;
+		this.enemyPool = new EnemyData[8];
+		this.skillSystem = new SkillSystem();
+		this.skillSystem.Init(this);
+	}
+
+	// One tick of the sector: its skills fly.
+	public void GameTick(long time)
+	{
+		this.skillSystem.GameTick(time);
+	}
+
+	// A new enemy record in the pool: its id.
+	public int AddEnemyData(EnemyData data)
+	{
+		if (this.enemyCursor == this.enemyPool.Length)
+		{
+			System.Array.Resize(ref this.enemyPool, this.enemyPool.Length * 2);
+		}
+		int id = this.enemyCursor++;
+		data.id = id;
+		this.enemyPool[id] = data;
+		return id;
+	}
+
+	// The enemy loses hp; at 0 it is killed.
+	public void DamageEnemy(int enemyId, int damage)
+	{
+		ref EnemyData enemy = ref this.enemyPool[enemyId];
+		if (enemy.id != enemyId || enemy.hp <= 0)
+		{
+			return;
+		}
+		enemy.hp -= damage;
+		if (enemy.hp <= 0)
+		{
+			enemy.hp = 0;
+			this.KillEnemyFinally(enemyId);
+		}
+	}
+
+	// The enemy is gone: its record is cleared.
+	public void KillEnemyFinally(int enemyId)
+	{
+		this.enemyPool[enemyId] = default(EnemyData);
 	}
 
 	public void Free()
@@ -52,5 +98,10 @@ public class SpaceSector
 		this.gameData = null;
 		this.galaxyData = null;
 		this.enemyCursor = 0;
+		if (this.skillSystem != null)
+		{
+			this.skillSystem.Free();
+			this.skillSystem = null;
+		}
 	}
 }

@@ -8,6 +8,9 @@ public class StationComponent
 
 	public int gid;
 
+	// The surface grid of the planet it stands on.
+	public PlanetAuxData planetAux;
+
 	public int entityId;
 
 	public int planetId;

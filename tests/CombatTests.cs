@@ -1,0 +1,58 @@
+// Combat in a running game: the space sector's skill system flies the space lasers each tick, and a laser that
+// crosses an enemy unit takes its hp (the unit dies at 0).
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class CombatTests
+{
+	static SpaceLaserOneShot Shot(VectorLF3 from, VectorLF3 to, int damage)
+	{
+		SpaceLaserOneShot shot = default(SpaceLaserOneShot);
+		shot.beginPosU = from;
+		shot.endPosU = to;
+		shot.damage = damage;
+		shot.life = 1;
+		shot.mask = ETargetTypeMask.Enemy;
+		return shot;
+	}
+
+	[Fact]
+	public void SpaceLaserHitsTheEnemyUnitOnItsPathAndKillsItAtZeroHp()
+	{
+		Boot.Start(new[] { "42", "16" });
+		StandInHost.RunFrames(2);
+		SpaceSector sector = GameMain.data.spaceSector;
+		SkillSystem skills = sector.skillSystem;
+		VectorLF3 at = new VectorLF3(5000.0, 200.0, -3000.0);
+		int near = sector.AddEnemyData(new EnemyData { protoId = 8113, pos = at, hp = 100 });
+		int far = sector.AddEnemyData(new EnemyData { protoId = 8113, pos = at + new VectorLF3(0.0, 0.0, 40.0), hp = 100 });
+
+		skills.spaceLaserOneShotList.Add(Shot(at - new VectorLF3(0.0, 0.0, 100.0), at + new VectorLF3(0.0, 0.0, 100.0), 30));
+		StandInHost.RunFrames(1);
+		Assert.Equal(70, sector.enemyPool[near].hp);
+		Assert.Equal(100, sector.enemyPool[far].hp);
+		Assert.Empty(skills.spaceLaserOneShotList);
+
+		skills.spaceLaserOneShotList.Add(Shot(at - new VectorLF3(0.0, 0.0, 100.0), at + new VectorLF3(0.0, 0.0, 100.0), 80));
+		StandInHost.RunFrames(1);
+		Assert.Equal(0, sector.enemyPool[near].id);
+		Assert.Equal(100, sector.enemyPool[far].hp);
+
+		// A laser that passes beside the unit, or whose mask leaves enemies out, takes nothing.
+		skills.spaceLaserOneShotList.Add(Shot(at + new VectorLF3(50.0, 0.0, -100.0), at + new VectorLF3(50.0, 0.0, 100.0), 80));
+		SpaceLaserOneShot masked = Shot(at - new VectorLF3(0.0, 0.0, 100.0), at + new VectorLF3(0.0, 0.0, 100.0), 80);
+		masked.mask = ETargetTypeMask.Entity;
+		skills.spaceLaserOneShotList.Add(masked);
+		StandInHost.RunFrames(1);
+		Assert.Equal(100, sector.enemyPool[far].hp);
+		Assert.Empty(skills.spaceLaserOneShotList);
+
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
