@@ -18,6 +18,10 @@ public class AstroKillStat
 	{
 		GameData cold = GameMain.data;
 		killStatPool = new KillStat[cold.spaceSector.kTankCapacity];
+		for (int i = 0; i < killStatPool.Length; i++)
+		{
+			killStatPool[i] = new KillStat();
+		}
 		killRegister = new int[20];
 	}
 

@@ -129,6 +129,7 @@ public class GameStatData
 	{
 		this.production.GameTick(time);
 		this.RecordTechHashed();
+		this.kill.GameTick(time);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -15,4 +15,22 @@ public class KillStatistics
     public const int LEVEL3_TICK = 360;
     public const int LEVEL4_TICK = 3600;
     public const int LEVEL5_TICK = 36000;
+
+    // The kills registered since the last tick go into the counts (by model), and the register starts again.
+    public void GameTick(long time)
+    {
+        if (this.mechaKillStat == null)
+        {
+            this.mechaKillStat = new AstroKillStat();
+            this.mechaKillStat.Init();
+        }
+        this.mechaKillStat.AfterTick();
+        this.mechaKillStat.ClearRegister();
+    }
+
+    // One enemy of the model killed (the space sector's kills count for the mecha).
+    public void RegisterMechaKill(int modelIndex)
+    {
+        this.mechaKillStat.killRegister[modelIndex]++;
+    }
 }

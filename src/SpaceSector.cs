@@ -87,9 +87,10 @@ public class SpaceSector
 		}
 	}
 
-	// The enemy is gone: its record is cleared.
+	// The enemy is gone: its kill is counted and its record cleared.
 	public void KillEnemyFinally(int enemyId)
 	{
+		this.gameData.statistics.kill.RegisterMechaKill(this.enemyPool[enemyId].modelIndex);
 		this.enemyPool[enemyId] = default(EnemyData);
 	}
 

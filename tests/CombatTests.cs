@@ -1,5 +1,5 @@
 // Combat in a running game: the space sector's skill system flies the space lasers each tick, and a laser that
-// crosses an enemy unit takes its hp (the unit dies at 0).
+// crosses an enemy unit takes its hp (the unit dies at 0, and the kill is counted).
 using UnityEngine;
 using Xunit;
 
@@ -22,14 +22,14 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void SpaceLaserHitsTheEnemyUnitOnItsPathAndKillsItAtZeroHp()
+	public void SpaceLaserHitsTheEnemyUnitOnItsPathAndKillsItAtZeroHpCountingTheKill()
 	{
 		Boot.Start(new[] { "42", "16" });
 		StandInHost.RunFrames(2);
 		SpaceSector sector = GameMain.data.spaceSector;
 		SkillSystem skills = sector.skillSystem;
 		VectorLF3 at = new VectorLF3(5000.0, 200.0, -3000.0);
-		int near = sector.AddEnemyData(new EnemyData { protoId = 8113, pos = at, hp = 100 });
+		int near = sector.AddEnemyData(new EnemyData { protoId = 8113, modelIndex = 3, pos = at, hp = 100 });
 		int far = sector.AddEnemyData(new EnemyData { protoId = 8113, pos = at + new VectorLF3(0.0, 0.0, 40.0), hp = 100 });
 
 		skills.spaceLaserOneShotList.Add(Shot(at - new VectorLF3(0.0, 0.0, 100.0), at + new VectorLF3(0.0, 0.0, 100.0), 30));
@@ -42,6 +42,8 @@ public class CombatTests
 		StandInHost.RunFrames(1);
 		Assert.Equal(0, sector.enemyPool[near].id);
 		Assert.Equal(100, sector.enemyPool[far].hp);
+		StandInHost.RunFrames(1);
+		Assert.Equal(1, GameMain.data.statistics.kill.mechaKillStat.killStatPool[3].killNumber);
 
 		// A laser that passes beside the unit, or whose mask leaves enemies out, takes nothing.
 		skills.spaceLaserOneShotList.Add(Shot(at + new VectorLF3(50.0, 0.0, -100.0), at + new VectorLF3(50.0, 0.0, 100.0), 80));

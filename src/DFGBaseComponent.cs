@@ -1,0 +1,6 @@
+/// <summary>
+/// A dark fog base on a planet's ground (the enemy stat views list them).
+/// </summary>
+public class DFGBaseComponent
+{
+}
