@@ -14,7 +14,7 @@ public struct HatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return (EObjectType)((this.target >> 24) & 0xF);
 		}
 	}
 
@@ -23,7 +23,7 @@ public struct HatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return (ETargetType)((this.target >> 24) & 0xF);
 		}
 	}
 
@@ -32,7 +32,7 @@ public struct HatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.target & 0xFFFFFF;
 		}
 	}
 
@@ -41,7 +41,7 @@ public struct HatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return (this.target & 0x40000000) != 0;
 		}
 	}
 
@@ -50,7 +50,7 @@ public struct HatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.target != 0 && (this.target & 0x40000000) == 0;
 		}
 	}
 
@@ -59,7 +59,7 @@ public struct HatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.target != 0;
 		}
 	}
 
@@ -68,14 +68,15 @@ public struct HatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.target == 0;
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetNull()
 	{
-		throw null;
+		this.target = 0;
+		this.value = 0;
 	}
 
 	public SkillTargetLocal skillTargetLocal
@@ -83,20 +84,29 @@ public struct HatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return new SkillTargetLocal
+			{
+				type = this.targetType,
+				id = this.objectId
+			};
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public SkillTarget GetSkillTarget(int localPlanetId)
 	{
-		throw null;
+		return new SkillTarget
+		{
+			type = this.targetType,
+			id = this.objectId,
+			astroId = this.isLocal ? localPlanetId : 0
+		};
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override string ToString()
 	{
-		throw null;
+		return this.targetType.ToString() + " " + this.objectId + (this.isSpace ? " (space)" : " (local)") + ": " + this.value;
 	}
 }
 
@@ -114,7 +124,7 @@ public struct EnemyHatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.id != 0;
 		}
 	}
 
@@ -123,7 +133,7 @@ public struct EnemyHatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.id == 0;
 		}
 	}
 
@@ -132,14 +142,16 @@ public struct EnemyHatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.astroId % 100 == 0 || this.astroId >= 1000000;
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetNull()
 	{
-		throw null;
+		this.astroId = 0;
+		this.id = 0;
+		this.value = 0;
 	}
 
 	public SkillTarget skillTarget
@@ -147,32 +159,55 @@ public struct EnemyHatredTarget
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return new SkillTarget
+			{
+				type = ETargetType.Enemy,
+				id = this.id,
+				astroId = this.astroId
+			};
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HateTarget(int _value, int _maxValue, EHatredOperation op)
 	{
-		throw null;
+		int v = (op == EHatredOperation.Add) ? (this.value + _value) : _value;
+		this.value = (v > _maxValue) ? _maxValue : v;
+		if (this.value <= 0)
+		{
+			this.SetNull();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HateTarget(int _astroId, int _id, int _value, int _maxValue, EHatredOperation op)
 	{
-		throw null;
+		if (this.astroId == _astroId && this.id == _id)
+		{
+			this.HateTarget(_value, _maxValue, op);
+		}
+		else if (_value > 0 && (this.isNull || _value > this.value))
+		{
+			this.astroId = _astroId;
+			this.id = _id;
+			this.value = (_value > _maxValue) ? _maxValue : _value;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Export(BinaryWriter w)
 	{
-		throw null;
+		w.Write(this.astroId);
+		w.Write(this.id);
+		w.Write(this.value);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Import(BinaryReader r)
 	{
-		throw null;
+		this.astroId = r.ReadInt32();
+		this.id = r.ReadInt32();
+		this.value = r.ReadInt32();
 	}
 }
 
@@ -198,73 +233,161 @@ public struct HatredList
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HateTarget(int id, int value, EHatredOperation op)
 	{
-		throw null;
+		this.HateTarget(id, value, int.MaxValue, op);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ClearMax()
 	{
-		throw null;
+		this.max.SetNull();
+		this.Arrange();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HateTarget(ETargetType type, int id, int value, EHatredOperation op)
 	{
-		throw null;
+		this.HateTarget(type, id, true, value, int.MaxValue, op);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HateTarget(ETargetType type, int id, bool local, int value, EHatredOperation op)
 	{
-		throw null;
+		this.HateTarget(type, id, local, value, int.MaxValue, op);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HateTarget(int id, int value, int maxValue, EHatredOperation op)
 	{
-		throw null;
+		if (id == 0)
+		{
+			return;
+		}
+		for (int i = 0; i < 8; i++)
+		{
+			ref HatredTarget slot = ref this.Slot(i);
+			if (slot.target == id)
+			{
+				int v = (op == EHatredOperation.Add) ? (slot.value + value) : value;
+				slot.value = (v > maxValue) ? maxValue : v;
+				if (slot.value <= 0)
+				{
+					slot.SetNull();
+				}
+				this.Sort();
+				return;
+			}
+		}
+		if (value <= 0)
+		{
+			return;
+		}
+		// A new target takes a free slot, else the least hated one's where it is hated more.
+		ref HatredTarget last = ref this.min;
+		if (last.isNull || value > last.value)
+		{
+			last.target = id;
+			last.value = (value > maxValue) ? maxValue : value;
+			this.Sort();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HateTarget(EObjectType type, int id, int value, int maxValue, EHatredOperation op)
 	{
-		throw null;
+		this.HateTarget((ETargetType)type, id, true, value, maxValue, op);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HateTarget(ETargetType type, int id, int value, int maxValue, EHatredOperation op)
 	{
-		throw null;
+		this.HateTarget(type, id, true, value, maxValue, op);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HateTarget(ETargetType type, int id, bool local, int value, int maxValue, EHatredOperation op)
 	{
-		throw null;
+		this.HateTarget(((int)type & 0xF) << 24 | (id & 0xFFFFFF) | (local ? 0 : 0x40000000), value, maxValue, op);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Fade(float ratio, int c)
 	{
-		throw null;
+		for (int i = 0; i < 8; i++)
+		{
+			ref HatredTarget slot = ref this.Slot(i);
+			if (slot.notNull)
+			{
+				slot.value = (int)(slot.value * ratio) - c;
+				if (slot.value <= 0)
+				{
+					slot.SetNull();
+				}
+			}
+		}
+		this.Arrange();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Arrange()
 	{
-		throw null;
+		// The targets close up to the front in their order; the free slots go to the end.
+		int n = 0;
+		for (int i = 0; i < 8; i++)
+		{
+			HatredTarget t = this.Slot(i);
+			if (t.notNull)
+			{
+				this.Slot(n++) = t;
+			}
+		}
+		for (; n < 8; n++)
+		{
+			this.Slot(n).SetNull();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Merge(ref HatredList other)
 	{
-		throw null;
+		this.Merge(ref other, int.MaxValue);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Merge(ref HatredList other, int maxValue)
 	{
-		throw null;
+		for (int i = 0; i < 8; i++)
+		{
+			HatredTarget t = other.Slot(i);
+			if (t.notNull)
+			{
+				this.HateTarget(t.target, t.value, maxValue, EHatredOperation.Add);
+			}
+		}
+	}
+
+	// The slot at index i: max, h1 to h6, min.
+	[System.Diagnostics.CodeAnalysis.UnscopedRef]
+	private ref HatredTarget Slot(int i)
+	{
+		switch (i)
+		{
+		case 0:
+			return ref this.max;
+		case 1:
+			return ref this.h1;
+		case 2:
+			return ref this.h2;
+		case 3:
+			return ref this.h3;
+		case 4:
+			return ref this.h4;
+		case 5:
+			return ref this.h5;
+		case 6:
+			return ref this.h6;
+		default:
+			return ref this.min;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -283,13 +406,40 @@ public struct HatredList
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public HatredTarget RandomPick(float pick_ratio, ref int rseed)
 	{
-		throw null;
+		// The most hated target with the chance pick_ratio, else any target of the list alike.
+		int count = 0;
+		while (count < 8 && this.Slot(count).notNull)
+		{
+			count++;
+		}
+		if (count == 0)
+		{
+			return default(HatredTarget);
+		}
+		rseed = (int)((uint)rseed * 1103515245u + 12345u & 0x7FFFFFFF);
+		if ((rseed & 0xFFFF) / 65536f < pick_ratio)
+		{
+			return this.max;
+		}
+		rseed = (int)((uint)rseed * 1103515245u + 12345u & 0x7FFFFFFF);
+		return this.Slot((rseed >> 8) % count);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Sort()
 	{
-		throw null;
+		// Most hated first; the free slots at the end.
+		for (int i = 1; i < 8; i++)
+		{
+			HatredTarget t = this.Slot(i);
+			int j = i - 1;
+			while (j >= 0 && (this.Slot(j).isNull || (t.notNull && this.Slot(j).value < t.value)))
+			{
+				this.Slot(j + 1) = this.Slot(j);
+				j--;
+			}
+			this.Slot(j + 1) = t;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -57,4 +57,40 @@ public class CombatTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void HatredListKeepsTheMostHatedFirstAndDropsWhatFadesOut()
+	{
+		HatredList list = default(HatredList);
+		for (int id = 1; id <= 8; id++)
+		{
+			list.HateTarget(ETargetType.Enemy, id, id * 10, EHatredOperation.Set);
+		}
+		Assert.Equal(8, list.max.objectId);
+		Assert.Equal(1, list.min.objectId);
+		list.HateTarget(ETargetType.Enemy, 9, 5, EHatredOperation.Set);
+		Assert.Equal(1, list.min.objectId);
+		list.HateTarget(ETargetType.Enemy, 2, 100, EHatredOperation.Add);
+		Assert.Equal(2, list.max.objectId);
+		Assert.Equal(120, list.max.value);
+		Assert.True(list.max.isLocal);
+		Assert.Equal(ETargetType.Enemy, list.max.targetType);
+
+		list.Fade(0.5f, 10);
+		Assert.Equal(2, list.max.objectId);
+		Assert.Equal(50, list.max.value);
+		Assert.Equal(5, list.h6.value);
+		Assert.True(list.min.isNull);
+		int seed = 7;
+		Assert.Equal(list.max.target, list.RandomPick(1f, ref seed).target);
+
+		HatredList other = default(HatredList);
+		other.HateTarget(ETargetType.Enemy, 5, false, 500, EHatredOperation.Set);
+		list.Merge(ref other, 300);
+		Assert.Equal(5, list.max.objectId);
+		Assert.True(list.max.isSpace);
+		Assert.Equal(300, list.max.value);
+		list.ClearMax();
+		Assert.Equal(2, list.max.objectId);
+	}
 }
