@@ -27,4 +27,20 @@ public class PlanetAudio
 	public const int kAudioIdMax = 4096;
 
 	public int[] audioCounts;
+
+	// The gain at dist of a sound heard fully within radius0 and not at all from radius1 (between, a linear ramp
+	// raised to the power falloff where it is nonzero), as AudioData.GetVolume.
+	public static float GetVolume(float dist, float radius0, float radius1, float falloff)
+	{
+		if (dist >= radius1)
+		{
+			return 0f;
+		}
+		if (dist <= radius0)
+		{
+			return 1f;
+		}
+		float ramp = 1f - (dist - radius0) / (radius1 - radius0);
+		return (falloff == 0f) ? ramp : UnityEngine.Mathf.Pow(ramp, falloff);
+	}
 }

@@ -52,7 +52,7 @@ public struct SkillSFXHolder : IPoolElement
         this.radius1 = 0f;
         this.falloff = 0f;
         this.pos = VectorLF3.zero;
-        this.bind = null;
+        this.bind = default(SkillTarget);
         this.removeThreaded = false;
         this.tag = 0;
     }
