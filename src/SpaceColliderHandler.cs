@@ -8,7 +8,7 @@ public class SpaceColliderHandler : MonoBehaviour
 	{
 		if (UnityGame.globalInitialize && GameMain.instance != null)
 		{
-			GameMain.instance.spaceSector.FindSpaceCollider(GetComponent<SphereCollider>());
+			GameMain.spaceSector.FindSpaceCollider(GetComponent<SphereCollider>());
 			UniverseColliderCache.ColliderAttachEvent(GetComponent<SphereCollider>(), base.gameObject);
 		}
 	}
@@ -18,7 +18,7 @@ public class SpaceColliderHandler : MonoBehaviour
 	{
 		if (UnityGame.globalInitialize && GameMain.instance != null)
 		{
-			GameMain.instance.spaceSector.RemoveSpaceCollider(GetComponent<SphereCollider>());
+			GameMain.spaceSector.RemoveSpaceCollider(GetComponent<SphereCollider>());
 			UniverseColliderCache.ColliderDetachEvent(GetComponent<SphereCollider>());
 		}
 	}

@@ -42,6 +42,22 @@ public class SpaceSector
 
 	public SkillSystem skillSystem;
 
+	// The sphere colliders of the space objects that stand in the sector.
+	public System.Collections.Generic.List<UnityEngine.SphereCollider> spaceColliders = new System.Collections.Generic.List<UnityEngine.SphereCollider>();
+
+	public void FindSpaceCollider(UnityEngine.SphereCollider collider)
+	{
+		if (!this.spaceColliders.Contains(collider))
+		{
+			this.spaceColliders.Add(collider);
+		}
+	}
+
+	public void RemoveSpaceCollider(UnityEngine.SphereCollider collider)
+	{
+		this.spaceColliders.Remove(collider);
+	}
+
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;

@@ -3,6 +3,15 @@ using UnityEngine;
 // The engine-side values the game reads in one place.
 public static class UnityGame
 {
+	// Whether the game's data are made (the space sector that the space colliders join stands).
+	public static bool globalInitialize
+	{
+		get
+		{
+			return GameMain.data != null;
+		}
+	}
+
 	public static float smoothDeltaTime
 	{
 		get

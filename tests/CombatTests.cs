@@ -93,4 +93,21 @@ public class CombatTests
 		list.ClearMax();
 		Assert.Equal(2, list.max.objectId);
 	}
+
+	[Fact]
+	public void SpaceColliderJoinsTheSectorWhileItsObjectIsActive()
+	{
+		Boot.Start(new[] { "42", "16" });
+		StandInHost.RunFrames(1);
+		GameObject obj = new GameObject("space object");
+		SphereCollider collider = obj.AddComponent<SphereCollider>();
+		obj.AddComponent<SpaceColliderHandler>();
+		Assert.Contains(collider, GameMain.data.spaceSector.spaceColliders);
+		Assert.Same(obj, UniverseColliderCache.attached[collider]);
+		obj.SetActive(false);
+		Assert.DoesNotContain(collider, GameMain.data.spaceSector.spaceColliders);
+		Assert.False(UniverseColliderCache.attached.ContainsKey(collider));
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }
