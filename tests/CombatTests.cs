@@ -54,6 +54,21 @@ public class CombatTests
 		Assert.Equal(100, sector.enemyPool[far].hp);
 		Assert.Empty(skills.spaceLaserOneShotList);
 
+		// A sweep that sees the unit fires a one-shot at it each tick of its life but the last.
+		SpaceLaserSweep sweep = default(SpaceLaserSweep);
+		sweep.beginPos = at - new VectorLF3(0.0, 0.0, 100.0);
+		sweep.sweepFrom = sweep.beginPos;
+		sweep.sweepTo = sweep.beginPos;
+		sweep.muzzleOffset = new Vector3(0f, 0f, 200f);
+		sweep.life = sweep.lifemax = 3;
+		sweep.damage = 30;
+		sweep.mask = ETargetTypeMask.Enemy;
+		skills.spaceLaserSweepList.Add(sweep);
+		sector.enemyPool[far].pos = at;
+		StandInHost.RunFrames(3);
+		Assert.Equal(40, sector.enemyPool[far].hp);
+		Assert.Empty(skills.spaceLaserSweepList);
+
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
