@@ -1,4 +1,6 @@
-// A dark fog base on a planet's ground.
+/// <summary>
+/// A dark fog base on a planet's ground (the enemy stat views list them).
+/// </summary>
 public class DFGBaseComponent
 {
 }

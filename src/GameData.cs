@@ -494,6 +494,7 @@ public class GameData
         this.statistics.PrepareTick(time);
         this._mainPlayer.GameTick(time);
         this.statistics.GameTickStats(time);
+        this.spaceSector.GameTick(time);
         if (this.gameLogic != null)
         {
             this.gameLogic.GameTick(time);
@@ -552,5 +553,17 @@ public class GameData
             star.dysonSphere = sphere;
         }
         return this.dysonSpheres[starIndex];
+    }
+
+    /// <summary>
+    /// The kinds of target that a unit caster's own side holds (its lasers pass them): an enemy unit's side is the enemies.
+    /// </summary>
+    public ETargetTypeMask DescendantMaskFromSkillTarget(SkillTarget caster)
+    {
+        if (caster.type == ETargetType.Unit && caster.id > 0 && caster.id < this.spaceSector.enemyCursor && this.spaceSector.enemyPool[caster.id].id == caster.id)
+        {
+            return ETargetTypeMask.Enemy;
+        }
+        return ETargetTypeMask.None;
     }
 }
