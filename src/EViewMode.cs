@@ -6,5 +6,6 @@ public enum EViewMode
 	Globe,
 	Starmap,
 	DysonEditor,
-	MilkyWay
+	MilkyWay,
+	NONE
 }

@@ -136,6 +136,9 @@ public class GameData
 
     public StarData starmapViewStar;
 
+    // Raised with a planet whose scan (its surface and veins modelled) is complete.
+    public System.Action<PlanetData> OnPlanetScanComplete;
+
     private CustomMission _guideMission;
 
     public WarningSystem warningSystem;

@@ -176,6 +176,19 @@ public class PlanetData
 	/// orbitLongitude) and turns it about its tilted axis, for the game time in seconds. A moon's
 	/// host must be placed first.
 	/// </summary>
+	// The planet's surface model is freed and drawn anew; the engine stand-in draws no surface.
+	public void Free()
+	{
+	}
+
+	public void RefreshSurfaceRender()
+	{
+	}
+
+	public void RefreshDynamicPropertyDisplay()
+	{
+	}
+
 	public void UpdateRuntimePose(double time)
 	{
 		double num = (double)this.orbitPhase / 360.0 + time / this.orbitalPeriod;

@@ -61,6 +61,9 @@ public class PlanetFactory
 		this.transport.Init(this);
 	}
 
+	// The vegetation of the planet and the cluster filter it is shown with.
+	public VegeSystem vegeSystem = new VegeSystem();
+
 	public void Free()
 	{
 		this.factorySystem = null;

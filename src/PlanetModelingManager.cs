@@ -83,6 +83,8 @@ public static class PlanetModelingManager
 		double modX = 0.8 + dotNet35Random.NextDouble() * 0.4;
 		double modY = 0.8 + dotNet35Random.NextDouble() * 0.4;
 		planet.data = new PlanetRaw(PlanetModelingManager.kPrecision);
+		planet.data.obliquity = planet.obliquity;
+		planet.data.orbitLONN = planet.orbitLongitude;
 		PlanetAlgorithm planetAlgorithm = PlanetModelingManager.Algorithm(planet);
 		planetAlgorithm.GenerateTerrain(modX, modY);
 		planetAlgorithm.GenerateVegetables();

@@ -35,6 +35,11 @@ public class PlanetRaw
 
 	public int veinCursor;
 
+	// The planet's obliquity and the longitude of its orbit's ascending node, in degrees.
+	public float obliquity;
+
+	public float orbitLONN;
+
 	public PlanetRaw(int precision)
 	{
 		this.precision = precision;

@@ -65,6 +65,7 @@ public partial class UIComboBox : MonoBehaviour {
     public int autoWidthAdd = 0;
     public SubmitEvent onSubmit;
     public ChangeEvent onItemIndexChange;
+    public UnityEngine.Events.UnityEvent onItemIndexChanged = new UnityEngine.Events.UnityEvent();
     public List<string> Items = new List<string>();
     public List<int> ItemsData = new List<int>();
     public List<Button> ItemButtons = new List<Button>();
@@ -94,6 +95,7 @@ public partial class UIComboBox : MonoBehaviour {
                 _itemIndex = val;
                 if (onItemIndexChange != null)
                     onItemIndexChange.Invoke(this, _itemIndex);
+                onItemIndexChanged.Invoke();
             }
             // The text is rewritten even when the index did not change, so assigning the same
             // index refreshes the field; at -1 the field keeps its text.

@@ -35,6 +35,9 @@ public class UIGame : ManualBehaviour
 	public UIStatisticsWindow statWindow;
 	public UIMechaWindow mechaWindow;
 	public UISignalPicker signalPicker;
+	// The detail of a planet (its name, type, orbit and veins) and the tips of its vein groups.
+	public UIPlanetDetail planetDetailWindow;
+	public UIVeinDetail veinDetail;
 
 	// The game is only looked at: the UI lets nothing be changed.
 	public static bool viewMode;

@@ -106,6 +106,8 @@ public partial class UIPlanetDetail : ManualBehaviour
     public Color displayComboNormalColor;
     public Color displayComboFilterColor;
 
+    public static UIPlanetDetail instance;
+
     public PlanetData _planet;
     /// <summary>
     /// Gate for RefreshDynamicProperties, cleared on close and on destroy.
@@ -142,12 +144,84 @@ public partial class UIPlanetDetail : ManualBehaviour
         [MethodImpl(MethodImplOptions.NoInlining)]
         set
         {
+            if (_planet != value)
+            {
+                GameMain.data.OnPlanetScanComplete -= OnPlanetScanComplete;
+                _scanned = false;
+                _planet = value;
+                OnPlanetDataSet();
+            }
         }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnPlanetDataSet()
     {
+        if (planet == null)
+        {
+            return;
+        }
+        nameInput.text = planet.displayName;
+        typeText.text = planet.type.ToString().Translate();
+        // The scan models the planet's surface and veins; here it runs at once, so the scan is
+        // complete when it returns.
+        GameMain.data.OnPlanetScanComplete += OnPlanetScanComplete;
+        PlanetModelingManager.ModelingPlanetData(planet);
+        GameMain.data.OnPlanetScanComplete(planet);
+    }
+
+    // The scanned planet shows its veins and its orbit; a planet with no surface (a gas giant) has
+    // no raw data to read them from.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void OnPlanetScanComplete(PlanetData scannedPlanet)
+    {
+        if (scannedPlanet != planet)
+        {
+            return;
+        }
+        GameMain.data.OnPlanetScanComplete -= OnPlanetScanComplete;
+        _scanned = planet.data != null;
+        UpdateObserveGroup();
+        RefreshDynamicProperties();
+    }
+
+    // One row for each vein kind of the planet: the kind, and the amount left in its veins.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void UpdateObserveGroup()
+    {
+        foreach (UIResAmountEntry entry in entries)
+        {
+            entry.gameObject.SetActive(value: false);
+            pool.Add(entry);
+        }
+        entries.Clear();
+        Array.Clear(veinAmounts, 0, veinAmounts.Length);
+        Array.Clear(veinCounts, 0, veinCounts.Length);
+        PlanetRaw raw = planet.data;
+        if (raw == null)
+        {
+            return;
+        }
+        for (int i = 1; i < raw.veinCursor; i++)
+        {
+            if (raw.veinPool[i].id != 0)
+            {
+                veinAmounts[(int)raw.veinPool[i].type] += raw.veinPool[i].amount;
+                veinCounts[(int)raw.veinPool[i].type]++;
+            }
+        }
+        for (int type = 1; type < veinCounts.Length; type++)
+        {
+            if (veinCounts[type] > 0)
+            {
+                VeinProto veinProto = LDB.veins.Select(type);
+                UIResAmountEntry entry = GetEntry();
+                entry.SetInfo(entries.Count, VeinData.GetEnumString((EVeinType)type).Translate(), veinProto?.iconSprite, "", false, false, "");
+                entry.refId = type;
+                entry.valueString = veinAmounts[type].ToString();
+                entries.Add(entry);
+            }
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -194,6 +268,7 @@ public partial class UIPlanetDetail : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnCreate()
     {
+        instance = this;
 
         pool = new List<UIResAmountEntry>();
         entries = new List<UIResAmountEntry>();
@@ -236,9 +311,9 @@ public partial class UIPlanetDetail : ManualBehaviour
         // -1 matches no tab case, so opening the window changes no group until a tab is chosen.
         tabIndex = -1;
         // All three buttons share one handler, and each button's data value picks the tab.
-        baseInfoBtn.OnL += OnTabButtonClick;
-        routeBtn.OnL += OnTabButtonClick;
-        planetDescBtn.OnL += OnTabButtonClick;
+        baseInfoBtn.onClick += OnTabButtonClick;
+        routeBtn.onClick += OnTabButtonClick;
+        planetDescBtn.onClick += OnTabButtonClick;
         return true;
     }
 

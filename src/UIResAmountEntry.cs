@@ -103,6 +103,12 @@ public class UIResAmountEntry : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetInfo(int index, string label, Sprite icon, string tip, bool highlightLabel, bool highlightValue, string strBuilderFormat)
 	{
+		SetIndex(index);
+		_label = label;
+		labelText.text = label;
+		iconImage.sprite = icon;
+		labelText.color = highlightLabel ? highlightColor : normalColor;
+		valueText.color = highlightValue ? highlightColor : normalColor;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

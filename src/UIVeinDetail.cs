@@ -34,6 +34,7 @@ public class UIVeinDetail : ManualBehaviour
         [MethodImpl(MethodImplOptions.NoInlining)]
         set
         {
+            SetInspectPlanet(value);
         }
     }
 
@@ -51,7 +52,7 @@ public class UIVeinDetail : ManualBehaviour
     public override bool _OnInit()
     {
         vd = null;
-        return false;
+        return true;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -83,12 +84,46 @@ public class UIVeinDetail : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void SetInspectPlanet(PlanetData planet)
     {
+        // The tips of the planet inspected before close; the new planet opens one tip per vein group.
+        foreach (UIVeinDetailNode tip in allTips)
+        {
+            tip._Close();
+        }
+        vd = planet;
+        if (vd == null || vd.data == null)
+        {
+            return;
+        }
+        PlanetRaw raw = vd.data;
+        for (int i = 1; i < raw.veinCursor; i++)
+        {
+            if (raw.veinPool[i].id != 0)
+            {
+                CreateOrOpenATip(vd.factory, raw.veinPool[i].groupIndex);
+            }
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public UIVeinDetailNode CreateOrOpenATip(PlanetFactory factory, int vgIndex)
     {
-        return null;
+        PlanetData tipPlanet = (factory != null) ? factory.planet : vd;
+        foreach (UIVeinDetailNode tip in allTips)
+        {
+            if (tip.planet == tipPlanet && tip.veinGroupIndex == vgIndex)
+            {
+                tip._Open();
+                return tip;
+            }
+        }
+        UIVeinDetailNode node = Instantiate(nodePrefab, contentTrans);
+        node.planet = tipPlanet;
+        node.veinGroupIndex = vgIndex;
+        node._Create();
+        node._Init(null);
+        allTips.Add(node);
+        node._Open();
+        return node;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
