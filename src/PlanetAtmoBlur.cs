@@ -61,4 +61,9 @@ public partial class PlanetAtmoBlur : MonoBehaviour
 	public Quaternion updatedCameraRot;
 
 	public int disableCountdown;
+
+	// The helper on the camera that an earlier blur left; a new blur removes it.
+	public class PlanetAtmoBlurCameraHelper : MonoBehaviour
+	{
+	}
 }

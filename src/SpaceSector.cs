@@ -40,6 +40,12 @@ public class SpaceSector
 		}
 	}
 
+	// The planet environment asks for a check whether the sector's environment switches; nothing in
+	// the build switches environments yet.
+	public void checkEnvSwitch()
+	{
+	}
+
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;

@@ -56,6 +56,7 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel dFHiveStatPanel;
 	public UIGamePanel dFGlobalStatPanel;
 	public UIGamePanel dFRelayStatPanel;
+	public UIGamePanel dfTinderWindow;
 
 	// The icon panel windows pop up to ask for items, and the item held in hand.
 	public UIIconPanel iconPanel;

@@ -448,6 +448,18 @@ public partial class UIRoot : ManualBehaviour
         Application.Quit();
     }
 
+    // The render texture of the planet atmosphere blur, with the renderer that draws the blur into it
+    // and the blur's material.
+    public static RenderTexture CreatePlanetAtmoBlurRenderTexture(out Renderer blurRenderer, out Material blurMat)
+    {
+        RenderTexture rtex = new RenderTexture(Screen.width, Screen.height, 0);
+        blurMat = new Material(Shader.Find("VF Shaders/Forward/Planet Atmosphere Blur"));
+        blurMat.mainTexture = rtex;
+        blurRenderer = new GameObject("Planet Atmo Blur").AddComponent<MeshRenderer>();
+        blurRenderer.sharedMaterial = blurMat;
+        return rtex;
+    }
+
     public static void ClearFatalError()
     {
         if (instance != null && instance.uiGame != null)
