@@ -79,16 +79,16 @@ public class GalaxyData
 		return this.astrosFactory[astroId];
 	}
 
-	/// <summary>
-	/// Moves every planet to its place on its orbit at the game time (seconds), turns it about its
-	/// axis, and writes the new positions into the astro table.
-	/// </summary>
 	// The name of a star (by index) or of one of its planets (planetId 0: the star's own) drawn on the
 	// map; the map is not drawn on the engine stand-in.
 	public void DrawName(int starIndex, int planetId, string name)
 	{
 	}
 
+	/// <summary>
+	/// Moves every planet to its place on its orbit at the game time (seconds), turns it about its
+	/// axis, and writes the new positions into the astro table.
+	/// </summary>
 	public void UpdatePoses(double time)
 	{
 		for (int i = 0; i < this.starCount; i++)

@@ -171,11 +171,6 @@ public class PlanetData
 		}
 	}
 
-	/// <summary>
-	/// Places the planet on its circular orbit (inclined by orbitInclination about the line of
-	/// orbitLongitude) and turns it about its tilted axis, for the game time in seconds. A moon's
-	/// host must be placed first.
-	/// </summary>
 	// The planet's surface model is freed and drawn anew; the engine stand-in draws no surface.
 	public void Free()
 	{
@@ -189,6 +184,11 @@ public class PlanetData
 	{
 	}
 
+	/// <summary>
+	/// Places the planet on its circular orbit (inclined by orbitInclination about the line of
+	/// orbitLongitude) and turns it about its tilted axis, for the game time in seconds. A moon's
+	/// host must be placed first.
+	/// </summary>
 	public void UpdateRuntimePose(double time)
 	{
 		double num = (double)this.orbitPhase / 360.0 + time / this.orbitalPeriod;

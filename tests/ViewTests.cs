@@ -80,4 +80,25 @@ public class ViewTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void PlanetDetailNameEditRenamesThePlanetAndAnEmptyNameIsRefused()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		UIPlanetDetail detail = UIRoot.instance.uiGame.planetDetailWindow;
+		PlanetData planet = RockyPlanet();
+		detail._Open();
+		detail.planet = planet;
+		string name = planet.name;
+		detail.OnNameInputEndEdit("");
+		Assert.Equal(name, detail.nameInput.text);
+		Assert.Null(planet.overrideName);
+		detail.OnNameInputEndEdit("Home");
+		Assert.Equal("Home", planet.displayName);
+		Assert.Equal(detail.entries.Count, planet.data.veinPool.Take(planet.data.veinCursor).Skip(1).Select(v => v.type).Distinct().Count());
+		detail._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }
