@@ -49,6 +49,15 @@ public class Player
 
 	public VectorLF3 uVelocity;
 
+	// The speed of the player in space (m/s).
+	public float sailSpeed
+	{
+		get
+		{
+			return (float)this.uVelocity.magnitude;
+		}
+	}
+
 	// The player is not yet placed in the world this frame (it spawns in the next one).
 	public bool inhibitSpawnFrame;
 

@@ -71,10 +71,10 @@ public class UISailPanel : ManualBehaviour
 
 	public override void _OnUpdate()
 	{
-		PlayerAction_Sail actionSail = player.controller.actionSail;
+		PlayerMove_Sail actionSail = player.controller.actionSail;
 		targetTime -= Time.deltaTime;
-		Transform relative = player.uTransform.parent;
-		Quaternion q = Quaternion.Inverse(relative.rotation) * player.uTransform.rotation;
+		Transform relative = player.transform.parent;
+		Quaternion q = Quaternion.Inverse(relative.rotation) * player.transform.rotation;
 		campass2.transform.rotation = Quaternion.Inverse(relative.rotation);
 		campass1.transform.localRotation = q;
 		float num = player.sailSpeed / 600f;
@@ -103,7 +103,7 @@ public class UISailPanel : ManualBehaviour
 			speedBar.rectTransform.localScale = new Vector3(1f, -1f, 1f);
 			speedBar.rectTransform.localEulerAngles = new Vector3(0f, 0f, -15 * num2);
 		}
-		speedValueText.text = ((int)((double)gameData.localPlanet.gravity * 100.0)).ToString() + "%g";
+		speedValueText.text = player.sailSpeed.ToString("0.0") + " m/s";
 		if (speedValueText.color == Color.white)
 		{
 			speedValueText.color = Color.grey;
