@@ -188,6 +188,19 @@ public class PlanetData
 		}
 	}
 
+	// The planet's surface model is freed and drawn anew; the engine stand-in draws no surface.
+	public void Free()
+	{
+	}
+
+	public void RefreshSurfaceRender()
+	{
+	}
+
+	public void RefreshDynamicPropertyDisplay()
+	{
+	}
+
 	/// <summary>
 	/// Places the planet on its circular orbit (inclined by orbitInclination about the line of
 	/// orbitLongitude) and turns it about its tilted axis, for the game time in seconds. A moon's

@@ -139,6 +139,9 @@ public class PlanetFactory
 		this.entityRecycle[this.entityRecycleCursor++] = id;
 	}
 
+	// The vegetation of the planet and the cluster filter it is shown with.
+	public VegeSystem vegeSystem = new VegeSystem();
+
 	public void Free()
 	{
 		this.factorySystem = null;

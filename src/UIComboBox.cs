@@ -65,6 +65,7 @@ public partial class UIComboBox : MonoBehaviour {
     public int autoWidthAdd = 0;
     public SubmitEvent onSubmit;
     public ChangeEvent onItemIndexChange;
+    public ItemIndexChangedEvent onItemIndexChanged = new ItemIndexChangedEvent();
     public List<string> Items = new List<string>();
     public List<int> ItemsData = new List<int>();
     public List<Button> ItemButtons = new List<Button>();
@@ -94,6 +95,7 @@ public partial class UIComboBox : MonoBehaviour {
                 _itemIndex = val;
                 if (onItemIndexChange != null)
                     onItemIndexChange.Invoke(this, _itemIndex);
+                onItemIndexChanged.Invoke(val >= 0 ? Items[val] : "");
             }
             // The text is rewritten even when the index did not change, so assigning the same
             // index refreshes the field; at -1 the field keeps its text.
@@ -350,7 +352,13 @@ public partial class UIComboBox {
         get { return this.itemIndex; }
         set { this.itemIndex = value; }
     }
-    public UnityEngine.Events.UnityEvent<string> onItemIndexChanged = new UnityEngine.Events.UnityEvent<string>();
+    // Raised by the itemIndex setter with the new item's text; a listener takes the text, or nothing.
+    [Serializable]
+    public class ItemIndexChangedEvent : UnityEngine.Events.UnityEvent<string> {
+        public void AddListener(UnityEngine.Events.UnityAction call) {
+            this.AddListener(delegate (string itemText) { call(); });
+        }
+    }
     // Raised by the itemIndex setter with the box and the new index.
     [Serializable]
     public class ChangeEvent : UnityEngine.Events.UnityEvent<UIComboBox, int> {

@@ -60,6 +60,10 @@ public class UIGame : ManualBehaviour
 
 	public event Action<int> onAbnormalityChecked;
 
+	// The detail of a planet (its name, type, orbit and veins) and the tips of its vein groups.
+	public UIPlanetDetail planetDetailWindow;
+	public UIVeinDetail veinDetail;
+
 	// The game is only looked at: the UI lets nothing be changed.
 	public static bool viewMode;
 
@@ -79,6 +83,7 @@ public class UIGame : ManualBehaviour
 	public UIGamePanel dFHiveStatPanel;
 	public UIGamePanel dFGlobalStatPanel;
 	public UIGamePanel dFRelayStatPanel;
+	public UIGamePanel dfTinderWindow;
 
 	// The icon panel windows pop up to ask for items, and the item held in hand.
 	public UIIconPanel iconPanel;
