@@ -221,6 +221,20 @@ public class UIProductEntry : ManualBehaviour, IPointerEnterHandler, IEventSyste
 
 	public float calculatedActiveNode;
 
+	// The entry shows the item's name and what was made and used of it; an entry without data is hidden.
+	public void ShowEntryData()
+	{
+		base.gameObject.SetActive(this.entryData != null);
+		if (this.entryData == null)
+		{
+			return;
+		}
+		ItemProto proto = LDB.items.Select(this.entryData.itemId);
+		this.itemName.text = (proto != null) ? proto.name : this.entryData.itemId.ToString();
+		this.productText.text = this.entryData.production.ToString();
+		this.consumeText.text = this.entryData.consumption.ToString();
+	}
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnPointerEnter(PointerEventData eventData)
 	{

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
@@ -431,6 +432,51 @@ public class UIStatisticsWindow : ManualBehaviour
 	public const int HUNDRED_H = 4;
 
 	public const int LEVEL_TOTAL = 5;
+
+	// The window opens on the production tab with the figures of the local planet.
+	public override void _OnOpen()
+	{
+		this.gameData = GameMain.data;
+		this.productionStat = this.gameData.statistics.production;
+		this.productEntryList = new UIProductEntryList();
+		this.productEntries = new UIProductEntry[0];
+		this.isProductionTab = true;
+		this.astroFilter = UIStatisticsWindow.LOCAL_PLANET;
+	}
+
+	public override void _OnUpdate()
+	{
+		this.ComputeDisplayEntries();
+	}
+
+	// One entry for each item that the local planet's factory has made or used, with what it made and used so far;
+	// none where the player stands on no planet with a factory.
+	public void ComputeDisplayEntries()
+	{
+		PlanetFactory factory = this.gameData.factory;
+		ProductStat[] stats = (factory != null) ? this.productionStat.factoryStatPool[factory.index].productStats : null;
+		this.productEntryList.entryDatasCursor = 0;
+		this.productEntryList.entryDatas = new UIProductEntryData[(stats != null) ? stats.Length : 0];
+		for (int i = 0; i < this.productEntryList.entryDatas.Length; i++)
+		{
+			if (stats[i] != null && (stats[i].total[0] != 0L || stats[i].total[1] != 0L))
+			{
+				this.productEntryList.entryDatas[this.productEntryList.entryDatasCursor++] = new UIProductEntryData { itemId = i, production = stats[i].total[0], consumption = stats[i].total[1] };
+			}
+		}
+		this.productEntriesLen = this.productEntryList.entryDatasCursor;
+		while (this.productEntries.Length < this.productEntriesLen)
+		{
+			UIProductEntry entry = Instantiate<UIProductEntry>(this.productEntry, this.productEntry.transform.parent);
+			entry.productionStatWindow = this;
+			this.productEntries = this.productEntries.Append(entry).ToArray();
+		}
+		for (int i = 0; i < this.productEntries.Length; i++)
+		{
+			this.productEntries[i].entryData = (i < this.productEntriesLen) ? this.productEntryList.entryDatas[i] : null;
+			this.productEntries[i].ShowEntryData();
+		}
+	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public UIStatisticsWindow()

@@ -111,4 +111,29 @@ public class DashboardTests
 		Assert.Equal(plan.id, again.id);
 		Assert.NotEqual(again.id, other.id);
 	}
+
+	[Fact]
+	public void AnItemProducedOnTheLocalPlanetShowsInTheStatisticsWindowOpenedFromTheGameMenu()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		GameData data = GameMain.data;
+		int index = GameMain.localPlanet.factory.index;
+		long time = data.gameTick + 1;
+		data.statistics.PrepareTick(time);
+		data.statistics.production.factoryStatPool[index].productRegister[1101] = 3;
+		data.statistics.production.factoryStatPool[index].consumeRegister[1101] = 1;
+		data.statistics.GameTickStats(time);
+
+		UIDriver.Click(GameObject.Find("UIRunner/uiRoot/uiGame/gameMenu/button5"));
+		StandInHost.RunFrames(2);
+		UIStatisticsWindow window = UIRoot.instance.uiGame.statWindow;
+		Assert.True(window.active);
+		Assert.Equal(1, window.productEntriesLen);
+		UIProductEntry entry = window.productEntries[0];
+		Assert.Equal(1101, entry.entryData.itemId);
+		Assert.Equal("3", entry.productText.text);
+		Assert.Equal("1", entry.consumeText.text);
+		Assert.True(entry.gameObject.activeSelf);
+	}
 }
