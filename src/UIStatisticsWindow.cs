@@ -459,7 +459,7 @@ public class UIStatisticsWindow : ManualBehaviour
 		this.productEntryList.entryDatas = new UIProductEntryData[(stats != null) ? stats.Length : 0];
 		for (int i = 0; i < this.productEntryList.entryDatas.Length; i++)
 		{
-			if (stats[i] != null && (stats[i].total[0] != 0L || stats[i].total[1] != 0L))
+			if (stats[i].total[0] != 0L || stats[i].total[1] != 0L)
 			{
 				this.productEntryList.entryDatas[this.productEntryList.entryDatasCursor++] = new UIProductEntryData { itemId = i, production = stats[i].total[0], consumption = stats[i].total[1] };
 			}
