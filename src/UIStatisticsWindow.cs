@@ -438,8 +438,8 @@ public class UIStatisticsWindow : ManualBehaviour
 	{
 		this.gameData = GameMain.data;
 		this.productionStat = this.gameData.statistics.production;
-		this.productEntryList = new UIProductEntryList();
-		this.productEntries = new UIProductEntry[0];
+		this.productEntryList = this.productEntryList ?? new UIProductEntryList();
+		this.productEntries = this.productEntries ?? new UIProductEntry[0];
 		this.isProductionTab = true;
 		this.astroFilter = UIStatisticsWindow.LOCAL_PLANET;
 	}
