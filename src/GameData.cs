@@ -362,19 +362,7 @@ public class GameData
         this.milestoneSystem = new MilestoneSystem();
         this.milestoneSystem.Init(this);
         this.milestoneSystem.SetForNewGame();
-        this.galaxy = UniverseGen.CreateGalaxy(_gameDesc);
-        this.galaxy.UpdatePoses(0.0);
-        int planetCount = 0;
-        for (int i = 0; i < this.galaxy.starCount; i++)
-        {
-            planetCount += this.galaxy.stars[i].planetCount;
-        }
-        this.factories = new PlanetFactory[planetCount];
-        this.factoryCount = 0;
-        this.spaceSector = new SpaceSector();
-        this.spaceSector.Init(this);
-        this.trashSystem = new TrashSystem();
-        this.trashSystem.Init(this);
+        this.CreateGalaxy();
         this.statistics = new GameStatData();
         this.statistics.Init(this);
         this.statistics.SetForNewGame();
@@ -402,6 +390,27 @@ public class GameData
     }
 
     /// <summary>
+    /// The galaxy made from the description's seed at the game's tick, room for a factory on each planet, the
+    /// space sector and the trash system: a new game and a loaded one make them alike.
+    /// </summary>
+    private void CreateGalaxy()
+    {
+        this.galaxy = UniverseGen.CreateGalaxy(this.gameDesc);
+        this.galaxy.UpdatePoses((double)this.gameTick / 60.0);
+        int planetCount = 0;
+        for (int i = 0; i < this.galaxy.starCount; i++)
+        {
+            planetCount += this.galaxy.stars[i].planetCount;
+        }
+        this.factories = new PlanetFactory[planetCount];
+        this.factoryCount = 0;
+        this.spaceSector = new SpaceSector();
+        this.spaceSector.Init(this);
+        this.trashSystem = new TrashSystem();
+        this.trashSystem.Init(this);
+    }
+
+    /// <summary>
     /// The game from a save, for the gameDesc already set: the saved fields and parts are read, the parts
     /// with no Import of their own (history, galaxy, space sector, player, game logic) are made as in a new
     /// game at the saved tick, and the player lands on the saved local planet. The preferences are made
@@ -424,17 +433,7 @@ public class GameData
         this.preferences = new GamePrefsData();
         this.preferences.Init(this);
         this.preferences.SetForNewGame();
-        this.galaxy = UniverseGen.CreateGalaxy(this.gameDesc);
-        this.galaxy.UpdatePoses((double)this.gameTick / 60.0);
-        int planetCount = 0;
-        for (int i = 0; i < this.galaxy.starCount; i++)
-        {
-            planetCount += this.galaxy.stars[i].planetCount;
-        }
-        this.factories = new PlanetFactory[planetCount];
-        this.factoryCount = 0;
-        this.spaceSector = new SpaceSector();
-        this.spaceSector.Init(this);
+        this.CreateGalaxy();
         this.statistics = new GameStatData();
         this.statistics.Init(this);
         this.statistics.Import(r);

@@ -60,6 +60,8 @@ public class SaveLoadTests
 		Assert.Equal("home", loaded.preferences.astroNameOverride[3]);
 		StandInHost.RunFrames(1);
 		Assert.Equal(21L, GameMain.gameTick);
+		// The parts with no Import of their own are made as in a new game.
+		Assert.NotNull(loaded.trashSystem);
 	}
 
 	[Fact]
