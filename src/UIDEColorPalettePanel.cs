@@ -192,6 +192,7 @@ public class UIDEColorPalettePanel : ManualBehaviour
         this.HImageOnClick = false;
         this.SImageOnClick = false;
         this.VImageOnClick = false;
+        this._color = UIRoot.ColorUnityToComp(UIDEBrushTaskNode._paintingColor);
         RefreshAll();
     }
 
@@ -500,6 +501,7 @@ public class UIDEColorPalettePanel : ManualBehaviour
         MoveSColorBarFromHSVA();
         MoveVColorBarFromHSVA();
         RefreshHSVAImage();
+        this.editor.brush_paint.paintingColor = this.color;
     }
 
     // HSV의 S값, V값이 0~100까지 변할 때 색상 이미지 갱신

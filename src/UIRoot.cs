@@ -372,7 +372,7 @@ public partial class UIRoot : ManualBehaviour
                     VFInput.BreakInput(VFInput.escape);
                     uiMechaEditor.Close();
                 }
-                else if (!uiGame.dFModePanel.active && !uiGame.dFHiveStatPanel.active && !uiGame.dFGlobalStatPanel.active && !uiGame.dFRelayStatPanel.active)
+                else if (!uiGame.dysonEditor.active && !uiGame.dFModePanel.active && !uiGame.dFHiveStatPanel.active && !uiGame.dFGlobalStatPanel.active && !uiGame.dFRelayStatPanel.active)
                 {
                     if (!uiGame.windowTrans.AnyActive())
                     {

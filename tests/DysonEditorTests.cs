@@ -60,6 +60,9 @@ public class DysonEditorTests
 
 		Program.Run("key Escape", TextWriter.Null);
 		Assert.False(editor.active);
+		Assert.False(UIRoot.instance.uiGame.escMenu.active);
+		Program.Run("key Escape", TextWriter.Null);
+		Assert.True(UIRoot.instance.uiGame.escMenu.active);
 	}
 
 	[Fact]
@@ -219,5 +222,28 @@ public class DysonEditorTests
 		brush.eraseMode = true;
 		Program.Run("key Mouse0", TextWriter.Null);
 		Assert.Equal(0, node.color.a);
+	}
+
+	[Fact]
+	public void ColourPickedInThePaletteIsTheColourThePaintBrushWrites()
+	{
+		UIDysonEditor editor = OpenEditor();
+		DysonSphereLayer layer = AddLayer(editor, "30000", "0", "0");
+		DysonNode node = layer.nodePool[layer.NewDysonNode(1, new Vector3(30000f, 0f, 0f))];
+		UIDEPaintingbox box = editor.controlPanel.paintingbox;
+		box.colorPalette._Create(); // (the scene that creates the editor's panels is missing)
+		box.OnColorPaletteButtonClick(0);
+		UIDEColorPalettePanel palette = box.colorPalette;
+		Assert.True(palette.active);
+		palette.hexaDecInputField.text = "20C040";
+		palette.OnHexaDecimalEndEdit(palette.hexaDecInputField.text);
+		StandInHost.RunFrames(1);
+
+		UIDysonBrush_Paint brush = editor.brush_paint;
+		brush.editor = editor;
+		brush._Open("pwrpainting", "");
+		brush.castNodeGizmo = node;
+		Program.Run("key Mouse0", TextWriter.Null);
+		Assert.Equal(new Color32(0x20, 0xC0, 0x40, 255), node.color);
 	}
 }
