@@ -192,6 +192,33 @@ public class DysonEditorTests
 	}
 
 	[Fact]
+	public void ShellBrushMakesAShellOverThreeNodesJoinedByFramesOnce()
+	{
+		UIDysonEditor editor = OpenEditor();
+		DysonSphereLayer layer = AddLayer(editor, "30000", "0", "0");
+		int a = layer.NewDysonNode(1, new Vector3(30000f, 0f, 0f));
+		int b = layer.NewDysonNode(1, Quaternion.Euler(0f, 20f, 0f) * new Vector3(30000f, 0f, 0f));
+		int c = layer.NewDysonNode(1, Quaternion.Euler(0f, 0f, 20f) * new Vector3(30000f, 0f, 0f));
+		UIDysonBrush_Frame frameBrush = Brush<UIDysonBrush_Frame>(editor);
+		foreach (int id in new[] { a, b, c, a })
+		{
+			frameBrush.nearestNode = layer.nodePool[id];
+			Program.Run("key Mouse0", TextWriter.Null);
+		}
+		frameBrush._Close();
+		Assert.Equal(3, layer.frameCount);
+
+		UIDysonBrush_Shell shellBrush = Brush<UIDysonBrush_Shell>(editor);
+		foreach (int id in new[] { a, b, c, a, b, c })
+		{
+			shellBrush.nearestNode = layer.nodePool[id];
+			Program.Run("key Mouse0", TextWriter.Null);
+		}
+		Assert.Equal(1, layer.shellCount);
+		Assert.Equal(UIDysonBrush_Shell.BuildCondition.Exist, shellBrush.Condition());
+	}
+
+	[Fact]
 	public void DysonChartShowsTheLocalSpheresPowerAndParts()
 	{
 		UIDysonEditor editor = OpenEditor();
