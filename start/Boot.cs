@@ -20,6 +20,8 @@ public static class Boot
 		StandInHost.Boot("XGP", typeof(XGPX));
 		// The shared config assets that game code reads through Configs.
 		StandInHost.Boot("Configs", typeof(Configs));
+		// The free-mode config asset's values (the mecha's core energy and walk speed) are shipped data.
+		JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("Configs/freeMode").text, Configs.freeMode);
 		// The scene's audio: its settings and the pool of sound players (Create adds players when all are busy),
 		// with the cool-down table of the sounds.
 		StandInHost.Boot("AudioSetting", typeof(AudioSetting));
