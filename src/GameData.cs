@@ -224,6 +224,12 @@ public class GameData
         get { return this._localStar; }
     }
 
+    // Whether the local planet and its factory are loaded.
+    public bool localLoaded
+    {
+        get { return this._localPlanet != null && this._localPlanet.factory != null; }
+    }
+
     public PlanetData localPlanet
     {
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -16,6 +16,46 @@ public class GameHistoryData
 	// What the player did with each advisor tip (read, used), by tip id.
 	public TutorialTipTable tutorialTips = new TutorialTipTable();
 
+	// The tutorials read: a bit for each tutorial id (TutorialIdToIndex gives its byte and bit).
+	public byte[] finishedTutorials;
+
+	public const int kTutorialRecordBytes = 1024;
+
+	// The tutorial the tutorial window showed last.
+	public int currentTutorial;
+
+	// Whether history has unlocked the tutorial.
+	public bool CheckTutorial(int tutorialId)
+	{
+		return this.tutorialUnlocked.Contains(tutorialId);
+	}
+
+	public static int TutorialIdToIndex(int tutorialId)
+	{
+		return tutorialId >> 3;
+	}
+
+	public static void TutorialIdToIndex(int tutorialId, out int index, out int bit)
+	{
+		index = tutorialId >> 3;
+		bit = tutorialId & 7;
+	}
+
+	// The unlocked tutorials that were read are kept in the game's preferences as shown.
+	public void SaveHistory()
+	{
+		foreach (int tutorialId in this.tutorialUnlocked)
+		{
+			int index;
+			int bit;
+			GameHistoryData.TutorialIdToIndex(tutorialId, out index, out bit);
+			if (index < this.finishedTutorials.Length && (this.finishedTutorials[index] & (1 << bit)) != 0)
+			{
+				this.gameData.preferences.tutorialShowing.Add(tutorialId);
+			}
+		}
+	}
+
 	public Dictionary<int, TechState> techStates;
 
 	// The upgrades of the techs' levels, by tech: the level before and the level after.
@@ -322,6 +362,7 @@ public class GameHistoryData
 		this.recipeUnlocked = new HashSet<int>();
 		this.enemyDropItemUnlocked = new HashSet<int>();
 		this.tutorialUnlocked = new HashSet<int>();
+		this.finishedTutorials = new byte[GameHistoryData.kTutorialRecordBytes];
 		this.techStates = new Dictionary<int, TechState>();
 		this.featureKeys = new HashSet<int>();
 		this.featureValues = new Dictionary<int, int>();

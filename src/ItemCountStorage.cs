@@ -19,4 +19,9 @@ public class ItemCountStorage
 		}
 		this.count = new long[capacity];
 	}
+
+	public long GetItemCount(int itemId)
+	{
+		return (itemId >= 0 && itemId < this.count.Length) ? this.count[itemId] : 0L;
+	}
 }

@@ -113,6 +113,34 @@ public static class LDB
 		}
 	}
 
+	private static TutorialProtoSet _tutorials;
+
+	public static TutorialProtoSet tutorials
+	{
+		get
+		{
+			if (LDB._tutorials == null)
+			{
+				LDB._tutorials = LDB.LoadSet<TutorialProtoSet, TutorialProto>("Prototypes/TutorialProtoSet");
+			}
+			return LDB._tutorials;
+		}
+	}
+
+	private static TutorialCategoryProtoSet _tutorialCategories;
+
+	public static TutorialCategoryProtoSet tutorialCategories
+	{
+		get
+		{
+			if (LDB._tutorialCategories == null)
+			{
+				LDB._tutorialCategories = LDB.LoadSet<TutorialCategoryProtoSet, TutorialCategoryProto>("Prototypes/TutorialCategoryProtoSet");
+			}
+			return LDB._tutorialCategories;
+		}
+	}
+
 	private static S LoadSet<S, T>(string path) where S : ProtoSet<T> where T : Proto
 	{
 		S set = Resources.Load<S>(path);

@@ -123,6 +123,15 @@ public class PlanetData
 
 	public PlanetFactory factory;
 
+	// What runs the planet's buildings: its factory, once made.
+	public PlanetFactory controller
+	{
+		get
+		{
+			return this.factory;
+		}
+	}
+
 	// The planet's veins by id, and the first slot never used.
 	public VeinData[] veinPool = new VeinData[2];
 

@@ -3,6 +3,15 @@ using System.IO;
 
 public class StorageComponent
 {
+	// The items the running game holds in its global storage.
+	public static ItemCountStorage globalStorage
+	{
+		get
+		{
+			return GameMain.data.globalStorage;
+		}
+	}
+
 	public struct GRID
 	{
 		public int itemId;

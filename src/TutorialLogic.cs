@@ -32,6 +32,21 @@ public class TutorialLogic
 			extra.uiGame = this.uiGame;
 			extra.Init(_gameData, 0, new long[0]);
 		}
+		// The determinator that each tutorial still locked names, made from its class.
+		foreach (TutorialProto proto in LDB.tutorials.dataArray)
+		{
+			Type type = string.IsNullOrEmpty(proto.DeterminatorName) ? null : typeof(TutorialDeterminator).Assembly.GetType(proto.DeterminatorName);
+			if (type == null || !typeof(TutorialDeterminator).IsAssignableFrom(type) || this.history.tutorialUnlocked.Contains(proto.ID))
+			{
+				continue;
+			}
+			TutorialDeterminator determinator = (TutorialDeterminator)Activator.CreateInstance(type);
+			determinator.tutorialLogic = this;
+			determinator.history = this.history;
+			determinator.uiGame = this.uiGame;
+			determinator.Init(_gameData, proto.ID, proto.DeterminatorParams ?? new long[0]);
+			this.determinators[proto.ID] = determinator;
+		}
 	}
 
 	public void Free()
@@ -87,6 +102,21 @@ public class TutorialLogic
 			foreach (TutorialDeterminator determinator in this.determinators.Values)
 			{
 				determinator.GameTick(time);
+			}
+		}
+		// The popups whose second has come show as tips in the game UI.
+		for (int i = 0; i < this.popOrders.Count; i++)
+		{
+			TutorialPopupDesc order = this.popOrders[i];
+			if (time < order.seconds * 60L)
+			{
+				continue;
+			}
+			this.popOrders.RemoveAt(i--);
+			if (this.uiGame != null)
+			{
+				this.uiGame.tutorialTip._Open();
+				this.uiGame.tutorialTip.PopupTutorialTip(order.tutorialId, order.functionId, order.color, ref order.overrideText, false);
 			}
 		}
 	}

@@ -5,6 +5,10 @@ using UnityEngine.UI;
 
 public class UIAccumulatorWindow : ManualBehaviour
 {
+	// The translator of the window's texts, which the tutorial tips override.
+	[SerializeField]
+	public Translator translator;
+
 	[SerializeField] public UIGenericMenuButton menuButton;
 	[SerializeField] public Text titleText;
 	[SerializeField] public Image[] progressImages;

@@ -524,6 +524,23 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 	// The time the button went down.
 	public float downTime;
 
+	// The button shows highlighted (true) or plain.
+	public void SetButtonState(bool state)
+	{
+		this.highlighted = state;
+	}
+
+	// The object and what it holds show at the alpha given (the fade time, given, is not played out).
+	public static void Translucent(GameObject go, float alpha, float fadeTime = 0f)
+	{
+		CanvasGroup group = go.GetComponent<CanvasGroup>();
+		if (group == null)
+		{
+			group = go.AddComponent<CanvasGroup>();
+		}
+		group.alpha = alpha;
+	}
+
 	public UIButton.ButtonText buttonText = new UIButton.ButtonText();
 
 	// The button's label: its style and rect.

@@ -21,6 +21,8 @@ public class UITutorialManager : ManualBehaviour
 
     public const int TU_BASIC_OP = 1;
 
+    public static UITutorialManager instance;
+
     public UITutorial currentTutorial
     {
         get
@@ -47,7 +49,29 @@ public class UITutorialManager : ManualBehaviour
 
     public override void _OnCreate()
     {
-
+        instance = this;
+        if (tutorials.Length == 0)
+        {
+            // One tutorial for each of the set's, the blank one aside; each is opened in the list by itself.
+            System.Collections.Generic.List<UITutorial> list = new System.Collections.Generic.List<UITutorial>();
+            foreach (TutorialProto proto in LDB.tutorials.dataArray)
+            {
+                if (proto.ID == TutorialProto.NULL)
+                {
+                    continue;
+                }
+                UITutorial tutorial = new GameObject("tutorial-" + proto.ID).AddComponent<UITutorial>();
+                tutorial.transform.SetParent(transform, false);
+                tutorial.tutorialProto = proto;
+                tutorial.tutorialName = proto.Name;
+                tutorial.index = list.Count;
+                tutorial.mainline = true;
+                tutorial.preTutorials = new UITutorial[] { tutorial };
+                tutorial._Create();
+                list.Add(tutorial);
+            }
+            tutorials = list.ToArray();
+        }
     }
 
     public override void _OnDestroy()

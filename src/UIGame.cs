@@ -18,7 +18,7 @@ public class UIGame : ManualBehaviour
 
 	[Header("Menus and tips")]
 	public UIEscMenu escMenu;
-	public UIGamePanel tutorialTip;
+	public UITutorialTip tutorialTip;
 	public UIRealtimeTip realtimeTip;
 	// The area the realtime tips are put in.
 	public UITipArea tipArea;
@@ -31,7 +31,9 @@ public class UIGame : ManualBehaviour
 	public UIPlanetStorage planetDetail;
 	public UIGamePanel productInfo;
 	public UIGamePanel battleBase;
-	public UIGamePanel tutorialWindow;
+	public UITutorialWindow tutorialWindow;
+	// Holds the tutorials that the tutorial window lists.
+	public UITutorialManager tutorialManager;
 	public UIStatisticsWindow statWindow;
 	// The statistics dashboard: the chart tiles of the game's stat plans.
 	public UIDashboard dashboard;
@@ -124,6 +126,9 @@ public class UIGame : ManualBehaviour
 			this.goalPanel._Free();
 			this.goalPanel._Init(GameMain.data);
 			this.goalPanel._Open();
+			this.tutorialManager._Create();
+			this.tutorialWindow.history = GameMain.history;
+			this.tutorialWindow.tutorialId = TutorialProto.NULL;
 		}
 		this.advisorLogic.GameTick(GameMain.gameTick);
 		this.goalPanel._Update();
@@ -175,6 +180,22 @@ public class UIGame : ManualBehaviour
 			this.exchangerWindow.OnExchangerIdChange();
 		}
 	}
+
+	// The tutorial window opens on the tutorials that the game's history has unlocked.
+	public void OpenTutorialWindow()
+	{
+		this.tutorialManager._Create();
+		this.tutorialWindow.history = GameMain.history;
+		this.tutorialWindow._Init(GameMain.history);
+		// The window picks the tutorial it shows anew: that of the first category unlocked.
+		this.tutorialWindow.tutorialProto = null;
+		this.tutorialWindow._Open();
+	}
+
+	// The functions the cursor holds (none while null): the tutorial tips of the basics hide meanwhile.
+	public Action cursorFunction5;
+	public Action cursorFunction6;
+	public Action cursorFunction7;
 
 	// The control panel opens on the game's factories.
 	public void OpenControlPanelWindow()

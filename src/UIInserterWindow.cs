@@ -5,6 +5,10 @@ using System.Text;
 
 public class UIInserterWindow : ManualBehaviour
 {
+    // The translator of the window's texts, which the tutorial tips override.
+    [SerializeField]
+    public Translator translator;
+
     [SerializeField] public RectTransform windowTrans;
     [SerializeField] public Text titleText;
     

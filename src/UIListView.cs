@@ -425,6 +425,32 @@ public partial class UIListView {
     [Serializable]
     public class SelectEvent : UnityEngine.Events.UnityEvent<UIListView> {
     }
+    // The texts of a list that shows plain entries: RefreshItems makes one item for each.
+    [NonSerialized] public List<string> data = new List<string>();
+    // The text that shows the entry picked.
+    [SerializeField] public Text selectedItemText;
+    public event Action onItemSelected;
+    // The place of the selected entry in data, -1 for none.
+    public int selectedItemIndex {
+        get { return Selections.Count > 0 ? Selections[Selections.Count - 1].index : -1; }
+        set {
+            ClearSelection();
+            if (value >= 0 && value < ItemCount)
+                SelectNode(Items[value]);
+        }
+    }
+    public int dataSelected {
+        get { return selectedItemIndex; }
+    }
+    public void RefreshItems() {
+        Clear();
+        foreach (var text in data)
+            AddItem<UIData>().text_data = text;
+    }
+    public void SetSizeDirty(bool dirty) {
+        if (dirty)
+            ResizeContentPanel();
+    }
     // Destroys the component held in old and puts fresh in its place.
     public void ReplaceDestroy(ref UIData old, UIData fresh) {
         if (old != null && old != fresh)

@@ -7,6 +7,10 @@ using System.Runtime.CompilerServices;
 [SuppressMessage("Performance", "CA1822:将成员标记为 static", Justification = "<挂起>")]
 public class UIMonitorWindow : ManualBehaviour
 {
+    // The translator of the window's texts, which the tutorial tips override.
+    [SerializeField]
+    public Translator translator;
+
     //外部对接
     [SerializeField]
     public UISpeakerPanel speakerPanel;

@@ -7,6 +7,14 @@ using UnityEngine.UI;
 
 public class UIStationWindow : ManualBehaviour
 {
+	// The translator of the window's texts, which the tutorial tips override.
+	[SerializeField]
+	public Translator translator;
+
+	// The group of the star-wide (interstellar) settings.
+	[SerializeField]
+	public RectTransform starInfoGroup;
+
 	[SerializeField]
 	public RectTransform windowTrans;
 

@@ -4,6 +4,10 @@ using UnityEngine.UI;
 
 public class UITankWindow : ManualBehaviour
 {
+	// The translator of the window's texts, which the tutorial tips override.
+	[SerializeField]
+	public Translator translator;
+
 	[SerializeField]
 	public UIGenericMenuButton menuButton;
 

@@ -15,11 +15,13 @@ public class UITutorialTip : ManualBehaviour
 
     public const float kEntryHeight = 26f;
 
+    public static UITutorialTip instance;
+
 
 
     public override void _OnCreate()
     {
-        
+        instance = this;
     }
 
     public override void _OnDestroy()

@@ -10,8 +10,9 @@ public partial class UITutorialTipEntry : ManualBehaviour
     [SerializeField] public Text nameText;
     [SerializeField] public Image colorImage;
     [SerializeField] public AnimationCurve xCurve;
+    [SerializeField] public CanvasGroup canvasGroup;
 
-    public Color[] colors;
+    public Color[] colors = new Color[] { Color.white, new Color(1f, 0.8f, 0.3f), new Color(1f, 0.4f, 0.3f) };
     
     public int tutorialId;
     public int functionId;

@@ -27,6 +27,42 @@ public partial class UITutorialWindow : ManualBehaviour
 
     public bool event_lock;
 
+    public static UITutorialWindow instance;
+
+    // The name shown in the window's title.
+    public string title
+    {
+        get
+        {
+            return titleText.text;
+        }
+        set
+        {
+            titleText.text = value;
+        }
+    }
+
+    // The time a frame of the window takes while it is not open.
+    public float deltaTime
+    {
+        get
+        {
+            return Time.unscaledDeltaTime;
+        }
+    }
+
+    public event Localization.LanguageChange onLanguageChange
+    {
+        add
+        {
+            Localization.onLanguageChange += value;
+        }
+        remove
+        {
+            Localization.onLanguageChange -= value;
+        }
+    }
+
     public int tutorialId
     {
         get
@@ -82,7 +118,7 @@ public partial class UITutorialWindow : ManualBehaviour
                 bool rootActive = false;
                 foreach (UITutorial tutorial in x.preTutorials)
                 {
-                    if (!history.CheckTutorial(tutorial.ID))
+                    if (history.CheckTutorial(tutorial.ID))
                     {
                         rootActive = true;
                         break;
@@ -137,7 +173,7 @@ public partial class UITutorialWindow : ManualBehaviour
 
     public override void _OnCreate()
     {
-
+        instance = this;
     }
 
     public override void _OnDestroy()
@@ -216,7 +252,7 @@ public partial class UITutorialWindow : ManualBehaviour
                 bool rootActive = false;
                 foreach (UITutorial tutorial in x.preTutorials)
                 {
-                    if (!history.CheckTutorial(tutorial.ID))
+                    if (history.CheckTutorial(tutorial.ID))
                     {
                         rootActive = true;
                         break;

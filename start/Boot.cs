@@ -71,6 +71,14 @@ public static class Boot
 			label.transform.SetParent(new GameObject("echelon").transform, false);
 			label.transform.parent.SetParent(entry.transform, false);
 		}
+		// The tutorial tips on the desktop belong to the tutorial window.
+		runner.uiRoot.uiGame.tutorialTip.tutorialWindow = runner.uiRoot.uiGame.tutorialWindow;
+		runner.uiRoot.uiGame.tutorialWindow.desktopTips = runner.uiRoot.uiGame.tutorialTip;
+		// The tip's entry prefab is an asset, active and out of the scene, as prefabs are.
+		runner.uiRoot.uiGame.tutorialTip.entryPrefab.transform.SetParent(null, false);
+		runner.uiRoot.uiGame.tutorialTip.entryPrefab.gameObject.SetActive(true);
+		// The tutorial window's list shows its entries in one column.
+		runner.uiRoot.uiGame.tutorialWindow.entryList.ColumnCount = 1;
 		// A new game from the arguments: seed and star count, started from the main menu of the first frame.
 		if (args.Length > 0)
 		{

@@ -1,0 +1,6 @@
+/*
+ * The set of the tutorial categories (LDB.tutorialCategories).
+ */
+public class TutorialCategoryProtoSet : ProtoSet<TutorialCategoryProto>
+{
+}

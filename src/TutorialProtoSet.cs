@@ -1,0 +1,6 @@
+/*
+ * The set of the tutorials (LDB.tutorials).
+ */
+public class TutorialProtoSet : ProtoSet<TutorialProto>
+{
+}
