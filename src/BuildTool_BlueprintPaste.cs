@@ -6,6 +6,9 @@ public class BuildTool_BlueprintPaste : BuildTool
 {
 	public bool allOk;
 
+	// Raised with the blueprint each time one is pasted.
+	public static event System.Action<BlueprintData> onPasted;
+
 	public override bool DetermineActive()
 	{
 		return this.actionBuild.blueprintPasteMode && this.actionBuild.blueprint != null;
@@ -73,6 +76,10 @@ public class BuildTool_BlueprintPaste : BuildTool
 		}
 		this.CreateBuildings();
 		this.allOk = false;
+		if (BuildTool_BlueprintPaste.onPasted != null)
+		{
+			BuildTool_BlueprintPaste.onPasted(this.actionBuild.blueprint);
+		}
 		return true;
 	}
 }

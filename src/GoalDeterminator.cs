@@ -36,6 +36,30 @@ public class GoalDeterminator : DeterminatorBase
         }
     }
 
+    // A blueprint used: the paste tool's paste (the browser's paste and import raise nothing yet).
+    public static event Action<BlueprintData> UIBlueprintBrowser_doPasteAct
+    {
+        add
+        {
+            BuildTool_BlueprintPaste.onPasted += value;
+        }
+        remove
+        {
+            BuildTool_BlueprintPaste.onPasted -= value;
+        }
+    }
+
+    public static event Action<BlueprintData> UIBlueprintBrowser_Paste;
+
+    public static event Action<BlueprintData> UIBlueprintBrowser_BlueprintImported;
+
+    // The goal enters the queue of the goals shown.
+    public void EnterQueueDetermine()
+    {
+        goalData.curStage = EGoalStage.Queued;
+        ExecuteCallback();
+    }
+
     public void ExecuteCallback()
     {
         if (OnGoalStageChanged_1 != null)

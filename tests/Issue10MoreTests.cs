@@ -35,4 +35,27 @@ public class Issue10MoreTests
 		StandInHost.RunFrames(2);
 		Assert.Equal(1001, uiGame.tutorialWindow.tutorialId);
 	}
+
+	[Fact]
+	public void BlueprintGoalIsQueuedByAPasteAndCompletedByTheNext()
+	{
+		Boot.Start(new[] { "42", "16" });
+		StandInHost.RunFrames(2);
+		GoalDeterminator goal = GameMain.data.gameLogic.goalLogic.Register(new GoalData { protoId = 9101, className = "GD_UseBlueprint" });
+		Player player = GameMain.mainPlayer;
+		BlueprintData blueprint = UIBlueprintHelper.CreateBlueprintBase();
+		blueprint.buildings = new BlueprintBuilding[0];
+		player.controller.OpenBlueprintPasteMode(blueprint, "");
+		StandInHost.RunFrame();
+		BuildTool_BlueprintPaste tool = player.controller.actionBuild.blueprintPasteTool;
+		Assert.False(tool.Paste());
+		Assert.Equal(EGoalStage.Incomplete, goal.goalData.curStage);
+		tool.allOk = true;
+		Assert.True(tool.Paste());
+		Assert.Equal(EGoalStage.Queued, goal.goalData.curStage);
+		tool.allOk = true;
+		tool.Paste();
+		Assert.Equal(EGoalStage.Complete, goal.goalData.curStage);
+		GameMain.End();
+	}
 }
