@@ -1,3 +1,5 @@
 public class FactoryStorage
 {
+	// The storages by id.
+	public StorageComponent[] storagePool = new StorageComponent[1];
 }

@@ -228,6 +228,8 @@ public class GameData
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         get { return this._localPlanet; }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        set { this._localPlanet = value; }
     }
 
     /// <summary>

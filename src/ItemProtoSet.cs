@@ -33,6 +33,9 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 		}
 	}
 
+	// The item the delivery panel's item picker starts on (0 where the set names none).
+	public int deliveryPackId;
+
 	// Another name for Select.
 	public ItemProto GetProtoById(int id)
 	{

@@ -7,6 +7,9 @@ using UnityEngine;
 /// </summary>
 public class Mecha
 {
+	// The id of the mecha's logistic storage in its factory's storage pool (0: none).
+	public int thisLogisticStorageId;
+
 	/// <summary>
 	/// When set, the dark fog takes revenge on the mecha whatever the combat settings say.
 	/// </summary>

@@ -63,6 +63,9 @@ public class PlanetFactory
 	// The couriers that carry items between this factory and the player's delivery package.
 	public DeliveryPackage deliverPackage = new DeliveryPackage();
 
+	// The storages of the factory's buildings (the mecha's logistic storage among them).
+	public FactoryStorage factoryStorage = new FactoryStorage();
+
 	/// <summary>
 	/// The player takes up the items the inserter holds: those the package has room for, and the rest too where
 	/// couriers may carry them to the delivery package (mask 1). Gives the count taken up.

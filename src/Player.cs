@@ -20,8 +20,11 @@ public class Player
 
 	public StorageComponent package;
 
-	// The delivery package of the player; null while it has none.
-	public StorageComponent deliveryPackage;
+	// The delivery package of the player's mecha; null while it has none.
+	public DeliveryPackage deliveryPackage;
+
+	// The slots of a new delivery package (the fewest its panel lays out).
+	public const int kDeliveryPackageSize = 10;
 
 	/// <summary>
 	/// The package as a planet simulation sees it while one runs (PlanetSimulator.currentPS).
@@ -165,6 +168,8 @@ public class Player
 		player.Sandbox.isSandboxMode = player.sandboxMode;
 		player.package = new StorageComponent(Player.kPackageSize, false);
 		player.packageSimulated = new StorageComponent(Player.kPackageSize, false);
+		player.deliveryPackage = new DeliveryPackage();
+		player.deliveryPackage.Init(Player.kDeliveryPackageSize, Configs.freeMode.deliveryPackageStackSizeMultiplier);
 		player.uRotation = Quaternion.identity;
 		player.simulatedNodes = new Dictionary<PlanetSimulator, object>();
 		player.mecha = new Mecha();

@@ -30,6 +30,9 @@ public class StorageComponent
 	// Called by the storage's users when its content changes.
 	public System.Action onStorageChange;
 
+	// Whether the player may drag items into and out of the storage's grids.
+	public bool allowManualDrag;
+
 	/// <summary>
 	/// The item held in each grid, by grid index (0 for an empty grid).
 	/// </summary>

@@ -127,6 +127,10 @@ public class UIGame : ManualBehaviour
 		}
 		this.advisorLogic.GameTick(GameMain.gameTick);
 		this.goalPanel._Update();
+		if (VFInput.inventory)
+		{
+			this.TogglePlayerInventory();
+		}
 		Player player = GameMain.mainPlayer;
 		int inspectee = (player != null && player.controller != null && player.controller.actionInspect != null) ? player.controller.actionInspect.inspectee : 0;
 		if (inspectee != this.inspecteeId)
@@ -212,7 +216,8 @@ public class UIGame : ManualBehaviour
 				this.escMenu, this.tutorialTip, this.techTree, this.starmap, this.starDetail, this.planetDetail,
 				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.dashboard, this.mechaWindow, this.optionWindow,
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
-				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow
+				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
+				this.inventoryWindow
 			};
 		}
 	}
@@ -428,6 +433,26 @@ public class UIGame : ManualBehaviour
 	public UITrashPanel trashPanel;
 
 	public UIUPSTool upsTool;
+
+	// The player's inventory with the delivery panel of its mecha, and the tip panel laid out beside it.
+	public UIInventoryWindow inventoryWindow;
+
+	public UITipPanel tipPanel;
+
+	// The inventory key opens the inventory on the main player, or closes it.
+	public void TogglePlayerInventory()
+	{
+		if (this.inventoryWindow.active)
+		{
+			this.inventoryWindow._Close();
+			return;
+		}
+		if (this.inventoryWindow.gameData != GameMain.data)
+		{
+			this.inventoryWindow._Init(GameMain.data);
+		}
+		this.inventoryWindow._Open();
+	}
 
 	// The trash system's window is the trash panel.
 	public void ShowTrashSystemWindow()

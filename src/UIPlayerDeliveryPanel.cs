@@ -297,35 +297,35 @@ public class UIPlayerDeliveryPanel : ManualBehaviour
             {
                 case 50:
                     grid.SetColumns(10);
-                    grid.rect.sizeDelta = new Vector2(320f + 20f + 270f + 6f, 40 * 5 + 6);
+                    grid.rectTrans.sizeDelta = new Vector2(320f + 20f + 270f + 6f, 40 * 5 + 6);
                     RectTransform tile = uiGame.tipPanel.tip.tileRt;
                     tile.anchoredPosition = new Vector2(166f + 20, -12f);
                     tile.sizeDelta = new Vector2(320f + 270f, tile.sizeDelta.y);
                     break;
                 case 40:
                     grid.SetColumns(8);
-                    grid.rect.sizeDelta = new Vector2(40 * 8 + 6 + 20 + 270f + 6f, 40 * 5 + 6);
+                    grid.rectTrans.sizeDelta = new Vector2(40 * 8 + 6 + 20 + 270f + 6f, 40 * 5 + 6);
                     RectTransform tile1 = uiGame.tipPanel.tip.tileRt;
                     tile1.anchoredPosition = new Vector2(166 - 40f + 20, -12f);
                     tile1.sizeDelta = new Vector2(320f - 80f + 260f, tile1.sizeDelta.y);
                     break;
                 case 30:
                     grid.SetColumns(6);
-                    grid.rect.sizeDelta = new Vector2(40 * 6 + 6 + 20 + 270f + 6f, 40 * 5 + 6);
+                    grid.rectTrans.sizeDelta = new Vector2(40 * 6 + 6 + 20 + 270f + 6f, 40 * 5 + 6);
                     RectTransform tile2 = uiGame.tipPanel.tip.tileRt;
                     tile2.anchoredPosition = new Vector2(166 - 80f + 20, -12f);
                     tile2.sizeDelta = new Vector2(320 - 160f + 280f, tile2.sizeDelta.y);
                     break;
                 case 20:
                     grid.SetColumns(4);
-                    grid.rect.sizeDelta = new Vector2(40 * 4 + 6 + 20 + 270f + 6f, 40 * 5 + 6);
+                    grid.rectTrans.sizeDelta = new Vector2(40 * 4 + 6 + 20 + 270f + 6f, 40 * 5 + 6);
                     RectTransform tile3 = uiGame.tipPanel.tip.tileRt;
                     tile3.anchoredPosition = new Vector2(166 - 120f + 20, -12f);
                     tile3.sizeDelta = new Vector2(320 - 240f + 300f, tile3.sizeDelta.y);
                     break;
                 case 10:
                     grid.SetColumns(2);
-                    grid.rect.sizeDelta = new Vector2(40 * 2 + 6 + 20 + 270f + 6f, 40 * 5 + 6);
+                    grid.rectTrans.sizeDelta = new Vector2(40 * 2 + 6 + 20 + 270f + 6f, 40 * 5 + 6);
                     RectTransform tile4 = uiGame.tipPanel.tip.tileRt;
                     tile4.anchoredPosition = new Vector2(166 - 160f + 20, -12f);
                     tile4.sizeDelta = new Vector2(320 - 320f + 320f, tile4.sizeDelta.y);
@@ -356,23 +356,23 @@ public class UIPlayerDeliveryPanel : ManualBehaviour
         {
             case 50:
                 Do(deliveryBox);
-                deliveryBox.rect.anchoredPosition = new Vector2(172, -18f);
+                deliveryBox.rectTrans.anchoredPosition = new Vector2(172, -18f);
                 break;
             case 40:
                 Do(deliveryBox);
-                deliveryBox.rect.anchoredPosition = new Vector2(172 + 40, -18f);
+                deliveryBox.rectTrans.anchoredPosition = new Vector2(172 + 40, -18f);
                 break;
             case 30:
                 Do(deliveryBox);
-                deliveryBox.rect.anchoredPosition = new Vector2(172 + 80, -18f);
+                deliveryBox.rectTrans.anchoredPosition = new Vector2(172 + 80, -18f);
                 break;
             case 20:
                 Do(deliveryBox);
-                deliveryBox.rect.anchoredPosition = new Vector2(172 + 120, -18f);
+                deliveryBox.rectTrans.anchoredPosition = new Vector2(172 + 120, -18f);
                 break;
             case 10:
                 Do(deliveryBox);
-                deliveryBox.rect.anchoredPosition = new Vector2(172 + 160, -18f);
+                deliveryBox.rectTrans.anchoredPosition = new Vector2(172 + 160, -18f);
                 break;
         }
     }

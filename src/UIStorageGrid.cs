@@ -123,4 +123,76 @@ public class UIStorageGrid : ManualBehaviour
 	public int _filter_picking_grid;
 
 	private Action manualChangeCallback;
+
+	// The delivery panel's use of the grid: the cells its delivery items sit in, and whether the grid shows
+	// only the slots that deliver first and lets items be dragged in and out.
+	[SerializeField]
+	public RectTransform cellContainer;
+
+	public UIStorageGrid.Cell[] cells = new UIStorageGrid.Cell[0];
+
+	public bool onlyShowPriority;
+
+	public bool allowManualDrag;
+
+	public event Action onManualDeliveryContentChange;
+
+	public event Action onDeliveryBoxChange;
+
+	public event Action beforeDeliveryBoxManualChange;
+
+	public class Cell
+	{
+		public ManualBehaviour content;
+	}
+
+	public void SetColumns(int _colCount)
+	{
+		this.colCount = _colCount;
+	}
+
+	// Before the grid opens it has a cell for each grid it can hold.
+	public void BeforeOpen()
+	{
+		if (this.cells.Length < UIStorageGrid.kMaxGrid)
+		{
+			this.cells = new UIStorageGrid.Cell[UIStorageGrid.kMaxGrid];
+			for (int i = 0; i < this.cells.Length; i++)
+			{
+				this.cells[i] = new UIStorageGrid.Cell();
+			}
+		}
+	}
+
+	/// <summary>
+	/// The grid shows what its storage (the player's package) holds: each grid's item (its icon index) and its
+	/// count, an empty grid no count.
+	/// </summary>
+	public void UpdateFromPlayerPackageState()
+	{
+		if (this.storage == null || this.storage.grids == null)
+		{
+			return;
+		}
+		int size = this.storage.grids.Length;
+		if (this.numTexts.Length < size)
+		{
+			Text[] texts = new Text[size];
+			Array.Copy(this.numTexts, texts, this.numTexts.Length);
+			for (int i = this.numTexts.Length; i < size; i++)
+			{
+				texts[i] = UnityEngine.Object.Instantiate<Text>(this.prefabNumText, this.contentRect);
+			}
+			this.numTexts = texts;
+			this.numbers = new int[size];
+			this.iconIndexArray = new uint[size];
+		}
+		for (int i = 0; i < size; i++)
+		{
+			StorageComponent.GRID grid = this.storage.grids[i];
+			this.iconIndexArray[i] = (uint)grid.itemId;
+			this.numbers[i] = grid.count;
+			this.numTexts[i].text = (grid.itemId > 0) ? grid.count.ToString() : "";
+		}
+	}
 }

@@ -17,6 +17,19 @@ public class UIToggle : MonoBehaviour, IPointerEnterHandler, IPointerDownHandler
 
 	public bool isMouseEnter;
 
+	// The listeners of the toggle's value, heard from the Toggle it drives.
+	public event Action<bool> onValueChanged
+	{
+		add
+		{
+			toggle.onValueChanged.AddListener((UnityEngine.Events.UnityAction<bool>)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<bool>), value.Target, value.Method));
+		}
+		remove
+		{
+			toggle.onValueChanged.RemoveListener((UnityEngine.Events.UnityAction<bool>)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<bool>), value.Target, value.Method));
+		}
+	}
+
 	public bool isOn
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
