@@ -1,4 +1,4 @@
-public static class Cargo
+public struct Cargo
 {
 	public const int MaxIncPerStack = 4;
 

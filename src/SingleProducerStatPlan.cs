@@ -34,9 +34,11 @@ public class SingleProducerStatPlan : StatPlan
 		this.showTargetProduct = show;
 	}
 
-	public object GetDataView()
+	private StatDataView view = new StatDataView();
+
+	public StatDataView GetDataView()
 	{
-		return this;
+		return this.view;
 	}
 
 	/// <summary>

@@ -166,6 +166,75 @@ public class SingleStorageStatPlan : StatPlan
 
 	public Dictionary<int, SingleStorageStatPlan.ItemStorageData> itemFill;
 
+	// Which figures Refresh fills, their statistics, and the chart's period (s) and refresh rate (ms).
+	public bool showItemKindsCountCurrent;
+
+	public bool showItemKindsCountAveg;
+
+	public bool showItemKindsCountRolling;
+
+	public EStatKey statCurrent;
+
+	public EStatKey statAveg;
+
+	public EStatKey statRolling;
+
+	public float period;
+
+	public int productFreq;
+
+	public int extraObjectId;
+
+	private StatDataView view = new StatDataView();
+
+	public void All(bool show)
+	{
+		this.showItemKindsCountCurrent = show;
+		this.showItemKindsCountAveg = show;
+		this.showItemKindsCountRolling = show;
+	}
+
+	public StatDataView GetDataView()
+	{
+		return this.view;
+	}
+
+	// The items in the bound storage's grids, by item: their count and stack size; the reading is the
+	// items held, its fill the share of the grids in use.
+	public void Refresh()
+	{
+		if (this.itemFill == null)
+		{
+			this.itemFill = new Dictionary<int, SingleStorageStatPlan.ItemStorageData>();
+		}
+		this.itemFill.Clear();
+		long held = 0L;
+		int used = 0;
+		if (this.gridStorage != null && this.gridStorage.grids != null)
+		{
+			for (int i = 0; i < this.gridStorage.size; i++)
+			{
+				StorageComponent.GRID grid = this.gridStorage.grids[i];
+				if (grid.itemId <= 0)
+				{
+					continue;
+				}
+				SingleStorageStatPlan.ItemStorageData fill;
+				if (!this.itemFill.TryGetValue(grid.itemId, out fill))
+				{
+					fill = new SingleStorageStatPlan.ItemStorageData();
+					this.itemFill[grid.itemId] = fill;
+				}
+				fill.count += grid.count;
+				fill.stackSize += grid.stackSize;
+				held += grid.count;
+				used++;
+			}
+		}
+		this.view.throughput = held;
+		this.view.throughputFill = (this.gridStorage != null && this.gridStorage.size > 0) ? ((float)used / this.gridStorage.size) : 0f;
+	}
+
 	public long[] itemSortArray;
 
 	private int _astroFilter;

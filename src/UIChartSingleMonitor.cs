@@ -205,9 +205,9 @@ public class UIChartSingleMonitor : UIChart
         UIPopupMenu popupMenu = subMenu.GetComponent<UIPopupMenu>();
 
         popupMenu.UpdateChecks(new int[] {layoutOp});
-        foreach(UIPopupMenuButton btn in popupMenu.topLevelButtons)
+        foreach(UIPopupMenuButton btn in popupMenu.childButtons)
         {
-            btn.onClick += OnLayoutMenuButtonClick;
+            btn.onMenuButtonClick += OnLayoutMenuButtonClick;
         };
 
         return popupMenu;

@@ -213,9 +213,9 @@ public class UIChartSingleStorage : UIChart
         UIPopupMenu popupMenu = subMenu.GetComponent<UIPopupMenu>();
 
         popupMenu.UpdateChecks(new int[] { (int)settings.observeGroupSource });
-        foreach(UIPopupMenuButton btn in popupMenu.topLevelButtons)
+        foreach(UIPopupMenuButton btn in popupMenu.childButtons)
         {
-            btn.onClick += OnMonitoredMenuButtonClick;
+            btn.onMenuButtonClick += OnMonitoredMenuButtonClick;
         };
 
         return popupMenu;
@@ -223,7 +223,7 @@ public class UIChartSingleStorage : UIChart
 
     public void OnMonitoredMenuButtonClick(int data)
     {
-        Assert.IsTrue((data >= 0) && (data <= 3));
+        Assert.True((data >= 0) && (data <= 3));
 
         switch (data)
         {

@@ -134,7 +134,7 @@ public class UIChartTech : UIChart
                 
                 if (layoutOp == 1)
                 {
-                    Assert.IsTrue(this.statPlan.done || this.statPlan.speedFromNow == null);
+                    Assert.True(this.statPlan.done || this.statPlan.speedFromNow == null);
 
                     if (this.statPlan.speedFromNow == null)
                     {
@@ -315,9 +315,9 @@ public class UIChartTech : UIChart
         UIPopupMenu popupMenu = subMenu.GetComponent<UIPopupMenu>();
 
         popupMenu.UpdateChecks(new int[] { layoutOp });
-        foreach(UIPopupMenuButton btn in popupMenu.topLevelButtons)
+        foreach(UIPopupMenuButton btn in popupMenu.childButtons)
         {
-            btn.onClick += OnLayoutMenuButtonClick;
+            btn.onMenuButtonClick += OnLayoutMenuButtonClick;
         };
 
         return popupMenu;

@@ -10,7 +10,7 @@ public class UIChartVeinGroup : UIChart
 {
     public VeinGroupStatPlan statPlan;
     public override bool couldTrack => this.statPlan.itemCount > 0;
-    public override bool isTracking => this.application.tracker.destractorType == Destractor.Move && this.application.tracker.stationTarget == this.statPlan.veinGroupIndex;
+    public override bool isTracking => this.application.tracker.destractorType == Destractor.Move && this.application.tracker.stationTarget == this.statPlan.veinGroupIdx;
 
     [SerializeField] public RectTransform veinBgRectTrans;
     [SerializeField] public Image itemIcon;
@@ -89,9 +89,16 @@ public class UIChartVeinGroup : UIChart
     {
     }
 
+    // The amount left in the plan's vein group.
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnUpdate()
     {
+        statPlan = basePlan as VeinGroupStatPlan;
+        if (statPlan == null)
+        {
+            return;
+        }
+        reservationText.text = statPlan.itemCount.ToString();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

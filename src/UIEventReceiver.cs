@@ -91,4 +91,13 @@ public class UIEventReceiver : MonoBehaviour
 	public void OnPointerClick(PointerEventData eventData)
 	{
 	}
+
+	// The behaviour that the receiver's events are for, resolved from the target object.
+	[NonSerialized]
+	public MonoBehaviour eventTarget;
+
+	public void UpdateEventTarget(GameObject target, Func<GameObject, MonoBehaviour> resolve)
+	{
+		this.eventTarget = resolve(target);
+	}
 }

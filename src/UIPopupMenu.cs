@@ -112,6 +112,30 @@ public class UIPopupMenu : MonoBehaviour
         return this;
     }
 
+    // How many of the menu's buttons can be checked, and the data of those checked.
+    public UIPopupMenu.SubType subType;
+
+    public int[] checks;
+
+    public enum SubType
+    {
+        SingleSelection,
+        MultipleSelection
+    }
+
+    // The buttons whose data is among the checks show their icon.
+    public void UpdateChecks(int[] datas)
+    {
+        this.checks = datas;
+        foreach (UIPopupMenuButton button in this.childButtons)
+        {
+            if (button.m_Icon != null)
+            {
+                button.m_Icon.gameObject.SetActive(System.Array.IndexOf(datas, button.data) >= 0);
+            }
+        }
+    }
+
     public UIPopupMenu SetPos(Vector3 position)
     {
         this.m_RectTrans.position = position;

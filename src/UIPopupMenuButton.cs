@@ -35,4 +35,12 @@ public class UIPopupMenuButton : MonoBehaviour
     /// This delegate field starts null until a handler is added, so check it before invoking.
     /// </summary>
     public Action<int> onMenuButtonClick;
+
+    // One button of a menu: its text, its data and the menu it opens.
+    public class ButtonEntryData
+    {
+        public string content;
+        public int data;
+        public UIPopupMenu subMenu;
+    }
 }

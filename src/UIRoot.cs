@@ -573,6 +573,22 @@ public partial class UIRoot : ManualBehaviour
         return c;
     }
 
+    // A duration of game ticks (60 a second) as h:mm:ss; a negative one (never) as "∞".
+    public static string TicksToDurationString(long ticks)
+    {
+        if (ticks < 0)
+        {
+            return "∞";
+        }
+        long seconds = ticks / 60;
+        return string.Format("{0}:{1:00}:{2:00}", seconds / 3600, seconds / 60 % 60, seconds % 60);
+    }
+
+    public static string FormatDouble(double value)
+    {
+        return value.ToString("0.##");
+    }
+
     // A power in watts with its SI prefix (k, M, G, T, P) and no unit.
     public static string FormatPowerNoUnit(double watts)
     {

@@ -31,6 +31,11 @@ public class UISimpleGeneralTip : MonoBehaviour
         public int corner;
         public Vector2 offset;
         public int width;
+
+        // Where the tip turns back inside the screen: its pivot and offset then, and whether it skips that test.
+        public bool noTestWhenRebound;
+        public Vector2 reboundPivot;
+        public Vector2 reboundOffset;
     }
 
     public int kPaddingX;

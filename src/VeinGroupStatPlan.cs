@@ -42,6 +42,42 @@ public class VeinGroupStatPlan : StatPlan
 		}
 	}
 
+	// The plan's planet and vein group are its filters (astro id, group index).
+	public override void OnInit()
+	{
+		if (this.filters != null && this.filters.Length > 1)
+		{
+			this.astroFilter = this.filters[0];
+			this.veinGroupIdx = this.filters[1];
+		}
+	}
+
+	/// <summary>
+	/// The amount left in the plan's vein group: the sum over the planet's veins of the group.
+	/// </summary>
+	public long itemCount
+	{
+		get
+		{
+			GameData data = this.gameData ?? GameMain.data;
+			PlanetData planet = (data != null) ? data.galaxy.PlanetById(this.astroFilter) : null;
+			if (planet == null || planet.data == null)
+			{
+				return 0L;
+			}
+			long amount = 0L;
+			PlanetRaw raw = planet.data;
+			for (int i = 1; i < raw.veinCursor; i++)
+			{
+				if (raw.veinPool[i].id != 0 && raw.veinPool[i].groupIndex == this.veinGroupIdx)
+				{
+					amount += raw.veinPool[i].amount;
+				}
+			}
+			return amount;
+		}
+	}
+
 	/// <summary>
 	/// Follows the vein group to its new index after the planet's vein groups were renumbered;
 	/// indexMapping gives the new index of each old one.

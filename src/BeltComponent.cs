@@ -1,0 +1,4 @@
+// A belt of a factory's cargo traffic.
+public struct BeltComponent
+{
+}

@@ -1,0 +1,4 @@
+// A path of belts that carries cargo.
+public class CargoPath
+{
+}

@@ -1,0 +1,8 @@
+// Where a storage chart takes the facilities it observes from.
+public enum EChartObserveGroupSource
+{
+	Window,
+	Radar,
+	StationSelected,
+	LinkedSelfDispensers
+}

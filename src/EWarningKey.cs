@@ -1,0 +1,4 @@
+// The kind of a warning that a chart shows.
+public enum EWarningKey
+{
+}
