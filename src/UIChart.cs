@@ -115,7 +115,7 @@ public class UIChart : ManualBehaviour
 	public string curBtnTitle;
 
 	// The caption of the menus' arrow button; %BTNCAPTION% stands for the chosen layout.
-	public string arrowBtnCaptionContent = "{0} %BTNCAPTION%";
+	public string arrowBtnCaptionContent = "%BTNCAPTION%";
 
 	[SerializeField]
 	public Text layoutBtnText;
@@ -143,7 +143,7 @@ public class UIChart : ManualBehaviour
 
 	public Dictionary<EWarningKey, UIChart.Warning> warnings = new Dictionary<EWarningKey, UIChart.Warning>();
 
-	public UIChart.Application application = new UIChart.Application();
+	public UIChart.ChartApplication application = new UIChart.ChartApplication();
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public IEnumerable<KeyValuePair<EWarningKey, UIChart.Warning>> GetAllWarnings()
@@ -256,7 +256,7 @@ public class UIChart : ManualBehaviour
 	}
 
 	// What the chart's tracker does and with which target.
-	public class Application
+	public class ChartApplication
 	{
 		public UIChart.Tracker tracker = new UIChart.Tracker();
 	}
