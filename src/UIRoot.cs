@@ -573,15 +573,14 @@ public partial class UIRoot : ManualBehaviour
         return c;
     }
 
-    // A duration of game ticks (60 a second) as h:mm:ss; a negative one (never) as "∞".
+    // A duration of game ticks (60 a second) as d:hh:mm:ss; a negative one (never) as "∞".
     public static string TicksToDurationString(long ticks)
     {
         if (ticks < 0)
         {
             return "∞";
         }
-        long seconds = ticks / 60;
-        return string.Format("{0}:{1:00}:{2:00}", seconds / 3600, seconds / 60 % 60, seconds % 60);
+        return TimeParser.SecondsToTimeSpanStr(ticks / 60f);
     }
 
     public static string FormatDouble(double value)
