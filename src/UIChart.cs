@@ -109,8 +109,18 @@ public class UIChart : ManualBehaviour
 
 	public int layoutClickOp;
 
-	// The chart's products by time unit.
-	public StatProduct[] productPool;
+	// The chart's products by time unit; a chart that makes none reads the throughput over 10 samples.
+	public StatProduct[] productPool = UIChart.ThroughputProducts();
+
+	public static StatProduct[] ThroughputProducts()
+	{
+		StatProduct[] products = new StatProduct[(int)ETimeUnit.Last];
+		for (int i = 0; i < products.Length; i++)
+		{
+			products[i] = new StatProduct(EStatKey.GameHistoryThroughput, 0, 10);
+		}
+		return products;
+	}
 
 	public string curBtnTitle;
 
@@ -157,6 +167,7 @@ public class UIChart : ManualBehaviour
 		this.warningTipText.text = text;
 	}
 
+	// The icons of the chart's pinned filters: the build pins none.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RefreshIconsFromFilterPinSet()
 	{

@@ -100,4 +100,18 @@ public class Issue12MoreTests
 		Assert.Equal(4.0, chart.dataView.throughput);
 		Assert.Equal(0.8f, chart.dataView.throughputFill, 4);
 	}
+
+	[Fact]
+	public void TheStorageChartCountsTheItemsInTheGridsOfItsStorage()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		UIChartSingleStorage chart = OpenWithChart<UIChartSingleStorage>(EStatPlanType.SingleStorage, new[] { GameMain.localPlanet.id, 1 });
+		StorageComponent package = GameMain.mainPlayer.package;
+		package.AddItem(1001, 7, 0, out _);
+		chart.statPlan.gridStorage = package;
+		StandInHost.RunFrames(1);
+		Assert.Equal(package.GetItemCount(1001), chart.statPlan.itemFill[1001].count);
+		Assert.Equal((double)package.grids.Take(package.size).Sum(g => g.count), chart.dataView.throughput);
+	}
 }
