@@ -573,6 +573,21 @@ public partial class UIRoot : ManualBehaviour
         return c;
     }
 
+    // A duration of game ticks (60 a second) as d:hh:mm:ss; a negative one (never) as "∞".
+    public static string TicksToDurationString(long ticks)
+    {
+        if (ticks < 0)
+        {
+            return "∞";
+        }
+        return TimeParser.SecondsToTimeSpanStr(ticks / 60f);
+    }
+
+    public static string FormatDouble(double value)
+    {
+        return value.ToString("0.##");
+    }
+
     // A power in watts with its SI prefix (k, M, G, T, P) and no unit.
     public static string FormatPowerNoUnit(double watts)
     {
