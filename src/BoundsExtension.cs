@@ -10,4 +10,10 @@ public static class BoundsExtension
 		side = Mathf.Max(0f, side + amount + side * ratio);
 		return new Bounds(bounds.center, new Vector3(side, side, side));
 	}
+
+	extension(Bounds bounds)
+	{
+		// The radius of the sphere about the centre that holds the bounds.
+		public float radius => bounds.extents.magnitude;
+	}
 }

@@ -47,6 +47,15 @@ public partial class GPUInstancingManager
 
     public PlanetData specifyPlanet;
 
+    // The animation states the renderers read, and the switches of the trace log and the shadow pass.
+    public ComputeBuffer animBuffer;
+
+    public bool loghang;
+
+    public bool loghangtrace;
+
+    public bool renderShadowcaster;
+
     public int rendererArrayLength
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -96,6 +105,57 @@ public partial class GPUInstancingManager
         this.renderCraft = true;
         this.renderVegetable = true;
         this.renderVein = true;
+        this.rendererArrayLength = 6000;
+        this.lodCounts = new int[this.rendererArrayLength];
+        this.rendererTypes = new int[this.rendererArrayLength];
+        this.objectTypes = new EObjectType[this.rendererArrayLength];
+        this.prefabDescs = new PrefabDesc[this.rendererArrayLength];
+        this.objectRenderers = new ObjectRenderer[this.rendererArrayLength];
+        this.prebuildRenderers = new ObjectRenderer[this.rendererArrayLength];
+        this._tmpArgArray = new uint[GPUInstancingManager.kModelArgLength];
+        this.argBuffer = new ComputeBuffer(this.rendererArrayLength * GPUInstancingManager.kModelArgLength, 4, ComputeBufferType.IndirectArguments);
+    }
+
+    // The renderers take the buildings of the factory as they are now: one instance each (its entity id, place
+    // and rotation) in the renderer of its item's model, made the first time a model is met.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void RefreshFactoryModels(PlanetFactory factory)
+    {
+        for (int i = 0; i < this.objectRenderers.Length; i++)
+        {
+            if (this.objectRenderers[i] != null)
+            {
+                this.objectRenderers[i].Clear();
+            }
+        }
+        if (factory != null)
+        {
+            for (int id = 1; id < factory.entityCursor; id++)
+            {
+                EntityData entity = factory.entityPool[id];
+                ItemProto item = (entity.id == id) ? LDB.items.Select(entity.protoId) : null;
+                if (item == null || item.prefabDesc == null)
+                {
+                    continue;
+                }
+                int modelIndex = item.prefabDesc.modelIndex;
+                if (this.objectRenderers[modelIndex] == null)
+                {
+                    this.prefabDescs[modelIndex] = item.prefabDesc;
+                    this.lodCounts[modelIndex] = item.prefabDesc.lodCount;
+                    this.objectRenderers[modelIndex] = new ObjectRenderer();
+                    this.objectRenderers[modelIndex].Init(this, modelIndex, item.prefabDesc, this.argBuffer, modelIndex * GPUInstancingManager.kModelArgLength, null);
+                }
+                this.objectRenderers[modelIndex].AddInst(id, entity.pos, entity.rot, false);
+            }
+        }
+        for (int i = 0; i < this.objectRenderers.Length; i++)
+        {
+            if (this.objectRenderers[i] != null)
+            {
+                this.objectRenderers[i].SyncInstBuffer();
+            }
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

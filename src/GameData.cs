@@ -408,7 +408,13 @@ public class GameData
         this.spaceSector.Init(this);
         this.trashSystem = new TrashSystem();
         this.trashSystem.Init(this);
+        this.gpuiManager = new GPUInstancingManager();
+        this.gpuiManager.Init();
     }
+
+    // The instancing manager that draws the buildings of the local factory: made with the game, fed after each
+    // frame's tick (GameMain.LateUpdate), freed with the game.
+    public GPUInstancingManager gpuiManager;
 
     /// <summary>
     /// The game from a save, for the gameDesc already set: the saved fields and parts are read, the parts
@@ -531,6 +537,11 @@ public class GameData
         if (this.trashSystem != null)
         {
             this.trashSystem.Free();
+        }
+        if (this.gpuiManager != null)
+        {
+            this.gpuiManager.Free();
+            this.gpuiManager = null;
         }
         this._localPlanet = null;
         this._localStar = null;

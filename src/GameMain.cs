@@ -170,6 +170,20 @@ public class GameMain : MonoBehaviour
 		}
 	}
 
+	// After the frame's tick the game's renderers take what the local factory holds and draw it on the local planet.
+	public void LateUpdate()
+	{
+		if (GameMain.isRunning && GameMain.data != null && GameMain.data.gpuiManager != null)
+		{
+			GameMain.data.gpuiManager.RefreshFactoryModels(GameMain.localPlanet?.factory);
+			GameMain.data.gpuiManager.LateUpdate();
+			if (GameMain.localPlanet != null)
+			{
+				GameMain.data.gpuiManager.Render();
+			}
+		}
+	}
+
 	// The game quits: the running game is saved as the last exit, which the main menu's continue button loads.
 	public void OnApplicationQuit()
 	{

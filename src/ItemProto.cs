@@ -31,6 +31,9 @@ public class ItemProto : Proto
 
 	public float BuildRadius;
 
+	// The model a building is drawn with (its index among the renderers).
+	public int ModelIndex;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

@@ -29,6 +29,7 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 			{
 				this.dataArray[i].prefabDesc = new PrefabDesc();
 				this.dataArray[i].prefabDesc.buildRadius = this.dataArray[i].BuildRadius;
+				this.dataArray[i].prefabDesc.modelIndex = this.dataArray[i].ModelIndex;
 			}
 		}
 	}

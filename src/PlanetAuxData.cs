@@ -7,4 +7,6 @@ public class PlanetAuxData
     public List<PlanetGrid> customGrids;
     public int activeGridIndex;
     public bool vegeColorChanged;
+    // The height of the planet's highest ground above its radius.
+    public float maxHeight;
 }

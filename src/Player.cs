@@ -48,6 +48,18 @@ public class Player
 		}
 	}
 
+	// The player's place on the local planet (its object's position), and the radii of the mask around it that the
+	// renderers cull the main view by.
+	public Vector3 position
+	{
+		get
+		{
+			return (this.gameObject != null) ? this.gameObject.transform.position : Vector3.zero;
+		}
+	}
+
+	public Vector2 mainViewMaskRadius;
+
 	public EMovementState movementState;
 
 	public VectorLF3 uVelocity;

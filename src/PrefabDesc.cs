@@ -43,4 +43,14 @@ public class PrefabDesc
 		}
 		return factory.entityPool[entityId].id == entityId && factory.entityPool[entityId].spraycoaterId > 0;
 	}
+
+	// The model the prefab is drawn with (its index in the renderers' arrays) and its meshes by level of
+	// detail, built and as a prebuild.
+	public int modelIndex;
+
+	public int lodCount;
+
+	public UnityEngine.Mesh[] lodMesh;
+
+	public UnityEngine.Mesh[] lodMeshPrebuild;
 }

@@ -299,6 +299,9 @@ public static class VFInput
 	// The program is on its way out: input and the screens that wait for it stop.
 	public static bool readyToExit;
 
+	// The cursor's place in the world.
+	public static InputCursor _cursor = new InputCursor();
+
 	// The input layers in which escape only closes.
 	public static int escapeMask = -1;
 

@@ -24,4 +24,22 @@ public static class Vector3Extension
 		float elevation = Mathf.Asin(Mathf.Clamp(v.y / magnitude, -1f, 1f)) * 57.29578f;
 		return heading.ToString("0.0") + "°, " + elevation.ToString("0.0") + "°";
 	}
+
+	// The direction in the plane normal to this one that is nearest the given one (any such direction where
+	// the two are parallel), unit length.
+	public static Vector3 Any(this Vector3 normal, Vector3 dir)
+	{
+		Vector3 v = Vector3.ProjectOnPlane(dir, normal);
+		if (v.sqrMagnitude < 1E-12f)
+		{
+			v = Vector3.ProjectOnPlane((Mathf.Abs(normal.y) < 0.9f) ? Vector3.up : Vector3.right, normal);
+		}
+		return v.normalized;
+	}
+
+	// The vector's x and y as the two values a shader buffer takes.
+	public static Vector2 ToVec2buf(this Vector3 v)
+	{
+		return new Vector2(v.x, v.y);
+	}
 }

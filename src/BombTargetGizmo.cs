@@ -1,0 +1,6 @@
+public class BombTargetGizmo : GizmoBase
+{
+	public override void Reset()
+	{
+	}
+}

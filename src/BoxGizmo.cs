@@ -1,0 +1,6 @@
+public class BoxGizmo : GizmoBase
+{
+	public override void Reset()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class BuildingGizmo : GizmoBase
+{
+	public override void Reset()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class CircleGizmo : GizmoBase
+{
+	public override void Reset()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+public class ModelGizmo : GizmoBase
+{
+	public override void Reset()
+	{
+	}
+}

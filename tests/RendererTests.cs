@@ -1,0 +1,49 @@
+// The game's renderers: the instancing manager made with a new game holds one instance per building of the
+// local factory each frame, and is freed with the game.
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class RendererTests
+{
+	private static int InstanceCount(GPUInstancingManager manager)
+	{
+		int n = 0;
+		foreach (ObjectRenderer renderer in manager.objectRenderers)
+		{
+			n += (renderer != null) ? renderer.instLength : 0;
+		}
+		return n;
+	}
+
+	[Fact]
+	public void TheInstancingManagerHoldsOneInstancePerBuildingOfTheLocalFactoryAndIsFreedWithTheGame()
+	{
+		Boot.Start(new string[] { "42", "16" });
+		StandInHost.RunFrames(2);
+		GPUInstancingManager manager = GameMain.data.gpuiManager;
+		PlanetFactory factory = GameMain.localPlanet.factory;
+		Assert.Equal(0, InstanceCount(manager));
+
+		Vector3 pos = GameMain.localPlanet.data.vertices[1000] * GameMain.localPlanet.radius;
+		int tower = factory.AddEntityData(new EntityData { protoId = 2201, pos = pos, rot = Quaternion.identity });
+		int assembler = factory.AddEntityData(new EntityData { protoId = 2303, pos = -pos, rot = Quaternion.identity });
+		StandInHost.RunFrame();
+		Assert.Equal(2, InstanceCount(manager));
+		ObjectRenderer renderer = manager.objectRenderers[LDB.items.Select(2303).ModelIndex];
+		Assert.Equal((uint)assembler, renderer.instPool[0].objId);
+		Assert.Equal(-pos.x, renderer.instPool[0].posx);
+
+		factory.RemoveEntityData(tower);
+		StandInHost.RunFrame();
+		Assert.Equal(1, InstanceCount(manager));
+		Assert.Equal(0, StandInHost.ExceptionCount);
+
+		GameMain.End();
+		Assert.Null(manager.objectRenderers);
+	}
+}
