@@ -520,4 +520,19 @@ public class GameHistoryData
 	{
 		return false;
 	}
+
+	// The distance (in light years) of the galaxy's farthest star from its centre.
+	public double universeRadius
+	{
+		get
+		{
+			double radius = 0.0;
+			GalaxyData galaxy = (this.gameData != null) ? this.gameData.galaxy : null;
+			for (int i = 0; galaxy != null && i < galaxy.starCount; i++)
+			{
+				radius = System.Math.Max(radius, galaxy.stars[i].position.magnitude);
+			}
+			return radius;
+		}
+	}
 }

@@ -35,6 +35,25 @@ public partial class MainCamera : MonoBehaviour
             GameMain.mainPlayer.mecha.pocketCamera.depth = (proj.zfar > 200 ? _camera.depth + 1 : _camera.depth - 1);
         OnPreCullLate();
     }
+    // The projection the camera draws with: its near and far planes.
+    public struct Projection
+    {
+        public float znear;
+        public float zfar;
+    }
+
+    public Projection proj => new Projection { znear = _camera.nearClipPlane, zfar = _camera.farClipPlane };
+
+    // After the pocket camera is put before or behind: the pocket camera sees through the main camera's lens.
+    public void OnPreCullLate()
+    {
+        Camera pocket = (GameMain.mainPlayer != null && GameMain.mainPlayer.mecha != null) ? GameMain.mainPlayer.mecha.pocketCamera : null;
+        if (pocket != null)
+        {
+            pocket.fieldOfView = _camera.fieldOfView;
+        }
+    }
+
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void OnPostRender()
     {

@@ -14,6 +14,9 @@ public class Mecha
 
 	public Player ownerPlayer;
 
+	// The camera that draws the mecha's pocket view, set before or behind the main camera.
+	public Camera pocketCamera;
+
 	// The fuel chamber of the mecha's reactor.
 	public StorageComponent reactorStorage = new StorageComponent(4, false);
 

@@ -93,4 +93,7 @@ public class StarData
 
 	// The layers of the star's sphere by id (none without a sphere).
 	public DysonSphereLayer[] layers => this.dysonSphere != null ? this.dysonSphere.layersIdBased : null;
+
+	// The star's radius in the universe's units (one AU is about 215 solar radii).
+	public float physicsRadius => (float)(this.radius * GalaxyData.AU / 215.0);
 }

@@ -92,6 +92,30 @@ public class UIGame : ManualBehaviour
 	// The sphere editor.
 	public UIDysonEditor dysonEditor;
 
+	// The planet globe on the HUD (it opens with the game UI) and the globe map that its globe button opens.
+	public UIPlanetGlobe planetGlobe;
+	public UIGlobemap globemap;
+
+	public void ToggleGlobemap()
+	{
+		if (this.globemap.active)
+		{
+			this.globemap._Close();
+			return;
+		}
+		this.ShutAllFunctionWindow();
+		this.globemap._Open();
+	}
+
+	// A function window takes the screen: the globe map closes.
+	public void OnAnyFunctionWindowOpen()
+	{
+		if (this.globemap.active)
+		{
+			this.globemap._Close();
+		}
+	}
+
 	// The game's tick, as the game UI's panels read it.
 	public long gameTick => GameMain.gameTick;
 
@@ -260,6 +284,7 @@ public class UIGame : ManualBehaviour
 		this.trashPanel._Open();
 		this.upsTool._Open();
 		this.upsTool.uiFpsStat._Open();
+		this.planetGlobe._Open();
 	}
 
 	public override void _OnClose()
@@ -284,6 +309,8 @@ public class UIGame : ManualBehaviour
 		this.trashPanel._Close();
 		this.upsTool._Close();
 		this.upsTool.uiFpsStat._Close();
+		this.planetGlobe._Close();
+		this.globemap._Close();
 	}
 
 	// The mecha windows open show the mecha anew.

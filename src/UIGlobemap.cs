@@ -45,6 +45,11 @@ public class UIGlobemap : ManualBehaviour
 
     public float h;
 
+    // The planet the map looks at (the local planet, taken when the map opens), and how far the minimap's scale
+    // has gone from the galaxy's radius toward its widest.
+    public PlanetSimulator focusPlanet;
+    public float universeRadiusLerp;
+
     public bool modeReady
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -82,16 +87,28 @@ public class UIGlobemap : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnUpdate()
     {
+        fade = Mathf.MoveTowards(fade, fadeTarget, fadeSpeed * Time.deltaTime);
+        PlanetData planet = GameMain.localPlanet;
+        if (planet != focusPlanet?.planet)
+        {
+            focusPlanet = (planet != null) ? new PlanetSimulator { planet = planet } : null;
+        }
+        bodyRadius = (planet != null) ? planet.realRadius : 0f;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void FadeIn()
     {
+        fadeTarget = maxFade;
+        modeEnterTime = Time.time;
+        focusPlanet = (GameMain.localPlanet != null) ? new PlanetSimulator { planet = GameMain.localPlanet } : null;
+        bodyRadius = (GameMain.localPlanet != null) ? GameMain.localPlanet.realRadius : 0f;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void FadeOut()
     {
+        fadeTarget = minFade;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

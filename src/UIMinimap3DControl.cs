@@ -21,8 +21,15 @@ public class UIMinimap3DControl : ManualBehaviour
 
 	public RenderTexture renderTexture => rtex;
 
+	// An orbit for each planet a star can have (its generator makes at most six that circle the star), hidden until shown.
 	public override void _OnCreate()
 	{
+		planetOrbits = new UIMinimapPlanetOrbit[6];
+		for (int i = 0; i < planetOrbits.Length; i++)
+		{
+			planetOrbits[i] = Instantiate(planetOrbitPrefab, planetarySystemTrans);
+			planetOrbits[i].gameObject.SetActive(false);
+		}
 	}
 
 	public override void _OnDestroy()
@@ -79,7 +86,7 @@ public class UIMinimap3DControl : ManualBehaviour
                 PlanetData planetData = showingStar.planets[i];
                 if (planetData.type != EPlanetType.Gas)
                 {
-                    if (!planetData.orbitAroundPlanet)
+                    if (planetData.orbitAroundPlanet == null)
                     {
                         this.planetOrbits[num].gameObject.SetActive(true);
 

@@ -131,6 +131,7 @@ public class UIPlanetGlobe : ManualBehaviour
 
 	public override void _OnClose()
 	{
+		minimapControl._Close();
 	}
 
 	public override void _OnRegEvent()
@@ -151,8 +152,24 @@ public class UIPlanetGlobe : ManualBehaviour
 		EventSystem.RemoveUIButtonClickListener(button4, OnButton4Click);
 	}
 
+	// The local planet (or in space the local star) is shown: its name, and the minimap forms the local star's system.
 	public override void _OnUpdate()
 	{
+		PlanetData planet = GameMain.localPlanet;
+		StarData star = GameMain.localStar;
+		int planetId = (planet != null) ? planet.id : 0;
+		int starId = (star != null) ? star.id : 0;
+		if (planetId == showingPlanetId && starId == showingStarId)
+		{
+			return;
+		}
+		showingPlanetId = planetId;
+		showingStarId = starId;
+		planetGroup.gameObject.SetActive(planet != null);
+		spaceGroup.gameObject.SetActive(planet == null);
+		nameInput.text = (planet != null) ? planet.displayName : ((star != null) ? star.displayName : string.Empty);
+		minimapControl.FormPlanetarySystem(star);
+		minimapControl._Open();
 	}
 
 	public override void _OnLateUpdate()
@@ -163,6 +180,7 @@ public class UIPlanetGlobe : ManualBehaviour
 	{
 		showingPlanetId = -1;
 		showingStarId = -1;
+		UIRoot.instance.uiGame.ToggleGlobemap();
 	}
 
 	public void OnButton1Click()

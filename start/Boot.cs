@@ -49,6 +49,10 @@ public static class Boot
 		GameObject scrollbar = new GameObject("scrollbar");
 		scrollbar.transform.SetParent(runner.uiRoot.loadGameWindow.scrollVbarRect, false);
 		scrollbar.AddComponent<UIScrollbar>();
+		// The globe map's camera is the scene's game camera, which the boot does not make: the blank one the fill
+		// made would wake with none of its parts.
+		UnityEngine.Object.DestroyImmediate(runner.uiRoot.uiGame.globemap.gameCamera.gameObject);
+		runner.uiRoot.uiGame.globemap.gameCamera = null;
 		// The exit splash, once faded in, closes the UI and quits.
 		runner.uiRoot.exitProgramSplashTweener.onComplete.AddListener(runner.uiRoot.ExitProgramSplashTweenIn);
 		runner.uiRoot.exitProgramSplashTweener.onComplete.AddListener(runner.uiRoot.ExitProgramSplashTweenInEnd);

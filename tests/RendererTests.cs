@@ -1,5 +1,6 @@
 // The game's renderers: the instancing manager made with a new game holds one instance per building of the
-// local factory each frame, and is freed with the game.
+// local factory each frame, and is freed with the game. The planet globe, its minimap and the globe map show the
+// local planet and star.
 using UnityEngine;
 using Xunit;
 
@@ -45,5 +46,32 @@ public class RendererTests
 
 		GameMain.End();
 		Assert.Null(manager.objectRenderers);
+	}
+
+	[Fact]
+	public void ThePlanetGlobeShowsTheLocalPlanetTheMinimapItsStarsPlanetsAndTheGlobeButtonOpensTheGlobeMap()
+	{
+		Boot.Start(new string[] { "42", "16" });
+		StandInHost.RunFrames(3);
+		UIGame game = UIRoot.instance.uiGame;
+		Assert.True(game.planetGlobe.active);
+		Assert.Equal(GameMain.localPlanet.displayName, game.planetGlobe.nameInput.text);
+		UIMinimap3DControl minimap = game.planetGlobe.minimapControl;
+		Assert.Same(GameMain.localStar, minimap.showingStar);
+		int orbits = 0;
+		foreach (PlanetData planet in GameMain.localStar.planets)
+		{
+			orbits += (planet.type != EPlanetType.Gas && planet.orbitAroundPlanet == null) ? 1 : 0;
+		}
+		Assert.Equal(orbits, System.Array.FindAll(minimap.planetOrbits, o => o.gameObject.activeSelf).Length);
+
+		UIDriver.Click(game.planetGlobe.buttonGlobe.gameObject);
+		StandInHost.RunFrame();
+		Assert.True(game.globemap.active);
+		Assert.Same(GameMain.localPlanet, game.globemap.focusPlanet.planet);
+		Assert.Equal(GameMain.localPlanet.realRadius, game.globemap.bodyRadius);
+		UIDriver.Click(game.planetGlobe.buttonGlobe.gameObject);
+		Assert.False(game.globemap.active);
+		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
 }
