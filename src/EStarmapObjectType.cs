@@ -1,5 +1,6 @@
 public enum EStarmapObjectType
 {
+	None = 0,
 	EnemyHive = 1,
 	EnemyUnit,
 	LogisticShip = 4,

@@ -53,4 +53,7 @@ public class PrefabDesc
 	public UnityEngine.Mesh[] lodMesh;
 
 	public UnityEngine.Mesh[] lodMeshPrebuild;
+
+	// The kind of object the starmap shows the prefab as.
+	public EStarmapObjectType starmapType;
 }

@@ -54,11 +54,34 @@ public class SSGPUInstancingManager
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init()
 	{
+		this.renderEnemy = true;
+		this.renderCraft = true;
+		this.rendererArrayLength = 6000;
+		this.lodCounts = new int[this.rendererArrayLength];
+		this.rendererTypes = new int[this.rendererArrayLength];
+		this.objectTypes = new EObjectType[this.rendererArrayLength];
+		this.prefabDescs = new PrefabDesc[this.rendererArrayLength];
+		this.objectRenderers = new SpaceObjectRenderer[this.rendererArrayLength];
+		this._tmpArgArray = new uint[SSGPUInstancingManager.kModelArgLength];
+		this.argBuffer = new ComputeBuffer(this.rendererArrayLength * SSGPUInstancingManager.kModelArgLength, 4, ComputeBufferType.IndirectArguments);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Free()
 	{
+		if (this.objectRenderers != null)
+		{
+			for (int i = 0; i < this.objectRenderers.Length; i++)
+			{
+				this.objectRenderers[i]?.Free();
+			}
+			this.objectRenderers = null;
+		}
+		if (this.argBuffer != null)
+		{
+			this.argBuffer.Release();
+			this.argBuffer = null;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

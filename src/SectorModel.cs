@@ -115,4 +115,74 @@ public class SectorModel : MonoBehaviour
 	public bool showSimplifiedSunLight;
 
 	public double[] tmp_distLY2;
+
+	// The sector's view of a game: its instancing managers, made for the game's space sector.
+	public void Init(GameData _gameData)
+	{
+		this.gameData = _gameData;
+		this.sector = _gameData.spaceSector;
+		this.gpuiManager = new SSGPUInstancingManager();
+		this.gpuiManager.sectorModel = this;
+		this.gpuiManager.Init();
+		this.starmapgpuiManager = new StarmapGPUInstancingManager();
+		this.starmapgpuiManager.gameData = _gameData;
+		this.starmapgpuiManager.sectorModel = this;
+		this.starmapgpuiManager.Init();
+	}
+
+	public void Free()
+	{
+		if (this.gpuiManager != null)
+		{
+			this.gpuiManager.Free();
+			this.gpuiManager = null;
+		}
+		if (this.starmapgpuiManager != null)
+		{
+			this.starmapgpuiManager.Free();
+			this.starmapgpuiManager = null;
+		}
+		this.sector = null;
+		this.gameData = null;
+	}
+
+	// After each frame's tick the renderers take the sector's enemies: one instance each (its id and place) in the
+	// renderer of its model, made the first time a model is met.
+	public void LateUpdate()
+	{
+		if (this.gpuiManager == null || this.sector == null)
+		{
+			return;
+		}
+		SpaceObjectRenderer[] renderers = this.gpuiManager.objectRenderers;
+		for (int i = 0; i < renderers.Length; i++)
+		{
+			if (renderers[i] != null)
+			{
+				renderers[i].Clear();
+			}
+		}
+		for (int id = 1; id < this.sector.enemyCursor; id++)
+		{
+			ref EnemyData enemy = ref this.sector.enemyPool[id];
+			if (enemy.id != id || enemy.modelIndex <= 0 || enemy.modelIndex >= renderers.Length)
+			{
+				continue;
+			}
+			if (renderers[enemy.modelIndex] == null)
+			{
+				renderers[enemy.modelIndex] = new SpaceObjectRenderer();
+				renderers[enemy.modelIndex].Init(this.gpuiManager, enemy.modelIndex, null, this.gpuiManager.argBuffer, enemy.modelIndex * SSGPUInstancingManager.kModelArgLength);
+			}
+			renderers[enemy.modelIndex].AddInst(id, 0, (Vector3)enemy.pos, Quaternion.identity, false);
+		}
+		for (int i = 0; i < renderers.Length; i++)
+		{
+			if (renderers[i] != null)
+			{
+				renderers[i].SyncInstBuffer();
+			}
+		}
+		this.gpuiManager.LateUpdate();
+	}
 }

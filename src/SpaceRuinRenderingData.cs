@@ -27,4 +27,6 @@ public struct SpaceRuinRenderingData
     public Vector3 collisionInfo13;
     public Vector3 collisionInfo14;
     public Vector3 collisionInfo15;
+    // The colour the wreck is tinted with.
+    public Color paletteColor;
 }

@@ -36,4 +36,13 @@ public class StarmapObjectRenderer
         get
         { return relatedRenderer.objectDesc; }
     }
+
+    // The renderer lets its buffers go.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void Free()
+    {
+        this.argBuffer = null;
+        this.relatedRenderer = null;
+        this.batchRenderer = null;
+    }
 }

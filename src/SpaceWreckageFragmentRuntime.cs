@@ -1,0 +1,4 @@
+// One wreckage fragment of the space sector as the scene holds it.
+public struct SpaceWreckageFragmentRuntime
+{
+}
