@@ -73,7 +73,14 @@ public class ObjectRenderer
     public Material material;
     public Bounds bounds;
     public float cullingRadius;
-    public int modelIndex;
+
+    // The model's index, under the names the renderers log it by.
+    public int modelIndex
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        get
+        { return m_modelId; }
+    }
 
     public int objectId
     {
@@ -99,7 +106,6 @@ public class ObjectRenderer
     private void InitRenderer(int _modelId, PrefabDesc _objectDesc, ComputeBuffer _argBuffer, int _argOffset, Material replaceMat)
     {
         this.modelId = _modelId;
-        this.modelIndex = _modelId;
         this.objectDesc = _objectDesc;
         this.argBuffer = _argBuffer;
         this.argOffset = _argOffset;
