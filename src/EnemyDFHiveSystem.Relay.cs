@@ -92,6 +92,9 @@ public class DFRelayComponent : IPoolElement
 
 	public const float kCarrier_Sail_Speed = 1800f;
 
+	// The speed a relay gains each tick of its sail.
+	public const float kRelay_Accel = 20f;
+
 	public const int KCarrier_Max_Hp = 60000;
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -103,7 +106,12 @@ public class DFRelayComponent : IPoolElement
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Init(EnemyDFHiveSystem _hive)
 	{
-		throw null;
+		this.hive = _hive;
+		this.hiveAstroId = _hive.hiveAstroId;
+		this.stage = DFRelayComponent.IN_HIVE;
+		this.direction = 0;
+		this.baseState = DFRelayComponent.NO_BASE;
+		this.ResetSearchStates();
 	}
 
 	public int ID
@@ -111,12 +119,12 @@ public class DFRelayComponent : IPoolElement
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.id;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set
 		{
-			throw null;
+			this.id = value;
 		}
 	}
 
@@ -147,7 +155,18 @@ public class DFRelayComponent : IPoolElement
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool TryDispatchFromHive()
 	{
-		throw null;
+		// A relay in the hive leaves for a planet of the star that it found to land on.
+		if (this.stage != DFRelayComponent.IN_HIVE || !this.SearchTargetPlaceProcess())
+		{
+			return false;
+		}
+		this.targetAstroId = this.searchAstroId;
+		this.targetLPos = this.searchLPos;
+		this.direction = 1;
+		this.stage = DFRelayComponent.IN_SPACE;
+		this.uSpeed = 0f;
+		this.param0 = 0f;
+		return true;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -165,7 +184,9 @@ public class DFRelayComponent : IPoolElement
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LogicTickBaseMaintain()
 	{
-		throw null;
+		// The landed relay stands on its planet and goes round with it.
+		this.baseTicks++;
+		this.hive.sector.enemyPool[this.enemyId].pos = this.hive.galaxy.astros[this.targetAstroId].uPos + (VectorLF3)this.targetLPos;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -195,7 +216,12 @@ public class DFRelayComponent : IPoolElement
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ArriveBase()
 	{
-		throw null;
+		// Landed: the relay keeps a base on the planet, which it holds until it is realized.
+		this.stage = DFRelayComponent.IN_BASE;
+		this.direction = 0;
+		this.uSpeed = 0f;
+		this.baseState = DFRelayComponent.VIRTUAL_BASE;
+		this.baseTicks = 0;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -207,19 +233,64 @@ public class DFRelayComponent : IPoolElement
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ResetSearchStates()
 	{
-		throw null;
+		this.searchAstroId = 0;
+		this.searchBaseId = 0;
+		this.searchChance = 0;
+		this.searchLPos = Vector3.zero;
+		this.searchEntityCursor = 0;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool SearchTargetPlaceProcess()
 	{
-		throw null;
+		// The planets of the hive's star are tried in turn (one a call); a rocky planet that no other relay
+		// of the hive has taken is the place, on the side that faces the hive.
+		StarData star = this.hive.starData;
+		if (star.planetCount == 0)
+		{
+			return false;
+		}
+		PlanetData planet = star.planets[this.searchChance++ % star.planetCount];
+		if (planet.type == EPlanetType.Gas)
+		{
+			return false;
+		}
+		ObjectPool<DFRelayComponent> relays = this.hive.relays;
+		for (int i = 0; i < relays.cursor; i++)
+		{
+			if (relays.buffer[i] != null && relays.buffer[i] != this && relays.buffer[i].targetAstroId == planet.id)
+			{
+				return false;
+			}
+		}
+		this.searchAstroId = planet.id;
+		this.searchLPos = (Vector3)(this.hive.uPos - planet.uPosition).normalized * planet.realRadius;
+		return true;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RelaySailLogic(SpaceSector sector, AstroData[] galaxyAstros, AstroData[] astros, ref EnemyData enemyData, ref AnimData animData, bool keyFrame)
 	{
-		throw null;
+		// Out to the target planet: the relay speeds up to its sail speed and, at the landing place,
+		// lands and makes its base.
+		if (this.stage != DFRelayComponent.IN_SPACE || this.direction != 1)
+		{
+			return;
+		}
+		VectorLF3 target = astros[this.targetAstroId].uPos + (VectorLF3)this.targetLPos;
+		VectorLF3 toTarget = target - enemyData.pos;
+		double dist = toTarget.magnitude;
+		this.uSpeed = Mathf.Min(this.uSpeed + DFRelayComponent.kRelay_Accel, DFRelayComponent.kCarrier_Sail_Speed);
+		double step = this.uSpeed * DFRelayComponent.TICK_DELTA_TIME;
+		animData.time += (float)DFRelayComponent.TICK_DELTA_TIME;
+		if (dist <= step)
+		{
+			enemyData.pos = target;
+			this.stage = DFRelayComponent.IN_PLANET;
+			this.ArriveBase();
+			return;
+		}
+		enemyData.pos += toTarget * (step / dist);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -45,19 +45,19 @@ public struct DFSCoreComponent : IPoolElement
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.id;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set
 		{
-			throw null;
+			this.id = value;
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Reset()
 	{
-		throw null;
+		this = default(DFSCoreComponent);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -75,7 +75,21 @@ public struct DFSCoreComponent : IPoolElement
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LogicTick(EnemyDFHiveSystem hive)
 	{
-		throw null;
+		// The core builds relays from the hive's store, a share of matter and energy each tick.
+		ref EnemyBuilderComponent store = ref hive.builders.buffer[this.builderId];
+		if (store.matter < this.buildRelaySpMatter || store.energy < this.buildRelaySpEnergy)
+		{
+			return;
+		}
+		store.matter -= this.buildRelaySpMatter;
+		store.energy -= this.buildRelaySpEnergy;
+		this.buildRelaySp++;
+		if (this.buildRelaySp >= this.buildRelaySpMax)
+		{
+			this.buildRelaySp = 0;
+			this.buildRelayCount++;
+			hive.AddRelay();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -10,24 +10,27 @@ public struct DFSGammaComponent : IPoolElement
 
 	public int builderId;
 
+	// The energy a collector takes in each tick.
+	public const int kEnergyPerTick = 12000;
+
 	public int ID
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.id;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set
 		{
-			throw null;
+			this.id = value;
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Reset()
 	{
-		throw null;
+		this = default(DFSGammaComponent);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -45,6 +48,8 @@ public struct DFSGammaComponent : IPoolElement
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LogicTick(EnemyBuilderComponent[] builderPool)
 	{
-		throw null;
+		// The collector takes in the star's light: energy into its builder, up to what it holds.
+		ref EnemyBuilderComponent builder = ref builderPool[this.builderId];
+		builder.energy = System.Math.Min(builder.energy + DFSGammaComponent.kEnergyPerTick, builder.energyMax);
 	}
 }

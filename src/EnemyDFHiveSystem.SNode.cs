@@ -15,19 +15,19 @@ public struct DFSNodeComponent : IPoolElement
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.id;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set
 		{
-			throw null;
+			this.id = value;
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Reset()
 	{
-		throw null;
+		this = default(DFSNodeComponent);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -39,19 +39,19 @@ public struct DFSReplicatorComponent : IPoolElement
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.id;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set
 		{
-			throw null;
+			this.id = value;
 		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Reset()
 	{
-		throw null;
+		this = default(DFSReplicatorComponent);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -69,7 +69,26 @@ public struct DFSReplicatorComponent : IPoolElement
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void LogicTick(EnemyDFHiveSystem hive, EnemyBuilderComponent[] builderPool, EAggressiveLevel agglv, float turboRatio, bool isLocal)
 	{
-		throw null;
+		// While the hive may still send units, the replicator works on the next one with matter and energy
+		// of its builder (turbo works faster); a finished unit leaves at the replicator's mouth.
+		if (this.unitSupply <= 0 || agglv == EAggressiveLevel.Dummy)
+		{
+			return;
+		}
+		ref EnemyBuilderComponent builder = ref builderPool[this.builderId];
+		if (builder.matter < this.productSpMatter || builder.energy < this.productSpEnergy)
+		{
+			return;
+		}
+		builder.matter -= this.productSpMatter;
+		builder.energy -= this.productSpEnergy;
+		this.productSp += (turboRatio > 0f) ? this.turboSpeed : 1;
+		if (this.productSp >= this.productSpMax)
+		{
+			this.productSp = 0;
+			this.unitSupply--;
+			hive.AddUnit(this.productId, this.productInitialPos);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,1 +1,355 @@
-public partial class EnemyDFHiveSystem {}
+using UnityEngine;
+
+/// <summary>
+/// A dark fog hive in orbit about a star: its structures (core, nodes, connectors, gamma collectors,
+/// replicators, turrets), each an enemy of the space sector with a builder that holds its matter and
+/// energy, and the relays that its core builds and sends to the star's planets. Each tick the parts act
+/// and the hive grows by its growth pattern: a builder whose parent has grown draws matter from the
+/// parent's builder until it has what it needs, and then stands as a new structure.
+/// </summary>
+public partial class EnemyDFHiveSystem
+{
+	public GameData gameData;
+
+	public SpaceSector sector;
+
+	public GalaxyData galaxy;
+
+	public StarData starData;
+
+	public int hiveAstroId;
+
+	public int index;
+
+	// The hive's center in the universe and its orbit about its star.
+	public VectorLF3 uPos;
+
+	public Quaternion uRot;
+
+	public double orbitRadius;
+
+	public EAggressiveLevel aggressiveLevel = EAggressiveLevel.Normal;
+
+	public GrowthPattern_DFSpace.Builder[] pbuilders;
+
+	public DataPool<EnemyBuilderComponent> builders;
+
+	public DataPool<DFSCoreComponent> cores;
+
+	public DataPool<DFSNodeComponent> nodes;
+
+	public DataPool<DFSConnectorComponent> connectors;
+
+	public DataPool<DFSReplicatorComponent> replicators;
+
+	public DataPool<DFSGammaComponent> gammas;
+
+	public DataPool<DFSTurretComponent> turrets;
+
+	public ObjectPool<DFRelayComponent> relays;
+
+	// The ants on each connector (its working status), by connector id.
+	public byte[] antBuffer = new byte[8];
+
+	public int realizedCount;
+
+	// The hive takes its matter and energy from the first tinder that founds it.
+	public const int kHiveAstroIdBase = 1000000;
+
+	public const int kMaxHivesPerStar = 8;
+
+	public const float kSensorRange = 8000f;
+
+	public int turretCursor
+	{
+		get
+		{
+			return this.turrets.cursor;
+		}
+	}
+
+	public DFSCoreComponent core
+	{
+		get
+		{
+			return this.cores.buffer[1];
+		}
+	}
+
+	public void Init(GameData _gameData, int _starId, int _orbitIndex)
+	{
+		this.gameData = _gameData;
+		this.sector = _gameData.spaceSector;
+		this.galaxy = _gameData.galaxy;
+		this.starData = this.galaxy.StarById(_starId);
+		this.index = _orbitIndex;
+		this.hiveAstroId = EnemyDFHiveSystem.kHiveAstroIdBase + this.starData.index * EnemyDFHiveSystem.kMaxHivesPerStar + _orbitIndex;
+		this.orbitRadius = (1.5 + _orbitIndex * 0.5) * GalaxyData.AU * System.Math.Max(0.5, System.Math.Sqrt(this.starData.luminosity));
+		this.uRot = Quaternion.AngleAxis(_orbitIndex * 45f + this.starData.seed % 360, Vector3.up);
+		this.uPos = this.starData.uPosition + (VectorLF3)(this.uRot * Vector3.forward) * this.orbitRadius;
+		this.builders = new DataPool<EnemyBuilderComponent>();
+		this.cores = new DataPool<DFSCoreComponent>();
+		this.nodes = new DataPool<DFSNodeComponent>();
+		this.connectors = new DataPool<DFSConnectorComponent>();
+		this.replicators = new DataPool<DFSReplicatorComponent>();
+		this.gammas = new DataPool<DFSGammaComponent>();
+		this.turrets = new DataPool<DFSTurretComponent>();
+		this.relays = new ObjectPool<DFRelayComponent>();
+		this.pbuilders = (GrowthPattern_DFSpace.Builder[])GrowthPattern_DFSpace.instance.builders.Clone();
+	}
+
+	// A new hive: its core stands at once, holding the matter and energy a tinder brings.
+	public void SetForNewGame()
+	{
+		this.Realize(0);
+		ref EnemyBuilderComponent store = ref this.builders.buffer[this.pbuilders[0].instBuilderId];
+		store.matter = EnemyDFConfigs.TinderInitialMatter;
+		store.energy = EnemyDFConfigs.TinderInitialEnergy;
+	}
+
+	// The universe position of a place given about the hive's center.
+	public VectorLF3 LocalToUPos(Vector3 lpos)
+	{
+		return this.uPos + (VectorLF3)(this.uRot * lpos);
+	}
+
+	// The structure of the pattern's builder stands: an enemy of the sector, its builder and its part.
+	public void Realize(int pindex)
+	{
+		ref GrowthPattern_DFSpace.Builder pb = ref this.pbuilders[pindex];
+		EnemyProto proto = LDB.enemies.Select(pb.protoId);
+		int enemyId = this.sector.AddEnemyData(new EnemyData
+		{
+			protoId = pb.protoId,
+			pos = this.LocalToUPos(pb.pos),
+			hp = (proto != null) ? proto.HPMax : 1
+		});
+		int builderId = this.builders.Alloc().id;
+		ref EnemyBuilderComponent builder = ref this.builders.buffer[builderId];
+		builder.enemyId = enemyId;
+		builder.protoId = pb.protoId;
+		builder.matterMax = (pb.parent < 0) ? int.MaxValue : 20000;
+		builder.energyMax = (pb.parent < 0) ? int.MaxValue : 2000000;
+		pb.instId = enemyId;
+		pb.instBuilderId = builderId;
+		this.realizedCount++;
+		switch (pb.protoId)
+		{
+		case GrowthPattern_DFSpace.kCorePID:
+		{
+			int id = this.cores.Alloc().id;
+			ref DFSCoreComponent c = ref this.cores.buffer[id];
+			c.enemyId = enemyId;
+			c.builderId = builderId;
+			c.coreIndex = pindex;
+			c.buildRelaySpMatter = 20;
+			c.buildRelaySpEnergy = 5000;
+			c.buildRelaySpMax = 600;
+			break;
+		}
+		case GrowthPattern_DFSpace.kNodePID:
+		{
+			int id = this.nodes.Alloc().id;
+			this.nodes.buffer[id].enemyId = enemyId;
+			this.nodes.buffer[id].builderId = builderId;
+			break;
+		}
+		case GrowthPattern_DFSpace.kConnectorPID:
+		{
+			int id = this.connectors.Alloc().id;
+			ref DFSConnectorComponent c = ref this.connectors.buffer[id];
+			c.enemyId = enemyId;
+			c.builderId = builderId;
+			c.matterSpeed = pb.matterSpeed;
+			c.length = (pb.pos - this.pbuilders[pb.parent].pos).magnitude * 2f;
+			c.size = 1f;
+			c.builderAId = this.pbuilders[pb.parent].instBuilderId;
+			c.builderBId = builderId;
+			if (this.antBuffer.Length <= id)
+			{
+				System.Array.Resize(ref this.antBuffer, this.antBuffer.Length * 2);
+			}
+			break;
+		}
+		case GrowthPattern_DFSpace.kGammaPID:
+		{
+			int id = this.gammas.Alloc().id;
+			this.gammas.buffer[id].enemyId = enemyId;
+			this.gammas.buffer[id].builderId = builderId;
+			break;
+		}
+		case GrowthPattern_DFSpace.kReplicatorPID:
+		{
+			int id = this.replicators.Alloc().id;
+			ref DFSReplicatorComponent r = ref this.replicators.buffer[id];
+			r.enemyId = enemyId;
+			r.builderId = builderId;
+			r.productId = 8113;
+			r.productSpMatter = 10;
+			r.productSpEnergy = 2000;
+			r.productSpMax = 600;
+			r.turboSpeed = 2;
+			r.unitSupply = 4;
+			r.productInitialPos = pb.pos + pb.rot * new Vector3(0f, 0f, 20f);
+			r.productInitialRot = pb.rot;
+			break;
+		}
+		case GrowthPattern_DFSpace.kTurretPID:
+		{
+			int id = this.turrets.Alloc().id;
+			ref DFSTurretComponent t = ref this.turrets.buffer[id];
+			t.enemyId = enemyId;
+			t.builderId = builderId;
+			t.level = 1;
+			t.type = EDFTurretType.Laser;
+			t.attackRange = 6000f;
+			t.sensorRange = EnemyDFHiveSystem.kSensorRange;
+			t.muzzleY = 20f;
+			t.localDir = pb.rot * Vector3.up;
+			break;
+		}
+		}
+		// A grown structure takes the place of the connector's end that it grows from.
+		if (pb.parent >= 0 && this.pbuilders[pb.parent].protoId == GrowthPattern_DFSpace.kConnectorPID)
+		{
+			int parentBuilderId = this.pbuilders[pb.parent].instBuilderId;
+			for (int i = 1; i < this.connectors.cursor; i++)
+			{
+				if (this.connectors.buffer[i].builderId == parentBuilderId)
+				{
+					this.connectors.buffer[i].builderBId = builderId;
+				}
+			}
+		}
+	}
+
+	// Growth: each builder whose parent stands draws matter from the parent's builder at its speed.
+	public void GrowthTick()
+	{
+		for (int i = 1; i < this.pbuilders.Length; i++)
+		{
+			ref GrowthPattern_DFSpace.Builder pb = ref this.pbuilders[i];
+			if (pb.instId != 0 || this.pbuilders[pb.parent].instId == 0)
+			{
+				continue;
+			}
+			ref EnemyBuilderComponent source = ref this.builders.buffer[this.pbuilders[pb.parent].instBuilderId];
+			int take = System.Math.Min(System.Math.Min(pb.matterSpeed, source.matter), pb.matterNeeded - pb.matterProvided);
+			source.matter -= take;
+			pb.matterProvided += take;
+			if (pb.matterProvided >= pb.matterNeeded)
+			{
+				this.Realize(i);
+			}
+		}
+	}
+
+	// A relay built by the core: an enemy in the hive's dock, waiting to be sent out.
+	public DFRelayComponent AddRelay()
+	{
+		DFRelayComponent relay = new DFRelayComponent();
+		relay.ID = this.relays.Add(relay);
+		relay.Init(this);
+		EnemyProto proto = LDB.enemies.Select(GrowthPattern_DFSpace.kRelayPID);
+		relay.enemyId = this.sector.AddEnemyData(new EnemyData
+		{
+			protoId = GrowthPattern_DFSpace.kRelayPID,
+			pos = this.LocalToUPos(this.pbuilders[0].pos),
+			hp = (proto != null) ? proto.HPMax : 1
+		});
+		return relay;
+	}
+
+	// A unit made by a replicator, out in space beside it.
+	public int AddUnit(int protoId, Vector3 lpos)
+	{
+		EnemyProto proto = LDB.enemies.Select(protoId);
+		return this.sector.AddEnemyData(new EnemyData
+		{
+			protoId = protoId,
+			pos = this.LocalToUPos(lpos),
+			hp = (proto != null) ? proto.HPMax : 1
+		});
+	}
+
+	// The player is within the hive's sensor range.
+	public bool IsPlayerInRange(float range)
+	{
+		Player player = this.gameData.mainPlayer;
+		return player != null && (player.uPosition - this.uPos).magnitude < (double)range;
+	}
+
+	public void GameTickLogic(long time)
+	{
+		EnemyBuilderComponent[] builderPool = this.builders.buffer;
+		for (int i = 1; i < this.gammas.cursor; i++)
+		{
+			if (this.gammas.buffer[i].id == i)
+			{
+				this.gammas.buffer[i].LogicTick(builderPool);
+			}
+		}
+		for (int i = 1; i < this.connectors.cursor; i++)
+		{
+			if (this.connectors.buffer[i].id == i)
+			{
+				this.connectors.buffer[i].LogicTick(this, this.pbuilders, builderPool, this.antBuffer);
+			}
+		}
+		for (int i = 1; i < this.cores.cursor; i++)
+		{
+			if (this.cores.buffer[i].id == i)
+			{
+				this.cores.buffer[i].LogicTick(this);
+			}
+		}
+		for (int i = 1; i < this.replicators.cursor; i++)
+		{
+			if (this.replicators.buffer[i].id == i)
+			{
+				this.replicators.buffer[i].LogicTick(this, builderPool, this.aggressiveLevel, 0f, false);
+			}
+		}
+		bool playerInRange = this.IsPlayerInRange(EnemyDFHiveSystem.kSensorRange);
+		for (int i = 1; i < this.turrets.cursor; i++)
+		{
+			ref DFSTurretComponent turret = ref this.turrets.buffer[i];
+			if (turret.id != i)
+			{
+				continue;
+			}
+			turret.LogicTick(builderPool, this.aggressiveLevel, playerInRange);
+			if (turret.state == EDFTurretState.Searching && turret.DetermineSearchTarget(time))
+			{
+				turret.SearchTarget(this, this.aggressiveLevel);
+			}
+			if (turret.state == EDFTurretState.Aiming)
+			{
+				turret.Aim(this, builderPool, this.aggressiveLevel);
+			}
+		}
+		AstroData[] astros = this.galaxy.astros;
+		for (int i = 0; i < this.relays.cursor; i++)
+		{
+			DFRelayComponent relay = this.relays.buffer[i];
+			if (relay == null || relay.id != i)
+			{
+				continue;
+			}
+			if (relay.stage == DFRelayComponent.IN_HIVE)
+			{
+				relay.TryDispatchFromHive();
+			}
+			else if (relay.stage == DFRelayComponent.IN_SPACE)
+			{
+				AnimData anim = default(AnimData);
+				relay.RelaySailLogic(this.sector, astros, astros, ref this.sector.enemyPool[relay.enemyId], ref anim, true);
+			}
+			else if (relay.stage == DFRelayComponent.IN_BASE)
+			{
+				relay.LogicTickBaseMaintain();
+			}
+		}
+		this.GrowthTick();
+	}
+}

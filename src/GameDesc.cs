@@ -128,4 +128,7 @@ public class GameDesc
 
     // The game is an influence mission.
     public bool isInfluenceMission;
+
+    // Whether the dark fog fights in the game, and how hard; a new game's history takes them.
+    public CombatSettings combatSettings = new CombatSettings();
 }

@@ -398,6 +398,7 @@ public class GameHistoryData
 		this.starmapVectorField = false;
 		Array.Clear(this.mechaColors, 0, this.mechaColors.Length);
 		this.createWithSandboxMode = this.gameData.gameDesc != null && this.gameData.gameDesc.isSandboxMode;
+		this.combatSettings = (this.gameData.gameDesc != null) ? this.gameData.gameDesc.combatSettings : null;
 		TechProto[] techArray = LDB.techs.dataArray;
 		HashSet<int> byTech = new HashSet<int>();
 		for (int i = 0; i < techArray.Length; i++)

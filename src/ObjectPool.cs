@@ -63,8 +63,8 @@ public class ObjectPool<T> where T : class, IPoolElement, new()
     }
 
     /// <summary>
-    /// Allocates a fresh array and copies the first cursor slots, so newCap must be at least
-    /// cursor. Growth from Add goes 0, 2, 6, 14, 30.
+    /// Allocates a fresh array and copies the old buffer (its capacity slots), so newCap must be at
+    /// least capacity. Growth from Add goes 0, 2, 6, 14, 30.
     /// </summary>
     public void SetCapacity(int newCap)
     {
@@ -72,7 +72,7 @@ public class ObjectPool<T> where T : class, IPoolElement, new()
             return;
 
         T[] newBuffer = new T[newCap];
-        for (int i = 0; i < cursor; i++)
+        for (int i = 0; i < capacity; i++)
         {
             newBuffer[i] = buffer[i];
         }

@@ -42,6 +42,9 @@ public class SpaceSector
 
 	public SkillSystem skillSystem;
 
+	// The dark fog hives, by the index of the star they orbit (none where there is no hive).
+	public EnemyDFHiveSystem[] dfHives;
+
 	// The sphere colliders of the space objects that stand in the sector.
 	public System.Collections.Generic.List<UnityEngine.SphereCollider> spaceColliders = new System.Collections.Generic.List<UnityEngine.SphereCollider>();
 
@@ -72,11 +75,31 @@ public class SpaceSector
 		this.enemyPool = new EnemyData[8];
 		this.skillSystem = new SkillSystem();
 		this.skillSystem.Init(this);
+		this.dfHives = new EnemyDFHiveSystem[this.galaxyData.starCount];
+		CombatSettings combatSettings = _gameData.history.combatSettings;
+		if (combatSettings != null && combatSettings.enabled)
+		{
+			// A game with combat on has a hive at each star.
+			for (int i = 0; i < this.galaxyData.starCount; i++)
+			{
+				EnemyDFHiveSystem hive = new EnemyDFHiveSystem();
+				hive.Init(_gameData, this.galaxyData.stars[i].id, 0);
+				this.dfHives[i] = hive;
+				hive.SetForNewGame();
+			}
+		}
 	}
 
-	// One tick of the sector: its skills fly.
+	// One tick of the sector: its hives act and grow, and its skills fly.
 	public void GameTick(long time)
 	{
+		for (int i = 0; i < this.dfHives.Length; i++)
+		{
+			if (this.dfHives[i] != null)
+			{
+				this.dfHives[i].GameTickLogic(time);
+			}
+		}
 		this.skillSystem.GameTick(time);
 	}
 
@@ -121,6 +144,7 @@ public class SpaceSector
 		this.gameData = null;
 		this.galaxyData = null;
 		this.enemyCursor = 0;
+		this.dfHives = null;
 		if (this.skillSystem != null)
 		{
 			this.skillSystem.Free();

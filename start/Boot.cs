@@ -77,6 +77,7 @@ public static class Boot
 			StandInHost.RunFrame();
 			GameDesc gameDesc = new GameDesc();
 			gameDesc.SetForNewGame(0, int.Parse(args[0]), args.Length > 1 ? int.Parse(args[1]) : 64, 1f);
+			gameDesc.combatSettings.enabled = args.Length > 2 && args[2] == "combat";
 			DSPGame.StartGame(gameDesc);
 		}
 	}

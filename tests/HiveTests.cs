@@ -1,0 +1,87 @@
+// The dark fog hives of a combat game: made at the stars with the game and grown by their growth pattern each
+// tick; the core builds relays that land on the star's planets, and turrets fire at the player in range.
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class HiveTests
+{
+	[Fact]
+	public void AHiveOfACombatGameGrowsByItsPatternAndItsRelayLandsOnAPlanet()
+	{
+		Boot.Start(new[] { "42", "8", "combat" });
+		StandInHost.RunFrames(2);
+		SpaceSector sector = GameMain.data.spaceSector;
+		Assert.All(sector.dfHives, hive => Assert.NotNull(hive));
+		EnemyDFHiveSystem hive = sector.dfHives[0];
+		Assert.Equal(1, hive.realizedCount);
+		int enemies = sector.enemyCursor;
+
+		StandInHost.RunFrames(150);
+		int grown = hive.realizedCount;
+		Assert.InRange(grown, 2, hive.pbuilders.Length - 1);
+		StandInHost.RunFrames(450);
+		Assert.Equal(hive.pbuilders.Length, hive.realizedCount);
+		Assert.True(sector.enemyCursor > enemies + 8 * (hive.pbuilders.Length - 1));
+		Assert.Equal(1, hive.relays.cursor);
+
+		// The relay sails out to a rocky planet of the star and lands there, making its base.
+		DFRelayComponent relay = hive.relays.buffer[0];
+		Assert.Equal(DFRelayComponent.IN_SPACE, relay.stage);
+		PlanetData planet = GameMain.data.galaxy.PlanetById(relay.targetAstroId);
+		Assert.NotEqual(EPlanetType.Gas, planet.type);
+		StandInHost.RunFrames(2400);
+		Assert.Equal(DFRelayComponent.IN_BASE, relay.stage);
+		Assert.Equal(DFRelayComponent.VIRTUAL_BASE, relay.baseState);
+		double height = (sector.enemyPool[relay.enemyId].pos - planet.uPosition).magnitude;
+		Assert.InRange(height, planet.realRadius - 1.0, planet.realRadius + 1.0);
+
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void AGameWithoutCombatHasNoHives()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		Assert.All(GameMain.data.spaceSector.dfHives, hive => Assert.Null(hive));
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void ATurretFiresAtThePlayerInRangeUnlessItsHiveIsPassive()
+	{
+		Boot.Start(new[] { "42", "8", "combat" });
+		StandInHost.RunFrames(600);
+		SpaceSector sector = GameMain.data.spaceSector;
+		EnemyDFHiveSystem hive = sector.dfHives[0];
+		ref DFSTurretComponent turret = ref hive.turrets.buffer[1];
+		Assert.Equal(EDFTurretState.None, turret.state);
+
+		// The hive comes near the player: its turret searches, aims and fires.
+		hive.uPos = GameMain.mainPlayer.uPosition + new VectorLF3(2000.0, 0.0, 0.0);
+		sector.enemyPool[turret.enemyId].pos = hive.uPos;
+		hive.aggressiveLevel = EAggressiveLevel.Passive;
+		StandInHost.RunFrames(60);
+		Assert.Equal(EDFTurretState.None, turret.state);
+		hive.aggressiveLevel = EAggressiveLevel.Normal;
+		StandInHost.RunFrames(60);
+		Assert.Equal(EDFTurretState.Aiming, turret.state);
+		Assert.True(turret.fire > 0);
+		Assert.True(turret.heat > 0);
+
+		// Out of its range again, it stops.
+		hive.uPos = GameMain.mainPlayer.uPosition + new VectorLF3(20000.0, 0.0, 0.0);
+		sector.enemyPool[turret.enemyId].pos = hive.uPos;
+		StandInHost.RunFrames(2);
+		Assert.Equal(EDFTurretState.None, turret.state);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
