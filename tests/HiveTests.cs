@@ -1,6 +1,9 @@
 // The dark fog hives of a combat game: made at the stars with the game and grown by their growth pattern each
-// tick; the core builds relays that land on the star's planets, and turrets fire at the player in range.
+// tick; the core builds relays that land on the star's planets, and turrets fire at the player in range. The
+// combat cutscene plays its director's scenes through their timelines.
+using GALRIDOR;
 using UnityEngine;
+using UnityEngine.PostProcessing;
 using Xunit;
 
 namespace Tests;
@@ -81,6 +84,58 @@ public class HiveTests
 		sector.enemyPool[turret.enemyId].pos = hive.uPos;
 		StandInHost.RunFrames(2);
 		Assert.Equal(EDFTurretState.None, turret.state);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	private static CSE_Template Scene(float duration)
+	{
+		CSE_Template scene = new GameObject("scene").AddComponent<CSE_Template>();
+		scene.postProfile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
+		scene.sceneDuration = duration;
+		return scene;
+	}
+
+	[Fact]
+	public void TheCombatCutscenePlaysItsScenesOneAfterAnotherToTheEndOfTheLast()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		Player player = GameMain.mainPlayer;
+		player.controller = new GameObject("player controller").AddComponent<PlayerController>();
+		GSCutsceneManager manager = new GSCutsceneManager();
+		player.controller.cmd.cutsceneManager = manager;
+		UICombatCutscene cutscene = UIRoot.instance.combatCutscene;
+		CutsceneDirector director = cutscene.director;
+		director.cutsceneManager = manager;
+		director.controller = player.controller;
+		CSE_Template first = Scene(1f);
+		CSE_Template second = Scene(0.5f);
+		director.scenes = new CutsceneExecutor[] { first, second };
+
+		UIRoot.instance.StartCombatCutscene(GameMain.data.gameDesc);
+		Assert.True(cutscene.active);
+		Assert.True(first.active);
+		Assert.Same(first, manager.cutsceneExecutor);
+		StandInHost.RunFrames(10);
+		Assert.InRange(first.time, 0.15f, 0.18f);
+
+		// An aborted scene gives way to the next, which runs through its duration; then the cutscene ends.
+		first.Abort();
+		StandInHost.RunFrames(1);
+		Assert.False(first.active);
+		Assert.True(second.active);
+		Assert.Same(second, manager.cutsceneExecutor);
+		StandInHost.RunFrames(25);
+		Assert.True(second.active);
+		StandInHost.RunFrames(10);
+		Assert.False(second.active);
+		Assert.False(second.inited);
+		Assert.False(cutscene.active);
+		Assert.False(director.playing);
+		Assert.Null(manager.cutsceneExecutor);
+
+		player.controller = null;
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
