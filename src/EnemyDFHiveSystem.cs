@@ -122,7 +122,8 @@ public partial class EnemyDFHiveSystem
 		{
 			protoId = pb.protoId,
 			pos = this.LocalToUPos(pb.pos),
-			hp = (proto != null) ? proto.HPMax : 1
+			hp = (proto != null) ? proto.HPMax : 1,
+			dfHiveAstroId = this.hiveAstroId
 		});
 		int builderId = this.builders.Alloc().id;
 		ref EnemyBuilderComponent builder = ref this.builders.buffer[builderId];
@@ -255,7 +256,8 @@ public partial class EnemyDFHiveSystem
 		{
 			protoId = GrowthPattern_DFSpace.kRelayPID,
 			pos = this.LocalToUPos(this.pbuilders[0].pos),
-			hp = (proto != null) ? proto.HPMax : 1
+			hp = (proto != null) ? proto.HPMax : 1,
+			dfHiveAstroId = this.hiveAstroId
 		});
 		return relay;
 	}
@@ -268,8 +270,70 @@ public partial class EnemyDFHiveSystem
 		{
 			protoId = protoId,
 			pos = this.LocalToUPos(lpos),
-			hp = (proto != null) ? proto.HPMax : 1
+			hp = (proto != null) ? proto.HPMax : 1,
+			dfHiveAstroId = this.hiveAstroId
 		});
+	}
+
+	// A structure or relay of the hive was killed: it leaves the hive, and its pattern builder may grow again.
+	public void RemoveEnemyFinal(int enemyId)
+	{
+		for (int i = 0; i < this.relays.cursor; i++)
+		{
+			if (this.relays.buffer[i] != null && this.relays.buffer[i].enemyId == enemyId)
+			{
+				this.relays.Remove(i);
+				return;
+			}
+		}
+		for (int i = 0; i < this.pbuilders.Length; i++)
+		{
+			ref GrowthPattern_DFSpace.Builder pb = ref this.pbuilders[i];
+			if (pb.instId != enemyId)
+			{
+				continue;
+			}
+			int builderId = pb.instBuilderId;
+			EnemyDFHiveSystem.RemovePart(this.cores, enemyId, (ref DFSCoreComponent c) => c.enemyId);
+			EnemyDFHiveSystem.RemovePart(this.nodes, enemyId, (ref DFSNodeComponent c) => c.enemyId);
+			EnemyDFHiveSystem.RemovePart(this.connectors, enemyId, (ref DFSConnectorComponent c) => c.enemyId);
+			EnemyDFHiveSystem.RemovePart(this.gammas, enemyId, (ref DFSGammaComponent c) => c.enemyId);
+			EnemyDFHiveSystem.RemovePart(this.replicators, enemyId, (ref DFSReplicatorComponent c) => c.enemyId);
+			EnemyDFHiveSystem.RemovePart(this.turrets, enemyId, (ref DFSTurretComponent c) => c.enemyId);
+			// A connector whose end it was keeps its own builder at that end.
+			for (int j = 1; j < this.connectors.cursor; j++)
+			{
+				ref DFSConnectorComponent c = ref this.connectors.buffer[j];
+				if (c.id == j && c.builderAId == builderId)
+				{
+					c.builderAId = c.builderId;
+				}
+				if (c.id == j && c.builderBId == builderId)
+				{
+					c.builderBId = c.builderId;
+				}
+			}
+			this.builders.Remove(builderId);
+			pb.instId = 0;
+			pb.instBuilderId = 0;
+			pb.matterProvided = 0;
+			this.realizedCount--;
+			return;
+		}
+	}
+
+	public delegate int EnemyOf<T>(ref T part);
+
+	private static void RemovePart<T>(DataPool<T> pool, int enemyId, EnemyDFHiveSystem.EnemyOf<T> enemyOf) where T : struct, IPoolElement
+	{
+		for (int i = 1; i < pool.cursor; i++)
+		{
+			if (pool.buffer[i].ID == i && enemyOf(ref pool.buffer[i]) == enemyId)
+			{
+				pool.Remove(i);
+				return;
+			}
+		}
 	}
 
 	// The player is within the hive's sensor range.

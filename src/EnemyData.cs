@@ -11,4 +11,7 @@ public struct EnemyData
 	public int hp;
 
 	public EnemyFormation formation;
+
+	// The astro id of the hive the enemy belongs to (0: none).
+	public int dfHiveAstroId;
 }

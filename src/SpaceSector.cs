@@ -132,10 +132,15 @@ public class SpaceSector
 		}
 	}
 
-	// The enemy is gone: its kill is counted and its record cleared.
+	// The enemy is gone: its kill is counted, its hive loses it and its record is cleared.
 	public void KillEnemyFinally(int enemyId)
 	{
 		this.gameData.statistics.kill.RegisterMechaKill(this.enemyPool[enemyId].modelIndex);
+		int hiveAstroId = this.enemyPool[enemyId].dfHiveAstroId;
+		if (hiveAstroId >= EnemyDFHiveSystem.kHiveAstroIdBase)
+		{
+			this.dfHives[(hiveAstroId - EnemyDFHiveSystem.kHiveAstroIdBase) / EnemyDFHiveSystem.kMaxHivesPerStar].RemoveEnemyFinal(enemyId);
+		}
 		this.enemyPool[enemyId] = default(EnemyData);
 	}
 

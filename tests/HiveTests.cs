@@ -48,6 +48,39 @@ public class HiveTests
 	}
 
 	[Fact]
+	public void AHiveStructureKilledByALaserLeavesTheHiveAndGrowsAgain()
+	{
+		Boot.Start(new[] { "42", "8", "combat" });
+		StandInHost.RunFrames(600);
+		SpaceSector sector = GameMain.data.spaceSector;
+		EnemyDFHiveSystem hive = sector.dfHives[0];
+		int gamma = hive.pbuilders[4].instId;
+		Assert.Equal(GrowthPattern_DFSpace.kGammaPID, sector.enemyPool[gamma].protoId);
+		Assert.Equal(2, hive.gammas.cursor - hive.gammas.recycleCursor - 1);
+
+		VectorLF3 at = sector.enemyPool[gamma].pos;
+		SpaceLaserOneShot shot = default(SpaceLaserOneShot);
+		shot.beginPosU = at - new VectorLF3(0.0, 0.0, 10.0);
+		shot.endPosU = at + new VectorLF3(0.0, 0.0, 10.0);
+		shot.damage = sector.enemyPool[gamma].hp;
+		shot.life = 1;
+		shot.mask = ETargetTypeMask.Enemy;
+		sector.skillSystem.spaceLaserOneShotList.Add(shot);
+		StandInHost.RunFrames(1);
+		Assert.Equal(0, sector.enemyPool[gamma].id);
+		Assert.Equal(0, hive.pbuilders[4].instId);
+		Assert.Equal(hive.pbuilders.Length - 1, hive.realizedCount);
+		Assert.Equal(1, hive.gammas.cursor - hive.gammas.recycleCursor - 1);
+
+		// Its connector still stands, so the collector grows again from the matter it carries.
+		StandInHost.RunFrames(150);
+		Assert.NotEqual(0, hive.pbuilders[4].instId);
+		Assert.Equal(hive.pbuilders.Length, hive.realizedCount);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
 	public void AGameWithoutCombatHasNoHives()
 	{
 		Boot.Start(new[] { "42", "8" });
