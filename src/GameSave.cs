@@ -327,6 +327,7 @@ public static class GameSave
 		isPeaceMode = r.ReadBoolean();
 		desc = new GameDesc();
 		desc.Import(r);
+		desc.combatSettings.enabled = !isPeaceMode;
 		header = h;
 	}
 

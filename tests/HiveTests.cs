@@ -81,6 +81,23 @@ public class HiveTests
 	}
 
 	[Fact]
+	public void ALoadedCombatGameHasItsHivesAgainAndAPeacefulOneNone()
+	{
+		Boot.Start(new[] { "42", "8", "combat" });
+		StandInHost.RunFrames(2);
+		Assert.True(GameSave.SaveCurrentGame("combat"));
+		Assert.True(GameSave.LoadCurrentGame("combat"));
+		Assert.True(GameMain.data.history.combatSettings.enabled);
+		Assert.All(GameMain.data.spaceSector.dfHives, hive => Assert.Equal(1, hive.realizedCount));
+		GameMain.data.history.combatSettings.enabled = false;
+		Assert.True(GameSave.SaveCurrentGame("peace"));
+		Assert.True(GameSave.LoadCurrentGame("peace"));
+		Assert.All(GameMain.data.spaceSector.dfHives, hive => Assert.Null(hive));
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
 	public void AGameWithoutCombatHasNoHives()
 	{
 		Boot.Start(new[] { "42", "8" });
