@@ -1,8 +1,7 @@
-using CommonAPI;
 using GALRIDOR.Misc;
 using UnityEngine;
 
-public class CSE_FortressArrival : CommonAPI.CutsceneExecutor
+public class CSE_FortressArrival : CutsceneExecutor
 {
     [Header("Others")]
     public float fortressAlt;

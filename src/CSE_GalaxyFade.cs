@@ -1,9 +1,8 @@
-using CommonAPI;
 using System;
 using System.Linq;
 using UnityEngine;
 
-public class CSE_GalaxyFade : CommonAPI.CutsceneExecutor
+public class CSE_GalaxyFade : CutsceneExecutor
 {
 
     [Header("Others")]

@@ -1,7 +1,6 @@
-using CommonAPI;
 using UnityEngine;
 
-public class CSE_GroundBattle2 : CommonAPI.CutsceneExecutor
+public class CSE_GroundBattle2 : CutsceneExecutor
 {
 
     public SpaceSector sector;

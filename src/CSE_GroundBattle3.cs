@@ -1,4 +1,3 @@
-using CommonAPI;
 using CommonAPI.Systems;
 using GALRIDOR.Misc;
 using System;
@@ -6,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public class CSE_GroundBattle3 : CommonAPI.CutsceneExecutor
+public class CSE_GroundBattle3 : CutsceneExecutor
 {
 
     [Header("Others")]

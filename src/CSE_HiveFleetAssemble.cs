@@ -1,11 +1,10 @@
-using CommonAPI;
 using CommonAPI.Systems;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public class CSE_HiveFleetAssemble : CommonAPI.CutsceneExecutor
+public class CSE_HiveFleetAssemble : CutsceneExecutor
 {
 
     [Header("Others")]

@@ -1,10 +1,9 @@
-using CommonAPI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public class CSE_LancerAttack : CommonAPI.CutsceneExecutor
+public class CSE_LancerAttack : CutsceneExecutor
 {
 
     [Header("Others")]
