@@ -53,28 +53,12 @@ public partial class EnemyDFHiveSystem
 
 	public int realizedCount;
 
-	// The hive takes its matter and energy from the first tinder that founds it.
+	// Hive astro ids: this base, then eight orbits at each star.
 	public const int kHiveAstroIdBase = 1000000;
 
 	public const int kMaxHivesPerStar = 8;
 
 	public const float kSensorRange = 8000f;
-
-	public int turretCursor
-	{
-		get
-		{
-			return this.turrets.cursor;
-		}
-	}
-
-	public DFSCoreComponent core
-	{
-		get
-		{
-			return this.cores.buffer[1];
-		}
-	}
 
 	public void Init(GameData _gameData, int _starId, int _orbitIndex)
 	{
