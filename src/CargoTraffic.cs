@@ -5,4 +5,7 @@ public class CargoTraffic
 
 	// The ticks a space laser sweep takes to cross its arc.
 	public int beltSpeed;
+
+	// The game this traffic belongs to.
+	public GameData gameData;
 }

@@ -10,4 +10,7 @@ public struct ControlPanelTarget
 	public int astroId;
 
 	public EControlPanelEntryType entryType;
+
+	// The name the object is shown under.
+	public string label;
 }

@@ -211,4 +211,24 @@ public class DigitalSystem
             speakerRecycle[i] = r.ReadInt32();
         }
     }
+    /// <summary>
+    /// A marker's level and colour, as the inspector's level combo and colour button give them.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void UpdateMarkerLevelAndColor(int markerId, int level, int color)
+    {
+        MarkerComponent marker = markers.buffer[markerId];
+        marker.level = (EMarkerLevel)level;
+        marker.color = (byte)color;
+    }
+    /// <summary>
+    /// A marker's height (the height of its note) and power.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void SetMarkerInfo(int markerId, float height, float power)
+    {
+        MarkerComponent marker = markers.buffer[markerId];
+        marker.height = height;
+        marker.power = power;
+    }
 }

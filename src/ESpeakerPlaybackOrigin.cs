@@ -1,5 +1,7 @@
 public enum ESpeakerPlaybackOrigin
 {
 	Begin,
-	Current
+	Current,
+	Normalized,
+	End
 }

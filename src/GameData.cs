@@ -89,6 +89,9 @@ public class GameData
 
     public GalacticDigitalSystem galacticDigital;
 
+    // The counters of the construction the game's factories go through.
+    public ConstructionSystem constructionSystem = new ConstructionSystem();
+
     public TrashSystem trashSystem;
 
     // The test bed of the game: whether it runs on Dyson power.

@@ -7,6 +7,11 @@ public class GameMain : MonoBehaviour
 
 	public static GameData data;
 
+	// The ticks the game ran in the last second, as the speakers advance by them.
+	public float instantaneousTps = 60f;
+
+	public static UniverseSimulator universeSimulator;
+
 	public static long gameTick;
 
 	public static bool isRunning;

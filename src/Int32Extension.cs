@@ -5,4 +5,10 @@ public static class Int32Extension
 	{
 		return value.ToString("0000");
 	}
+
+	// The number written in full, without group separators.
+	public static string ToGroupStringNoComma(this int value)
+	{
+		return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+	}
 }

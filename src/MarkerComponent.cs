@@ -18,6 +18,9 @@ public partial class MarkerComponent : IPoolElement
 
 	public int pcId;
 
+	// The prefab of the marker's building.
+	public PrefabDesc desc;
+
 	public EMarkerIconLayout iconLayout;
 
 	public int icon0;

@@ -103,11 +103,12 @@ public class ObjectPool<T> where T : class, IPoolElement, new()
         }
         else
         {
-            idx = cursor++;
+            idx = cursor;
             // Only the append path checks growth, because a recycled id already passed Remove's id
             // < cursor check.
             if (this.buffer == null || idx >= this.capacity)
                 this.SetCapacity(this.capacity * 2 + 2);
+            cursor++;
             this.buffer[idx] = obj;
         }
         return idx;
@@ -127,6 +128,31 @@ public class ObjectPool<T> where T : class, IPoolElement, new()
     public LockScopeHandle GetScopeLock()
     {
         return lock_scope_handle;
+    }
+
+    /// <summary>
+    /// A new element in a free slot; gives its id, which the element also holds.
+    /// </summary>
+    public int Alloc()
+    {
+        T obj = new T();
+        int id = Add(obj);
+        obj.ID = id;
+        return id;
+    }
+
+    // The element's slot is freed for the next Alloc.
+    public void Dealloc(int id)
+    {
+        Remove(id);
+    }
+
+    /// <summary>
+    /// The elements as the pointer picks them. Picking goes through colliders, which the engine stand-in's
+    /// physics queries never hit, so there is nothing to refresh.
+    /// </summary>
+    public void UpdatePicking()
+    {
     }
 
     /// <summary>

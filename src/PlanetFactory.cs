@@ -45,6 +45,16 @@ public class PlanetFactory
 
 	public PlanetTransport transport;
 
+	// The belts of the factory, and the digital system with its speakers, extra infos and markers.
+	public CargoTraffic cargoTraffic;
+
+	public DigitalSystem digitalSystem;
+
+	/// <summary>
+	/// The audio a speaker plays for its tone and octave (tone * 10 + octave); the build's audio set holds none.
+	/// </summary>
+	public static short[] instrument2MIDITable = new short[1000];
+
 	// The entities of this factory by entity ID, and the prefab descriptions its entities refer to by index.
 	public EntityData[] entityPool;
 
@@ -99,6 +109,16 @@ public class PlanetFactory
 		this.powerSystem = new PowerSystem();
 		this.transport = new PlanetTransport();
 		this.transport.Init(this);
+		this.cargoTraffic = new CargoTraffic();
+		this.cargoTraffic.gameData = _gameData;
+		this.digitalSystem = new DigitalSystem();
+		this.digitalSystem.planet = _planet;
+		this.digitalSystem.factory = this;
+		this.digitalSystem.traffic = this.cargoTraffic;
+		this.digitalSystem.SetSpeakerCapacity(64);
+		this.digitalSystem.speakerRecycle = new int[64];
+		this.digitalSystem.extraInfoes = new ObjectPool<ExtraInfoComponent>();
+		this.digitalSystem.markers = new ObjectPool<MarkerComponent>();
 		this.entityPool = new EntityData[64];
 		this.entityRecycle = new int[64];
 		this.entityCursor = 1;

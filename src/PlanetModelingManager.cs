@@ -91,4 +91,24 @@ public static class PlanetModelingManager
 		planetAlgorithm.GenerateVeins();
 		return true;
 	}
+
+	/// <summary>
+	/// The planet of the local star's system with this id; null for a planet of another system.
+	/// </summary>
+	public static PlanetData GetSameSystemPlanetById(int planetId)
+	{
+		StarData star = GameMain.localStar;
+		if (star == null)
+		{
+			return null;
+		}
+		foreach (PlanetData planet in star.planets)
+		{
+			if (planet != null && planet.id == planetId)
+			{
+				return planet;
+			}
+		}
+		return null;
+	}
 }

@@ -37,6 +37,9 @@ public class Player
 
 	public PlayerController controller;
 
+	// The player's navigation: where it heads and what its indicator points at.
+	public PlayerNavigation navigation;
+
 	// The player's object in the scene: it carries the controller.
 	public GameObject gameObject;
 

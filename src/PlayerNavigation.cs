@@ -27,6 +27,9 @@ public class PlayerNavigation
 
 	public int _indicatorAstroId;
 
+	// The astro ids the indicators point at, by indicator.
+	public int[] indicatorAstroIds = new int[0];
+
 	public int _indicatorMsgId;
 
 	public int _indicatorEnemyId;

@@ -3,6 +3,9 @@ public class PrefabDesc
 	// Bit flags of the inventories the prefab's item is shown in (2: every item, 4: the items shown by default).
 	public int buildInInventory;
 
+	// The signal that stands for the prefab's building as an icon.
+	public int signalId;
+
 	// The building lets only the filtered item out of its output.
 	public bool isOutputFiltered;
 

@@ -52,6 +52,9 @@ public struct SpeakerComponent
 
 	public float powerRatio;
 
+	// The traffic of the factory the speaker stands in.
+	public CargoTraffic traffic;
+
 	public short MIDIId
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -312,6 +315,16 @@ public struct SpeakerComponent
 		if (powerRatio < 0f)
 		{
 			powerRatio *= -1f;
+		}
+	}
+
+	// One tick: a speaker of the planet the player is on plays on.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void GameTick(PlanetData planet, long time)
+	{
+		if (planet == GameMain.localPlanet)
+		{
+			InternalUpdate();
 		}
 	}
 }

@@ -369,6 +369,31 @@ public partial class UIComboBox {
             Destroy(old);
         old = fresh;
     }
+
+    // The box of the combo: the combo itself, with its list, index and input.
+    public UIComboBox box {
+        get { return this; }
+    }
+
+    // Whether the box takes input.
+    public bool interactable {
+        get { return CanInput; }
+        set { CanInput = value; }
+    }
+
+    // The listeners hear the selected index again.
+    public void UIEventSelectedIndex() {
+        if (onItemIndexChange != null)
+            onItemIndexChange.Invoke(this, _itemIndex);
+        onItemIndexChanged.Invoke(_itemIndex >= 0 ? Items[_itemIndex] : "");
+    }
+
+    // The list is emptied and nothing is selected.
+    public void ClearItems() {
+        Items.Clear();
+        ItemsData.Clear();
+        _itemIndex = -1;
+    }
 }
 /// <summary>
 /// Per-item payload for list and combo nodes: index is the node's position, the data fields carry

@@ -207,11 +207,59 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnRegEvent()
     {
+        headerInputField.onValueChanged.AddListener(OnHeaderInputFieldValueChanged);
+        headerInputField.onEndEdit.AddListener(OnHeaderInputFieldEndEdit);
+        tagsInputField.onEndEdit.AddListener(OnTagsInputFieldEndEdit);
+        contentInputField.onValueChanged.AddListener(OnContentInputFieldValueChanged);
+        addToggleButton.onClick.AddListener(OnAddToggleButtonClick);
+        addImageButton.onClick.AddListener(OnAddImageButtonClick);
+        UIButton[] thumbButtons = { thumbIconButton0, thumbIconButton1, thumbIconButton2, thumbIconButton3 };
+        for (int i = 0; i < 4; i++)
+        {
+            thumbButtons[i].data = i;
+            thumbButtons[i].onClick.AddListener(OnThumbIconClick);
+            thumbButtons[i].onRightClick.AddListener(OnThumbIconRightClick);
+        }
+        thumbLayoutCombo.onItemIndexChanged.AddListener(OnLayoutIndexChanged);
+        levelCombo.onItemIndexChanged.AddListener(OnLevelIndexChanged);
+        colorSelectBtn.button.onClick.AddListener(OnColorSelectBtnClick);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnUnregEvent()
     {
+        headerInputField.onValueChanged.RemoveListener(OnHeaderInputFieldValueChanged);
+        headerInputField.onEndEdit.RemoveListener(OnHeaderInputFieldEndEdit);
+        tagsInputField.onEndEdit.RemoveListener(OnTagsInputFieldEndEdit);
+        contentInputField.onValueChanged.RemoveListener(OnContentInputFieldValueChanged);
+        addToggleButton.onClick.RemoveListener(OnAddToggleButtonClick);
+        addImageButton.onClick.RemoveListener(OnAddImageButtonClick);
+        UIButton[] thumbButtons = { thumbIconButton0, thumbIconButton1, thumbIconButton2, thumbIconButton3 };
+        for (int i = 0; i < 4; i++)
+        {
+            thumbButtons[i].onClick.RemoveListener(OnThumbIconClick);
+            thumbButtons[i].onRightClick.RemoveListener(OnThumbIconRightClick);
+        }
+        thumbLayoutCombo.onItemIndexChanged.RemoveListener(OnLayoutIndexChanged);
+        levelCombo.onItemIndexChanged.RemoveListener(OnLevelIndexChanged);
+        colorSelectBtn.button.onClick.RemoveListener(OnColorSelectBtnClick);
+    }
+
+    // The combos' index changes, unless a lock holds them.
+    public void OnLayoutIndexChanged(string item)
+    {
+        if (!thumbLayoutIndexChangeEventLock)
+        {
+            OnLayoutItemIndexChange();
+        }
+    }
+
+    public void OnLevelIndexChanged(string item)
+    {
+        if (!levelIndexChangeEventLock)
+        {
+            OnLevelItemIndexChange();
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -637,7 +685,7 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
 
         // When the picker calls OnInputFieldSignalPickerReturn, the text already holds the
         // placeholder.
-        UIRoot.instance.uiGame.signPicker.SetForce(0f, null, OnInputFieldSignalPickerReturn);
+        UIRoot.instance.uiGame.signalPicker.SetForce(0f, null, OnInputFieldSignalPickerReturn);
         // then marker update
     }
 
@@ -699,7 +747,7 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
         needProcessInput = true;
         // needProcessInput is already raised. icon_picking_idx records which of the four slots the
         // picker result will replace.
-        UIRoot.instance.uiGame.signPicker.SetForce(0f, null, OnSignalPickerReturn);
+        UIRoot.instance.uiGame.signalPicker.SetForce(0f, null, OnSignalPickerReturn);
         icon_picking_idx = obj;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -715,13 +763,13 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
             // onReset, so the handler is removed only when present and added at most once.
             if (masterWindow.signalTipNeedReset)
             {
-                UIIconSetTip iconSetTip = UIRoot.instance.uiGame.signPicker.iconSetTip;
+                UIIconSetTip iconSetTip = UIRoot.instance.uiGame.signalPicker.iconSetTip;
                 iconSetTip.onReset -= masterWindow.ResetMarkerFromSignal;
                 masterWindow.signalTipNeedReset = false;
             }
             // -1 is stored as the preview id for plain signal icons.
             masterWindow.showMarkerFromSignalId = -1;
-            UIRoot.instance.uiGame.signPicker.iconSetTip.Popup(Input.mousePosition, LDB.signals.IconSprite(icon));
+            UIRoot.instance.uiGame.signalPicker.iconSetTip.Popup(Input.mousePosition, LDB.signals.IconSprite(icon));
         }
         else
         {
@@ -730,14 +778,14 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
             int brushIndex = 1000 + icon - 16384;
             if (!masterWindow.signalTipNeedReset)
             {
-                UIIconSetTip iconSetTip2 = UIRoot.instance.uiGame.signPicker.iconSetTip;
+                UIIconSetTip iconSetTip2 = UIRoot.instance.uiGame.signalPicker.iconSetTip;
                 iconSetTip2.onReset += masterWindow.ResetMarkerFromSignal;
                 masterWindow.signalTipNeedReset = true;
             }
             PrefabDesc prefabDesc = masterWindow.brushPrefabDescPool[brushIndex];
             masterWindow.showMarkerFromSignalId = brushIndex;
             masterWindow.ShowMarkerFromSignal();
-            UIRoot.instance.uiGame.signPicker.iconSetTip.Popup(Input.mousePosition, LDB.signals.IconSprite(prefabDesc.signalId));
+            UIRoot.instance.uiGame.signalPicker.iconSetTip.Popup(Input.mousePosition, LDB.signals.IconSprite(prefabDesc.signalId));
         }
     }
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -17,6 +17,61 @@ public class UIControlPanelWindow : ManualBehaviour
 	// What the list shows: each planet with objects that pass the filter, followed by those objects.
 	public List<ControlPanelTarget> results = new List<ControlPanelTarget>();
 
+	// The inspector of a map marker, opened on the marker picked.
+	[SerializeField]
+	public UIControlPanelMarkerInspector markerInspector;
+
+	// In global mode the inspectors keep their target when the player leaves its planet.
+	public bool global;
+
+	// The rows of the list.
+	public List<UIControlPanelObjectEntry> entries = new List<UIControlPanelObjectEntry>();
+
+	// The markers of other planets changed through the inspector (planet id, marker id), to be written when the
+	// player is on their planet.
+	public List<Vector2Int> markerChanges = new List<Vector2Int>();
+
+	// The brush prefabs whose signals stand for marker icons, by brush index; the marker shown from a signal.
+	public PrefabDesc[] brushPrefabDescPool = new PrefabDesc[0];
+
+	public bool signalTipNeedReset;
+
+	public int showMarkerFromSignalId;
+
+	public void RecordMarkerChange(int planetId, int markerId)
+	{
+		Vector2Int change = new Vector2Int(planetId, markerId);
+		if (!this.markerChanges.Contains(change))
+		{
+			this.markerChanges.Add(change);
+		}
+	}
+
+	// The marker inspector's icon shows the brush's signal.
+	public void ShowMarkerFromSignal()
+	{
+		if (this.showMarkerFromSignalId >= 0 && this.showMarkerFromSignalId < this.brushPrefabDescPool.Length)
+		{
+			this.markerInspector.markerIconImage.sprite = LDB.signals.IconSprite(this.brushPrefabDescPool[this.showMarkerFromSignalId].signalId);
+		}
+	}
+
+	public void ResetMarkerFromSignal()
+	{
+		this.showMarkerFromSignalId = -1;
+		this.markerInspector.markerIconImage.sprite = null;
+	}
+
+	// The marker inspector opens on a marker of the planet (0: the local planet).
+	public void OpenMarkerInspector(int planetId, int markerId)
+	{
+		this.markerInspector.masterWindow = this;
+		this.markerInspector._Init();
+		this.markerInspector.SetData(planetId, markerId);
+		this.markerInspector._Open();
+		this.markerInspector.OnMarkerIdChange();
+	}
+
 	public override bool _OnInit()
 	{
 		this.filter.typeFilter = ControlPanelFilter.EEntryFilter.AnyStation;
@@ -36,6 +91,7 @@ public class UIControlPanelWindow : ManualBehaviour
 
 	public override void _OnClose()
 	{
+		this.markerInspector._Close();
 		this.results.Clear();
 	}
 

@@ -40,6 +40,9 @@ public class UIGame : ManualBehaviour
 	public UIItemPicker itemPicker;
 	public UIControlPanelWindow controlPanelWindow;
 
+	// The picker of a marker's colour.
+	public UIColorPicker colorPicker;
+
 	[Header("Building windows")]
 	public UIInserterWindow inserterWindow;
 	public UIPowerGeneratorWindow generatorWindow;

@@ -80,6 +80,21 @@ public class UISignalPicker : ManualBehaviour
         UIRoot.instance.uiGame.signalPicker.pickerTrans.anchoredPosition = pos;
     }
 
+    // The tip that shows a picked icon set.
+    public UIIconSetTip iconSetTip;
+
+    // The picker opens for a window, at the anchor where one is given, and returns its pick to it.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void SetForce(float delay, Transform anchor, Action<int> _onReturn)
+    {
+        this.onReturn = _onReturn;
+        this._Open();
+        if (anchor != null)
+        {
+            this.pickerTrans.position = anchor.position;
+        }
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void Close()
     {

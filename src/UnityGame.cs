@@ -28,4 +28,13 @@ public static class UnityGame
 			return GameConfig.mechaDir.Replace('\\', '/') + "/";
 		}
 	}
+
+	// Free while the game runs; paused while its time is frozen.
+	public static GameState gameState
+	{
+		get
+		{
+			return GameMain.isTimeFreeze ? GameState.Paused : GameState.Free;
+		}
+	}
 }

@@ -6,4 +6,7 @@ using UnityEngine;
 public class UniverseSimulator : MonoBehaviour
 {
 	public static int currentPlayerCount;
+
+	// The time one logic tick stands for, in seconds.
+	public float fastLogicFrameTime = 1f / 60f;
 }

@@ -209,6 +209,39 @@ public class VFAudio : MonoBehaviour
         return vfaudio;
     }
 
+    // The audio of the pool by its id (its place in the pool, counted from 1).
+    public int id
+    {
+        get { return VFAudio.pool.IndexOf(this) + 1; }
+    }
+
+    public static VFAudio Create(int poolId)
+    {
+        return VFAudio.pool[poolId - 1];
+    }
+
+    // An audio at an entity of the local factory; a one-shot plays once and ends.
+    public static VFAudio Create(int _id, Transform _transform, int entityId, bool playOneShot)
+    {
+        VFAudio vfaudio = VFAudio.Create(_id, _transform, SFXUtil.GetEntitySfxPos(entityId));
+        vfaudio.audioSource.loop = !playOneShot;
+        return vfaudio;
+    }
+
+    // The audio is fading out: its volume heads for nothing.
+    public bool isFadeout
+    {
+        get { return this.fadeTarget <= 0f && this.volumeFade > 0f; }
+    }
+
+    public Vector3 position
+    {
+        get { return this.pos; }
+        set { this.pos = value; }
+    }
+
+    public Vector3 direction;
+
     public static VFAudio CreateSkill(int _id, Vector3 _position)
     {
         int hashCode = _id;

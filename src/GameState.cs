@@ -1,0 +1,6 @@
+// The state of the running game: free, or paused.
+public enum GameState
+{
+	Free,
+	Paused
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// One row of the control panel's list: the window it belongs to and the object it shows.
+/// </summary>
+public class UIControlPanelObjectEntry : ManualBehaviour
+{
+	public UIControlPanelWindow masterWindow;
+
+	// The object of the row, with the label it is shown under.
+	public ControlPanelTarget info;
+}

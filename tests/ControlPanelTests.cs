@@ -1,0 +1,42 @@
+// The control panel's marker inspector and the building windows of issue 17.
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class ControlPanelTests
+{
+	[Fact]
+	public void MarkerTextSetInTheInspectorIsReadBackFromTheDigitalSystem()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2107 });
+		int markerId = factory.digitalSystem.NewMarkerComponent(entityId, new PrefabDesc());
+		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		window.OpenMarkerInspector(0, markerId);
+		StandInHost.RunFrames(1);
+		UIControlPanelMarkerInspector inspector = window.markerInspector;
+		Assert.True(inspector.isLocal);
+
+		Assert.True(UIDriver.Click(inspector.addToggleButton.gameObject));
+		StandInHost.RunFrames(1);
+		Assert.Equal("{[]}", factory.digitalSystem.markers[markerId].comment);
+		Assert.True(UIDriver.Type(inspector.tagsInputField.gameObject, "mine north"));
+		Assert.Equal("mine north", factory.digitalSystem.markers[markerId].tags);
+		Assert.Contains(new Vector2Int(factory.planetId, markerId), window.markerChanges);
+
+		Assert.True(UIDriver.Click(inspector.colorEntries[3].button.gameObject));
+		Assert.Equal(6, factory.digitalSystem.markers[markerId].color);
+
+		window._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
