@@ -47,6 +47,35 @@ public struct ControlPanelFilter
 
 	public ESortMethod sortMethod;
 
+	// The filter panel's choices: sub types, stars and states picked (by item of their boxes), and up to five items.
+	public bool[] subType;
+
+	public bool[] star;
+
+	public bool[] states;
+
+	public byte[] itemIds;
+
+	public bool TestSubTypes(int index)
+	{
+		return this.subType != null && index < this.subType.Length && this.subType[index];
+	}
+
+	public bool TestAstros(int index)
+	{
+		return this.star != null && index < this.star.Length && this.star[index];
+	}
+
+	public bool TestStates(int index)
+	{
+		return this.states != null && index < this.states.Length && this.states[index];
+	}
+
+	public void ResetItemsFilter()
+	{
+		this.itemIds = new byte[0];
+	}
+
 	public const int STATE_ALL = -1;
 
 	public const int STATION_STATE_STORAGE = 0;

@@ -56,4 +56,30 @@ public class EventSystem : UnityEngine.EventSystems.EventSystem
 	{
 		slider.onValueChanged.RemoveListener(listener);
 	}
+
+	// The methods (by name, on every open behaviour of a class) called when a game UI event happens.
+	private static readonly Dictionary<EUIEvent, List<(string, Type)>> s_PathClasses = new Dictionary<EUIEvent, List<(string, Type)>>();
+
+	public static void RegEventPathClass(EUIEvent evt, string methodName, Type type)
+	{
+		List<(string, Type)> list;
+		if (!EventSystem.s_PathClasses.TryGetValue(evt, out list))
+		{
+			list = EventSystem.s_PathClasses[evt] = new List<(string, Type)>();
+		}
+		if (!list.Contains((methodName, type)))
+		{
+			list.Add((methodName, type));
+		}
+	}
+
+	// The event no longer calls the methods of the listener's class.
+	public static void RemoveEvent(EUIEvent evt, object listener)
+	{
+		List<(string, Type)> list;
+		if (EventSystem.s_PathClasses.TryGetValue(evt, out list))
+		{
+			list.RemoveAll(((string, Type) entry) => entry.Item2 == listener.GetType());
+		}
+	}
 }

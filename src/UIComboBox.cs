@@ -388,6 +388,21 @@ public partial class UIComboBox {
         onItemIndexChanged.Invoke(_itemIndex >= 0 ? Items[_itemIndex] : "");
     }
 
+    // The items of the list, and the button that drops it.
+    public int allItemCount {
+        get { return Items.Count; }
+    }
+
+    [SerializeField] public UIButton mainButton;
+
+    // Which items are selected, one flag an item: the selected item's.
+    public void GetAllSelected(ref bool[] selected) {
+        if (selected == null || selected.Length != Items.Count)
+            selected = new bool[Items.Count];
+        for (int i = 0; i < selected.Length; i++)
+            selected[i] = i == _itemIndex;
+    }
+
     // The list is emptied and nothing is selected.
     public void ClearItems() {
         Items.Clear();

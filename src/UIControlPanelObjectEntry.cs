@@ -9,4 +9,21 @@ public class UIControlPanelObjectEntry : ManualBehaviour
 
 	// The object of the row, with the label it is shown under.
 	public ControlPanelTarget info;
+
+	// Whether the row's target data still stand; the row takes and drops its target.
+	public virtual bool isTargetDataValid
+	{
+		get
+		{
+			return false;
+		}
+	}
+
+	public virtual void OnSetTarget()
+	{
+	}
+
+	public virtual void OnUnsetTarget()
+	{
+	}
 }

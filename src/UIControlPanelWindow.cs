@@ -17,6 +17,12 @@ public class UIControlPanelWindow : ManualBehaviour
 	// What the list shows: each planet with objects that pass the filter, followed by those objects.
 	public List<ControlPanelTarget> results = new List<ControlPanelTarget>();
 
+	// The filter panel, open with the window, and its main tab (EUIControlPanelTabIndices).
+	[SerializeField]
+	public UIControlPanelFilterPanel filterPanel;
+
+	public int tabIndex;
+
 	// The inspector of a map marker, opened on the marker picked.
 	[SerializeField]
 	public UIControlPanelMarkerInspector markerInspector;
@@ -80,17 +86,80 @@ public class UIControlPanelWindow : ManualBehaviour
 		this.filter.itemsFilter = new int[0];
 		this.filter.tagFilter = "";
 		this.filter.searchFilter = "";
+		this.filter.subType = new bool[0];
+		this.filter.star = new bool[0];
+		this.filter.states = new bool[0];
+		this.filter.itemIds = new byte[0];
+		this.filterPanel.masterWindow = this;
 		return true;
+	}
+
+	// The filter panel's controls call its handlers.
+	public override void _OnRegEvent()
+	{
+		UIControlPanelFilterPanel panel = this.filterPanel;
+		for (int i = 0; i < panel.mainTypeButtons.Length; i++)
+		{
+			panel.mainTypeButtons[i].data = i;
+			panel.mainTypeButtons[i].onClick.AddListener(panel.OnMainTypeButtonClick);
+		}
+		panel.subTypeBox.onItemIndexChanged.AddListener(this.OnSubTypeChanged);
+		panel.astroFilterBox.onItemIndexChanged.AddListener(this.OnAstroChanged);
+		panel.stateFilterBox.onItemIndexChanged.AddListener(this.OnStateChanged);
+		panel.tagFilterInput.onEndEdit.AddListener(panel.OnTagUIChange);
+		panel.searchFilterInput.onValueChanged.AddListener(panel.OnSearchUIChange);
+		panel.itemsFilterPickButton.onClick.AddListener(panel.OnItemsFilterPickClick);
+		for (int i = 0; i < panel.itemsFilterButtons.Length; i++)
+		{
+			panel.itemsFilterButtons[i].data = i;
+			panel.itemsFilterButtons[i].onClick.AddListener(panel.OnItemsClick);
+		}
+	}
+
+	public override void _OnUnregEvent()
+	{
+		UIControlPanelFilterPanel panel = this.filterPanel;
+		for (int i = 0; i < panel.mainTypeButtons.Length; i++)
+		{
+			panel.mainTypeButtons[i].onClick.RemoveListener(panel.OnMainTypeButtonClick);
+		}
+		panel.subTypeBox.onItemIndexChanged.RemoveListener(this.OnSubTypeChanged);
+		panel.astroFilterBox.onItemIndexChanged.RemoveListener(this.OnAstroChanged);
+		panel.stateFilterBox.onItemIndexChanged.RemoveListener(this.OnStateChanged);
+		panel.tagFilterInput.onEndEdit.RemoveListener(panel.OnTagUIChange);
+		panel.searchFilterInput.onValueChanged.RemoveListener(panel.OnSearchUIChange);
+		panel.itemsFilterPickButton.onClick.RemoveListener(panel.OnItemsFilterPickClick);
+		for (int i = 0; i < panel.itemsFilterButtons.Length; i++)
+		{
+			panel.itemsFilterButtons[i].onClick.RemoveListener(panel.OnItemsClick);
+		}
+	}
+
+	public void OnSubTypeChanged(string item)
+	{
+		this.filterPanel.OnSubTypeUIChange();
+	}
+
+	public void OnAstroChanged(string item)
+	{
+		this.filterPanel.OnAstroUIChange();
+	}
+
+	public void OnStateChanged(string item)
+	{
+		this.filterPanel.OnStateUIChange();
 	}
 
 	public override void _OnOpen()
 	{
 		this.gameData = GameMain.data;
 		this.resultDetermineNeeded = true;
+		this.filterPanel._Open();
 	}
 
 	public override void _OnClose()
 	{
+		this.filterPanel._Close();
 		this.markerInspector._Close();
 		this.results.Clear();
 	}

@@ -46,6 +46,14 @@ public class UIItemPicker : ManualBehaviour
 	{
 	}
 
+    // The picker opens for a window and returns the item picked to it.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void SetForce(int filter, Action<ItemProto> _onReturn)
+    {
+        this.onReturn = _onReturn;
+        this._Open();
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void Close()
 	{
