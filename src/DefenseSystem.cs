@@ -4,4 +4,18 @@
 /// </summary>
 public class DefenseSystem
 {
+	public PlanetFactory factory;
+
+	// The turrets of the factory by turret id.
+	public DataPool<TurretComponent> turrets = new DataPool<TurretComponent>();
+
+	// A turret for the entity; the entity holds its id.
+	public int NewTurretComponent(int entityId, ETurretType type)
+	{
+		int id = this.turrets.Alloc().id;
+		this.turrets.buffer[id].entityId = entityId;
+		this.turrets.buffer[id].type = type;
+		this.factory.entityPool[entityId].turretId = (ushort)id;
+		return id;
+	}
 }

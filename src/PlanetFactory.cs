@@ -50,6 +50,9 @@ public class PlanetFactory
 
 	public DigitalSystem digitalSystem;
 
+	// The turrets and field generators of the factory.
+	public DefenseSystem defenseSystem;
+
 	/// <summary>
 	/// The audio a speaker plays for its tone and octave (tone * 10 + octave); the build's audio set holds none.
 	/// </summary>
@@ -111,6 +114,8 @@ public class PlanetFactory
 		this.transport.Init(this);
 		this.cargoTraffic = new CargoTraffic();
 		this.cargoTraffic.gameData = _gameData;
+		this.defenseSystem = new DefenseSystem();
+		this.defenseSystem.factory = this;
 		this.digitalSystem = new DigitalSystem();
 		this.digitalSystem.planet = _planet;
 		this.digitalSystem.factory = this;

@@ -49,6 +49,8 @@ public class UIGame : ManualBehaviour
 	public UIPowerExchangerWindow exchangerWindow;
 	public UIAccumulatorWindow accumulatorWindow;
 
+	public UITurretWindow turretWindow;
+
 	[Header("Build")]
 	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
 	public UIBpPasteTipController blueprintPasteTip;
@@ -149,6 +151,7 @@ public class UIGame : ManualBehaviour
 		this.generatorWindow._Close();
 		this.exchangerWindow._Close();
 		this.accumulatorWindow._Close();
+		this.turretWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -176,6 +179,11 @@ public class UIGame : ManualBehaviour
 			this.exchangerWindow.exchangerId = entity.powerExcId;
 			this.exchangerWindow._Open();
 			this.exchangerWindow.OnExchangerIdChange();
+		}
+		else if (entity.turretId > 0)
+		{
+			this.turretWindow._turretId = entity.turretId;
+			this.turretWindow._Open();
 		}
 	}
 
@@ -215,7 +223,8 @@ public class UIGame : ManualBehaviour
 				this.escMenu, this.tutorialTip, this.techTree, this.starmap, this.starDetail, this.planetDetail,
 				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.dashboard, this.mechaWindow, this.optionWindow,
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
-				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow
+				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
+				this.turretWindow
 			};
 		}
 	}

@@ -492,4 +492,111 @@ public class UITurretWindow : ManualBehaviour
 	public int dblClickItemId;
 
 	public const int LASER_TOWER_ID = 3002;
+
+	// The turret the window shows, of the local factory's defense system.
+	public int turretId
+	{
+		get
+		{
+			return this._turretId;
+		}
+	}
+
+	public override bool _OnInit()
+	{
+		return true;
+	}
+
+	public override void _OnRegEvent()
+	{
+		this.activeSingleBtn.onClick.AddListener(this.OnActiveSingleClick);
+		this.activeGroupBtn.onClick.AddListener(this.OnActiveGroupClick);
+		this.activeGlobalBtn.onClick.AddListener(this.OnActiveGlobalClick);
+		this.phaseShiftSlider.onValueChanged.AddListener(this.OnPhaseShiftSliderChange);
+	}
+
+	public override void _OnUnregEvent()
+	{
+		this.activeSingleBtn.onClick.RemoveListener(this.OnActiveSingleClick);
+		this.activeGroupBtn.onClick.RemoveListener(this.OnActiveGroupClick);
+		this.activeGlobalBtn.onClick.RemoveListener(this.OnActiveGlobalClick);
+		this.phaseShiftSlider.onValueChanged.RemoveListener(this.OnPhaseShiftSliderChange);
+	}
+
+	public override void _OnOpen()
+	{
+		this.factory = GameMain.data.factory;
+		this.factorySystem = this.factory.factorySystem;
+		this.defenseSystem = this.factory.defenseSystem;
+		this.powerSystem = this.factory.powerSystem;
+		this.player = GameMain.mainPlayer;
+		this.history = GameMain.history;
+		// The phase runs over the ticks of one round of fire.
+		TurretComponent turret = this.defenseSystem.turrets.buffer[this._turretId];
+		this.phaseShiftSlider.minValue = 0f;
+		this.phaseShiftSlider.maxValue = Mathf.Max(turret.roundFire, 1);
+		this.phaseShiftSlider.wholeNumbers = true;
+		this.phaseShiftSlider.value = turret.phasePos;
+		this._OnUpdate();
+	}
+
+	public override void _OnClose()
+	{
+		this._turretId = 0;
+	}
+
+	// The turret's name and id, its ammunition, kills and damage, its phase and whether it searches actively.
+	public override void _OnUpdate()
+	{
+		if (this._turretId <= 0)
+		{
+			return;
+		}
+		ref TurretComponent turret = ref this.defenseSystem.turrets.buffer[this._turretId];
+		ItemProto proto = LDB.items.Select(this.factory.entityPool[turret.entityId].protoId);
+		this.titleText.text = (proto != null ? proto.name : "") + " #" + this._turretId;
+		this.isLaser = turret.type == ETurretType.Laser;
+		this.isDisturb = turret.type == ETurretType.Disturb;
+		this.ammoCntText.text = turret.bulletCount.ToString();
+		this.killCntText.text = turret.totalKillCount.ToString();
+		this.totalDamageText.text = turret.totalDamage.ToString();
+		this.phaseText.text = turret.phasePos.ToString();
+		this.activeSingleBtn.highlighted = turret.activeSearch;
+	}
+
+	// The turret, the turrets of its group, or every turret of the factory search for targets actively.
+	public void OnActiveSingleClick(int data)
+	{
+		ref TurretComponent turret = ref this.defenseSystem.turrets.buffer[this._turretId];
+		turret.activeSearch = !turret.activeSearch;
+	}
+
+	public void OnActiveGroupClick(int data)
+	{
+		this.SetActiveSearch(this.defenseSystem.turrets.buffer[this._turretId].group);
+	}
+
+	public void OnActiveGlobalClick(int data)
+	{
+		this.SetActiveSearch(-1);
+	}
+
+	// Every turret of the group (-1: of any group) searches actively.
+	public void SetActiveSearch(int group)
+	{
+		DataPool<TurretComponent> turrets = this.defenseSystem.turrets;
+		for (int i = 1; i < turrets.cursor; i++)
+		{
+			if (turrets.buffer[i].id == i && (group < 0 || turrets.buffer[i].group == group))
+			{
+				turrets.buffer[i].activeSearch = true;
+			}
+		}
+	}
+
+	// The turret's phase: where in the round its muzzles fire.
+	public void OnPhaseShiftSliderChange(float value)
+	{
+		this.defenseSystem.turrets.buffer[this._turretId].phasePos = (int)value;
+	}
 }

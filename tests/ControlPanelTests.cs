@@ -66,4 +66,50 @@ public class ControlPanelTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void InspectedTurretShowsItsCountsAndItsButtonsAndPhaseSliderSetIt()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		DefenseSystem defense = factory.defenseSystem;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 3001 });
+		int turretId = defense.NewTurretComponent(entityId, ETurretType.Gauss);
+		int otherId = defense.NewTurretComponent(factory.AddEntityData(new EntityData { protoId = 3001 }), ETurretType.Gauss);
+		defense.turrets.buffer[turretId].totalKillCount = 7;
+		defense.turrets.buffer[turretId].roundFire = 60;
+		defense.turrets.buffer[otherId].group = 2;
+
+		PlayerController controller = GameMain.mainPlayer.controller;
+		if (controller.actionInspect == null)
+		{
+			controller.actionInspect = new PlayerAction_Inspect();
+		}
+		controller.actionInspect.inspectee = entityId;
+		StandInHost.RunFrames(2);
+		UITurretWindow window = UIRoot.instance.uiGame.turretWindow;
+		Assert.True(window.active);
+		Assert.Equal(turretId, window.turretId);
+		Assert.Equal("7", window.killCntText.text);
+
+		Assert.True(UIDriver.Click(window.activeSingleBtn.gameObject));
+		Assert.True(defense.turrets.buffer[turretId].activeSearch);
+		Assert.False(defense.turrets.buffer[otherId].activeSearch);
+		UIDriver.Click(window.activeGroupBtn.gameObject);
+		Assert.False(defense.turrets.buffer[otherId].activeSearch);
+		UIDriver.Click(window.activeGlobalBtn.gameObject);
+		Assert.True(defense.turrets.buffer[otherId].activeSearch);
+
+		window.phaseShiftSlider.value = 30f;
+		StandInHost.RunFrames(1);
+		Assert.Equal(30, defense.turrets.buffer[turretId].phasePos);
+		Assert.Equal("30", window.phaseText.text);
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
+		StandInHost.RunFrames(2);
+		Assert.False(window.active);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }
