@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The control panel: the planets of the game's factories and the stations on them that pass its filter,
-/// determined anew whenever the filter changes or the window opens.
+/// The control panel: the planets of the game's factories and the stations and map markers on them that pass its
+/// filter, determined anew whenever the filter changes or the window opens.
 /// </summary>
 public class UIControlPanelWindow : ManualBehaviour
 {
@@ -176,7 +176,7 @@ public class UIControlPanelWindow : ManualBehaviour
 	// The filter is taken when it differs from the one in use; the list follows it.
 	public bool SetNewFilter(ControlPanelFilter newFilter)
 	{
-		bool changed = newFilter.typeFilter != this.filter.typeFilter || newFilter.astroFilter != this.filter.astroFilter || newFilter.searchFilter != this.filter.searchFilter;
+		bool changed = newFilter.typeFilter != this.filter.typeFilter || newFilter.astroFilter != this.filter.astroFilter || newFilter.searchFilter != this.filter.searchFilter || newFilter.tagFilter != this.filter.tagFilter;
 		this.filter = newFilter;
 		if (changed)
 		{
@@ -207,6 +207,19 @@ public class UIControlPanelWindow : ManualBehaviour
 						this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = 0, astroId = factory.planetId, entryType = EControlPanelEntryType.Planet });
 					}
 					this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = station.entityId, astroId = factory.planetId, entryType = UIControlPanelWindow.EntryTypeOf(station) });
+				}
+			}
+			ObjectPool<MarkerComponent> markers = factory.digitalSystem.markers;
+			for (int j = 0; j < markers.cursor && (this.filter.typeFilter & ControlPanelFilter.EEntryFilter.Marker) != ControlPanelFilter.EEntryFilter.None; j++)
+			{
+				MarkerComponent marker = markers.buffer[j];
+				if (marker != null && this.TestMarker(factory, marker))
+				{
+					if (planetIndex == this.results.Count)
+					{
+						this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = 0, astroId = factory.planetId, entryType = EControlPanelEntryType.Planet });
+					}
+					this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = marker.id, astroId = factory.planetId, entryType = EControlPanelEntryType.Marker, label = marker.name });
 				}
 			}
 		}
@@ -269,6 +282,29 @@ public class UIControlPanelWindow : ManualBehaviour
 		}
 		string names = (station.name ?? "") + " " + factory.planet.displayName + " " + station.id + " " + station.gid;
 		foreach (string word in this.filter.searchFilter.Split(' '))
+		{
+			if (word.Length > 0 && names.IndexOf(word, System.StringComparison.OrdinalIgnoreCase) < 0)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	// The marker carries every tag of the tag filter, and every word of the search names it: its name, its note or
+	// its planet.
+	public bool TestMarker(PlanetFactory factory, MarkerComponent marker)
+	{
+		string[] tags = (marker.tags ?? "").Split(' ');
+		foreach (string tag in (this.filter.tagFilter ?? "").Split(' '))
+		{
+			if (tag.Length > 0 && System.Array.IndexOf(tags, tag) < 0)
+			{
+				return false;
+			}
+		}
+		string names = (marker.name ?? "") + " " + (marker.comment ?? "") + " " + factory.planet.displayName;
+		foreach (string word in (this.filter.searchFilter ?? "").Split(' '))
 		{
 			if (word.Length > 0 && names.IndexOf(word, System.StringComparison.OrdinalIgnoreCase) < 0)
 			{

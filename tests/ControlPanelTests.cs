@@ -112,4 +112,32 @@ public class ControlPanelTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void MarkersAreListedAndATagTypedInTheFilterPanelNarrowsThem()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		DigitalSystem digital = factory.digitalSystem;
+		int mine = digital.NewMarkerComponent(factory.AddEntityData(new EntityData { protoId = 2107 }), new PrefabDesc());
+		int depot = digital.NewMarkerComponent(factory.AddEntityData(new EntityData { protoId = 2107 }), new PrefabDesc());
+		digital.markers[mine].tags = "iron mine";
+		digital.markers[depot].tags = "depot";
+		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		ControlPanelFilter filter = window.filter;
+		filter.typeFilter |= ControlPanelFilter.EEntryFilter.Marker;
+		Assert.True(window.SetNewFilter(filter));
+		StandInHost.RunFrames(1);
+		Assert.Equal(new[] { mine, depot }, window.results.FindAll(r => r.entryType == EControlPanelEntryType.Marker).ConvertAll(r => r.objId).ToArray());
+
+		Assert.True(UIDriver.Type(window.filterPanel.tagFilterInput.gameObject, "mine"));
+		StandInHost.RunFrames(1);
+		Assert.Equal(new[] { mine }, window.results.FindAll(r => r.entryType == EControlPanelEntryType.Marker).ConvertAll(r => r.objId).ToArray());
+
+		window._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }
