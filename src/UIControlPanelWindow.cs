@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The control panel: the planets of the game's factories and the stations on them that pass its filter,
-/// determined anew whenever the filter changes or the window opens.
+/// The control panel: the planets of the game's factories and the stations and map markers on them that pass its
+/// filter, determined anew whenever the filter changes or the window opens.
 /// </summary>
 public class UIControlPanelWindow : ManualBehaviour
 {
@@ -17,6 +17,67 @@ public class UIControlPanelWindow : ManualBehaviour
 	// What the list shows: each planet with objects that pass the filter, followed by those objects.
 	public List<ControlPanelTarget> results = new List<ControlPanelTarget>();
 
+	// The filter panel, open with the window, and its main tab (EUIControlPanelTabIndices).
+	[SerializeField]
+	public UIControlPanelFilterPanel filterPanel;
+
+	public int tabIndex;
+
+	// The inspector of a map marker, opened on the marker picked.
+	[SerializeField]
+	public UIControlPanelMarkerInspector markerInspector;
+
+	// In global mode the inspectors keep their target when the player leaves its planet.
+	public bool global;
+
+	// The rows of the list.
+	public List<UIControlPanelObjectEntry> entries = new List<UIControlPanelObjectEntry>();
+
+	// The markers of other planets changed through the inspector (planet id, marker id), to be written when the
+	// player is on their planet.
+	public List<Vector2Int> markerChanges = new List<Vector2Int>();
+
+	// The brush prefabs whose signals stand for marker icons, by brush index; the marker shown from a signal.
+	public PrefabDesc[] brushPrefabDescPool = new PrefabDesc[0];
+
+	public bool signalTipNeedReset;
+
+	public int showMarkerFromSignalId;
+
+	public void RecordMarkerChange(int planetId, int markerId)
+	{
+		Vector2Int change = new Vector2Int(planetId, markerId);
+		if (!this.markerChanges.Contains(change))
+		{
+			this.markerChanges.Add(change);
+		}
+	}
+
+	// The marker inspector's icon shows the brush's signal.
+	public void ShowMarkerFromSignal()
+	{
+		if (this.showMarkerFromSignalId >= 0 && this.showMarkerFromSignalId < this.brushPrefabDescPool.Length)
+		{
+			this.markerInspector.markerIconImage.sprite = LDB.signals.IconSprite(this.brushPrefabDescPool[this.showMarkerFromSignalId].signalId);
+		}
+	}
+
+	public void ResetMarkerFromSignal()
+	{
+		this.showMarkerFromSignalId = -1;
+		this.markerInspector.markerIconImage.sprite = null;
+	}
+
+	// The marker inspector opens on a marker of the planet (0: the local planet).
+	public void OpenMarkerInspector(int planetId, int markerId)
+	{
+		this.markerInspector.masterWindow = this;
+		this.markerInspector._Init();
+		this.markerInspector.SetData(planetId, markerId);
+		this.markerInspector._Open();
+		this.markerInspector.OnMarkerIdChange();
+	}
+
 	public override bool _OnInit()
 	{
 		this.filter.typeFilter = ControlPanelFilter.EEntryFilter.AnyStation;
@@ -25,17 +86,81 @@ public class UIControlPanelWindow : ManualBehaviour
 		this.filter.itemsFilter = new int[0];
 		this.filter.tagFilter = "";
 		this.filter.searchFilter = "";
+		this.filter.subType = new bool[0];
+		this.filter.star = new bool[0];
+		this.filter.states = new bool[0];
+		this.filter.itemIds = new byte[0];
+		this.filterPanel.masterWindow = this;
 		return true;
+	}
+
+	// The filter panel's controls call its handlers.
+	public override void _OnRegEvent()
+	{
+		UIControlPanelFilterPanel panel = this.filterPanel;
+		for (int i = 0; i < panel.mainTypeButtons.Length; i++)
+		{
+			panel.mainTypeButtons[i].data = i;
+			panel.mainTypeButtons[i].onClick.AddListener(panel.OnMainTypeButtonClick);
+		}
+		panel.subTypeBox.onItemIndexChanged.AddListener(this.OnSubTypeChanged);
+		panel.astroFilterBox.onItemIndexChanged.AddListener(this.OnAstroChanged);
+		panel.stateFilterBox.onItemIndexChanged.AddListener(this.OnStateChanged);
+		panel.tagFilterInput.onEndEdit.AddListener(panel.OnTagUIChange);
+		panel.searchFilterInput.onValueChanged.AddListener(panel.OnSearchUIChange);
+		panel.itemsFilterPickButton.onClick.AddListener(panel.OnItemsFilterPickClick);
+		for (int i = 0; i < panel.itemsFilterButtons.Length; i++)
+		{
+			panel.itemsFilterButtons[i].data = i;
+			panel.itemsFilterButtons[i].onClick.AddListener(panel.OnItemsClick);
+		}
+	}
+
+	public override void _OnUnregEvent()
+	{
+		UIControlPanelFilterPanel panel = this.filterPanel;
+		for (int i = 0; i < panel.mainTypeButtons.Length; i++)
+		{
+			panel.mainTypeButtons[i].onClick.RemoveListener(panel.OnMainTypeButtonClick);
+		}
+		panel.subTypeBox.onItemIndexChanged.RemoveListener(this.OnSubTypeChanged);
+		panel.astroFilterBox.onItemIndexChanged.RemoveListener(this.OnAstroChanged);
+		panel.stateFilterBox.onItemIndexChanged.RemoveListener(this.OnStateChanged);
+		panel.tagFilterInput.onEndEdit.RemoveListener(panel.OnTagUIChange);
+		panel.searchFilterInput.onValueChanged.RemoveListener(panel.OnSearchUIChange);
+		panel.itemsFilterPickButton.onClick.RemoveListener(panel.OnItemsFilterPickClick);
+		for (int i = 0; i < panel.itemsFilterButtons.Length; i++)
+		{
+			panel.itemsFilterButtons[i].onClick.RemoveListener(panel.OnItemsClick);
+		}
+	}
+
+	public void OnSubTypeChanged(string item)
+	{
+		this.filterPanel.OnSubTypeUIChange();
+	}
+
+	public void OnAstroChanged(string item)
+	{
+		this.filterPanel.OnAstroUIChange();
+	}
+
+	public void OnStateChanged(string item)
+	{
+		this.filterPanel.OnStateUIChange();
 	}
 
 	public override void _OnOpen()
 	{
 		this.gameData = GameMain.data;
 		this.resultDetermineNeeded = true;
+		this.filterPanel._Open();
 	}
 
 	public override void _OnClose()
 	{
+		this.filterPanel._Close();
+		this.markerInspector._Close();
 		this.results.Clear();
 	}
 
@@ -51,7 +176,7 @@ public class UIControlPanelWindow : ManualBehaviour
 	// The filter is taken when it differs from the one in use; the list follows it.
 	public bool SetNewFilter(ControlPanelFilter newFilter)
 	{
-		bool changed = newFilter.typeFilter != this.filter.typeFilter || newFilter.astroFilter != this.filter.astroFilter || newFilter.searchFilter != this.filter.searchFilter;
+		bool changed = newFilter.typeFilter != this.filter.typeFilter || newFilter.astroFilter != this.filter.astroFilter || newFilter.searchFilter != this.filter.searchFilter || newFilter.tagFilter != this.filter.tagFilter;
 		this.filter = newFilter;
 		if (changed)
 		{
@@ -82,6 +207,19 @@ public class UIControlPanelWindow : ManualBehaviour
 						this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = 0, astroId = factory.planetId, entryType = EControlPanelEntryType.Planet });
 					}
 					this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = station.entityId, astroId = factory.planetId, entryType = UIControlPanelWindow.EntryTypeOf(station) });
+				}
+			}
+			ObjectPool<MarkerComponent> markers = factory.digitalSystem.markers;
+			for (int j = 0; j < markers.cursor && (this.filter.typeFilter & ControlPanelFilter.EEntryFilter.Marker) != ControlPanelFilter.EEntryFilter.None; j++)
+			{
+				MarkerComponent marker = markers.buffer[j];
+				if (marker != null && this.TestMarker(factory, marker))
+				{
+					if (planetIndex == this.results.Count)
+					{
+						this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = 0, astroId = factory.planetId, entryType = EControlPanelEntryType.Planet });
+					}
+					this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = marker.id, astroId = factory.planetId, entryType = EControlPanelEntryType.Marker, label = marker.name });
 				}
 			}
 		}
@@ -144,6 +282,29 @@ public class UIControlPanelWindow : ManualBehaviour
 		}
 		string names = (station.name ?? "") + " " + factory.planet.displayName + " " + station.id + " " + station.gid;
 		foreach (string word in this.filter.searchFilter.Split(' '))
+		{
+			if (word.Length > 0 && names.IndexOf(word, System.StringComparison.OrdinalIgnoreCase) < 0)
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+	// The marker carries every tag of the tag filter, and every word of the search names it: its name, its note or
+	// its planet.
+	public bool TestMarker(PlanetFactory factory, MarkerComponent marker)
+	{
+		string[] tags = (marker.tags ?? "").Split(' ');
+		foreach (string tag in (this.filter.tagFilter ?? "").Split(' '))
+		{
+			if (tag.Length > 0 && System.Array.IndexOf(tags, tag) < 0)
+			{
+				return false;
+			}
+		}
+		string names = (marker.name ?? "") + " " + (marker.comment ?? "") + " " + factory.planet.displayName;
+		foreach (string word in (this.filter.searchFilter ?? "").Split(' '))
 		{
 			if (word.Length > 0 && names.IndexOf(word, System.StringComparison.OrdinalIgnoreCase) < 0)
 			{

@@ -42,11 +42,16 @@ public class UIGame : ManualBehaviour
 	public UIItemPicker itemPicker;
 	public UIControlPanelWindow controlPanelWindow;
 
+	// The picker of a marker's colour.
+	public UIColorPicker colorPicker;
+
 	[Header("Building windows")]
 	public UIInserterWindow inserterWindow;
 	public UIPowerGeneratorWindow generatorWindow;
 	public UIPowerExchangerWindow exchangerWindow;
 	public UIAccumulatorWindow accumulatorWindow;
+
+	public UITurretWindow turretWindow;
 
 	[Header("Build")]
 	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
@@ -179,6 +184,7 @@ public class UIGame : ManualBehaviour
 		this.generatorWindow._Close();
 		this.exchangerWindow._Close();
 		this.accumulatorWindow._Close();
+		this.turretWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -206,6 +212,11 @@ public class UIGame : ManualBehaviour
 			this.exchangerWindow.exchangerId = entity.powerExcId;
 			this.exchangerWindow._Open();
 			this.exchangerWindow.OnExchangerIdChange();
+		}
+		else if (entity.turretId > 0)
+		{
+			this.turretWindow._turretId = entity.turretId;
+			this.turretWindow._Open();
 		}
 	}
 
@@ -262,7 +273,7 @@ public class UIGame : ManualBehaviour
 				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.dashboard, this.mechaWindow, this.optionWindow,
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
-				this.inventoryWindow
+				this.inventoryWindow, this.turretWindow
 			};
 		}
 	}
