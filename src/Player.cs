@@ -20,7 +20,7 @@ public class Player
 
 	public StorageComponent package;
 
-	// The delivery package of the player's mecha; null while it has none.
+	// The delivery package of the player's mecha.
 	public DeliveryPackage deliveryPackage;
 
 	// The slots of a new delivery package (the fewest its panel lays out).

@@ -63,5 +63,14 @@ public class Issue8MoreTests
 		// Off: it supplies nothing.
 		Run("click " + Toggle, "frames 1");
 		Assert.Equal(0, package.grids[0].requireCount);
+
+		// A freed window's panel lets go of its toggle.
+		game.inventoryWindow._Free();
+		game.inventoryWindow.gameObject.SetActive(true);
+		panel.gameObject.SetActive(true);
+		package.grids[0].recycleCount = 20;
+		Run("click " + Toggle, "frames 1");
+		Assert.True(panel.deliveryToggle.isOn);
+		Assert.Equal(20, package.grids[0].recycleCount);
 	}
 }
