@@ -3,4 +3,7 @@
 /// </summary>
 public class DFGBaseComponent
 {
+
+	// The base's core is infected.
+	public bool isInfected;
 }

@@ -11,4 +11,7 @@ public struct EnemyData
 	public int hp;
 
 	public EnemyFormation formation;
+
+	// The core of a ground base, for a ground base's enemy; null for others.
+	public DFGBaseComponent dfGndCoreComponent;
 }

@@ -113,4 +113,10 @@ public class GalaxyData
 			}
 		}
 	}
+
+	// The place of the star of that index, in light years, times the scale.
+	public VectorLF3 PointLY(double scale, int starIndex)
+	{
+		return this.stars[starIndex].position * scale;
+	}
 }

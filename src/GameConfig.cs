@@ -65,4 +65,7 @@ public class GameConfig
 		string rel = relativePath.Replace('\\', '/').TrimStart('/');
 		return Path.Combine(folder, rel.Replace('/', Path.DirectorySeparatorChar));
 	}
+
+	// The tuning of the mecha's footsteps.
+	public static GameConfigData gameConfigData = new GameConfigData();
 }

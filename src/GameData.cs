@@ -568,4 +568,7 @@ public class GameData
         }
         return ETargetTypeMask.None;
     }
+
+    // The star the galaxy's cursor is on (an index of galaxy.stars).
+    public int starCursor;
 }

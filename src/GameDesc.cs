@@ -128,4 +128,10 @@ public class GameDesc
 
     // The game is an influence mission.
     public bool isInfluenceMission;
+
+	// The scale of the galaxy (universe units per light year of a star's position), and the settings of a game
+	// shared over the network.
+	public double galacticScale = 1.0;
+
+	public ClusterGameConfig clusterGameConfig = new ClusterGameConfig();
 }

@@ -520,4 +520,7 @@ public class GameHistoryData
 	{
 		return false;
 	}
+
+	// The colour of the warp's astro particles.
+	public UnityEngine.Color particle7Color = UnityEngine.Color.white;
 }

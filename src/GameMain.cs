@@ -223,6 +223,7 @@ public class GameMain : MonoBehaviour
 		_data.gameLogic.Init(_data);
 		GameMain.gameScenario = new GameScenarioLogic();
 		GameMain.gameScenario.Init(_data);
+		GameMain.universeSimulator = new GameObject("Universe Simulator").AddComponent<UniverseSimulator>();
 		GameMain.isRunning = true;
 		GameMain.beginRealtime = Time.realtimeSinceStartup;
 		if (GameMain.onGameBegin != null)
@@ -242,6 +243,11 @@ public class GameMain : MonoBehaviour
 			return;
 		}
 		GameMain.isRunning = false;
+		if (GameMain.universeSimulator != null)
+		{
+			UnityEngine.Object.Destroy(GameMain.universeSimulator.gameObject);
+			GameMain.universeSimulator = null;
+		}
 		if (GameMain.gameScenario != null)
 		{
 			GameMain.gameScenario.Free();
@@ -264,4 +270,16 @@ public class GameMain : MonoBehaviour
 
 	// The screen resolution changed this frame.
 	public static bool resolutionChanged;
+
+	// The game runs (GameMain.isRunning, read through the instance).
+	public bool running
+	{
+		get
+		{
+			return GameMain.isRunning;
+		}
+	}
+
+	// The universe around the player, made when a game begins and destroyed when it ends.
+	public static UniverseSimulator universeSimulator;
 }

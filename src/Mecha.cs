@@ -245,4 +245,11 @@ public class Mecha
 		fighter.Clear(false);
 		return taken;
 	}
+
+	// The kind of step of the foot (true: left): 0 makes the plain step effect, 1 and above the smokes of
+	// that kind. The mecha's feet in the build have no kinds of their own: every step is plain.
+	public int GetSolidStepType(bool lr)
+	{
+		return 0;
+	}
 }

@@ -223,4 +223,11 @@ public class PlanetData
 		num3 = (num3 - Math.Floor(num3)) * 360.0;
 		this.runtimeRotation = q * Quaternion.AngleAxis(this.obliquity, Vector3.forward) * Quaternion.AngleAxis((float)(-num3), Vector3.up);
 	}
+
+	// The enemies of the planet's combat cores whose class lies in the range; the planets of the build keep
+	// no ground enemies: none.
+	public EnemyData[] GetCombatCoreEnemiesByClass(int minClass, int maxClass)
+	{
+		return new EnemyData[0];
+	}
 }

@@ -110,4 +110,7 @@ public class PlanetRaw
 		this.veinPool[this.veinCursor] = vein;
 		return this.veinCursor++;
 	}
+
+	// How soft the ground of the planet is under foot, from 0 (solid) to 1: picks the footsteps' sound.
+	public float footstep;
 }

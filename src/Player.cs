@@ -193,6 +193,7 @@ public class Player
 		if (this.controller != null)
 		{
 			this.controller.actionBuild.Free();
+			Object.Destroy(this.effect.gameObject);
 			Object.Destroy(this.gameObject);
 			this.controller = null;
 		}
@@ -250,6 +251,42 @@ public class Player
 		this.controller.actionBuild = new PlayerAction_Build();
 		this.controller.actions = new PlayerAction[] { this.controller.actionBuild };
 		this.controller.actionBuild.Init(this);
+		this.controller.actionSail = new PlayerMove_Sail();
+		this.controller.rigid = this.gameObject.AddComponent<Rigidbody>();
+		this.controller.model = new GameObject("model").transform;
+		this.controller.model.SetParent(this.gameObject.transform, false);
+		this.CreateEffects();
+	}
+
+	// The mecha's effects and sounds, on an object of their own that runs each frame (the player object stays
+	// inactive): the effect (engines, sail and warp, from the prefab Player/PlayerEffect), the footsteps (their
+	// sounds from Player/PlayerFootsteps) and the audio. The animator's object stays inactive like the player
+	// object: its own frame messages animate clips and bones the program lacks; the effect sets its parameters.
+	public PlayerEffect effect;
+
+	public PlayerAudio audio;
+
+	private void CreateEffects()
+	{
+		GameObject prefab = Resources.Load<GameObject>("Player/PlayerEffect");
+		prefab.GetComponent<PlayerEffect>().animator.gameObject.SetActive(false);
+		GameObject effects = Object.Instantiate<GameObject>(prefab);
+		this.effect = effects.GetComponent<PlayerEffect>();
+		this.effect.player = this;
+		this.effect.animator.player = this;
+		this.effect.animator.controller = this.controller;
+		PlayerFootsteps footsteps = effects.AddComponent<PlayerFootsteps>();
+		footsteps.player = this;
+		footsteps.animator = this.effect.animator;
+		footsteps.lFootDummy = new GameObject("lFootDummy").transform;
+		footsteps.rFootDummy = new GameObject("rFootDummy").transform;
+		footsteps.lFootDummy.SetParent(effects.transform, false);
+		footsteps.rFootDummy.SetParent(effects.transform, false);
+		JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("Player/PlayerFootsteps").text, footsteps);
+		this.audio = effects.AddComponent<PlayerAudio>();
+		this.audio.player = this;
+		this.audio.controller = this.controller;
+		this.audio.footsteps = footsteps;
 	}
 
 	public void SetArmModelDirty()
@@ -318,4 +355,56 @@ public class Player
 		inserter.stackCount -= added;
 		inserter.itemCount = (short)(inserter.stackCount > 0 ? inserter.itemCount : 0);
 	}
+
+	// The parameters of the mecha's animation this frame (the effect has the animator set them).
+	public PlayerAnimationData animationData;
+
+	// The player's place and rotation in the scene (its object's).
+	public Vector3 position
+	{
+		get
+		{
+			return this.transform.position;
+		}
+	}
+
+	public Quaternion rotation
+	{
+		get
+		{
+			return this.transform.rotation;
+		}
+	}
+
+	// While the planet system is stopped (the player held in place), where the player was and the last valid
+	// ground normal and actor position then.
+	public bool planetSystemStopped;
+
+	public VectorLF3 _uPositionWhilePlanetSystemStopped;
+
+	public VectorLF3 _lastValidGroundNormalWhilePlanetSystemStopped;
+
+	public VectorLF3 _lastValidActorPosition;
+
+	// The strength of the field that inhibits the mecha's jumps where it stands (0: none).
+	public float inhibitorJumpField;
+
+	// The target the player's skills hold, and the skills of the player's space sector.
+	public TargetStruct skillTarget;
+
+	public SkillSystem skillSystem
+	{
+		get
+		{
+			return this.gameData.spaceSector.skillSystem;
+		}
+	}
+
+	// The charge of the sail's boost (0 to 1) and the state of the warp's boost.
+	public float sailBoostCharge;
+
+	public int warpBoostState;
+
+	// The wind where the player stands.
+	public WindCtxMemo windCtxMemo;
 }

@@ -436,4 +436,27 @@ public class PlayerAnimator : MonoBehaviour
 		{
 			throw null;
 		}
-	}
+	
+		// The animation's parameters from the player's movement this frame: while it walks, the run blends in with
+		// its speed over the ground (1 at the mecha's walk speed) and the stride goes on (a stride of
+		// kStrideLength metres; a foot falls each half stride, counted in footFallTriggered); the feet swing
+		// back and forth with the stride. Standing, flying or sailing, nothing runs.
+		public void SetAnimationParams(ref PlayerAnimationData data)
+		{
+			this.movementState = this.player.movementState;
+			Vector3 velocity = this.player.controller.velocity;
+			this.horzSpeed = (velocity - this.player.controller.vertVelocity).magnitude;
+			this.runWeight = (this.movementState == EMovementState.Walk) ? Mathf.Clamp01(this.horzSpeed / Mathf.Max(this.player.mecha.walkSpeed, 0.01f)) : 0f;
+			data.runBlend = this.runWeight;
+			if (data.runBlend > 0f)
+			{
+				data.stridePhase += Time.deltaTime * this.horzSpeed / PlayerAnimator.kStrideLength;
+			}
+			data.footFallTriggered = (int)(data.stridePhase * 2f);
+			float swing = Mathf.Sin(data.stridePhase * 6.2831855f) * 0.5f * data.runBlend;
+			data.leftFootPosition = new Vector3(-0.3f, 0f, swing);
+			data.rightFootPosition = new Vector3(0.3f, 0f, -swing);
+		}
+
+		public const float kStrideLength = 2f;
+}

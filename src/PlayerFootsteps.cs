@@ -135,7 +135,7 @@ public class PlayerFootsteps : MonoBehaviour
 				if (targetStruct.hasValidType && targetStruct.idType == 312 && targetStruct.id > 0)
 				{
 					VectorLF3 vectorLF = (VectorLF3)(targetStruct.pos - base.transform.position);
-					float num = VectorLF3.Dot(vectorLF, vectorLF);
+					float num = (float)VectorLF3.Dot(vectorLF, vectorLF);
 					VectorLF3 vectorLF2 = (VectorLF3)base.transform.position - this.player.planetData.uPosition;
 					if (VectorLF3.Dot(ref vectorLF, ref vectorLF2) > 0.0 && num < 625f)
 					{
@@ -147,7 +147,7 @@ public class PlayerFootsteps : MonoBehaviour
 			if (targetStruct.hasValidType && targetStruct.idType == 315 && targetStruct.id > 0)
 			{
 				VectorLF3 vectorLF = (VectorLF3)(targetStruct.pos - base.transform.position);
-				float num = VectorLF3.Dot(vectorLF, vectorLF);
+				float num = (float)VectorLF3.Dot(vectorLF, vectorLF);
 				VectorLF3 vectorLF2 = (VectorLF3)base.transform.position - this.player.planetData.uPosition;
 				if (VectorLF3.Dot(ref vectorLF, ref vectorLF2) > 0.0 && num < 40000f)
 				{

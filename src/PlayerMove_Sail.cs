@@ -39,4 +39,8 @@ public class PlayerMove_Sail : PlayerAction { public Mecha mecha; public UnityEn
     public void SetPlayerStatesAfterFastTravel(){}
     [MethodImpl(MethodImplOptions.NoInlining)]
     public PlayerMove_Sail(){}
+
+    // The sail's astro detail (how much of the near astros the view shows, 0 to 1) and the flash of a boost (0 to 1).
+    public float astroDetail;
+    public float flashAlpha;
 }

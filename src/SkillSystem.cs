@@ -187,4 +187,11 @@ public class SkillSystem
 		target.AddRefToTargetPool(this);
 		return target;
 	}
+
+	// The nearest target of the kind (of the object type idType) within the range of the main player. The build
+	// keeps no ground enemies, bases of non-player characters nor fields: none is found (the target has no type).
+	public void TargetFindForType(SkillTargetType type, float range, int count, int idType, out TargetStruct target)
+	{
+		target = default(TargetStruct);
+	}
 }

@@ -93,4 +93,7 @@ public class StarData
 
 	// The layers of the star's sphere by id (none without a sphere).
 	public DysonSphereLayer[] layers => this.dysonSphere != null ? this.dysonSphere.layersIdBased : null;
+
+	// The direction of the main star, as the effects light from it.
+	public static Vector4 mainStarDir;
 }

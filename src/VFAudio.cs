@@ -403,4 +403,21 @@ public class VFAudio : MonoBehaviour
             this.audioSource.clip = this.proto.clips[num];
         }
     }
+
+    // The sound's volume, faded in over the given seconds (the chain of a sound made with Create).
+    public VFAudio _Volume(float volume, float fadeIn)
+    {
+        this.volumeMultiplier = volume;
+        this.fadeInDuration = fadeIn;
+        return this;
+    }
+
+    // The sound's pitch, raised from the base pitch toward base × maxScale as t goes from 0 to 1; the chain's
+    // last call: the sound plays.
+    public VFAudio _Pitch(float pitch, float maxScale, float t)
+    {
+        this.pitchOverride = pitch * Mathf.Lerp(1f, maxScale, Mathf.Clamp01(t));
+        this.Play();
+        return this;
+    }
 }

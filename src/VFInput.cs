@@ -542,4 +542,10 @@ public static class VFInput
 	public static float _mmx;
 	public static float _mmy;
 	public static Vector2 _mmposdt;
+
+	// The Dyson sphere's mode of the input (above 0 while the mecha's torch is lit), and the time a shove of
+	// the mecha started (-1: none).
+	public static int SphereMode;
+
+	public static float shoveSTime = -1f;
 }

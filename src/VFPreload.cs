@@ -9,4 +9,9 @@ public class VFPreload : ManualBehaviour
 			return (double)UnityEngine.Time.realtimeSinceStartup;
 		}
 	}
+
+	// The warp's rotation index (into VFWarpEffect.warpRotations) and the fade of the warp's astros (1: gone).
+	public static int warpIdx;
+
+	public static float warpAstroAlpha;
 }

@@ -305,6 +305,8 @@ namespace UnityEngine
                 bool wasActive = child.m_ActiveSelf;
                 child.m_ActiveSelf = false;
                 Component added = StandInLoop.AddComponent(child, ft);
+                // A renderer of the scene holds its material: a blank one.
+                if (added is Renderer renderer && renderer.sharedMaterial == null) renderer.sharedMaterial = new Material((Shader)null) { name = name };
                 FillHierarchy(child, depth + 1);
                 child.m_ActiveSelf = wasActive || existing == null;
                 if (child.m_ActiveSelf) StandInLoop.RefreshActivation(child);

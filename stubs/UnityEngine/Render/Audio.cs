@@ -62,6 +62,8 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
+        // The 3D sounds fall off the old way (the footsteps pitch their steps by it).
+        public static bool oldStyleAudioRolloff { get; set; }
         public float spatialBlend { get; set; }
         public float dopplerLevel { get; set; } = 1f;
         public float spread { get; set; }
