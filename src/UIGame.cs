@@ -260,6 +260,10 @@ public class UIGame : ManualBehaviour
 		this.trashPanel._Open();
 		this.upsTool._Open();
 		this.upsTool.uiFpsStat._Open();
+		this.radarMap._Open();
+		this.spaceGuide._Free();
+		this.spaceGuide._Init(this.gameData);
+		this.spaceGuide._Open();
 	}
 
 	public override void _OnClose()
@@ -284,6 +288,8 @@ public class UIGame : ManualBehaviour
 		this.trashPanel._Close();
 		this.upsTool._Close();
 		this.upsTool.uiFpsStat._Close();
+		this.radarMap._Close();
+		this.spaceGuide._Free();
 	}
 
 	// The mecha windows open show the mecha anew.
@@ -488,4 +494,10 @@ public class UIGame : ManualBehaviour
 	{
 		public Camera eventCamera;
 	}
+
+	// The radar map of the local star's system, on the HUD: it opens with the game UI.
+	public UIRadarMap3DControl radarMap;
+
+	// The space guide on the HUD (the near astros and ships): it opens with the game UI on the game's data.
+	public UISpaceGuide spaceGuide;
 }

@@ -46,12 +46,20 @@ public class UIRadarMap3DControl : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnOpen()
     {
+		DeterminePlanetarySystem();
     }
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnClose()
     {
+		FreePlanetarySystem();
     }
+
+	// The local star may change (the player travels): the map follows it.
+	public override void _OnUpdate()
+	{
+		DeterminePlanetarySystem();
+	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnLateUpdate()
@@ -75,6 +83,39 @@ public class UIRadarMap3DControl : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void DeterminePlanetarySystem()
 	{
+		// The map shows the local star's system, scaled so that its farthest planet lies at 1 from the star.
+		StarData star = GameMain.localStar;
+		if (star == showingStar)
+		{
+			return;
+		}
+		FreePlanetarySystem();
+		showingStar = star;
+		if (star == null)
+		{
+			return;
+		}
+		double farthest = star.radius;
+		for (int i = 0; i < star.planetCount; i++)
+		{
+			farthest = Math.Max(farthest, (star.planets[i].uPosition - star.uPosition).magnitude);
+		}
+		scaleRatio = 1.0 / farthest;
+		FormPlanetarySystem(star);
+	}
+
+	// The orbits of the star shown go.
+	public void FreePlanetarySystem()
+	{
+		if (planetOrbits != null)
+		{
+			foreach (UIRadarMapPlanetOrbit planetOrbit in planetOrbits)
+			{
+				Destroy(planetOrbit.gameObject);
+			}
+		}
+		planetOrbits = null;
+		showingStar = null;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

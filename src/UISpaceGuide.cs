@@ -76,4 +76,104 @@ public class UISpaceGuide : ManualBehaviour
     public float[] shipDistArray;
 
     public float[] dfCarrierDistArray;
+
+    // The stars the guide lists lie within this distance of the player.
+    public const double kNearStarDistance = 10.0 * GalaxyData.LY;
+
+    public override bool _OnInit()
+    {
+        this.uiGame = UIRoot.instance.uiGame;
+        this.gameData = this.data as GameData;
+        this.history = this.gameData.history;
+        this.player = this.gameData.mainPlayer;
+        this.galaxy = this.gameData.galaxy;
+        this.sector = this.gameData.spaceSector;
+        this.astroPoses = this.galaxy.astrosFactory;
+        this.gameCamera = GameCamera.main;
+        this.shipRenderer = new LogisticShipRenderer(this.gameData);
+        this.shipDistArray = new float[UISpaceGuide.kMaxObjectCnt];
+        this.dfCarrierDistArray = new float[UISpaceGuide.kMaxObjectCnt];
+        this.mouseInStar = this.mouseInPlanet = this.mouseInHive = this.mouseInMessage = 0;
+        return true;
+    }
+
+    public override void _OnFree()
+    {
+        this.gameData = null;
+        this.history = null;
+        this.player = null;
+        this.galaxy = null;
+        this.sector = null;
+        this.astroPoses = null;
+        this.shipRenderer = null;
+    }
+
+    public override void _OnClose()
+    {
+        this.entryOpenedCount = 0;
+        this.CloseUnusedEntries();
+    }
+
+    // Each frame the guide lists what is near the player: the stars within kNearStarDistance, the planets of the
+    // local star, and the logistic ships that fly to or from a planet of the local star (up to kMaxObjectCnt).
+    public override void _OnUpdate()
+    {
+        this.relPos = this.player.uPosition;
+        this.relRot = this.player.uRotation;
+        this.entryOpenedCount = 0;
+        StarData localStar = this.gameData.localStar;
+        for (int i = 0; i < this.galaxy.starCount; i++)
+        {
+            StarData star = this.galaxy.stars[i];
+            if ((star.uPosition - this.relPos).magnitude <= UISpaceGuide.kNearStarDistance)
+            {
+                this.OpenEntry(ESpaceGuideType.Star, star.id, star.uPosition, star.radius);
+            }
+        }
+        if (localStar != null)
+        {
+            for (int i = 0; i < localStar.planetCount; i++)
+            {
+                PlanetData planet = localStar.planets[i];
+                this.OpenEntry(ESpaceGuideType.Planet, planet.id, planet.uPosition, planet.realRadius);
+            }
+        }
+        this.shipRenderer.Update();
+        for (int i = 0; i < this.shipRenderer.shipCount && i < UISpaceGuide.kMaxObjectCnt; i++)
+        {
+            ref ShipData ship = ref this.shipRenderer.shipsArr[i];
+            this.shipDistArray[i] = (float)(ship.uPos - this.relPos).magnitude;
+            PlanetData planetA = this.galaxy.PlanetById(ship.planetA);
+            PlanetData planetB = this.galaxy.PlanetById(ship.planetB);
+            if (localStar != null && ((planetA != null && planetA.star == localStar) || (planetB != null && planetB.star == localStar)))
+            {
+                this.OpenEntry(ESpaceGuideType.Ship, i, ship.uPos, 0f);
+            }
+        }
+        this.CloseUnusedEntries();
+    }
+
+    // The next entry of the pool (a new one from the prefab when all are in use) shows the object.
+    public void OpenEntry(ESpaceGuideType type, int objId, VectorLF3 uPos, float radius)
+    {
+        if (this.entryOpenedCount == this.entryPool.Count)
+        {
+            UISpaceGuideEntry newEntry = UnityEngine.Object.Instantiate<UISpaceGuideEntry>(this.entryPrefab, this.rectTrans);
+            newEntry.parent = this;
+            newEntry._Create();
+            newEntry._Init(this.gameData);
+            this.entryPool.Add(newEntry);
+        }
+        UISpaceGuideEntry entry = this.entryPool[this.entryOpenedCount++];
+        entry.Set(type, objId, (Vector3)(uPos - this.relPos), radius);
+        entry._Open();
+    }
+
+    public void CloseUnusedEntries()
+    {
+        for (int i = this.entryOpenedCount; i < this.entryPool.Count; i++)
+        {
+            this.entryPool[i]._Close();
+        }
+    }
 }

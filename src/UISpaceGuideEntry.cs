@@ -123,4 +123,55 @@ public class UISpaceGuideEntry : ManualBehaviour
     public bool mouseIn;
 
     public bool updateColor;
+
+    public override bool _OnInit()
+    {
+        this.galaxy = GameMain.data.galaxy;
+        this.player = GameMain.mainPlayer;
+        this.playerTrans = this.player.transform;
+        this.gameCamera = GameCamera.main;
+        this.parentRectTrans = this.parent.rectTrans;
+        return true;
+    }
+
+    // The entry shows the object: its mark, its name and its distance from the player (rpos, relative to the
+    // player; the distance to its surface for an astro of that radius).
+    public void Set(ESpaceGuideType _guideType, int _objId, Vector3 _rpos, float _radius)
+    {
+        guideType = _guideType;
+        objId = _objId;
+        rpos = _rpos;
+        radius = _radius;
+        switch (guideType)
+        {
+            case ESpaceGuideType.Star:
+                markIcon.sprite = sunSprite;
+                nameText.text = galaxy.StarById(objId).displayName;
+                break;
+            case ESpaceGuideType.Planet:
+                markIcon.sprite = circleSprite;
+                nameText.text = galaxy.PlanetById(objId).displayName;
+                break;
+            default:
+                markIcon.sprite = shipSprite;
+                nameText.text = "Logistic ship " + objId;
+                break;
+        }
+        nameText.color = normalTextColor;
+        distText.text = UISpaceGuideEntry.DistanceText(Math.Max(0.0, (double)rpos.magnitude - radius));
+    }
+
+    // A distance in light years from a tenth of one, in AU from a tenth of one, else in metres.
+    public static string DistanceText(double dist)
+    {
+        if (dist >= 0.1 * GalaxyData.LY)
+        {
+            return (dist / GalaxyData.LY).ToString("0.00") + " ly";
+        }
+        if (dist >= 0.1 * GalaxyData.AU)
+        {
+            return (dist / GalaxyData.AU).ToString("0.00") + " AU";
+        }
+        return dist.ToString("0") + " m";
+    }
 }

@@ -133,4 +133,24 @@ public class UIStarmap : ManualBehaviour
 
 	// The points marked on the starmap.
 	public UIPointMarker pointMarker = new UIPointMarker();
+
+	// The icon of the player's cursor on the starmap's screen.
+	[SerializeField] public Image playerMagicCursorIcon;
+
+	// The starmap's view of the planet (null while the starmap shows none of it).
+	public UIStarmapPlanet GetPlanetUIF(PlanetData planet)
+	{
+		if (this.planetUIs == null || planet == null)
+		{
+			return null;
+		}
+		foreach (UIStarmapPlanet planetUI in this.planetUIs)
+		{
+			if (planetUI != null && planetUI.planet == planet)
+			{
+				return planetUI;
+			}
+		}
+		return null;
+	}
 }

@@ -83,4 +83,59 @@ public class AudioEffectTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void RadarMapShowsTheLocalStarAndItsPlanets()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		UIRadarMap3DControl radar = UIRoot.instance.uiGame.radarMap;
+		StarData star = GameMain.localStar;
+		Assert.True(radar.active);
+		Assert.Same(star, radar.showingStar);
+		Assert.Equal(star.planets.Take(star.planetCount), radar.planetOrbits.Select(o => o.planetData));
+		Assert.Equal(star.planets[0].displayName, radar.planetOrbits[0].name);
+		// The farthest planet lies at 1 from the star.
+		Assert.Equal(1f, radar.planetOrbits.Max(o => o.transform.localPosition.magnitude), 3);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+		Assert.Null(radar.planetOrbits);
+	}
+
+	[Fact]
+	public void SpaceGuideListsTheNearStarsThePlanetsOfTheLocalStarAndItsShips()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		UISpaceGuide guide = UIRoot.instance.uiGame.spaceGuide;
+		StarData local = GameMain.localStar;
+		Player player = GameMain.mainPlayer;
+		var near = GameMain.galaxy.stars.Take(GameMain.galaxy.starCount)
+			.Where(s => (s.uPosition - player.uPosition).magnitude <= UISpaceGuide.kNearStarDistance).ToList();
+		Assert.True(near.Count < GameMain.galaxy.starCount);
+		var shown = guide.entryPool.Take(guide.entryOpenedCount).ToList();
+		Assert.Equal(near.Select(s => s.displayName), shown.Where(e => e.guideType == ESpaceGuideType.Star).Select(e => e.nameText.text));
+		Assert.Equal(local.planets.Select(p => p.displayName), shown.Where(e => e.guideType == ESpaceGuideType.Planet).Select(e => e.nameText.text));
+		// The planet the player stands on is 0 m away.
+		Assert.Equal("0 m", shown.Single(e => e.objId == player.planetData.id).distText.text);
+
+		// A ship flying from the local star's planet to another star's is listed; one between other stars is not.
+		PlanetData other = GameMain.galaxy.stars[1].planets[0];
+		StationComponent station = new StationComponent();
+		station.workShipDatas = new[]
+		{
+			new ShipData { planetA = other.id, planetB = local.planets[0].id, uPos = player.uPosition + new VectorLF3(0, 0, 2000) },
+			new ShipData { planetA = other.id, planetB = other.id, uPos = other.uPosition }
+		};
+		GameMain.data.galacticTransport = new GalacticTransport();
+		GameMain.data.galacticTransport.stationPool[1] = station;
+		StandInHost.RunFrames(1);
+		UISpaceGuideEntry ship = guide.entryPool.Take(guide.entryOpenedCount).Single(e => e.guideType == ESpaceGuideType.Ship);
+		Assert.Equal(0, ship.objId);
+		Assert.Equal("2000 m", ship.distText.text);
+		Assert.Equal(2000f, guide.shipDistArray[0], 1);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+		Assert.False(guide.active);
+	}
 }
