@@ -50,7 +50,7 @@ public class AudioEffectTests
 	}
 
 	[Fact]
-	public void SailAndWarpEffectsAndSoundsFollowThePlayer()
+	public void EngineSoundsAndSailAndWarpEffectsFollowFlyingSailingAndWarping()
 	{
 		Boot.Start(new[] { "42", "8" });
 		StandInHost.RunFrames(2);
@@ -59,8 +59,13 @@ public class AudioEffectTests
 		Assert.False(effect.sailEffect.enabled);
 		Assert.False(effect.warpEffect.enabled);
 
+		player.movementState = EMovementState.Fly;
+		Assert.Equal(5, FramesPlaying(player, new[] { "mecha-fly" }, 5));
+		Assert.True(effect.sailEffect.enabled);
+
 		player.movementState = EMovementState.Sail;
-		Assert.True(FramesPlaying(player, new[] { "mecha-sail" }, 5) == 5);
+		Assert.Equal(5, FramesPlaying(player, new[] { "mecha-sail" }, 5));
+		Assert.Equal(0, FramesPlaying(player, new[] { "mecha-fly" }, 1));
 		Assert.True(effect.sailEffect.enabled);
 		Assert.False(effect.warpEffect.enabled);
 		// The dust eases toward the galaxy's colour.
