@@ -193,6 +193,8 @@ public class Player
 		if (this.controller != null)
 		{
 			this.controller.actionBuild.Free();
+			// The effects stop at once (they read the controller, gone below); the object goes at the frame's end.
+			this.effect.gameObject.SetActive(false);
 			Object.Destroy(this.effect.gameObject);
 			Object.Destroy(this.gameObject);
 			this.controller = null;

@@ -84,9 +84,10 @@ public class AudioEffectTests
 		Assert.Equal(0, FramesPlaying(player, new[] { "mecha-warp", "mecha-sail" }, 2));
 		Assert.False(effect.warpEffect.enabled);
 		Assert.False(effect.sailEffect.enabled);
-		Assert.Equal(0, StandInHost.ExceptionCount);
 		GameMain.End();
 		StandInHost.RunFrames(2);
+		Assert.True(effect == null);
+		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
 
 	[Fact]
