@@ -14,4 +14,6 @@ public struct EnemyData
 
 	// The astro id of the hive the enemy belongs to (0: none).
 	public int dfHiveAstroId;
+	// The core of a ground base, for a ground base's enemy; null for others.
+	public DFGBaseComponent dfGndCoreComponent;
 }

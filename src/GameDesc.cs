@@ -131,4 +131,9 @@ public class GameDesc
 
     // Whether the dark fog fights in the game, and how hard; a new game's history takes them.
     public CombatSettings combatSettings = new CombatSettings();
+	// The scale of the galaxy (universe units per light year of a star's position), and the settings of a game
+	// shared over the network.
+	public double galacticScale = 1.0;
+
+	public ClusterGameConfig clusterGameConfig = new ClusterGameConfig();
 }

@@ -577,4 +577,6 @@ public class GameHistoryData
 			return radius;
 		}
 	}
+	// The colour of the warp's astro particles.
+	public UnityEngine.Color particle7Color = UnityEngine.Color.white;
 }

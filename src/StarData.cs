@@ -96,4 +96,6 @@ public class StarData
 
 	// The star's radius in the universe's units (one AU is about 215 solar radii).
 	public float physicsRadius => (float)(this.radius * GalaxyData.AU / 215.0);
+	// The direction of the main star, as the effects light from it.
+	public static Vector4 mainStarDir;
 }

@@ -322,6 +322,10 @@ public class UIGame : ManualBehaviour
 		this.upsTool._Open();
 		this.upsTool.uiFpsStat._Open();
 		this.planetGlobe._Open();
+		this.radarMap._Open();
+		this.spaceGuide._Free();
+		this.spaceGuide._Init(this.gameData);
+		this.spaceGuide._Open();
 	}
 
 	public override void _OnClose()
@@ -348,6 +352,8 @@ public class UIGame : ManualBehaviour
 		this.upsTool.uiFpsStat._Close();
 		this.planetGlobe._Close();
 		this.globemap._Close();
+		this.radarMap._Close();
+		this.spaceGuide._Free();
 	}
 
 	// The mecha windows open show the mecha anew.
@@ -572,4 +578,10 @@ public class UIGame : ManualBehaviour
 	{
 		public Camera eventCamera;
 	}
+
+	// The radar map of the local star's system, on the HUD: it opens with the game UI.
+	public UIRadarMap3DControl radarMap;
+
+	// The space guide on the HUD (the near astros and ships): it opens with the game UI on the game's data.
+	public UISpaceGuide spaceGuide;
 }
