@@ -40,6 +40,9 @@ public class RendererTests
 		Assert.Equal(-pos.x, renderer.instPool[0].posx);
 
 		factory.RemoveEntityData(tower);
+		// A building of another planet's factory is not drawn on the local planet.
+		PlanetData other = System.Array.Find(GameMain.localStar.planets, p => p != GameMain.localPlanet && p.type != EPlanetType.Gas);
+		GameMain.data.GetOrCreateFactory(other).AddEntityData(new EntityData { protoId = 2201, pos = pos, rot = Quaternion.identity });
 		StandInHost.RunFrame();
 		Assert.Equal(1, InstanceCount(manager));
 		Assert.Equal(0, StandInHost.ExceptionCount);
