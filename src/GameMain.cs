@@ -135,6 +135,9 @@ public class GameMain : MonoBehaviour
 
 	public static float beginRealtime;
 
+	// The main camera of the running game: made when it begins, destroyed when it ends.
+	public static MainCamera mainCamera;
+
 	public void Awake()
 	{
 		GameMain.instance = this;
@@ -232,6 +235,7 @@ public class GameMain : MonoBehaviour
 		}
 		GameMain.data = _data;
 		GameMain.gameTick = _data.gameTick;
+		GameMain.mainCamera = new GameObject("Main Camera", typeof(Camera), typeof(MainCamera)).GetComponent<MainCamera>();
 		// The game's logics start with the running game: their checks read it through GameMain.
 		_data.gameLogic = new GameLogic();
 		_data.gameLogic.Init(_data);
@@ -267,6 +271,8 @@ public class GameMain : MonoBehaviour
 			GameMain.data = null;
 		}
 		GameMain.gameTick = 0L;
+		UnityEngine.Object.Destroy(GameMain.mainCamera.gameObject);
+		GameMain.mainCamera = null;
 		if (UIRoot.instance != null)
 		{
 			UIRoot.instance.OnGameEnd();

@@ -1,6 +1,6 @@
-// The game's renderers: the instancing manager made with a new game holds one instance per building of the
-// local factory each frame, and is freed with the game. The planet globe, its minimap and the globe map show the
-// local planet and star.
+// The game's renderers: the instancing manager and the main camera made with a new game; the manager holds one
+// instance per building of the local factory each frame; both are freed with the game. The planet globe, its
+// minimap and the globe map show the local planet and star.
 using UnityEngine;
 using Xunit;
 
@@ -27,6 +27,8 @@ public class RendererTests
 		Boot.Start(new string[] { "42", "16" });
 		StandInHost.RunFrames(2);
 		GPUInstancingManager manager = GameMain.data.gpuiManager;
+		MainCamera mainCamera = GameMain.mainCamera;
+		Assert.NotNull(mainCamera._camera);
 		PlanetFactory factory = GameMain.localPlanet.factory;
 		Assert.Equal(0, InstanceCount(manager));
 
@@ -49,6 +51,8 @@ public class RendererTests
 
 		GameMain.End();
 		Assert.Null(manager.objectRenderers);
+		StandInHost.RunFrame();
+		Assert.True(mainCamera == null);
 	}
 
 	[Fact]
