@@ -135,7 +135,7 @@ public class GameMain : MonoBehaviour
 
 	public static float beginRealtime;
 
-	// The main camera of the running game: made when it begins, destroyed when it ends.
+	// The main camera of the running game, with its planet atmosphere blur: made when it begins, destroyed when it ends.
 	public static MainCamera mainCamera;
 
 	public void Awake()
@@ -236,6 +236,7 @@ public class GameMain : MonoBehaviour
 		GameMain.data = _data;
 		GameMain.gameTick = _data.gameTick;
 		GameMain.mainCamera = new GameObject("Main Camera", typeof(Camera), typeof(MainCamera)).GetComponent<MainCamera>();
+		GameMain.mainCamera.gameObject.AddComponent<PlanetAtmoBlur>().cam = GameMain.mainCamera.GetComponent<Camera>();
 		// The game's logics start with the running game: their checks read it through GameMain.
 		_data.gameLogic = new GameLogic();
 		_data.gameLogic.Init(_data);

@@ -28,6 +28,10 @@ public partial class PlanetAtmoBlur : MonoBehaviour
 	{
 		UnityEngine.Object.Destroy(this.blurMat);
 		UnityEngine.Object.Destroy(this.planetAtmoBlurRTex);
+		if (this.blurRenderer != null)
+		{
+			UnityEngine.Object.Destroy(this.blurRenderer.gameObject);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -29,6 +29,10 @@ public class RendererTests
 		GPUInstancingManager manager = GameMain.data.gpuiManager;
 		MainCamera mainCamera = GameMain.mainCamera;
 		Assert.NotNull(mainCamera._camera);
+		// The atmosphere blur on it made its texture and renderer, and turned the renderer off once the camera stood still.
+		PlanetAtmoBlur blur = mainCamera.GetComponent<PlanetAtmoBlur>();
+		Assert.NotNull(blur.planetAtmoBlurRTex);
+		Assert.False(blur.blurRenderer.enabled);
 		PlanetFactory factory = GameMain.localPlanet.factory;
 		Assert.Equal(0, InstanceCount(manager));
 
@@ -53,6 +57,7 @@ public class RendererTests
 		Assert.Null(manager.objectRenderers);
 		StandInHost.RunFrame();
 		Assert.True(mainCamera == null);
+		Assert.True(blur.blurRenderer == null);
 	}
 
 	[Fact]
