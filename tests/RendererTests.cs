@@ -1,6 +1,6 @@
-// The game's renderers: the instancing manager made with a new game holds one instance per building of the
-// local factory each frame, and is freed with the game. The planet globe, its minimap and the globe map show the
-// local planet and star.
+// The game's renderers: the instancing manager and the main camera made with a new game; the manager holds one
+// instance per building of the local factory each frame; both are freed with the game. The planet globe, its
+// minimap and the globe map show the local planet and star.
 using UnityEngine;
 using Xunit;
 
@@ -27,6 +27,12 @@ public class RendererTests
 		Boot.Start(new string[] { "42", "16" });
 		StandInHost.RunFrames(2);
 		GPUInstancingManager manager = GameMain.data.gpuiManager;
+		MainCamera mainCamera = GameMain.mainCamera;
+		Assert.NotNull(mainCamera._camera);
+		// The atmosphere blur on it made its texture and renderer, and turned the renderer off once the camera stood still.
+		PlanetAtmoBlur blur = mainCamera.GetComponent<PlanetAtmoBlur>();
+		Assert.NotNull(blur.planetAtmoBlurRTex);
+		Assert.False(blur.blurRenderer.enabled);
 		PlanetFactory factory = GameMain.localPlanet.factory;
 		Assert.Equal(0, InstanceCount(manager));
 
@@ -40,12 +46,18 @@ public class RendererTests
 		Assert.Equal(-pos.x, renderer.instPool[0].posx);
 
 		factory.RemoveEntityData(tower);
+		// A building of another planet's factory is not drawn on the local planet.
+		PlanetData other = System.Array.Find(GameMain.localStar.planets, p => p != GameMain.localPlanet && p.type != EPlanetType.Gas);
+		GameMain.data.GetOrCreateFactory(other).AddEntityData(new EntityData { protoId = 2201, pos = pos, rot = Quaternion.identity });
 		StandInHost.RunFrame();
 		Assert.Equal(1, InstanceCount(manager));
 		Assert.Equal(0, StandInHost.ExceptionCount);
 
 		GameMain.End();
 		Assert.Null(manager.objectRenderers);
+		StandInHost.RunFrame();
+		Assert.True(mainCamera == null);
+		Assert.True(blur.blurRenderer == null);
 	}
 
 	[Fact]
