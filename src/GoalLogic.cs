@@ -14,6 +14,14 @@ public class GoalLogic
 	// The goals of the game, from their resource; null when there is none.
 	public GoalProtoSet goalProtos;
 
+	// What the groups read of the game, counted each tick: the entities of all factories, their oil
+	// extractors, and the items those extractors made.
+	public int factorySize;
+
+	public int oilWellNum;
+
+	public long oilExtractNum;
+
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;
@@ -59,6 +67,7 @@ public class GoalLogic
 			return;
 		}
 		this.RegisterReachedGoals();
+		this.CountFactories();
 		foreach (GoalDeterminator determinator in this.determinators.Values)
 		{
 			if (determinator.inited && determinator.isInitedAndNotFinished)
@@ -67,6 +76,47 @@ public class GoalLogic
 				determinator.Determine();
 			}
 		}
+	}
+
+	public void CountFactories()
+	{
+		this.factorySize = 0;
+		this.oilWellNum = 0;
+		this.oilExtractNum = 0L;
+		for (int i = 0; i < this.gameData.factoryCount; i++)
+		{
+			PlanetFactory factory = this.gameData.factories[i];
+			if (factory == null)
+			{
+				continue;
+			}
+			this.factorySize += factory.entityCursor - 1 - factory.entityRecycleCursor;
+			int oilItemId = 0;
+			for (int j = 1; j < factory.factorySystem.minerCursor; j++)
+			{
+				MinerComponent miner = factory.factorySystem.minerPool[j];
+				if (miner.id == j && miner.type == EMinerType.Oil)
+				{
+					this.oilWellNum++;
+					oilItemId = miner.productId;
+				}
+			}
+			FactoryProductionStat[] stats = this.gameData.statistics.production.factoryStatPool;
+			if (oilItemId > 0 && factory.index < stats.Length && stats[factory.index].productStats != null)
+			{
+				this.oilExtractNum += stats[factory.index].productStats[oilItemId].total[0];
+			}
+		}
+	}
+
+	public void LogMsg(string msg)
+	{
+		Debug.Log(msg);
+	}
+
+	public void LogErr(string msg)
+	{
+		Debug.LogError(msg);
 	}
 
 	// The goal level is set once the game has begun: each goal whose level the game reaches gets its

@@ -189,6 +189,8 @@ public class UIGame : ManualBehaviour
 		this.tutorialWindow._Init(GameMain.history);
 		// The window picks the tutorial it shows anew: that of the first category unlocked.
 		this.tutorialWindow.tutorialProto = null;
+		// It picks it while closed: the pick unloads the tutorial shown, which hides the window.
+		this.tutorialWindow.Determine();
 		this.tutorialWindow._Open();
 	}
 

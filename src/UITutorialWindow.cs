@@ -212,7 +212,7 @@ public partial class UITutorialWindow : ManualBehaviour
 
     public override void _OnClose()
     {
-        GameMain.history.SaveHistory();
+        history.SaveHistory();
         Unload();
         entryList.selectedItemIndex = -1;
     }
