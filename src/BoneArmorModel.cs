@@ -185,4 +185,31 @@ public class BoneArmorModel : ManualBehaviour
 
 	public Material selmat;
 	public Material ghost;
+
+	// The bone's sockets (how it joins its armor) and its display name.
+	public class Sockets
+	{
+		public bool socket_core;
+		public bool socket_default;
+		public bool socket_user;
+		public string socket_user_name;
+		public bool socket_armor;
+	}
+
+	public class DisplayData
+	{
+		public string override_name;
+	}
+
+	public class Display
+	{
+		public BoneArmorModel.DisplayData data = new BoneArmorModel.DisplayData();
+	}
+
+	public int id { get { return this.boneId; } }
+
+	public MechaBoneData data = new MechaBoneData();
+	public BoneArmorModel.Sockets sockets = new BoneArmorModel.Sockets();
+	public BoneArmorModel.Display display;
+	public VoxelFilter filter;
 }

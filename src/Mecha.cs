@@ -245,4 +245,12 @@ public class Mecha
 		fighter.Clear(false);
 		return taken;
 	}
+
+	public MechaArmorModel mechaModel
+	{
+		get
+		{
+			return this.mechaArmorModel;
+		}
+	}
 }

@@ -285,4 +285,31 @@ public class MechaArmor : BinaryData
 	private Action boneArmorArrayChangeHandlers;
 	private Action materialChangeHandlers;
 	private Action<int> boneMaterialChangeHandlers;
+
+	// A template of armor for a bone type: the materials it may take.
+	public class ArmorTemplate
+	{
+		public int type_id;
+		public int material_mask;
+	}
+
+	public BoneArmor[] bones { get { return this.boneArmors; } }
+
+	public MechaArmor.ArmorTemplate GetArmorTemplate(int type_id)
+	{
+		return new MechaArmor.ArmorTemplate { type_id = type_id };
+	}
+
+	public void SetupArmorFromTemplate(MechaArmor.ArmorTemplate template, bool keep, int mode, bool refresh)
+	{
+	}
+
+	public void UpdateNodes()
+	{
+	}
+
+	public void RemoveComponent(int boneId)
+	{
+		this.DestroyBone(boneId);
+	}
 }

@@ -2,4 +2,6 @@ public class MechaEditorSelection
 {
 	public EMechaEditNodeClass nodeLevel;
 	public int nodeCounts;
+	public bool hasFilterChange;
+	public int[] selectPoints;
 }

@@ -866,4 +866,19 @@ public class MechaForge
             Log.Warning(ex);
         }
     }
+
+	// The forger that applies the editor panels' commands.
+	public static MechaForge forger;
+
+	public void ApplyCommand(MechaCommand command)
+	{
+	}
+
+	public void EditorDraggerRebuildShape()
+	{
+	}
+
+	public void EditorBlockRebuildShapeInEditor()
+	{
+	}
 }

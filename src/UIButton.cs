@@ -532,4 +532,28 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 		public GUIStyle style = new GUIStyle();
 		public RectTransform rect;
 	}
+
+	// The click handler set by assignment (the bone inspector's filter panels): it takes the place of the
+	// one set before on onClick.
+	public Action<int> _onClick
+	{
+		get
+		{
+			return this._onClickCall;
+		}
+		set
+		{
+			if (this._onClickCall != null)
+			{
+				this.onClick.RemoveListener(this._onClickCall);
+			}
+			this._onClickCall = value;
+			if (value != null)
+			{
+				this.onClick.AddListener(value);
+			}
+		}
+	}
+
+	private Action<int> _onClickCall;
 }

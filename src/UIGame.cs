@@ -488,4 +488,52 @@ public class UIGame : ManualBehaviour
 	{
 		public Camera eventCamera;
 	}
+
+	// The mecha editor (the UI root's), its builder, tooltip and object list panel (issue 14's bone inspector).
+	public UIMechaEditor mechaEditor
+	{
+		get
+		{
+			return UIRoot.instance.uiMechaEditor;
+		}
+	}
+
+	public UIBuilder builder = new UIBuilder();
+
+	public UITooltip tooltip;
+
+	public UIObjListPanel objListPanel;
+
+	public Vector2 localMousePosition
+	{
+		get
+		{
+			return (Vector2)Input.mousePosition;
+		}
+	}
+
+	public Vector2 screenMousePosition
+	{
+		get
+		{
+			return (Vector2)Input.mousePosition;
+		}
+	}
+
+	public void SetUIInScreen(RectTransform rect, Vector2 pos, Vector2 pivot, float margin)
+	{
+		rect.position = pos;
+	}
+
+	public void OpenUIWithToggle(ManualBehaviour ui, System.Action onOpen)
+	{
+		if (ui != null)
+		{
+			ui._Open();
+		}
+		if (onOpen != null)
+		{
+			onOpen();
+		}
+	}
 }

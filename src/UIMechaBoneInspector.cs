@@ -429,3 +429,86 @@ public partial class UIMechaBoneInspector : ManualBehaviour
         }
     }
 }
+
+// The second part: the bones' socket states and the data the panels read.
+public partial class UIMechaBoneInspector
+{
+	public const int SOCKET_NONE			= 0;
+	public const int SOCKET_CORE			= 1;
+	public const int SOCKET_ARMOR			= 2;
+	public const int SOCKET_ATTACH			= 4;
+	public const int SOCKET_DEFAULT			= 8;
+	public const int SOCKET_PHOTON_LOCKED	= 16;
+
+	// The socket flags of each bone id.
+	public static Dictionary<int, int> boneStates = new Dictionary<int, int>();
+
+	public static bool GetBoneState(int _boneId, int flag)
+	{
+		return boneStates.TryGetValue(_boneId, out int s) && (s & flag) != 0;
+	}
+
+	public static void SetBoneState(int _boneId, int flag, bool on)
+	{
+		boneStates.TryGetValue(_boneId, out int s);
+		boneStates[_boneId] = on ? (s | flag) : (s & ~flag);
+	}
+
+	// A core bone is at depth 0, the others below it.
+	public int GetBoneDepth(int _boneId)
+	{
+		return GetBoneState(_boneId, SOCKET_CORE) ? 0 : 1;
+	}
+
+	// The index of the last inspector of the bone's subtree (the bone's own when it has none).
+	public int GetLastChildBoneIndexOfBone(List<UIMechaBoneInspector> inspectors, int _boneId)
+	{
+		int index = inspectors.FindIndex(i => i.boneId == _boneId);
+		if (index < 0)
+			return index;
+		int depth = GetBoneDepth(_boneId);
+		while (index + 1 < inspectors.Count && GetBoneDepth(inspectors[index + 1].boneId) > depth)
+			index++;
+		return index;
+	}
+
+	public class FilterButtonGroup
+	{
+		public void UpdateChildButtons() { }
+
+		public void ScrollChildButtons(int index) { }
+	}
+
+	public class HomeBox
+	{
+		public MechaBoneData.HomePosition itemIndex;
+
+		public void RefreshUI() { }
+	}
+
+	[NonSerialized] public bool _bind_core = true;
+	[NonSerialized] public int filterIndex = -1;
+	[NonSerialized] public FilterButtonGroup filterBtnGroup = new FilterButtonGroup();
+	[NonSerialized] public HomeBox homeBox = new HomeBox();
+
+	public DataController dataController { get { return mechaEditor.dataController; } }
+	public MechaBoneData bone { get { return dataController.mechaBone; } }
+	public MechaForge forger { get { return MechaForge.forger; } }
+	public UIMechaBoneInspectorTransform transformVolumePanel { get { return transformPanel; } }
+
+	public void SelectFilter(int index)
+	{
+		filterIndex = index;
+	}
+
+	public void OnOpen()
+	{
+		_OnOpen();
+	}
+
+	// The right button of the tool: opens the transform panel.
+	public void OnToolRightButtonClick()
+	{
+		transformPanel.OpenPanel(boneId);
+	}
+}

@@ -53,4 +53,48 @@ public abstract class UIMechaBoneInspectorBase : ManualBehaviour
 		boneArmorData = mechaArmorModel.armor.bones[boneId];
 		boneArmorModel = mechaArmorModel.GetBone(boneId);
 	}
+
+	public const int SOCKET_PHOTON_LOCKED = UIMechaBoneInspector.SOCKET_PHOTON_LOCKED;
+
+	[NonSerialized] public bool interactable = true;
+
+	public UIMechaBoneInspector boneInspector { get { return inspector; } }
+
+	public bool isDestroyed { get { return this == null; } }
+
+	public static bool GetBoneState(int _boneId, int flag)
+	{
+		return UIMechaBoneInspector.GetBoneState(_boneId, flag);
+	}
+
+	// Opens the panel on the bone (a bone id below 0: on no bone).
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void OpenPanel(int _boneId)
+	{
+		if (_boneId >= 0)
+			SetDynamic(_boneId);
+		else
+			SetStatic();
+		_Open();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ClosePanel()
+	{
+		_Close();
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public virtual void RefreshAll()
+	{
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void ShowPanel(UIMechaBoneInspectorBase panel, bool show)
+	{
+		if (show)
+			panel.OpenPanel(boneId);
+		else
+			panel.ClosePanel();
+	}
 }

@@ -222,3 +222,40 @@ public partial class UIMechaBoneInspectorCurveFilter : UIMechaBoneInspectorBase
 		graph.RefreshAll();
 	}
 }
+
+// The second part: the photon-boost tier lock and the refresh.
+public partial class UIMechaBoneInspectorCurveFilter
+{
+	[System.NonSerialized] public bool skipTierCheck;
+	[System.NonSerialized] public float h = 1f;
+	public Image tierImage;
+
+	public void PhotonBoostLock()
+	{
+		graph.interactable = false;
+	}
+
+	public void PhotonBoostUnlock()
+	{
+		graph.interactable = true;
+	}
+
+	public void PhotonBoostUpdateTierImage(Image image)
+	{
+		if (image != null)
+			image.enabled = !graph.interactable;
+	}
+
+	public void OnPhotonBoostActiveChange()
+	{
+		if (GetBoneState(boneId, SOCKET_PHOTON_LOCKED))
+			PhotonBoostLock();
+		else
+			PhotonBoostUnlock();
+	}
+
+	public void UpdateAll()
+	{
+		graph.RefreshAll();
+	}
+}

@@ -545,3 +545,111 @@ public partial class UIMechaBoneInspectorCurveGraph : UIMechaBoneInspectorBase, 
 		_downCtrlIndex = -1;
 	}
 }
+
+// The second part: the grid's conversions, the keys and the tier check.
+public partial class UIMechaBoneInspectorCurveGraph
+{
+	[NonSerialized] public bool skipTierCheck;
+	[NonSerialized] public object lastBodyParam;
+	public UIMechaPointTierPanel pointTierPanel;
+
+	public class CurvePoint
+	{
+		public bool prelight;
+		public bool selected;
+		public int state;
+	}
+
+	public class CurveView
+	{
+		public CurvePoint[] points = new CurvePoint[0];
+	}
+
+	[NonSerialized] public CurveView curve = new CurveView();
+	[NonSerialized] public EAxis axis;
+
+	public void RefreshPointState(VoxelFilter.PointState state)
+	{
+		for (int i = 0; i < points.Length && i < curve.points.Length; i++)
+			points[i].selected = curve.points[i].selected;
+		RefreshAll();
+	}
+
+	public void EnableDrag(int index)
+	{
+		_downCtrlIndex = index;
+		pointDragging = true;
+	}
+
+	public void DisableDrag()
+	{
+		pointDragging = false;
+	}
+
+	public void Free()
+	{
+		_Free();
+	}
+
+	public static bool GetLShiftKey() { return Input.GetKey(KeyCode.LeftShift); }
+	public static bool GetRShiftKey() { return Input.GetKey(KeyCode.RightShift); }
+	public static bool GetLControlKey() { return Input.GetKey(KeyCode.LeftControl); }
+	public static bool GetLAltKey() { return Input.GetKey(KeyCode.LeftAlt); }
+	public static bool GetDelKey() { return Input.GetKeyDown(KeyCode.Delete); }
+	public static bool GetLKey() { return Input.GetKeyDown(KeyCode.L); }
+	public static bool GetRKey() { return Input.GetKeyDown(KeyCode.R); }
+	public static bool GetUKey() { return Input.GetKeyDown(KeyCode.U); }
+	public static bool GetDKey() { return Input.GetKeyDown(KeyCode.D); }
+	public static bool GetCKey() { return Input.GetKeyDown(KeyCode.C); }
+
+	// Grid units (0..10) to the content's local pixels around the view centre, and back.
+	public Vector2 GridToLocalPoint(Vector2 grid)
+	{
+		return (grid - viewCenter) * pixelStep;
+	}
+
+	public Vector2 LocalToGridPoint(Vector2 local)
+	{
+		return pixelStep == 0f ? viewCenter : local / pixelStep + viewCenter;
+	}
+
+	public Vector2 LocalToScreenPoint(Vector2 local)
+	{
+		return contentRect.TransformPoint(local);
+	}
+
+	public Vector2 ScreenToLocalPoint(Vector2 screen)
+	{
+		return contentRect.InverseTransformPoint(screen);
+	}
+
+	public Vector2 GridToScreenPoint(Vector2 grid)
+	{
+		return LocalToScreenPoint(GridToLocalPoint(grid));
+	}
+
+	public Vector2 ScreenToGridPoint(Vector2 screen)
+	{
+		return LocalToGridPoint(ScreenToLocalPoint(screen));
+	}
+
+	// Snaps a move to the grid's tenth.
+	public Vector2 GridVectorAlignment(Vector2 d)
+	{
+		return new Vector2(Mathf.Round(d.x * 10f) / 10f, Mathf.Round(d.y * 10f) / 10f);
+	}
+
+	public void SetPixelStep(Vector2 scrollDelta, Vector2 position)
+	{
+		pixelStep = pixelStep + scrollDelta.y * 0.01f;
+	}
+
+	public void BreakNode(int index)
+	{
+		filter.ctrlData[index].isBase = false;
+	}
+
+	public void refreshPointInfo()
+	{
+	}
+}

@@ -88,7 +88,7 @@ public class UIMechaBoneInspectorFanFilter : UIMechaBoneInspectorBase
 			result = Mathf.Clamp(result, -180, 180);
 			angleInput.SetTextWithoutNotify(result.ToString());
 			angleSlider.SetValueWithoutNotify(result);
-			filter.angle = result;
+			filter.angle = (int)result;
 			UIRoot.instance.uiGame.mechaEditor.dataController.RebuildShape();
         }
         else
@@ -100,7 +100,7 @@ public class UIMechaBoneInspectorFanFilter : UIMechaBoneInspectorBase
 	public void OnAngleSliderValueChange(float val)
 	{
 		if (event_lock) return;
-		filter.angle = val;
+		filter.angle = (int)val;
 		angleInput.SetTextWithoutNotify(val.ToString());
 		UIRoot.instance.uiGame.mechaEditor.dataController.RebuildShape();
 

@@ -222,4 +222,17 @@ public class UIMechaBoneInspectorInfo : UIMechaBoneInspectorBase
     {
 		UIRoot.instance.uiGame.mechaEditor.dataController.RevertLogByPreviewState(LogCommandType.Mirror);
 	}
+
+	// The typers of the bone's home position inputs.
+	public class VariableInputTyper
+	{
+		public class Typer
+		{
+			public InputField inputField;
+		}
+
+		public Typer[] typers = new Typer[0];
+	}
+
+	public VariableInputTyper variableInputTyper;
 }

@@ -41,4 +41,8 @@ public class UIMechaBoneInspectorTransform : UIMechaBoneInspectorBase
 		base._OnUpdate();
 	}
 
+	public void RefreshTransformInfo()
+	{
+		RefreshAll();
+	}
 }

@@ -84,4 +84,10 @@ public class UIMechaCurvePoint : MonoBehaviour, IPointerEnterHandler, IEventSyst
 			graph.DisableDrag();
 		}
 	}
+
+	// Shows the point's state: its sprite and colour by the graph's axis.
+	public void RefreshState()
+	{
+		SetPointState(EAxis.X, selected ? 1 : 0);
+	}
 }

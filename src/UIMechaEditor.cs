@@ -1021,4 +1021,43 @@ public partial class UIMechaEditor : ManualBehaviour
 
         return color;
     }
+
+    #region bone inspector (issue 14)
+    // The editor's view (its raycast canvas) and the transform gizmo's bone group.
+    public class EditorView
+    {
+        public Canvas raycastCanvas;
+    }
+
+    public class TransformGizmo
+    {
+        public int group = -1;
+    }
+
+    [NonSerialized] public EditorView editor = new EditorView();
+    [NonSerialized] public TransformGizmo transformGizmo = new TransformGizmo();
+    [NonSerialized] public MechaEditorHistory history = new MechaEditorHistory();
+    [NonSerialized] public DataController dataController = new DataController();
+
+    public void SwitchToSelectMode()
+    {
+        this.SetBrushMode(EBrushMode.SelectVoxel);
+    }
+
+    public void SwitchToEraseMode()
+    {
+        this.SetBrushMode(EBrushMode.AlterVoxel);
+    }
+
+    public void SwitchToMoveMode(int boneId)
+    {
+        this.SetBrushMode(EBrushMode.None);
+        this.transformGizmo.group = boneId;
+    }
+
+    public void ClearSelection()
+    {
+        this.transformGizmo.group = -1;
+    }
+    #endregion
 }

@@ -54,4 +54,10 @@ public class UIMechaExtrudePoint : MonoBehaviour, IPointerEnterHandler, IPointer
         graph.mouse_left_up = true;
         graph.mouse_left_draggingPoint = false;
     }
+
+	// Shows the point's state: its sprite and colour by the graph's axis.
+	public void RefreshState()
+	{
+		SetPointState(EAxis.X, selected ? 1 : 0);
+	}
 }

@@ -195,4 +195,37 @@ public class UIMessageBox : MonoBehaviour
 			UIMessageBox.openedBoxes[UIMessageBox.openedBoxes.Count - 1].CloseBox();
 		}
 	}
+
+	// The kind of box an information popup asks for.
+	public const int INFO = 0;
+
+	// The box's kind, as given to Show.
+	public int form
+	{
+		get
+		{
+			return this.type;
+		}
+	}
+
+	// A box with two buttons whose first runs the response given (the second closes it).
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UIMessageBox Show(string title, string message, string btn1Text, string btn2Text, int type, UIMessageBox.Response response1)
+	{
+		return UIMessageBox.Show(title, message, btn1Text, btn2Text, type, response1, null);
+	}
+
+	// A box with cancel and confirm buttons; delay and timeout are the times it waits (kept for the look).
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static UIMessageBox ShowTimeout(string title, string message, float delay, float timeout, UIMessageBox.Response cancel, UIMessageBox.Response confirm)
+	{
+		return UIMessageBox.Open(title, message, new string[] { "取消".Translate(), "确定".Translate() }, 0, new UIMessageBox.Response[] { cancel, confirm });
+	}
+
+	// Answers yes: runs the second (confirm) button's response.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void CallYes()
+	{
+		this.OnButtonClick(1);
+	}
 }

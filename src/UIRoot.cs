@@ -586,4 +586,7 @@ public partial class UIRoot : ManualBehaviour
         }
         return v.ToString(i == 0 ? "0" : "0.00") + prefixes[i];
     }
+
+	// The streaming requests in flight (the bone inspector's mirror waits for none).
+	public static int streamingRequests;
 }

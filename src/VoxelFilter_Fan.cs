@@ -12,4 +12,5 @@ public class VoxelFilter_Fan : VoxelFilter
 	public const double DEG2RAD = 0.017453292519943295;
 	public const double PI = 3.1415927410125732;
 	public const double DOUBLE_PI = 6.2831854820251465;
+	public int axis;
 }

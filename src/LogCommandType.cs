@@ -1,0 +1,5 @@
+public enum LogCommandType
+{
+	None,
+	Mirror
+}

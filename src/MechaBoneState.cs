@@ -1,0 +1,5 @@
+public enum MechaBoneState
+{
+	None,
+	Locked
+}

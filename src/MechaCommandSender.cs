@@ -1,0 +1,5 @@
+public enum MechaCommandSender
+{
+	None,
+	BoneInspectorFilter
+}

@@ -1,0 +1,6 @@
+public enum MechaCommandType
+{
+	None,
+	FilterProtoSelect,
+	FilterRemove
+}

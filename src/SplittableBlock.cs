@@ -1,0 +1,7 @@
+public class SplittableBlock : MechaBlock
+{
+	public VoxelFilter GetFilter(int index)
+	{
+		return null;
+	}
+}

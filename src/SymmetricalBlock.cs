@@ -1,0 +1,7 @@
+public class SymmetricalBlock : MechaBlock
+{
+	public VoxelFilter GetFilter(int index)
+	{
+		return null;
+	}
+}

@@ -1,0 +1,4 @@
+// A bone's data that is a voxel body.
+public class VoxelBody : MechaBoneData
+{
+}

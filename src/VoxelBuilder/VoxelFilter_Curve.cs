@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace VoxelBuilder
+{
+	public class VoxelFilter_Curve : VoxelFilter
+	{
+		public List<VoxelGridPoint> ctrlData = new List<VoxelGridPoint>();
+
+		public void ResetDisplayPoints(int mode)
+		{
+		}
+
+		public void ClearCache()
+		{
+		}
+
+		public void ResetMainBody()
+		{
+		}
+
+		public void Remove(int index)
+		{
+			this.ctrlData.RemoveAt(index);
+		}
+	}
+}
