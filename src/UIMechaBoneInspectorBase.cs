@@ -71,6 +71,7 @@ public abstract class UIMechaBoneInspectorBase : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OpenPanel(int _boneId)
 	{
+		_Create();
 		if (_boneId >= 0)
 			SetDynamic(_boneId);
 		else
@@ -96,5 +97,22 @@ public abstract class UIMechaBoneInspectorBase : ManualBehaviour
 			panel.OpenPanel(boneId);
 		else
 			panel.ClosePanel();
+	}
+
+	// A panel of a bone inspector takes the editor, the mecha and its model, and the editor's appearance and selection.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void _OnCreate()
+	{
+		base._OnCreate();
+		rectTrans		= transform as RectTransform;
+		boneGroup		= GetComponentInParent<UIMechaBoneGroup>();
+		inspector		= GetComponentInParent<UIMechaBoneInspector>();
+		mechaEditor		= boneGroup.mechaEditor;
+		player			= mechaEditor.player;
+		mecha			= mechaEditor.mecha;
+		mechaArmorModel	= mecha.mechaModel;
+		mechaAppearance	= mechaEditor.mechaAppearance;
+		mechaArmor		= mechaEditor.mechaArmor;
+		selection		= mechaEditor.selection;
 	}
 }

@@ -223,15 +223,17 @@ public class UIMechaBoneInspectorInfo : UIMechaBoneInspectorBase
 		UIRoot.instance.uiGame.mechaEditor.dataController.RevertLogByPreviewState(LogCommandType.Mirror);
 	}
 
-	// The typers of the bone's home position inputs.
-	public class VariableInputTyper
+	// The typers of the bone's home position inputs (the first: the home position's own input).
+	public class VariableInputTyper : MonoBehaviour
 	{
-		public class Typer
-		{
-			public InputField inputField;
-		}
+		public Typer homeTyper;
 
-		public Typer[] typers = new Typer[0];
+		public Typer[] typers { get { return new Typer[] { homeTyper }; } }
+	}
+
+	public class Typer : MonoBehaviour
+	{
+		public InputField inputField;
 	}
 
 	public VariableInputTyper variableInputTyper;

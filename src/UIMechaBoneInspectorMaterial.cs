@@ -43,6 +43,9 @@ public class UIMechaBoneInspectorMaterial : UIMechaBoneInspectorBase
 	public override void _OnUpdate()
 	{
 		base._OnUpdate();
+		// The material picked in the editor (its toolbox's material buttons) goes to the bone's first channel.
+		if (boneArmorData != null && mechaEditor.selectedMaterialIndex >= 0 && boneArmorData.matIds[0] != mechaEditor.selectedMaterialIndex)
+			boneArmorData.SetMaterialChannel(0, mechaEditor.selectedMaterialIndex);
 	}
 
 }

@@ -1059,5 +1059,20 @@ public partial class UIMechaEditor : ManualBehaviour
     {
         this.transformGizmo.group = -1;
     }
+
+    // Selecting a bone shows its inspector in the bone group; the inspector reads the mecha's model, set up here
+    // over the armor of the appearance being edited (the one the editor saves).
+    public UIMechaBoneInspector SelectBone(int boneId)
+    {
+        if (this.mecha.mechaArmorModel == null)
+        {
+            this.mecha.mechaArmorModel = new GameObject("mechaArmorModel").AddComponent<MechaArmorModel>();
+            this.mecha.mechaArmorModel.transform.SetParent(this.editorScene.transform, false);
+        }
+        if (this.mecha.mechaArmorModel.armor != this.mechaAppearance.customArmor || this.mecha.mechaArmorModel.GetBone(boneId) == null)
+            this.mecha.mechaArmorModel.Setup(this.mechaAppearance.customArmor);
+        this.boneGroup._Open();
+        return this.boneGroup.ShowBone(boneId);
+    }
     #endregion
 }

@@ -305,6 +305,9 @@ namespace UnityEngine
                 bool wasActive = child.m_ActiveSelf;
                 child.m_ActiveSelf = false;
                 Component added = StandInLoop.AddComponent(child, ft);
+                // A blank button is drawn by an image on its object, as a UI button is made.
+                if (added is UI.Button button && child.GetComponent<UI.Image>() == null)
+                    button.targetGraphic = (UI.Image)StandInLoop.AddComponent(child, typeof(UI.Image));
                 FillHierarchy(child, depth + 1);
                 child.m_ActiveSelf = wasActive || existing == null;
                 if (child.m_ActiveSelf) StandInLoop.RefreshActivation(child);
