@@ -258,4 +258,12 @@ public class Mecha
 	{
 		return 0;
 	}
+
+	public MechaArmorModel mechaModel
+	{
+		get
+		{
+			return this.mechaArmorModel;
+		}
+	}
 }

@@ -222,4 +222,19 @@ public class UIMechaBoneInspectorInfo : UIMechaBoneInspectorBase
     {
 		UIRoot.instance.uiGame.mechaEditor.dataController.RevertLogByPreviewState(LogCommandType.Mirror);
 	}
+
+	// The typers of the bone's home position inputs (the first: the home position's own input).
+	public class VariableInputTyper : MonoBehaviour
+	{
+		public Typer homeTyper;
+
+		public Typer[] typers { get { return new Typer[] { homeTyper }; } }
+	}
+
+	public class Typer : MonoBehaviour
+	{
+		public InputField inputField;
+	}
+
+	public VariableInputTyper variableInputTyper;
 }

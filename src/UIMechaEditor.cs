@@ -1021,4 +1021,58 @@ public partial class UIMechaEditor : ManualBehaviour
 
         return color;
     }
+
+    #region bone inspector (issue 14)
+    // The editor's view (its raycast canvas) and the transform gizmo's bone group.
+    public class EditorView
+    {
+        public Canvas raycastCanvas;
+    }
+
+    public class TransformGizmo
+    {
+        public int group = -1;
+    }
+
+    [NonSerialized] public EditorView editor = new EditorView();
+    [NonSerialized] public TransformGizmo transformGizmo = new TransformGizmo();
+    [NonSerialized] public MechaEditorHistory history = new MechaEditorHistory();
+    [NonSerialized] public DataController dataController = new DataController();
+
+    public void SwitchToSelectMode()
+    {
+        this.SetBrushMode(EBrushMode.SelectVoxel);
+    }
+
+    public void SwitchToEraseMode()
+    {
+        this.SetBrushMode(EBrushMode.AlterVoxel);
+    }
+
+    public void SwitchToMoveMode(int boneId)
+    {
+        this.SetBrushMode(EBrushMode.None);
+        this.transformGizmo.group = boneId;
+    }
+
+    public void ClearSelection()
+    {
+        this.transformGizmo.group = -1;
+    }
+
+    // Selecting a bone shows its inspector in the bone group; the inspector reads the mecha's model, set up here
+    // over the armor of the appearance being edited (the one the editor saves).
+    public UIMechaBoneInspector SelectBone(int boneId)
+    {
+        if (this.mecha.mechaArmorModel == null)
+        {
+            this.mecha.mechaArmorModel = new GameObject("mechaArmorModel").AddComponent<MechaArmorModel>();
+            this.mecha.mechaArmorModel.transform.SetParent(this.editorScene.transform, false);
+        }
+        if (this.mecha.mechaArmorModel.armor != this.mechaAppearance.customArmor || this.mecha.mechaArmorModel.GetBone(boneId) == null)
+            this.mecha.mechaArmorModel.Setup(this.mechaAppearance.customArmor);
+        this.boneGroup._Open();
+        return this.boneGroup.ShowBone(boneId);
+    }
+    #endregion
 }

@@ -307,6 +307,9 @@ namespace UnityEngine
                 Component added = StandInLoop.AddComponent(child, ft);
                 // A renderer of the scene holds its material: a blank one.
                 if (added is Renderer renderer && renderer.sharedMaterial == null) renderer.sharedMaterial = new Material((Shader)null) { name = name };
+                // A blank button is drawn by an image on its object, as a UI button is made.
+                if (added is UI.Button button && child.GetComponent<UI.Image>() == null)
+                    button.targetGraphic = (UI.Image)StandInLoop.AddComponent(child, typeof(UI.Image));
                 FillHierarchy(child, depth + 1);
                 child.m_ActiveSelf = wasActive || existing == null;
                 if (child.m_ActiveSelf) StandInLoop.RefreshActivation(child);
