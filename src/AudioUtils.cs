@@ -12,10 +12,11 @@ public static class AudioUtils
 
 	private static Dictionary<int, int> lastChoices = new Dictionary<int, int>();
 
+	// A sound whose clip was never loaded by its name plays a blank clip (missing art is a blank placeholder).
 	public static AudioClip GetAudioClip(int id)
 	{
 		AudioClip clip;
-		return AudioUtils.clips.TryGetValue(id, out clip) ? clip : null;
+		return AudioUtils.clips.TryGetValue(id, out clip) ? clip : Resources.Load<AudioClip>("Audio/blank");
 	}
 
 	public static AudioClip GetAudioClip(string name)

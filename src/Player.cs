@@ -266,6 +266,7 @@ public class Player
 	{
 		this.gameObject = new GameObject("Player");
 		this.gameObject.SetActive(false);
+		this.gameObject.transform.SetParent(GameScene.scene ? GameScene.scene.transform : null, false);
 		this.controller = this.gameObject.AddComponent<PlayerController>();
 		this.controller.player = this;
 		this.controller.gameData = this.gameData;

@@ -166,6 +166,19 @@ public class UIGame : ManualBehaviour
 			this.TogglePlayerInventory();
 		}
 		Player player = GameMain.mainPlayer;
+		// The sail panel shows while the player sails.
+		if (player != null && player.sailing != this.sailPanel.active)
+		{
+			if (player.sailing)
+			{
+				this.sailPanel._Init();
+				this.sailPanel._Open();
+			}
+			else
+			{
+				this.sailPanel._Close();
+			}
+		}
 		int inspectee = (player != null && player.controller != null && player.controller.actionInspect != null) ? player.controller.actionInspect.inspectee : 0;
 		if (inspectee != this.inspecteeId)
 		{
@@ -354,6 +367,7 @@ public class UIGame : ManualBehaviour
 		this.globemap._Close();
 		this.radarMap._Close();
 		this.spaceGuide._Free();
+		this.sailPanel._Close();
 	}
 
 	// The mecha windows open show the mecha anew.
@@ -584,4 +598,7 @@ public class UIGame : ManualBehaviour
 
 	// The space guide on the HUD (the near astros and ships): it opens with the game UI on the game's data.
 	public UISpaceGuide spaceGuide;
+
+	// The sail panel: the sail speed, altitude and compass while the player sails.
+	public UISailPanel sailPanel;
 }

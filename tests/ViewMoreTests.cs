@@ -1,0 +1,53 @@
+// The sail panel while the player sails, and a window's click sound.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class ViewMoreTests
+{
+	[Fact]
+	public void SailPanelShowsTheSailSpeedWhileThePlayerSails()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		UISailPanel panel = UIRoot.instance.uiGame.sailPanel;
+		Player player = GameMain.mainPlayer;
+		Assert.False(panel.active);
+		player.movementState = EMovementState.Sail;
+		player.uVelocity = new VectorLF3(0, 300, 400);
+		StandInHost.RunFrames(2);
+		Assert.True(panel.active);
+		Assert.Equal("500.0 m/s", panel.speedValueText.text);
+		player.movementState = EMovementState.Walk;
+		StandInHost.RunFrames(1);
+		Assert.False(panel.active);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void AWindowThatPlaysTheClickOpensWithNoFaultOnTheNextFrames()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2208 });
+		int genId = factory.powerSystem.NewGeneratorComponent(factory, entityId);
+		UIPowerGeneratorWindow window = UIRoot.instance.uiGame.generatorWindow;
+		window.speedArrows = new[] { new GameObject("arrow0").AddComponent<Image>(), new GameObject("arrow1").AddComponent<Image>(), new GameObject("arrow2").AddComponent<Image>() };
+		window.generatorId = genId;
+		window._Open();
+		StandInHost.RunFrames(10);
+		Assert.True(window.active);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
