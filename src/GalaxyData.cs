@@ -18,7 +18,7 @@ public class GalaxyData
 
 	public StarData[] stars;
 
-	public AstroData[] astrosFactory;
+	public AstrosFactory astrosFactory;
 
 	public int birthStarId;
 
@@ -112,6 +112,12 @@ public class GalaxyData
 				this.astrosFactory[planetData2.id].uPos = planetData2.uPosition;
 			}
 		}
+	}
+
+	// The way from one star to another (by star id), in universe units.
+	public UnityEngine.Vector3 VectorLigthBetweenStars2Trans(int fromStarId, int toStarId)
+	{
+		return this.StarById(toStarId).uPosition - this.StarById(fromStarId).uPosition;
 	}
 
 	// The place of the star of that index, in light years, times the scale.

@@ -76,14 +76,14 @@ public class UIRadarMapGuideEntry : ManualBehaviour
 			rectTrans.localRotation = Quaternion.Euler(0, 0, Vector2.SignedAngle(Vector2.up, spos));
 		}
 		
-        if (guideType == ERadarMapGuideType.Base)
+        if (guideType == ERadarMapGuideType.DFBase)
         {
             if (GameMain.galaxy.astrosFactory.MatrixServer_baseTotalCount <= objId)
             {
                 return;
             }
             Vector3 vector = GameMain.galaxy.VectorLigthBetweenStars2Trans(GameMain.localStar.id, GameMain.galaxy.astrosFactory.MatrixServer_baseStarId[objId]);
-            guideType = ERadarMapGuideType.Base;
+            guideType = ERadarMapGuideType.DFBase;
             var d = (Vector3.Distance(spos, hpos) - (2 * t)) / (8f * t);
             markIcon.sprite = baseSprite;
             rectTrans.localScale = new Vector3(d, d, 0);
@@ -91,7 +91,7 @@ public class UIRadarMapGuideEntry : ManualBehaviour
             markIcon.color = new Color(1f, 1f, 1f, 0.8f);
             this.rectTrans.anchoredPosition = vector * 0.00015f * t;
         }
-		else if (guideType == ERadarMapGuideType.Hive)
+		else if (guideType == ERadarMapGuideType.DFHive)
 		{
 			if(transform.GetSiblingIndex() == 2)
             {
@@ -110,7 +110,7 @@ public class UIRadarMapGuideEntry : ManualBehaviour
 				rectTrans.localPosition = new Vector3(spos.x - 20f, spos.y, 1f);
 			}
 		}
-		else if (guideType == ERadarMapGuideType.Tinder)
+		else if (guideType == ERadarMapGuideType.DFTinder)
 		{
 			markIcon.sprite = tinderSprite;
 			markIcon.color = new Color(1f, 0.1f, 0.1f, 1f);
