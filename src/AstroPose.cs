@@ -7,4 +7,11 @@ public struct AstroPose
 	public VectorLF3 uPos;
 
 	public int factoryIndex;
+
+	// Its place and turn as the scene sees it, and its universe position in whole units.
+	public UnityEngine.Vector3 pos;
+
+	public UnityEngine.Quaternion rot;
+
+	public VectorLF3 uPosInt;
 }

@@ -7,7 +7,14 @@ public class AudioObjectLF
 {
     public int id;
 
-    public bool live;
+    public bool alive;
 
     public AudioSource ausrc;
+
+    // The astro's sounds and its place and turn as the scene sees it.
+    public System.Collections.Generic.List<AudioDataLF> audioGroup;
+
+    public Vector3 rPos;
+
+    public Quaternion rRot;
 }

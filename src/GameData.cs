@@ -421,6 +421,8 @@ public class GameData
         this.trashSystem.Init(this);
         this.gpuiManager = new GPUInstancingManager();
         this.gpuiManager.Init();
+        this.spaceSector.model = new UnityEngine.GameObject("Sector Model").AddComponent<SectorModel>();
+        this.spaceSector.model.Init(this);
     }
 
     // The instancing manager that draws the buildings of the local factory: made with the game, fed after each
@@ -553,6 +555,12 @@ public class GameData
         {
             this.gpuiManager.Free();
             this.gpuiManager = null;
+        }
+        if (this.spaceSector != null && this.spaceSector.model != null)
+        {
+            this.spaceSector.model.Free();
+            UnityEngine.Object.Destroy(this.spaceSector.model.gameObject);
+            this.spaceSector.model = null;
         }
         this._localPlanet = null;
         this._localStar = null;

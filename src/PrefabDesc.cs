@@ -59,4 +59,9 @@ public class PrefabDesc
 
 	// The kind of object the starmap shows the prefab as.
 	public EStarmapObjectType starmapType;
+
+	// The prefab's sound settings for a sound of its object: the build's prefabs hold none.
+	public void InitAudioData(ref AudioDataLF au)
+	{
+	}
 }

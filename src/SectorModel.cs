@@ -116,6 +116,9 @@ public class SectorModel : MonoBehaviour
 
 	public double[] tmp_distLY2;
 
+	// The astro whose sounds stand at the scene's centre.
+	public int astroId;
+
 	// The sector's view of a game: its instancing managers, made for the game's space sector.
 	public void Init(GameData _gameData)
 	{
@@ -128,6 +131,18 @@ public class SectorModel : MonoBehaviour
 		this.starmapgpuiManager.gameData = _gameData;
 		this.starmapgpuiManager.sectorModel = this;
 		this.starmapgpuiManager.Init();
+		this.sectorAudio = this.sector.audio;
+		this.wreckageContainer = new SpaceWreckageContainer();
+		this.wreckageContainer.Init(this);
+		this.hiveRenderers = new EnemyDFHiveRenderer[this.sector.dfHives.Length];
+		for (int i = 0; i < this.hiveRenderers.Length; i++)
+		{
+			if (this.sector.dfHives[i] != null)
+			{
+				this.hiveRenderers[i] = new EnemyDFHiveRenderer();
+				this.hiveRenderers[i].Init(this, this.sector.dfHives[i], i);
+			}
+		}
 	}
 
 	public void Free()
@@ -142,8 +157,34 @@ public class SectorModel : MonoBehaviour
 			this.starmapgpuiManager.Free();
 			this.starmapgpuiManager = null;
 		}
+		if (this.wreckageContainer != null)
+		{
+			this.wreckageContainer.Free();
+			this.wreckageContainer = null;
+		}
+		if (this.hiveRenderers != null)
+		{
+			for (int i = 0; i < this.hiveRenderers.Length; i++)
+			{
+				if (this.hiveRenderers[i] != null)
+				{
+					this.hiveRenderers[i].Free();
+				}
+			}
+			this.hiveRenderers = null;
+		}
+		this.sectorAudio = null;
 		this.sector = null;
 		this.gameData = null;
+	}
+
+	// Each frame the sector's sounds follow their objects.
+	public void Update()
+	{
+		if (this.sectorAudio != null)
+		{
+			this.sectorAudio.Update();
+		}
 	}
 
 	// After each frame's tick the renderers take the sector's enemies: one instance each (its id and place) in the
@@ -184,5 +225,12 @@ public class SectorModel : MonoBehaviour
 			}
 		}
 		this.gpuiManager.LateUpdate();
+		for (int i = 0; i < this.hiveRenderers.Length; i++)
+		{
+			if (this.hiveRenderers[i] != null)
+			{
+				this.hiveRenderers[i].Update();
+			}
+		}
 	}
 }

@@ -42,6 +42,13 @@ public class SpaceSector
 
 	public SkillSystem skillSystem;
 
+	// The sector's sounds, made with it; its model (the renderers), made by the game data; the audio's listening point.
+	public SectorAudio audio;
+
+	public SectorModel model;
+
+	public CoordinateTransform coordTran;
+
 	// The dark fog hives, by the index of the star they orbit (none where there is no hive).
 	public EnemyDFHiveSystem[] dfHives;
 
@@ -75,6 +82,9 @@ public class SpaceSector
 		this.enemyPool = new EnemyData[8];
 		this.skillSystem = new SkillSystem();
 		this.skillSystem.Init(this);
+		this.audio = new SectorAudio();
+		this.audio.spaceSector = this;
+		this.audio.Init();
 		this.dfHives = new EnemyDFHiveSystem[this.galaxyData.starCount];
 		CombatSettings combatSettings = _gameData.history.combatSettings;
 		if (combatSettings != null && combatSettings.enabled)
@@ -101,6 +111,7 @@ public class SpaceSector
 			}
 		}
 		this.skillSystem.GameTick(time);
+		this.audio.GameTick();
 	}
 
 	// A new enemy record in the pool: its id.
@@ -132,7 +143,7 @@ public class SpaceSector
 		}
 	}
 
-	// The enemy is gone: its kill is counted, its hive loses it and its record is cleared.
+	// The enemy is gone: its kill is counted, its hive loses it, it leaves wreckage and its record is cleared.
 	public void KillEnemyFinally(int enemyId)
 	{
 		this.gameData.statistics.kill.RegisterMechaKill(this.enemyPool[enemyId].modelIndex);
@@ -140,6 +151,10 @@ public class SpaceSector
 		if (hiveAstroId >= EnemyDFHiveSystem.kHiveAstroIdBase)
 		{
 			this.dfHives[(hiveAstroId - EnemyDFHiveSystem.kHiveAstroIdBase) / EnemyDFHiveSystem.kMaxHivesPerStar].RemoveEnemyFinal(enemyId);
+		}
+		if (this.model != null)
+		{
+			this.model.wreckageContainer.AddWreckage(ref this.enemyPool[enemyId]);
 		}
 		this.enemyPool[enemyId] = default(EnemyData);
 	}
@@ -154,6 +169,11 @@ public class SpaceSector
 		{
 			this.skillSystem.Free();
 			this.skillSystem = null;
+		}
+		if (this.audio != null)
+		{
+			this.audio.Free();
+			this.audio = null;
 		}
 	}
 }
