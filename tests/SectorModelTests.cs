@@ -54,4 +54,19 @@ public class SectorModelTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void HiveRendererHoldsOneBuilderPerStructureItsHiveRealized()
+	{
+		Boot.Start(new[] { "42", "8", "combat" });
+		StandInHost.RunFrames(150);
+		SpaceSector sector = GameMain.data.spaceSector;
+		EnemyDFHiveSystem hive = sector.dfHives[0];
+		EnemyDFHiveRenderer renderer = sector.model.hiveRenderers[0];
+		Assert.InRange(hive.realizedCount, 2, hive.pbuilders.Length - 1);
+		Assert.Equal(hive.realizedCount, renderer.builderCount);
+		Assert.Equal((uint)hive.pbuilders[0].protoId, renderer.builderArr[0].protoId);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }
