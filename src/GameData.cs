@@ -419,6 +419,8 @@ public class GameData
         this.spaceSector.Init(this);
         this.trashSystem = new TrashSystem();
         this.trashSystem.Init(this);
+        this.warningSystem = new WarningSystem();
+        this.warningSystem.Init(this);
         this.gpuiManager = new GPUInstancingManager();
         this.gpuiManager.Init();
     }
@@ -513,6 +515,7 @@ public class GameData
         this.statistics.PrepareTick(time);
         this._mainPlayer.GameTick(time);
         this.statistics.GameTickStats(time);
+        this.warningSystem.GameTick(time);
         this.spaceSector.GameTick(time);
         if (this.gameLogic != null)
         {

@@ -1,0 +1,43 @@
+// The dashboard's warning and astro transport charts show what the game holds.
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class ChartTests
+{
+	private static T OpenWithChart<T>(EStatPlanType type, int[] filters) where T : UIChart
+	{
+		bool created;
+		StatPlan plan = GameMain.data.statistics.charts.CreateOrFindStatPlan(type, filters, out created);
+		Vector2Int cell = Vector2Int.zero;
+		GameMain.data.statistics.charts.dashboardLayout.pages[0].AddChart(plan, ref cell, 0);
+		UIDriver.Click(GameObject.Find("UIRunner/uiRoot/uiGame/gameMenu/button2"));
+		StandInHost.RunFrames(1);
+		return (T)UIRoot.instance.uiGame.dashboard.chartPool.Find(c => c.chartData != null && c.basePlan == plan);
+	}
+
+	[Fact]
+	public void ABuildingWithoutPowerRaisesAWarningThatTheWarningChartShowsUntilItHasPower()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.localPlanet.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2303 });
+		int consumerId = factory.powerSystem.NewConsumerComponent(factory, entityId, 1000);
+		UIChartWarning chart = OpenWithChart<UIChartWarning>(EStatPlanType.Warning, null);
+		StandInHost.RunFrames(1);
+		WarningSystem system = GameMain.data.warningSystem;
+		int id = system.FindWarning(factory.index, entityId, WarningSystem.kNoPowerSignalId);
+		Assert.NotEqual(0, id);
+		Assert.Equal("Warning Assembling machine Mk.I", chart.warningTipText.text);
+
+		factory.powerSystem.consumerPool[consumerId].networkId = 1;
+		StandInHost.RunFrames(2);
+		Assert.Equal(0, system.FindWarning(factory.index, entityId, WarningSystem.kNoPowerSignalId));
+		Assert.Equal("", chart.warningTipText.text);
+	}
+}
