@@ -346,21 +346,42 @@ public class AstroTrafficStat
 	{
 	}
 
+	// The slot of the item's traffic stat, made when the item has none.
+	public int GetTrafficStatIndex(int itemId)
+	{
+		int index = Array.IndexOf(itemIndices, itemId);
+		if (index < 0)
+		{
+			CreateTrafficStat(itemId);
+			index = trafficCursor - 1;
+		}
+		return index;
+	}
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void AddInputToTotalArray(int itemId, int itemCount)
 	{
-		inputRegister[itemId] = itemCount;
+		if (itemCount != 0)
+		{
+			trafficPool[GetTrafficStatIndex(itemId)].total[0] += itemCount;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void AddOutputToTotalArray(int itemId, int itemCount)
 	{
-		outputRegister[itemId] = itemCount;
+		if (itemCount != 0)
+		{
+			trafficPool[GetTrafficStatIndex(itemId)].total[1] += itemCount;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void AddInternelToTotalArray(int itemId, int itemCount)
 	{
-		internalRegister[itemId] = itemCount;
+		if (itemCount != 0)
+		{
+			trafficPool[GetTrafficStatIndex(itemId)].total[2] += itemCount;
+		}
 	}
 }

@@ -129,6 +129,7 @@ public class GameStatData
 	{
 		this.production.PrepareTick_Parallel(0, 1);
 		this.production.PrepareTick();
+		this.traffic.PrepareTick(time);
 		this.charts.PrepareTick();
 	}
 
@@ -142,6 +143,7 @@ public class GameStatData
 	public void GameTickStats(long time)
 	{
 		this.production.GameTick(time);
+		this.traffic.GameTick(time);
 		this.RecordTechHashed();
 		this.kill.GameTick(time);
 	}

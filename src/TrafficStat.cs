@@ -5,7 +5,7 @@
 using System;
 using System.IO;
 
-public class TrafficStat
+public struct TrafficStat
 {
 	public void Init(int _itemId)
 	{

@@ -45,6 +45,53 @@ public class TrafficStatistics
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;
+		this.starTrafficPool = new AstroTrafficStat[_gameData.galaxy.starCount + 1];
+		this.factoryTrafficPool = new AstroTrafficStat[_gameData.galaxy.astrosTotalCount];
+	}
+
+	/// <summary>
+	/// Each planet with a factory, and its star, gets its traffic stat (by planet id and star id) at the
+	/// first tick that finds it; the registers of every stat are cleared for the tick.
+	/// </summary>
+	public void PrepareTick(long time)
+	{
+		for (int i = 0; i < this.gameData.factoryCount; i++)
+		{
+			PlanetData planet = this.gameData.factories[i].planet;
+			if (this.factoryTrafficPool[planet.id] == null)
+			{
+				this.factoryTrafficPool[planet.id] = new AstroTrafficStat();
+				this.factoryTrafficPool[planet.id].Init();
+			}
+			if (this.starTrafficPool[planet.star.id] == null)
+			{
+				this.starTrafficPool[planet.star.id] = new AstroTrafficStat();
+				this.starTrafficPool[planet.star.id].Init();
+			}
+		}
+		foreach (AstroTrafficStat stat in this.starTrafficPool)
+		{
+			stat?.PrepareTick(time);
+		}
+		foreach (AstroTrafficStat stat in this.factoryTrafficPool)
+		{
+			stat?.PrepareTick(time);
+		}
+	}
+
+	/// <summary>
+	/// The counts registered in the tick go to the totals of each stat.
+	/// </summary>
+	public void GameTick(long time)
+	{
+		foreach (AstroTrafficStat stat in this.starTrafficPool)
+		{
+			stat?.AfterTick();
+		}
+		foreach (AstroTrafficStat stat in this.factoryTrafficPool)
+		{
+			stat?.AfterTick();
+		}
 	}
 
 	public void Free()

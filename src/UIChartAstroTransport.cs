@@ -48,6 +48,21 @@ public class UIChartAstroTransport : UIChart
 
 	public List<UIChartAstroTransportEntry> entries;
 
+	// The item carried to and from the plan's astro: the totals of its traffic in and out.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void _OnUpdate()
+	{
+		statPlan = basePlan as AstroTransportStatPlan;
+		if (statPlan == null)
+		{
+			return;
+		}
+		long[] totals = statPlan.GetTotals();
+		emptyTip.SetActive(totals == null);
+		countText0.text = (totals == null) ? "0" : totals[0].ToString();
+		countText1.text = (totals == null) ? "0" : totals[1].ToString();
+	}
+
 	public override bool couldTrack
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]

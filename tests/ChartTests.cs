@@ -40,4 +40,29 @@ public class ChartTests
 		Assert.Equal(0, system.FindWarning(factory.index, entityId, WarningSystem.kNoPowerSignalId));
 		Assert.Equal("", chart.warningTipText.text);
 	}
+
+	[Fact]
+	public void TrafficRegisteredOnThePlanetInATickReachesTheTotalsThatTheAstroTransportChartShows()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		int planetId = GameMain.localPlanet.id;
+		UIChartAstroTransport chart = OpenWithChart<UIChartAstroTransport>(EStatPlanType.AstroTransport, new[] { planetId, 1101 });
+		Assert.True(chart.emptyTip.activeSelf);
+
+		// A tick as the game runs it: the registers are cleared, the transport registers, the totals take the counts.
+		GameStatData statistics = GameMain.data.statistics;
+		for (int tick = 1; tick <= 2; tick++)
+		{
+			long time = GameMain.data.gameTick + tick;
+			statistics.PrepareTick(time);
+			statistics.traffic.RegisterPlanetInputStat(planetId, 1101, 5);
+			statistics.traffic.RegisterPlanetOutputStat(planetId, 1101, 2);
+			statistics.GameTickStats(time);
+		}
+		StandInHost.RunFrames(1);
+		Assert.False(chart.emptyTip.activeSelf);
+		Assert.Equal("10", chart.countText0.text);
+		Assert.Equal("4", chart.countText1.text);
+	}
 }
