@@ -18,4 +18,7 @@ public class DefenseSystem
 		this.factory.entityPool[entityId].turretId = (ushort)id;
 		return id;
 	}
+
+	// The planet's field at the planet's index + 1.
+	public PlanetATField[] fPool = new PlanetATField[0];
 }

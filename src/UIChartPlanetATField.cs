@@ -78,6 +78,29 @@ public class UIChartPlanetATField : UIChart
 
 	public const float DOUBLE_PI = 6.2831855f;
 
+	// The shield of the plan's planet: its energy (MJ), its capacity, how full it is and what it recovers a second;
+	// the warning while the planet has none.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public override void _OnUpdate()
+	{
+		statPlan = basePlan as PlanetATFieldStatPlan;
+		if (statPlan == null)
+		{
+			return;
+		}
+		PlanetATField field = statPlan.GetField();
+		warningGroup.SetActive(field == null);
+		commonGroup.SetActive(field != null);
+		if (field == null)
+		{
+			return;
+		}
+		energyText.text = (field.currentEnergy / 1000000.0).ToString("0.###");
+		energyMaxText.text = (field.energyCap / 1000000.0).ToString("0.###");
+		fillRatioText.text = ((field.energyCap > 0) ? (field.currentEnergy * 100 / field.energyCap) : 0).ToString() + "%";
+		resistRecoverRateText.text = field.resistRecoverPerSec.ToString();
+	}
+
 	public override bool couldTrack
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -65,4 +65,22 @@ public class ChartTests
 		Assert.Equal("10", chart.countText0.text);
 		Assert.Equal("4", chart.countText1.text);
 	}
+
+	[Fact]
+	public void TheShieldChartShowsTheFieldOfItsPlanetAndAWarningWhileItHasNone()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.localPlanet.factory;
+		UIChartPlanetATField chart = OpenWithChart<UIChartPlanetATField>(EStatPlanType.PlanetATField, new[] { GameMain.localPlanet.id });
+		Assert.True(chart.warningGroup.activeSelf);
+
+		factory.defenseSystem.fPool = new PlanetATField[factory.planet.index + 2];
+		factory.defenseSystem.fPool[factory.planet.index + 1] = new PlanetATField { currentEnergy = 1500000, energyCap = 6000000 };
+		StandInHost.RunFrames(1);
+		Assert.False(chart.warningGroup.activeSelf);
+		Assert.Equal("1.5", chart.energyText.text);
+		Assert.Equal("6", chart.energyMaxText.text);
+		Assert.Equal("25%", chart.fillRatioText.text);
+	}
 }
