@@ -18,4 +18,43 @@ public class DefenseSystem
 		this.factory.entityPool[entityId].turretId = (ushort)id;
 		return id;
 	}
+
+	// The game the factory belongs to.
+	public GameData gameData
+	{
+		get
+		{
+			return this.factory.gameData;
+		}
+	}
+
+	// The field generators by id (id 0 unused), and the planet's field at the planet's index + 1.
+	public FieldGeneratorComponent[] fGenPool = new FieldGeneratorComponent[1];
+
+	public PlanetATField[] fPool = new PlanetATField[0];
+
+	// A field generator for the entity, charging through a power consumer of its own; its capacity adds to the
+	// planet's field. The entity holds its id.
+	public int NewFieldGeneratorComponent(int entityId, FieldGeneratorDesc desc)
+	{
+		int id = this.fGenPool.Length;
+		System.Array.Resize(ref this.fGenPool, id + 1);
+		FieldGeneratorComponent fGen = new FieldGeneratorComponent();
+		fGen.id = id;
+		fGen.entityId = entityId;
+		fGen.pcId = this.factory.powerSystem.NewConsumerComponent(this.factory, entityId, desc.energyRequire0);
+		this.fGenPool[id] = fGen;
+		int fieldIndex = this.factory.planet.index + 1;
+		if (this.fPool.Length <= fieldIndex)
+		{
+			System.Array.Resize(ref this.fPool, fieldIndex + 1);
+		}
+		if (this.fPool[fieldIndex] == null)
+		{
+			this.fPool[fieldIndex] = new PlanetATField();
+		}
+		this.fPool[fieldIndex].energyCap += desc.energyCapacity;
+		this.factory.entityPool[entityId].fieldGenId = id;
+		return id;
+	}
 }

@@ -293,4 +293,9 @@ public class DysonSwarm
 		PostLife,
 		SetStatus
 	}
+
+	// The nodes the swarm keeps (the field generator window walks them up to the cursor); nothing adds one yet.
+	public int nodeCursor;
+
+	public DysonNode[] nodePool = new DysonNode[0];
 }

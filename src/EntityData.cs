@@ -50,4 +50,7 @@ public struct EntityData
 	public int[] powerAccIds;
 
 	public int powerNetId;
+
+	// Its field generator.
+	public int fieldGenId;
 }

@@ -130,4 +130,7 @@ public class FactorySystem {
 		result.radius = (int)r;
 		return result;
 	}
+
+	// How the planet's shield is shown (0: normal).
+	public int shieldMode;
 }

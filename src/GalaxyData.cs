@@ -119,4 +119,13 @@ public class GalaxyData
 	{
 		return this.stars[starIndex].position * scale;
 	}
+
+	// The star the game is at (the local star), null out of the game.
+	public StarData star
+	{
+		get
+		{
+			return GameMain.localStar;
+		}
+	}
 }

@@ -501,6 +501,13 @@ public class GameData
         return factory;
     }
 
+    // The factory of the planet of that id, none where the planet has none (yet).
+    public PlanetFactory GetFactory(int planetId)
+    {
+        PlanetData planet = this.galaxy.PlanetById(planetId);
+        return (planet != null) ? planet.factory : null;
+    }
+
     /// <summary>
     /// One tick of the running game: the planets move to their places at the tick's time (60 ticks a
     /// second), the main player and its mecha run their tick, and the statistics count the tick.

@@ -2,3 +2,6 @@
 global using DSESelection = DESelection;
 global using DysonLayer = DysonSphereLayer;
 global using DysonEditor = UIDysonEditor;
+// The field generator window names the planet's field and its generators also so.
+global using ATField = PlanetATField;
+global using ATFieldGenerator = FieldGeneratorComponent;

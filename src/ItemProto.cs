@@ -55,4 +55,7 @@ public class ItemProto : Proto
 
 	// The item's prototype kind.
 	public int prototype;
+
+	// The building is an architecture assembler (the field generator window reads it off a Dyson node's proto).
+	public bool archAssembler;
 }

@@ -155,6 +155,9 @@ public static class LDB
 
 	public static ItemProtoSet protoItem => LDB.items;
 
+	// The buildings are items: their protos are in the item set.
+	public static ItemProtoSet buildings => LDB.items;
+
 	// The keys that close a window.
 	public static LDB.InputSystem inputSystem = new LDB.InputSystem();
 

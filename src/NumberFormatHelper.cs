@@ -21,4 +21,10 @@ public static class NumberFormatHelper
 		sb.Append(NumberFormatHelper.EnergySpaceAppender);
 		sb.Append(unit);
 	}
+
+	// The number with the given count of decimals.
+	public static StringBuilder AppendNumber(this StringBuilder sb, double value, int decimals)
+	{
+		return sb.Append(value.ToString("F" + decimals.ToString(), System.Globalization.CultureInfo.InvariantCulture));
+	}
 }

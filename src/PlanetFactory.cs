@@ -229,4 +229,19 @@ public class PlanetFactory
 		this.entityConnPool[index] = otherObjId;
 		this.entityConnSlotPool[index] = (otherSlot & 15) + (isOutput ? 16 : 0);
 	}
+
+	// The energy factor of the planet's field: the count of field generators that charge it.
+	public int CalcEnergyFactor(ref PlanetATField field)
+	{
+		int count = 0;
+		FieldGeneratorComponent[] fGenPool = this.defenseSystem.fGenPool;
+		for (int i = 1; i < fGenPool.Length; i++)
+		{
+			if (fGenPool[i] != null && fGenPool[i].id == i)
+			{
+				count++;
+			}
+		}
+		return count;
+	}
 }

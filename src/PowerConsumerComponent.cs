@@ -21,4 +21,7 @@ public class PowerConsumerComponent
 		coverage = ((this.networkId > 0) ? 1 : 0);
 		energy = (int)this.requiredEnergy;
 	}
+
+	// The consumer charges a store (a field generator charging the planet's field) rather than spending its energy.
+	public bool isChargingMode;
 }

@@ -679,4 +679,8 @@ public class ProductionStatistics
 	{
 		return Math.Min(this.GetItemStartLevel((int)EItemType.Turret), this.GetItemStartLevel((int)EItemType.Defense));
 	}
+
+	// A machine's peak output to its mean: the field generator window turns a consumer's energy a tick into its
+	// peak power with it.
+	public static float machineToPeakOutputRatio = 1f;
 }

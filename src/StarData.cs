@@ -98,4 +98,9 @@ public class StarData
 	public float physicsRadius => (float)(this.radius * GalaxyData.AU / 215.0);
 	// The direction of the main star, as the effects light from it.
 	public static Vector4 mainStarDir;
+
+	// The heat the star's gas giants give and the star's energy: a field generator stops in the cold (below 0.3).
+	public float gasTotalHeat;
+
+	public float energy;
 }

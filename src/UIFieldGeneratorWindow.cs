@@ -95,6 +95,14 @@ public class UIFieldGeneratorWindow : ManualBehaviour
 
     public override void _OnCreate()
     {
+        powerSB = new StringBuilder();
+        energySB = new StringBuilder();
+        energySB_1 = new StringBuilder();
+        damageSB = new StringBuilder();
+        damageResistSB = new StringBuilder();
+        resisitRecoverSB = new StringBuilder();
+        rechargeSB = new StringBuilder();
+        powerServedSB = new StringBuilder();
     }
 
     public override void _OnDestroy()
@@ -479,5 +487,31 @@ public class UIFieldGeneratorWindow : ManualBehaviour
         {
             return;
         }
+    }
+
+    // The star's swarm, whose nodes DetermineMaterial walks.
+    public DysonSwarm dysonSwarm;
+
+    // The window's factory is the local planet's, with its systems and field; none away from a planet.
+    public void CheckFactoryValid()
+    {
+        PlanetData planet = GameMain.localPlanet;
+        factory = (planet != null) ? planet.factory : null;
+        if (factory == null)
+        {
+            return;
+        }
+        powerSystem = factory.powerSystem;
+        defenseSystem = factory.defenseSystem;
+        int fieldIndex = planet.index + 1;
+        field = (fieldIndex < defenseSystem.fPool.Length) ? defenseSystem.fPool[fieldIndex] : null;
+    }
+
+    // The swarm is the local star's sphere's, none where the star has no sphere.
+    public void CheckDysonSphereValid()
+    {
+        StarData star = GameMain.localStar;
+        DysonSphere sphere = (star != null) ? star.dysonSphere : null;
+        dysonSwarm = (sphere != null) ? sphere.swarm : null;
     }
 }

@@ -53,6 +53,8 @@ public class UIGame : ManualBehaviour
 
 	public UITurretWindow turretWindow;
 
+	public UIFieldGeneratorWindow fieldGeneratorWindow;
+
 	[Header("Build")]
 	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
 	public UIBpPasteTipController blueprintPasteTip;
@@ -185,6 +187,7 @@ public class UIGame : ManualBehaviour
 		this.exchangerWindow._Close();
 		this.accumulatorWindow._Close();
 		this.turretWindow._Close();
+		this.fieldGeneratorWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -217,6 +220,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.turretWindow._turretId = entity.turretId;
 			this.turretWindow._Open();
+		}
+		else if (entity.fieldGenId > 0)
+		{
+			this.fieldGeneratorWindow.fGenId = entity.fieldGenId;
+			this.fieldGeneratorWindow._Open();
 		}
 	}
 
@@ -273,7 +281,7 @@ public class UIGame : ManualBehaviour
 				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.dashboard, this.mechaWindow, this.optionWindow,
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
-				this.inventoryWindow, this.turretWindow
+				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow
 			};
 		}
 	}

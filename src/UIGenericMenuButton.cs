@@ -355,4 +355,7 @@ public partial class UIGenericMenuButton : MonoBehaviour
 		}
 		this.popupPanels.Clear();
 	}
+
+	// The titles of the menu's items (the field generator window names its menu).
+	public string itemTitles;
 }

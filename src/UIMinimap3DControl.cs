@@ -120,4 +120,18 @@ public class UIMinimap3DControl : ManualBehaviour
 			playerDot.enabled = showingStar.id == GameMain.data.localStar?.id;
 		}
 	}
+
+	// What the minimap shows: the planet, or the planet with its orbit.
+	public enum EState
+	{
+		Planet,
+		PlanetOrbit
+	}
+
+	public EState state;
+
+	public void SetState(EState state)
+	{
+		this.state = state;
+	}
 }

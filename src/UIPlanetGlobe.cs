@@ -216,4 +216,11 @@ public class UIPlanetGlobe : ManualBehaviour
 			}
 		}
 	}
+
+	// A planet was clicked: the globe shows the local planet anew on its next update.
+	public void OnPlanetClick(PlanetData planet)
+	{
+		showingPlanetId = -1;
+		showingStarId = -1;
+	}
 }

@@ -14,4 +14,10 @@ public class VFPreload : ManualBehaviour
 	public static int warpIdx;
 
 	public static float warpAstroAlpha;
+
+	// The action runs on the game logic's thread: the program has one thread, so it runs at once.
+	public static void InvokeOnLogicThread(System.Action action)
+	{
+		action();
+	}
 }

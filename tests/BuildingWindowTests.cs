@@ -1,0 +1,57 @@
+// The building windows of issue 17 that the inspect action opens: field generator, ejector, dispenser, marker.
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class BuildingWindowTests
+{
+	// The player's inspect action; the boot makes no controller, so one is made as the cutscene test does.
+	static PlayerAction_Inspect InspectAction(Player player)
+	{
+		if (player.controller == null)
+		{
+			player.controller = new GameObject("player controller").AddComponent<PlayerController>();
+		}
+		if (player.controller.actionInspect == null)
+		{
+			player.controller.actionInspect = new PlayerAction_Inspect();
+		}
+		return player.controller.actionInspect;
+	}
+
+	[Fact]
+	public void InspectedFieldGeneratorShowsThePlanetsFieldAndItsAlarmButtonSwitchesIt()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 3007 });
+		FieldGeneratorDesc desc = new GameObject("field generator").AddComponent<FieldGeneratorDesc>();
+		desc.energyCapacity = 12000000L;
+		desc.energyRequire0 = 500000L;
+		int fGenId = factory.defenseSystem.NewFieldGeneratorComponent(entityId, desc);
+
+		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		StandInHost.RunFrames(2);
+		UIFieldGeneratorWindow window = UIRoot.instance.uiGame.fieldGeneratorWindow;
+		Assert.True(window.active);
+		Assert.Equal(fGenId, window.fGenId);
+		Assert.Equal("12.000 MJ", window.fieldEnergyCapText.text);
+		Assert.Equal("0.500 MW", window.powerText.text);
+
+		Assert.True(UIDriver.Click(window.alarmSwitchButton.gameObject));
+		Assert.True(factory.defenseSystem.fGenPool[fGenId].alarmState);
+		StandInHost.RunFrames(1);
+		Assert.Equal("无蜂鸣告警".Translate(), window.alarmSwitchText.text);
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
+		StandInHost.RunFrames(2);
+		Assert.False(window.active);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
