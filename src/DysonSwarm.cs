@@ -298,4 +298,16 @@ public class DysonSwarm
 	public int nodeCursor;
 
 	public DysonNode[] nodePool = new DysonNode[0];
+
+	// The orbit of that id.
+	public SailOrbit GetOrbit(int orbitId)
+	{
+		return this.orbits[orbitId];
+	}
+
+	// The rotation of an orbit's plane about the star's axis at the longitude (degrees).
+	public Quaternion QN(float longitude)
+	{
+		return Quaternion.AngleAxis(longitude, Vector3.up);
+	}
 }

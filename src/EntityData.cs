@@ -53,4 +53,7 @@ public struct EntityData
 
 	// Its field generator.
 	public int fieldGenId;
+
+	// Its ejector.
+	public int ejectorId;
 }

@@ -82,4 +82,47 @@ public class EventSystem : UnityEngine.EventSystems.EventSystem
 			list.RemoveAll(((string, Type) entry) => entry.Item2 == listener.GetType());
 		}
 	}
+
+	// A switch's listener gets 1 when the switch turns on and 0 when it turns off.
+	private static readonly Dictionary<(UISwitch, Action<int>), Action<bool>> s_SwitchRelays = new Dictionary<(UISwitch, Action<int>), Action<bool>>();
+
+	public static void AddUIButtonClickListener(UISwitch uiSwitch, Action<int> listener)
+	{
+		EventSystem.RemoveUIButtonClickListener(uiSwitch, listener);
+		Action<bool> relay = (bool on) => listener(on ? 1 : 0);
+		EventSystem.s_SwitchRelays[(uiSwitch, listener)] = relay;
+		uiSwitch.onToggle += relay;
+	}
+
+	public static void RemoveUIButtonClickListener(UISwitch uiSwitch, Action<int> listener)
+	{
+		Action<bool> relay;
+		if (EventSystem.s_SwitchRelays.Remove((uiSwitch, listener), out relay))
+		{
+			uiSwitch.onToggle -= relay;
+		}
+	}
+
+	// The handlers of the game's events: a handler registered is called at once, and again when its event is raised.
+	private static readonly Dictionary<EEvent, List<Action>> s_Handlers = new Dictionary<EEvent, List<Action>>();
+
+	public static void RegEventAndCall(EEvent evt, Action handler)
+	{
+		List<Action> list;
+		if (!EventSystem.s_Handlers.TryGetValue(evt, out list))
+		{
+			list = EventSystem.s_Handlers[evt] = new List<Action>();
+		}
+		list.Add(handler);
+		handler();
+	}
+
+	public static void UnregEventHandler(EEvent evt, Action handler)
+	{
+		List<Action> list;
+		if (EventSystem.s_Handlers.TryGetValue(evt, out list))
+		{
+			list.Remove(handler);
+		}
+	}
 }

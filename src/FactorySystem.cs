@@ -133,4 +133,21 @@ public class FactorySystem {
 
 	// How the planet's shield is shown (0: normal).
 	public int shieldMode;
+
+	// The ejectors by id (id 0 unused).
+	public EjectorComponent[] ejectorPool = new EjectorComponent[1];
+
+	// An ejector for the entity, on the factory's planet; the entity holds its id.
+	public int NewEjectorComponent(int entityId)
+	{
+		int id = this.ejectorPool.Length;
+		System.Array.Resize(ref this.ejectorPool, id + 1);
+		EjectorComponent ejector = new EjectorComponent();
+		ejector.id = id;
+		ejector.entityId = entityId;
+		ejector.planetId = this.factory.planetId;
+		this.ejectorPool[id] = ejector;
+		this.factory.entityPool[entityId].ejectorId = id;
+		return id;
+	}
 }

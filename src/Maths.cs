@@ -69,4 +69,11 @@ public static class Maths
 		}
 		return r;
 	}
+
+	// How far the pivot's direction is from the planet's on the unit sphere: their angle as a share of a half turn
+	// (0: the same direction, towards 1: opposite), kept below 1.
+	public static double SphericalRadiusOnQuadGrid(Vector3 pivotDir, double longitude, Vector3 planetDir, float latitude)
+	{
+		return System.Math.Min(Vector3.Angle(pivotDir, planetDir) / 180.0, 0.999);
+	}
 }

@@ -244,4 +244,14 @@ public class PlanetFactory
 		}
 		return count;
 	}
+
+	// A serving box's content is set from the storage shown in a window.
+	public void AlterServingStorageContent(int servingBoxId, StorageComponent storage)
+	{
+		int storageId = this.factoryStorage.boxPool[servingBoxId].storageId;
+		if (storageId > 0 && storage != null)
+		{
+			this.factoryStorage.storagePool[storageId] = storage;
+		}
+	}
 }

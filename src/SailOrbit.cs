@@ -33,4 +33,22 @@ public struct SailOrbit
 		public int porder;
 		public int pn;
 	}
+
+	// The orbit's end node: its distances from the star, the star's and the orbit's radius; and the orbit's name
+	// as the windows show it.
+	public global::Node endNode
+	{
+		get
+		{
+			return new global::Node { cout = 2, data = new float[] { 0f, this.radius } };
+		}
+	}
+
+	public string displayName
+	{
+		get
+		{
+			return "轨道".Translate() + " " + this.id.ToString();
+		}
+	}
 }

@@ -100,6 +100,11 @@ public class UIEjectorWindow : ManualBehaviour
 
     public override void _OnOpen()
     {
+        factory = GameMain.data.localPlanet.factory;
+        factorySystem = factory.factorySystem;
+        powerSystem = factory.powerSystem;
+        player = GameMain.data.mainPlayer;
+        CheckDysonSphereValid();
     }
 
     public override void _OnClose()
@@ -245,7 +250,7 @@ public class UIEjectorWindow : ManualBehaviour
         vectorLF = ejector.orbitRotation * ejector.railPlanetPos - vector3;
         Quaternion vtr = new Quaternion((float)vectorLF.x, (float)vectorLF.y, (float)vectorLF.z, 0);
         Quaternion q2 = vtr * Quaternion.Inverse(vtl);
-        ejector.railOrbitRotation = (VectorLF3)(q2 * ejector.orbitRotation);
+        ejector.railOrbitRotation = q2 * ejector.orbitRotation;
         Rail rail = ejector.rail;
         rail.yaw.v1 = Quaternion.Inverse(ejector.railOrbitRotation) * Asm.LookRotation((VectorLF3)(ejector.railOrbitRotation * ejector.railPlanetPos), rail.v1);
         rail.alpha = 0f;
@@ -282,5 +287,13 @@ public class UIEjectorWindow : ManualBehaviour
             UIMessageBox.Show("轨道交会设定成功".Translate(), "轨道交会设定成功提示".Translate(factory.planet.displayName, orbit.displayName), "确定".Translate(), 2);
         }
         orbitPicker.isOpened = false;
+    }
+
+    // The swarm is that of the local star's sphere, none where the star has no sphere.
+    public void CheckDysonSphereValid()
+    {
+        StarData star = GameMain.localStar;
+        DysonSphere sphere = (star != null) ? star.dysonSphere : null;
+        dysonSwarm = (sphere != null) ? sphere.swarm : null;
     }
 }

@@ -55,6 +55,8 @@ public class UIGame : ManualBehaviour
 
 	public UIFieldGeneratorWindow fieldGeneratorWindow;
 
+	public UIEjectorWindow ejectorWindow;
+
 	[Header("Build")]
 	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
 	public UIBpPasteTipController blueprintPasteTip;
@@ -188,6 +190,7 @@ public class UIGame : ManualBehaviour
 		this.accumulatorWindow._Close();
 		this.turretWindow._Close();
 		this.fieldGeneratorWindow._Close();
+		this.ejectorWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -225,6 +228,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.fieldGeneratorWindow.fGenId = entity.fieldGenId;
 			this.fieldGeneratorWindow._Open();
+		}
+		else if (entity.ejectorId > 0)
+		{
+			this.ejectorWindow._Open();
+			this.ejectorWindow.ejectorId = entity.ejectorId;
 		}
 	}
 
@@ -281,7 +289,7 @@ public class UIGame : ManualBehaviour
 				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.dashboard, this.mechaWindow, this.optionWindow,
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
-				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow
+				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow
 			};
 		}
 	}

@@ -195,4 +195,22 @@ public class UIStorageGrid : ManualBehaviour
 			this.numTexts[i].text = (grid.itemId > 0) ? grid.count.ToString() : "";
 		}
 	}
+
+	// The count of grids the window shows, and the storage it shows under the name the ejector window uses.
+	public int gridCount;
+
+	public StorageComponent store
+	{
+		get
+		{
+			return this.storage;
+		}
+	}
+
+	// The grid shows the storage; items move between it and the player's package.
+	public void SetStorage(StorageComponent storage, StorageComponent package, bool primary)
+	{
+		this.storage = storage;
+		this.primary = primary;
+	}
 }

@@ -54,4 +54,40 @@ public class BuildingWindowTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void InspectedEjectorsSwitchesSetItsBoostAndTheOrbitPickedIsItsOrbit()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		DysonSwarm swarm = GameMain.data.CreateDysonSphere(GameMain.localStar.index).swarm;
+		int orbitId = swarm.NewOrbit(swarm.dysonSphere.minOrbitRadius, 0f, 0f);
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2311 });
+		int ejectorId = factory.factorySystem.NewEjectorComponent(entityId);
+
+		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		StandInHost.RunFrames(2);
+		UIEjectorWindow window = UIRoot.instance.uiGame.ejectorWindow;
+		Assert.True(window.active);
+		Assert.Equal(ejectorId, window.ejectorId);
+		Assert.Same(swarm, window.dysonSwarm);
+
+		Assert.True(UIDriver.Click(window.boostSwitch.uiButton.gameObject));
+		Assert.True(factory.factorySystem.ejectorPool[ejectorId].turbo);
+		Assert.True(UIDriver.Click(window.autoOrbitSwitch.uiButton.gameObject));
+		Assert.True(factory.factorySystem.ejectorPool[ejectorId].autoOrbit);
+		Assert.True(window.orbitPicker.isOpened);
+		window.orbitPicker.onPick(orbitId);
+		Assert.Equal(orbitId, factory.factorySystem.ejectorPool[ejectorId].orbitId);
+		Assert.False(window.orbitPicker.isOpened);
+		Assert.True(UIDriver.Click(window.applyPlanetBtn.gameObject));
+		Assert.True(window.orbitPicker.isOpened);
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
+		StandInHost.RunFrames(2);
+		Assert.False(window.active);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }

@@ -11,6 +11,7 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using Node = PowerNetworkStructures.Node;
 
 [Collection("boot")]
 public class JobTests
