@@ -293,4 +293,21 @@ public class DysonSwarm
 		PostLife,
 		SetStatus
 	}
+
+	// The nodes the swarm keeps (the field generator window walks them up to the cursor); nothing adds one yet.
+	public int nodeCursor;
+
+	public DysonNode[] nodePool = new DysonNode[0];
+
+	// The orbit of that id.
+	public SailOrbit GetOrbit(int orbitId)
+	{
+		return this.orbits[orbitId];
+	}
+
+	// The rotation of an orbit's plane about the star's axis at the longitude (degrees).
+	public Quaternion QN(float longitude)
+	{
+		return Quaternion.AngleAxis(longitude, Vector3.up);
+	}
 }

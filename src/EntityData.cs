@@ -50,4 +50,10 @@ public struct EntityData
 	public int[] powerAccIds;
 
 	public int powerNetId;
+
+	// Its field generator.
+	public int fieldGenId;
+
+	// Its ejector.
+	public int ejectorId;
 }

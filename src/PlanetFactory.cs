@@ -229,4 +229,29 @@ public class PlanetFactory
 		this.entityConnPool[index] = otherObjId;
 		this.entityConnSlotPool[index] = (otherSlot & 15) + (isOutput ? 16 : 0);
 	}
+
+	// The energy factor of the planet's field: the count of field generators that charge it.
+	public int CalcEnergyFactor(ref PlanetATField field)
+	{
+		int count = 0;
+		FieldGeneratorComponent[] fGenPool = this.defenseSystem.fGenPool;
+		for (int i = 1; i < fGenPool.Length; i++)
+		{
+			if (fGenPool[i] != null && fGenPool[i].id == i)
+			{
+				count++;
+			}
+		}
+		return count;
+	}
+
+	// A serving box's content is set from the storage shown in a window.
+	public void AlterServingStorageContent(int servingBoxId, StorageComponent storage)
+	{
+		int storageId = this.factoryStorage.boxPool[servingBoxId].storageId;
+		if (storageId > 0 && storage != null)
+		{
+			this.factoryStorage.storagePool[storageId] = storage;
+		}
+	}
 }
