@@ -8,6 +8,7 @@ namespace Tests;
 
 using Assert = Xunit.Assert;
 
+[Collection("boot")]
 public class GalaxyTests
 {
 	static GalaxyData Galaxy(int seed, int starCount)

@@ -12,6 +12,7 @@ namespace Tests;
 
 using Assert = Xunit.Assert;
 
+[Collection("boot")]
 public class UtilityTests
 {
 	[Fact]
