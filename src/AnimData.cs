@@ -19,6 +19,11 @@ public struct AnimData
 
 	public float power;
 
+	// The stage a reshaped building's animation is in, and its time within the stage.
+	public uint stage;
+
+	public float local_time;
+
 	public const int dataLen = 20;
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -8,4 +8,28 @@ public class CargoTraffic
 
 	// The game this traffic belongs to.
 	public GameData gameData;
+
+	// The belts and paths by id, the spraycoaters' logic state, and the item (0 for none) and spray level of each cargo slot.
+	public BeltComponent[] beltPool = new BeltComponent[8];
+
+	public CargoPath[] pathPool = new CargoPath[8];
+
+	public ML_SpraycoaterComponent[] spraycoaterPool = new ML_SpraycoaterComponent[8];
+
+	public int[] cargoItems = new int[8];
+
+	public int[] cargoInc = new int[8];
+
+	// Takes an unsprayed cargo off the slot: whether there was one, and its item.
+	public bool ConsumeNeutralCargo(int index, out int itemId)
+	{
+		itemId = this.cargoItems[index];
+		if (itemId == 0 || this.cargoInc[index] != 0)
+		{
+			itemId = 0;
+			return false;
+		}
+		this.cargoItems[index] = 0;
+		return true;
+	}
 }

@@ -14,6 +14,11 @@ public struct EntityData
 
 	public UnityEngine.Quaternion rot;
 
+	// The pose in the planet's frame, as the building components read it.
+	public UnityEngine.Vector3 localPosition => this.pos;
+
+	public UnityEngine.Quaternion localRotation => this.rot;
+
 	public int stationId;
 
 	public int minerId;

@@ -150,4 +150,27 @@ public class FactorySystem {
 		this.factory.entityPool[entityId].ejectorId = id;
 		return id;
 	}
+
+	// Where the spraycoaters' custom poses begin among the entity animation poses, and the poses (a position and a direction each).
+	public int entityAnimPoseBeginIndex;
+
+	public UnityEngine.Vector3[] entityAnimPoses = new UnityEngine.Vector3[16];
+
+	public void CustomEntityAnimPoseSetBackward(int index, ref UnityEngine.Vector3 position, ref UnityEngine.Vector3 forward)
+	{
+		if (2 * index + 1 >= this.entityAnimPoses.Length)
+		{
+			System.Array.Resize(ref this.entityAnimPoses, 2 * index + 2);
+		}
+		this.entityAnimPoses[2 * index] = position;
+		this.entityAnimPoses[2 * index + 1] = forward;
+	}
+
+	// The path of the belt a spraycoater left, whose cargo the traffic is to look at again.
+	public int spraycoaterChangedPathId;
+
+	public void NotifySpraycoaterBeltChange(int spraycoaterId, int oldBeltId, ref int segPathId)
+	{
+		this.spraycoaterChangedPathId = segPathId;
+	}
 }

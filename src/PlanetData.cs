@@ -123,6 +123,9 @@ public class PlanetData
 
 	public PlanetFactory factory;
 
+	// The factory system of the planet's factory.
+	public FactorySystem factorySystem => this.factory.factorySystem;
+
 	// What runs the planet's buildings: its factory, once made.
 	public PlanetFactory controller
 	{

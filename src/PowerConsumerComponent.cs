@@ -24,4 +24,15 @@ public class PowerConsumerComponent
 
 	// The consumer charges a store (a field generator charging the planet's field) rather than spending its energy.
 	public bool isChargingMode;
+
+	// The state of the network and of its coverage that the consumer's building last reported.
+	public ENetworkStatus networkStatus;
+
+	public ECoverageStatus coverageStatus;
+
+	public void SetPCState(ENetworkStatus network, ECoverageStatus coverage)
+	{
+		this.networkStatus = network;
+		this.coverageStatus = coverage;
+	}
 }

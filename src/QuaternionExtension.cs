@@ -20,5 +20,11 @@ public static class QuaternionExtension
 				return rotation * Vector3.up;
 			}
 		}
+
+		// The direction the rotation turns forward into, as an out value.
+		public void Forward(out Vector3 forward)
+		{
+			forward = rotation * Vector3.forward;
+		}
 	}
 }

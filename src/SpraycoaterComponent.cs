@@ -32,6 +32,13 @@ public partial struct SpraycoaterComponent
 
 	public int cargoBeltItemId;
 
+	// Whether a cargo is being sprayed, the belt (path id * 1000 + belt index) and point the spray falls on.
+	public bool spraying;
+
+	public int deltaBeltSegPathId;
+
+	public Vector3 deltaBeltPosition;
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetEmpty()
 	{

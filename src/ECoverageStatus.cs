@@ -1,0 +1,5 @@
+// How much of a consumer's demand its network covers.
+public enum ECoverageStatus
+{
+	FULL
+}
