@@ -16,4 +16,13 @@ public class AstroData
 	public PlanetData planet;
 
 	public PrefabDesc prefabDesc;
+
+	// The logistics of the planet's factory (none for a star or a planet without a factory).
+	public PlanetTransport transport
+	{
+		get
+		{
+			return this.planet?.factory?.transport;
+		}
+	}
 }

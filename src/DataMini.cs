@@ -156,6 +156,11 @@ public struct ShipData
 
     public int warperCnt;
 
+    // The astro of the station at the other end of its route, and its index among the docks of its home station.
+    public int otherAstroId;
+
+    public int indexInCenterStation;
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Export(BinaryWriter w)
     {

@@ -34,6 +34,12 @@ public class FactorySystem {
 	// Miners by id; a slot whose id is 0 is free.
 	public MinerComponent[] minerPool = new MinerComponent[8];
 
+	// A miner's alarm sign on or off.
+	public void SetMinerAlarm(int minerId, bool alarm)
+	{
+		this.minerPool[minerId].alarm = alarm;
+	}
+
 	public int minerCursor = 1;
 
 	// The armor model the mecha editor shows for this factory.

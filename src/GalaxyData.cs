@@ -35,6 +35,28 @@ public class GalaxyData
 		}
 	}
 
+	public int StarCount
+	{
+		get
+		{
+			return this.starCount;
+		}
+	}
+
+	// The planets by planet id (star id * 100 + number); other slots are null.
+	public PlanetData[] planets
+	{
+		get
+		{
+			PlanetData[] result = new PlanetData[(this.starCount + 1) * 100];
+			for (int i = 0; i < result.Length; i++)
+			{
+				result[i] = this.PlanetById(i);
+			}
+			return result;
+		}
+	}
+
 	public int astrosTotalCount
 	{
 		get

@@ -256,6 +256,15 @@ public partial class GameCamera : MonoBehaviour
         CaptureHDScreenshot(width, height, filename, DSPGame.gameDataPath);
     }
     // 全局Transform
+    // The camera follows the object selected (the transform given, none: the general target stays).
+    public static void FollowSelectObj(Transform target, bool follow)
+    {
+        if (follow && target != null)
+        {
+            GameCamera.generalTarget = target;
+        }
+    }
+
     public static Transform generalTarget
     {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]

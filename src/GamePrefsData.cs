@@ -5,6 +5,9 @@ using UnityEngine;
 
 public struct GameOption
 {
+	// The game's clock, as the panels read it.
+	public GameTime gameTime;
+
 	public Resolution resolution;
 
 	public EOptionDisplayMode displayMode;

@@ -10,6 +10,28 @@ public struct MinerComponent
 
 	public int pcId;
 
+	// What the vein collector panel reads: the power share it mines with, the vein it mines and its initial and
+	// present strength, the amount a second, the product, whether it collects, its team, shield and alarm.
+	public double miningPower;
+
+	public int veinId;
+
+	public float currentStrength;
+
+	public int initialAmount;
+
+	public int amount;
+
+	public ItemProto product;
+
+	public bool isCollecting;
+
+	public int teamId;
+
+	public bool isCoveredByVein;
+
+	public bool alarm;
+
 	public EMinerType type;
 
 	public int speed;

@@ -96,6 +96,17 @@ public class PlanetFactory
 		return taken;
 	}
 
+	// The veins of its planet, and their groups.
+	public VeinData[] veinPool
+	{
+		get
+		{
+			return this.planet.veinPool;
+		}
+	}
+
+	public VeinGroup[] veinGroups = new VeinGroup[0];
+
 	public int planetId
 	{
 		get

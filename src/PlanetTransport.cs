@@ -38,6 +38,7 @@ public class PlanetTransport
 		station.isStellar = _isStellar;
 		station.isCollector = _isCollector;
 		station.isVeinCollector = _isVeinCollector;
+		station.storage = new StationStore[_isVeinCollector ? 1 : (_isCollector ? 2 : 5)];
 		this.stationPool[id] = station;
 		this.factory.entityPool[_entityId].stationId = id;
 		return id;

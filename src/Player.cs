@@ -11,6 +11,9 @@ public class Player
 
 	public int id;
 
+	// The team the player belongs to (what a miner's team is compared with).
+	public int teamId;
+
 	public GameData gameData;
 
 	public Mecha mecha;

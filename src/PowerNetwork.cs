@@ -7,6 +7,15 @@ public class PowerNetwork
 
 	public long energyPool;
 
+	// The share of the consumers' demand the network serves (0 to 1).
+	public float consumerRatio;
+
+	// The served share in percent, in the format given.
+	public string ToString(string format)
+	{
+		return (this.consumerRatio * 100f).ToString(format);
+	}
+
 	// The energy pool of the network of the ID (none for another network).
 	public long TotalPoolOfNetworkId(int netId)
 	{

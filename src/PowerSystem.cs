@@ -69,6 +69,9 @@ public class PowerSystem
 		}
 	}
 
+	// The power networks by network id.
+	public PowerNetwork[] netPool = new PowerNetwork[8];
+
 	// The networks the detail functions count, by sign icon.
 	public PowerNetwork[] networkServes;
 

@@ -28,4 +28,39 @@ public class StationComponent
 
 	// The ships the station has out at work.
 	public ShipData[] workShipDatas = new ShipData[0];
+
+	// Its storage slots (five for a station, fewer for a collector).
+	public StationStore[] storage = new StationStore[0];
+
+	// The docks of its ships, the first shipDockCursor of them in use.
+	public ShipDock[] shipDocks = new ShipDock[0];
+
+	public int shipDockCursor;
+
+	// Its drones and ships, at home and out at work, and its warpers.
+	public int idleDroneCount;
+
+	public int workDroneCount;
+
+	public int idleShipCount;
+
+	public int workShipCount;
+
+	public int warperCount;
+
+	public int totalDroneCount
+	{
+		get
+		{
+			return this.idleDroneCount + this.workDroneCount;
+		}
+	}
+
+	public int totalShipCount
+	{
+		get
+		{
+			return this.idleShipCount + this.workShipCount;
+		}
+	}
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
-using CommonAPI;
 using System.Runtime.CompilerServices;
 
 public class UIControlPanelStationInspector : UIControlPanelInspector
@@ -324,4 +323,186 @@ public class UIControlPanelStationInspector : UIControlPanelInspector
     public HashSet<int> tmp_astro_hash;
     public int groupCount;
     public int s2sCount;
+
+    public override void _OnCreate()
+    {
+        this.powerServedSB = new StringBuilder();
+        this.powerAccumulatedSB = new StringBuilder();
+        this.tmp_astro_hash = new HashSet<int>();
+        this.storageUIs = new UIControlPanelStationStorage[0];
+    }
+
+    public override bool _OnInit()
+    {
+        this.uiTransportPanel.controlPanel = this.masterWindow;
+        this.uiRouteViewPanel.masterWindow = this.masterWindow;
+        return true;
+    }
+
+    public override void _OnFree()
+    {
+        this.station = null;
+        this.factory = null;
+        this._stationId = 0;
+    }
+
+    public override void _OnRegEvent()
+    {
+        this.infoTabButton.onClick += this.OnTabButtonClick;
+        this.settingTabButton.onClick += this.OnTabButtonClick;
+        this.transportTabButton.onClick += this.OnTabButtonClick;
+        this.routeTabButton.onClick += this.OnTabButtonClick;
+        this.nameInput.onEndEdit.AddListener(this.OnNameInputSubmit);
+    }
+
+    public override void _OnUnregEvent()
+    {
+        this.infoTabButton.onClick -= this.OnTabButtonClick;
+        this.settingTabButton.onClick -= this.OnTabButtonClick;
+        this.transportTabButton.onClick -= this.OnTabButtonClick;
+        this.routeTabButton.onClick -= this.OnTabButtonClick;
+        this.nameInput.onEndEdit.RemoveListener(this.OnNameInputSubmit);
+    }
+
+    public override void _OnOpen()
+    {
+        this.infoTabButton.data = (int)EUIControlPanelStationPanel.Info;
+        this.settingTabButton.data = (int)EUIControlPanelStationPanel.Setting;
+        this.transportTabButton.data = (int)EUIControlPanelStationPanel.Transport;
+        this.routeTabButton.data = (int)EUIControlPanelStationPanel.Route;
+        this.SetTabPanel(EUIControlPanelStationPanel.Info);
+        this.OnStationIdChange();
+    }
+
+    public override void _OnClose()
+    {
+        for (int i = 0; i < this.storageUIs.Length; i++)
+        {
+            this.storageUIs[i]._Close();
+        }
+        this.uiTransportPanel._Close();
+        this.currentTabPanel = EUIControlPanelStationPanel.None;
+    }
+
+    public override void _OnUpdate()
+    {
+        if (this.station == null || this.station.id != this._stationId)
+        {
+            return;
+        }
+        this.droneCountText.text = this.station.idleDroneCount + "/" + this.station.totalDroneCount;
+        this.shipCountText.text = this.station.idleShipCount + "/" + this.station.totalShipCount;
+        this.warperCountText.text = this.station.warperCount.ToString();
+        this.shipGo.SetActive(this.station.isStellar);
+        this.warperGo.SetActive(this.station.isStellar);
+    }
+
+    // The station of the planet (its id in the planet's transport) that the inspector shows.
+    public void SetData(int planetId, int stationId)
+    {
+        this.gameData = GameMain.data;
+        this.planet = this.gameData.galaxy.PlanetById(planetId);
+        this.factory = this.planet?.factory;
+        this.transport = this.factory?.transport;
+        this.powerSystem = this.factory?.powerSystem;
+        this.factorySystem = this.factory?.factorySystem;
+        this.player = this.gameData.mainPlayer;
+        this._stationId = stationId;
+        this.station = (this.transport != null && stationId > 0 && stationId < this.transport.stationCursor) ? this.transport.stationPool[stationId] : null;
+        if (this.active)
+        {
+            this.OnStationIdChange();
+        }
+    }
+
+    // The header and the storage slots follow the station.
+    public void OnStationIdChange()
+    {
+        if (this.station == null)
+        {
+            this._Close();
+            return;
+        }
+        ItemProto itemProto = LDB.items.Select(this.factory.entityPool[this.station.entityId].protoId);
+        this.stationIconImage.sprite = itemProto?.iconSprite;
+        this.event_lock = true;
+        this.nameInput.text = this.station.name ?? "";
+        this.event_lock = false;
+        this.planetNameText.text = this.planet.displayName;
+        this.RefreshStorageUIs();
+    }
+
+    // One storage UI for each slot of the station, open while the info tab is shown.
+    public void RefreshStorageUIs()
+    {
+        int count = this.station.storage.Length;
+        if (this.storageUIs.Length < count)
+        {
+            int old = this.storageUIs.Length;
+            System.Array.Resize(ref this.storageUIs, count);
+            for (int i = old; i < count; i++)
+            {
+                this.storageUIs[i] = Object.Instantiate(this.storageUIPrefab, this.storageInfoRectTransform);
+                this.storageUIs[i].masterInspector = this;
+                this.storageUIs[i].index = i;
+                this.storageUIs[i]._Create();
+                this.storageUIs[i]._Init();
+            }
+        }
+        for (int i = 0; i < this.storageUIs.Length; i++)
+        {
+            if (i < count && this.currentTabPanel == EUIControlPanelStationPanel.Info)
+            {
+                this.storageUIs[i].station = this.station;
+                this.storageUIs[i].factory = this.factory;
+                this.storageUIs[i]._Open();
+                this.storageUIs[i]._Update();
+            }
+            else
+            {
+                this.storageUIs[i]._Close();
+            }
+        }
+    }
+
+    public void OnTabButtonClick(int data)
+    {
+        this.SetTabPanel((EUIControlPanelStationPanel)data);
+        if (this.station != null)
+        {
+            this.RefreshStorageUIs();
+        }
+    }
+
+    // The tab's group shows, the others hide; the transport tab opens the transport map on the station.
+    public void SetTabPanel(EUIControlPanelStationPanel panel)
+    {
+        this.currentTabPanel = panel;
+        this.infoTabButton.highlighted = panel == EUIControlPanelStationPanel.Info;
+        this.settingTabButton.highlighted = panel == EUIControlPanelStationPanel.Setting;
+        this.transportTabButton.highlighted = panel == EUIControlPanelStationPanel.Transport;
+        this.routeTabButton.highlighted = panel == EUIControlPanelStationPanel.Route;
+        this.infoRectTransform.gameObject.SetActive(panel == EUIControlPanelStationPanel.Info);
+        this.settingRectTransform.gameObject.SetActive(panel == EUIControlPanelStationPanel.Setting);
+        if (panel == EUIControlPanelStationPanel.Transport && this.station != null)
+        {
+            this.uiTransportPanel._Init();
+            this.uiTransportPanel._Open();
+            this.uiTransportPanel.SetData(this.gameData, this.factory, this.station);
+        }
+        else
+        {
+            this.uiTransportPanel._Close();
+        }
+    }
+
+    // A name typed in the header is the station's name.
+    public void OnNameInputSubmit(string text)
+    {
+        if (this.event_lock || this.station == null)
+        {
+            return;
+        }
+        this.station.name = text;
+    }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using CommonAPI;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 

@@ -146,4 +146,69 @@ public class UIControlPanelStationStorage : ManualBehaviour
     public bool poppedRemote;
 
     public bool insplit;
+
+    public override void _OnOpen()
+    {
+        this.isRecording = false;
+        this.realtimeCountArr = new int[kRecordingArrayLength];
+        this.recordingCursor = 0;
+        this.cumulativeTick = 0L;
+        this.effectiveTick = 0L;
+    }
+
+    public override void _OnClose()
+    {
+        this.station = null;
+        this.factory = null;
+    }
+
+    // The slot's item, its count against its maximum, the orders under way and its local and remote logic.
+    public override void _OnUpdate()
+    {
+        if (this.station == null || this.index >= this.station.storage.Length)
+        {
+            return;
+        }
+        StationStore store = this.station.storage[this.index];
+        bool hasItem = store.itemId > 0;
+        ItemProto itemProto = hasItem ? LDB.items.Select(store.itemId) : null;
+        for (int i = 0; i < this.itemRelatedGos.Length; i++)
+        {
+            this.itemRelatedGos[i].SetActive(hasItem);
+        }
+        this.emptyTip.gameObject.SetActive(!hasItem);
+        this.itemImage.sprite = itemProto?.iconSprite;
+        this.itemImage.gameObject.SetActive(hasItem);
+        if (!hasItem)
+        {
+            this.countValueText.text = "";
+            this.orderValueText.text = "";
+            this.maxValueText.text = "";
+            this.countBar.fillAmount = 0f;
+            this.orderBar.fillAmount = 0f;
+            return;
+        }
+        int max = (store.max > 0) ? store.max : 1;
+        this.countValueText.text = store.count.ToString();
+        this.orderValueText.text = (store.totalOrdered > 0 ? "+" : "") + store.totalOrdered;
+        this.orderValueText.color = (store.totalOrdered > 0) ? this.masterInspector.storageOrderInTextColor : (store.totalOrdered < 0 ? this.masterInspector.storageOrderOutTextColor : this.masterInspector.storageOrderNoneTextColor);
+        this.maxValueText.text = store.max.ToString();
+        this.countBar.fillAmount = Mathf.Clamp01((float)store.count / max);
+        this.orderBar.fillAmount = Mathf.Clamp01((float)(store.count + store.totalOrdered) / max);
+        this.localSdImage.color = this.LogicColor(store.localLogic);
+        this.remoteSdImage.color = this.LogicColor(store.remoteLogic);
+        this.localSdText.text = this.LogicText(store.localLogic);
+        this.remoteSdText.text = this.LogicText(store.remoteLogic);
+        this.remoteSdButton.gameObject.SetActive(this.station.isStellar);
+    }
+
+    public Color LogicColor(ELogisticStorage logic)
+    {
+        return logic == ELogisticStorage.Supply ? this.masterInspector.storageSupplyColor : (logic == ELogisticStorage.Demand ? this.masterInspector.storageDemandColor : this.masterInspector.storageNoneSpColor);
+    }
+
+    public string LogicText(ELogisticStorage logic)
+    {
+        return logic == ELogisticStorage.Supply ? "供应".Translate() : (logic == ELogisticStorage.Demand ? "需求".Translate() : "-");
+    }
 }

@@ -22,4 +22,18 @@ public class UIControlPanelStationTransportLocalStation : MonoBehaviour
 
     [SerializeField]
     public Color highlightColor;
+
+    // Its place in the drawing order (0: not selected).
+    public int order;
+
+    public void SetData(UIControlPanelStationTransportLocalMap.StationData _stationData)
+    {
+        stationData = _stationData;
+        rt.anchoredPosition = stationData.uiOffset;
+    }
+
+    public void _Open()
+    {
+        gameObject.SetActive(true);
+    }
 }

@@ -27,6 +27,18 @@ public class UIControlPanelWindow : ManualBehaviour
 	[SerializeField]
 	public UIControlPanelMarkerInspector markerInspector;
 
+	// The inspector of a station, opened on the station picked.
+	[SerializeField]
+	public UIControlPanelStationInspector stationInspector;
+
+	// The route under the pointer in the station inspector's transport map: its center station, the station at its
+	// other end (galactic ids) and the ship's index among the center's docks.
+	public int hoveringTransportCenterGid;
+
+	public int hoveringTransportRouteStationGid;
+
+	public int hoveringTransportRouteShipIdx;
+
 	// In global mode the inspectors keep their target when the player leaves its planet.
 	public bool global;
 
@@ -76,6 +88,24 @@ public class UIControlPanelWindow : ManualBehaviour
 		this.markerInspector.SetData(planetId, markerId);
 		this.markerInspector._Open();
 		this.markerInspector.OnMarkerIdChange();
+	}
+
+	// The station inspector opens on a station of the planet.
+	public void OpenStationInspector(int planetId, int stationId)
+	{
+		this.stationInspector.masterWindow = this;
+		this.stationInspector._Init();
+		this.stationInspector.SetData(planetId, stationId);
+		this.stationInspector._Open();
+	}
+
+	// The transport map's hovered route is its center station's; no route under the pointer.
+	public void RefreshHover()
+	{
+		UIControlPanelStationTransportPanel panel = this.stationInspector.uiTransportPanel;
+		this.hoveringTransportCenterGid = (panel.active && panel.station != null) ? panel.station.gid : 0;
+		this.hoveringTransportRouteStationGid = 0;
+		this.hoveringTransportRouteShipIdx = 0;
 	}
 
 	public override bool _OnInit()
@@ -161,6 +191,7 @@ public class UIControlPanelWindow : ManualBehaviour
 	{
 		this.filterPanel._Close();
 		this.markerInspector._Close();
+		this.stationInspector._Close();
 		this.results.Clear();
 	}
 
