@@ -39,6 +39,9 @@ public class UIControlPanelWindow : ManualBehaviour
 
 	public int hoveringTransportRouteShipIdx;
 
+	// The storage slots' supply and demand states that the list's storage items show.
+	public ControlPanelSpeakerField speakerField = new ControlPanelSpeakerField();
+
 	// In global mode the inspectors keep their target when the player leaves its planet.
 	public bool global;
 
