@@ -17,6 +17,15 @@ public class AstroData
 
 	public PrefabDesc prefabDesc;
 
+	// Its position in the universe (uPos).
+	public VectorLF3 uPosition
+	{
+		get
+		{
+			return this.uPos;
+		}
+	}
+
 	// The logistics of the planet's factory (none for a star or a planet without a factory).
 	public PlanetTransport transport
 	{

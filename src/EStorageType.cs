@@ -6,5 +6,7 @@ public enum EStorageType
 	Bomb,
 	Fighter,
 	DeliveryFiltered = 8,
-	Filtered
+	Filtered,
+	// What the route entries pass to PlanetFactory.SetPilerConfig.
+	Trash
 }

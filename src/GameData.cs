@@ -415,6 +415,7 @@ public class GameData
         }
         this.factories = new PlanetFactory[planetCount];
         this.factoryCount = 0;
+        this.galacticTransport = new GalacticTransport();
         this.spaceSector = new SpaceSector();
         this.spaceSector.Init(this);
         this.trashSystem = new TrashSystem();

@@ -107,6 +107,34 @@ public class PlanetFactory
 
 	public VeinGroup[] veinGroups = new VeinGroup[0];
 
+	// The interstellar stations of the planet (by id) that keep the item supply or demand it remotely, as the kind
+	// says (what a route entry sets on both ends of its route); the other arguments are the route entries' fixed
+	// values, which the stations don't keep.
+	public void SetPilerConfig(int planetId, EStorageType storageType, ELogisticStorage kind, int itemId, int max, int min, bool arg6, bool arg7)
+	{
+		PlanetData planetData = this.gameData.galaxy.PlanetById(planetId);
+		if (planetData == null || planetData.factory == null)
+		{
+			return;
+		}
+		PlanetTransport planetTransport = planetData.factory.transport;
+		for (int i = 1; i < planetTransport.stationCursor; i++)
+		{
+			StationComponent station = planetTransport.stationPool[i];
+			if (station == null || station.id != i || !station.isStellar)
+			{
+				continue;
+			}
+			for (int j = 0; j < station.storage.Length; j++)
+			{
+				if (station.storage[j].itemId == itemId)
+				{
+					station.storage[j].remoteLogic = kind;
+				}
+			}
+		}
+	}
+
 	public int planetId
 	{
 		get

@@ -41,6 +41,10 @@ public class PlanetTransport
 		station.storage = new StationStore[_isVeinCollector ? 1 : (_isCollector ? 2 : 5)];
 		this.stationPool[id] = station;
 		this.factory.entityPool[_entityId].stationId = id;
+		if (_isStellar)
+		{
+			this.factory.gameData.galacticTransport.AddStationComponent(station.planetId, station);
+		}
 		return id;
 	}
 

@@ -37,6 +37,9 @@ public class StationComponent
 
 	public int shipDockCursor;
 
+	// The station it is paired with for interstellar transport (none: null).
+	public StationComponent otherStationComponent;
+
 	// Its drones and ships, at home and out at work, and its warpers.
 	public int idleDroneCount;
 

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
+using LogisticKind = ELogisticStorage;
 
 public class UIAstroLogisticRouteEntry : ManualBehaviour
 {
@@ -359,6 +360,16 @@ public class UIAstroLogisticRouteEntry : ManualBehaviour
                 }
                 Refresh();
             }
+        }
+    }
+
+    // The three simple slots show the route's first three items (an empty slot: the add sprite).
+    public void RefreshSimpleItems()
+    {
+        Image[] icons = { simpleItemIcon0, simpleItemIcon1, simpleItemIcon2 };
+        for (int i = 0; i < icons.Length; i++)
+        {
+            icons[i].sprite = (i < itemIds.Count && itemIds[i] > 0) ? LDB.items.Select(itemIds[i])?.iconSprite : addItemSprite;
         }
     }
 }

@@ -299,10 +299,10 @@ public partial class UIAstroLogisticRoutePanel : ManualBehaviour
             }
         }
         var gtPool = gameData.galacticTransport.stationPool;
-        // Scans the station pool from stationCursor - 1 down to 0, keeping stations whose planetId
+        // Scans the station pool from stationCursor - 1 down to 1 (slot 0 is never used), keeping stations whose planetId
         // is the given world plus one. Here astroId is the parameter, which hides the field of the
         // same name.
-        for (int i = gameData.galacticTransport.stationCursor - 1; i >= 0; i--)
+        for (int i = gameData.galacticTransport.stationCursor - 1; i > 0; i--)
         {
             StationComponent stationComponent = gtPool[i];
             if (stationComponent.planetId != astroId + 1)
@@ -354,7 +354,7 @@ public partial class UIAstroLogisticRoutePanel : ManualBehaviour
                 }
             }
             var gtPool = gameData.galacticTransport.stationPool;
-            for (int i = gameData.galacticTransport.stationCursor - 1; i >= 0; i--)
+            for (int i = gameData.galacticTransport.stationCursor - 1; i > 0; i--)
             {
                 StationComponent stationComponent = gtPool[i];
                 // Same station scan as in SetSelectAstro, but compared against the field astroId,
@@ -375,6 +375,102 @@ public partial class UIAstroLogisticRoutePanel : ManualBehaviour
                     item.itemName = GetEntryName(item.itemName);
                 }
             }
+        }
+    }
+
+    // The astros whose interstellar stations are paired with stations of the shown astro, and for each whether the
+    // shown astro's station supplies remotely (Item1) and the other's does (Item2).
+    public List<int> transportAstroIds = new List<int>();
+
+    public List<(bool, bool)> routeDirections = new List<(bool, bool)>();
+
+    public void ToggleAddRouteMode()
+    {
+        addRouteMode = !addRouteMode;
+        addRouteTopBtn.highlighted = addRouteMode;
+        addRouteComboBox.gameObject.SetActive(addRouteMode);
+    }
+
+    // The combo holds one item per astro (indexed by astro id, its data the id as a string, named after its planet),
+    // and the astros paired with the shown one are gathered from the galaxy's stations.
+    public void BuildAddRouteDatas()
+    {
+        addRouteComboBox.items.Clear();
+        addRouteComboBox.Items.Clear();
+        for (int i = 0; i < astroData.Length; i++)
+        {
+            PlanetData planet = astroData[i]?.planet;
+            string name = (planet != null) ? planet.displayName : "";
+            addRouteComboBox.items.Add(new UIDynamicListItem { itemName = name, itemData = i.ToString() });
+            addRouteComboBox.Items.Add(name);
+        }
+        transportAstroIds.Clear();
+        routeDirections.Clear();
+        StationComponent[] pool = galacticTransport.stationPool;
+        for (int i = 1; i < galacticTransport.stationCursor; i++)
+        {
+            StationComponent station = pool[i];
+            if (station == null || station.planetId != astroId || station.otherStationComponent == null)
+            {
+                continue;
+            }
+            StationComponent other = station.otherStationComponent;
+            if (other.planetId == astroId || transportAstroIds.Contains(other.planetId))
+            {
+                continue;
+            }
+            transportAstroIds.Add(other.planetId);
+            routeDirections.Add((SuppliesRemotely(station), SuppliesRemotely(other)));
+        }
+    }
+
+    public static bool SuppliesRemotely(StationComponent station)
+    {
+        foreach (StationStore store in station.storage)
+        {
+            if (store.itemId > 0 && store.remoteLogic == ELogisticStorage.Supply)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    // A route entry from this astro to the other, unless the route is listed already.
+    public void AddRouteEntry(int thisAstroId, int otherAstroId, bool thisSupply, bool otherSupply)
+    {
+        long key = ((long)thisAstroId << 32) | (uint)otherAstroId;
+        if (entryDictionary.ContainsKey(key))
+        {
+            return;
+        }
+        UIAstroLogisticRouteEntry entry = Instantiate(entryPrefab, scrollContentRect);
+        entry.routePanel = this;
+        entry._Create();
+        entry._Init();
+        entry.thisAstroId = thisAstroId;
+        entry.otherAstroId = otherAstroId;
+        entry.ApplyAstroDistance();
+        entry._Open();
+        entry.Refresh();
+        entryDictionary[key] = entries.Count;
+        entries.Add(entry);
+        activeEntryCount++;
+        RefreshEntries();
+    }
+
+    // The combo's name of an astro already linked by paired stations.
+    public string GetEntryName(string name)
+    {
+        return name.StartsWith("> ") ? name : "> " + name;
+    }
+
+    // In add-route mode, the astro picked gets a route from the shown astro.
+    public void OnSelectAstroChange()
+    {
+        if (addRouteMode && selectAstroId > 0 && selectAstroId != astroId)
+        {
+            AddRouteEntry(astroId, selectAstroId, false, false);
         }
     }
 

@@ -206,6 +206,31 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 
 	public UIButton.ClickEvent onRightClick = new UIButton.ClickEvent();
 
+	// The left and right click events under the names the route entries use.
+	public UIButton.ClickEvent OnL
+	{
+		get
+		{
+			return this.onClick;
+		}
+		set
+		{
+			this.onClick = value;
+		}
+	}
+
+	public UIButton.ClickEvent OnR
+	{
+		get
+		{
+			return this.onRightClick;
+		}
+		set
+		{
+			this.onRightClick = value;
+		}
+	}
+
 	// Raised when the pointer enters the button, with its data and the pointer event.
 	public UIButton.HoverEvent onHover = new UIButton.HoverEvent();
 

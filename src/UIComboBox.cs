@@ -347,6 +347,12 @@ public partial class UIComboBox {
     [Serializable]
     public class SubmitEvent : UnityEngine.Events.UnityEvent<UIComboBox, int, string> {
     }
+    // The combo itself under the name the route panel reads, and its items with their names and data (a route panel
+    // keeps an astro id as each item's data).
+    public UIComboBox comboBox {
+        get { return this; }
+    }
+    [NonSerialized] public List<UIDynamicListItem> items = new List<UIDynamicListItem>();
     // Other names of itemIndex and of its change, which hands the item's text.
     public int ItemIndex {
         get { return this.itemIndex; }

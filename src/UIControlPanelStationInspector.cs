@@ -487,8 +487,8 @@ public class UIControlPanelStationInspector : UIControlPanelInspector
         if (panel == EUIControlPanelStationPanel.Transport && this.station != null)
         {
             this.uiTransportPanel._Init();
-            this.uiTransportPanel._Open();
             this.uiTransportPanel.SetData(this.gameData, this.factory, this.station);
+            this.uiTransportPanel._Open();
         }
         else
         {

@@ -390,6 +390,15 @@ public class UIGame : ManualBehaviour
 	[NonSerialized]
 	public GameData gameData;
 
+	// The galaxy's transport of the game shown.
+	public GalacticTransport galacticTransport
+	{
+		get
+		{
+			return (this.gameData != null) ? this.gameData.galacticTransport : null;
+		}
+	}
+
 	// The display states that the game menu's detail-function buttons switch: the digital signs and the HP bars.
 	[NonSerialized]
 	public int digitalSystemState;
