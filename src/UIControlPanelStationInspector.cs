@@ -381,6 +381,7 @@ public class UIControlPanelStationInspector : UIControlPanelInspector
             this.storageUIs[i]._Close();
         }
         this.uiTransportPanel._Close();
+        this.uiRouteViewPanel._Close();
         this.currentTabPanel = EUIControlPanelStationPanel.None;
     }
 
@@ -493,6 +494,15 @@ public class UIControlPanelStationInspector : UIControlPanelInspector
         else
         {
             this.uiTransportPanel._Close();
+        }
+        if (panel == EUIControlPanelStationPanel.Route && this.station != null)
+        {
+            this.uiRouteViewPanel._Open();
+            this.uiRouteViewPanel.SetData(this.factory, this.station);
+        }
+        else
+        {
+            this.uiRouteViewPanel._Close();
         }
     }
 

@@ -82,6 +82,20 @@ public class ControlPanelMoreTests
 		Assert.Equal(otherPlanet.id, panel.entries[0].otherAstroId);
 		Assert.Equal(data.galacticTransport.CalcRopDistance(otherPlanet.id, here.planetId), panel.entries[0].astroDistance);
 		Assert.False(panel.addRouteMode);
+
+		// The station inspector's route tab lists the station that demands what this one supplies.
+		a.storage[1] = new StationStore { itemId = 1001, remoteLogic = ELogisticStorage.Supply };
+		b.storage[0] = new StationStore { itemId = 1001, remoteLogic = ELogisticStorage.Demand };
+		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		window.OpenStationInspector(here.planetId, a.id);
+		Assert.True(UIDriver.Click(window.stationInspector.routeTabButton.gameObject));
+		UIControlPanelStationRouteViewPanel routes = window.stationInspector.uiRouteViewPanel;
+		Assert.Single(routes.routeResults);
+		Assert.Equal(0b10, routes.routeResults[0].pairStorageIndexMask);
+		Assert.Equal(b.gid, routes.routeResults[0].targetId);
+		Assert.Equal(otherPlanet.displayName, routes.resultEntries[0].planetNameText.text);
+		window._Close();
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
