@@ -14,4 +14,9 @@ public struct AstroPose
 	public UnityEngine.Quaternion rot;
 
 	public VectorLF3 uPosInt;
+
+	// Its place from the listener, and its universe position reversed.
+	public UnityEngine.Vector3 relativePos;
+
+	public VectorLF3 uPosReverse;
 }

@@ -1,7 +1,7 @@
 /*
  * The galaxy's astro table (GalaxyData.astrosFactory): the AstroData of each astro id, read by index and taken
  * where an AstroData[] is asked for, and the bases of the matrix servers that the radar map's guide entries
- * point at (their count and the star id of each).
+ * point at (their count and the star id of each), and the astros' poses.
  */
 public class AstrosFactory
 {
@@ -10,6 +10,9 @@ public class AstrosFactory
 	public int MatrixServer_baseTotalCount;
 
 	public int[] MatrixServer_baseStarId;
+
+	// The pose of each astro id, which the listener moves under its sounds in space.
+	public AstroPose[] astroPoses;
 
 	public AstroData this[int astroId]
 	{

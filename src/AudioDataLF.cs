@@ -18,6 +18,13 @@ public struct AudioDataLF
 
 	public long playCustomId;
 
+	// Where the listener hears it, whether it moves with its astro in space, whether the listener eases to it.
+	public Vector3 localPosition;
+
+	public bool isMoveInSpace;
+
+	public bool isListenerLerp;
+
 	public bool isPlaying => this.ausrc != null && this.ausrc.isPlaying;
 
 	// Each frame (2D audio): a sound whose object is gone (NotifyObjectRemove marks it) stops.
@@ -54,5 +61,20 @@ public struct AudioDataLF
 	public void SimulateSpatialization(double interval)
 	{
 		this.Update((float)interval);
+	}
+
+	// The sound no longer holds its source: the source is let go.
+	public void Release()
+	{
+		this.ausrc = null;
+	}
+
+	// A sound the listener eases to is mixed before the others.
+	public void UpdateMixerPriority()
+	{
+		if (this.ausrc != null)
+		{
+			this.ausrc.priority = this.isListenerLerp ? 0 : 128;
+		}
 	}
 }

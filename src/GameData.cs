@@ -611,4 +611,17 @@ public class GameData
 
     // The star the galaxy's cursor is on (an index of galaxy.stars).
     public int starCursor;
+
+    // The sector's sound on the transform's audio source; one not held yet is made for that source.
+    public bool GetOrCreateAudioData(SectorAudio sectorAudio, UnityEngine.Transform trans, out AudioDataLF au)
+    {
+        UnityEngine.AudioSource ausrc = trans.GetComponent<UnityEngine.AudioSource>();
+        if (sectorAudio != null && sectorAudio.GetAudioData(ausrc, out au))
+        {
+            return true;
+        }
+        au = default(AudioDataLF);
+        au.ausrc = ausrc;
+        return false;
+    }
 }

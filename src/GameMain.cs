@@ -138,6 +138,11 @@ public class GameMain : MonoBehaviour
 
 	public static float beginRealtime;
 
+	// After the listener moves the astros' poses under its sounds: nothing in this build previews astros from them.
+	public static void DeterminePreviewings()
+	{
+	}
+
 	// The main camera of the running game, with its planet atmosphere blur: made when it begins, destroyed when it ends.
 	public static MainCamera mainCamera;
 
@@ -179,6 +184,10 @@ public class GameMain : MonoBehaviour
 	// After the frame's tick the game's renderers take what the local factory holds and draw it on the local planet.
 	public void LateUpdate()
 	{
+		if (GameMain.isRunning && GameMain.data != null)
+		{
+			VFListener.ListenerUpdate();
+		}
 		if (GameMain.isRunning && GameMain.data != null && GameMain.data.gpuiManager != null)
 		{
 			GameMain.data.gpuiManager.RefreshFactoryModels(GameMain.localPlanet?.factory);
@@ -240,6 +249,8 @@ public class GameMain : MonoBehaviour
 		GameMain.gameTick = _data.gameTick;
 		GameMain.mainCamera = new GameObject("Main Camera", typeof(Camera), typeof(MainCamera)).GetComponent<MainCamera>();
 		GameMain.mainCamera.gameObject.AddComponent<PlanetAtmoBlur>().cam = GameMain.mainCamera.GetComponent<Camera>();
+		// The audio listener hangs on the main camera.
+		VFListener.Init();
 		// The game's logics start with the running game: their checks read it through GameMain.
 		_data.gameLogic = new GameLogic();
 		_data.gameLogic.Init(_data);

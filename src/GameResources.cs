@@ -1,5 +1,6 @@
 /// <summary>
-/// Resources the game keeps for its whole run: the placement of each 2D sound, by audio id.
+/// Resources the game keeps for its whole run: the placement of each 2D sound, by audio id, and the sounds the
+/// listener can hang on.
 /// </summary>
 public class GameResources
 {
@@ -8,6 +9,19 @@ public class GameResources
 	private static GameResources _instance;
 
 	public AudioLoc[] _2DAudioLocs = new AudioLoc[GameResources.kAudioIdCapacity];
+
+	// The sounds the listener can hang on, the first listenerAudioCount of them in use.
+	public ListenerAudio[] listenerAudios = new ListenerAudio[16];
+
+	public int listenerAudioCount;
+
+	public int ListenerAudioCount
+	{
+		get
+		{
+			return this.listenerAudios.Length;
+		}
+	}
 
 	public static GameResources Instance
 	{

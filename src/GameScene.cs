@@ -8,6 +8,9 @@ public class GameScene : MonoBehaviour
 {
 	public static GameScene scene;
 
+	// The listener hangs on a sound of the UI (not on the scene's camera).
+	public static bool isUIListenerPlaneze;
+
 	public void Awake()
 	{
 		GameScene.scene = this;

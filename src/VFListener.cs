@@ -143,9 +143,6 @@ public static class VFListener
                 item.UpdateMixerPriority();
             }
         }
-        for (int j = 0; j < GameMain.data.spaceSectors.Length; j++)
-        {
-            GameMain.data.spaceSectors[j]?.audio.LateUpdate();
-        }
+        GameMain.data.spaceSector?.audio.LateUpdate();
     }
 }
