@@ -301,4 +301,7 @@ public class DysonSphere
 			return a.orbitRadius.CompareTo(b.orbitRadius);
 		}
 	}
+
+	// The power the sphere sends to space, recorded; nothing in the game records it, so it stays null.
+	public DysonProductionStats productionStats;
 }

@@ -390,4 +390,7 @@ public struct FactoryProductionStat
 		}
 		return limit;
 	}
+
+	// The gamma (ray receiver) output counted for this factory; nothing in the game counts it.
+	public int gammaCount;
 }

@@ -36,6 +36,11 @@ public class FactorySystem {
 
 	public int minerCursor = 1;
 
+	// Labs by id; a slot whose id is 0 is free. Nothing in the game builds labs into it yet.
+	public LabComponent[] labPool = new LabComponent[8];
+
+	public int labCursor = 1;
+
 	// The armor model the mecha editor shows for this factory.
 	public MechaArmorModel mechaArmorModel;
 

@@ -237,4 +237,20 @@ public class GD_Group : GoalDeterminator
         return false;
     }
 
+
+    // What the group matched of the game: whether the tech of its goal is unlocked.
+    public GoalMatchInfo matchInfo => new GoalMatchInfo { isTechUnlocked = IsTechUnlocked };
+
+    // The player whose mecha the group watches.
+    public Player people => gameData.mainPlayer;
+
+    // The gamma production the group watches; nothing in the game sets it.
+    public GammaData gammaData = new GammaData();
+
+    // The group's countdown: shown or not, the tick it ends at, and the text beside it.
+    public bool IsShowTimer;
+
+    public double countdownEnd;
+
+    public string detail;
 }

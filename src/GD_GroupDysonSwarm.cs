@@ -57,7 +57,7 @@ public class GD_GroupDysonSwarm : GD_Group
         {
             return 0L;
         }
-        DysonSphere[] dysonSpheres = gameMain.data.dysonSpheres;
+        DysonSphere[] dysonSpheres = GameMain.data.dysonSpheres;
         long num = 0;
         for (int i = 0; i < dysonSpheres.Length; i++)
         {

@@ -593,4 +593,7 @@ public class GameData
 
     // The star the galaxy's cursor is on (an index of galaxy.stars).
     public int starCursor;
+
+    // The game's time: its tick and the real time it began at.
+    public GameTime gameTime => GameMain.gameTime;
 }

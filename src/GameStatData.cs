@@ -196,4 +196,7 @@ public class GameStatData
 		this.production.Import(r);
 		this.traffic.Import(r);
 	}
+
+	// The energy the power systems gave out this frame; nothing in the game fills it.
+	public EnergyDistributeData energyDistributeThisFrame = new EnergyDistributeData();
 }

@@ -22,6 +22,12 @@ public class GoalLogic
 
 	public long oilExtractNum;
 
+	// The nodes of all Dyson spheres, counted each tick; and the nodes of a sphere that one player holds
+	// alone, which nothing in the game counts.
+	public int dysonNodeNum;
+
+	public long dysonMonopolyNodeNum;
+
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;
@@ -83,6 +89,22 @@ public class GoalLogic
 		this.factorySize = 0;
 		this.oilWellNum = 0;
 		this.oilExtractNum = 0L;
+		this.dysonNodeNum = 0;
+		DysonSphere[] spheres = this.gameData.dysonSpheres;
+		for (int i = 0; spheres != null && i < spheres.Length; i++)
+		{
+			for (int l = 0; spheres[i] != null && l < spheres[i].layersIdBased.Length; l++)
+			{
+				DysonSphereLayer layer = spheres[i].layersIdBased[l];
+				for (int j = 1; layer != null && j < layer.nodeCursor; j++)
+				{
+					if (layer.nodePool[j] != null && layer.nodePool[j].id == j)
+					{
+						this.dysonNodeNum++;
+					}
+				}
+			}
+		}
 		for (int i = 0; i < this.gameData.factoryCount; i++)
 		{
 			PlanetFactory factory = this.gameData.factories[i];

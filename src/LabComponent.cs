@@ -90,4 +90,7 @@ public struct LabComponent
 	public const int maxAutoServe = 36000;
 
 	public const int researchModeReservePoint = 7200;
+
+	// The hash the lab adds to its research beyond its base speed; nothing in the game sets it.
+	public int hashUp;
 }

@@ -421,4 +421,7 @@ public class Player
 
 	// The wind where the player stands.
 	public WindCtxMemo windCtxMemo;
+
+	// The mecha's forge is making something.
+	public bool IsAssemble => this.mecha.forge.tasks.Count > 0;
 }

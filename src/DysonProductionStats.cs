@@ -1,0 +1,5 @@
+// The power a Dyson sphere sends to space, recorded.
+public class DysonProductionStats
+{
+	public long[] toSpaceRealtimePowerRecord;
+}

@@ -1,0 +1,6 @@
+public enum EGammaProductionState
+{
+	None,
+	Warmup,
+	Operating
+}

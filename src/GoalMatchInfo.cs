@@ -1,0 +1,5 @@
+// What a goal group matched of the game.
+public class GoalMatchInfo
+{
+	public bool isTechUnlocked;
+}
