@@ -253,4 +253,7 @@ public class GD_Group : GoalDeterminator
     public double countdownEnd;
 
     public string detail;
+
+    // The statistics type of the labs, as a goal's parameters name it.
+    public const int EDS_LABORATORY_GE = 1;
 }

@@ -28,6 +28,37 @@ public class GoalLogic
 
 	public long dysonMonopolyNodeNum;
 
+	// The totals made of iron ingots, copper ingots and magnetic coils, and the planetary (0) and interstellar
+	// (1) logistics stations, counted each tick.
+	public long ironIngotTotal;
+
+	public long copperIngotTotal;
+
+	public long magneticCoilTotal;
+
+	public int[] logisticStationCount = new int[2];
+
+	// What nothing in the game counts or sets: the uses of a fast fill-up and of a speed-up, the item
+	// consumers, the pinned items, the cosmic dust, whether the control goal runs as a course, and the name
+	// of the statistics goal the player is on.
+	public int fastFillUpUseCount;
+
+	public int speedUpUseCount;
+
+	public int itemConsumerNum;
+
+	public int itemConsumerCount;
+
+	public bool pinitemMore10000;
+
+	public bool sawPinItems;
+
+	public long cosmicDust;
+
+	public bool ControlIsCourse;
+
+	public string currentStatName;
+
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;
@@ -90,6 +121,11 @@ public class GoalLogic
 		this.oilWellNum = 0;
 		this.oilExtractNum = 0L;
 		this.dysonNodeNum = 0;
+		this.ironIngotTotal = this.ItemTotal(1101);
+		this.copperIngotTotal = this.ItemTotal(1104);
+		this.magneticCoilTotal = this.ItemTotal(1202);
+		this.logisticStationCount[0] = 0;
+		this.logisticStationCount[1] = 0;
 		DysonSphere[] spheres = this.gameData.dysonSpheres;
 		for (int i = 0; spheres != null && i < spheres.Length; i++)
 		{
@@ -113,6 +149,14 @@ public class GoalLogic
 				continue;
 			}
 			this.factorySize += factory.entityCursor - 1 - factory.entityRecycleCursor;
+			for (int j = 1; factory.transport.stationPool != null && j < factory.transport.stationCursor; j++)
+			{
+				StationComponent station = factory.transport.stationPool[j];
+				if (station != null && station.id == j)
+				{
+					this.logisticStationCount[station.isStellar ? 1 : 0]++;
+				}
+			}
 			int oilItemId = 0;
 			for (int j = 1; j < factory.factorySystem.minerCursor; j++)
 			{
@@ -129,6 +173,40 @@ public class GoalLogic
 				this.oilExtractNum += stats[factory.index].productStats[oilItemId].total[0];
 			}
 		}
+	}
+
+	// The total made of an item in all factories, from their production statistics.
+	public long ItemTotal(int itemId)
+	{
+		long total = 0L;
+		FactoryProductionStat[] stats = this.gameData.statistics.production.factoryStatPool;
+		for (int i = 0; i < this.gameData.factoryCount && i < stats.Length; i++)
+		{
+			if (stats[i].productStats != null && itemId < stats[i].productStats.Length && stats[i].productStats[itemId] != null)
+			{
+				total += stats[i].productStats[itemId].total[0];
+			}
+		}
+		return total;
+	}
+
+	// The goal is complete and was reached at the given level or above.
+	public bool IsGoalCompleteAtLevel(int protoId, int level)
+	{
+		return this.IsGoalComplete(protoId) && this.Determinator(protoId).goalData.curLevel >= level;
+	}
+
+	// The factories that the focuser goal asks for are built: its goal is complete.
+	public bool IsFinishFocuserRelatedFactory(int protoId)
+	{
+		return this.IsGoalComplete(protoId);
+	}
+
+	// The factories have grown to the size that the goal's first parameter asks for.
+	public bool IsMeetDoFactoryLvUp(int protoId)
+	{
+		GoalDeterminator determinator = this.Determinator(protoId);
+		return determinator != null && determinator.goalData.parameters.Length > 0 && this.factorySize >= determinator.goalData.parameters[0];
 	}
 
 	public void LogMsg(string msg)

@@ -16,4 +16,20 @@ public class GoalSystem
 	{
 		this.patchIgnoreCount++;
 	}
+
+	// Every tech the history knows is unlocked.
+	public bool researchComplete
+	{
+		get
+		{
+			foreach (TechState state in this.gameData.history.techStates.Values)
+			{
+				if (!state.unlocked)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+	}
 }

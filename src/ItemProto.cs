@@ -55,4 +55,7 @@ public class ItemProto : Proto
 
 	// The item's prototype kind.
 	public int prototype;
+
+	// The item's place in the item grid (row and column as digits).
+	public int GridIndex;
 }

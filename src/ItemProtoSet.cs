@@ -42,4 +42,9 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 	{
 		return this.Select(id);
 	}
+
+	public bool HasItem(int id)
+	{
+		return this.Exist(id);
+	}
 }
