@@ -256,4 +256,22 @@ public class GD_Group : GoalDeterminator
 
     // The statistics type of the labs, as a goal's parameters name it.
     public const int EDS_LABORATORY_GE = 1;
+
+    // Some building of the item set is unlocked by the techs researched.
+    public bool FindAnyTechUnlockedBuilding()
+    {
+        foreach (ItemProto item in LDB.items.dataArray)
+        {
+            if (item.CanBuild && gameData.history.ItemUnlocked(item.ID))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    // The group's modules, by their place in the goal grid, and the group's own place.
+    public GoalModule[] gomodules = new GoalModule[] { new GoalModule() };
+
+    public int indexinGrid;
 }
