@@ -23,4 +23,36 @@ public class GD
 		}
 		return true;
 	}
+
+	// The star the player is at, null away from one.
+	public StarData starData => GameMain.localStar;
+
+	// Every goal of the running game is complete.
+	public bool isAllcomplete
+	{
+		get
+		{
+			foreach (GoalDeterminator determinator in GameMain.data.gameLogic.goalLogic.determinators.Values)
+			{
+				if (determinator.goalData.curStage != EGoalStage.Complete)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+	}
+
+	// The ticks until the local star's Dyson sphere has made the energy asked for, at most the sails' life
+	// (seconds, 60 ticks each).
+	public long GetArriveEnergyTick(float solarSailLife, long energyMax)
+	{
+		long lifeTicks = (long)(solarSailLife * 60f);
+		DysonSphere sphere = GameMain.data.dysonSpheres[this.starData.index];
+		if (sphere == null || sphere.energyGenCurrentTick <= 0L)
+		{
+			return lifeTicks;
+		}
+		return System.Math.Min(lifeTicks, energyMax / sphere.energyGenCurrentTick);
+	}
 }

@@ -274,4 +274,17 @@ public class GD_Group : GoalDeterminator
     public GoalModule[] gomodules = new GoalModule[] { new GoalModule() };
 
     public int indexinGrid;
+
+    // The group has a countdown running.
+    public bool isDetermined;
+
+    // The star the group watches, and the history whose planet shields it reads.
+    public StarData starData => GD.Mgr.starData;
+
+    public GameHistoryData gameHistoryData => gameData.history;
+
+    public void OnComplete()
+    {
+        Complete();
+    }
 }

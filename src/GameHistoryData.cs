@@ -579,4 +579,7 @@ public class GameHistoryData
 	}
 	// The colour of the warp's astro particles.
 	public UnityEngine.Color particle7Color = UnityEngine.Color.white;
+
+	// The planetary shields of the planets of a star, by planet; nothing in the game fills them.
+	public EnergyShieldData[] energyShields = new EnergyShieldData[0];
 }

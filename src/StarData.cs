@@ -98,4 +98,9 @@ public class StarData
 	public float physicsRadius => (float)(this.radius * GalaxyData.AU / 215.0);
 	// The direction of the main star, as the effects light from it.
 	public static Vector4 mainStarDir;
+
+	// The radius the Dyson shells around the star reach now, and the most they can; nothing in the game sets them.
+	public float shellCurrentRadius;
+
+	public float shellMaxRadius;
 }
