@@ -304,4 +304,8 @@ public class DysonSphere
 
 	// The power the sphere sends to space, recorded; nothing in the game records it, so it stays null.
 	public DysonProductionStats productionStats;
+
+	// The dark fog relays at the star, by planet id (the star's own by its planet count); nothing in the game
+	// adds them.
+	public System.Collections.Generic.Dictionary<int, DFRelayState> relayStates = new System.Collections.Generic.Dictionary<int, DFRelayState>();
 }

@@ -53,6 +53,16 @@ public static class ELGS
 
 	public const int _Group_X_Combat_X_Deuterium_Fractionation_Construction_X_Deuterium_Fractionation_Construction = 2221;
 
+	public const int _Group_X_Combat_X_Advanced_Combat_X_Eliminate_All_Plane_Matrix_Bases = 2301;
+
+	public const int _Group_X_Combat_X_Combat_Training_X_Eliminate_Plane_Energy_Battle_Base = 2302;
+
+	public const int _Group_X_Combat_X_Planetary_Defense_X_Eliminate_All_Plane_Relay_Bases = 2303;
+
+	public const int _Group_X_Combat_X_Advanced_Combat_X_Destroy_All_Star_Blackfog_Hives = 2304;
+
+	public const int _Group_X_Combat_X_Planetary_Defense_X_Eliminate_All_Star_Relay_Bases = 2305;
+
 	// The id of the goal of the goal set with that name; 0 when none has it.
 	public static int GetGoalIdByName(string name)
 	{

@@ -41,12 +41,12 @@ public class GD_GroupDestroyPlanetaryBase : GD_Group
             return false;
         }
         PlanetData planet = goalSystem.starData.GetPlanet(goalData.planetId);
-        PlanetFactory factory = gameMain.localPlanet.factory;
+        PlanetFactory factory = GameMain.localPlanet.factory;
         if (planet == null || factory == null)
         {
             return false;
         }
-        DysonSphere dysonSphere = gameMain.data.dysonSpheres[planet.star.index];
+        DysonSphere dysonSphere = GameMain.data.dysonSpheres[planet.star.index];
         if (dysonSphere == null)
         {
             return false;

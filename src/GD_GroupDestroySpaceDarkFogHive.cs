@@ -43,7 +43,7 @@ public class GD_GroupDestroySpaceDarkFogHive : GD_Group
         {
             return false;
         }
-        DysonSphere dysonSphere = gameMain.data.dysonSpheres[starData.index];
+        DysonSphere dysonSphere = GameMain.data.dysonSpheres[starData.index];
         if (dysonSphere == null)
         {
             return false;

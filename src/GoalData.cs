@@ -68,4 +68,7 @@ public class GoalData
 			return this.curStage == EGoalStage.Complete;
 		}
 	}
+
+	// The planet the goal is about.
+	public int planetId;
 }

@@ -129,7 +129,7 @@ public class GoalLogic
 		DysonSphere[] spheres = this.gameData.dysonSpheres;
 		for (int i = 0; spheres != null && i < spheres.Length; i++)
 		{
-			for (int l = 0; spheres[i] != null && l < spheres[i].layersIdBased.Length; l++)
+			for (int l = 0; spheres[i] != null && spheres[i].layersIdBased != null && l < spheres[i].layersIdBased.Length; l++)
 			{
 				DysonSphereLayer layer = spheres[i].layersIdBased[l];
 				for (int j = 1; layer != null && j < layer.nodeCursor; j++)
@@ -207,6 +207,25 @@ public class GoalLogic
 	{
 		GoalDeterminator determinator = this.Determinator(protoId);
 		return determinator != null && determinator.goalData.parameters.Length > 0 && this.factorySize >= determinator.goalData.parameters[0];
+	}
+
+	// The enemies of a model on the planet the player stands on.
+	public int CountSpecificEnemyAtPlanet(int modelIndex)
+	{
+		PlanetFactory factory = (GameMain.localPlanet != null) ? GameMain.localPlanet.factory : null;
+		if (factory == null || factory.enemySystem == null || factory.enemySystem.pool == null)
+		{
+			return 0;
+		}
+		int count = 0;
+		for (int i = 1; i < factory.enemyCursor && i < factory.enemySystem.pool.Length; i++)
+		{
+			if (factory.enemySystem.pool[i].id == i && factory.enemySystem.pool[i].modelIndex == modelIndex)
+			{
+				count++;
+			}
+		}
+		return count;
 	}
 
 	public void LogMsg(string msg)

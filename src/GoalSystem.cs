@@ -32,4 +32,10 @@ public class GoalSystem
 			return true;
 		}
 	}
+
+	// The star the goals watch: the one the player is at.
+	public StarData starData => GameMain.localStar;
+
+	// The planets (and stars) whose goals the star patch is to look at again.
+	public Dictionary<int, int> patchUpdateDict = new Dictionary<int, int>();
 }

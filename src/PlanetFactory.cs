@@ -229,4 +229,12 @@ public class PlanetFactory
 		this.entityConnPool[index] = otherObjId;
 		this.entityConnSlotPool[index] = (otherSlot & 15) + (isOutput ? 16 : 0);
 	}
+
+	// The entities in use.
+	public int entityCount => this.entityCursor - 1 - this.entityRecycleCursor;
+
+	// The enemies on the planet and the cursor of their pool; nothing in the game sets them.
+	public int enemyCount;
+
+	public int enemyCursor = 1;
 }

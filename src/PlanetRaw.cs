@@ -113,4 +113,7 @@ public class PlanetRaw
 
 	// How soft the ground of the planet is under foot, from 0 (solid) to 1: picks the footsteps' sound.
 	public float footstep;
+
+	// The planet's layers by id; nothing in the game fills them.
+	public int[] layersIdBased;
 }

@@ -12,6 +12,14 @@ public static class StringConversion {
         return int.TryParse(s, out o);
     }
 
+    // The number the string holds; 0 where it holds none.
+    public static int ToInt(this string s)
+    {
+        int o;
+        s.ToInt(out o);
+        return o;
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool ToLong(this string s, out long o)
     {
