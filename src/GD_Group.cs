@@ -237,4 +237,54 @@ public class GD_Group : GoalDeterminator
         return false;
     }
 
+
+    // What the group matched of the game: whether the tech of its goal is unlocked.
+    public GoalMatchInfo matchInfo => new GoalMatchInfo { isTechUnlocked = IsTechUnlocked };
+
+    // The player whose mecha the group watches.
+    public Player people => gameData.mainPlayer;
+
+    // The gamma production the group watches; nothing in the game sets it.
+    public GammaData gammaData = new GammaData();
+
+    // The group's countdown: shown or not, the tick it ends at, and the text beside it.
+    public bool IsShowTimer;
+
+    public double countdownEnd;
+
+    public string detail;
+
+    // The statistics type of the labs, as a goal's parameters name it.
+    public const int EDS_LABORATORY_GE = 1;
+
+    // Some building of the item set is unlocked by the techs researched.
+    public bool FindAnyTechUnlockedBuilding()
+    {
+        foreach (ItemProto item in LDB.items.dataArray)
+        {
+            if (item.CanBuild && gameData.history.ItemUnlocked(item.ID))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    // The group's modules, by their place in the goal grid, and the group's own place.
+    public GoalModule[] gomodules = new GoalModule[] { new GoalModule() };
+
+    public int indexinGrid;
+
+    // The group has a countdown running.
+    public bool isDetermined;
+
+    // The star the group watches, and the history whose planet shields it reads.
+    public StarData starData => GD.Mgr.starData;
+
+    public GameHistoryData gameHistoryData => gameData.history;
+
+    public void OnComplete()
+    {
+        Complete();
+    }
 }

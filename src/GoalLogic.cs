@@ -22,6 +22,43 @@ public class GoalLogic
 
 	public long oilExtractNum;
 
+	// The nodes of all Dyson spheres, counted each tick; and the nodes of a sphere that one player holds
+	// alone, which nothing in the game counts.
+	public int dysonNodeNum;
+
+	public long dysonMonopolyNodeNum;
+
+	// The totals made of iron ingots, copper ingots and magnetic coils, and the planetary (0) and interstellar
+	// (1) logistics stations, counted each tick.
+	public long ironIngotTotal;
+
+	public long copperIngotTotal;
+
+	public long magneticCoilTotal;
+
+	public int[] logisticStationCount = new int[2];
+
+	// What nothing in the game counts or sets: the uses of a fast fill-up and of a speed-up, the item
+	// consumers, the pinned items, the cosmic dust, whether the control goal runs as a course, and the name
+	// of the statistics goal the player is on.
+	public int fastFillUpUseCount;
+
+	public int speedUpUseCount;
+
+	public int itemConsumerNum;
+
+	public int itemConsumerCount;
+
+	public bool pinitemMore10000;
+
+	public bool sawPinItems;
+
+	public long cosmicDust;
+
+	public bool ControlIsCourse;
+
+	public string currentStatName;
+
 	public void Init(GameData _gameData)
 	{
 		this.gameData = _gameData;
@@ -83,6 +120,27 @@ public class GoalLogic
 		this.factorySize = 0;
 		this.oilWellNum = 0;
 		this.oilExtractNum = 0L;
+		this.dysonNodeNum = 0;
+		this.ironIngotTotal = this.ItemTotal(1101);
+		this.copperIngotTotal = this.ItemTotal(1104);
+		this.magneticCoilTotal = this.ItemTotal(1202);
+		this.logisticStationCount[0] = 0;
+		this.logisticStationCount[1] = 0;
+		DysonSphere[] spheres = this.gameData.dysonSpheres;
+		for (int i = 0; spheres != null && i < spheres.Length; i++)
+		{
+			for (int l = 0; spheres[i] != null && spheres[i].layersIdBased != null && l < spheres[i].layersIdBased.Length; l++)
+			{
+				DysonSphereLayer layer = spheres[i].layersIdBased[l];
+				for (int j = 1; layer != null && j < layer.nodeCursor; j++)
+				{
+					if (layer.nodePool[j] != null && layer.nodePool[j].id == j)
+					{
+						this.dysonNodeNum++;
+					}
+				}
+			}
+		}
 		for (int i = 0; i < this.gameData.factoryCount; i++)
 		{
 			PlanetFactory factory = this.gameData.factories[i];
@@ -91,6 +149,14 @@ public class GoalLogic
 				continue;
 			}
 			this.factorySize += factory.entityCursor - 1 - factory.entityRecycleCursor;
+			for (int j = 1; factory.transport.stationPool != null && j < factory.transport.stationCursor; j++)
+			{
+				StationComponent station = factory.transport.stationPool[j];
+				if (station != null && station.id == j)
+				{
+					this.logisticStationCount[station.isStellar ? 1 : 0]++;
+				}
+			}
 			int oilItemId = 0;
 			for (int j = 1; j < factory.factorySystem.minerCursor; j++)
 			{
@@ -107,6 +173,59 @@ public class GoalLogic
 				this.oilExtractNum += stats[factory.index].productStats[oilItemId].total[0];
 			}
 		}
+	}
+
+	// The total made of an item in all factories, from their production statistics.
+	public long ItemTotal(int itemId)
+	{
+		long total = 0L;
+		FactoryProductionStat[] stats = this.gameData.statistics.production.factoryStatPool;
+		for (int i = 0; i < this.gameData.factoryCount && i < stats.Length; i++)
+		{
+			if (stats[i].productStats != null && itemId < stats[i].productStats.Length && stats[i].productStats[itemId] != null)
+			{
+				total += stats[i].productStats[itemId].total[0];
+			}
+		}
+		return total;
+	}
+
+	// The goal is complete and was reached at the given level or above.
+	public bool IsGoalCompleteAtLevel(int protoId, int level)
+	{
+		return this.IsGoalComplete(protoId) && this.Determinator(protoId).goalData.curLevel >= level;
+	}
+
+	// The factories that the focuser goal asks for are built: its goal is complete.
+	public bool IsFinishFocuserRelatedFactory(int protoId)
+	{
+		return this.IsGoalComplete(protoId);
+	}
+
+	// The factories have grown to the size that the goal's first parameter asks for.
+	public bool IsMeetDoFactoryLvUp(int protoId)
+	{
+		GoalDeterminator determinator = this.Determinator(protoId);
+		return determinator != null && determinator.goalData.parameters.Length > 0 && this.factorySize >= determinator.goalData.parameters[0];
+	}
+
+	// The enemies of a model on the planet the player stands on.
+	public int CountSpecificEnemyAtPlanet(int modelIndex)
+	{
+		PlanetFactory factory = (GameMain.localPlanet != null) ? GameMain.localPlanet.factory : null;
+		if (factory == null || factory.enemySystem == null || factory.enemySystem.pool == null)
+		{
+			return 0;
+		}
+		int count = 0;
+		for (int i = 1; i < factory.enemyCursor && i < factory.enemySystem.pool.Length; i++)
+		{
+			if (factory.enemySystem.pool[i].id == i && factory.enemySystem.pool[i].modelIndex == modelIndex)
+			{
+				count++;
+			}
+		}
+		return count;
 	}
 
 	public void LogMsg(string msg)

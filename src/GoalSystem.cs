@@ -16,4 +16,26 @@ public class GoalSystem
 	{
 		this.patchIgnoreCount++;
 	}
+
+	// Every tech the history knows is unlocked.
+	public bool researchComplete
+	{
+		get
+		{
+			foreach (TechState state in this.gameData.history.techStates.Values)
+			{
+				if (!state.unlocked)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+	}
+
+	// The star the goals watch: the one the player is at.
+	public StarData starData => GameMain.localStar;
+
+	// The planets (and stars) whose goals the star patch is to look at again.
+	public Dictionary<int, int> patchUpdateDict = new Dictionary<int, int>();
 }

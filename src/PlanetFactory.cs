@@ -269,6 +269,7 @@ public class PlanetFactory
 		this.entityConnSlotPool[index] = (otherSlot & 15) + (isOutput ? 16 : 0);
 	}
 
+<<<<<<< HEAD
 	// The energy factor of the planet's field: the count of field generators that charge it.
 	public int CalcEnergyFactor(ref PlanetATField field)
 	{
@@ -293,4 +294,13 @@ public class PlanetFactory
 			this.factoryStorage.storagePool[storageId] = storage;
 		}
 	}
+=======
+	// The entities in use.
+	public int entityCount => this.entityCursor - 1 - this.entityRecycleCursor;
+
+	// The enemies on the planet and the cursor of their pool; nothing in the game sets them.
+	public int enemyCount;
+
+	public int enemyCursor = 1;
+>>>>>>> issue10
 }
