@@ -613,7 +613,6 @@ public class GameData
     // The star the galaxy's cursor is on (an index of galaxy.stars).
     public int starCursor;
 
-<<<<<<< HEAD
     // The sector's sound on the transform's audio source; one not held yet is made for that source.
     public bool GetOrCreateAudioData(SectorAudio sectorAudio, UnityEngine.Transform trans, out AudioDataLF au)
     {
@@ -626,8 +625,6 @@ public class GameData
         au.ausrc = ausrc;
         return false;
     }
-=======
     // The game's time: its tick and the real time it began at.
     public GameTime gameTime => GameMain.gameTime;
->>>>>>> issue10
 }

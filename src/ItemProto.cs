@@ -56,11 +56,8 @@ public class ItemProto : Proto
 	// The item's prototype kind.
 	public int prototype;
 
-<<<<<<< HEAD
 	// The building is an architecture assembler (the field generator window reads it off a Dyson node's proto).
 	public bool archAssembler;
-=======
 	// The item's place in the item grid (row and column as digits).
 	public int GridIndex;
->>>>>>> issue10
 }

@@ -269,7 +269,6 @@ public class PlanetFactory
 		this.entityConnSlotPool[index] = (otherSlot & 15) + (isOutput ? 16 : 0);
 	}
 
-<<<<<<< HEAD
 	// The energy factor of the planet's field: the count of field generators that charge it.
 	public int CalcEnergyFactor(ref PlanetATField field)
 	{
@@ -294,7 +293,6 @@ public class PlanetFactory
 			this.factoryStorage.storagePool[storageId] = storage;
 		}
 	}
-=======
 	// The entities in use.
 	public int entityCount => this.entityCursor - 1 - this.entityRecycleCursor;
 
@@ -302,5 +300,4 @@ public class PlanetFactory
 	public int enemyCount;
 
 	public int enemyCursor = 1;
->>>>>>> issue10
 }

@@ -99,15 +99,12 @@ public class StarData
 	// The direction of the main star, as the effects light from it.
 	public static Vector4 mainStarDir;
 
-<<<<<<< HEAD
 	// The heat the star's gas giants give and the star's energy: a field generator stops in the cold (below 0.3).
 	public float gasTotalHeat;
 
 	public float energy;
-=======
 	// The radius the Dyson shells around the star reach now, and the most they can; nothing in the game sets them.
 	public float shellCurrentRadius;
 
 	public float shellMaxRadius;
->>>>>>> issue10
 }
