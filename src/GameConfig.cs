@@ -42,6 +42,15 @@ public class GameConfig
 		}
 	}
 
+	// The folder the game saves are in, ending in a separator so a file name follows it directly.
+	public static string gameSaveFolder
+	{
+		get
+		{
+			return GameSave_Local.saveFolder + Path.DirectorySeparatorChar;
+		}
+	}
+
 	public static GameConfig gameConfig
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,6 +5,9 @@ using UnityEngine;
 
 public struct GameOption
 {
+	// How much a planted vein holds against its default, set by the sandbox menu's slider.
+	public float miningSpeedScale;
+
 	public Resolution resolution;
 
 	public EOptionDisplayMode displayMode;

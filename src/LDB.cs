@@ -75,6 +75,34 @@ public static class LDB
 		}
 	}
 
+	private static ThemeProtoSet _themes;
+
+	private static VegeProtoSet _veges;
+
+	public static ThemeProtoSet themes
+	{
+		get
+		{
+			if (LDB._themes == null)
+			{
+				LDB._themes = LDB.LoadSet<ThemeProtoSet, ThemeProto>("Prototypes/ThemeProtoSet");
+			}
+			return LDB._themes;
+		}
+	}
+
+	public static VegeProtoSet veges
+	{
+		get
+		{
+			if (LDB._veges == null)
+			{
+				LDB._veges = LDB.LoadSet<VegeProtoSet, VegeProto>("Prototypes/VegeProtoSet");
+			}
+			return LDB._veges;
+		}
+	}
+
 	public static EnemyProtoSet enemies
 	{
 		get

@@ -274,6 +274,7 @@ public class Player
 		this.controller.actionBuild = new PlayerAction_Build();
 		this.controller.actions = new PlayerAction[] { this.controller.actionBuild };
 		this.controller.actionBuild.Init(this);
+		this.controller.actionPlant = new PlayerAction_Plant();
 		this.controller.actionSail = new PlayerMove_Sail();
 		this.controller.rigid = this.gameObject.AddComponent<Rigidbody>();
 		this.controller.model = new GameObject("model").transform;

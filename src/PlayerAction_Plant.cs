@@ -66,6 +66,26 @@ public class PlayerAction_Plant : PlayerAction { private int ew; private int ey;
     public override void GameTick(long timei){}
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void EscLogic(){}
+    // What the sandbox menu sets: the cursor (0 single, 1 area), the mode, the removal filters, the random
+    // rotation of planted veins, the batch size of fast building, instant dismantling, the vein in hand.
+    public int cursorType;
+    public int mode;
+    public bool veinFilterStatus;
+    public bool vegeFilterStatus;
+    public bool randomRotate;
+    public int fastBuildBatchSize;
+    public bool instantDismantle;
+    public EGeoType activeGeoType;
+    public VeinProto veinType;
+    public ActionStatus actionLevelLimit;
+    public int actionLevelLimitObj;
+    public object nearestAreaObj;
+    // Puts the monitor (a building that reads the belt it stands on) in hand for planting.
+    public void SetMonitorOutputCursor(int protoId){ this.activeGeoType = EGeoType.None; this.veinType = null; this.SetHandVege(protoId); this.SetPlantMode(); }
+    // Puts a vege kind in hand, or clears the hand.
+    public void SetTempSelected(int protoId, bool clear){ this.activeGeoType = EGeoType.None; this.veinType = null; if (clear) { this.SetNoneMode(); } else { this.SetHandVege(protoId); this.SetPlantMode(); } }
+    // The removal filters follow the menu's switches.
+    public void ResetVegeMask(){ this.veinRemovalFilter = this.veinFilterStatus; this.vegeRemovalFilter = this.vegeFilterStatus; }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public PlayerAction_Plant(){}
     [MethodImpl(MethodImplOptions.NoInlining)]

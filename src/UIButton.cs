@@ -18,6 +18,13 @@ using UnityEngine.UI;
 
 public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
 {
+	// The raycaster and camera of the canvas the button is on, which a menu looks up when it first needs them.
+	[NonSerialized]
+	public UnityEngine.UI.GraphicRaycaster graphicRaycaster;
+
+	[NonSerialized]
+	public Camera eventCamera;
+
 	public class AudioSettings {}
 	// The listeners of one of the button's events; each gets the button's data.
 	[Serializable]

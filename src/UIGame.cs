@@ -418,6 +418,9 @@ public class UIGame : ManualBehaviour
 	// The game menu under the game UI: its buttons open the game's windows.
 	public UIGameMenu gameMenu;
 
+	// The editor tools, and the data pool they compress saves with.
+	public EditorController editorController = new EditorController();
+
 	// The data of the game the UI shows, set when it opens.
 	[NonSerialized]
 	public GameData gameData;

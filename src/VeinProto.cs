@@ -26,4 +26,16 @@ public class VeinProto : Proto
             return this._iconSprite;
         }
     }
+
+    // The vein kind whose name it holds.
+    public EVeinType Type
+    {
+        get { return Enum.TryParse(this.Name, out EVeinType type) ? type : EVeinType.None; }
+    }
+
+    // The tint of its icon.
+    public UnityEngine.Color GetIconColor()
+    {
+        return UnityEngine.Color.white;
+    }
 }

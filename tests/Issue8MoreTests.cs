@@ -73,4 +73,78 @@ public class Issue8MoreTests
 		Assert.True(panel.deliveryToggle.isOn);
 		Assert.Equal(20, package.grids[0].recycleCount);
 	}
+
+	// Nothing in the first commit makes a sandbox game or opens the sandbox menu: the test turns the game's
+	// sandbox tools on and builds the menu under the game UI as the scene would hold it.
+	private static UISandboxMenu OpenSandboxMenu()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 2");
+		GameMain.sandboxToolsEnabled = true;
+		GameObject go = new GameObject("sandboxMenu");
+		go.transform.SetParent(UIRoot.instance.uiGame.transform, false);
+		UISandboxMenu menu = go.AddComponent<UISandboxMenu>();
+		StandInHost.FillSerializedReferences(go);
+		menu.categoryButtons = new UIButton[3];
+		menu.categoryIcons = new UnityEngine.UI.Image[3];
+		menu.categoryTips = new UnityEngine.UI.Text[3];
+		for (int i = 0; i < 3; i++)
+		{
+			menu.categoryButtons[i] = new GameObject("category" + i).AddComponent<UIButton>();
+			menu.categoryButtons[i].transitions = new[] { new UIButton.Transition() };
+			menu.categoryIcons[i] = new GameObject("icon" + i).AddComponent<UnityEngine.UI.Image>();
+			menu.categoryTips[i] = new GameObject("tip" + i).AddComponent<UnityEngine.UI.Text>();
+		}
+		// The vege list's content sits in a scroll view's viewport.
+		RectTransform view = new GameObject("vegeScrollView").AddComponent<RectTransform>();
+		view.SetParent(go.transform, false);
+		RectTransform port = new GameObject("viewport").AddComponent<RectTransform>();
+		port.SetParent(view, false);
+		menu.vegeScrollViewConent.SetParent(port, false);
+		menu.playerController = GameMain.mainPlayer.controller;
+		menu._Init(GameMain.data);
+		menu._Open();
+		Run("frames 2");
+		return menu;
+	}
+
+	[Fact]
+	public void SandboxMenuShowsTheRunningGamesPlanetAndSetsThePlantingAction()
+	{
+		UISandboxMenu menu = OpenSandboxMenu();
+		PlanetData planet = GameMain.mainPlayer.planetData;
+		Assert.Equal(planet.theme, menu.lastTheme);
+		ThemeProto theme = LDB.themes.Select(planet.theme);
+		Assert.NotNull(theme);
+		Assert.Equal(new[] { 1, 2, 3 }, menu.planetVegesDic[planet.theme]);
+		Assert.True(menu.infiniteItemTip.activeSelf);
+
+		PlayerAction_Plant action = GameMain.mainPlayer.controller.actionPlant;
+		Assert.Same(action, menu.actionPlant);
+		menu.fastBuildBatchSizeSlider.maxValue = 6;
+		menu.fastBuildBatchSizeSlider.value = 4;
+		Assert.Equal(50, action.fastBuildBatchSize);
+		Run("click UIRunner/uiRoot/uiGame/sandboxMenu/instantDismantleBtn");
+		Assert.True(action.instantDismantle);
+		Assert.True(GameMain.data.preferences.instantDismantle);
+
+		// Closing the menu turns the sandbox tools off.
+		menu._Close();
+		Assert.False(GameMain.sandboxToolsEnabled);
+	}
+
+	[Fact]
+	public void CompressedGameSaveDecompressesToTheSave()
+	{
+		Boot.Start(new[] { "42", "16" });
+		byte[] save = System.Text.Encoding.UTF8.GetBytes(new string('a', 4000) + "end of save");
+		File.WriteAllBytes(GameConfig.gameSaveFolder + "cloud-test.dsv", save);
+		TwinDataPool pool = UIRoot.instance.uiGame.editorController.twinDataPool;
+		TestSteamCloudSave.CompressGameSave("cloud-test.dsv");
+		byte[] compressed = File.ReadAllBytes(GameConfig.gameSaveFolder + "cloud-test.dsv.comp");
+		Assert.True(compressed.Length < save.Length);
+		Assert.Equal(save, pool.Decompress(compressed));
+		TestSteamCloudSave.CompressBigGameSave("cloud-test.dsv");
+		Assert.Equal(save, pool.Decompress(File.ReadAllBytes(GameConfig.gameSaveFolder + "cloud-test.dsv.comp")));
+	}
 }

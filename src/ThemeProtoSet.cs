@@ -1,0 +1,6 @@
+/*
+ * The planet themes, loaded from Prototypes/ThemeProtoSet.
+ */
+public class ThemeProtoSet : ProtoSet<ThemeProto>
+{
+}

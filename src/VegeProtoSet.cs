@@ -1,0 +1,6 @@
+/*
+ * The vegetation kinds, loaded from Prototypes/VegeProtoSet.
+ */
+public class VegeProtoSet : ProtoSet<VegeProto>
+{
+}
