@@ -7,6 +7,8 @@ public struct GameOption
 {
 	// The game's clock, as the panels read it.
 	public GameTime gameTime;
+	// How much a planted vein holds against its default, set by the sandbox menu's slider.
+	public float miningSpeedScale;
 
 	public Resolution resolution;
 
