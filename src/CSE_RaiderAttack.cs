@@ -93,7 +93,7 @@ public class CSE_RaiderAttack : CutsceneExecutor
         this.star = GameMain.galaxy.StarById(planet.id / 100);
         this.planet = GameMain.galaxy.PlanetById(planet.id);
 
-        EnemyDFHiveSystem hive = GameMain.space.GetHiveOf(sector.id, true);
+        EnemyDFHiveSystem hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
         this.factory = planet.factory;
 
         DFGFleet dFGFleet = hive.dfgRelay.dfgFleets[0];
@@ -110,7 +110,7 @@ public class CSE_RaiderAttack : CutsceneExecutor
 
     public void RemoveUnits()
     {
-        EnemyDFHiveSystem hive = GameMain.space.GetHiveOf(sector.id, true);
+        EnemyDFHiveSystem hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
         foreach (StarFleet dfFleet in hive.dfTinders)
         {
             if (dfFleet.otherFleets != null)

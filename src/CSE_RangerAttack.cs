@@ -96,7 +96,7 @@ public class CSE_RangerAttack : CutsceneExecutor
         this.star = GameMain.galaxy.StarById(planet.id / 100);
         this.planet = GameMain.galaxy.PlanetById(planet.id);
 
-        EnemyDFHiveSystem hive = GameMain.space.GetHiveOf(sector.id, true);
+        EnemyDFHiveSystem hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
         this.factory = planet.factory;
 
         DFGFleet dFGFleet = hive.dfgRelay.dfgFleets[0];
@@ -113,7 +113,7 @@ public class CSE_RangerAttack : CutsceneExecutor
 
     public void RemoveUnits()
     {
-        EnemyDFHiveSystem hive = GameMain.space.GetHiveOf(sector.id, true);
+        EnemyDFHiveSystem hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
         foreach (StarFleet dfFleet in hive.dfTinders)
         {
             if (dfFleet.otherFleets != null)

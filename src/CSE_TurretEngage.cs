@@ -31,8 +31,9 @@ public class CSE_TurretEngage : CutsceneExecutor
 
         if (turretIds != null)
         {
-            foreach (var item in hive.turrets)
+            for (int i = 1; i < hive.turrets.cursor; i++)
             {
+                ref DFSTurretComponent item = ref hive.turrets.buffer[i];
                 if (turretIds.Contains(item.id))
                 {
                     item.targetAstro = this.planet.id;
@@ -49,10 +50,10 @@ public class CSE_TurretEngage : CutsceneExecutor
         base.enabled = false;
 
         this.sector = GameMain.data.mainPlayer.uPosition.ToSec3();
-        this.planet = GameMain.galaxy.PlanetById(GameMain.data.mainPlayer.uPlanetId);
+        this.planet = GameMain.galaxy.PlanetById(GameMain.data.mainPlayer.planetId);
         this.star = GameMain.galaxy.StarById(planet.star.id);
         this.factory = GameMain.data.factories[planet.factoryIndex];
-        this.hive = GameMain.space.GetHiveOf(sector.id, true);
+        this.hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
 
         this.turretPitchCurves = new AnimationCurve[4];
         this.turretFireCurves = new AnimationCurve[4];

@@ -51,6 +51,37 @@ public class CutsceneExecutor : ManualBehaviour
         }
     }
 
+    // The scene's own clock and its length, under the names the scenes read them by.
+    public float stateTimer
+    {
+        get
+        {
+            return this.time;
+        }
+    }
+
+    public float duration
+    {
+        get
+        {
+            return this.sceneDuration;
+        }
+    }
+
+    // Seconds since the cutscene opened: the scene's start in the cutscene plus its own time.
+    public float timer
+    {
+        get
+        {
+            return this.startTime + this.time;
+        }
+    }
+
+    // The music theme the scene's view asks for (a BGMController index) and the place it is heard from.
+    [HideInInspector] public int playerTheme;
+    [HideInInspector] public VectorLF3 playerThemePos;
+    [HideInInspector] public Vector4 playerThemeParam;
+
     public override void _OnCreate()
     {
         base._OnCreate();
@@ -155,6 +186,25 @@ public class CutsceneExecutor : ManualBehaviour
         source.timeSamples = current;
         this.time += (current - last) / (float)source.clip.frequency;
         this.startTime += (current - last) / (float)source.clip.frequency;
+    }
+
+    public void SetPlayerTheme(VectorLF3 uPos, Vector4 param, int theme)
+    {
+        this.playerThemePos = uPos;
+        this.playerThemeParam = param;
+        this.playerTheme = theme;
+    }
+
+    // The director's music plays along the cutscene: started at the cutscene's time when it isn't playing.
+    public void SetPlayAmbientMusic(float cutsceneTime, float sceneTime)
+    {
+        AudioSource bgm = this.director.bgmAudio;
+        if (bgm == null || bgm.clip == null || bgm.isPlaying)
+        {
+            return;
+        }
+        bgm.time = Mathf.Min(cutsceneTime, bgm.clip.length);
+        bgm.Play();
     }
 
     /// <summary>

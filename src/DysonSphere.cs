@@ -39,6 +39,9 @@ public class DysonSphere
 
 	public DysonSphereLayer[] layersIdBased;
 
+	// The mask drawn over the sphere's star.
+	public StarMaskRenderer rStarMask;
+
 	public DysonRocket[] rocketPool;
 
 	public int rocketCapacity;

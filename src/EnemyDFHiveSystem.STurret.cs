@@ -38,6 +38,9 @@ public struct DFSTurretComponent : IPoolElement
 
 	public bool targetInShootRange;
 
+	// The astro (planet id) the turret is turned on, set by the turret cutscene.
+	public int targetAstro;
+
 	public const float TOWER2_PIVOT_Y = 30.4f;
 
 	public const int MUZZLE_RESET_TICK = 180;

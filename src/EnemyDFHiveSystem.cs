@@ -19,6 +19,15 @@ public partial class EnemyDFHiveSystem
 
 	public int hiveAstroId;
 
+	// The index of the hive's star in the galaxy.
+	public int starIndex
+	{
+		get
+		{
+			return this.starData.index;
+		}
+	}
+
 	public int index;
 
 	// The hive's center in the universe and its orbit about its star.

@@ -1,8 +1,32 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 public class GSCutsceneManager
 {
 	public CutsceneExecutor cutsceneExecutor;
 
 	public Stack<CameraPose> userSendStack = new Stack<CameraPose>();
+
+	// The camera rig the cutscenes move through the universe, and the galaxy material they fade.
+	public static CutsceneCameraManager cutsceneCameraManager;
+
+	public static Material starGalaxyMat;
+
+	// The star of the game's galaxy with the name; null where the galaxy has none of that name.
+	public static StarData GetStarByName(string name)
+	{
+		GalaxyData galaxy = GameMain.galaxy;
+		if (galaxy == null)
+		{
+			return null;
+		}
+		for (int i = 0; i < galaxy.starCount; i++)
+		{
+			if (galaxy.stars[i].name == name)
+			{
+				return galaxy.stars[i];
+			}
+		}
+		return null;
+	}
 }

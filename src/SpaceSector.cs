@@ -45,6 +45,49 @@ public class SpaceSector
 	// The dark fog hives, by the index of the star they orbit (none where there is no hive).
 	public EnemyDFHiveSystem[] dfHives;
 
+	// The sector's id: the game's space is one sector, id 0, and every universe position lies in it.
+	public int id;
+
+	// The game's dyson spheres, one a star (null where none is built).
+	public DysonSphere[] dysonSpheres
+	{
+		get
+		{
+			return this.gameData.dysonSpheres;
+		}
+	}
+
+	// The hive of the sector with the id: the one at the star nearest the player, or else its first hive;
+	// null for another sector or where it has none.
+	public EnemyDFHiveSystem GetHiveOf(int sectorId, bool nearestPlayer)
+	{
+		if (sectorId != this.id)
+		{
+			return null;
+		}
+		EnemyDFHiveSystem found = null;
+		double best = double.MaxValue;
+		for (int i = 0; i < this.dfHives.Length; i++)
+		{
+			EnemyDFHiveSystem hive = this.dfHives[i];
+			if (hive == null)
+			{
+				continue;
+			}
+			if (!nearestPlayer)
+			{
+				return hive;
+			}
+			double dist = (hive.starData.uPosition - this.gameData.mainPlayer.uPosition).magnitude;
+			if (dist < best)
+			{
+				best = dist;
+				found = hive;
+			}
+		}
+		return found;
+	}
+
 	// The sphere colliders of the space objects that stand in the sector.
 	public System.Collections.Generic.List<UnityEngine.SphereCollider> spaceColliders = new System.Collections.Generic.List<UnityEngine.SphereCollider>();
 

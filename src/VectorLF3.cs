@@ -247,6 +247,12 @@ public struct VectorLF3
 		return new VectorLF3((double)v.x, (double)v.y, (double)v.z);
 	}
 
+	// The space sector the universe position lies in: the game's space is one sector.
+	public SpaceSector ToSec3()
+	{
+		return GameMain.spaceSector;
+	}
+
 	public static VectorLF3 operator +(VectorLF3 a, VectorLF3 b)
 	{
 		return new VectorLF3(a.x + b.x, a.y + b.y, a.z + b.z);

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+// The camera rig of the cutscenes: its exterior transform is the view placed in the universe; resetting the
+// universal position puts the rig and its exterior view back at the origin.
+public class CutsceneCameraManager : MonoBehaviour
+{
+	public Transform exteriorTransform;
+
+	public void ResetUniversalPosition()
+	{
+		base.transform.position = Vector3.zero;
+		base.transform.rotation = Quaternion.identity;
+		this.exteriorTransform.localPosition = Vector3.zero;
+		this.exteriorTransform.localRotation = Quaternion.identity;
+	}
+}
