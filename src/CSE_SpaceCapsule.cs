@@ -54,12 +54,12 @@ public class CSE_SpaceCapsule : CutsceneExecutor
         this.capsuleTrans.rotation = Quaternion.Euler(-180, 0, 0);
 
         player = GameMain.data.mainPlayer;
-        sector = GameMain.galaxy.StarById(2).astroId;
+        sector = GameMain.galaxy.StarById(2).uPosition.ToSec3();
         GameMain.galaxy.StarById(1).physics.uPosition = new VectorLF3(1.2102f, 1.2102f, 1.2102f);
 
         planet = GameMain.galaxy.PlanetById(201);
         star = GameMain.galaxy.StarById(201 / 100);
-        hive = GameMain.space.GetHiveOf(sector.id, true);
+        hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
 
         PerformanceMonitor.allowRestraint = false;
 

@@ -20,6 +20,13 @@ public class DysonSphereSegmentRenderer
 
 	public static Material paintingOverlayMat;
 
+	// The points of the builders at work are handed to the alpha property block, replacing what it held.
+	public static void SetBuilders(System.Collections.Generic.List<Vector3> builders, GPUIPropertyBlock matpb)
+	{
+		matpb.builders.Clear();
+		matpb.builders.AddRange(builders);
+	}
+
 	public Material[] instMats;
 
 	public DysonSphere dysonSphere;

@@ -10,6 +10,9 @@ public partial class GPUInstancingManager
     public ComputeBuffer argBuffer;
 
     public uint[] _tmpArgArray;
+
+    // The property block of the alpha (preview) draws: the builder points set on it wait there until uploaded.
+    public GPUIPropertyBlock alphaMatpb = new GPUIPropertyBlock();
 	
 	public const int kModelArgLength = 100;
 

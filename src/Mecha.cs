@@ -72,6 +72,8 @@ public class Mecha
 
 	public const int kFleetCount = 3;
 
+	public const int kMinCache = 64;
+
 	public ModuleFleet[] groundFleets;
 
 	public ModuleFleet[] spaceFleets;

@@ -7,6 +7,9 @@ public static class PostProcessProfileHelper
 
 	public static List<VolumeProfileBlender> vpbs = new List<VolumeProfileBlender>();
 
+	// The blender of the universe's marking post profiles (none until the universe view makes one).
+	public static VolumeProfileBlender universe_marking;
+
 	public static void SetCutscenePostProfile(PostProcessingProfile profile)
 	{
 		PostProcessProfileHelper.cutscenePostProfile = profile;

@@ -27,6 +27,15 @@ public class StarData
 
 	public VectorLF3 uPosition;
 
+	// The star's physical state (its place in the universe) is held by its own data.
+	public StarData physics
+	{
+		get
+		{
+			return this;
+		}
+	}
+
 	/// <summary>
 	/// In solar masses.
 	/// </summary>

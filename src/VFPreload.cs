@@ -14,4 +14,7 @@ public class VFPreload : ManualBehaviour
 	public static int warpIdx;
 
 	public static float warpAstroAlpha;
+
+	// The build tools' state made at the launch (none until something makes it).
+	public static BuildToolState constructState;
 }

@@ -1,5 +1,6 @@
 // The CSE scenes played through the combat cutscene: the turret scene takes its planet, star, factory and hive
-// from the game around the player, plays to its end, and on its destruction turns its turrets on the planet.
+// from the game around the player, plays to its end, and on its destruction turns its turrets on the planet; the
+// capsule scene blends the universe marking's post profiles into its own each frame and holds the star in place.
 using GALRIDOR;
 using UnityEngine;
 using UnityEngine.PostProcessing;
@@ -50,5 +51,58 @@ public class CutsceneMoreTests
 		player.controller = null;
 		GameMain.End();
 		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void TheCapsuleSceneBlendsTheUniverseMarkingIntoItsProfileEachFrameAndHoldsTheStarsInPlace()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		Player player = GameMain.mainPlayer;
+		player.controller = new GameObject("player controller").AddComponent<PlayerController>();
+		GSCutsceneManager manager = new GSCutsceneManager();
+		player.controller.cmd.cutsceneManager = manager;
+		UICombatCutscene cutscene = UIRoot.instance.combatCutscene;
+		CutsceneDirector director = cutscene.director;
+		director.cutsceneManager = manager;
+		director.controller = player.controller;
+		CSE_SpaceCapsule scene = new GameObject("capsule scene").AddComponent<CSE_SpaceCapsule>();
+		scene.capsuleTrans = new GameObject("capsule").transform;
+		scene.postProfile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
+		scene.sceneDuration = 0.5f;
+		director.scenes = new CutsceneExecutor[] { scene };
+		VolumeProfileBlender marking = new GameObject("marking").AddComponent<VolumeProfileBlender>();
+		marking.profiles = new VolumeProfileBlender.ProfileWithWeightData[]
+		{
+			new VolumeProfileBlender.ProfileWithWeightData { profile = Profile(1f), weight = 3f },
+			new VolumeProfileBlender.ProfileWithWeightData { profile = Profile(5f), weight = 1f },
+		};
+		PostProcessProfileHelper.universe_marking = marking;
+
+		UIRoot.instance.StartCombatCutscene(GameMain.data.gameDesc);
+		Assert.True(scene.active);
+		Assert.Same(GameMain.galaxy.PlanetById(201), scene.planet);
+		Assert.False(PerformanceMonitor.allowRestraint);
+		StandInHost.RunFrames(2);
+		Assert.Equal(2f, scene.postProfileInst.bloom.settings.bloom.intensity, 3);
+		Assert.Equal(1.2102, GameMain.localStar.uPosition.x, 3);
+		StandInHost.RunFrames(40);
+		Assert.False(scene.active);
+		Assert.False(cutscene.active);
+
+		PostProcessProfileHelper.universe_marking = null;
+		PerformanceMonitor.allowRestraint = true;
+		player.controller = null;
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	private static PostProcessingProfile Profile(float bloom)
+	{
+		PostProcessingProfile profile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
+		BloomModel.Settings settings = profile.bloom.settings;
+		settings.bloom.intensity = bloom;
+		profile.bloom.settings = settings;
+		return profile;
 	}
 }
