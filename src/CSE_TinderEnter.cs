@@ -83,7 +83,7 @@ public class CSE_TinderEnter : CutsceneExecutor
         this.tinderTrans.localRotation = Quaternion.Euler(-80, 0, 80f);
 
         player = GameMain.data.mainPlayer;
-        sector = GameMain.galaxy.StarById(3).astroId;
+        sector = GameMain.galaxy.StarById(3).uPosition.ToSec3();
         GameMain.galaxy.StarById(2).physics.uPosition = new VectorLF3(240, 240, -240);
 
         planet = GameMain.galaxy.PlanetById(301);

@@ -6,6 +6,9 @@ public class DFRelayComponent : IPoolElement
 {
 	public int id;
 
+	// The ground fleets the relay's base calls ships for.
+	public DFGFleet[] dfgFleets;
+
 	public int enemyId;
 
 	public int builderId;

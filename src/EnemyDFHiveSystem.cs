@@ -55,6 +55,11 @@ public partial class EnemyDFHiveSystem
 
 	public DataPool<DFSTurretComponent> turrets;
 
+	// The hive's relay on the ground (none until one is taken for it) and its tinders' fleets.
+	public DFRelayComponent dfgRelay;
+
+	public System.Collections.Generic.List<StarFleet> dfTinders = new System.Collections.Generic.List<StarFleet>();
+
 	public ObjectPool<DFRelayComponent> relays;
 
 	// The ants on each connector (its working status), by connector id.
@@ -266,6 +271,31 @@ public partial class EnemyDFHiveSystem
 			hp = (proto != null) ? proto.HPMax : 1,
 			dfHiveAstroId = this.hiveAstroId
 		});
+	}
+
+	// A frigate (a space unit) of the hive at the hive-local position: its enemy id.
+	public int AddFrigate(int sectorId, VectorLF3 lpos, Quaternion lrot, bool realize)
+	{
+		return this.AddUnit(EnemyDFHiveSystem.kFrigatePID, lpos);
+	}
+
+	// A ranger (a ground unit) of the hive at the hive-local position: its enemy id.
+	public int AddRanger(int sectorId, VectorLF3 lpos, Quaternion lrot, bool realize)
+	{
+		return this.AddUnit(EnemyDFHiveSystem.kRangerPID, lpos);
+	}
+
+	public const int kFrigatePID = 8113;
+
+	public const int kRangerPID = 8128;
+
+	// A unit leaves the hive and the sector without a kill.
+	public void RemoveUnit(int enemyId)
+	{
+		if (enemyId > 0 && enemyId < this.sector.enemyCursor && this.sector.enemyPool[enemyId].dfHiveAstroId == this.hiveAstroId)
+		{
+			this.sector.enemyPool[enemyId] = default(EnemyData);
+		}
 	}
 
 	// A structure or relay of the hive was killed: it leaves the hive, and its pattern builder may grow again.

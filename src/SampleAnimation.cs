@@ -8,6 +8,14 @@ public class SampleAnimation : MonoBehaviour
     public float time = 0;
     public float speed = 1f;
 
+    // The animations played in step with this one.
+    public System.Collections.Generic.List<SampleAnimation> play = new System.Collections.Generic.List<SampleAnimation>();
+
+    // Puts the animation at the given fraction of its clip.
+    public void SetNormalizedTime(float t) {
+    	time = t * animClip.length;
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void LateUpdate() {
     	animClip.SampleAnimation(gameObject, time);

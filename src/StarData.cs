@@ -27,6 +27,9 @@ public class StarData
 
 	public VectorLF3 uPosition;
 
+	// The material the star is drawn with (none until the universe view gives it one).
+	public UnityEngine.Material starMat;
+
 	// The star's physical state (its place in the universe) is held by its own data.
 	public StarData physics
 	{
