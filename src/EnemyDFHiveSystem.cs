@@ -19,6 +19,15 @@ public partial class EnemyDFHiveSystem
 
 	public int hiveAstroId;
 
+	// The id of the hive's star.
+	public int starId
+	{
+		get
+		{
+			return this.starData.id;
+		}
+	}
+
 	// The index of the hive's star in the galaxy.
 	public int starIndex
 	{
@@ -295,6 +304,34 @@ public partial class EnemyDFHiveSystem
 		if (enemyId > 0 && enemyId < this.sector.enemyCursor && this.sector.enemyPool[enemyId].dfHiveAstroId == this.hiveAstroId)
 		{
 			this.sector.enemyPool[enemyId] = default(EnemyData);
+		}
+	}
+
+	// An enemy set by a scene at its origin joins the hive and the sector: its enemy id.
+	public int AddEnemyFinal(EnemyData data, int astroId, int protoId, int _starId)
+	{
+		EnemyProto proto = LDB.enemies.Select(protoId);
+		data.protoId = protoId;
+		data.originAstroId = astroId;
+		data.hp = (proto != null) ? proto.HPMax : 1;
+		data.dfHiveAstroId = this.hiveAstroId;
+		return this.sector.AddEnemyData(data);
+	}
+
+	// The unit is shown where its origin puts it: its astro's place plus its place about the astro.
+	public void UpdateUnitDisplay(int enemyId)
+	{
+		ref EnemyData enemy = ref this.sector.enemyPool[enemyId];
+		AstroData astro = this.sector.galaxyData.astros[enemy.originAstroId];
+		enemy.pos = ((astro != null) ? astro.uPos : VectorLF3.zero) + (VectorLF3)enemy.originPos;
+	}
+
+	// The units leave the hive and the sector, as `RemoveUnit` does each.
+	public void RemoveEnemyFinalBatch(int[] enemyIds)
+	{
+		foreach (int enemyId in enemyIds)
+		{
+			this.RemoveUnit(enemyId);
 		}
 	}
 

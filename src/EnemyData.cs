@@ -16,4 +16,16 @@ public struct EnemyData
 	public int dfHiveAstroId;
 	// The core of a ground base, for a ground base's enemy; null for others.
 	public DFGBaseComponent dfGndCoreComponent;
+
+	// Where a unit set by a scene starts: the astro it is placed at, the star's gravity there, its place and
+	// rotation about the astro, and its local id.
+	public int originAstroId;
+
+	public float originStarGravity;
+
+	public UnityEngine.Vector3 originPos;
+
+	public UnityEngine.Quaternion originRot;
+
+	public int localId;
 }

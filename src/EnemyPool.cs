@@ -2,4 +2,15 @@
 public class EnemyPool
 {
 	public MilitaryTargetPool targetPool = new MilitaryTargetPool();
+
+	// The factory's enemy records by id.
+	public EnemyData[] buffer = new EnemyData[8];
+
+	public ref EnemyData this[int index]
+	{
+		get
+		{
+			return ref this.buffer[index];
+		}
+	}
 }

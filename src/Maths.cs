@@ -69,4 +69,11 @@ public static class Maths
 		}
 		return r;
 	}
+
+	// The rotation that stands on the sphere at the position (up away from the centre), turned by the angle in
+	// degrees about that up.
+	public static Quaternion SphericalRotation(Vector3 pos, float angle)
+	{
+		return Quaternion.FromToRotation(Vector3.up, pos.normalized) * Quaternion.AngleAxis(angle, Vector3.up);
+	}
 }

@@ -195,6 +195,15 @@ public class PlanetFactory
 
 	public EnemyPool enemyPool = new EnemyPool();
 
+	// The next free id of the factory's enemy records.
+	public int enemyCursor = 1;
+
+	// The enemy leaves the factory: its record is cleared.
+	public void RemoveEnemyWithComponents(int id)
+	{
+		this.enemyPool[id] = default(EnemyData);
+	}
+
 	// The connections of the entities, 16 slots each: the object a slot leads to, and that object's slot
 	// (plus 16 where the slot is an output).
 	public int[] entityConnPool;

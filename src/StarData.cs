@@ -44,6 +44,9 @@ public class StarData
 	/// </summary>
 	public float mass;
 
+	// The star's surface gravity (unset until the star's physics gives it).
+	public float gravity;
+
 	/// <summary>
 	/// In solar luminosities.
 	/// </summary>

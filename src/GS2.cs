@@ -1,0 +1,10 @@
+using UnityEngine;
+
+// The scenes' log: a warning goes to the game's log.
+public static class GS2
+{
+	public static void Warn(object message)
+	{
+		Debug.LogWarning(message);
+	}
+}
