@@ -1,4 +1,3 @@
-using CommonAPI.Systems;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,7 +91,7 @@ public class CSE_HiveFleetAssemble : CutsceneExecutor
                 duration = 150f,
                 patternEndTime = 999,
                 originRot = Maths.SphericalRotation(Vector3.zero, UnityEngine.Random.value * 360f),
-                uPos = uPos,
+                pos = uPos,
             }, star.astroId, 2703, hive.starId);
             hive.UpdateUnitDisplay(enemyDataId);
             removeList.Add(enemyDataId);

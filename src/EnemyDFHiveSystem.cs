@@ -19,6 +19,9 @@ public partial class EnemyDFHiveSystem
 
 	public int hiveAstroId;
 
+	// The enemy id of the hive's fortress base (0: none).
+	public int fortressBaseId;
+
 	// The id of the hive's star.
 	public int starId
 	{
@@ -332,6 +335,34 @@ public partial class EnemyDFHiveSystem
 		foreach (int enemyId in enemyIds)
 		{
 			this.RemoveUnit(enemyId);
+		}
+	}
+
+	// The enemy is killed: counted where statistics are given, then gone from the hive and the sector.
+	public void KillEnemyFinal(int enemyId, KillStatistics killStatistics)
+	{
+		if (enemyId <= 0 || enemyId >= this.sector.enemyCursor)
+		{
+			return;
+		}
+		if (killStatistics != null)
+		{
+			killStatistics.RegisterMechaKill(this.sector.enemyPool[enemyId].modelIndex);
+		}
+		this.RemoveEnemyFinal(enemyId);
+		this.sector.enemyPool[enemyId] = default(EnemyData);
+	}
+
+	// Every enemy of the hive leaves it and the sector.
+	public void ClearEnemyAll()
+	{
+		for (int i = 1; i < this.sector.enemyCursor; i++)
+		{
+			if (this.sector.enemyPool[i].id == i && this.sector.enemyPool[i].dfHiveAstroId == this.hiveAstroId)
+			{
+				this.RemoveEnemyFinal(i);
+				this.sector.enemyPool[i] = default(EnemyData);
+			}
 		}
 	}
 

@@ -28,4 +28,9 @@ public struct EnemyData
 	public UnityEngine.Quaternion originRot;
 
 	public int localId;
+
+	// How long a scene's unit lives, and the time its pattern ends.
+	public float duration;
+
+	public int patternEndTime;
 }

@@ -12,6 +12,9 @@ public class GSCutsceneManager
 
 	public static Material starGalaxyMat;
 
+	// The star the universe view is centred on.
+	public static StarData uniStar;
+
 	// The star of the game's galaxy with the name; null where the galaxy has none of that name.
 	public static StarData GetStarByName(string name)
 	{

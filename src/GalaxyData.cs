@@ -43,6 +43,19 @@ public class GalaxyData
 		}
 	}
 
+	// The astros of the star with the id in the game's galaxy: the star and then its planets.
+	public static AstroData[] StellarID2Astro(int starId)
+	{
+		GalaxyData galaxy = GameMain.galaxy;
+		StarData star = galaxy.StarById(starId);
+		AstroData[] result = new AstroData[star.planetCount + 1];
+		for (int i = 0; i <= star.planetCount; i++)
+		{
+			result[i] = galaxy.astros[star.astroId + i];
+		}
+		return result;
+	}
+
 	/// <summary>
 	/// Star ids run from 1 to starCount; any other id gives null.
 	/// </summary>
