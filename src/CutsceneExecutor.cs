@@ -82,6 +82,9 @@ public class CutsceneExecutor : ManualBehaviour
     [HideInInspector] public VectorLF3 playerThemePos;
     [HideInInspector] public Vector4 playerThemeParam;
 
+    // Set by a scene whose set-up has been done.
+    [HideInInspector] public bool omitted;
+
     public override void _OnCreate()
     {
         base._OnCreate();

@@ -366,6 +366,25 @@ public partial class EnemyDFHiveSystem
 		}
 	}
 
+	// A unit a scene added joins the hive, placed about the astro.
+	public void RegisterEnemyLocalComp(int enemyId, int astroId, int _starId)
+	{
+		ref EnemyData enemy = ref this.sector.enemyPool[enemyId];
+		enemy.originAstroId = astroId;
+		enemy.dfHiveAstroId = this.hiveAstroId;
+	}
+
+	// A scene moves its unit: its new place and rotation about the astro, and the universe position it is at.
+	public void UpdateEnemyFinal(int astroId, int enemyId, int[] techs, Vector3 pos, Quaternion rot, out VectorLF3 uPos)
+	{
+		ref EnemyData enemy = ref this.sector.enemyPool[enemyId];
+		enemy.originAstroId = astroId;
+		enemy.originPos = pos;
+		enemy.originRot = rot;
+		this.UpdateUnitDisplay(enemyId);
+		uPos = enemy.pos;
+	}
+
 	// A structure or relay of the hive was killed: it leaves the hive, and its pattern builder may grow again.
 	public void RemoveEnemyFinal(int enemyId)
 	{

@@ -33,4 +33,11 @@ public struct EnemyData
 	public float duration;
 
 	public int patternEndTime;
+
+	// The unit's movement pattern, and the colours it is drawn with.
+	public int pattern;
+
+	public UnityEngine.Color color;
+
+	public UnityEngine.Color rimColor;
 }

@@ -2,4 +2,9 @@
 public static class VFSave
 {
 	public static int hiveIndex;
+
+	// The craft count the scenes pace their crafts by, and the lancers they were given.
+	public static int maxCraft;
+
+	public static System.Collections.Generic.List<int> VFLancers = new System.Collections.Generic.List<int>();
 }
