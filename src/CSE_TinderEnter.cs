@@ -83,12 +83,12 @@ public class CSE_TinderEnter : CutsceneExecutor
         this.tinderTrans.localRotation = Quaternion.Euler(-80, 0, 80f);
 
         player = GameMain.data.mainPlayer;
-        sector = GameMain.galaxy.StarById(3).astroId;
+        sector = GameMain.galaxy.StarById(3).uPosition.ToSec3();
         GameMain.galaxy.StarById(2).physics.uPosition = new VectorLF3(240, 240, -240);
 
         planet = GameMain.galaxy.PlanetById(301);
         star = GameMain.galaxy.StarById(planet.id / 100);
-        hive = GameMain.space.GetHiveOf(sector.id, true);
+        hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
 
         Material star_mat = GameMain.galaxy.StarById(3).starMat;
 

@@ -19,6 +19,27 @@ public partial class EnemyDFHiveSystem
 
 	public int hiveAstroId;
 
+	// The enemy id of the hive's fortress base (0: none).
+	public int fortressBaseId;
+
+	// The id of the hive's star.
+	public int starId
+	{
+		get
+		{
+			return this.starData.id;
+		}
+	}
+
+	// The index of the hive's star in the galaxy.
+	public int starIndex
+	{
+		get
+		{
+			return this.starData.index;
+		}
+	}
+
 	public int index;
 
 	// The hive's center in the universe and its orbit about its star.
@@ -45,6 +66,11 @@ public partial class EnemyDFHiveSystem
 	public DataPool<DFSGammaComponent> gammas;
 
 	public DataPool<DFSTurretComponent> turrets;
+
+	// The hive's relay on the ground (none until one is taken for it) and its tinders' fleets.
+	public DFRelayComponent dfgRelay;
+
+	public System.Collections.Generic.List<StarFleet> dfTinders = new System.Collections.Generic.List<StarFleet>();
 
 	public ObjectPool<DFRelayComponent> relays;
 
@@ -257,6 +283,106 @@ public partial class EnemyDFHiveSystem
 			hp = (proto != null) ? proto.HPMax : 1,
 			dfHiveAstroId = this.hiveAstroId
 		});
+	}
+
+	// A frigate (a space unit) of the hive at the hive-local position: its enemy id.
+	public int AddFrigate(int sectorId, VectorLF3 lpos, Quaternion lrot, bool realize)
+	{
+		return this.AddUnit(EnemyDFHiveSystem.kFrigatePID, lpos);
+	}
+
+	// A ranger (a ground unit) of the hive at the hive-local position: its enemy id.
+	public int AddRanger(int sectorId, VectorLF3 lpos, Quaternion lrot, bool realize)
+	{
+		return this.AddUnit(EnemyDFHiveSystem.kRangerPID, lpos);
+	}
+
+	public const int kFrigatePID = 8113;
+
+	public const int kRangerPID = 8128;
+
+	// A unit leaves the hive and the sector without a kill.
+	public void RemoveUnit(int enemyId)
+	{
+		if (enemyId > 0 && enemyId < this.sector.enemyCursor && this.sector.enemyPool[enemyId].dfHiveAstroId == this.hiveAstroId)
+		{
+			this.sector.enemyPool[enemyId] = default(EnemyData);
+		}
+	}
+
+	// An enemy set by a scene at its origin joins the hive and the sector: its enemy id.
+	public int AddEnemyFinal(EnemyData data, int astroId, int protoId, int _starId)
+	{
+		EnemyProto proto = LDB.enemies.Select(protoId);
+		data.protoId = protoId;
+		data.originAstroId = astroId;
+		data.hp = (proto != null) ? proto.HPMax : 1;
+		data.dfHiveAstroId = this.hiveAstroId;
+		return this.sector.AddEnemyData(data);
+	}
+
+	// The unit is shown where its origin puts it: its astro's place plus its place about the astro.
+	public void UpdateUnitDisplay(int enemyId)
+	{
+		ref EnemyData enemy = ref this.sector.enemyPool[enemyId];
+		AstroData astro = this.sector.galaxyData.astros[enemy.originAstroId];
+		enemy.pos = ((astro != null) ? astro.uPos : VectorLF3.zero) + (VectorLF3)enemy.originPos;
+	}
+
+	// The units leave the hive and the sector, as `RemoveUnit` does each.
+	public void RemoveEnemyFinalBatch(int[] enemyIds)
+	{
+		foreach (int enemyId in enemyIds)
+		{
+			this.RemoveUnit(enemyId);
+		}
+	}
+
+	// The enemy is killed: counted where statistics are given, then gone from the hive and the sector.
+	public void KillEnemyFinal(int enemyId, KillStatistics killStatistics)
+	{
+		if (enemyId <= 0 || enemyId >= this.sector.enemyCursor)
+		{
+			return;
+		}
+		if (killStatistics != null)
+		{
+			killStatistics.RegisterMechaKill(this.sector.enemyPool[enemyId].modelIndex);
+		}
+		this.RemoveEnemyFinal(enemyId);
+		this.sector.enemyPool[enemyId] = default(EnemyData);
+	}
+
+	// Every enemy of the hive leaves it and the sector.
+	public void ClearEnemyAll()
+	{
+		for (int i = 1; i < this.sector.enemyCursor; i++)
+		{
+			if (this.sector.enemyPool[i].id == i && this.sector.enemyPool[i].dfHiveAstroId == this.hiveAstroId)
+			{
+				this.RemoveEnemyFinal(i);
+				this.sector.enemyPool[i] = default(EnemyData);
+			}
+		}
+	}
+
+	// A unit a scene added joins the hive, placed about the astro.
+	public void RegisterEnemyLocalComp(int enemyId, int astroId, int _starId)
+	{
+		ref EnemyData enemy = ref this.sector.enemyPool[enemyId];
+		enemy.originAstroId = astroId;
+		enemy.dfHiveAstroId = this.hiveAstroId;
+	}
+
+	// A scene moves its unit: its new place and rotation about the astro, and the universe position it is at.
+	public void UpdateEnemyFinal(int astroId, int enemyId, int[] techs, Vector3 pos, Quaternion rot, out VectorLF3 uPos)
+	{
+		ref EnemyData enemy = ref this.sector.enemyPool[enemyId];
+		enemy.originAstroId = astroId;
+		enemy.originPos = pos;
+		enemy.originRot = rot;
+		this.UpdateUnitDisplay(enemyId);
+		uPos = enemy.pos;
 	}
 
 	// A structure or relay of the hive was killed: it leaves the hive, and its pattern builder may grow again.

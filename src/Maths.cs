@@ -76,4 +76,11 @@ public static class Maths
 	{
 		return System.Math.Min(Vector3.Angle(pivotDir, planetDir) / 180.0, 0.999);
 	}
+
+	// The rotation that stands on the sphere at the position (up away from the centre), turned by the angle in
+	// degrees about that up.
+	public static Quaternion SphericalRotation(Vector3 pos, float angle)
+	{
+		return Quaternion.FromToRotation(Vector3.up, pos.normalized) * Quaternion.AngleAxis(angle, Vector3.up);
+	}
 }

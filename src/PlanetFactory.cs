@@ -234,6 +234,15 @@ public class PlanetFactory
 
 	public EnemyPool enemyPool = new EnemyPool();
 
+	// The next free id of the factory's enemy records.
+	public int enemyCursor = 1;
+
+	// The enemy leaves the factory: its record is cleared.
+	public void RemoveEnemyWithComponents(int id)
+	{
+		this.enemyPool[id] = default(EnemyData);
+	}
+
 	// The connections of the entities, 16 slots each: the object a slot leads to, and that object's slot
 	// (plus 16 where the slot is an output).
 	public int[] entityConnPool;
@@ -293,11 +302,10 @@ public class PlanetFactory
 			this.factoryStorage.storagePool[storageId] = storage;
 		}
 	}
+
 	// The entities in use.
 	public int entityCount => this.entityCursor - 1 - this.entityRecycleCursor;
 
-	// The enemies on the planet and the cursor of their pool; nothing in the game sets them.
+	// The enemies on the planet; nothing in the game sets it.
 	public int enemyCount;
-
-	public int enemyCursor = 1;
 }

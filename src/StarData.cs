@@ -27,10 +27,25 @@ public class StarData
 
 	public VectorLF3 uPosition;
 
+	// The material the star is drawn with (none until the universe view gives it one).
+	public UnityEngine.Material starMat;
+
+	// The star's physical state (its place in the universe) is held by its own data.
+	public StarData physics
+	{
+		get
+		{
+			return this;
+		}
+	}
+
 	/// <summary>
 	/// In solar masses.
 	/// </summary>
 	public float mass;
+
+	// The star's surface gravity (unset until the star's physics gives it).
+	public float gravity;
 
 	/// <summary>
 	/// In solar luminosities.

@@ -20,4 +20,6 @@ public class VFPreload : ManualBehaviour
 	{
 		action();
 	}
+	// The build tools' state made at the launch (none until something makes it).
+	public static BuildToolState constructState;
 }
