@@ -79,6 +79,8 @@ public class DysonSphere
 
 	public float grossRadius;
 
+	public int id => this.starData.id;
+
 	// The square of the sphere's gross radius.
 	public float RadiusSqr()
 	{

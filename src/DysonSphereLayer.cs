@@ -126,6 +126,37 @@ public class DysonSphereLayer
 	public int nodeCount => DysonSphereLayer.Count(this.nodePool, this.nodeCursor);
 	public int frameCount => DysonSphereLayer.Count(this.framePool, this.frameCursor);
 	public int shellCount => DysonSphereLayer.Count(this.shellPool, this.shellCursor);
+	public int layerId => this.id;
+	public int structCount => this.nodeCount + this.frameCount + this.shellCount;
+	public float grossRad => this.orbitRadius;
+
+	// The structures in the layer's pools that name another layer as theirs.
+	public int CheckPlacementGlobalAbnormality()
+	{
+		int n = 0;
+		for (int i = 1; i < this.nodeCursor; i++)
+		{
+			if (this.nodePool[i] != null && this.nodePool[i].layerId != this.id)
+			{
+				n++;
+			}
+		}
+		for (int i = 1; i < this.frameCursor; i++)
+		{
+			if (this.framePool[i] != null && this.framePool[i].layerId != this.id)
+			{
+				n++;
+			}
+		}
+		for (int i = 1; i < this.shellCursor; i++)
+		{
+			if (this.shellPool[i] != null && this.shellPool[i].layerId != this.id)
+			{
+				n++;
+			}
+		}
+		return n;
+	}
 
 	// The sphere's swarm orbits, as the layer's swarm panel lists them.
 	public DysonOrbit[] orbits
