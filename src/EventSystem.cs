@@ -7,8 +7,9 @@ using UnityEngine.UI;
 // event to its listener and parts them again.
 public class EventSystem : UnityEngine.EventSystems.EventSystem
 {
-	// The relays of the listeners that take no data, by button and listener, so that they can be removed.
-	private static readonly Dictionary<(UIButton, Action), Action<int>> s_Relays = new Dictionary<(UIButton, Action), Action<int>>();
+	// The relays of the listeners that take no data, by button and listener, so that they can be removed; they go
+	// with their button.
+	private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<UIButton, Dictionary<Action, Action<int>>> s_Relays = new System.Runtime.CompilerServices.ConditionalWeakTable<UIButton, Dictionary<Action, Action<int>>>();
 
 	public static void AddUIButtonClickListener(UIButton button, Action<int> listener)
 	{
@@ -24,14 +25,15 @@ public class EventSystem : UnityEngine.EventSystems.EventSystem
 	{
 		EventSystem.RemoveUIButtonClickListener(button, listener);
 		Action<int> relay = (int data) => listener();
-		EventSystem.s_Relays[(button, listener)] = relay;
+		EventSystem.s_Relays.GetOrCreateValue(button)[listener] = relay;
 		button.onClick.AddListener(relay);
 	}
 
 	public static void RemoveUIButtonClickListener(UIButton button, Action listener)
 	{
+		Dictionary<Action, Action<int>> relays;
 		Action<int> relay;
-		if (EventSystem.s_Relays.Remove((button, listener), out relay))
+		if (EventSystem.s_Relays.TryGetValue(button, out relays) && relays.Remove(listener, out relay))
 		{
 			button.onClick.RemoveListener(relay);
 		}

@@ -10,6 +10,8 @@ public static class Boot
 	public static void Start(string[] args)
 	{
 		StandInHost.Reset();
+		// A boot begins as a new process would: the language event holds no listener of an earlier boot's UI.
+		Localization.onLanguageChange = null;
 		StandInHost.SetDataFolder(Environment.GetEnvironmentVariable("GAME_DATA_FOLDER") ?? Path.Combine(Path.GetTempPath(), "game-data"));
 		// The game's data folder holds what the build ships in its Data folder (the update-log files).
 		Boot.CopyFolder(Path.Combine(AppContext.BaseDirectory, "Data"), Application.dataPath);
