@@ -187,14 +187,14 @@ public class GameMain : MonoBehaviour
 		if (GameMain.isRunning && GameMain.data != null)
 		{
 			VFListener.ListenerUpdate();
-		}
-		if (GameMain.isRunning && GameMain.data != null && GameMain.data.gpuiManager != null)
-		{
-			GameMain.data.gpuiManager.RefreshFactoryModels(GameMain.localPlanet?.factory);
-			GameMain.data.gpuiManager.LateUpdate();
-			if (GameMain.localPlanet != null)
+			if (GameMain.data.gpuiManager != null)
 			{
-				GameMain.data.gpuiManager.Render();
+				GameMain.data.gpuiManager.RefreshFactoryModels(GameMain.localPlanet?.factory);
+				GameMain.data.gpuiManager.LateUpdate();
+				if (GameMain.localPlanet != null)
+				{
+					GameMain.data.gpuiManager.Render();
+				}
 			}
 		}
 	}
