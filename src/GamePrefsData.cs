@@ -6,7 +6,8 @@ using UnityEngine;
 public struct GameOption
 {
 	// The game's clock, as the panels read it.
-	public GameTime gameTime;
+	public GameTime gameTime => GameMain.gameTime;
+
 	// How much a planted vein holds against its default, set by the sandbox menu's slider.
 	public float miningSpeedScale;
 
