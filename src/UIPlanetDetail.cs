@@ -311,9 +311,9 @@ public partial class UIPlanetDetail : ManualBehaviour
         // -1 matches no tab case, so opening the window changes no group until a tab is chosen.
         tabIndex = -1;
         // All three buttons share one handler, and each button's data value picks the tab.
-        baseInfoBtn.onClick += OnTabButtonClick;
-        routeBtn.onClick += OnTabButtonClick;
-        planetDescBtn.onClick += OnTabButtonClick;
+        baseInfoBtn.OnL += OnTabButtonClick;
+        routeBtn.OnL += OnTabButtonClick;
+        planetDescBtn.OnL += OnTabButtonClick;
         return true;
     }
 
