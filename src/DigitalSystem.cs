@@ -231,4 +231,20 @@ public class DigitalSystem
         marker.height = height;
         marker.power = power;
     }
+    /// <summary>
+    /// A marker's header or tags as the marker keeps them: one line (a line break is a space).
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public string ConvertWords(string text)
+    {
+        return (text ?? "").Replace("\r\n", " ").Replace('\n', ' ').Replace('\r', ' ');
+    }
+    /// <summary>
+    /// The marker changed: the control panel records it, as the marker inspector's changes.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void SendUpdateMarker(int markerId)
+    {
+        UIRoot.instance.uiGame.controlPanelWindow.RecordMarkerChange(this.planet.id, markerId);
+    }
 }

@@ -582,4 +582,7 @@ public class GameHistoryData
 
 	// The planetary shields of the planets of a star, by planet; nothing in the game fills them.
 	public EnergyShieldData[] energyShields = new EnergyShieldData[0];
+
+	// The values each entity keeps in PlanetFactory.entityNeeds: six toggle slots and two more.
+	public const int number_of_vec_star = 8;
 }

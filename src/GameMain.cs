@@ -317,4 +317,7 @@ public class GameMain : MonoBehaviour
 
 	// The universe around the player, made when a game begins and destroyed when it ends.
 	public static UniverseSimulator universeSimulator;
+
+	// The icons of the map markers: signal icons, and brush icons from 0x4000 up.
+	public static BeaconManager.InspectorIconsManager.MarkerIconSet iconSet = new BeaconManager.InspectorIconsManager.MarkerIconSet();
 }

@@ -11,4 +11,16 @@ public static class Int32Extension
 	{
 		return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
+
+	// A text the code keeps under a number: it decodes nothing and answers the number and the argument as they are.
+	public static string VFTranslate(this int key, string arg = "")
+	{
+		return key.ToString(System.Globalization.CultureInfo.InvariantCulture) + arg;
+	}
+
+	// The number as a translation key.
+	public static string Translate(this int key)
+	{
+		return key.ToString(System.Globalization.CultureInfo.InvariantCulture).Translate();
+	}
 }

@@ -163,4 +163,68 @@ public partial class MarkerComponent : IPoolElement
 		this.tags = r.ReadString();
 		this.comment = r.ReadString();
 	}
+
+	/// <summary>
+	/// The marker window's parts of the marker: the toggles of its note (bit i set while toggle i + 1 is on),
+	/// the toggle and image toggle slots it picked (1-based bits of toggleValue), its thumbnail layout (the
+	/// window's codes: 0 or 2 auto, 8 one icon, 6 two icons, 9 four icons) and when its fourth icon shows.
+	/// </summary>
+	public uint toggleValue;
+
+	public int anyToggle;
+
+	public int imageToggle1;
+
+	public int layoutMode;
+
+	public int icon3VisibleBehavior;
+
+	public int icon3SignalId;
+
+	/// <summary>
+	/// The first toggle of the first count whose bit is off; false when all are on.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool FindIndexForAnyToggles(PlanetFactory factory, uint time, G_MarkerIconIdUIntType type, int count, out int result)
+	{
+		for (int i = 1; i <= count; i++)
+		{
+			if ((this.toggleValue & (1u << (i - 1))) == 0)
+			{
+				result = i;
+				return true;
+			}
+		}
+		result = 0;
+		return false;
+	}
+
+	/// <summary>
+	/// Turns off the first toggle of the first count that is on.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void FreeAnyToggle(PlanetFactory factory, G_MarkerIconIdUIntType type, int count)
+	{
+		for (int i = 1; i <= count; i++)
+		{
+			if ((this.toggleValue & (1u << (i - 1))) != 0)
+			{
+				this.toggleValue &= ~(1u << (i - 1));
+				return;
+			}
+		}
+	}
+
+	// The image toggles share the note's toggle bits.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public bool FindIndexForBitTogglesIntoFmA1(PlanetFactory factory, uint time, G_MarkerIconIdUIntType type, int count, out int result)
+	{
+		return this.FindIndexForAnyToggles(factory, time, type, count, out result);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void FreeBitTogglesBackToFma1(PlanetFactory factory, G_MarkerIconIdUIntType type, int count)
+	{
+		this.FreeAnyToggle(factory, type, count);
+	}
 }

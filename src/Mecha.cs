@@ -268,4 +268,7 @@ public class Mecha
 			return this.mechaArmorModel;
 		}
 	}
+
+	// The mecha's construction module, which follows the marker the player edits.
+	public ConstructionModuleComponent constructionModule = new ConstructionModuleComponent();
 }

@@ -308,4 +308,26 @@ public class PlanetFactory
 
 	// The enemies on the planet; nothing in the game sets it.
 	public int enemyCount;
+
+	// The factory's clock: the game's tick.
+	public uint entityTime
+	{
+		get { return (uint)GameMain.gameTick; }
+	}
+
+	// What each entity needs: GameHistoryData.number_of_vec_star values an entity, as many as the entity pool holds.
+	public uint[] entityNeeds
+	{
+		get
+		{
+			int length = this.entityPool.Length * GameHistoryData.number_of_vec_star;
+			if (this._entityNeeds == null || this._entityNeeds.Length < length)
+			{
+				System.Array.Resize<uint>(ref this._entityNeeds, length);
+			}
+			return this._entityNeeds;
+		}
+	}
+
+	private uint[] _entityNeeds;
 }

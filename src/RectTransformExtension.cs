@@ -112,4 +112,11 @@ public static class RectTransformExtension
 	public static readonly Color sColor8F8FFF = new Color(0x8F / 255f, 0x8F / 255f, 1f, 1f);
 
 	public static readonly Color sColor40FF9A = new Color(0x40 / 255f, 1f, 0x9A / 255f, 1f);
+
+	// The component's transform as the rect it is.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static RectTransform rectTransform(this Component component)
+	{
+		return component.transform as RectTransform;
+	}
 }

@@ -72,4 +72,9 @@ public static class StringExtension {
         });
         return output;
     }
+
+    // Where the text holds a text the code keeps hidden under the argument: it decodes nothing and finds nothing (-1).
+    public static int VFTranslateIndexOf(this string s, string arg) {
+        return -1;
+    }
 }

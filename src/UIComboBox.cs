@@ -415,6 +415,38 @@ public partial class UIComboBox {
         ItemsData.Clear();
         _itemIndex = -1;
     }
+
+    // The item goes at the list's end.
+    public void AddItem(string item) {
+        Items.Add(item);
+    }
+
+    // The box starts on the item of the index.
+    public void Init(int index) {
+        itemIndex = index;
+    }
+
+    // The signals a marker's fourth icon may show on, in their layout (none in the build).
+    public struct SignalLayout {
+        public int signalIndex;
+    }
+
+    public static SignalLayout[] signalsLayout = new SignalLayout[0];
+
+    // The conversions of a marker note's words (numbers written in a base, words read out, the digital system's
+    // words). The build has no word table, so each leaves the text as it is; nothing calls the marker
+    // window's ProcessInput, their one caller.
+    public static void ConvertWords_Digital(ref string text, DigitalSystem digitalSystem, int mode) {
+    }
+
+    public static void ConvertWords_Pronounce(ref string text, bool enable) {
+    }
+
+    public static void ConvertWords_Binary(ref string text, int minLength, int maxLength) {
+    }
+
+    public static void ConvertWords_Hexadecimal(ref string text, int minLength, int maxLength) {
+    }
 }
 /// <summary>
 /// Per-item payload for list and combo nodes: index is the node's position, the data fields carry

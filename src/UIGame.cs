@@ -57,6 +57,8 @@ public class UIGame : ManualBehaviour
 
 	public UIEjectorWindow ejectorWindow;
 
+	public UIMarkerWindow markerWindow;
+
 	[Header("Build")]
 	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
 	public UIBpPasteTipController blueprintPasteTip;
@@ -204,6 +206,7 @@ public class UIGame : ManualBehaviour
 		this.turretWindow._Close();
 		this.fieldGeneratorWindow._Close();
 		this.ejectorWindow._Close();
+		this.markerWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -246,6 +249,21 @@ public class UIGame : ManualBehaviour
 		{
 			this.ejectorWindow._Open();
 			this.ejectorWindow.ejectorId = entity.ejectorId;
+		}
+		else
+		{
+			// A map marker keeps its entity: the window opens on the marker of the entity.
+			ObjectPool<MarkerComponent> markers = factory.digitalSystem.markers;
+			for (int i = 0; i < markers.cursor; i++)
+			{
+				if (markers.buffer[i] != null && markers.buffer[i].entityId == entityId)
+				{
+					this.markerWindow._markerId = i;
+					this.markerWindow._Open();
+					this.markerWindow.OnMarkerIdChange();
+					break;
+				}
+			}
 		}
 	}
 
@@ -304,7 +322,8 @@ public class UIGame : ManualBehaviour
 				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.dashboard, this.mechaWindow, this.optionWindow,
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
-				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow
+				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
+				this.markerWindow
 			};
 		}
 	}

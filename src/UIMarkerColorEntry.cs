@@ -25,6 +25,8 @@ public class UIMarkerColorEntry : MonoBehaviour
         color = colorId;
         colorImage.color = MarkerComponent.colors[colorId];
         selectedImage.enabled = colorId == 0;
+        // The button's clicks hand its data: the marker window takes it as the colour.
+        button.data = colorId;
     }
 
     // The colour index the entry shows.

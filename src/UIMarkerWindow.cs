@@ -244,7 +244,7 @@ public class UIMarkerWindow : ManualBehaviour
     public void OnMarkerIdChange()
     {
         factory = player.factory;
-        if (factory == null || markerId <= 0 || markerId - 1 >= factory.markerPool.Length)
+        if (factory == null || markerId < 0 || markerId >= factory.digitalSystem.markers.cursor)
         {
             _Close();
             return;
@@ -261,7 +261,7 @@ public class UIMarkerWindow : ManualBehaviour
 
     public override void _OnUpdate()
     {
-        if (factory == null || markerId <= 0 || markerId - 1 >= factory.markerPool.Length)
+        if (factory == null || markerId < 0 || markerId >= factory.digitalSystem.markers.cursor)
         {
             _Close();
             return;
@@ -271,7 +271,7 @@ public class UIMarkerWindow : ManualBehaviour
 
     public override void _OnLateUpdate()
     {
-        if (IsOpened && contentInputField != null)
+        if (active && contentInputField != null)
         {
             if (refreshCaret)
             {
@@ -298,10 +298,10 @@ public class UIMarkerWindow : ManualBehaviour
 
     public void Refresh()
     {
-        if (markerId >= 1 && markerId - 1 < factory.markerPool.Length)
+        if (markerId >= 0 && markerId < factory.digitalSystem.markers.cursor)
         {
-            ref MarkerComponent markerPoolRef = ref factory.markerPool[markerId - 1];
-            if (markerPoolRef.id != markerId)
+            ref MarkerComponent markerPoolRef = ref factory.digitalSystem.markers.buffer[markerId];
+            if (markerPoolRef == null || markerPoolRef.id != markerId)
             {
                 _Close();
                 return;
@@ -312,13 +312,13 @@ public class UIMarkerWindow : ManualBehaviour
             _Close();
             return;
         }
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
         if (!onContentInputFieldValueChangedCallbackLock)
         {
-            headerInputField.text = markerComponent.header;
+            headerInputField.text = markerComponent.name;
             tagsInputField.text = markerComponent.tags;
-            contentInputField.text = markerComponent.content;
-            parseableText.SetText(markerComponent.content);
+            contentInputField.text = markerComponent.comment;
+            parseableText.SetText(markerComponent.comment);
             parseableText.SetToggleObjectsActive(markerComponent.toggleValue);
             if (refreshToggle)
             {
@@ -364,11 +364,11 @@ public class UIMarkerWindow : ManualBehaviour
             }
             thumbLayoutCombo.Init(selectedIndex);
             thumbLayoutIndexChangeEventLock = false;
-            thumbIconImage0.sprite = GameMain.iconSet.GetSprite(markerComponent.iconId0);
-            thumbIconImage1.sprite = GameMain.iconSet.GetSprite(markerComponent.iconId1);
-            thumbIconImage2.sprite = GameMain.iconSet.GetSprite(markerComponent.iconId2);
-            thumbIconImage3.sprite = GameMain.iconSet.GetSprite(markerComponent.iconId3);
-            levelCombo.CurItemIndex = markerComponent.level;
+            thumbIconImage0.sprite = GameMain.iconSet.GetSprite(markerComponent.icon0);
+            thumbIconImage1.sprite = GameMain.iconSet.GetSprite(markerComponent.icon1);
+            thumbIconImage2.sprite = GameMain.iconSet.GetSprite(markerComponent.icon2);
+            thumbIconImage3.sprite = GameMain.iconSet.GetSprite(markerComponent.icon3);
+            levelCombo.CurItemIndex = (int)markerComponent.level;
         }
     }
 
@@ -422,33 +422,33 @@ public class UIMarkerWindow : ManualBehaviour
 
     public void OnHeaderInputFieldValueChanged(string header)
     {
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
-        markerComponent.header = factory.digitalSystem.ConvertWords(header);
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
+        markerComponent.name = factory.digitalSystem.ConvertWords(header);
     }
 
     public void OnHeaderInputFieldEndEdit(string header)
     {
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
-        markerComponent.header = factory.digitalSystem.ConvertWords(header);
-        headerInputField.text = markerComponent.header;
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
+        markerComponent.name = factory.digitalSystem.ConvertWords(header);
+        headerInputField.text = markerComponent.name;
     }
     public void OnTagsInputFieldEndEdit(string tags)
     {
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
         markerComponent.tags = factory.digitalSystem.ConvertWords(tags);
         tagsInputField.text = markerComponent.tags;
     }
 
     public void OnContentInputFieldValueChanged(string content)
     {
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
         needProcessInput = true;
         if(!onContentInputFieldValueChangedCallbackLock)
         {
             caretPosition = Math.Min(contentInputField.text.Length, contentInputField.caretPosition);
             PatchString(ref content);
         }
-        markerComponent.content = content;
+        markerComponent.comment = content;
     }
 
     public void OnAddToggleButtonClick(int data)
@@ -468,7 +468,7 @@ public class UIMarkerWindow : ManualBehaviour
     public void OnInputFieldSignalPickerReturn(int signalId)
     {
         UIRoot.instance.uiGame.iconPanel._Close();
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
         switch (icon_picking_idx)
         {
             case 0:
@@ -529,7 +529,7 @@ public class UIMarkerWindow : ManualBehaviour
     public void OnSignalPickerReturn(int signalId)
     {
         UIRoot.instance.uiGame.iconPanel._Close();
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
         switch (icon_picking_idx)
         {
             case 0:
@@ -575,7 +575,7 @@ public class UIMarkerWindow : ManualBehaviour
 
     public void SetThumbnailLayout()
     {
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
         switch (markerComponent.layoutMode)
         {
             case 0: 
@@ -611,7 +611,7 @@ public class UIMarkerWindow : ManualBehaviour
 
     public void SetIconsLayout()
     {
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
         switch(markerComponent.layoutMode)
         {
             case 0:
@@ -628,7 +628,7 @@ public class UIMarkerWindow : ManualBehaviour
                 break;
             case 2:
             case 8:
-                SetImageIcon(thumbIconImage0, markerComponent.iconId0);
+                SetImageIcon(thumbIconImage0, markerComponent.icon0);
                 thumbIconButton1.gameObject.SetActive(false);
                 thumbIconButton2.gameObject.SetActive(false);
                 thumbIconButton3.gameObject.SetActive(false);
@@ -646,10 +646,10 @@ public class UIMarkerWindow : ManualBehaviour
                 thumbIconButton3.gameObject.SetActive(true);
                 break;
         }
-        SetImageIcon(thumbIconImage0, markerComponent.iconId0);
-        SetImageIcon(thumbIconImage1, markerComponent.iconId1);
-        SetImageIcon(thumbIconImage2, markerComponent.iconId2);
-        SetImageIcon(thumbIconImage3, markerComponent.iconId3);
+        SetImageIcon(thumbIconImage0, markerComponent.icon0);
+        SetImageIcon(thumbIconImage1, markerComponent.icon1);
+        SetImageIcon(thumbIconImage2, markerComponent.icon2);
+        SetImageIcon(thumbIconImage3, markerComponent.icon3);
     }
 
     public void SetIconRect(RectTransform rct, int x, int y, int w)
@@ -679,7 +679,7 @@ public class UIMarkerWindow : ManualBehaviour
         {
             return;
         }
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
         switch (thumbLayoutCombo.CurItemIndex)
         {
             case 0: //auto
@@ -704,8 +704,8 @@ public class UIMarkerWindow : ManualBehaviour
         {
             return;
         }
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
-        markerComponent.level = levelCombo.CurItemIndex;
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
+        markerComponent.level = (EMarkerLevel)levelCombo.CurItemIndex;
         if(markerComponent.icon3VisibleBehavior != 0)
         {
             bool signalNotFound = true;
@@ -727,8 +727,8 @@ public class UIMarkerWindow : ManualBehaviour
 
     public void OnPresetColorBtnClick(int _color)
     {
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
-        markerComponent.color = _color;
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
+        markerComponent.color = (byte)_color;
     }
 
     public void OnPresetColorBtnRightClick(int _color)
@@ -742,7 +742,7 @@ public class UIMarkerWindow : ManualBehaviour
             MarkerComponent.colors[i] = MarkerComponent.colors[i + 1];
         }
         MarkerComponent.colors[_color] = MarkerComponent.colors[0];
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
         markerComponent.color = 0;
         for (int i = 0; i < colorEntries.Count; ++i)
         {
@@ -760,7 +760,7 @@ public class UIMarkerWindow : ManualBehaviour
 
     public void OnColorPanelPickerReturn(int colorIndex)
     {
-        ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+        ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
         UIRoot.instance.uiGame.iconPanel._Close();
         int prevLength = 0;
         if (MarkerComponent.colors[colorIndex] != default)
@@ -798,7 +798,7 @@ public class UIMarkerWindow : ManualBehaviour
     {
         if(factory != null)
         {
-            ref MarkerComponent markerComponent = ref factory.markerPool[markerId - 1];
+            ref MarkerComponent markerComponent = ref factory.digitalSystem.markers.buffer[markerId];
             if(markerComponent.FindIndexForAnyToggles(factory, factory.entityTime - (uint)markerComponent.id, G_MarkerIconIdUIntType.S_MarkerAny, 5, out int result))
             {
                 markerComponent.anyToggle = result;
@@ -818,7 +818,7 @@ public class UIMarkerWindow : ManualBehaviour
                 }
             }
             digitalSystem.SendUpdateMarker(markerComponent.id);
-            player.mecha.constructionModule.OnHoverMarkerChanged(markerComponent.localPlanetId);
+            player.mecha.constructionModule.OnHoverMarkerChanged(markerComponent.astroId);
         }
     }
 }

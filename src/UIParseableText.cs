@@ -24,4 +24,16 @@ public class UIParseableText : MonoBehaviour
 	{
 		this.textComponent.text = this.text;
 	}
+
+	// The toggles of the note, one object a toggle bit.
+	public GameObject[] toggleObjects = new GameObject[0];
+
+	// Each toggle shows while its bit is on.
+	public void SetToggleObjectsActive(uint toggleValue)
+	{
+		for (int i = 0; i < this.toggleObjects.Length && i < 32; i++)
+		{
+			this.toggleObjects[i].SetActive((toggleValue & (1u << i)) != 0);
+		}
+	}
 }

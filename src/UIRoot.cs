@@ -604,4 +604,7 @@ public partial class UIRoot : ManualBehaviour
 
 	// The streaming requests in flight (the bone inspector's mirror waits for none).
 	public static int streamingRequests;
+
+	// The locks held while code sets a field that the user edits (the marker window's note).
+	public static int Locks;
 }

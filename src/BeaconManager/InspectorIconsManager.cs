@@ -29,6 +29,17 @@ namespace BeaconManager
 				int brushIndex = 1000 + icon - 0x4000;
 				return (brushIndex < brushes.Length && brushes[brushIndex] != null) ? LDB.signals.IconSprite(brushes[brushIndex].signalId) : null;
 			}
+
+			// The icon's sprite under the names the marker window reads: a thumbnail's and a toggle's.
+			public Sprite GetSprite(int icon)
+			{
+				return this.IconSpriteByIconId(icon);
+			}
+
+			public Sprite GetToggleSprite(int icon)
+			{
+				return this.IconSpriteByIconId(icon);
+			}
 		}
 
 		// The icon set the marker inspector edits, and the button of the marker's icon.
