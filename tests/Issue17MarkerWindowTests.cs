@@ -64,6 +64,15 @@ public class Issue17MarkerWindowTests
 		Assert.True(UIDriver.Click(window.colorEntries[3].button.gameObject));
 		window.levelCombo.CurItemIndex = 2;
 		Assert.Equal((3, EMarkerLevel.LocalPlanet), (marker.color, marker.level));
+
+		// The control panel's marker inspector edits the same marker: the window shows its tags.
+		UIControlPanelWindow panel = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		panel.OpenMarkerInspector(0, markerId);
+		Assert.True(UIDriver.Type(panel.markerInspector.tagsInputField.gameObject, "depot"));
+		StandInHost.RunFrames(1);
+		Assert.Equal("depot", window.tagsInputField.text);
+		panel._Close();
 		End();
 	}
 
