@@ -90,4 +90,23 @@ public class ABN_ProtoData : AbnormalityDeterminator {
             }
         }
     }
+
+    // The most input kinds that a recipe of the recipe set made by machines of that type has: the ports
+    // such a machine takes.
+    public int GetPortCount(ERecipeType type) {
+        int count = 0;
+        foreach(RecipeProto recipe in LDB.recipes.dataArray) {
+            if(recipe.Type == type && recipe.Items != null && recipe.Items.Length > count)
+                count = recipe.Items.Length;
+        }
+        return count;
+    }
+
+    // Puts the proto back in the table: its place, its id (the place from 1) and the look-up by id.
+    public void RegisterObject(Proto proto) {
+        proto.DataIndex = System.Array.IndexOf(protoTable.protoList, proto);
+        proto.ObjectIndex = proto.DataIndex;
+        proto.ID = proto.DataIndex + 1;
+        protoTable.dictionary[proto.ID] = proto;
+    }
 }

@@ -28,6 +28,9 @@ public class AbnormalityLogic
 		this.Add(new ABN_StarValue());
 		this.Add(new ABN_UpgradeTechValue());
 		this.Add(new ABN_RecipeUnlockCondition());
+		this.Add(new ABN_ProtoData { protoType = (int)EProto.Building });
+		this.Add(new ABN_ProtoData { protoType = (int)EProto.Recipe });
+		this.Add(new ABN_ProtoData { protoType = (int)EProto.Item });
 	}
 
 	public void Add(AbnormalityDeterminator determinator)

@@ -57,4 +57,7 @@ public class DefenseSystem
 		this.factory.entityPool[entityId].fieldGenId = id;
 		return id;
 	}
+
+	// The storage the goals look for the turrets' ammo in (nothing in the game sets it).
+	public StorageComponent storage;
 }

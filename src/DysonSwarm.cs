@@ -310,4 +310,15 @@ public class DysonSwarm
 	{
 		return Quaternion.AngleAxis(longitude, Vector3.up);
 	}
+
+	// Where the swarm's process stands and the point it runs to (the goals set both while a tech is researched).
+	public int processPointOffset;
+
+	public int processPointMax;
+
+	public void SetProcessPointOffset(int offset, int max)
+	{
+		this.processPointOffset = offset;
+		this.processPointMax = max;
+	}
 }

@@ -12,4 +12,7 @@ public class FactoryStorage
 
 		public int capacity;
 	}
+
+	// The storage the goals look for the factory's ammo in (nothing in the game sets it).
+	public StorageComponent storage;
 }

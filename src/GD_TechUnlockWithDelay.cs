@@ -43,7 +43,7 @@ public class GD_TechUnlockWithDelay : GoalDeterminator
                 return;
             }
             level = GetParam(1).ToInt();
-            bool flag = gameMain.history.TechUnlockedAtLevel(techId, level);
+            bool flag = GameMain.history.TechUnlockedAtLevel(techId, level);
             if (flag)
             {
                 switch (goalData.curStage)
@@ -52,12 +52,12 @@ public class GD_TechUnlockWithDelay : GoalDeterminator
                         EnterQueueDetermine();
                         break;
                     case EGoalStage.Queued:
-                        DysonSphere dysonSphere = gameMain.data.dysonSpheres[0];
+                        DysonSphere dysonSphere = GameMain.data.dysonSpheres[0];
                         TechProto techProto = LDB.techs.Select(techId);
                         if (techProto != null)
                         {
-                            TechState techState = gameMain.history.techStates[techId];
-                            float num = (techState != null) ? techState.curLevelTimeSpend : 0f;
+                            TechState techState = GameMain.history.techStates[techId];
+                            float num = techState.curLevelTimeSpend;
                             int num2 = techProto.TimeSpend * (1 + level);
                             dysonSphere.swarm.SetProcessPointOffset((int)(num * 5f), num2 * 5);
                         }
@@ -79,5 +79,18 @@ public class GD_TechUnlockWithDelay : GoalDeterminator
         {
             Complete();
         }
+    }
+
+    // The goal is determined by its child goals: complete once every one is (at once when it has none).
+    public void DetermineByChild()
+    {
+        for (int i = 0; i < goalData.children.Length; i++)
+        {
+            if (!goalLogic.IsGoalComplete(goalData.children[i]))
+            {
+                return;
+            }
+        }
+        Complete();
     }
 }

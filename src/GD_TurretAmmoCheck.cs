@@ -21,7 +21,7 @@ public class GD_TurretAmmoCheck : GoalDeterminator
             return;
         }
 
-        FactoryData[] factories = gameMain.data.factories;
+        PlanetFactory[] factories = GameMain.data.factories;
         bool flag = factories.Length > 0;
         if (flag)
         {

@@ -95,4 +95,21 @@ public class GD_VeinCoveredByMiner : GoalDeterminator
         return false;
     }
 
+    // The goal is complete once a miner covers a vein of every product it names.
+    public void ComputeCompleteState()
+    {
+        VeinCoveredState patchData = (VeinCoveredState)goalData.customData;
+        if (patchData.currentCoveredConditions == null || goalData.curStage != EGoalStage.Queued)
+        {
+            return;
+        }
+        for (int i = 0; i < veinProductIds.Length && i < patchData.currentCoveredConditions.Length; i++)
+        {
+            if (veinProductIds[i] > 0 && !patchData.currentCoveredConditions[i])
+            {
+                return;
+            }
+        }
+        Complete();
+    }
 }

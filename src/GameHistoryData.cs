@@ -582,4 +582,11 @@ public class GameHistoryData
 
 	// The planetary shields of the planets of a star, by planet; nothing in the game fills them.
 	public EnergyShieldData[] energyShields = new EnergyShieldData[0];
+
+	// The tech is unlocked and its level has reached the given one.
+	public bool TechUnlockedAtLevel(int techId, int level)
+	{
+		TechState state;
+		return this.techStates.TryGetValue(techId, out state) && state.unlocked && state.curLevel >= level;
+	}
 }

@@ -71,4 +71,7 @@ public class GoalData
 
 	// The planet the goal is about.
 	public int planetId;
+
+	// Whether the goal follows the planet the player is on.
+	public bool customSyncPlanet;
 }

@@ -335,4 +335,65 @@ public class GoalLogic
 	{
 		goalData.isManualIgnore = !active;
 	}
+
+	// The turret ammo items, 1 once one is found in a factory's storage (nothing in the game names them), and
+	// the reconstruction boosters counted there.
+	public Dictionary<int, int> turretAmmoList = new Dictionary<int, int>();
+
+	public long reconstructionBoosterCount;
+
+	// For each vein product of the goal of that id, whether a miner of the factory system mines it (working
+	// ones only when asked).
+	public bool[] GetCoveredVein(int goalId, FactorySystem factorySystem, bool onlyWorking)
+	{
+		GoalDeterminator determinator = this.Determinator(goalId);
+		long[] products = (determinator != null) ? determinator.goalData.parameters : new long[0];
+		bool[] covered = new bool[products.Length];
+		for (int j = 1; j < factorySystem.minerCursor; j++)
+		{
+			MinerComponent miner = factorySystem.minerPool[j];
+			for (int i = 0; miner.id == j && i < products.Length; i++)
+			{
+				if (products[i] > 0 && miner.productId == products[i] && (!onlyWorking || miner.workstate == EWorkState.Running))
+				{
+					covered[i] = true;
+				}
+			}
+		}
+		return covered;
+	}
+
+	// The veins that the miners of the factory system cover for those products (all covered veins when asked).
+	public int GetCoveredCells(int goalId, FactorySystem factorySystem, bool onlyWorking, bool allVeins)
+	{
+		GoalDeterminator determinator = this.Determinator(goalId);
+		long[] products = (determinator != null) ? determinator.goalData.parameters : new long[0];
+		int cells = 0;
+		for (int j = 1; j < factorySystem.minerCursor; j++)
+		{
+			MinerComponent miner = factorySystem.minerPool[j];
+			if (miner.id == j && (!onlyWorking || miner.workstate == EWorkState.Running) && (allVeins || System.Array.IndexOf(products, (long)miner.productId) >= 0))
+			{
+				cells += miner.veinCount;
+			}
+		}
+		return cells;
+	}
+
+	// A miner of any factory mines the product and is working.
+	public bool IsMinerWorking(long productId)
+	{
+		for (int i = 0; i < this.gameData.factoryCount; i++)
+		{
+			FactorySystem factorySystem = (this.gameData.factories[i] != null) ? this.gameData.factories[i].factorySystem : null;
+			for (int j = 1; factorySystem != null && j < factorySystem.minerCursor; j++)
+			{
+				if (factorySystem.minerPool[j].id == j && factorySystem.minerPool[j].productId == productId && factorySystem.minerPool[j].workstate == EWorkState.Running)
+				{
+					return true;
+				}
+			}
+		}
+		return false;
+	}
 }

@@ -38,4 +38,19 @@ public class GoalSystem
 
 	// The planets (and stars) whose goals the star patch is to look at again.
 	public Dictionary<int, int> patchUpdateDict = new Dictionary<int, int>();
+
+	// The planet the goals look at: the one the player is on.
+	public GoalSystem.TargetPlanet targetPlanetData = new GoalSystem.TargetPlanet();
+
+	public class TargetPlanet
+	{
+		// The index of its factory among the game's factories (0 when it has none).
+		public ushort factoryLocalPlanetId => (ushort)((GameMain.localPlanet != null && GameMain.localPlanet.factory != null) ? GameMain.localPlanet.factory.index : 0);
+	}
+
+	// The goal whose vein products the covered-vein goals look for (nothing in the game sets it).
+	public int foundationPoolId;
+
+	// The products of each planet's veins, by planet id.
+	public Dictionary<int, int[]> planetVeinProducts = new Dictionary<int, int[]>();
 }

@@ -195,4 +195,41 @@ public static class LDB
 		public VFInput.KeyState back = new VFInput.KeyState(new KeyCode[0]);
 		public VFInput.KeyState cancel = new VFInput.KeyState(new KeyCode[0]);
 	}
+
+	// The proto of that kind and id, none when the kind's set has none.
+	public static Proto _protoByID(EProto type, int id)
+	{
+		switch (type)
+		{
+			case EProto.Building:
+				ItemProto building = LDB.items.Select(id);
+				return (building != null && building.CanBuild) ? building : null;
+			case EProto.Recipe:
+				return LDB.recipes.Select(id);
+			case EProto.Item:
+				return LDB.items.Select(id);
+			default:
+				return null;
+		}
+	}
+
+	// The models of the buildings, by model index.
+	public static ProtoTable _buildModels = new ProtoTable(null);
+
+	// The highest id of a building.
+	public static int _buildRangeMax
+	{
+		get
+		{
+			int max = 0;
+			foreach (ItemProto item in LDB.items.dataArray)
+			{
+				if (item.CanBuild && item.ID > max)
+				{
+					max = item.ID;
+				}
+			}
+			return max;
+		}
+	}
 }

@@ -72,4 +72,7 @@ public class ModelProto : Proto
 	public static int[] modelOrders;
 
 	public Sprite _iconSprite;
+
+	// The model's index among the renderers.
+	public int ModelIndex;
 }

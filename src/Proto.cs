@@ -13,4 +13,28 @@ public class Proto
 
 	[NonSerialized]
 	public string name;
+
+	// The record's places in its set and among the objects, -1 while it has none.
+	[NonSerialized]
+	public int DataIndex = -1;
+
+	[NonSerialized]
+	public int ObjectIndex = -1;
+
+	// The prefab of the record; the items and models keep their own, the other kinds have none.
+	public PrefabDesc prefabDesc => null;
+
+	// Whether the record is sound: an id and a name, or (where allowed) a record still at its defaults.
+	public bool ValidateData(Proto proto, bool allowDefault)
+	{
+		if (proto == null)
+		{
+			return false;
+		}
+		if (proto.ID <= 0 || string.IsNullOrEmpty(proto.Name))
+		{
+			return allowDefault && proto.ID == 0 && string.IsNullOrEmpty(proto.Name);
+		}
+		return true;
+	}
 }

@@ -548,4 +548,7 @@ public class TechProto : Proto
             }
         }
     }
+
+    // The time one level of the tech takes to research.
+    public int TimeSpend;
 }

@@ -25,6 +25,9 @@ public struct TechState
 
     public long unlockTime;
 
+    // The same research time, as the goals read it.
+    public float curLevelTimeSpend => this.curLevelTime;
+
     public bool Unlocked()
     {
         return this.unlocked;
