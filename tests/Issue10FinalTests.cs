@@ -34,18 +34,24 @@ public class Issue10FinalTests
 		GoalDeterminator veins = logic.Determinator(1402);
 		Assert.IsType<GD_VeinCoveredByMiner>(veins);
 		Assert.Equal(EGoalStage.Queued, veins.goalData.curStage);
+		Assert.Equal(0, StandInHost.ExceptionCount);
 		GameMain.End();
 	}
 
 	[Fact]
-	public void ADelayedTechGoalCompletesOnceItsTechIsUnlocked()
+	public void ADelayedTechGoalCompletesOnceItsTechIsUnlockedAndStaysIgnoredWhenItsFirstTickFindsItLocked()
 	{
 		GoalLogic logic = StartWithGoals();
-		GameMain.data.CreateDysonSphere(0);
-		GoalDeterminator goal = logic.Register(new GoalData { protoId = 9201, className = "GD_TechUnlockWithDelay", parameters = new long[] { 1001, 0 } });
+		UIRoot.instance.uiGame.OnDysonButtonClick();
+		logic.Register(new GoalData { protoId = 9201, className = "GD_TechUnlockWithDelay", parameters = new long[] { 1001, 0 } });
+		logic.Register(new GoalData { protoId = 9202, className = "GD_TechUnlockWithDelay", parameters = new long[] { 1002, 0 } });
 		GameMain.history.UnlockTech(1001);
 		StandInHost.RunFrames(1);
 		Assert.True(logic.IsGoalComplete(9201));
+		Assert.Equal(EGoalStage.Ignored, logic.Determinator(9202).goalData.curStage);
+		GameMain.history.UnlockTech(1002);
+		StandInHost.RunFrames(1);
+		Assert.False(logic.IsGoalComplete(9202));
 		GameMain.End();
 	}
 
