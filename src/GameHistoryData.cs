@@ -585,4 +585,11 @@ public class GameHistoryData
 
 	// The values each entity keeps in PlanetFactory.entityNeeds: six toggle slots and two more.
 	public const int number_of_vec_star = 8;
+
+	// The tech is unlocked and its level has reached the given one.
+	public bool TechUnlockedAtLevel(int techId, int level)
+	{
+		TechState state;
+		return this.techStates.TryGetValue(techId, out state) && state.unlocked && state.curLevel >= level;
+	}
 }
