@@ -19,4 +19,7 @@ public struct AstroPose
 	public UnityEngine.Vector3 relativePos;
 
 	public VectorLF3 uPosReverse;
+
+	// Its turn in the universe.
+	public UnityEngine.Quaternion uRot;
 }

@@ -30,4 +30,12 @@ public class BuiltinConfig : ScriptableObject
 	{
 		return LDB.techs.Select(id);
 	}
+
+	// The skill sounds: the most of each mixed audio at once, those that fade out by themselves, and those
+	// the player's model carries.
+	public AudioMixerLimits mixerMaxAudios = new AudioMixerLimits();
+
+	public AudioProtoList effectFleetingAudios = new AudioProtoList();
+
+	public AudioProtoList playerModelAudios = new AudioProtoList();
 }

@@ -1,3 +1,4 @@
+using CommonAPI.Systems;
 using System;
 using System.Collections.Generic;
 using System.Linq;

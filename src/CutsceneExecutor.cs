@@ -251,4 +251,7 @@ public class CutsceneExecutor : ManualBehaviour
             GameMain.mainPlayer.targetPos = GameCamera.main.transform.position;
         }
     }
+
+    // Set by a scene whose animation loops from here on.
+    [HideInInspector] public bool loopAnimation;
 }

@@ -30,16 +30,44 @@ public class DataPool<T> where T : struct, IPoolElement
 			id = this.cursor++;
 		}
 		this.buffer[id].ID = id;
+		this.count++;
 		return (id, this.cursor);
 	}
 
 	public void Remove(int id)
 	{
 		this.buffer[id].Reset();
+		this.count--;
 		if (this.recycleCursor == this.recycleIds.Length)
 		{
 			Array.Resize(ref this.recycleIds, this.recycleIds.Length * 2);
 		}
 		this.recycleIds[this.recycleCursor++] = id;
+	}
+
+	// The records, under the name the sound holders read them by; the count of those in use.
+	public T[] dataPool
+	{
+		get
+		{
+			return this.buffer;
+		}
+	}
+
+	public int count;
+
+	// The pool starts empty with room for the capacity.
+	public void Init(int capacity)
+	{
+		this.buffer = new T[capacity];
+		this.cursor = 1;
+		this.recycleCursor = 0;
+		this.count = 0;
+	}
+
+	// A new record on top of the pool: its id.
+	public int Top()
+	{
+		return this.Alloc().id;
 	}
 }

@@ -57,5 +57,7 @@ public enum ETargetType
 	MechaLocalCannonades = 126,
 	MechaSpaceCannonades = 127,
 	MechaPlasmas = 128,
-	MechaMissiles = 129
+	MechaMissiles = 129,
+	// A prop of a scene.
+	Prop
 }

@@ -321,12 +321,13 @@ public partial class EnemyDFHiveSystem
 		return this.sector.AddEnemyData(data);
 	}
 
-	// The unit is shown where its origin puts it: its astro's place plus its place about the astro.
+	// The unit is shown where its origin puts it: its astro's place plus its place about the astro, turned as its origin.
 	public void UpdateUnitDisplay(int enemyId)
 	{
 		ref EnemyData enemy = ref this.sector.enemyPool[enemyId];
 		AstroData astro = this.sector.galaxyData.astros[enemy.originAstroId];
 		enemy.pos = ((astro != null) ? astro.uPos : VectorLF3.zero) + (VectorLF3)enemy.originPos;
+		enemy.rot = enemy.originRot;
 	}
 
 	// The units leave the hive and the sector, as `RemoveUnit` does each.
@@ -525,5 +526,37 @@ public partial class EnemyDFHiveSystem
 			}
 		}
 		this.GrowthTick();
+	}
+
+	// What the hive is asked to work out again (a scene that changed its enemies adds 5); nothing reads it yet.
+	public System.Collections.Generic.List<int> calcTriggerId = new System.Collections.Generic.List<int>();
+
+	// A scene's unit joins the hive at the astro of the hive's star.
+	public int AddEnemyFinal(EnemyData data, int astroId, int protoId)
+	{
+		return this.AddEnemyFinal(data, astroId, protoId, this.starId);
+	}
+
+	// A scene moves its unit, as the six-argument form does, and shows it there at once.
+	public void UpdateEnemyFinal(int astroId, int enemyId, int[] techs, Vector3 pos, Quaternion rot, out VectorLF3 uPos, bool display)
+	{
+		this.UpdateEnemyFinal(astroId, enemyId, techs, pos, rot, out uPos);
+	}
+
+	// A projectile a scene fires: an enemy record of the hive at the astro, like its units.
+	public int AddEnemyLocalProjectile(EnemyData data, int astroId, int protoId, int _starId)
+	{
+		return this.AddEnemyFinal(data, astroId, protoId, _starId);
+	}
+
+	// The projectile flies off: it stands at its formation place, turned as the star, heading along the direction
+	// at the speed.
+	public void OnProjectileShootRelative(int protoId, VectorLF3 formationPos, float speed, VectorLF3 dir, VectorLF3 starDir, Quaternion starRot, int projectileId)
+	{
+		ref EnemyData enemy = ref this.sector.enemyPool[projectileId];
+		enemy.originPos += (Vector3)formationPos;
+		enemy.uRot = starRot;
+		enemy.v = (Vector3)(dir * speed);
+		this.UpdateUnitDisplay(projectileId);
 	}
 }

@@ -40,4 +40,37 @@ public struct EnemyData
 	public UnityEngine.Color color;
 
 	public UnityEngine.Color rimColor;
+
+	// A scene's unit: the orbit it keeps its formation on, the model it is drawn with (its model index), the
+	// size of its icon, its behaviour, the port it heads for, its combat speed, its place about its astro, its
+	// rotation (as the universe sees it, and as shown), and its velocity.
+	public AstroOrbitData formationPos;
+
+	public int modelId
+	{
+		get
+		{
+			return this.modelIndex;
+		}
+		set
+		{
+			this.modelIndex = value;
+		}
+	}
+
+	public float icon2DSize;
+
+	public int behavior;
+
+	public UnityEngine.Vector3 port2Pos;
+
+	public float combatSpeed;
+
+	public VectorLF3 originLPos;
+
+	public UnityEngine.Quaternion uRot;
+
+	public UnityEngine.Quaternion rot;
+
+	public UnityEngine.Vector3 v;
 }

@@ -105,6 +105,9 @@ public class FactorySystem {
 		SpaceSector sector = GameMain.data.spaceSector;
 		if (rayId < 1000 && astroId > 0 && astroId < sector.enemyCursor && sector.enemyPool[astroId].id == astroId)
 		{
+			// The hit sounds where it struck, through the sector's skill sounds.
+			ref SkillSFXHolder hitSound = ref sector.audio.skillAudioLogic.AddSpaceAudio(FactorySystem.kLaserHitAudio, 1f, sector.enemyPool[astroId].pos);
+			hitSound.protoId = FactorySystem.kLaserHitAudio;
 			sector.DamageEnemy(astroId, (int)damage);
 			return;
 		}
@@ -184,4 +187,7 @@ public class FactorySystem {
 	{
 		this.spraycoaterChangedPathId = segPathId;
 	}
+
+	// The skill sound a laser's hit plays (no audio set names one).
+	public const int kLaserHitAudio = 1;
 }

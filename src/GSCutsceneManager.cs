@@ -32,4 +32,7 @@ public class GSCutsceneManager
 		}
 		return null;
 	}
+
+	// The models the scenes draw each hive's units with, by the hive's index; set by the cutscene's set-up.
+	public static HiveSectorModel[] hiveSectorModels = new HiveSectorModel[0];
 }

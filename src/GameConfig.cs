@@ -77,4 +77,12 @@ public class GameConfig
 
 	// The tuning of the mecha's footsteps.
 	public static GameConfigData gameConfigData = new GameConfigData();
+
+	// The kinds of skill sound whose mix is limited; the ticks after which a channel's second and later sounds
+	// are ignored or faded.
+	public static SkillSFXMixLimit skillSFXMixLimit = new SkillSFXMixLimit();
+
+	public const long channelMultiIgnoreTime = 60L;
+
+	public const long channelMultiFadeTime = 30L;
 }

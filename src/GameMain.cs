@@ -317,4 +317,13 @@ public class GameMain : MonoBehaviour
 
 	// The universe around the player, made when a game begins and destroyed when it ends.
 	public static UniverseSimulator universeSimulator;
+
+	// The game's time in ticks (its tick count).
+	public static long timei
+	{
+		get
+		{
+			return GameMain.gameTick;
+		}
+	}
 }

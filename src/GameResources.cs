@@ -34,4 +34,12 @@ public class GameResources
 			return GameResources._instance;
 		}
 	}
+
+	// The audio protos whose prefabs are loaded.
+	public System.Collections.Generic.HashSet<int> audioPrefabs = new System.Collections.Generic.HashSet<int>();
+
+	public void AddAudioPrefab(int[] protos)
+	{
+		this.audioPrefabs.UnionWith(protos);
+	}
 }

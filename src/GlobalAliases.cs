@@ -5,3 +5,5 @@ global using DysonEditor = UIDysonEditor;
 // The field generator window names the planet's field and its generators also so.
 global using ATField = PlanetATField;
 global using ATFieldGenerator = FieldGeneratorComponent;
+// The skill sounds name the kinds of skill target so.
+global using ESkillTargetType = ETargetType;

@@ -261,4 +261,10 @@ public class GlobalObject : MonoBehaviour
 			return (lhs.Build < rhs.Build) ? 1 : -1;
 		return 0;
 	}
+
+	// The object the global registry holds for the game object: the game object itself.
+	public static GameObject GetObject(GameObject go)
+	{
+		return go;
+	}
 }

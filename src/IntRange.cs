@@ -10,4 +10,17 @@ public struct IntRange
 	{
 		return new IntRange { min = value, max = value };
 	}
+
+	// The most of the range in use at once: its max.
+	public int limit
+	{
+		get
+		{
+			return this.max;
+		}
+		set
+		{
+			this.max = value;
+		}
+	}
 }

@@ -83,4 +83,16 @@ public static class Maths
 	{
 		return Quaternion.FromToRotation(Vector3.up, pos.normalized) * Quaternion.AngleAxis(angle, Vector3.up);
 	}
+
+	// The vector at the same heading with the given length.
+	public static Vector3 NormalizeTo(Vector3 v, float length)
+	{
+		return v.normalized * length;
+	}
+
+	// Rotates v by the unit quaternion q, in double.
+	public static VectorLF3 QRotateLF(Quaternion q, VectorLF3 v)
+	{
+		return VectorLF3.Rotate(q, v);
+	}
 }

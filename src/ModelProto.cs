@@ -72,4 +72,13 @@ public class ModelProto : Proto
 	public static int[] modelOrders;
 
 	public Sprite _iconSprite;
+
+	// The model's index among the models: its id.
+	public int modelIndex
+	{
+		get
+		{
+			return this.ID;
+		}
+	}
 }

@@ -87,4 +87,11 @@ public struct ParticleData : IPoolElement
         size = r.ReadSingle();
         param0 = r.ReadSingle();
     }
+
+    // The particle's object, its life and its longest life, its sound's binding and its sound.
+    public Transform trans;
+    public float life;
+    public float lifeMax;
+    public int tag;
+    public AudioRef<SkillSFXHolder> audio;
 }

@@ -43,4 +43,13 @@ public class PlanetAudio
 		float ramp = 1f - (dist - radius0) / (radius1 - radius0);
 		return (falloff == 0f) ? ramp : UnityEngine.Mathf.Pow(ramp, falloff);
 	}
+
+	// The id of the planet's sound object.
+	public int id;
+
+	// The gain at a distance given in double.
+	public static float GetVolume(double dist, float radius0, float radius1, float falloff)
+	{
+		return PlanetAudio.GetVolume((float)dist, radius0, radius1, falloff);
+	}
 }

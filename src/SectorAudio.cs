@@ -23,6 +23,8 @@ public class SectorAudio
         this.auChunks = new AudioContainerLF[32768];
         this.spaceAudioLogic = new SpaceAudioLogic();
         this.spaceAudioLogic.Init(this._spaceSector);
+        this.skillAudioLogic = new SkillAudioLogic();
+        this.skillAudioLogic.Init(this._spaceSector.gameData);
     }
 
     public void Free()
@@ -43,6 +45,12 @@ public class SectorAudio
         {
             this.spaceAudioLogic.Free();
             this.spaceAudioLogic = null;
+        }
+        if (this.skillAudioLogic != null)
+        {
+            this.skillAudioLogic.ReleaseAllAudioInsts();
+            this.skillAudioLogic.Free();
+            this.skillAudioLogic = null;
         }
     }
 
@@ -128,6 +136,7 @@ public class SectorAudio
                 }
             }
         }
+        this.skillAudioLogic.LateUpdate();
     }
 
     public int AddAudioData(int _objId, EObjectType _objType, int _astroId, VectorLF3 _pos, PrefabDesc _pdesc)
@@ -265,4 +274,7 @@ public class SectorAudio
     {
         return (int)((uint)(astroId * -82024373) >> 17) & 32767;
     }
+
+    // The sounds of the skills (their hits), made with the sector's audio and following their places each frame.
+    public SkillAudioLogic skillAudioLogic;
 }

@@ -231,6 +231,18 @@ public class SectorModel : MonoBehaviour
 			{
 				this.hiveRenderers[i].Update();
 			}
+		}		if (this.sectorAudio != null)
+		{
+			this.sectorAudio.LateUpdate();
+		}
+	}
+
+	// The astros' poses, by astro id: the skill system's.
+	public AstroPose[] astros
+	{
+		get
+		{
+			return this.sector.skillSystem.astroPoses;
 		}
 	}
 }

@@ -95,7 +95,7 @@ public class SkillAudioLogic
                         urot = sector.relativeRot;
                     }
                     ref var holder = ref this.holders.dataPool[i];
-                    if (holder.bind != null)
+                    if (holder.bind.type != ETargetType.None)
                     {
                         vfaudio.pos = holder.bind.position.vec;
                     }
@@ -108,6 +108,7 @@ public class SkillAudioLogic
                     {
                         if (holder.time >= holder.life)
                         {
+                            this.ReleaseAudioInst(i);
                             this.holders.Remove(holder.id);
                             continue;
                         }
@@ -117,7 +118,7 @@ public class SkillAudioLogic
                     {
                         case ESkillSFXBinding.Point:
                             {
-                                if (holder.bind != null)
+                                if (holder.bind.type != ETargetType.None)
                                 {
                                     if (this.sector != null)
                                     {
@@ -203,17 +204,17 @@ public class SkillAudioLogic
 
     public void KickChannel1(ref float volume)
     {
-        volume = Mathf.Lerp(volume, 0f, Mathf.Clamp01((float)(GameMain.instance.timei - GameConfig.channelMultiIgnoreTime) * 0.001f));
+        volume = Mathf.Lerp(volume, 0f, Mathf.Clamp01((float)(GameMain.timei - GameConfig.channelMultiIgnoreTime) * 0.001f));
     }
 
     public void KickChannel2(ref float volume)
     {
-        volume = Mathf.Lerp(volume, 0.5f * volume, Mathf.Clamp01((float)(GameMain.instance.timei - GameConfig.channelMultiFadeTime) * 0.001f));
+        volume = Mathf.Lerp(volume, 0.5f * volume, Mathf.Clamp01((float)(GameMain.timei - GameConfig.channelMultiFadeTime) * 0.001f));
     }
 
     public void KickChannel3(ref float volume)
     {
-        volume = Mathf.Lerp(volume, 0.5f * volume, Mathf.Clamp01((float)(GameMain.instance.timei - GameConfig.channelMultiIgnoreTime) * 0.001f));
+        volume = Mathf.Lerp(volume, 0.5f * volume, Mathf.Clamp01((float)(GameMain.timei - GameConfig.channelMultiIgnoreTime) * 0.001f));
     }
 
     public ref SkillSFXHolder AddPlanetAudio(int protoId, float life, int astroId, Vector3 lpos, int kickChannel = 0)

@@ -80,6 +80,7 @@ public class SkillSystem
 		{
 			AstroData astro = this.multithreadSystem.astrosData[i];
 			this.astroPoses[i].uPos = (astro != null) ? astro.uPos : VectorLF3.zero;
+			this.astroPoses[i].uRot = Quaternion.identity;
 			this.astroPoses[i].factoryIndex = (astro != null && astro.planet == local) ? -1 : i;
 		}
 		VectorLF3 relativePos = VectorLF3.zero;
@@ -194,4 +195,7 @@ public class SkillSystem
 	{
 		target = default(TargetStruct);
 	}
+
+	// The sounds of the planets, by astro id (none where a planet has none).
+	public PlanetAudio[] planetAudio;
 }

@@ -52,4 +52,35 @@ public struct SkillTarget
 			};
 		}
 	}
+
+	// The targets every skill may bind to: an astro's by its id, the player's by -1.
+	public static SkillTargetTable builtin = new SkillTargetTable();
+
+	// The target's universe position: an enemy's place, an astro's, else the main player's.
+	public VectorLF3 uposValue
+	{
+		get
+		{
+			GameData data = GameMain.data;
+			if (this.type == ETargetType.EnemyUnit && data.spaceSector.enemyPool[this.id].id == this.id)
+			{
+				return data.spaceSector.enemyPool[this.id].pos;
+			}
+			if (this.type == ETargetType.Astro || this.type == ETargetType.Planet || this.type == ETargetType.Star)
+			{
+				AstroData astro = data.galaxy.GetAstroData(this.astroId);
+				return (astro != null) ? astro.uPos : VectorLF3.zero;
+			}
+			return data.mainPlayer.uPosition;
+		}
+	}
+
+	// The target's place in the scene: its universe position seen from the game's view.
+	public VectorLF3 position
+	{
+		get
+		{
+			return this.uposValue - GameMain.data.relativePos;
+		}
+	}
 }

@@ -204,6 +204,14 @@ public class SpaceSector
 
 	public void Free()
 	{
+		if (this._starSimulators != null)
+		{
+			foreach (StarSimulator simulator in this._starSimulators)
+			{
+				UnityEngine.Object.Destroy(simulator.gameObject);
+			}
+			this._starSimulators = null;
+		}
 		this.gameData = null;
 		this.galaxyData = null;
 		this.enemyCursor = 0;
@@ -217,6 +225,43 @@ public class SpaceSector
 		{
 			this.audio.Free();
 			this.audio = null;
+		}
+	}
+
+	// The views of the galaxy's stars, by star index; made when first asked for.
+	private StarSimulator[] _starSimulators;
+
+	public StarSimulator[] starSimulators
+	{
+		get
+		{
+			if (this._starSimulators == null)
+			{
+				this._starSimulators = new StarSimulator[this.galaxyData.starCount];
+				for (int i = 0; i < this._starSimulators.Length; i++)
+				{
+					this._starSimulators[i] = new UnityEngine.GameObject(this.galaxyData.stars[i].name).AddComponent<StarSimulator>();
+					this._starSimulators[i].starData = this.galaxyData.stars[i];
+				}
+			}
+			return this._starSimulators;
+		}
+	}
+
+	// Where the game's view stands in the universe and how it is turned: the game data's.
+	public VectorLF3 relativePos
+	{
+		get
+		{
+			return this.gameData.relativePos;
+		}
+	}
+
+	public UnityEngine.Quaternion relativeRot
+	{
+		get
+		{
+			return this.gameData.relativeRot;
 		}
 	}
 }

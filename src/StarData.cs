@@ -122,4 +122,19 @@ public class StarData
 	public float shellCurrentRadius;
 
 	public float shellMaxRadius;
+
+	// The orbits about the star, by the star's astro slot (its astro id + n); none is known until one is set.
+	public AstroOrbitData[] orbits = new AstroOrbitData[100];
+
+	// The star's turn in the universe: stars don't turn in the game.
+	public UnityEngine.Quaternion uRotation = UnityEngine.Quaternion.identity;
+
+	// Where the star stands: its universe position and turn.
+	public AstroPose astroPose
+	{
+		get
+		{
+			return new AstroPose { uPos = this.uPosition, uRot = this.uRotation, rot = this.uRotation };
+		}
+	}
 }

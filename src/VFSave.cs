@@ -7,4 +7,9 @@ public static class VFSave
 	public static int maxCraft;
 
 	public static System.Collections.Generic.List<int> VFLancers = new System.Collections.Generic.List<int>();
+
+	// The enemy id of the fortress a scene placed, and the count of projectiles the scenes shot.
+	public static int fortressEnemyId;
+
+	public static int projectileId;
 }

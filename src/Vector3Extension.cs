@@ -42,4 +42,16 @@ public static class Vector3Extension
 	{
 		return new Vector2(v.x, v.y);
 	}
+
+	// The rotation that turns the z axis to the direction.
+	public static Quaternion ZToFrom(this Vector3 v)
+	{
+		return Quaternion.FromToRotation(Vector3.forward, v);
+	}
+
+	// The universe position seen from the astro: its place about the astro's position, turned back by its rotation.
+	public static Vector3 Local(this Vector3 v, AstroPose pose)
+	{
+		return Maths.QInvRotateLF(pose.uRot, pose.uPos, v);
+	}
 }

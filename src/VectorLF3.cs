@@ -395,4 +395,25 @@ public struct VectorLF3
     {
         return this.x == other.x && this.y == other.y && this.z == other.z;
     }
+
+	// The rotation that turns the z axis to the direction.
+	public Quaternion ZToFrom()
+	{
+		return Quaternion.FromToRotation(Vector3.forward, (Vector3)this);
+	}
+
+	// The position in the scene's floats.
+	public Vector3 Local()
+	{
+		return (Vector3)this;
+	}
+
+	// The vector in floats.
+	public Vector3 vec
+	{
+		get
+		{
+			return (Vector3)this;
+		}
+	}
 }

@@ -29,6 +29,8 @@ public static class Boot
 		StandInHost.Boot("AudioSetting", typeof(AudioSetting));
 		VFAudio.pool = new System.Collections.Generic.List<VFAudio> { StandInHost.Boot("VFAudio", typeof(AudioSource), typeof(VFAudio)).GetComponent<VFAudio>() };
 		VFAudio.coldTimes = new long[1024];
+		// The scene's global object (GlobalObject.Get(0)), where the skill sounds stand.
+		GlobalObject.inst = StandInHost.Boot("GlobalObject", typeof(GlobalObject)).GetComponent<GlobalObject>();
 		// The scene's root of the game's runtime objects (the player, pooled sound players).
 		StandInHost.Boot("GameScene", typeof(GameScene));
 		// The UI: the event system and the UI runner with the UI root, whose open shows the main menu. The

@@ -1,0 +1,5 @@
+// The kinds of skill sound whose mix is counted.
+public class SkillSFXMixLimit
+{
+	public int NumOfTypes = 8;
+}

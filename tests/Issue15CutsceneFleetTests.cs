@@ -1,0 +1,144 @@
+// The space fleet scenes played one after the other through the combat cutscene at the star they are set at: the
+// assembly scene places its crafts with the hive and takes them away at its end, the salvo scene drops its fleets'
+// animated groups and clears the hive. A laser's hit on an enemy in a running combat game plays a skill sound,
+// which the skill audio lets go when its life is over.
+using GALRIDOR;
+using UnityEngine;
+using UnityEngine.PostProcessing;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class Issue15CutsceneFleetTests
+{
+	private static Transform Node(string name, Transform parent, Vector3 pos)
+	{
+		Transform t = new GameObject(name).transform;
+		t.SetParent(parent, false);
+		t.position = pos;
+		return t;
+	}
+
+	[Fact]
+	public void TheFleetScenesPlayThroughTheCombatCutsceneToTheirEnds()
+	{
+		Boot.Start(new[] { "42", "8", "combat" });
+		StandInHost.RunFrames(2);
+		Player player = GameMain.mainPlayer;
+		GSCutsceneManager manager = new GSCutsceneManager();
+		player.controller.cmd.cutsceneManager = manager;
+		CutsceneDirector director = UIRoot.instance.combatCutscene.director;
+		director.cutsceneManager = manager;
+		director.controller = player.controller;
+		// The scene's star, its camera rig, the hive's unit model and the shockwave asset, as the scene's set-up gives them.
+		StarData star = System.Array.Find(GameMain.galaxy.stars, (StarData s) => s.planetCount >= 3);
+		star.name = "RohanOmega";
+		GSCutsceneManager.cutsceneCameraManager = new GameObject("rig").AddComponent<CutsceneCameraManager>();
+		GSCutsceneManager.cutsceneCameraManager.exteriorTransform = Node("exterior", GSCutsceneManager.cutsceneCameraManager.transform, Vector3.zero);
+		GSCutsceneManager.hiveSectorModels = new HiveSectorModel[] { new HiveSectorModel { unitModel = new ModelProto { ID = 285 } } };
+		VFAssets.massiveShockwavesData.actualShockwave = new GameObject("shockwave").transform;
+		CutsceneSystem.commonEffects[(ECutsceneEffect)0] = new GameObject("effect").AddComponent<ParticleSystem>();
+
+		CSE_IcarusSpaceFleetAssemble assemble = new GameObject("assemble").AddComponent<CSE_IcarusSpaceFleetAssemble>();
+		assemble.icarus = new GameObject("icarus");
+		assemble.animClip = new AnimationClip();
+		assemble.animClip.AddEvent(new AnimationEvent { time = 0.25f });
+		assemble.fleets = new Transform[4];
+		for (int i = 0; i < 4; i++)
+		{
+			assemble.fleets[i] = Node("fleet" + i, null, new Vector3(10f * (i + 1), 0f, 0f));
+		}
+		Transform group = Node("group", Node("command", Node("lancers", assemble.fleets[0], Vector3.zero), Vector3.zero), Vector3.zero);
+		for (int k = 0; k < 4; k++)
+		{
+			Node("craft" + k, group, Vector3.zero);
+		}
+		assemble.pathLengths = new float[] { 3000f };
+		assemble.formation = new VectorLF3[8];
+		assemble.sceneDuration = 0.5f;
+
+		CSE_IcarusSpaceFleetSalvo salvo = new GameObject("salvo").AddComponent<CSE_IcarusSpaceFleetSalvo>();
+		salvo.fleets = new Transform[5];
+		for (int i = 0; i < 5; i++)
+		{
+			salvo.fleets[i] = Node("salvo fleet" + i, null, Vector3.zero);
+			SampleAnimation anim = Node("anim", Node("animated", salvo.fleets[i], Vector3.zero), Vector3.zero).gameObject.AddComponent<SampleAnimation>();
+			anim.animClip = new AnimationClip();
+		}
+		salvo.sceneDuration = 0.5f;
+		foreach (CutsceneExecutor scene in new CutsceneExecutor[] { assemble, salvo })
+		{
+			scene.postProfile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
+		}
+		director.scenes = new CutsceneExecutor[] { assemble, salvo };
+		int errors = StandInHost.ErrorCount;
+
+		UIRoot.instance.StartCombatCutscene(GameMain.data.gameDesc);
+		Assert.True(assemble.active);
+		Assert.Same(star.planets[2], assemble.planet);
+		EnemyDFHiveSystem hive = GameMain.data.spaceSector.dfHives[0];
+		Assert.Same(hive, assemble.hive);
+		// The clip's event makes the fleet (the stand-in plays no animation events).
+		assemble.CreateFleet();
+		Assert.Equal(4, assemble.craftList.Count);
+		int craft = assemble.craftList[0];
+		Assert.Equal(hive.hiveAstroId, GameMain.data.spaceSector.enemyPool[craft].dfHiveAstroId);
+		Assert.Equal(285, GameMain.data.spaceSector.enemyPool[craft].modelIndex);
+		StandInHost.RunFrames(40);
+		Assert.False(assemble.active);
+		Assert.Equal(0, GameMain.data.spaceSector.enemyPool[craft].id);
+		Assert.True(salvo.active);
+		StandInHost.RunFrames(40);
+		Assert.True(salvo.shooted);
+		Assert.Null(salvo.fleets[0].Find("animated"));
+		Assert.Contains(5, GameMain.data.spaceSector.dfHives[1].calcTriggerId);
+		Assert.False(salvo.active);
+		Assert.False(UIRoot.instance.combatCutscene.active);
+		Assert.Equal(errors, StandInHost.ErrorCount);
+
+		GSCutsceneManager.hiveSectorModels = new HiveSectorModel[0];
+		CutsceneSystem.commonEffects.Clear();
+		player.controller.cmd.cutsceneManager = null;
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void ALaserHitPlaysASkillSoundThatIsLetGoAtTheEndOfItsLife()
+	{
+		Boot.Start(new[] { "42", "8", "combat" });
+		StandInHost.RunFrames(2);
+		SpaceSector sector = GameMain.data.spaceSector;
+		SkillAudioLogic skillAudio = sector.audio.skillAudioLogic;
+		VectorLF3 at = new VectorLF3(5000.0, 200.0, -3000.0);
+		int enemy = sector.AddEnemyData(new EnemyData { protoId = 8113, pos = at, hp = 100 });
+		SpaceLaserOneShot shot = default(SpaceLaserOneShot);
+		shot.beginPosU = at - new VectorLF3(0.0, 0.0, 100.0);
+		shot.endPosU = at + new VectorLF3(0.0, 0.0, 100.0);
+		shot.damage = 30;
+		shot.life = 1;
+		shot.mask = ETargetTypeMask.Enemy;
+		sector.skillSystem.spaceLaserOneShotList.Add(shot);
+
+		StandInHost.RunFrames(1);
+		Assert.Equal(70, sector.enemyPool[enemy].hp);
+		Assert.Equal(1, skillAudio.holders.count);
+		int id = skillAudio.holders.cursor - 1;
+		Assert.Equal(FactorySystem.kLaserHitAudio, skillAudio.holders.dataPool[id].protoId);
+		VFAudio sound = skillAudio.insts[id];
+		Assert.True(sound.isPlaying);
+		Assert.True(sound.occupied);
+
+		StandInHost.RunFrames(70);
+		Assert.Equal(0, skillAudio.holders.count);
+		Assert.Null(skillAudio.insts[id]);
+		Assert.False(sound.isPlaying);
+		Assert.False(sound.occupied);
+
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
