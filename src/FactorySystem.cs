@@ -105,9 +105,12 @@ public class FactorySystem {
 		SpaceSector sector = GameMain.data.spaceSector;
 		if (rayId < 1000 && astroId > 0 && astroId < sector.enemyCursor && sector.enemyPool[astroId].id == astroId)
 		{
-			// The hit sounds where it struck, through the sector's skill sounds.
-			ref SkillSFXHolder hitSound = ref sector.audio.skillAudioLogic.AddSpaceAudio(FactorySystem.kLaserHitAudio, 1f, sector.enemyPool[astroId].pos);
-			hitSound.protoId = FactorySystem.kLaserHitAudio;
+			// The hit sounds where it struck, through the sector's skill sounds, while they have a player free for it.
+			SkillAudioLogic skillAudio = sector.audio.skillAudioLogic;
+			if (skillAudio.holders.count < skillAudio.insts.Length - 1)
+			{
+				skillAudio.AddSpaceAudio(FactorySystem.kLaserHitAudio, 1f, sector.enemyPool[astroId].pos).protoId = FactorySystem.kLaserHitAudio;
+			}
 			sector.DamageEnemy(astroId, (int)damage);
 			return;
 		}

@@ -100,6 +100,8 @@ public class Issue15CutsceneFleetTests
 		Assert.Equal(errors, StandInHost.ErrorCount);
 
 		GSCutsceneManager.hiveSectorModels = new HiveSectorModel[0];
+		GSCutsceneManager.cutsceneCameraManager = null;
+		VFAssets.massiveShockwavesData.actualShockwave = null;
 		CutsceneSystem.commonEffects.Clear();
 		player.controller.cmd.cutsceneManager = null;
 		GameMain.End();
@@ -137,6 +139,16 @@ public class Issue15CutsceneFleetTests
 		Assert.Null(skillAudio.insts[id]);
 		Assert.False(sound.isPlaying);
 		Assert.False(sound.occupied);
+
+		// More hits at once than the skill sounds have players: every hit takes its hp, the sounds stop at 31.
+		shot.damage = 1;
+		for (int i = 0; i < 40; i++)
+		{
+			sector.skillSystem.spaceLaserOneShotList.Add(shot);
+		}
+		StandInHost.RunFrames(1);
+		Assert.Equal(30, sector.enemyPool[enemy].hp);
+		Assert.Equal(31, skillAudio.holders.count);
 
 		GameMain.End();
 		StandInHost.RunFrames(2);
