@@ -320,4 +320,12 @@ public class GameMain : MonoBehaviour
 
 	// The icons of the map markers: signal icons, and brush icons from 0x4000 up.
 	public static BeaconManager.InspectorIconsManager.MarkerIconSet iconSet = new BeaconManager.InspectorIconsManager.MarkerIconSet();
+	// The game's time in ticks (its tick count).
+	public static long timei
+	{
+		get
+		{
+			return GameMain.gameTick;
+		}
+	}
 }

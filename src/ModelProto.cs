@@ -75,4 +75,12 @@ public class ModelProto : Proto
 
 	// The model's index among the renderers.
 	public int ModelIndex;
+	// The model's index among the models: its id.
+	public int modelIndex
+	{
+		get
+		{
+			return this.ID;
+		}
+	}
 }
