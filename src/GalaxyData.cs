@@ -169,4 +169,13 @@ public class GalaxyData
 			return GameMain.localStar;
 		}
 	}
+
+	// The starmap that shows the galaxy.
+	public UIStarmap starmap
+	{
+		get
+		{
+			return UIRoot.instance.uiGame.starmap;
+		}
+	}
 }

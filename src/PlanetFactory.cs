@@ -308,4 +308,10 @@ public class PlanetFactory
 
 	// The enemies on the planet; nothing in the game sets it.
 	public int enemyCount;
+
+	// The game's galactic transport, which the planet's interstellar stations join.
+	public GalacticTransport galacticTransport => this.gameData.galacticTransport;
+
+	// The sketch of the planet's vein spots; nothing in the game makes it.
+	public VeinSpotsSketch veinSpotsSketch;
 }

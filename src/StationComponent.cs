@@ -66,4 +66,20 @@ public class StationComponent
 			return this.idleShipCount + this.workShipCount;
 		}
 	}
+
+	// The warpers at rest and at work (nothing in the build moves them) and the station's needs.
+	public int idleWarperCount;
+
+	public int workWarperCount;
+
+	public int[] needs = new int[0];
+
+	// A storage slot of the station.
+	public StationStore this[int index]
+	{
+		get
+		{
+			return this.storage[index];
+		}
+	}
 }

@@ -575,11 +575,17 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 
 	public UIButton.ButtonText buttonText = new UIButton.ButtonText();
 
-	// The button's label: its style and rect.
+	// The button's label: its style and rect, and the text it was given.
 	public class ButtonText
 	{
 		public GUIStyle style = new GUIStyle();
 		public RectTransform rect;
+		public string text;
+
+		public static implicit operator UIButton.ButtonText(string text)
+		{
+			return new UIButton.ButtonText { text = text };
+		}
 	}
 
 	// The click handler set by assignment (the bone inspector's filter panels): it takes the place of the
@@ -605,4 +611,24 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 	}
 
 	private Action<int> _onClickCall;
+
+	// The sound the button plays when clicked.
+	public enum Sound
+	{
+		Click
+	}
+
+	public UIButton.Sound sound;
+
+	// The button of a search result shows highlighted where the result is not grey.
+	public void SetButtonState(HighStats.SearchResult result, int faceBlock)
+	{
+		this.highlighted = !result.isGray;
+	}
+
+	// A locked button takes no clicks.
+	public void SetUnlock(bool unlock)
+	{
+		this.interactable = unlock;
+	}
 }

@@ -19,6 +19,21 @@ public class UIControlPanelObjectEntry : ManualBehaviour
 		}
 	}
 
+	// The window the row belongs to, as the rows read it.
+	public UIControlPanelWindow trans
+	{
+		get
+		{
+			return this.masterWindow;
+		}
+	}
+
+	// The row lets go of its object.
+	public void Clear()
+	{
+		this.info = default(ControlPanelTarget);
+	}
+
 	public virtual void OnSetTarget()
 	{
 	}

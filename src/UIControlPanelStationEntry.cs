@@ -462,6 +462,7 @@ public class UIControlPanelStationEntry : UIControlPanelObjectEntry
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnViewToTargetButtonClick(int obj)
     {
-
+        // The window's station inspector opens on the row's station.
+        masterWindow.OpenStationInspector(station.planetId, station.id);
     }
 }

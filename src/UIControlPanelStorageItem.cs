@@ -73,4 +73,20 @@ public class UIControlPanelStorageItem : MonoBehaviour
       itemIconImage.sprite = null;
     }
   }
+
+  // The item shows the station's slot of its index: its item, how full the slot is and how much is on its way.
+  public void RefreshData(StationComponent station, int index)
+  {
+    this.station = station;
+    this.index = index;
+    if (index >= station.storage.Length || station.storage[index].itemId <= 0) {
+      SetVisible(false);
+      return;
+    }
+    StationStore store = station.storage[index];
+    SetVisible(true);
+    itemIconImage.sprite = LDB.items.Select(store.itemId)?.iconSprite;
+    storageRate = store.max > 0 ? Mathf.Clamp01((float)store.count / store.max) : 0f;
+    inTransitRate = store.max > 0 ? Mathf.Clamp01((float)store.totalOrdered / store.max) : 0f;
+  }
 }

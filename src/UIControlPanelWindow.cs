@@ -45,8 +45,69 @@ public class UIControlPanelWindow : ManualBehaviour
 	// In global mode the inspectors keep their target when the player leaves its planet.
 	public bool global;
 
-	// The rows of the list.
+	// The rows of the list, one for each result that has a row of its kind, in the order of the results.
 	public List<UIControlPanelObjectEntry> entries = new List<UIControlPanelObjectEntry>();
+
+	// The templates of the rows (planets, stations, vein collectors) and the group the rows hang in.
+	[SerializeField]
+	public UIControlPanelPlanetEntry planetEntryPrefab;
+
+	[SerializeField]
+	public UIControlPanelStationEntry stationEntryPrefab;
+
+	[SerializeField]
+	public UIControlPanelAdvancedMinerEntry advancedMinerEntryPrefab;
+
+	[SerializeField]
+	public RectTransform entryGroup;
+
+	// The rows made so far, by kind; a list takes them again before it makes new ones.
+	public List<UIControlPanelPlanetEntry> planetEntryPool = new List<UIControlPanelPlanetEntry>();
+
+	public List<UIControlPanelStationEntry> stationEntryPool = new List<UIControlPanelStationEntry>();
+
+	public List<UIControlPanelAdvancedMinerEntry> advancedMinerEntryPool = new List<UIControlPanelAdvancedMinerEntry>();
+
+	// What the rows read through the window: the planet banners' hex texture, the star type colours, the stations'
+	// search results by entity id.
+	[SerializeField]
+	public Texture hexSph10Tex;
+
+	[SerializeField]
+	public Color[] starTypeColor;
+
+	public Dictionary<int, HighStats.SearchResult> stationSearchMapping = new Dictionary<int, HighStats.SearchResult>();
+
+	// The planets shown expanded, which the game's preferences keep.
+	public HashSet<int> expandedPlanets
+	{
+		get
+		{
+			return this.gameData.preferences.uiControlPanelAstroExpands;
+		}
+	}
+
+	public UIStarmap starmap
+	{
+		get
+		{
+			return UIRoot.instance.uiGame.starmap;
+		}
+	}
+
+	public IconSet iconSet
+	{
+		get
+		{
+			return this.starmap.iconSet;
+		}
+	}
+
+	// A planet row was expanded or collapsed: the list is laid out anew.
+	public void OnExpandedPlanetsChanged(int planetId)
+	{
+		this.resultDetermineNeeded = true;
+	}
 
 	// The markers of other planets changed through the inspector (planet id, marker id), to be written when the
 	// player is on their planet.
@@ -196,6 +257,7 @@ public class UIControlPanelWindow : ManualBehaviour
 		this.markerInspector._Close();
 		this.stationInspector._Close();
 		this.results.Clear();
+		this.RefreshEntries();
 	}
 
 	public override void _OnUpdate()
@@ -204,13 +266,85 @@ public class UIControlPanelWindow : ManualBehaviour
 		{
 			this.resultDetermineNeeded = false;
 			this.DetermineFilterResults();
+			this.RefreshEntries();
 		}
+		foreach (UIControlPanelObjectEntry entry in this.entries)
+		{
+			(entry as UIControlPanelStationEntry)?.UpdateItems();
+		}
+	}
+
+	// The rows follow the results: each result of a kind with a row class takes a row of its kind (one made before,
+	// else a new one from the template), set on its object; the rows left over let go of theirs and close. Markers get
+	// no row: their row class is not in the build.
+	public void RefreshEntries()
+	{
+		foreach (UIControlPanelObjectEntry entry in this.entries)
+		{
+			entry.OnUnsetTarget();
+			entry._Close();
+		}
+		this.entries.Clear();
+		int planetCursor = 0;
+		int stationCursor = 0;
+		int minerCursor = 0;
+		foreach (ControlPanelTarget target in this.results)
+		{
+			PlanetFactory factory = this.gameData.galaxy.PlanetById(target.astroId).factory;
+			StationComponent station = (target.entryType == EControlPanelEntryType.Planet || target.entryType == EControlPanelEntryType.Marker) ? null : factory.transport.stationPool[factory.entityPool[target.objId].stationId];
+			UIControlPanelObjectEntry entry;
+			switch (target.entryType)
+			{
+				case EControlPanelEntryType.Planet:
+					UIControlPanelPlanetEntry planetEntry = this.TakeEntry(this.planetEntryPool, this.planetEntryPrefab, ref planetCursor);
+					planetEntry.planet = factory.planet;
+					entry = planetEntry;
+					break;
+				case EControlPanelEntryType.InterstellarStation:
+				case EControlPanelEntryType.OrbitCollector:
+				case EControlPanelEntryType.LocalStation:
+					UIControlPanelStationEntry stationEntry = this.TakeEntry(this.stationEntryPool, this.stationEntryPrefab, ref stationCursor);
+					stationEntry.station = station;
+					stationEntry.factory = factory;
+					stationEntry.id = station.id;
+					entry = stationEntry;
+					break;
+				case EControlPanelEntryType.VeinCollector:
+					UIControlPanelAdvancedMinerEntry minerEntry = this.TakeEntry(this.advancedMinerEntryPool, this.advancedMinerEntryPrefab, ref minerCursor);
+					minerEntry.station = station;
+					minerEntry.factory = factory;
+					minerEntry.factorySystem = factory.factorySystem;
+					minerEntry.id = station.id;
+					entry = minerEntry;
+					break;
+				default:
+					continue;
+			}
+			entry.masterWindow = this;
+			entry.info = target;
+			entry._Open();
+			entry.transform.SetAsLastSibling();
+			entry.OnSetTarget();
+			this.entries.Add(entry);
+		}
+	}
+
+	public T TakeEntry<T>(List<T> pool, T prefab, ref int cursor) where T : UIControlPanelObjectEntry
+	{
+		if (cursor == pool.Count)
+		{
+			T entry = UnityEngine.Object.Instantiate<T>(prefab, this.entryGroup);
+			entry._Create();
+			entry._Init(this.gameData);
+			pool.Add(entry);
+		}
+		return pool[cursor++];
 	}
 
 	// The filter is taken when it differs from the one in use; the list follows it.
 	public bool SetNewFilter(ControlPanelFilter newFilter)
 	{
-		bool changed = newFilter.typeFilter != this.filter.typeFilter || newFilter.astroFilter != this.filter.astroFilter || newFilter.searchFilter != this.filter.searchFilter || newFilter.tagFilter != this.filter.tagFilter;
+		bool changed = newFilter.typeFilter != this.filter.typeFilter || newFilter.astroFilter != this.filter.astroFilter || newFilter.searchFilter != this.filter.searchFilter || newFilter.tagFilter != this.filter.tagFilter || newFilter.sortMethod != this.filter.sortMethod;
 		this.filter = newFilter;
 		if (changed)
 		{
@@ -222,9 +356,9 @@ public class UIControlPanelWindow : ManualBehaviour
 	public void DetermineFilterResults()
 	{
 		this.results.Clear();
-		for (int i = 0; i < this.gameData.factoryCount; i++)
+		foreach (ControlPanelAstroData astro in this.SortedAstros())
 		{
-			PlanetFactory factory = this.gameData.factories[i];
+			PlanetFactory factory = this.gameData.galaxy.PlanetById(astro.astroId).factory;
 			if (!this.TestAstro(factory.planetId))
 			{
 				continue;
@@ -257,6 +391,23 @@ public class UIControlPanelWindow : ManualBehaviour
 				}
 			}
 		}
+	}
+
+	// The planets of the factories in the order of the filter's sort method: as the game holds them, or the nearest
+	// to the player first.
+	public List<ControlPanelAstroData> SortedAstros()
+	{
+		List<ControlPanelAstroData> astros = new List<ControlPanelAstroData>();
+		for (int i = 0; i < this.gameData.factoryCount; i++)
+		{
+			PlanetData planet = this.gameData.factories[i].planet;
+			astros.Add(new ControlPanelAstroData { astroId = planet.id, sqrDistToPlayer = (planet.uPosition - GameMain.mainPlayer.uPosition).sqrMagnitude });
+		}
+		if (this.filter.sortMethod == ControlPanelFilter.ESortMethod.AstroDistance)
+		{
+			astros.Sort((a, b) => a.sqrDistToPlayer.CompareTo(b.sqrDistToPlayer));
+		}
+		return astros;
 	}
 
 	public static EControlPanelEntryType EntryTypeOf(StationComponent station)

@@ -153,4 +153,33 @@ public class UIStarmap : ManualBehaviour
 		}
 		return null;
 	}
+
+	// The icon set of the map's icons.
+	public IconSet iconSet = new IconSet();
+
+	// The map's command: idle, or warping toward the warp commands placed.
+	public enum CommandState
+	{
+		Idle,
+		Warping
+	}
+
+	public UIStarmap.CommandState commandState;
+
+	public List<VectorLF3> warpCommands = new List<VectorLF3>();
+
+	// A warp command toward the place: the only one, or added after those placed.
+	public void PlaceWarpCommand(VectorLF3 position, bool addOrdinal)
+	{
+		if (!addOrdinal)
+		{
+			this.warpCommands.Clear();
+		}
+		this.warpCommands.Add(position);
+	}
+
+	public void SetWarp(bool warping)
+	{
+		this.commandState = warping ? UIStarmap.CommandState.Warping : UIStarmap.CommandState.Idle;
+	}
 }

@@ -471,6 +471,11 @@ public static class VFInput
 
 	public static bool _sailSwitch;
 
+	// The RTS command inputs of this frame: place a command, or add one after those placed (bound to no key yet).
+	public static bool _rtsControl;
+
+	public static bool _rtsAddControl;
+
 	// The building rotate input: true while held; deltaT counts the frames held (1 in the frame it went down).
 	public static readonly VFInput.HeldInput rawRotate = new VFInput.HeldInput(BuiltinKey.顺时针旋转建筑0);
 

@@ -87,6 +87,11 @@ public static class Boot
 		// The tip's entry prefab is an asset, active and out of the scene, as prefabs are.
 		runner.uiRoot.uiGame.tutorialTip.entryPrefab.transform.SetParent(null, false);
 		runner.uiRoot.uiGame.tutorialTip.entryPrefab.gameObject.SetActive(true);
+		// The control panel's row templates stay in the window, inactive: the rows are made from them.
+		UIControlPanelWindow controlPanel = runner.uiRoot.uiGame.controlPanelWindow;
+		controlPanel.planetEntryPrefab.gameObject.SetActive(false);
+		controlPanel.stationEntryPrefab.gameObject.SetActive(false);
+		controlPanel.advancedMinerEntryPrefab.gameObject.SetActive(false);
 		// The tutorial window's list shows its entries in one column.
 		runner.uiRoot.uiGame.tutorialWindow.entryList.ColumnCount = 1;
 		// A new game from the arguments: seed and star count, started from the main menu of the first frame.

@@ -1,0 +1,75 @@
+// The control panel's list rows (issue 17): the rows made for the factories' planets and stations.
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class Issue17ControlPanelListTests
+{
+	[Fact]
+	public void StationAddedToTheLocalFactoryIsListedAsARowThatOpensItsInspectorAndAFilterNarrowsItOut()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int stationId = factory.transport.NewStationComponent(factory.AddEntityData(new EntityData { protoId = 2103 }), 0, false, false, false);
+		factory.transport.stationPool[stationId].name = "North depot";
+		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		StandInHost.RunFrames(1);
+
+		Assert.Equal(2, window.entries.Count);
+		UIControlPanelPlanetEntry planetRow = Assert.IsType<UIControlPanelPlanetEntry>(window.entries[0]);
+		Assert.Equal(factory.planet.displayName, planetRow.planetNameText.text);
+		UIControlPanelStationEntry stationRow = Assert.IsType<UIControlPanelStationEntry>(window.entries[1]);
+		Assert.True(stationRow.active);
+		Assert.Equal("North depot", stationRow.stationNameText.text);
+
+		Assert.True(UIDriver.Click(stationRow.viewToTargetButton.gameObject));
+		StandInHost.RunFrames(1);
+		Assert.True(window.stationInspector.active);
+		Assert.Same(factory.transport.stationPool[stationId], window.stationInspector.station);
+
+		Assert.True(UIDriver.Type(window.filterPanel.searchFilterInput.gameObject, "south"));
+		StandInHost.RunFrames(1);
+		Assert.Empty(window.entries);
+		Assert.False(stationRow.active);
+
+		window._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void SortedByDistanceThePlanetNearestToThePlayerIsListedFirst()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetData local = GameMain.localPlanet;
+		PlanetData other = System.Array.Find(GameMain.galaxy.planets, p => p != null && p != local);
+		foreach (PlanetFactory factory in new[] { local.factory, GameMain.data.GetOrCreateFactory(other) })
+		{
+			factory.transport.NewStationComponent(factory.AddEntityData(new EntityData { protoId = 2103 }), 0, false, false, false);
+		}
+		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		StandInHost.RunFrames(1);
+		Assert.Same(local, ((UIControlPanelPlanetEntry)window.entries[0]).planet);
+
+		GameMain.mainPlayer.uPosition = other.uPosition;
+		ControlPanelFilter filter = window.filter;
+		filter.sortMethod = ControlPanelFilter.ESortMethod.AstroDistance;
+		Assert.True(window.SetNewFilter(filter));
+		StandInHost.RunFrames(1);
+		Assert.Equal(4, window.entries.Count);
+		Assert.Same(other, ((UIControlPanelPlanetEntry)window.entries[0]).planet);
+		Assert.Same(other.factory, ((UIControlPanelStationEntry)window.entries[1]).factory);
+
+		window._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
