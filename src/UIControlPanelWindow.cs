@@ -274,15 +274,14 @@ public class UIControlPanelWindow : ManualBehaviour
 		}
 	}
 
-	// The rows follow the results: each result of a kind with a row class takes a row of its kind (one made before,
-	// else a new one from the template), set on its object; the rows left over let go of theirs and close. Markers get
-	// no row: their row class is not in the build.
+	// The rows follow the results: the rows let go of their objects, then each result of a kind with a row class
+	// takes a row of its kind (one made before, else a new one from the template), set on its object; the rows left
+	// over close. Markers get no row: their row class is not in the build.
 	public void RefreshEntries()
 	{
 		foreach (UIControlPanelObjectEntry entry in this.entries)
 		{
 			entry.OnUnsetTarget();
-			entry._Close();
 		}
 		this.entries.Clear();
 		int planetCursor = 0;
@@ -326,6 +325,17 @@ public class UIControlPanelWindow : ManualBehaviour
 			entry.transform.SetAsLastSibling();
 			entry.OnSetTarget();
 			this.entries.Add(entry);
+		}
+		UIControlPanelWindow.CloseEntries(this.planetEntryPool, planetCursor);
+		UIControlPanelWindow.CloseEntries(this.stationEntryPool, stationCursor);
+		UIControlPanelWindow.CloseEntries(this.advancedMinerEntryPool, minerCursor);
+	}
+
+	public static void CloseEntries<T>(List<T> pool, int cursor) where T : UIControlPanelObjectEntry
+	{
+		for (int i = cursor; i < pool.Count; i++)
+		{
+			pool[i]._Close();
 		}
 	}
 
