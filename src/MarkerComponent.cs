@@ -81,6 +81,58 @@ public partial class MarkerComponent : IPoolElement
 		}
 	}
 
+	/// <summary>
+	/// The control panel's view of the marker: the record in its pool (the marker itself), its icon among the
+	/// marker icon sprites (nothing sets it yet), its colour index (its color) and the row that shows it.
+	/// </summary>
+	public MarkerComponent marker
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return this;
+		}
+	}
+
+	public int icon;
+
+	public byte colorIndex
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return this.color;
+		}
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		set
+		{
+			this.color = value;
+		}
+	}
+
+	public UIControlPanelMarkerEntry entry;
+
+	// The marker is one of the local planet's digital system.
+	public bool isLocal
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			PlanetFactory factory = GameMain.localPlanet?.factory;
+			return factory != null && this.id >= 0 && this.id < factory.digitalSystem.markers.cursor && factory.digitalSystem.markers.buffer[this.id] == this;
+		}
+	}
+
+	// The marker names its entity.
+	public bool isValid
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return this.entityId > 0;
+		}
+	}
+
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Reset()
 	{

@@ -10,6 +10,9 @@ public class PowerConsumerComponent
 	// The power network the consumer draws from, 0 for none.
 	public int networkId;
 
+	// The share of its demand that its network served (nothing in the build works it out yet).
+	public float currEnergyRatio;
+
 	public long requiredEnergy;
 
 	// Nonzero for a consumer that takes its power from a ray receiver.

@@ -2,7 +2,7 @@
  * Draws one marker row in the control panel list: icon, id, power state, comment preview, numbered
  * comment lines and tag chips. OnSetTarget fills the row once after SetTargetData succeeds.
  * _OnUpdate refreshes the icon, count, id and power only while the marker still matches its slot
- * in factory.markerPool. Every text or sprite write compares first and sets hasChange only on a
+ * in the factory's digital system (its marker pool). Every text or sprite write compares first and sets hasChange only on a
  * real difference. Tags come from tagInfos: DetermineTag fixes tagCursor at the number of leading
  * used tags, and UpdateTag then lays out that many pooled tag entries.
  */
@@ -178,11 +178,16 @@ public class UIControlPanelMarkerEntry : UIControlPanelObjectEntry
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnRegEvent()
     {
+        // The row's view and colour buttons call their handlers (the missing prefab would hold them).
+        viewToTargetButton.onClick += OnViewToTargetButtonClick;
+        colorImageButton.onClick += OnColorSelectButtonClick;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnUnregEvent()
     {
+        viewToTargetButton.onClick -= OnViewToTargetButtonClick;
+        colorImageButton.onClick -= OnColorSelectButtonClick;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -193,7 +198,7 @@ public class UIControlPanelMarkerEntry : UIControlPanelObjectEntry
 
         // The per-frame refresh runs only for a local marker whose pool entry at id still equals
         // the held marker, so a moved or replaced marker isn't drawn from stale data.
-        if(isLocal && marker.marker.Equals(factory.markerPool[id]))
+        if(isLocal && marker.marker.Equals(factory.digitalSystem.markers.buffer[id]))
         {
             UpdatePower();
 
@@ -234,7 +239,7 @@ public class UIControlPanelMarkerEntry : UIControlPanelObjectEntry
 
                 // If the pool slot no longer holds this marker, the row stays active but is left
                 // unfilled.
-                if (!marker.marker.Equals(factory.markerPool[id]))
+                if (!marker.marker.Equals(factory.digitalSystem.markers.buffer[id]))
                     return;
 
                 markerIcon.sprite = markerIconSprite[marker.marker.icon];
@@ -407,7 +412,7 @@ public class UIControlPanelMarkerEntry : UIControlPanelObjectEntry
         if (isLocal)
         {
             marker.marker.colorIndex = (byte)colorIndex;
-            factory.markerPool[id].colorIndex = (byte)colorIndex;
+            factory.digitalSystem.markers.buffer[id].colorIndex = (byte)colorIndex;
 
             colorImage.color = EUIUtils.markerColors[colorIndex];
         }

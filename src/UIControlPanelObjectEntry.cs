@@ -34,6 +34,29 @@ public class UIControlPanelObjectEntry : ManualBehaviour
 		this.info = default(ControlPanelTarget);
 	}
 
+	// Something the row shows changed; the page of the row's text shown (-1: none).
+	public bool hasChange;
+
+	public int currentPageIndex;
+
+	// The row takes its target's data: the factory of its object's planet, while the row's target data stand (else
+	// null).
+	public PlanetFactory SetTargetData()
+	{
+		if (!this.isTargetDataValid)
+		{
+			return null;
+		}
+		this.hasChange = true;
+		return GameMain.galaxy.PlanetById(this.info.astroId).factory;
+	}
+
+	public void ClearTargetData()
+	{
+		this.Clear();
+		this.hasChange = true;
+	}
+
 	public virtual void OnSetTarget()
 	{
 	}

@@ -48,7 +48,7 @@ public class UIControlPanelWindow : ManualBehaviour
 	// The rows of the list, one for each result that has a row of its kind, in the order of the results.
 	public List<UIControlPanelObjectEntry> entries = new List<UIControlPanelObjectEntry>();
 
-	// The templates of the rows (planets, stations, vein collectors) and the group the rows hang in.
+	// The templates of the rows (planets, stations, vein collectors, markers) and the group the rows hang in.
 	[SerializeField]
 	public UIControlPanelPlanetEntry planetEntryPrefab;
 
@@ -59,6 +59,9 @@ public class UIControlPanelWindow : ManualBehaviour
 	public UIControlPanelAdvancedMinerEntry advancedMinerEntryPrefab;
 
 	[SerializeField]
+	public UIControlPanelMarkerEntry markerEntryPrefab;
+
+	[SerializeField]
 	public RectTransform entryGroup;
 
 	// The rows made so far, by kind; a list takes them again before it makes new ones.
@@ -67,6 +70,8 @@ public class UIControlPanelWindow : ManualBehaviour
 	public List<UIControlPanelStationEntry> stationEntryPool = new List<UIControlPanelStationEntry>();
 
 	public List<UIControlPanelAdvancedMinerEntry> advancedMinerEntryPool = new List<UIControlPanelAdvancedMinerEntry>();
+
+	public List<UIControlPanelMarkerEntry> markerEntryPool = new List<UIControlPanelMarkerEntry>();
 
 	// What the rows read through the window: the planet banners' hex texture, the star type colours, the stations'
 	// search results by entity id.
@@ -276,7 +281,7 @@ public class UIControlPanelWindow : ManualBehaviour
 
 	// The rows follow the results: the rows let go of their objects, then each result of a kind with a row class
 	// takes a row of its kind (one made before, else a new one from the template), set on its object; the rows left
-	// over close. Markers get no row: their row class is not in the build.
+	// over close.
 	public void RefreshEntries()
 	{
 		foreach (UIControlPanelObjectEntry entry in this.entries)
@@ -287,6 +292,7 @@ public class UIControlPanelWindow : ManualBehaviour
 		int planetCursor = 0;
 		int stationCursor = 0;
 		int minerCursor = 0;
+		int markerCursor = 0;
 		foreach (ControlPanelTarget target in this.results)
 		{
 			PlanetFactory factory = this.gameData.galaxy.PlanetById(target.astroId).factory;
@@ -316,6 +322,15 @@ public class UIControlPanelWindow : ManualBehaviour
 					minerEntry.id = station.id;
 					entry = minerEntry;
 					break;
+				case EControlPanelEntryType.Marker:
+					UIControlPanelMarkerEntry markerEntry = this.TakeEntry(this.markerEntryPool, this.markerEntryPrefab, ref markerCursor);
+					markerEntry.factory = factory;
+					markerEntry.id = target.objId;
+					markerEntry.marker = factory.digitalSystem.markers.buffer[target.objId];
+					markerEntry.marker.entry = markerEntry;
+					UIControlPanelWindow.DetermineMarkerEntry(markerEntry);
+					entry = markerEntry;
+					break;
 				default:
 					continue;
 			}
@@ -329,6 +344,33 @@ public class UIControlPanelWindow : ManualBehaviour
 		UIControlPanelWindow.CloseEntries(this.planetEntryPool, planetCursor);
 		UIControlPanelWindow.CloseEntries(this.stationEntryPool, stationCursor);
 		UIControlPanelWindow.CloseEntries(this.advancedMinerEntryPool, minerCursor);
+		UIControlPanelWindow.CloseEntries(this.markerEntryPool, markerCursor);
+	}
+
+	// The task and the tags of a marker row, determined here as the row's code says: one task over the lines of
+	// the marker's note, and a tag for each word of its tags (cut to 8 characters), laid out side by side.
+	public static void DetermineMarkerEntry(UIControlPanelMarkerEntry entry)
+	{
+		MarkerComponent marker = entry.marker;
+		int lines = string.IsNullOrEmpty(marker.comment) ? 0 : marker.comment.Split(EUIUtils.NEW_LINE).Length;
+		entry.taskInfos = new MarkerEntryTaskInfo[] { new MarkerEntryTaskInfo { state = lines > 0, begin = 0, count = lines } };
+		entry.taskCursor = 0;
+		string[] tags = (marker.tags ?? "").Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+		entry.tagInfos = new MarkerEntryTagInfo[tags.Length];
+		float x = 0f;
+		for (int i = 0; i < tags.Length; i++)
+		{
+			string tag = (tags[i].Length > 8) ? tags[i].Substring(0, 8) : tags[i];
+			entry.tagInfos[i] = new MarkerEntryTagInfo { originTag = tags[i], truncateTag = tag, pos = new Vector2(x, 0f), width = 12 * tag.Length + 16 };
+			x += entry.tagInfos[i].width + 4;
+		}
+		entry.DetermineTag();
+	}
+
+	// A marker row's view button: the marker inspector opens on the marker.
+	public void ViewToMarker(MarkerComponent marker)
+	{
+		this.OpenMarkerInspector(marker.isLocal ? 0 : marker.entry.factory.planetId, marker.id);
 	}
 
 	public static void CloseEntries<T>(List<T> pool, int cursor) where T : UIControlPanelObjectEntry

@@ -92,6 +92,8 @@ public static class Boot
 		controlPanel.planetEntryPrefab.gameObject.SetActive(false);
 		controlPanel.stationEntryPrefab.gameObject.SetActive(false);
 		controlPanel.advancedMinerEntryPrefab.gameObject.SetActive(false);
+		controlPanel.markerEntryPrefab.gameObject.SetActive(false);
+		controlPanel.markerEntryPrefab.tagEntryPrefab.gameObject.SetActive(false);
 		// The tutorial window's list shows its entries in one column.
 		runner.uiRoot.uiGame.tutorialWindow.entryList.ColumnCount = 1;
 		// A new game from the arguments: seed and star count, started from the main menu of the first frame.

@@ -72,4 +72,33 @@ public class Issue17ControlPanelListTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void MarkerRowShowsItsNoteAndTagsAndItsViewButtonOpensTheMarkerInspector()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int markerId = factory.digitalSystem.NewMarkerComponent(factory.AddEntityData(new EntityData { protoId = 2107 }), new PrefabDesc());
+		factory.digitalSystem.markers[markerId].tags = "iron mine";
+		factory.digitalSystem.markers[markerId].comment = "north\nbelt";
+		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		ControlPanelFilter filter = window.filter;
+		filter.typeFilter = ControlPanelFilter.EEntryFilter.Marker;
+		window.SetNewFilter(filter);
+		StandInHost.RunFrames(1);
+
+		UIControlPanelMarkerEntry row = Assert.IsType<UIControlPanelMarkerEntry>(window.entries[1]);
+		Assert.Equal("\u00A00\u00A0: north\n\u00A01\u00A0: belt\n", row.commentText.text);
+		Assert.Equal(new[] { "iron", "mine" }, row.tagEntries.ConvertAll(t => t.tagText.text).ToArray());
+
+		Assert.True(UIDriver.Click(row.viewToTargetButton.gameObject));
+		Assert.True(window.markerInspector.active);
+		Assert.Equal(markerId, window.markerInspector.markerId);
+
+		window._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }

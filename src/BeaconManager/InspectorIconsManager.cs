@@ -57,6 +57,23 @@ namespace BeaconManager
 			InspectorIconsManager.LocalMarker(markerId).tags = tags;
 		}
 
+		// A line of a local marker's note: the key is the marker id times 200 plus the line (empty where there is none).
+		public static string GetMarkerComment(int key)
+		{
+			MarkerComponent marker = InspectorIconsManager.LocalMarker(key / 200);
+			string[] lines = (marker?.comment ?? "").Split(EUIUtils.NEW_LINE);
+			return (key % 200 < lines.Length) ? lines[key % 200] : "";
+		}
+
+		// The marker icons the rows show.
+		public static Sprite[] markerIconSprite
+		{
+			get
+			{
+				return EUIUtils.markerIconSprite;
+			}
+		}
+
 		// The marker inspector's four thumbnails show the icon set.
 		public static void SetThumbnailSignals()
 		{
