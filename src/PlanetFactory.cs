@@ -53,6 +53,12 @@ public class PlanetFactory
 	// The turrets and field generators of the factory.
 	public DefenseSystem defenseSystem;
 
+	// The game's galactic transport, which the planet's interstellar stations join.
+	public GalacticTransport galacticTransport => this.gameData.galacticTransport;
+
+	// The sketch of the planet's vein spots; nothing in the game makes it.
+	public VeinSpotsSketch veinSpotsSketch;
+
 	/// <summary>
 	/// The audio a speaker plays for its tone and octave (tone * 10 + octave); the build's audio set holds none.
 	/// </summary>
@@ -308,10 +314,4 @@ public class PlanetFactory
 
 	// The enemies on the planet; nothing in the game sets it.
 	public int enemyCount;
-
-	// The game's galactic transport, which the planet's interstellar stations join.
-	public GalacticTransport galacticTransport => this.gameData.galacticTransport;
-
-	// The sketch of the planet's vein spots; nothing in the game makes it.
-	public VeinSpotsSketch veinSpotsSketch;
 }
