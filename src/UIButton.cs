@@ -562,6 +562,26 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 		this.highlighted = state;
 	}
 
+	// The sound the button plays when clicked.
+	public enum Sound
+	{
+		Click
+	}
+
+	public UIButton.Sound sound;
+
+	// The button of a search result shows highlighted where the result is not grey.
+	public void SetButtonState(HighStats.SearchResult result, int faceBlock)
+	{
+		this.highlighted = !result.isGray;
+	}
+
+	// A locked button takes no clicks.
+	public void SetUnlock(bool unlock)
+	{
+		this.interactable = unlock;
+	}
+
 	// The object and what it holds show at the alpha given (the fade time, given, is not played out).
 	public static void Translucent(GameObject go, float alpha, float fadeTime = 0f)
 	{
@@ -611,24 +631,4 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 	}
 
 	private Action<int> _onClickCall;
-
-	// The sound the button plays when clicked.
-	public enum Sound
-	{
-		Click
-	}
-
-	public UIButton.Sound sound;
-
-	// The button of a search result shows highlighted where the result is not grey.
-	public void SetButtonState(HighStats.SearchResult result, int faceBlock)
-	{
-		this.highlighted = !result.isGray;
-	}
-
-	// A locked button takes no clicks.
-	public void SetUnlock(bool unlock)
-	{
-		this.interactable = unlock;
-	}
 }
