@@ -562,6 +562,26 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 		this.highlighted = state;
 	}
 
+	// The sound the button plays when clicked.
+	public enum Sound
+	{
+		Click
+	}
+
+	public UIButton.Sound sound;
+
+	// The button of a search result shows highlighted where the result is not grey.
+	public void SetButtonState(HighStats.SearchResult result, int faceBlock)
+	{
+		this.highlighted = !result.isGray;
+	}
+
+	// A locked button takes no clicks.
+	public void SetUnlock(bool unlock)
+	{
+		this.interactable = unlock;
+	}
+
 	// The object and what it holds show at the alpha given (the fade time, given, is not played out).
 	public static void Translucent(GameObject go, float alpha, float fadeTime = 0f)
 	{
@@ -575,11 +595,17 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 
 	public UIButton.ButtonText buttonText = new UIButton.ButtonText();
 
-	// The button's label: its style and rect.
+	// The button's label: its style and rect, and the text it was given.
 	public class ButtonText
 	{
 		public GUIStyle style = new GUIStyle();
 		public RectTransform rect;
+		public string text;
+
+		public static implicit operator UIButton.ButtonText(string text)
+		{
+			return new UIButton.ButtonText { text = text };
+		}
 	}
 
 	// The click handler set by assignment (the bone inspector's filter panels): it takes the place of the

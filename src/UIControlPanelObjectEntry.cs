@@ -19,6 +19,44 @@ public class UIControlPanelObjectEntry : ManualBehaviour
 		}
 	}
 
+	// The window the row belongs to, as the rows read it.
+	public UIControlPanelWindow trans
+	{
+		get
+		{
+			return this.masterWindow;
+		}
+	}
+
+	// The row lets go of its object.
+	public void Clear()
+	{
+		this.info = default(ControlPanelTarget);
+	}
+
+	// Something the row shows changed; the page of the row's text shown (-1: none).
+	public bool hasChange;
+
+	public int currentPageIndex;
+
+	// The row takes its target's data: the factory of its object's planet, while the row's target data stand (else
+	// null).
+	public PlanetFactory SetTargetData()
+	{
+		if (!this.isTargetDataValid)
+		{
+			return null;
+		}
+		this.hasChange = true;
+		return GameMain.galaxy.PlanetById(this.info.astroId).factory;
+	}
+
+	public void ClearTargetData()
+	{
+		this.Clear();
+		this.hasChange = true;
+	}
+
 	public virtual void OnSetTarget()
 	{
 	}
