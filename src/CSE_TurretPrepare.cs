@@ -39,7 +39,7 @@ public class CSE_TurretPrepare : CutsceneExecutor
         base.enabled = false;
 
         this.sector = GameMain.data.mainPlayer.uPosition.ToSec3();
-        this.planet = GameMain.galaxy.PlanetById(GameMain.data.mainPlayer.uPlanetId);
+        this.planet = GameMain.galaxy.PlanetById(GameMain.data.mainPlayer.planetId);
         this.star = GameMain.galaxy.StarById(planet.star.id);
         this.factory = GameMain.data.factories[planet.factoryIndex];
         this.hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
@@ -79,8 +79,9 @@ public class CSE_TurretPrepare : CutsceneExecutor
 
         if (hive != null && turretIds != null)
         {
-            foreach (var item in hive.turrets)
+            for (int i = 1; i < hive.turrets.cursor; i++)
             {
+                ref DFSTurretComponent item = ref hive.turrets.buffer[i];
                 if (turretIds.Contains(item.id))
                 {
                     item.targetAstro = 0;
@@ -154,7 +155,7 @@ public class CSE_TurretPrepare : CutsceneExecutor
                     initialized = true,
                     alive = true
                 })];
-                if (tfn != null)
+                if (tfn.id != 0)
                 {
                     num = tfn.id;
                     this.factory.enemySystem.AddEnemyAbsProtoCount(tfn.owner, tfn.protoId, 1);

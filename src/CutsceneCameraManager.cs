@@ -13,4 +13,9 @@ public class CutsceneCameraManager : MonoBehaviour
 		this.exteriorTransform.localPosition = Vector3.zero;
 		this.exteriorTransform.localRotation = Quaternion.identity;
 	}
+
+	// The hives' own material and the one the cutscene draws them with; a scene turns one off and the other on.
+	public HiveMaterialSwitch originalHiveMat = new HiveMaterialSwitch();
+
+	public HiveMaterialSwitch hiveMat = new HiveMaterialSwitch { enable = false };
 }

@@ -251,4 +251,7 @@ public class CutsceneExecutor : ManualBehaviour
             GameMain.mainPlayer.targetPos = GameCamera.main.transform.position;
         }
     }
+
+    // The star (its id) whose view the scene moves.
+    [HideInInspector] public int starSimulatorId;
 }

@@ -8,4 +8,9 @@ public struct DFDock
     public Vector3 pos;
     public Quaternion rot;
     public int builderIndex;
+
+    // The factory the dock serves and its frigates.
+    public PlanetFactory factory;
+
+    public DFFrigate[] frigates;
 }

@@ -42,4 +42,13 @@ public class DataPool<T> where T : struct, IPoolElement
 		}
 		this.recycleIds[this.recycleCursor++] = id;
 	}
+
+	// The record with the id.
+	public ref T this[int id]
+	{
+		get
+		{
+			return ref this.buffer[id];
+		}
+	}
 }

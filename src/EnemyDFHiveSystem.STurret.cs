@@ -248,4 +248,12 @@ public struct DFSTurretComponent : IPoolElement
 		// Turrets search in turns, each every ten ticks.
 		return (time + this.id) % 10 == 0;
 	}
+
+	// What the turret cutscenes turn the turret on besides its astro: the kind and id of the target, and the
+	// state they put it in.
+	public EnemyTargetType targetType;
+
+	public int targetId;
+
+	public EEnemyTurretState State;
 }

@@ -526,4 +526,20 @@ public partial class EnemyDFHiveSystem
 		}
 		this.GrowthTick();
 	}
+
+	// The end of the turret pool.
+	public int turretCursor
+	{
+		get
+		{
+			return this.turrets.cursor;
+		}
+		set
+		{
+			this.turrets.cursor = value;
+		}
+	}
+
+	// The kinds of logic the hive runs on its ticks, by number; a scene stops some and starts them again.
+	public System.Collections.Generic.HashSet<int> calcTriggerId = new System.Collections.Generic.HashSet<int>();
 }

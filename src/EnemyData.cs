@@ -40,4 +40,40 @@ public struct EnemyData
 	public UnityEngine.Color color;
 
 	public UnityEngine.Color rimColor;
+
+	// A unit a scene sets on a planet: its orbit radius about the planet, its index in the hive, the enemy it
+	// belongs to, the model it is drawn with (its model index), its place relative to the turning planet, its
+	// rotation, the pitch it leans by, a value (unk0) nothing reads, its pattern's index, and whether it is set up and
+	// alive.
+	public float dfSpaceRadius;
+
+	public int dfHiveIndex;
+
+	public int owner;
+
+	public int modelId
+	{
+		get
+		{
+			return this.modelIndex;
+		}
+		set
+		{
+			this.modelIndex = value;
+		}
+	}
+
+	public UnityEngine.Vector3 runtimePosRelative;
+
+	public UnityEngine.Quaternion rot;
+
+	public float biasPitch;
+
+	public float unk0;
+
+	public int patternIdx;
+
+	public bool initialized;
+
+	public bool alive;
 }

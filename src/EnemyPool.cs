@@ -13,4 +13,10 @@ public class EnemyPool
 			return ref this.buffer[index];
 		}
 	}
+
+	// The pool read as its records.
+	public static implicit operator EnemyData[](EnemyPool pool)
+	{
+		return pool.buffer;
+	}
 }

@@ -32,4 +32,10 @@ public class GSCutsceneManager
 		}
 		return null;
 	}
+
+	// The index (in the sector's hives) of the hive a scene shows, and the fleets the hive showcase sets about
+	// it, each by its slot among the scene's lancer offsets.
+	public static int hiveAstroIndex;
+
+	public static Dictionary<int, int> hiveShowcasingFleets = new Dictionary<int, int>();
 }

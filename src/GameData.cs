@@ -627,4 +627,7 @@ public class GameData
     }
     // The game's time: its tick and the real time it began at.
     public GameTime gameTime => GameMain.gameTime;
+
+    // What the game's parts are joined by.
+    public GameRelations relations = new GameRelations();
 }

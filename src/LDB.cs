@@ -127,6 +127,20 @@ public static class LDB
 		}
 	}
 
+	private static ModelProtoSet _models;
+
+	public static ModelProtoSet models
+	{
+		get
+		{
+			if (LDB._models == null)
+			{
+				LDB._models = LDB.LoadSet<ModelProtoSet, ModelProto>("Prototypes/ModelProtoSet");
+			}
+			return LDB._models;
+		}
+	}
+
 	private static SignalProtoSet _signals;
 
 	public static SignalProtoSet signals

@@ -83,4 +83,22 @@ public static class Maths
 	{
 		return Quaternion.FromToRotation(Vector3.up, pos.normalized) * Quaternion.AngleAxis(angle, Vector3.up);
 	}
+
+	// The product a * b: b's turn, then a's.
+	public static Quaternion QMultiply(Quaternion a, Quaternion b)
+	{
+		return a * b;
+	}
+
+	// The inverse turn of the unit quaternion q.
+	public static Quaternion QInverse(Quaternion q)
+	{
+		return new Quaternion(-q.x, -q.y, -q.z, q.w);
+	}
+
+	// The vector at the same heading with the given length, in double.
+	public static VectorLF3 NormalizeTo(VectorLF3 v, double length)
+	{
+		return v.normalized * length;
+	}
 }

@@ -9,4 +9,8 @@ public class ModelProtoSet : ProtoSet<ModelProto>
 {
 	[NonSerialized]
 	public ModelProto[] modelArray;
+
+	// The enemy units' prefab descriptions, null until runtime code fills it.
+	[NonSerialized]
+	public EnemyUnitPrefabDesc[] enemyUnitPrefabDescArray;
 }

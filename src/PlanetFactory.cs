@@ -308,4 +308,27 @@ public class PlanetFactory
 
 	// The enemies on the planet; nothing in the game sets it.
 	public int enemyCount;
+
+	// The surface grid of the factory's planet.
+	public PlanetAuxData planetAux
+	{
+		get
+		{
+			return this.planet.aux;
+		}
+	}
+
+	// The record joins the factory's enemies under the next free id, which it returns.
+	public int AddEnemyData(EnemyData enemy)
+	{
+		int id = this.enemyCursor++;
+		if (id >= this.enemyPool.buffer.Length)
+		{
+			System.Array.Resize(ref this.enemyPool.buffer, this.enemyPool.buffer.Length * 2);
+		}
+		enemy.id = id;
+		this.enemyPool[id] = enemy;
+		this.enemyCount++;
+		return id;
+	}
 }

@@ -26,5 +26,17 @@ public static class QuaternionExtension
 		{
 			forward = rotation * Vector3.forward;
 		}
+
+		// The turn as a rotation matrix.
+		public Matrix4x4 ToMatrix4x4()
+		{
+			return Matrix4x4.Rotate(rotation);
+		}
+
+		// The turn with another applied before it from the left: other * rotation.
+		public Quaternion PREMUL(Quaternion other)
+		{
+			return other * rotation;
+		}
 	}
 }

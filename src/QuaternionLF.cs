@@ -45,4 +45,10 @@ public struct QuaternionLF
 	{
 		return new QuaternionLF(q);
 	}
+
+	// The turn in float.
+	public Quaternion ToF()
+	{
+		return new Quaternion((float)this.x, (float)this.y, (float)this.z, (float)this.w);
+	}
 }

@@ -22,4 +22,6 @@ public class SampleAnimation : MonoBehaviour
     	time += Time.deltaTime * speed;
     }
 
+    // The index of the animation it goes on to next.
+    public int m_nextAnimIndex;
 }

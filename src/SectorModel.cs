@@ -233,4 +233,27 @@ public class SectorModel : MonoBehaviour
 			}
 		}
 	}
+
+	// The stars' entries of the galaxy's astro array (by astro id) are set anew from the sector's star views:
+	// their place and turn as the game's relative place and turn see them, and their radius.
+	public void ResetStarRenderers()
+	{
+		GalaxyData galaxy = this.sector.galaxyData;
+		if (this.galaxyAstroArr == null || this.galaxyAstroArr.Length < galaxy.astrosTotalCount)
+		{
+			this.galaxyAstroArr = new AstroPoseR[galaxy.astrosTotalCount];
+		}
+		StarSimulator[] simulators = this.sector.starSimulators;
+		for (int i = 0; i < simulators.Length; i++)
+		{
+			StarData star = simulators[i].starData;
+			this.galaxyAstroArr[star.astroId].rpos = Maths.QInvRotateLF(this.gameData.relativeRot, this.gameData.relativePos, simulators[i].uPosition);
+			this.galaxyAstroArr[star.astroId].rrot = Quaternion.Inverse(this.gameData.relativeRot) * simulators[i].uRotation;
+			this.galaxyAstroArr[star.astroId].radius = star.physicsRadius;
+		}
+		if (this.galaxyAstroBuffer != null)
+		{
+			this.galaxyAstroBuffer.SetData(this.galaxyAstroArr);
+		}
+	}
 }

@@ -55,11 +55,15 @@ public class SpaceSector
 	// The sector's id: the game's space is one sector, id 0, and every universe position lies in it.
 	public int id;
 
-	// The game's dyson spheres, one a star (null where none is built).
+	// The game's dyson spheres, one a star (null where none is built); the table is made when first asked for.
 	public DysonSphere[] dysonSpheres
 	{
 		get
 		{
+			if (this.gameData.dysonSpheres == null)
+			{
+				this.gameData.dysonSpheres = new DysonSphere[this.galaxyData.starCount];
+			}
 			return this.gameData.dysonSpheres;
 		}
 	}
@@ -217,6 +221,44 @@ public class SpaceSector
 		{
 			this.audio.Free();
 			this.audio = null;
+		}
+		if (this._starSimulators != null)
+		{
+			for (int i = 0; i < this._starSimulators.Length; i++)
+			{
+				UnityEngine.Object.Destroy(this._starSimulators[i].gameObject);
+			}
+			this._starSimulators = null;
+		}
+	}
+
+	// The views of the galaxy's stars, by star index; made when first asked for.
+	private StarSimulator[] _starSimulators;
+
+	public StarSimulator[] starSimulators
+	{
+		get
+		{
+			if (this._starSimulators == null)
+			{
+				this._starSimulators = new StarSimulator[this.galaxyData.starCount];
+				for (int i = 0; i < this._starSimulators.Length; i++)
+				{
+					this._starSimulators[i] = new UnityEngine.GameObject(this.galaxyData.stars[i].name).AddComponent<StarSimulator>();
+					this._starSimulators[i].SetStarData(this.galaxyData.stars[i]);
+				}
+			}
+			return this._starSimulators;
+		}
+	}
+
+	// Each star's view takes its pose as seen from the game's relative place and turn.
+	public void UpdateStarSimulators()
+	{
+		StarSimulator[] simulators = this.starSimulators;
+		for (int i = 0; i < simulators.Length; i++)
+		{
+			simulators[i].UpdateUniversalPosition(this.gameData.relativePos, this.gameData.relativeRot);
 		}
 	}
 }

@@ -122,4 +122,61 @@ public class StarData
 	public float shellCurrentRadius;
 
 	public float shellMaxRadius;
+
+	// The orbits about the star, by the star's astro slot (its astro id + n); none is known until one is set.
+	public AstroOrbitData[] orbits = new AstroOrbitData[100];
+
+	// The star's own data, as the scenes name it.
+	public StarData starData
+	{
+		get
+		{
+			return this;
+		}
+	}
+
+	// The star read as its entry of the galaxy's astro table.
+	public static implicit operator AstroData(StarData star)
+	{
+		return star.galaxy.astros[star.astroId];
+	}
+
+	// The astro of the game's local planet where it orbits this star, else the star's own.
+	public AstroData GetLocalPlanet()
+	{
+		PlanetData local = GameMain.localPlanet;
+		if (local != null && local.star == this)
+		{
+			return this.galaxy.astros[local.astroId];
+		}
+		return this;
+	}
+
+	// The star's view in the game's space sector.
+	public StarSimulator simulator
+	{
+		get
+		{
+			return GameMain.data.spaceSector.starSimulators[this.index];
+		}
+	}
+
+	// The sector's hives by their hive astro slot (hive astro id less the hive base): the star's eight orbits
+	// each; null where no hive is.
+	public EnemyDFHiveSystem[] dfHivesByAstro
+	{
+		get
+		{
+			EnemyDFHiveSystem[] sectorHives = GameMain.data.spaceSector.dfHives;
+			EnemyDFHiveSystem[] hives = new EnemyDFHiveSystem[this.galaxy.starCount * EnemyDFHiveSystem.kMaxHivesPerStar];
+			for (int i = 0; i < sectorHives.Length; i++)
+			{
+				if (sectorHives[i] != null)
+				{
+					hives[sectorHives[i].hiveAstroId - EnemyDFHiveSystem.kHiveAstroIdBase] = sectorHives[i];
+				}
+			}
+			return hives;
+		}
+	}
 }

@@ -66,4 +66,10 @@ public class StationComponent
 			return this.idleShipCount + this.workShipCount;
 		}
 	}
+
+	// The id (in the planet's transport) of the first station it is connected to, and the range of its
+	// ships' trips.
+	public int connectedStationId0;
+
+	public double tripRangeShips;
 }

@@ -22,4 +22,7 @@ public class UniverseSimulator : MonoBehaviour
 		Player player = GameMain.mainPlayer;
 		this.departProgress = Mathf.MoveTowards(this.departProgress, (player != null && player.warping) ? 1f : 0f, Time.deltaTime);
 	}
+
+	// The noise the black hole is drawn with (none until the view gives one).
+	public Texture blackHolePerlinNoise;
 }

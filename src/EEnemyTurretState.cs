@@ -1,0 +1,5 @@
+// The state a scene puts a hive's turret in.
+public enum EEnemyTurretState
+{
+	Idle
+}

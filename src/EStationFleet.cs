@@ -1,0 +1,6 @@
+// Where a fleet's trip goes: through space or down to land.
+public enum EStationFleet
+{
+	SPACE,
+	LAND
+}

@@ -1,0 +1,5 @@
+// A material the hives are drawn with, used while enabled.
+public class HiveMaterialSwitch
+{
+	public bool enable = true;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// The vapor drawn about a star: its mesh.
+public class StarVaporRenderer
+{
+	public MeshRenderer mesh;
+}

@@ -1,0 +1,74 @@
+// The turret preparation and the hive showcase played one after the other through the combat cutscene: the
+// turret scene takes the player's planet and hive, the showcase its star (by name) and that star's hive, puts
+// the stars' views at the local planet each frame, and at its end gives the hives their materials and logic back.
+using GALRIDOR;
+using UnityEngine;
+using UnityEngine.PostProcessing;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class Issue15CutsceneHiveTests
+{
+	[Fact]
+	public void TheTurretPreparationAndTheHiveShowcasePlayThroughTheCombatCutsceneToTheirEnd()
+	{
+		Boot.Start(new[] { "42", "8", "combat" });
+		StandInHost.RunFrames(2);
+		Player player = GameMain.mainPlayer;
+		player.controller = new GameObject("player controller").AddComponent<PlayerController>();
+		GSCutsceneManager manager = new GSCutsceneManager();
+		player.controller.cmd.cutsceneManager = manager;
+		CutsceneCameraManager camera = new GameObject("cutscene camera").AddComponent<CutsceneCameraManager>();
+		camera.exteriorTransform = new GameObject("exterior").transform;
+		GSCutsceneManager.cutsceneCameraManager = camera;
+		UICombatCutscene cutscene = UIRoot.instance.combatCutscene;
+		CutsceneDirector director = cutscene.director;
+		director.cutsceneManager = manager;
+		director.controller = player.controller;
+		CSE_TurretPrepare prepare = new GameObject("turret prepare").AddComponent<CSE_TurretPrepare>();
+		prepare.postProfile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
+		prepare.sceneDuration = 0.5f;
+		CSE_HiveShowcase showcase = new GameObject("hive showcase").AddComponent<CSE_HiveShowcase>();
+		showcase.sceneDuration = 0.5f;
+		director.scenes = new CutsceneExecutor[] { prepare, showcase };
+		// The showcase is set at a star of its own name, whose first planet holds a factory: the player's star.
+		StarData star = player.planetData.star;
+		star.name = "RohanOmega";
+		Assert.NotNull(GameMain.data.GetOrCreateFactory(star.planets[0]));
+		GSCutsceneManager.hiveAstroIndex = star.index;
+
+		UIRoot.instance.StartCombatCutscene(GameMain.data.gameDesc);
+		Assert.True(prepare.active);
+		Assert.Same(player.planetData, prepare.planet);
+		Assert.Same(GameMain.data.spaceSector.dfHives[star.index], prepare.hive);
+		StandInHost.RunFrames(40);
+		Assert.False(prepare.active);
+		Assert.True(showcase.active);
+		Assert.Same(star, showcase.star);
+		Assert.Same(GameMain.data.spaceSector.dfHives[star.index], showcase.hive);
+		Assert.True(camera.hiveMat.enable);
+		Assert.False(camera.originalHiveMat.enable);
+		StandInHost.RunFrames(2);
+		// The birth star stands at the origin: every star's view is put on the local planet (as it stood a frame ago).
+		StarSimulator view = star.simulator;
+		Assert.Equal(view.uPosition, GameMain.data.spaceSector.starSimulators[(star.index + 1) % 8].astroPose.uPos);
+		Assert.InRange((view.uPosition - player.planetData.uPosition).magnitude, 0.001, 2.0);
+		StandInHost.RunFrames(40);
+		Assert.False(showcase.active);
+		Assert.False(cutscene.active);
+		Assert.False(camera.hiveMat.enable);
+		Assert.True(camera.originalHiveMat.enable);
+		Assert.Contains(5, GameMain.data.spaceSector.dfHives[(star.index + 1) % 8].calcTriggerId);
+
+		GSCutsceneManager.cutsceneCameraManager = null;
+		GSCutsceneManager.hiveAstroIndex = 0;
+		PerformanceMonitor.allowRestraint = true;
+		player.controller = null;
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
