@@ -10,12 +10,12 @@ public class AstroOrbitData
 
 	public float zFactor;
 
-	// Where on the orbit the astro stands at the game's time, about the orbit's centre.
+	// Where on the orbit the astro stands at the game's time (sixty ticks a second), about the orbit's centre.
 	public VectorLF3 uPos
 	{
 		get
 		{
-			double angle = this.phase + this.omega * GameMain.gameTime;
+			double angle = this.phase + this.omega * (GameMain.gameTick / 60.0);
 			double x = this.radius * System.Math.Cos(angle);
 			double z = this.radius * System.Math.Sin(angle);
 			return new VectorLF3(x, z * this.zFactor, z);

@@ -1,6 +1,7 @@
 // The turret preparation and the hive showcase played one after the other through the combat cutscene: the
-// turret scene takes the player's planet and hive, the showcase its star (by name) and that star's hive, puts
-// the stars' views at the local planet each frame, and at its end gives the hives their materials and logic back.
+// turret scene takes the player's planet and hive and at its end turns its turrets off; the showcase takes its star
+// (by name) and that star's hive, puts the stars' views at the local planet each frame, and at its end gives the
+// hives their materials and logic back.
 using GALRIDOR;
 using UnityEngine;
 using UnityEngine.PostProcessing;
@@ -41,15 +42,25 @@ public class Issue15CutsceneHiveTests
 		Assert.NotNull(GameMain.data.GetOrCreateFactory(star.planets[0]));
 		GSCutsceneManager.hiveAstroIndex = star.index;
 
+		// A turret of the player's hive that the scene turns on a planet: freed, the scene turns it off again.
+		EnemyDFHiveSystem hive = GameMain.data.spaceSector.dfHives[star.index];
+		int turretId = hive.turrets.Alloc().id;
+		hive.turrets.buffer[turretId].id = turretId;
+		hive.turrets.buffer[turretId].targetAstro = 95;
+		hive.turrets.buffer[turretId].targetId = 3;
+		prepare.turretIds = new int[] { turretId };
+
 		UIRoot.instance.StartCombatCutscene(GameMain.data.gameDesc);
 		Assert.True(prepare.active);
 		Assert.Same(player.planetData, prepare.planet);
-		Assert.Same(GameMain.data.spaceSector.dfHives[star.index], prepare.hive);
+		Assert.Same(hive, prepare.hive);
 		StandInHost.RunFrames(40);
 		Assert.False(prepare.active);
+		Assert.Equal(0, hive.turrets.buffer[turretId].targetAstro);
+		Assert.Equal(0, hive.turrets.buffer[turretId].targetId);
 		Assert.True(showcase.active);
 		Assert.Same(star, showcase.star);
-		Assert.Same(GameMain.data.spaceSector.dfHives[star.index], showcase.hive);
+		Assert.Same(hive, showcase.hive);
 		Assert.True(camera.hiveMat.enable);
 		Assert.False(camera.originalHiveMat.enable);
 		StandInHost.RunFrames(2);
