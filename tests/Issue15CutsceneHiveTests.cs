@@ -36,7 +36,8 @@ public class Issue15CutsceneHiveTests
 		CSE_HiveShowcase showcase = new GameObject("hive showcase").AddComponent<CSE_HiveShowcase>();
 		showcase.sceneDuration = 0.5f;
 		director.scenes = new CutsceneExecutor[] { prepare, showcase };
-		// The showcase is set at a star of its own name, whose first planet holds a factory: the player's star.
+		// The showcase is set at a star of its own name whose first planet holds a factory: the player's star takes the
+		// name, and its first planet gets its factory as an arrival there makes it.
 		StarData star = player.planetData.star;
 		star.name = "RohanOmega";
 		Assert.NotNull(GameMain.data.GetOrCreateFactory(star.planets[0]));
