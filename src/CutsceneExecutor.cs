@@ -254,4 +254,7 @@ public class CutsceneExecutor : ManualBehaviour
 
     // Set by a scene whose animation loops from here on.
     [HideInInspector] public bool loopAnimation;
+
+    // The star (its id) whose view the scene moves.
+    [HideInInspector] public int starSimulatorId;
 }

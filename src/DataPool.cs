@@ -70,4 +70,13 @@ public class DataPool<T> where T : struct, IPoolElement
 	{
 		return this.Alloc().id;
 	}
+
+	// The record with the id.
+	public ref T this[int id]
+	{
+		get
+		{
+			return ref this.buffer[id];
+		}
+	}
 }

@@ -528,9 +528,6 @@ public partial class EnemyDFHiveSystem
 		this.GrowthTick();
 	}
 
-	// What the hive is asked to work out again (a scene that changed its enemies adds 5); nothing reads it yet.
-	public System.Collections.Generic.List<int> calcTriggerId = new System.Collections.Generic.List<int>();
-
 	// A scene's unit joins the hive at the astro of the hive's star.
 	public int AddEnemyFinal(EnemyData data, int astroId, int protoId)
 	{
@@ -559,4 +556,20 @@ public partial class EnemyDFHiveSystem
 		enemy.v = (Vector3)(dir * speed);
 		this.UpdateUnitDisplay(projectileId);
 	}
+
+	// The end of the turret pool.
+	public int turretCursor
+	{
+		get
+		{
+			return this.turrets.cursor;
+		}
+		set
+		{
+			this.turrets.cursor = value;
+		}
+	}
+
+	// The kinds of logic the hive runs on its ticks, by number; a scene stops some and starts them again.
+	public System.Collections.Generic.HashSet<int> calcTriggerId = new System.Collections.Generic.HashSet<int>();
 }

@@ -46,6 +46,16 @@ public struct EnemyData
 	// rotation (as the universe sees it, and as shown), and its velocity.
 	public AstroOrbitData formationPos;
 
+	// A unit a scene sets on a planet: its orbit radius about the planet, its index in the hive, the enemy it
+	// belongs to, the model it is drawn with (its model index), its place relative to the turning planet, its
+	// rotation, the pitch it leans by, a value (unk0) nothing reads, its pattern's index, and whether it is set up and
+	// alive.
+	public float dfSpaceRadius;
+
+	public int dfHiveIndex;
+
+	public int owner;
+
 	public int modelId
 	{
 		get
@@ -73,4 +83,16 @@ public struct EnemyData
 	public UnityEngine.Quaternion rot;
 
 	public UnityEngine.Vector3 v;
+
+	public UnityEngine.Vector3 runtimePosRelative;
+
+	public float biasPitch;
+
+	public float unk0;
+
+	public int patternIdx;
+
+	public bool initialized;
+
+	public bool alive;
 }

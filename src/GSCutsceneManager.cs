@@ -35,4 +35,10 @@ public class GSCutsceneManager
 
 	// The models the scenes draw each hive's units with, by the hive's index; set by the cutscene's set-up.
 	public static HiveSectorModel[] hiveSectorModels = new HiveSectorModel[0];
+
+	// The index (in the sector's hives) of the hive a scene shows, and the fleets the hive showcase sets about
+	// it, each by its slot among the scene's lancer offsets.
+	public static int hiveAstroIndex;
+
+	public static Dictionary<int, int> hiveShowcasingFleets = new Dictionary<int, int>();
 }

@@ -84,15 +84,27 @@ public static class Maths
 		return Quaternion.FromToRotation(Vector3.up, pos.normalized) * Quaternion.AngleAxis(angle, Vector3.up);
 	}
 
-	// The vector at the same heading with the given length.
-	public static Vector3 NormalizeTo(Vector3 v, float length)
-	{
-		return v.normalized * length;
-	}
-
 	// Rotates v by the unit quaternion q, in double.
 	public static VectorLF3 QRotateLF(Quaternion q, VectorLF3 v)
 	{
 		return VectorLF3.Rotate(q, v);
+	}
+
+	// The product a * b: b's turn, then a's.
+	public static Quaternion QMultiply(Quaternion a, Quaternion b)
+	{
+		return a * b;
+	}
+
+	// The inverse turn of the unit quaternion q.
+	public static Quaternion QInverse(Quaternion q)
+	{
+		return new Quaternion(-q.x, -q.y, -q.z, q.w);
+	}
+
+	// The vector at the same heading with the given length, in double.
+	public static VectorLF3 NormalizeTo(VectorLF3 v, double length)
+	{
+		return v.normalized * length;
 	}
 }
