@@ -27,4 +27,7 @@ public class BuildTool_Dismantle : BuildTool
 			this.buildPreviews.Clear();
 		}
 	}
+
+	// Dismantling takes no confirmation.
+	public bool quickDismantle;
 }

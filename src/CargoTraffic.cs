@@ -32,4 +32,7 @@ public class CargoTraffic
 		this.cargoItems[index] = 0;
 		return true;
 	}
+
+	// The side of a cell of the factory's grid.
+	public const float kGridLength = 1f;
 }

@@ -1,5 +1,6 @@
 // The game's events that windows register handlers for (EventSystem.RegEventAndCall).
 public enum EEvent
 {
-	OnFactoryManualServingContentChange
+	OnFactoryManualServingContentChange,
+	OnFactoryPasteBuildingSetting
 }

@@ -61,4 +61,9 @@ public struct EntityData
 
 	// Its ejector.
 	public int ejectorId;
+
+	// Its dispenser, and the serving box it holds.
+	public int dispenserId;
+
+	public int servingBoxId;
 }

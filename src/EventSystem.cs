@@ -127,4 +127,86 @@ public class EventSystem : UnityEngine.EventSystems.EventSystem
 			list.Remove(handler);
 		}
 	}
+
+	// The handlers of the game's events about an object of a factory: called at once with no object, and again
+	// when the event is raised.
+	private static readonly Dictionary<EEvent, List<Action<PlanetFactory, int>>> s_FactoryHandlers = new Dictionary<EEvent, List<Action<PlanetFactory, int>>>();
+
+	public static void RegEventAndCall(EEvent evt, Action<PlanetFactory, int> handler)
+	{
+		List<Action<PlanetFactory, int>> list;
+		if (!EventSystem.s_FactoryHandlers.TryGetValue(evt, out list))
+		{
+			list = EventSystem.s_FactoryHandlers[evt] = new List<Action<PlanetFactory, int>>();
+		}
+		list.Add(handler);
+		handler(null, 0);
+	}
+
+	public static void UnregEventHandler(EEvent evt, Action<PlanetFactory, int> handler)
+	{
+		List<Action<PlanetFactory, int>> list;
+		if (EventSystem.s_FactoryHandlers.TryGetValue(evt, out list))
+		{
+			list.Remove(handler);
+		}
+	}
+
+	// A multiple-modes switch's listener gets the mode it turned to.
+	public static void AddUIButtonClickListener(UIMultipleModesSwitch modesSwitch, Action<int> listener)
+	{
+		modesSwitch.onStateChange -= listener;
+		modesSwitch.onStateChange += listener;
+	}
+
+	// A toggle's listener hears its value when a click changes it.
+	public static void AddUIToggleClickListener(UIToggle toggle, Action<bool> listener)
+	{
+		toggle.toggle.onValueChanged.AddListener(new UnityAction<bool>(listener));
+	}
+
+	public static void AddUIChangeListener(Slider slider, Action<float> listener)
+	{
+		slider.onValueChanged.AddListener(new UnityAction<float>(listener));
+	}
+
+	public static void RemoveUIChangeListener(Slider slider, Action<float> listener)
+	{
+		slider.onValueChanged.RemoveListener(new UnityAction<float>(listener));
+	}
+
+	// The object's event trigger calls the listener on the pointer event, and stops calling it (or every listener
+	// of the event) again.
+	public static void AddEventTrigger(UnityEngine.GameObject go, UnityEngine.EventSystems.EventTriggerType type, Action<UnityEngine.EventSystems.BaseEventData> listener)
+	{
+		UnityEngine.EventSystems.EventTrigger trigger = go.GetComponent<UnityEngine.EventSystems.EventTrigger>() ?? go.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+		UnityEngine.EventSystems.EventTrigger.Entry entry = new UnityEngine.EventSystems.EventTrigger.Entry();
+		entry.eventID = type;
+		entry.callback.AddListener(new UnityAction<UnityEngine.EventSystems.BaseEventData>(listener));
+		trigger.triggers.Add(entry);
+	}
+
+	public static void RemoveEventTrigger(UnityEngine.GameObject go, UnityEngine.EventSystems.EventTriggerType type)
+	{
+		UnityEngine.EventSystems.EventTrigger trigger = go.GetComponent<UnityEngine.EventSystems.EventTrigger>();
+		if (trigger != null)
+		{
+			trigger.triggers.RemoveAll((UnityEngine.EventSystems.EventTrigger.Entry entry) => entry.eventID == type);
+		}
+	}
+
+	public static void RemoveEventTrigger(UnityEngine.GameObject go, UnityEngine.EventSystems.EventTriggerType type, Action<UnityEngine.EventSystems.BaseEventData> listener)
+	{
+		UnityEngine.EventSystems.EventTrigger trigger = go.GetComponent<UnityEngine.EventSystems.EventTrigger>();
+		if (trigger != null)
+		{
+			foreach (UnityEngine.EventSystems.EventTrigger.Entry entry in trigger.triggers)
+			{
+				if (entry.eventID == type)
+				{
+					entry.callback.RemoveListener(new UnityAction<UnityEngine.EventSystems.BaseEventData>(listener));
+				}
+			}
+		}
+	}
 }

@@ -35,4 +35,9 @@ public class GalacticTransport
 		}
 		return (a.uPos - b.uPos).magnitude;
 	}
+
+	// The notices of the factories' logistics: an entity changed, the traffic of a dispenser was found anew.
+	public System.Action<PlanetFactory, int> onFactoryEntityChange;
+
+	public System.Action<PlanetFactory, int> onFactoryRefreshDispenserTraffic;
 }

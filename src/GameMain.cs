@@ -317,4 +317,13 @@ public class GameMain : MonoBehaviour
 
 	// The universe around the player, made when a game begins and destroyed when it ends.
 	public static UniverseSimulator universeSimulator;
+
+	// The space sector, as the control panel's dispenser route list names it.
+	public static SpaceSector sector
+	{
+		get
+		{
+			return GameMain.spaceSector;
+		}
+	}
 }

@@ -5,3 +5,5 @@ global using DysonEditor = UIDysonEditor;
 // The field generator window names the planet's field and its generators also so.
 global using ATField = PlanetATField;
 global using ATFieldGenerator = FieldGeneratorComponent;
+// The dispenser route list names the planet's transport so.
+global using TransportComponent = PlanetTransport;

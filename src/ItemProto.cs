@@ -60,4 +60,9 @@ public class ItemProto : Proto
 	public bool archAssembler;
 	// The item's place in the item grid (row and column as digits).
 	public int GridIndex;
+
+	// The most proliferator levels the item takes (0: none), and the levels a stack of it piles up to.
+	public int MaxIncLevel;
+
+	public int PilingLevel;
 }

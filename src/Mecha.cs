@@ -268,4 +268,15 @@ public class Mecha
 			return this.mechaArmorModel;
 		}
 	}
+
+	// The warpers' storage and the thrusters' storages, and the item burning in the reactor.
+	public MechaStorage warpStorage = new MechaStorage(1);
+
+	public MechaStorage[] thrusterStorages = new MechaStorage[] { new MechaStorage(1), new MechaStorage(1), new MechaStorage(1), new MechaStorage(1), new MechaStorage(1) };
+
+	public int reactorItemId;
+
+	public int reactorItemCount;
+
+	public int reactorItemInc;
 }

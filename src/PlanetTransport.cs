@@ -19,6 +19,9 @@ public class PlanetTransport
 		this.stationCapacity = PlanetTransport.kInitCapacity;
 		this.stationPool = new StationComponent[this.stationCapacity];
 		this.stationCursor = 1;
+		this.dispenserCapacity = PlanetTransport.kInitCapacity;
+		this.dispenserPool = new DispenserComponent[this.dispenserCapacity];
+		this.dispenserCursor = 1;
 	}
 
 	// A new station for the entity of this factory: its id, which the entity keeps.
@@ -54,5 +57,72 @@ public class PlanetTransport
 		this.stationPool = null;
 		this.stationCapacity = 0;
 		this.stationCursor = 0;
+		this.dispenserPool = null;
+		this.dispenserCapacity = 0;
+		this.dispenserCursor = 0;
+	}
+
+	// The dispensers, by dispenser id (slot 0 is never used).
+	public DispenserComponent[] dispenserPool;
+
+	public int dispenserCapacity;
+
+	public int dispenserCursor;
+
+	// A new dispenser for the entity of this factory, with its power consumer: its id, which the entity keeps.
+	public int NewDispenserComponent(int _entityId, int _pcId, int _storageSize)
+	{
+		if (this.dispenserCursor == this.dispenserCapacity)
+		{
+			this.dispenserCapacity *= 2;
+			System.Array.Resize(ref this.dispenserPool, this.dispenserCapacity);
+		}
+		int id = this.dispenserCursor++;
+		DispenserComponent dispenser = new DispenserComponent();
+		dispenser.id = id;
+		dispenser.entityId = _entityId;
+		dispenser.pcId = _pcId;
+		dispenser.transport = this;
+		dispenser._court.transport = this;
+		dispenser.storage = new StorageComponent(_storageSize, false);
+		this.dispenserPool[id] = dispenser;
+		this.factory.entityPool[_entityId].dispenserId = id;
+		this.RefreshDispenserTraffic(id);
+		return id;
+	}
+
+	// The pairs of the dispensers are found anew: a dispenser that looks for a target to send its item to pairs
+	// with each one of the same item that looks for one to fetch it from. The space
+	// sector's transport hears that the dispenser's traffic changed.
+	public void RefreshDispenserTraffic(int keyId)
+	{
+		System.Collections.Generic.List<int> ids = new System.Collections.Generic.List<int>();
+		System.Collections.Generic.List<int> packs = new System.Collections.Generic.List<int>();
+		for (int i = 1; i < this.dispenserCursor; i++)
+		{
+			DispenserComponent a = this.dispenserPool[i];
+			if (a == null)
+			{
+				continue;
+			}
+			ids.Clear();
+			packs.Clear();
+			for (int j = 1; j < this.dispenserCursor; j++)
+			{
+				DispenserComponent b = this.dispenserPool[j];
+				if (b != null && j != i && a.itemId > 0 && a.itemId == b.itemId && a.needTarget != EDispenserTargetOp.None && b.needTarget != EDispenserTargetOp.None && a.needTarget != b.needTarget)
+				{
+					ids.Add(a.itemId);
+					packs.Add(j);
+				}
+			}
+			a.itemIds = ids.ToArray();
+			a.itemPacks = packs.ToArray();
+		}
+		SpaceSector sector = this.factory.gameData.spaceSector;
+		if (sector != null && sector.transport.onFactoryRefreshDispenserTraffic != null)
+		{
+			sector.transport.onFactoryRefreshDispenserTraffic(this.factory, keyId);
+		}
 	}
 }

@@ -429,4 +429,40 @@ public class Player
 
 	// The mecha's forge is making something.
 	public bool IsAssemble => this.mecha.forge.tasks.Count > 0;
+
+	// The farthest the mecha may travel.
+	public float tripRangeMax;
+
+	public void SetInhandItemId(int itemId)
+	{
+		this.inhandItemId = itemId;
+	}
+
+	public void SetInhandItemCountAndInc(int count, int inc)
+	{
+		this.inhandItemCount = count;
+		this.inhandItemInc = inc;
+	}
+
+	// The items in hand go back into the package (the hand empties).
+	public void UseHandItems(bool toPackage)
+	{
+		if (this.inhandItemId > 0 && this.inhandItemCount > 0 && toPackage)
+		{
+			this.TryAddItemToPackage(this.inhandItemId, this.inhandItemCount, this.inhandItemInc, false, 0, false);
+		}
+		this.SetHandItems(0, 0, 0);
+	}
+
+	// Takes the items from the package if it holds them all: whether it did.
+	public bool TryTakeTargetItemFromPackage(int itemId, int count, out int inc)
+	{
+		inc = 0;
+		if (this.package.GetItemCount(itemId) < count)
+		{
+			return false;
+		}
+		this.package.TakeItem(itemId, count, out inc);
+		return true;
+	}
 }

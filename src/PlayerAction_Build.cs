@@ -182,4 +182,13 @@ public class PlayerAction_Build : PlayerAction
 	{
 		public List<int> newChanges = new List<int>();
 	}
+
+	// The dismantle tool, as the dispenser window names it.
+	public BuildTool_Dismantle dismantler
+	{
+		get
+		{
+			return this.dismantleTool;
+		}
+	}
 }

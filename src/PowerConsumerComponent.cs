@@ -35,4 +35,7 @@ public class PowerConsumerComponent
 		this.networkStatus = network;
 		this.coverageStatus = coverage;
 	}
+
+	// The energy it takes a tick at full work.
+	public long workEnergyPerTick;
 }

@@ -219,4 +219,16 @@ public class SpaceSector
 			this.audio = null;
 		}
 	}
+
+	// The logistics of the sector's factories: the game's galactic transport.
+	public GalacticTransport transport
+	{
+		get
+		{
+			return this.gameData.galacticTransport;
+		}
+	}
+
+	// A factory built many entities at once.
+	public System.Action<PlanetFactory> onFactoryBatchBuild;
 }

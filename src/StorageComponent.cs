@@ -406,4 +406,136 @@ public class StorageComponent
 			}
 		}
 	}
+
+	// The proliferator points that the item's grids hold.
+	public int GetItemInc(int itemId)
+	{
+		int num = 0;
+		for (int i = 0; i < this.grids.Length; i++)
+		{
+			if (this.grids[i].itemId == itemId)
+			{
+				num += this.grids[i].inc;
+			}
+		}
+		return num;
+	}
+
+	// The count it holds when every grid is a full stack of its item.
+	public int capacity
+	{
+		get
+		{
+			int num = 0;
+			for (int i = 0; i < this.grids.Length; i++)
+			{
+				num += (this.grids[i].itemId > 0) ? this.StackSizeOf(this.grids[i].itemId) : 0;
+			}
+			return num;
+		}
+	}
+
+	// Every grid is a full stack of the item.
+	public void MaxOutItem(int itemId, int stackSize)
+	{
+		for (int i = 0; i < this.grids.Length; i++)
+		{
+			this.grids[i].itemId = itemId;
+			this.grids[i].stackSize = stackSize;
+			this.grids[i].count = stackSize;
+		}
+	}
+
+	// Takes up to count of the item of the last grid that holds any (of the item asked, if one is asked): the count taken.
+	public int TakeTailItems(ref int itemId, int count)
+	{
+		for (int i = this.grids.Length - 1; i >= 0; i--)
+		{
+			if (this.grids[i].count > 0 && (itemId <= 0 || this.grids[i].itemId == itemId))
+			{
+				itemId = this.grids[i].itemId;
+				int inc;
+				return this.TakeItem(itemId, count, out inc);
+			}
+		}
+		return 0;
+	}
+
+	// Takes one item of the last grid that holds any: the count taken and its points.
+	public int TakeTailItem(out int inc)
+	{
+		inc = 0;
+		for (int i = this.grids.Length - 1; i >= 0; i--)
+		{
+			if (this.grids[i].count > 0)
+			{
+				return this.TakeItem(this.grids[i].itemId, 1, out inc);
+			}
+		}
+		return 0;
+	}
+
+	// The stacks of the item's grids hold at most the count.
+	public void SetItemMaxStackCount(int itemId, int maxStackCount)
+	{
+		for (int i = 0; i < this.grids.Length; i++)
+		{
+			if (this.grids[i].itemId == itemId)
+			{
+				this.grids[i].stackSize = maxStackCount;
+			}
+		}
+	}
+
+	// The items are stacked into the first grids of their item, from the grid begin on (to its end, or end when
+	// given): the count of grids left empty.
+	public int StackItems(int begin, int end, bool sort)
+	{
+		int last = (end > begin) ? end : this.grids.Length;
+		for (int i = begin; i < last; i++)
+		{
+			for (int j = i + 1; j < last && this.grids[i].itemId > 0; j++)
+			{
+				if (this.grids[j].itemId != this.grids[i].itemId)
+				{
+					continue;
+				}
+				int room = this.StackSizeOf(this.grids[i].itemId) - this.grids[i].count;
+				int move = (room < this.grids[j].count) ? room : this.grids[j].count;
+				if (move <= 0)
+				{
+					continue;
+				}
+				int moveInc = (int)((long)this.grids[j].inc * move / this.grids[j].count);
+				this.grids[i].count += move;
+				this.grids[i].inc += moveInc;
+				this.grids[j].count -= move;
+				this.grids[j].inc -= moveInc;
+				if (this.grids[j].count == 0 && this.grids[j].filter == 0)
+				{
+					this.grids[j] = default(GRID);
+				}
+			}
+		}
+		int empty = 0;
+		for (int i = begin; i < last; i++)
+		{
+			empty += (this.grids[i].itemId == 0) ? 1 : 0;
+		}
+		return empty;
+	}
+
+	// The first empty grid from the given index on: whether there is one.
+	public bool HasSpace(int from, out int gridIndex)
+	{
+		for (gridIndex = (from < this.grids.Length) ? from : 0; gridIndex < this.grids.Length; gridIndex++)
+		{
+			if (this.grids[gridIndex].itemId == 0 && this.grids[gridIndex].count == 0)
+			{
+				return true;
+			}
+		}
+		gridIndex = -1;
+		return false;
+	}
 }

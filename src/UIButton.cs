@@ -605,4 +605,7 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 	}
 
 	private Action<int> _onClickCall;
+
+	// The icon the button shows.
+	public Image icon;
 }

@@ -255,6 +255,7 @@ public class UIControlPanelDispenserRouteViewPanel : ManualBehaviour
 			this.resultPositions.Add(this.kPrefabHeight - 1);
 		}
 		this.UpdateContentHeight();
+		this.UpdataBanner();
 	}
 
 	public void DetermineEntryVisible()

@@ -347,4 +347,16 @@ public class UIControlPanelWindow : ManualBehaviour
 		}
 		return true;
 	}
+
+	// The inspector of a dispenser, with the list of its routes.
+	[SerializeField]
+	public UIControlPanelDispenserInspectorPanel dispenserInspectorPanel;
+
+	// The dispenser inspector opens on a dispenser of the planet.
+	public void OpenDispenserInspector(int planetId, int dispenserId)
+	{
+		this.dispenserInspectorPanel.masterWindow = this;
+		this.dispenserInspectorPanel._Open();
+		this.dispenserInspectorPanel.SetDispenserMaster(GameMain.galaxy.PlanetById(planetId), dispenserId);
+	}
 }

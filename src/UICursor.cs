@@ -1,5 +1,6 @@
 // The cursor looks the UI shows.
 public enum UICursor
 {
-	Normal
+	Normal,
+	Hand
 }

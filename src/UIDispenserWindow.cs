@@ -101,6 +101,8 @@ public partial class UIDispenserWindow : ManualBehaviour
 
     public override void _OnCreate()
     {
+        powerServedSB = new StringBuilder("         W", 12);
+        powerAccumulatedSB = new StringBuilder("         J", 12);
     }
 
     public override void _OnDestroy()
@@ -181,6 +183,10 @@ public partial class UIDispenserWindow : ManualBehaviour
 
     public override void _OnOpen()
     {
+        factory = GameMain.data.localPlanet.factory;
+        transport = factory.transport;
+        powerSystem = factory.powerSystem;
+        player = GameMain.data.mainPlayer;
         recycleAllToggle?.SetOn(batchRecycleMgr?.recycleFlag != true);
     }
 
@@ -1051,5 +1057,98 @@ public partial class UIDispenserWindow : ManualBehaviour
                 inc += storage.grids[s].inc;
             }
         }
+    }
+
+    // --- The window's other part: what the handlers above read and call ---
+
+    // The window's frame (the inventory window's, where it is shown inside the inventory).
+    [SerializeField] public RectTransform windowTrans;
+    // The tip of the item icons.
+    [SerializeField] public UIItemIconTip Tip;
+    // The dispenser's courier court.
+    public DispenserCourt _court;
+    // The recycling of everything into dispensers at once (none while null).
+    public DispenserBatchRecycle batchRecycleMgr;
+
+    // The dispenser's item as shown: its id, count and points; and what the take-back button takes.
+    public int curItemId;
+    public int curItemCount;
+    public int curItemInc;
+    public int itemId;
+    public int itemCount;
+    public int itemInc;
+    public int itemCountMax;
+    // The hold-up slot the player's items go to.
+    public int holdupItemId;
+    // The units the item icon may still be split into, and whether a split runs.
+    public int segmentCount = 64;
+    public bool split;
+
+    public PlayerController controller
+    {
+        get
+        {
+            return player != null ? player.controller : null;
+        }
+    }
+
+    // The entities of the factory around a grid cell.
+    public DispenserSegmentAnchor segmentAnchor
+    {
+        get
+        {
+            return new DispenserSegmentAnchor(factory);
+        }
+    }
+
+    // The take-back button takes the dispenser's item: what its storage holds (all of it, or none when the
+    // dispenser keeps its items); with refresh, the item shown is read anew.
+    public void TakeBackDataForUI(bool keep, bool refresh = false)
+    {
+        if (dispenserId <= 0 || factory == null)
+        {
+            itemId = itemCount = itemInc = 0;
+            return;
+        }
+        DispenserComponent dispenser = factory.transport.dispenserPool[dispenserId];
+        if (refresh)
+        {
+            curItemId = dispenser.itemId;
+            curItemCount = dispenser.storage.GetItemCount(curItemId);
+            curItemInc = dispenser.storage.GetItemInc(curItemId);
+        }
+        itemId = curItemId;
+        itemCount = keep ? 0 : curItemCount;
+        itemInc = keep ? 0 : curItemInc;
+        takeBackButton.button.interactable = itemCount > 0;
+    }
+
+    // The pointer is over the rect.
+    public bool IsMouseOnRect(RectTransform rect)
+    {
+        return RectTransformUtility.RectangleContainsScreenPoint(rect, Input.mousePosition);
+    }
+
+    // The couriers carry nothing any more.
+    public void ClearCourierData()
+    {
+        DispenserComponent dispenser = factory.transport.dispenserPool[dispenserId];
+        dispenser.courierCourierCount = 0;
+        dispenser.settingsChanged = false;
+        dispenser._court.workCount = 0;
+    }
+
+    // The items split from the icon go into the dispenser's storage.
+    public void BeltTransferTo(int targetDispenserId)
+    {
+        if (targetDispenserId <= 0 || curItemId <= 0 || curItemCount <= 0)
+        {
+            return;
+        }
+        DispenserComponent dispenser = factory.transport.dispenserPool[targetDispenserId];
+        int remainInc;
+        int added = dispenser.storage.AddItem(curItemId, curItemCount, curItemInc, out remainInc);
+        curItemCount -= added;
+        curItemInc = remainInc;
     }
 }

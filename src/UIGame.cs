@@ -57,6 +57,8 @@ public class UIGame : ManualBehaviour
 
 	public UIEjectorWindow ejectorWindow;
 
+	public UIDispenserWindow dispenserWindow;
+
 	[Header("Build")]
 	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
 	public UIBpPasteTipController blueprintPasteTip;
@@ -204,6 +206,7 @@ public class UIGame : ManualBehaviour
 		this.turretWindow._Close();
 		this.fieldGeneratorWindow._Close();
 		this.ejectorWindow._Close();
+		this.dispenserWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -246,6 +249,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.ejectorWindow._Open();
 			this.ejectorWindow.ejectorId = entity.ejectorId;
+		}
+		else if (entity.dispenserId > 0)
+		{
+			this.dispenserWindow._Open();
+			this.dispenserWindow.dispenserId = entity.dispenserId;
 		}
 	}
 
@@ -304,7 +312,7 @@ public class UIGame : ManualBehaviour
 				this.productInfo, this.battleBase, this.tutorialWindow, this.statWindow, this.dashboard, this.mechaWindow, this.optionWindow,
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
-				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow
+				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow, this.dispenserWindow
 			};
 		}
 	}

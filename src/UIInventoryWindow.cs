@@ -69,4 +69,13 @@ public class UIInventoryWindow : ManualBehaviour
     {
         this.inventory.UpdateFromPlayerPackageState();
     }
+
+	// The size of its frame.
+	public Vector2 actualBounds
+	{
+		get
+		{
+			return this.windowTrans.sizeDelta;
+		}
+	}
 }

@@ -112,4 +112,16 @@ public class UIItemTip : MonoBehaviour
         }
         sb.Append(count.ToString("N0"));
     }
+
+	// The item tip open, if any.
+	public static UIItemTip openedTip;
+
+	public static void Close()
+	{
+		if (UIItemTip.openedTip != null)
+		{
+			UIItemTip.openedTip.gameObject.SetActive(false);
+			UIItemTip.openedTip = null;
+		}
+	}
 }

@@ -604,4 +604,18 @@ public partial class UIRoot : ManualBehaviour
 
 	// The streaming requests in flight (the bone inspector's mirror waits for none).
 	public static int streamingRequests;
+
+	// The UI's shared sprites.
+	public UIResAssets uiResAssets;
+
+	// The sprites of a dispenser's couriers: moving items, loading them.
+	public Sprite supplyMoveSprite;
+
+	public Sprite supplyLoadSprite;
+
+	// The toggle takes clicks or not.
+	public static void SetButtonInteractable(UIToggle toggle, bool interactable)
+	{
+		toggle.toggle.interactable = interactable;
+	}
 }

@@ -191,4 +191,16 @@ public class UISwitch : MonoBehaviour
         get { return this.isOn; }
         set { this.SetToggleNoEvent(value); }
     }
+
+	// The switch's value: 1 on, 0 off.
+	public int value
+	{
+		get { return this.isOn ? 1 : 0; }
+	}
+
+	// The switch shows the value, and tells nobody.
+	public void SetUIValue(int _value)
+	{
+		this.SetToggleNoEvent(_value != 0);
+	}
 }

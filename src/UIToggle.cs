@@ -96,4 +96,27 @@ public class UIToggle : MonoBehaviour, IPointerEnterHandler, IPointerDownHandler
 	{
 		
 	}
+
+	// Whether the toggle is on.
+	public bool onOff
+	{
+		get
+		{
+			return this.isOn;
+		}
+	}
+
+	// The toggle shows the value, and tells nobody.
+	public void SetOn(bool on)
+	{
+		if (toggle == null)
+		{
+			return;
+		}
+		toggle.SetIsOnWithoutNotify(on);
+		if (image != null)
+		{
+			image.sprite = on ? onSprite : offSprite;
+		}
+	}
 }

@@ -5,4 +5,16 @@ public class UITooltip : ManualBehaviour
 	{
 		base.gameObject.SetActive(false);
 	}
+
+	// The game UI's tooltip.
+	public static UITooltip instance
+	{
+		get
+		{
+			return UIRoot.instance.uiGame.tooltip;
+		}
+	}
+
+	// Where the pointer went down to select from.
+	public UnityEngine.Vector3 selectBeginPoint;
 }

@@ -89,6 +89,13 @@ public static class Boot
 		runner.uiRoot.uiGame.tutorialTip.entryPrefab.gameObject.SetActive(true);
 		// The tutorial window's list shows its entries in one column.
 		runner.uiRoot.uiGame.tutorialWindow.entryList.ColumnCount = 1;
+		// The dispenser window's group of held-up items is a UI object (the window sizes it), and its storage mode
+		// text lies in a group of its own, which the window shows in storage mode only.
+		UIDispenserWindow dispenserWindow = runner.uiRoot.uiGame.dispenserWindow;
+		dispenserWindow.holdupItemGo.AddComponent<RectTransform>();
+		GameObject storageModeGroup = new GameObject("storageModeGroup");
+		storageModeGroup.transform.SetParent(dispenserWindow.transform, false);
+		dispenserWindow.storageModeText.transform.SetParent(storageModeGroup.transform, false);
 		// A new game from the arguments: seed and star count, started from the main menu of the first frame.
 		if (args.Length > 0)
 		{

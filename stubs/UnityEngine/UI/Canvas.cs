@@ -1,8 +1,17 @@
-// Part of the stand-in for the Unity engine: Canvas, RenderMode, CanvasGroup and RectTransformUtility (screen-space overlay geometry).
+// Part of the stand-in for the Unity engine: Canvas, RenderMode, CanvasGroup, CanvasRenderer and RectTransformUtility (screen-space overlay geometry).
 using System;
 
 namespace UnityEngine
 {
+    // What a graphic is drawn through: it keeps the alpha it is given.
+    public sealed class CanvasRenderer : Component
+    {
+        private float m_Alpha = 1f;
+
+        public void SetAlpha(float alpha) { m_Alpha = alpha; }
+        public float GetAlpha() { return m_Alpha; }
+    }
+
     public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
 
     [RequireComponent(typeof(RectTransform))]

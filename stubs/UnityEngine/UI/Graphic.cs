@@ -33,6 +33,12 @@ namespace UnityEngine.UI
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
+        // The renderer the graphic is drawn through, added with it as the engine does.
+        public CanvasRenderer canvasRenderer
+        {
+            get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); }
+        }
+
         // The nearest enabled Canvas on this object or a parent.
         public Canvas canvas
         {

@@ -14,7 +14,7 @@ namespace UnityEngine.UI
         [Serializable]
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
-        // Serialized so that a missing content gets a blank stand-in.
+        // Serialized (as the engine serializes them) so that a missing content or viewport gets a blank stand-in.
         [SerializeField] private RectTransform m_Content;
         [SerializeField] private bool m_Horizontal = true;
         [SerializeField] private bool m_Vertical = true;
@@ -24,7 +24,7 @@ namespace UnityEngine.UI
         [SerializeField] private float m_DecelerationRate = 0.135f;
         [SerializeField] private float m_ScrollSensitivity = 1f;
         [SerializeField] private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
-        private RectTransform m_Viewport;
+        [SerializeField] private RectTransform m_Viewport;
 
         public RectTransform content { get { return m_Content; } set { m_Content = value; } }
         public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }

@@ -1,0 +1,6 @@
+// Why a dispenser stands idle.
+public enum EDispenserIdleReason
+{
+	None,
+	InsufficientPower
+}

@@ -1,0 +1,79 @@
+// The dispenser (issue 17): its window opened through the inspect action, and the control panel's list of its routes.
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class Issue17DispenserTests
+{
+	// A dispenser of the factory with its power consumer, dealing in the item: its id.
+	static int NewDispenser(PlanetFactory factory, int itemId, EDispenserTargetOp needTarget)
+	{
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2304 });
+		int dispenserId = factory.transport.NewDispenserComponent(entityId, factory.powerSystem.NewConsumerComponent(factory, entityId, 0L), 2);
+		factory.transport.dispenserPool[dispenserId].needTarget = needTarget;
+		factory.transport.dispenserPool[dispenserId].SetStorageItemId(itemId);
+		return dispenserId;
+	}
+
+	[Fact]
+	public void InspectedDispenserShowsItsModeAndTheModeSwitchSetsItsRecycling()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int dispenserId = NewDispenser(factory, 1001, EDispenserTargetOp.None);
+		DispenserComponent dispenser = factory.transport.dispenserPool[dispenserId];
+		GameMain.mainPlayer.controller.actionInspect ??= new PlayerAction_Inspect();
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = dispenser.entityId;
+		StandInHost.RunFrames(2);
+		UIDispenserWindow window = UIRoot.instance.uiGame.dispenserWindow;
+		Assert.True(window.active);
+		Assert.Equal(dispenserId, window.dispenserId);
+		Assert.Equal("集集送送".Translate(), window.playerModeText.text);
+		Assert.Equal("电力不足".Translate(), window.warningTipText.text);
+
+		Assert.True(UIDriver.Click(window.playerModeSwitch.uiButton.gameObject));
+		Assert.True(dispenser.allowRecycle);
+		StandInHost.RunFrames(1);
+		Assert.Equal("回收至仓储".Translate(), window.playerModeText.text);
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
+		StandInHost.RunFrames(2);
+		Assert.False(window.active);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void DispenserInspectorListsTheDispensersPairedWithIt()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int sender = NewDispenser(factory, 1001, EDispenserTargetOp.Send);
+		int fetcher = NewDispenser(factory, 1001, EDispenserTargetOp.Fetch);
+		NewDispenser(factory, 1002, EDispenserTargetOp.Fetch);
+		NewDispenser(factory, 1001, EDispenserTargetOp.Send);
+		factory.transport.dispenserPool[fetcher].storage.AddItem(1001, 30, 0, out _);
+		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		window.OpenDispenserInspector(factory.planetId, sender);
+		StandInHost.RunFrames(3);
+
+		UIControlPanelDispenserRouteViewPanel panel = window.dispenserInspectorPanel.routeViewPanel;
+		Assert.Equal(fetcher, Assert.Single(panel.routeResults).targetId);
+		Assert.Equal("找到1条路线", panel.normalRouteAmountText.text);
+		UIControlPanelDispenserRouteEntry row = Assert.Single(panel.resultEntries);
+		Assert.Equal("配送器".Translate() + " #" + fetcher + " - " + LDB.items.Select(1001).name, row.dispenserNameText.text);
+		Assert.Equal("30", row.routeStorage.countText.text);
+
+		window._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
