@@ -309,8 +309,8 @@ public class PlanetFactory
 	// The enemies on the planet; nothing in the game sets it.
 	public int enemyCount;
 
-	// Takes up to count items from a slot of the object (kind << 16 | id; a dispenser: slot 0 its delivery
-	// package, slot k + 1 its hold-up slot k): more gives how many fewer than the count were there.
+	// Takes up to count items from a slot of the object (kind << 16 | id; a dispenser: slot 0 its storage, slot
+	// k + 1 its hold-up slot k): more gives how many more than the count were taken (fewer: negative).
 	public void PickFrom(int objId, int index, int count, out int more)
 	{
 		more = 0;
@@ -319,8 +319,7 @@ public class PlanetFactory
 			return;
 		}
 		DispenserComponent dispenser = this.transport.dispenserPool[objId & 0xFFFF];
-		DispenserPackage.Slot slot = (index == 0) ? dispenser.deliveryPackage[0] : dispenser.holdupPackage[index - 1];
 		int itemId = 0;
-		more = slot.TakeTailItems(ref itemId, count) - count;
+		more = ((index == 0) ? dispenser.storage.TakeTailItems(ref itemId, count) : dispenser.holdupPackage[index - 1].TakeTailItems(ref itemId, count)) - count;
 	}
 }

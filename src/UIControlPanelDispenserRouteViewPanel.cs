@@ -189,7 +189,7 @@ public class UIControlPanelDispenserRouteViewPanel : ManualBehaviour
 			if (num3 > scrollViewportBegin || num3 < scrollViewportEnd || num4 > scrollViewportBegin || num4 < scrollViewportEnd)
 			{
 				UIControlPanelDispenserRouteEntry uicontrolPanelDispenserRouteEntry = this.TakeEntryFromPool(i2 / 2);
-				uicontrolPanelDispenserRouteEntry.SetData(this.routeResults[i2 / 2], this.inspectorFactory.planet);
+				uicontrolPanelDispenserRouteEntry.SetData((i2 / 2 < this.routeResults.Count) ? this.routeResults[i2 / 2] : DispenserRouteResult.none, this.inspectorFactory.planet);
 				RectTransform component = uicontrolPanelDispenserRouteEntry.GetComponent<RectTransform>();
 				component.SetParent(this.normalContentRect, false);
 				// The row is placed at the unscaled top pixel, negated, because content grows
@@ -277,7 +277,7 @@ public class UIControlPanelDispenserRouteViewPanel : ManualBehaviour
 			{
 				int num5 = j / 2;
 				UIControlPanelDispenserRouteEntry uicontrolPanelDispenserRouteEntry = this.TakeEntryFromPool(num5);
-				uicontrolPanelDispenserRouteEntry.SetData(this.routeResults[num5], this.inspectorFactory.planet);
+				uicontrolPanelDispenserRouteEntry.SetData((num5 < this.routeResults.Count) ? this.routeResults[num5] : DispenserRouteResult.none, this.inspectorFactory.planet);
 				RectTransform component = uicontrolPanelDispenserRouteEntry.GetComponent<RectTransform>();
 				component.SetParent(this.normalContentRect, false);
 				component.anchoredPosition = new Vector2(0f, (float)(-(float)num));

@@ -1120,7 +1120,6 @@ public partial class UIDispenserWindow : ManualBehaviour
         itemId = curItemId;
         itemCount = keep ? 0 : curItemCount;
         itemInc = keep ? 0 : curItemInc;
-        takeBackButton.button.interactable = itemCount > 0;
     }
 
     // The pointer is over the rect.

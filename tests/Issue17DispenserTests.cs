@@ -42,9 +42,18 @@ public class Issue17DispenserTests
 		StandInHost.RunFrames(1);
 		Assert.Equal("回收至仓储".Translate(), window.playerModeText.text);
 
+		// Recycling, the take-back button takes what its storage holds into the player's package.
+		dispenser.storage.AddItem(1001, 30, 0, out _);
+		int held = GameMain.mainPlayer.package.GetItemCount(1001);
+		StandInHost.RunFrames(1);
+		Assert.True(UIDriver.Click(window.takeBackButton.gameObject));
+		Assert.Equal(0, dispenser.storage.GetItemCount(1001));
+		Assert.Equal(held + 30, GameMain.mainPlayer.package.GetItemCount(1001));
+
 		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
 		StandInHost.RunFrames(2);
 		Assert.False(window.active);
+		Assert.Equal(0, StandInHost.ErrorCount);
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
@@ -71,6 +80,13 @@ public class Issue17DispenserTests
 		UIControlPanelDispenserRouteEntry row = Assert.Single(panel.resultEntries);
 		Assert.Equal("配送器".Translate() + " #" + fetcher + " - " + LDB.items.Select(1001).name, row.dispenserNameText.text);
 		Assert.Equal("30", row.routeStorage.countText.text);
+
+		// The other dispenser turns to another item: the list hears of its traffic and loses the route.
+		factory.transport.dispenserPool[fetcher].SetStorageItemId(1002);
+		StandInHost.RunFrames(3);
+		Assert.Empty(panel.routeResults);
+		Assert.Equal("未找到路线", panel.normalRouteAmountText.text);
+		Assert.Equal(0, StandInHost.ErrorCount);
 
 		window._Close();
 		GameMain.End();
