@@ -320,12 +320,22 @@ public class GameMain : MonoBehaviour
 
 	// The icons of the map markers: signal icons, and brush icons from 0x4000 up.
 	public static BeaconManager.InspectorIconsManager.MarkerIconSet iconSet = new BeaconManager.InspectorIconsManager.MarkerIconSet();
+
 	// The game's time in ticks (its tick count).
 	public static long timei
 	{
 		get
 		{
 			return GameMain.gameTick;
+		}
+	}
+
+	// The space sector, as the control panel's dispenser route list names it.
+	public static SpaceSector sector
+	{
+		get
+		{
+			return GameMain.spaceSector;
 		}
 	}
 }

@@ -7,3 +7,6 @@ global using ATField = PlanetATField;
 global using ATFieldGenerator = FieldGeneratorComponent;
 // The skill sounds name the kinds of skill target so.
 global using ESkillTargetType = ETargetType;
+
+// The dispenser route list names the planet's transport so.
+global using TransportComponent = PlanetTransport;

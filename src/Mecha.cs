@@ -271,4 +271,15 @@ public class Mecha
 
 	// The mecha's construction module, which follows the marker the player edits.
 	public ConstructionModuleComponent constructionModule = new ConstructionModuleComponent();
+
+	// The warpers' storage and the thrusters' storages, and the item burning in the reactor.
+	public MechaStorage warpStorage = new MechaStorage(1);
+
+	public MechaStorage[] thrusterStorages = new MechaStorage[] { new MechaStorage(1), new MechaStorage(1), new MechaStorage(1), new MechaStorage(1), new MechaStorage(1) };
+
+	public int reactorItemId;
+
+	public int reactorItemCount;
+
+	public int reactorItemInc;
 }

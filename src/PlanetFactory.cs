@@ -359,4 +359,18 @@ public class PlanetFactory
 		this.enemyCount++;
 		return id;
 	}
+
+	// Takes up to count items from a slot of the object (kind << 16 | id; a dispenser: slot 0 its storage, slot
+	// k + 1 its hold-up slot k): more gives how many more than the count were taken (fewer: negative).
+	public void PickFrom(int objId, int index, int count, out int more)
+	{
+		more = 0;
+		if ((objId >> 16) != (int)ObjectType.Dispenser)
+		{
+			return;
+		}
+		DispenserComponent dispenser = this.transport.dispenserPool[objId & 0xFFFF];
+		int itemId = 0;
+		more = ((index == 0) ? dispenser.storage.TakeTailItems(ref itemId, count) : dispenser.holdupPackage[index - 1].TakeTailItems(ref itemId, count)) - count;
+	}
 }

@@ -278,4 +278,16 @@ public class SpaceSector
 			return this.gameData.relativeRot;
 		}
 	}
+
+	// The logistics of the sector's factories: the game's galactic transport.
+	public GalacticTransport transport
+	{
+		get
+		{
+			return this.gameData.galacticTransport;
+		}
+	}
+
+	// A factory built many entities at once.
+	public System.Action<PlanetFactory> onFactoryBatchBuild;
 }

@@ -59,6 +59,8 @@ public class UIGame : ManualBehaviour
 
 	public UIMarkerWindow markerWindow;
 
+	public UIDispenserWindow dispenserWindow;
+
 	[Header("Build")]
 	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
 	public UIBpPasteTipController blueprintPasteTip;
@@ -207,6 +209,7 @@ public class UIGame : ManualBehaviour
 		this.fieldGeneratorWindow._Close();
 		this.ejectorWindow._Close();
 		this.markerWindow._Close();
+		this.dispenserWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -249,6 +252,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.ejectorWindow._Open();
 			this.ejectorWindow.ejectorId = entity.ejectorId;
+		}
+		else if (entity.dispenserId > 0)
+		{
+			this.dispenserWindow._Open();
+			this.dispenserWindow.dispenserId = entity.dispenserId;
 		}
 		else
 		{
@@ -323,7 +331,7 @@ public class UIGame : ManualBehaviour
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
-				this.markerWindow
+				this.markerWindow, this.dispenserWindow
 			};
 		}
 	}

@@ -607,4 +607,18 @@ public partial class UIRoot : ManualBehaviour
 
 	// The locks held while code sets a field that the user edits (the marker window's note).
 	public static int Locks;
+
+	// The UI's shared sprites.
+	public UIResAssets uiResAssets;
+
+	// The sprites of a dispenser's couriers: moving items, loading them.
+	public Sprite supplyMoveSprite;
+
+	public Sprite supplyLoadSprite;
+
+	// The toggle takes clicks or not.
+	public static void SetButtonInteractable(UIToggle toggle, bool interactable)
+	{
+		toggle.toggle.interactable = interactable;
+	}
 }
