@@ -154,8 +154,8 @@ public class CSE_GroundBattle1 : CutsceneExecutor
                 ESpecVFX clone = UnityEngine.Object.Instantiate(UIDFLaserBoom.eSpecVFX[0], factory.transform);
                 VectorLF3 relative = Maths.QInvRotateLF(GameMain.data.relativeRot, star.astroPose.uPos + VectorLF3.Rotate(star.runtimeRotation, star.position) - hive.fortressObj[fortressEnemyId].model.astroPose.uPos);
                 AstroPose pos = hive.fortressObj[fortressEnemyId].model.astroPose;
-                pos.position = new VectorLF3(99999999f, 99999999f, 99999999f);
-                clone.pose.pos = hive.fortressObj[fortressEnemyId].model.position + (UnityEngine.Vector3)(Quaternion.Inverse(pos.rotation) * relative);
+                pos.uPos = new VectorLF3(99999999f, 99999999f, 99999999f);
+                clone.pose.pos = hive.fortressObj[fortressEnemyId].model.position + (UnityEngine.Vector3)(Quaternion.Inverse(pos.rot) * relative);
                 clone._OnCreate();
                 shooted[i] = true;
                 continue;

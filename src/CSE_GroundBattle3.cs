@@ -94,8 +94,8 @@ public class CSE_GroundBattle3 : CutsceneExecutor
             ESpecVFX clone = UnityEngine.Object.Instantiate(UIDFLaserBoom.eSpecVFX[0], factory.transform);
             VectorLF3 relative = Maths.QInvRotateLF(GameMain.data.relativeRot, star.astroPose.uPos + VectorLF3.Rotate(star.runtimeRotation, star.position) - planet.astroPose.uPos + VectorLF3.Rotate(planet.runtimeRotation, new UnityEngine.Vector3(7.31f, 2.29f, -375.15f)));
             AstroPose pos = new AstroPose();
-            pos.position = new VectorLF3(99999999f, 99999999f, 99999999f);
-            clone.pose.pos = planet.uPosition + (UnityEngine.Vector3)(Quaternion.Inverse(pos.rotation) * relative);
+            pos.uPos = new VectorLF3(99999999f, 99999999f, 99999999f);
+            clone.pose.pos = planet.uPosition + (UnityEngine.Vector3)(Quaternion.Inverse(pos.rot) * relative);
             clone._OnCreate();
         }
     }

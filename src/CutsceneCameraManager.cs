@@ -13,4 +13,17 @@ public class CutsceneCameraManager : MonoBehaviour
 		this.exteriorTransform.localPosition = Vector3.zero;
 		this.exteriorTransform.localRotation = Quaternion.identity;
 	}
+
+	// The rig stands at the place in the universe, about the star the view is centred on.
+	public void UpdateUniversalPosition(StarData star, Vector3 position)
+	{
+		GSCutsceneManager.uniStar = star;
+		base.transform.position = position;
+	}
+
+	// The rig moves to the object.
+	public void FocusToObject(Transform target)
+	{
+		base.transform.position = target.position;
+	}
 }

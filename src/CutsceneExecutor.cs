@@ -251,4 +251,13 @@ public class CutsceneExecutor : ManualBehaviour
             GameMain.mainPlayer.targetPos = GameCamera.main.transform.position;
         }
     }
+
+    // The star simulator the scene's view is set at.
+    [HideInInspector] public int starSimulatorId;
+
+    // The scene ends now; the cutscene goes on to the next.
+    public void Kill()
+    {
+        this._Close();
+    }
 }

@@ -57,4 +57,7 @@ public class DefenseSystem
 		this.factory.entityPool[entityId].fieldGenId = id;
 		return id;
 	}
+
+	// The lasers of the factory's fighters, by fighter kind.
+	public MechaLaserContainer[] fighterContainers = new MechaLaserContainer[0];
 }

@@ -310,4 +310,30 @@ public class DysonSwarm
 	{
 		return Quaternion.AngleAxis(longitude, Vector3.up);
 	}
+
+	// The beam the swarm last shot (a scene's laser): the astro it was shot at, from where, which way and how far;
+	// the next waits out the cooldown (seconds of the game's time).
+	public int beamAstroId;
+
+	public Vector3 beamOrigin;
+
+	public Vector3 beamDirection;
+
+	public float beamDistance;
+
+	public double beamReadyTime;
+
+	public void BeamShootOnce(int astroId, Vector3 origin, Vector3 direction, float distance, float cooldown)
+	{
+		double now = GameMain.gameTick / 60.0;
+		if (now < this.beamReadyTime)
+		{
+			return;
+		}
+		this.beamAstroId = astroId;
+		this.beamOrigin = origin;
+		this.beamDirection = direction;
+		this.beamDistance = distance;
+		this.beamReadyTime = now + cooldown;
+	}
 }

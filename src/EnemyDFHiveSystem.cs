@@ -327,6 +327,7 @@ public partial class EnemyDFHiveSystem
 		ref EnemyData enemy = ref this.sector.enemyPool[enemyId];
 		AstroData astro = this.sector.galaxyData.astros[enemy.originAstroId];
 		enemy.pos = ((astro != null) ? astro.uPos : VectorLF3.zero) + (VectorLF3)enemy.originPos;
+		this.ShowFortress(enemyId);
 	}
 
 	// The units leave the hive and the sector, as `RemoveUnit` does each.
@@ -525,5 +526,51 @@ public partial class EnemyDFHiveSystem
 			}
 		}
 		this.GrowthTick();
+	}
+
+	// What each enemy of the hive is doing, by enemy id (none where null).
+	public EnemyActivity[] enemyActivity = new EnemyActivity[0];
+
+	// The shown objects of the hive's fortresses, by enemy id (null for an enemy that is no fortress).
+	public DFFortressObject[] fortressObj = new DFFortressObject[0];
+
+	private GameObject _dfGObj;
+
+	// The hive's object in the scene, that the scenes' objects stand under (made when first asked for).
+	public GameObject dfGObj
+	{
+		get
+		{
+			if (this._dfGObj == null)
+			{
+				this._dfGObj = new GameObject("Hive " + this.hiveAstroId);
+			}
+			return this._dfGObj;
+		}
+	}
+
+	// A fortress enemy is shown by its object (from the resources the first time), placed where its record is and
+	// its model where its origin puts it about its astro.
+	public void ShowFortress(int enemyId)
+	{
+		ref EnemyData enemy = ref this.sector.enemyPool[enemyId];
+		if (enemy.protoId != GSCutsceneManager.StarFortressModelDummy)
+		{
+			return;
+		}
+		if (this.fortressObj.Length <= enemyId)
+		{
+			System.Array.Resize(ref this.fortressObj, enemyId + 1);
+			System.Array.Resize(ref this.enemyActivity, enemyId + 1);
+		}
+		if (this.fortressObj[enemyId] == null)
+		{
+			this.fortressObj[enemyId] = Object.Instantiate(Resources.Load<DFFortressObject>("Enemy/DFFortress"), this.dfGObj.transform);
+		}
+		DFFortressObject fortress = this.fortressObj[enemyId];
+		fortress.transform.position = enemy.pos;
+		AstroData astro = this.sector.galaxyData.astros[enemy.originAstroId];
+		fortress.model.astroPose.uPos = (astro != null) ? astro.uPos : VectorLF3.zero;
+		fortress.model.position = enemy.originPos;
 	}
 }

@@ -40,4 +40,27 @@ public struct EnemyData
 	public UnityEngine.Color color;
 
 	public UnityEngine.Color rimColor;
+
+	// The unit component that shows the enemy (0: none, shown by its record).
+	public int unitComponentId;
+
+	// A record that an add has filled.
+	public bool isInitialized
+	{
+		get
+		{
+			return this.protoId != 0;
+		}
+	}
+
+	// The record is shown at the star: its place is its origin place about the star, and its model the one given
+	// (-1 keeps its own).
+	public void UpdateDisplayModel(StarData star, int modelIndex)
+	{
+		this.pos = star.uPosition + (VectorLF3)this.originPos;
+		if (modelIndex >= 0)
+		{
+			this.modelIndex = modelIndex;
+		}
+	}
 }

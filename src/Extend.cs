@@ -1,9 +1,16 @@
 namespace CommonAPI.Systems
 {
 	// How a curve is extended before its first key.
-	public enum Extend
+	public static class Extend
 	{
-		// Along the line of its first two keys.
-		Ratio
+		public enum Direction
+		{
+			// Along the line of its first two keys.
+			Ratio,
+			// Holding the value of its first key.
+			Value
+		}
+
+		public const Extend.Direction Ratio = Extend.Direction.Ratio;
 	}
 }

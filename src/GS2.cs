@@ -7,4 +7,9 @@ public static class GS2
 	{
 		Debug.LogWarning(message);
 	}
+
+	public static void Error(object message)
+	{
+		Debug.LogError(message);
+	}
 }

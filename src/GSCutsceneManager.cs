@@ -32,4 +32,14 @@ public class GSCutsceneManager
 		}
 		return null;
 	}
+
+	// The plane of the factory the scenes play over (its normal); nothing sets it.
+	public static Vector3 factoryPlane;
+
+	// The enemy proto a scene's fortress stands as: a model with no proto of its own (the value is a guess, an id
+	// the enemy set leaves free).
+	public static int StarFortressModelDummy = 8117;
+
+	// The station a scene wrecks, set with the scene's objects.
+	public static GameObject stationProp;
 }

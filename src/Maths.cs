@@ -83,4 +83,10 @@ public static class Maths
 	{
 		return Quaternion.FromToRotation(Vector3.up, pos.normalized) * Quaternion.AngleAxis(angle, Vector3.up);
 	}
+
+	// From a to b as t goes from 0 to 1, easing in and out (t clamped).
+	public static float SmoothStep(float a, float b, float t)
+	{
+		return Mathf.SmoothStep(a, b, t);
+	}
 }

@@ -242,4 +242,39 @@ public class PlanetData
 	{
 		return new EnemyData[0];
 	}
+
+	// Where the planet stands: its universe position and its turn.
+	public AstroPose astroPose
+	{
+		get
+		{
+			return new AstroPose
+			{
+				uPos = this.uPosition,
+				rot = this.runtimeRotation
+			};
+		}
+	}
+
+	// The shield falls over the grid points within the radius of the place (planet-local).
+	public void AnnihilateShield(Vector3 pos, float radius, bool shootFx)
+	{
+		int[] indices = this.data.ShieldIndices;
+		System.Collections.Generic.List<int> kept = new System.Collections.Generic.List<int>(indices.Length);
+		for (int i = 0; i < indices.Length; i++)
+		{
+			int index = indices[i];
+			if ((this.data.vertices[index] * this.data.heightData[index] - pos).magnitude > radius)
+			{
+				kept.Add(index);
+			}
+		}
+		this.data.ShieldIndices = kept.ToArray();
+	}
+
+	// The shield stands again over the grid points given.
+	public void RecalcShieldData(int[] shieldIndices)
+	{
+		this.data.ShieldIndices = (int[])shieldIndices.Clone();
+	}
 }

@@ -308,4 +308,7 @@ public class PlanetFactory
 
 	// The enemies on the planet; nothing in the game sets it.
 	public int enemyCount;
+
+	// The object the factory's effects are shown under (none: the scene's root); nothing sets it.
+	public UnityEngine.Transform transform;
 }

@@ -116,4 +116,7 @@ public class PlanetRaw
 
 	// The planet's layers by id; nothing in the game fills them.
 	public int[] layersIdBased;
+
+	// The grid points the planet's shield stands over (none until a shield is raised).
+	public int[] ShieldIndices = new int[0];
 }

@@ -35,4 +35,12 @@ public class PowerConsumerComponent
 		this.networkStatus = network;
 		this.coverageStatus = coverage;
 	}
+
+	// Whether the consumer's building works (a scene may switch it off and on).
+	public bool isWorking = true;
+
+	public void SetWorkState(bool isWorking)
+	{
+		this.isWorking = isWorking;
+	}
 }

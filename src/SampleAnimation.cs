@@ -22,4 +22,8 @@ public class SampleAnimation : MonoBehaviour
     	time += Time.deltaTime * speed;
     }
 
+    // Puts the animation at the frame of its clip.
+    public void SetFrame(float frame) {
+    	time = frame / animClip.frameRate;
+    }
 }

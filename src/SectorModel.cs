@@ -233,4 +233,34 @@ public class SectorModel : MonoBehaviour
 			}
 		}
 	}
+
+	// The power of the sector's space structures.
+	public PowerSystem powerSystem = new PowerSystem();
+
+	// The sector's enemies within this distance of a ray are struck by it.
+	public const float kRayHitRadius = 10f;
+
+	// The nearest enemy of the sector along the ray within the range: its distance along the ray and its id (the
+	// range and 0 where none).
+	public void AnalyzeRayDistance(Vector3 origin, Vector3 direction, float range, out float minDist, out int enemyId)
+	{
+		minDist = range;
+		enemyId = 0;
+		Vector3 dir = direction.normalized;
+		for (int i = 1; i < this.sector.enemyCursor; i++)
+		{
+			ref EnemyData enemy = ref this.sector.enemyPool[i];
+			if (enemy.id != i)
+			{
+				continue;
+			}
+			Vector3 v = (Vector3)enemy.pos - origin;
+			float along = Vector3.Dot(v, dir);
+			if (along >= 0f && along < minDist && (v - dir * along).magnitude <= SectorModel.kRayHitRadius)
+			{
+				minDist = along;
+				enemyId = i;
+			}
+		}
+	}
 }

@@ -122,4 +122,20 @@ public class StarData
 	public float shellCurrentRadius;
 
 	public float shellMaxRadius;
+
+	// The star's turn (it keeps none).
+	public Quaternion runtimeRotation = Quaternion.identity;
+
+	// Where the star stands: its universe position and its turn.
+	public AstroPose astroPose
+	{
+		get
+		{
+			return new AstroPose
+			{
+				uPos = this.uPosition,
+				rot = this.runtimeRotation
+			};
+		}
+	}
 }

@@ -22,4 +22,7 @@ public class VFPreload : ManualBehaviour
 	}
 	// The build tools' state made at the launch (none until something makes it).
 	public static BuildToolState constructState;
+
+	// The post effects the cutscenes set.
+	public static PostSystem postSystem = new PostSystem();
 }

@@ -7,4 +7,7 @@ public static class VFSave
 	public static int maxCraft;
 
 	public static System.Collections.Generic.List<int> VFLancers = new System.Collections.Generic.List<int>();
+
+	// The enemy id of the fortress the scenes fly.
+	public static int fortressEnemyId;
 }
