@@ -1,6 +1,7 @@
 // The fortress scenes played through the combat cutscene one after another: the arrival puts the hive's
 // fortress at its planet with its shown object, the first ground battle flies it along its path, and the third
 // wrecks the station and switches the base's power off and on; each plays to its end and the cutscene closes.
+// The arrival ends at once when its fortress is killed.
 using GALRIDOR;
 using UnityEngine;
 using UnityEngine.PostProcessing;
@@ -28,20 +29,18 @@ public class Issue15CutsceneFortressTests
 		return path;
 	}
 
-	[Fact]
-	public void TheFortressScenesPlayThroughTheCombatCutsceneToTheirEnd()
+	// A combat game with the scenes' set-up: the player's cutscene manager, the camera rig and the station prop, and
+	// a star of the galaxy whose third and fifth planets have a surface, under the scenes' name.
+	private static UICombatCutscene Setup(GSCutsceneManager manager)
 	{
 		Boot.Start(new[] { "42", "8", "combat" });
 		StandInHost.RunFrames(2);
 		Player player = GameMain.mainPlayer;
 		player.controller = new GameObject("player controller").AddComponent<PlayerController>();
-		GSCutsceneManager manager = new GSCutsceneManager();
 		player.controller.cmd.cutsceneManager = manager;
 		UICombatCutscene cutscene = UIRoot.instance.combatCutscene;
 		cutscene.director.cutsceneManager = manager;
 		cutscene.director.controller = player.controller;
-
-		// The scenes' star: one of the galaxy whose third and fifth planets have a surface, under the scenes' name.
 		StarData star = System.Array.Find(GameMain.galaxy.stars, s => s.planetCount >= 5
 			&& GameMain.data.GetOrCreateFactory(s.planets[2]) != null && GameMain.data.GetOrCreateFactory(s.planets[4]) != null);
 		star.name = "RohanOmega";
@@ -52,7 +51,24 @@ public class Issue15CutsceneFortressTests
 		new GameObject("wreck").AddComponent<SampleAnimation>().transform.SetParent(station.transform);
 		station.GetComponentInChildren<SampleAnimation>().animClip = new AnimationClip();
 		GSCutsceneManager.stationProp = station;
+		return cutscene;
+	}
 
+	private static void End(EnemyDFHiveSystem hive)
+	{
+		Object.Destroy(hive.dfGObj);
+		GSCutsceneManager.cutsceneCameraManager = null;
+		GSCutsceneManager.stationProp = null;
+		GameMain.mainPlayer.controller = null;
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void TheFortressScenesPlayThroughTheCombatCutsceneToTheirEnd()
+	{
+		GSCutsceneManager manager = new GSCutsceneManager();
+		UICombatCutscene cutscene = Setup(manager);
 		CSE_FortressArrival arrival = Scene<CSE_FortressArrival>("arrival");
 		CSE_GroundBattle1 battle1 = Scene<CSE_GroundBattle1>("battle 1");
 		battle1.fortressPath = Path();
@@ -90,11 +106,29 @@ public class Issue15CutsceneFortressTests
 		Assert.False(cutscene.active);
 		Assert.Null(manager.cutsceneExecutor);
 
-		Object.Destroy(hive.dfGObj);
-		GSCutsceneManager.cutsceneCameraManager = null;
-		GSCutsceneManager.stationProp = null;
-		player.controller = null;
-		GameMain.End();
+		End(hive);
+	}
+
+	[Fact]
+	public void TheArrivalEndsAtOnceWhenItsFortressIsKilledAndTheCutsceneGoesOn()
+	{
+		GSCutsceneManager manager = new GSCutsceneManager();
+		UICombatCutscene cutscene = Setup(manager);
+		CSE_FortressArrival arrival = Scene<CSE_FortressArrival>("arrival");
+		arrival.sceneDuration = 60f;
+		CSE_Template next = Scene<CSE_Template>("next");
+		cutscene.director.scenes = new CutsceneExecutor[] { arrival, next };
+
+		UIRoot.instance.StartCombatCutscene(GameMain.data.gameDesc);
 		StandInHost.RunFrames(2);
+		Assert.True(arrival.active);
+		arrival.hive.KillEnemyFinal(arrival.fortressEnemyId, null);
+		StandInHost.RunFrames(2);
+		Assert.False(arrival.active);
+		Assert.Same(next, manager.cutsceneExecutor);
+		StandInHost.RunFrames(40);
+		Assert.False(cutscene.active);
+
+		End(arrival.hive);
 	}
 }
