@@ -18,4 +18,17 @@ public class CutsceneCameraManager : MonoBehaviour
 	public HiveMaterialSwitch originalHiveMat = new HiveMaterialSwitch();
 
 	public HiveMaterialSwitch hiveMat = new HiveMaterialSwitch { enable = false };
+
+	// The rig stands at the place in the universe, about the star the view is centred on.
+	public void UpdateUniversalPosition(StarData star, Vector3 position)
+	{
+		GSCutsceneManager.uniStar = star;
+		base.transform.position = position;
+	}
+
+	// The rig moves to the object.
+	public void FocusToObject(Transform target)
+	{
+		base.transform.position = target.position;
+	}
 }

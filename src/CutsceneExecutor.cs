@@ -255,6 +255,12 @@ public class CutsceneExecutor : ManualBehaviour
     // Set by a scene whose animation loops from here on.
     [HideInInspector] public bool loopAnimation;
 
-    // The star (its id) whose view the scene moves.
+    // The star simulator the scene's view is set at.
     [HideInInspector] public int starSimulatorId;
+
+    // The scene ends now; the cutscene goes on to the next.
+    public void Kill()
+    {
+        this._Close();
+    }
 }

@@ -60,4 +60,7 @@ public class DefenseSystem
 
 	// The storage the goals look for the turrets' ammo in (nothing in the game sets it).
 	public StorageComponent storage;
+
+	// The lasers of the factory's fighters, by fighter kind.
+	public MechaLaserContainer[] fighterContainers = new MechaLaserContainer[0];
 }

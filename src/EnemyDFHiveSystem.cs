@@ -328,6 +328,7 @@ public partial class EnemyDFHiveSystem
 		AstroData astro = this.sector.galaxyData.astros[enemy.originAstroId];
 		enemy.pos = ((astro != null) ? astro.uPos : VectorLF3.zero) + (VectorLF3)enemy.originPos;
 		enemy.rot = enemy.originRot;
+		this.ShowFortress(enemyId);
 	}
 
 	// The units leave the hive and the sector, as `RemoveUnit` does each.
@@ -572,4 +573,50 @@ public partial class EnemyDFHiveSystem
 
 	// The kinds of logic the hive runs on its ticks, by number; a scene stops some and starts them again.
 	public System.Collections.Generic.HashSet<int> calcTriggerId = new System.Collections.Generic.HashSet<int>();
+
+	// What each enemy of the hive is doing, by enemy id (none where null).
+	public EnemyActivity[] enemyActivity = new EnemyActivity[0];
+
+	// The shown objects of the hive's fortresses, by enemy id (null for an enemy that is no fortress).
+	public DFFortressObject[] fortressObj = new DFFortressObject[0];
+
+	private GameObject _dfGObj;
+
+	// The hive's object in the scene, that the scenes' objects stand under (made when first asked for).
+	public GameObject dfGObj
+	{
+		get
+		{
+			if (this._dfGObj == null)
+			{
+				this._dfGObj = new GameObject("Hive " + this.hiveAstroId);
+			}
+			return this._dfGObj;
+		}
+	}
+
+	// A fortress enemy is shown by its object (from the resources the first time), placed where its record is and
+	// its model where its origin puts it about its astro.
+	public void ShowFortress(int enemyId)
+	{
+		ref EnemyData enemy = ref this.sector.enemyPool[enemyId];
+		if (enemy.protoId != GSCutsceneManager.StarFortressModelDummy)
+		{
+			return;
+		}
+		if (this.fortressObj.Length <= enemyId)
+		{
+			System.Array.Resize(ref this.fortressObj, enemyId + 1);
+			System.Array.Resize(ref this.enemyActivity, enemyId + 1);
+		}
+		if (this.fortressObj[enemyId] == null)
+		{
+			this.fortressObj[enemyId] = Object.Instantiate(Resources.Load<DFFortressObject>("Enemy/DFFortress"), this.dfGObj.transform);
+		}
+		DFFortressObject fortress = this.fortressObj[enemyId];
+		fortress.transform.position = enemy.pos;
+		AstroData astro = this.sector.galaxyData.astros[enemy.originAstroId];
+		fortress.model.astroPose.uPos = (astro != null) ? astro.uPos : VectorLF3.zero;
+		fortress.model.position = enemy.originPos;
+	}
 }

@@ -373,4 +373,7 @@ public class PlanetFactory
 		int itemId = 0;
 		more = ((index == 0) ? dispenser.storage.TakeTailItems(ref itemId, count) : dispenser.holdupPackage[index - 1].TakeTailItems(ref itemId, count)) - count;
 	}
+
+	// The object the factory's effects are shown under (none: the scene's root); nothing sets it.
+	public UnityEngine.Transform transform;
 }

@@ -41,4 +41,12 @@ public class PowerConsumerComponent
 
 	// The energy it takes a tick at full work.
 	public long workEnergyPerTick;
+
+	// Whether the consumer's building works (a scene may switch it off and on).
+	public bool isWorking = true;
+
+	public void SetWorkState(bool isWorking)
+	{
+		this.isWorking = isWorking;
+	}
 }

@@ -24,4 +24,9 @@ public class SampleAnimation : MonoBehaviour
 
     // The index of the animation it goes on to next.
     public int m_nextAnimIndex;
+
+    // Puts the animation at the frame of its clip.
+    public void SetFrame(float frame) {
+    	time = frame / animClip.frameRate;
+    }
 }

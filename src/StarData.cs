@@ -129,6 +129,15 @@ public class StarData
 	// The star's turn in the universe: stars don't turn in the game.
 	public UnityEngine.Quaternion uRotation = UnityEngine.Quaternion.identity;
 
+	// The star's turn, as the scenes name it.
+	public UnityEngine.Quaternion runtimeRotation
+	{
+		get
+		{
+			return this.uRotation;
+		}
+	}
+
 	// Where the star stands: its universe position and turn.
 	public AstroPose astroPose
 	{
