@@ -110,7 +110,6 @@ public class GoalLogic
 			if (determinator.inited && determinator.isInitedAndNotFinished)
 			{
 				determinator.GameTick(time);
-				determinator.Determine();
 			}
 		}
 	}

@@ -1,5 +1,5 @@
 // The last goal determinators and the proto checks in a running game: the goal set's entries register their
-// groups and goals, a delayed tech goal completes, the ammo goal counts what the factory keeps, and the
+// groups and goals, a delayed tech goal completes, the ammo goal counts what the factory keeps once a tick, and the
 // abnormality logic holds a proto check for each kind of proto.
 using UnityEngine;
 using Xunit;
@@ -47,6 +47,8 @@ public class Issue10FinalTests
 		logic.Register(new GoalData { protoId = 9202, className = "GD_TechUnlockWithDelay", parameters = new long[] { 1002, 0 } });
 		GameMain.history.UnlockTech(1001);
 		StandInHost.RunFrames(1);
+		Assert.Equal(EGoalStage.Queued, logic.Determinator(9201).goalData.curStage);
+		StandInHost.RunFrames(1);
 		Assert.True(logic.IsGoalComplete(9201));
 		Assert.Equal(EGoalStage.Ignored, logic.Determinator(9202).goalData.curStage);
 		GameMain.history.UnlockTech(1002);
@@ -68,7 +70,7 @@ public class Issue10FinalTests
 		StandInHost.RunFrames(1);
 		Assert.Equal(1, logic.turretAmmoList[1601]);
 		Assert.Equal(0, logic.turretAmmoList[1602]);
-		Assert.True(logic.reconstructionBoosterCount >= 3);
+		Assert.Equal(3, logic.reconstructionBoosterCount);
 		GameMain.End();
 	}
 
