@@ -16,20 +16,10 @@ public class CutsceneMoreTests
 	[Fact]
 	public void TheTurretSceneTakesThePlayersPlanetAndHivePlaysToItsEndAndTurnsItsTurretsOnThePlanet()
 	{
-		Boot.Start(new[] { "42", "8", "combat" });
-		StandInHost.RunFrames(2);
+		UICombatCutscene cutscene = CutsceneSetup.Start(new GSCutsceneManager(), "42", "8", "combat");
 		Player player = GameMain.mainPlayer;
-		player.controller = new GameObject("player controller").AddComponent<PlayerController>();
-		GSCutsceneManager manager = new GSCutsceneManager();
-		player.controller.cmd.cutsceneManager = manager;
-		UICombatCutscene cutscene = UIRoot.instance.combatCutscene;
-		CutsceneDirector director = cutscene.director;
-		director.cutsceneManager = manager;
-		director.controller = player.controller;
-		CSE_TurretEngage scene = new GameObject("turret scene").AddComponent<CSE_TurretEngage>();
-		scene.postProfile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
-		scene.sceneDuration = 0.5f;
-		director.scenes = new CutsceneExecutor[] { scene };
+		CSE_TurretEngage scene = CutsceneSetup.Scene<CSE_TurretEngage>("turret scene", 0.5f);
+		cutscene.director.scenes = new CutsceneExecutor[] { scene };
 
 		UIRoot.instance.StartCombatCutscene(GameMain.data.gameDesc);
 		Assert.True(scene.active);
@@ -48,29 +38,16 @@ public class CutsceneMoreTests
 		scene._Destroy();
 		Assert.Equal(player.planetData.id, hive.turrets.buffer[id].targetAstro);
 
-		player.controller = null;
-		GameMain.End();
-		StandInHost.RunFrames(2);
+		CutsceneSetup.End();
 	}
 
 	[Fact]
 	public void TheCapsuleSceneBlendsTheUniverseMarkingIntoItsProfileEachFrameAndHoldsTheStarsInPlace()
 	{
-		Boot.Start(new[] { "42", "8" });
-		StandInHost.RunFrames(2);
-		Player player = GameMain.mainPlayer;
-		player.controller = new GameObject("player controller").AddComponent<PlayerController>();
-		GSCutsceneManager manager = new GSCutsceneManager();
-		player.controller.cmd.cutsceneManager = manager;
-		UICombatCutscene cutscene = UIRoot.instance.combatCutscene;
-		CutsceneDirector director = cutscene.director;
-		director.cutsceneManager = manager;
-		director.controller = player.controller;
-		CSE_SpaceCapsule scene = new GameObject("capsule scene").AddComponent<CSE_SpaceCapsule>();
+		UICombatCutscene cutscene = CutsceneSetup.Start(new GSCutsceneManager(), "42", "8");
+		CSE_SpaceCapsule scene = CutsceneSetup.Scene<CSE_SpaceCapsule>("capsule scene", 0.5f);
 		scene.capsuleTrans = new GameObject("capsule").transform;
-		scene.postProfile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
-		scene.sceneDuration = 0.5f;
-		director.scenes = new CutsceneExecutor[] { scene };
+		cutscene.director.scenes = new CutsceneExecutor[] { scene };
 		VolumeProfileBlender marking = new GameObject("marking").AddComponent<VolumeProfileBlender>();
 		marking.profiles = new VolumeProfileBlender.ProfileWithWeightData[]
 		{
@@ -90,11 +67,7 @@ public class CutsceneMoreTests
 		Assert.False(scene.active);
 		Assert.False(cutscene.active);
 
-		PostProcessProfileHelper.universe_marking = null;
-		PerformanceMonitor.allowRestraint = true;
-		player.controller = null;
-		GameMain.End();
-		StandInHost.RunFrames(2);
+		CutsceneSetup.End();
 	}
 
 	private static PostProcessingProfile Profile(float bloom)

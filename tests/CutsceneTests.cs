@@ -39,15 +39,8 @@ public class CutsceneTests
 	[Fact]
 	public void TheCameraFollowsTheScenePathsAndAbortEndsTheScene()
 	{
-		Boot.Start(new[] { "7", "8" });
-		StandInHost.RunFrames(2);
-		Player player = GameMain.mainPlayer;
-		PlayerController playerController = player.controller;
-		if (playerController == null)
-		{
-			player.controller = new GameObject("player controller").AddComponent<PlayerController>();
-		}
 		GSCutsceneManager manager = new GSCutsceneManager();
+		CutsceneSetup.Start(manager, "7", "8");
 		CSE_Template scene = MakeScene(manager);
 		Camera gameCamera = GameCamera.main;
 		if (gameCamera == null)
@@ -66,7 +59,6 @@ public class CutsceneTests
 		Assert.Single(manager.userSendStack);
 
 		manager.cutsceneExecutor = scene;
-		GameMain.mainPlayer.controller.cmd.cutsceneManager = manager;
 		scene._Create();
 		scene._Open();
 		Assert.True(scene.active);
@@ -75,13 +67,10 @@ public class CutsceneTests
 		scene.Abort();
 		Assert.False(scene.active);
 		Assert.Null(manager.cutsceneExecutor);
-		GameMain.mainPlayer.controller.cmd.cutsceneManager = null;
 		scene._Free();
 		scene._Destroy();
 		Assert.Null(PostProcessProfileHelper.cutscenePostProfile);
 		GameCamera.main = gameCamera;
-		player.controller = playerController;
-		GameMain.End();
-		StandInHost.RunFrames(2);
+		CutsceneSetup.End();
 	}
 }

@@ -3,7 +3,6 @@
 // combat cutscene plays its director's scenes through their timelines.
 using GALRIDOR;
 using UnityEngine;
-using UnityEngine.PostProcessing;
 using Xunit;
 
 namespace Tests;
@@ -138,29 +137,14 @@ public class HiveTests
 		StandInHost.RunFrames(2);
 	}
 
-	private static CSE_Template Scene(float duration)
-	{
-		CSE_Template scene = new GameObject("scene").AddComponent<CSE_Template>();
-		scene.postProfile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
-		scene.sceneDuration = duration;
-		return scene;
-	}
-
 	[Fact]
 	public void TheCombatCutscenePlaysItsScenesOneAfterAnotherToTheEndOfTheLast()
 	{
-		Boot.Start(new[] { "7", "8" });
-		StandInHost.RunFrames(2);
-		Player player = GameMain.mainPlayer;
-		player.controller = new GameObject("player controller").AddComponent<PlayerController>();
 		GSCutsceneManager manager = new GSCutsceneManager();
-		player.controller.cmd.cutsceneManager = manager;
-		UICombatCutscene cutscene = UIRoot.instance.combatCutscene;
+		UICombatCutscene cutscene = CutsceneSetup.Start(manager, "7", "8");
 		CutsceneDirector director = cutscene.director;
-		director.cutsceneManager = manager;
-		director.controller = player.controller;
-		CSE_Template first = Scene(1f);
-		CSE_Template second = Scene(0.5f);
+		CSE_Template first = CutsceneSetup.Scene<CSE_Template>("scene", 1f);
+		CSE_Template second = CutsceneSetup.Scene<CSE_Template>("scene", 0.5f);
 		director.scenes = new CutsceneExecutor[] { first, second };
 
 		UIRoot.instance.StartCombatCutscene(GameMain.data.gameDesc);
@@ -185,8 +169,6 @@ public class HiveTests
 		Assert.False(director.playing);
 		Assert.Null(manager.cutsceneExecutor);
 
-		player.controller = null;
-		GameMain.End();
-		StandInHost.RunFrames(2);
+		CutsceneSetup.End();
 	}
 }

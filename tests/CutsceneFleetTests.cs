@@ -4,7 +4,6 @@
 // which the skill audio lets go when its life is over.
 using GALRIDOR;
 using UnityEngine;
-using UnityEngine.PostProcessing;
 using Xunit;
 
 namespace Tests;
@@ -12,7 +11,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class Issue15CutsceneFleetTests
+public class CutsceneFleetTests
 {
 	private static Transform Node(string name, Transform parent, Vector3 pos)
 	{
@@ -25,24 +24,16 @@ public class Issue15CutsceneFleetTests
 	[Fact]
 	public void TheFleetScenesPlayThroughTheCombatCutsceneToTheirEnds()
 	{
-		Boot.Start(new[] { "42", "8", "combat" });
-		StandInHost.RunFrames(2);
-		Player player = GameMain.mainPlayer;
-		GSCutsceneManager manager = new GSCutsceneManager();
-		player.controller.cmd.cutsceneManager = manager;
-		CutsceneDirector director = UIRoot.instance.combatCutscene.director;
-		director.cutsceneManager = manager;
-		director.controller = player.controller;
+		CutsceneDirector director = CutsceneSetup.Start(new GSCutsceneManager(), "42", "8", "combat").director;
 		// The scene's star, its camera rig, the hive's unit model and the shockwave asset, as the scene's set-up gives them.
 		StarData star = System.Array.Find(GameMain.galaxy.stars, (StarData s) => s.planetCount >= 3);
 		star.name = "RohanOmega";
-		GSCutsceneManager.cutsceneCameraManager = new GameObject("rig").AddComponent<CutsceneCameraManager>();
-		GSCutsceneManager.cutsceneCameraManager.exteriorTransform = Node("exterior", GSCutsceneManager.cutsceneCameraManager.transform, Vector3.zero);
+		CutsceneSetup.CameraRig();
 		GSCutsceneManager.hiveSectorModels = new HiveSectorModel[] { new HiveSectorModel { unitModel = new ModelProto { ID = 285 } } };
 		VFAssets.massiveShockwavesData.actualShockwave = new GameObject("shockwave").transform;
 		CutsceneSystem.commonEffects[(ECutsceneEffect)0] = new GameObject("effect").AddComponent<ParticleSystem>();
 
-		CSE_IcarusSpaceFleetAssemble assemble = new GameObject("assemble").AddComponent<CSE_IcarusSpaceFleetAssemble>();
+		CSE_IcarusSpaceFleetAssemble assemble = CutsceneSetup.Scene<CSE_IcarusSpaceFleetAssemble>("assemble", 0.5f);
 		assemble.icarus = new GameObject("icarus");
 		assemble.animClip = new AnimationClip();
 		assemble.animClip.AddEvent(new AnimationEvent { time = 0.25f });
@@ -58,20 +49,14 @@ public class Issue15CutsceneFleetTests
 		}
 		assemble.pathLengths = new float[] { 3000f };
 		assemble.formation = new VectorLF3[8];
-		assemble.sceneDuration = 0.5f;
 
-		CSE_IcarusSpaceFleetSalvo salvo = new GameObject("salvo").AddComponent<CSE_IcarusSpaceFleetSalvo>();
+		CSE_IcarusSpaceFleetSalvo salvo = CutsceneSetup.Scene<CSE_IcarusSpaceFleetSalvo>("salvo", 0.5f);
 		salvo.fleets = new Transform[5];
 		for (int i = 0; i < 5; i++)
 		{
 			salvo.fleets[i] = Node("salvo fleet" + i, null, Vector3.zero);
 			SampleAnimation anim = Node("anim", Node("animated", salvo.fleets[i], Vector3.zero), Vector3.zero).gameObject.AddComponent<SampleAnimation>();
 			anim.animClip = new AnimationClip();
-		}
-		salvo.sceneDuration = 0.5f;
-		foreach (CutsceneExecutor scene in new CutsceneExecutor[] { assemble, salvo })
-		{
-			scene.postProfile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
 		}
 		director.scenes = new CutsceneExecutor[] { assemble, salvo };
 		int errors = StandInHost.ErrorCount;
@@ -99,12 +84,6 @@ public class Issue15CutsceneFleetTests
 		Assert.False(UIRoot.instance.combatCutscene.active);
 		Assert.Equal(errors, StandInHost.ErrorCount);
 
-		GSCutsceneManager.hiveSectorModels = new HiveSectorModel[0];
-		GSCutsceneManager.cutsceneCameraManager = null;
-		VFAssets.massiveShockwavesData.actualShockwave = null;
-		CutsceneSystem.commonEffects.Clear();
-		player.controller.cmd.cutsceneManager = null;
-		GameMain.End();
-		StandInHost.RunFrames(2);
+		CutsceneSetup.End();
 	}
 }

@@ -4,7 +4,6 @@
 // The arrival ends at once when its fortress is killed.
 using GALRIDOR;
 using UnityEngine;
-using UnityEngine.PostProcessing;
 using Xunit;
 
 namespace Tests;
@@ -12,16 +11,8 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class Issue15CutsceneFortressTests
+public class CutsceneFortressTests
 {
-	private static T Scene<T>(string name) where T : CutsceneExecutor
-	{
-		T scene = new GameObject(name).AddComponent<T>();
-		scene.postProfile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
-		scene.sceneDuration = 0.5f;
-		return scene;
-	}
-
 	private static BezierPath Path()
 	{
 		BezierPath path = new GameObject("path").AddComponent<BezierPath>();
@@ -33,20 +24,11 @@ public class Issue15CutsceneFortressTests
 	// a star of the galaxy whose third and fifth planets have a surface, under the scenes' name.
 	private static UICombatCutscene Setup(GSCutsceneManager manager)
 	{
-		Boot.Start(new[] { "42", "8", "combat" });
-		StandInHost.RunFrames(2);
-		Player player = GameMain.mainPlayer;
-		player.controller = new GameObject("player controller").AddComponent<PlayerController>();
-		player.controller.cmd.cutsceneManager = manager;
-		UICombatCutscene cutscene = UIRoot.instance.combatCutscene;
-		cutscene.director.cutsceneManager = manager;
-		cutscene.director.controller = player.controller;
+		UICombatCutscene cutscene = CutsceneSetup.Start(manager, "42", "8", "combat");
 		StarData star = System.Array.Find(GameMain.galaxy.stars, s => s.planetCount >= 5
 			&& GameMain.data.GetOrCreateFactory(s.planets[2]) != null && GameMain.data.GetOrCreateFactory(s.planets[4]) != null);
 		star.name = "RohanOmega";
-		CutsceneCameraManager camera = new GameObject("cutscene camera").AddComponent<CutsceneCameraManager>();
-		camera.exteriorTransform = new GameObject("exterior").transform;
-		GSCutsceneManager.cutsceneCameraManager = camera;
+		CutsceneSetup.CameraRig();
 		GameObject station = new GameObject("station");
 		new GameObject("wreck").AddComponent<SampleAnimation>().transform.SetParent(station.transform);
 		station.GetComponentInChildren<SampleAnimation>().animClip = new AnimationClip();
@@ -54,32 +36,21 @@ public class Issue15CutsceneFortressTests
 		return cutscene;
 	}
 
-	private static void End(EnemyDFHiveSystem hive)
-	{
-		Object.Destroy(hive.dfGObj);
-		GSCutsceneManager.cutsceneCameraManager = null;
-		GSCutsceneManager.stationProp = null;
-		GameMain.mainPlayer.controller = null;
-		GameMain.End();
-		StandInHost.RunFrames(2);
-	}
-
 	[Fact]
 	public void TheFortressScenesPlayThroughTheCombatCutsceneToTheirEnd()
 	{
 		GSCutsceneManager manager = new GSCutsceneManager();
 		UICombatCutscene cutscene = Setup(manager);
-		CSE_FortressArrival arrival = Scene<CSE_FortressArrival>("arrival");
-		CSE_GroundBattle1 battle1 = Scene<CSE_GroundBattle1>("battle 1");
+		CSE_FortressArrival arrival = CutsceneSetup.Scene<CSE_FortressArrival>("arrival", 0.5f);
+		CSE_GroundBattle1 battle1 = CutsceneSetup.Scene<CSE_GroundBattle1>("battle 1", 0.5f);
 		battle1.fortressPath = Path();
 		battle1.fortressMovementCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
-		CSE_GroundBattle3 battle3 = Scene<CSE_GroundBattle3>("battle 3");
+		CSE_GroundBattle3 battle3 = CutsceneSetup.Scene<CSE_GroundBattle3>("battle 3", 1f);
 		battle3.fleetPath = Path();
 		battle3.fleetMovementCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
 		battle3.fleet = new GameObject("fleet").transform;
 		battle3.stationWreckCurve = AnimationCurve.Linear(0.2f, 0f, 1f, 30f);
 		battle3.killTime = 0.2f;
-		battle3.sceneDuration = 1f;
 		cutscene.director.scenes = new CutsceneExecutor[] { arrival, battle1, battle3 };
 
 		UIRoot.instance.StartCombatCutscene(GameMain.data.gameDesc);
@@ -106,7 +77,8 @@ public class Issue15CutsceneFortressTests
 		Assert.False(cutscene.active);
 		Assert.Null(manager.cutsceneExecutor);
 
-		End(hive);
+		Object.Destroy(hive.dfGObj);
+		CutsceneSetup.End();
 	}
 
 	[Fact]
@@ -114,9 +86,8 @@ public class Issue15CutsceneFortressTests
 	{
 		GSCutsceneManager manager = new GSCutsceneManager();
 		UICombatCutscene cutscene = Setup(manager);
-		CSE_FortressArrival arrival = Scene<CSE_FortressArrival>("arrival");
-		arrival.sceneDuration = 60f;
-		CSE_Template next = Scene<CSE_Template>("next");
+		CSE_FortressArrival arrival = CutsceneSetup.Scene<CSE_FortressArrival>("arrival", 60f);
+		CSE_Template next = CutsceneSetup.Scene<CSE_Template>("next", 0.5f);
 		cutscene.director.scenes = new CutsceneExecutor[] { arrival, next };
 
 		UIRoot.instance.StartCombatCutscene(GameMain.data.gameDesc);
@@ -129,6 +100,7 @@ public class Issue15CutsceneFortressTests
 		StandInHost.RunFrames(40);
 		Assert.False(cutscene.active);
 
-		End(arrival.hive);
+		Object.Destroy(arrival.hive.dfGObj);
+		CutsceneSetup.End();
 	}
 }

@@ -4,7 +4,6 @@
 // hives their materials and logic back.
 using GALRIDOR;
 using UnityEngine;
-using UnityEngine.PostProcessing;
 using Xunit;
 
 namespace Tests;
@@ -12,30 +11,18 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class Issue15CutsceneHiveTests
+public class CutsceneHiveTests
 {
 	[Fact]
 	public void TheTurretPreparationAndTheHiveShowcasePlayThroughTheCombatCutsceneToTheirEnd()
 	{
-		Boot.Start(new[] { "42", "8", "combat" });
-		StandInHost.RunFrames(2);
+		UICombatCutscene cutscene = CutsceneSetup.Start(new GSCutsceneManager(), "42", "8", "combat");
 		Player player = GameMain.mainPlayer;
-		player.controller = new GameObject("player controller").AddComponent<PlayerController>();
-		GSCutsceneManager manager = new GSCutsceneManager();
-		player.controller.cmd.cutsceneManager = manager;
-		CutsceneCameraManager camera = new GameObject("cutscene camera").AddComponent<CutsceneCameraManager>();
-		camera.exteriorTransform = new GameObject("exterior").transform;
-		GSCutsceneManager.cutsceneCameraManager = camera;
-		UICombatCutscene cutscene = UIRoot.instance.combatCutscene;
-		CutsceneDirector director = cutscene.director;
-		director.cutsceneManager = manager;
-		director.controller = player.controller;
-		CSE_TurretPrepare prepare = new GameObject("turret prepare").AddComponent<CSE_TurretPrepare>();
-		prepare.postProfile = (PostProcessingProfile)ScriptableObject.CreateInstance(typeof(PostProcessingProfile));
-		prepare.sceneDuration = 0.5f;
+		CutsceneCameraManager camera = CutsceneSetup.CameraRig();
+		CSE_TurretPrepare prepare = CutsceneSetup.Scene<CSE_TurretPrepare>("turret prepare", 0.5f);
 		CSE_HiveShowcase showcase = new GameObject("hive showcase").AddComponent<CSE_HiveShowcase>();
 		showcase.sceneDuration = 0.5f;
-		director.scenes = new CutsceneExecutor[] { prepare, showcase };
+		cutscene.director.scenes = new CutsceneExecutor[] { prepare, showcase };
 		// The showcase is set at a star of its own name whose first planet holds a factory: the player's star takes the
 		// name, and its first planet gets its factory as an arrival there makes it.
 		StarData star = player.planetData.star;
@@ -76,11 +63,6 @@ public class Issue15CutsceneHiveTests
 		Assert.True(camera.originalHiveMat.enable);
 		Assert.Contains(5, GameMain.data.spaceSector.dfHives[(star.index + 1) % 8].calcTriggerId);
 
-		GSCutsceneManager.cutsceneCameraManager = null;
-		GSCutsceneManager.hiveAstroIndex = 0;
-		PerformanceMonitor.allowRestraint = true;
-		player.controller = null;
-		GameMain.End();
-		StandInHost.RunFrames(2);
+		CutsceneSetup.End();
 	}
 }
