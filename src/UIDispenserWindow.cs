@@ -103,6 +103,9 @@ public partial class UIDispenserWindow : ManualBehaviour
     {
         powerServedSB = new StringBuilder("         W", 12);
         powerAccumulatedSB = new StringBuilder("         J", 12);
+        // The count labels are made beside their count texts, like them.
+        currentCountLabel = Instantiate(currentCountText, currentCountText.transform.parent);
+        orderedCountLabel = Instantiate(orderedCountText, orderedCountText.transform.parent);
     }
 
     public override void _OnDestroy()

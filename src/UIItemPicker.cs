@@ -44,6 +44,10 @@ public class UIItemPicker : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void Popup(Vector2 pos, Action<ItemProto> _onReturn)
 	{
+		UIItemPicker picker = UIRoot.instance.uiGame.itemPicker;
+		picker.pickerTrans.anchoredPosition = pos;
+		picker.onReturn = _onReturn;
+		picker._Open();
 	}
 
     // The picker opens for a window and returns the item picked to it.
@@ -57,6 +61,7 @@ public class UIItemPicker : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static void Close()
 	{
+		UIRoot.instance.uiGame.itemPicker._Close();
 	}
 
 	public static bool isOpened
@@ -64,7 +69,7 @@ public class UIItemPicker : ManualBehaviour
         [MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-            return false;
+            return UIRoot.instance.uiGame.itemPicker.active;
 		}
 	}
 
@@ -74,6 +79,9 @@ public class UIItemPicker : ManualBehaviour
         {
 			this.iconImage.texture = new RenderTexture(Screen.width, Screen.height, 0, RenderTextureFormat.ARGBHalf);
 		}
+		// The icon index of each cell of the grid, which the icon material reads.
+		this.indexArray = new uint[colCount * rowCount];
+		this.indexBuffer = new ComputeBuffer(colCount * rowCount, 4);
 	}
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -92,4 +92,38 @@ public class Issue17DispenserTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+	[Fact]
+	public void InStorageModeTheWindowShowsItsCountsAndItsItemButtonPicksTheDispensersItem()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int dispenserId = NewDispenser(factory, 1001, EDispenserTargetOp.None);
+		DispenserComponent dispenser = factory.transport.dispenserPool[dispenserId];
+		GameMain.mainPlayer.controller.actionInspect ??= new PlayerAction_Inspect();
+		GameMain.mainPlayer.controller.actionInspect.inspectee = dispenser.entityId;
+		StandInHost.RunFrames(2);
+		UIDispenserWindow window = UIRoot.instance.uiGame.dispenserWindow;
+
+		Assert.True(UIDriver.Click(window.storageModeSwitch.uiButton.gameObject));
+		Assert.True(UIDriver.Click(window.playerModeSwitch.uiButton.gameObject));
+		Assert.True(dispenser.storageMode);
+		StandInHost.RunFrames(2);
+		Assert.Equal("本机存量".Translate(), window.currentCountLabel.text);
+		Assert.Equal("允许操作".Translate(), window.orderedCountLabel.text);
+
+		// The item button opens the picker; the item picked becomes the dispenser's; a second click closes it.
+		Assert.True(UIDriver.Click(window.selectItemButton.gameObject));
+		Assert.True(UIItemPicker.isOpened);
+		UIRoot.instance.uiGame.itemPicker.onReturn(LDB.items.Select(1002));
+		Assert.Equal(1002, dispenser.itemId);
+		Assert.True(UIDriver.Click(window.selectItemButton.gameObject));
+		Assert.False(UIItemPicker.isOpened);
+		StandInHost.RunFrames(1);
+		Assert.Equal(0, StandInHost.ErrorCount);
+
+		GameMain.mainPlayer.controller.actionInspect.inspectee = 0;
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }
