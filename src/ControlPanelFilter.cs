@@ -54,7 +54,7 @@ public struct ControlPanelFilter
 
 	public bool[] states;
 
-	public byte[] itemIds;
+	public int[] itemIds;
 
 	public bool TestSubTypes(int index)
 	{
@@ -73,7 +73,7 @@ public struct ControlPanelFilter
 
 	public void ResetItemsFilter()
 	{
-		this.itemIds = new byte[0];
+		this.itemIds = new int[0];
 	}
 
 	public const int STATE_ALL = -1;

@@ -354,7 +354,7 @@ public class UIControlPanelFilterPanel : ManualBehaviour
     {
         for (int i = 0; i < itemsFilterIcons.Length; i++)
         {
-            byte[] array = masterWindow.filter.itemIds;
+            int[] array = masterWindow.filter.itemIds;
             if (i < array.Length)
             {
                 itemsFilterIcons[i].enabled = true;
@@ -497,7 +497,7 @@ public class UIControlPanelFilterPanel : ManualBehaviour
         int count = masterWindow.filter.itemIds.Length;
         if (itemIndex < count)
         {
-            List<byte> ids = new List<byte>(masterWindow.filter.itemIds);
+            List<int> ids = new List<int>(masterWindow.filter.itemIds);
             ids.RemoveAt(itemIndex);
             masterWindow.filter.itemIds = ids.ToArray();
             RefreshItemFilterButtons();
@@ -510,7 +510,7 @@ public class UIControlPanelFilterPanel : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnItemPickerReturn(ItemProto itemProto)
     {
-        if (masterWindow.filter.itemIds.Contains((byte)itemProto.ID))
+        if (masterWindow.filter.itemIds.Contains(itemProto.ID))
         {
             UIRealtimeTip.Popup("已包含物品".Translate() + itemProto.name);
             return;
@@ -520,8 +520,8 @@ public class UIControlPanelFilterPanel : ManualBehaviour
             UIRealtimeTip.Popup("五物品限制".Translate());
             return;
         }
-        List<byte> ids = new List<byte>(masterWindow.filter.itemIds);
-        ids.Add((byte)itemProto.ID);
+        List<int> ids = new List<int>(masterWindow.filter.itemIds);
+        ids.Add(itemProto.ID);
         masterWindow.filter.itemIds = ids.ToArray();
 
         RefreshItemFilterButtons();

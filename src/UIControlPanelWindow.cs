@@ -79,7 +79,7 @@ public class UIControlPanelWindow : ManualBehaviour
 	public Texture hexSph10Tex;
 
 	[SerializeField]
-	public Color[] starTypeColor;
+	public Color[] starTypeColor = new Color[5];
 
 	public Dictionary<int, HighStats.SearchResult> stationSearchMapping = new Dictionary<int, HighStats.SearchResult>();
 
@@ -188,7 +188,7 @@ public class UIControlPanelWindow : ManualBehaviour
 		this.filter.subType = new bool[0];
 		this.filter.star = new bool[0];
 		this.filter.states = new bool[0];
-		this.filter.itemIds = new byte[0];
+		this.filter.itemIds = new int[0];
 		this.filterPanel.masterWindow = this;
 		return true;
 	}
@@ -408,6 +408,7 @@ public class UIControlPanelWindow : ManualBehaviour
 	public void DetermineFilterResults()
 	{
 		this.results.Clear();
+		this.stationSearchMapping.Clear();
 		foreach (ControlPanelAstroData astro in this.SortedAstros())
 		{
 			PlanetFactory factory = this.gameData.galaxy.PlanetById(astro.astroId).factory;
@@ -427,6 +428,8 @@ public class UIControlPanelWindow : ManualBehaviour
 						this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = 0, astroId = factory.planetId, entryType = EControlPanelEntryType.Planet });
 					}
 					this.results.Add(new ControlPanelTarget { objType = EObjectType.Entity, objId = station.entityId, astroId = factory.planetId, entryType = UIControlPanelWindow.EntryTypeOf(station) });
+					// The row of a station listed refreshes its counts (its result is grey), coloured by its star's type.
+					this.stationSearchMapping[station.entityId] = new HighStats.SearchResult { isGray = true, level = (int)factory.planet.star.type };
 				}
 			}
 			ObjectPool<MarkerComponent> markers = factory.digitalSystem.markers;

@@ -101,4 +101,45 @@ public class Issue17ControlPanelListTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+	[Fact]
+	public void AListedStationsRowRefreshesItsDroneCounts()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		PlanetFactory factory = GameMain.data.factory;
+		int stationId = factory.transport.NewStationComponent(factory.AddEntityData(new EntityData { protoId = 2103 }), 0, false, false, false);
+		factory.transport.stationPool[stationId].idleDroneCount = 4;
+		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		StandInHost.RunFrames(16);
+
+		UIControlPanelStationEntry row = Assert.IsType<UIControlPanelStationEntry>(window.entries[1]);
+		Assert.Equal("4/0/4", row.droneCountText.text);
+		Assert.Equal(0, StandInHost.ErrorCount);
+
+		window._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+	[Fact]
+	public void AnItemPickedForTheFilterIsKeptByItsId()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
+		UIRoot.instance.uiGame.OpenControlPanelWindow();
+		StandInHost.RunFrames(1);
+
+		Assert.True(UIDriver.Click(window.filterPanel.itemsFilterPickButton.gameObject));
+		Assert.True(UIItemPicker.isOpened);
+		UIRoot.instance.uiGame.itemPicker.onReturn(LDB.items.Select(1101));
+		Assert.Equal(new[] { 1101 }, window.filter.itemIds);
+		StandInHost.RunFrames(1);
+		Assert.Equal(0, StandInHost.ErrorCount);
+
+		UIItemPicker.Close();
+		window._Close();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
 }
