@@ -54,7 +54,18 @@ public struct ControlPanelFilter
 
 	public bool[] states;
 
-	public byte[] itemIds;
+	// The items picked: the filter's items (itemsFilter) as the panel names them.
+	public int[] itemIds
+	{
+		get
+		{
+			return this.itemsFilter;
+		}
+		set
+		{
+			this.itemsFilter = value;
+		}
+	}
 
 	public bool TestSubTypes(int index)
 	{
@@ -73,7 +84,7 @@ public struct ControlPanelFilter
 
 	public void ResetItemsFilter()
 	{
-		this.itemIds = new byte[0];
+		this.itemIds = new int[0];
 	}
 
 	public const int STATE_ALL = -1;
