@@ -9,7 +9,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class Issue10FinalTests
+public class GoalFinalTests
 {
 	private static GoalLogic StartWithGoals()
 	{

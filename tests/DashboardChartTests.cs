@@ -8,7 +8,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class Issue12MoreTests
+public class DashboardChartTests
 {
 	private static T OpenWithChart<T>(EStatPlanType type, int[] filters) where T : UIChart
 	{

@@ -9,7 +9,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class Issue8MoreTests
+public class InventoryTests
 {
 	private const string Toggle = "UIRunner/uiRoot/uiGame/inventoryWindow/deliveryPanel/deliveryToggle/toggle";
 

@@ -7,7 +7,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class Issue17ControlPanelListTests
+public class ControlPanelListTests
 {
 	[Fact]
 	public void StationAddedToTheLocalFactoryIsListedAsARowThatOpensItsInspectorAndAFilterNarrowsItOut()

@@ -9,7 +9,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class Issue10MoreTests
+public class TutorialTests
 {
 	[Fact]
 	public void TutorialUnlockedAtItsSecondShowsItsTipAndIsListedByTheWindow()

@@ -7,7 +7,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class Issue17DispenserTests
+public class DispenserTests
 {
 	// A dispenser of the factory with its power consumer, dealing in the item: its id.
 	static int NewDispenser(PlanetFactory factory, int itemId, EDispenserTargetOp needTarget)

@@ -7,7 +7,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class Issue17MarkerWindowTests
+public class MarkerWindowTests
 {
 	// A new game with a marker placed in the local factory (after another marker); the player inspects its entity.
 	static UIMarkerWindow InspectNewMarker(out DigitalSystem digital, out int markerId)
