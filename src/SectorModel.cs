@@ -232,10 +232,6 @@ public class SectorModel : MonoBehaviour
 				this.hiveRenderers[i].Update();
 			}
 		}
-		if (this.sectorAudio != null)
-		{
-			this.sectorAudio.LateUpdate();
-		}
 	}
 
 	// The astros' poses, by astro id: the skill system's.
