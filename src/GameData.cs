@@ -415,6 +415,7 @@ public class GameData
         }
         this.factories = new PlanetFactory[planetCount];
         this.factoryCount = 0;
+        this.dysonSpheres = new DysonSphere[this.galaxy.starCount];
         this.galacticTransport = new GalacticTransport();
         this.spaceSector = new SpaceSector();
         this.spaceSector.Init(this);
@@ -583,10 +584,6 @@ public class GameData
     // The sphere of the star (made the first time it is asked for): kept by star index and on the star.
     public DysonSphere CreateDysonSphere(int starIndex)
     {
-        if (this.dysonSpheres == null || this.dysonSpheres.Length != this.galaxy.starCount)
-        {
-            this.dysonSpheres = new DysonSphere[this.galaxy.starCount];
-        }
         if (this.dysonSpheres[starIndex] == null)
         {
             StarData star = this.galaxy.stars[starIndex];

@@ -55,15 +55,11 @@ public class SpaceSector
 	// The sector's id: the game's space is one sector, id 0, and every universe position lies in it.
 	public int id;
 
-	// The game's dyson spheres, one a star (null where none is built); the table is made when first asked for.
+	// The game's dyson spheres, one a star (null where none is built).
 	public DysonSphere[] dysonSpheres
 	{
 		get
 		{
-			if (this.gameData.dysonSpheres == null)
-			{
-				this.gameData.dysonSpheres = new DysonSphere[this.galaxyData.starCount];
-			}
 			return this.gameData.dysonSpheres;
 		}
 	}
