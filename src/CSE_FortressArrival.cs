@@ -1,3 +1,4 @@
+using CommonAPI;
 using GALRIDOR.Misc;
 using UnityEngine;
 

@@ -1,3 +1,4 @@
+using CommonAPI;
 using UnityEngine;
 
 public class CSE_GroundBattle2 : CutsceneExecutor

@@ -1,3 +1,4 @@
+using CommonAPI;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using CommonAPI;
 using CommonAPI.Systems;
 using System;
 using System.Collections.Generic;

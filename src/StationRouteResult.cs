@@ -1,3 +1,4 @@
+using CommonAPI;
 using UnityEngine;
 using System.Runtime.CompilerServices;
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
+using CommonAPI;
 using System.Runtime.CompilerServices;
 
 public class UIControlPanelStationInspector : UIControlPanelInspector

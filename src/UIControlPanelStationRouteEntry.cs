@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using CommonAPI;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
