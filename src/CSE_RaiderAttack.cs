@@ -89,11 +89,11 @@ public class CSE_RaiderAttack : CutsceneExecutor
 
     public void CreateUnits()
     {
-        this.sector = GameMain.galaxy.astros[planet.id / 100000 * 100000].uPos.ToSec3();
+        this.sector = GameMain.galaxy.astroPoses[planet.id / 100000 * 100000].uPos.ToSec3();
         this.star = GameMain.galaxy.StarById(planet.id / 100);
         this.planet = GameMain.galaxy.PlanetById(planet.id);
 
-        EnemyDFHiveSystem hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
+        EnemyDFHiveSystem hive = GameMain.space.GetHiveOf(sector.id, true);
         this.factory = planet.factory;
 
         DFGFleet dFGFleet = hive.dfgRelay.dfgFleets[0];
@@ -110,7 +110,7 @@ public class CSE_RaiderAttack : CutsceneExecutor
 
     public void RemoveUnits()
     {
-        EnemyDFHiveSystem hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
+        EnemyDFHiveSystem hive = GameMain.space.GetHiveOf(sector.id, true);
         foreach (StarFleet dfFleet in hive.dfTinders)
         {
             if (dfFleet.otherFleets != null)

@@ -92,11 +92,11 @@ public class CSE_RangerAttack : CutsceneExecutor
 
     public void CreateUnits()
     {
-        this.sector = GameMain.galaxy.astros[planet.id / 100000 * 100000].uPos.ToSec3();
+        this.sector = GameMain.galaxy.astroPoses[planet.id / 100000 * 100000].uPos.ToSec3();
         this.star = GameMain.galaxy.StarById(planet.id / 100);
         this.planet = GameMain.galaxy.PlanetById(planet.id);
 
-        EnemyDFHiveSystem hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
+        EnemyDFHiveSystem hive = GameMain.space.GetHiveOf(sector.id, true);
         this.factory = planet.factory;
 
         DFGFleet dFGFleet = hive.dfgRelay.dfgFleets[0];
@@ -113,7 +113,7 @@ public class CSE_RangerAttack : CutsceneExecutor
 
     public void RemoveUnits()
     {
-        EnemyDFHiveSystem hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
+        EnemyDFHiveSystem hive = GameMain.space.GetHiveOf(sector.id, true);
         foreach (StarFleet dfFleet in hive.dfTinders)
         {
             if (dfFleet.otherFleets != null)

@@ -59,7 +59,7 @@ public class CSE_SpaceCapsule : CutsceneExecutor
 
         planet = GameMain.galaxy.PlanetById(201);
         star = GameMain.galaxy.StarById(201 / 100);
-        hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
+        hive = GameMain.space.GetHiveOf(sector.id, true);
 
         PerformanceMonitor.allowRestraint = false;
 

@@ -88,7 +88,7 @@ public class CSE_TinderEnter : CutsceneExecutor
 
         planet = GameMain.galaxy.PlanetById(301);
         star = GameMain.galaxy.StarById(planet.id / 100);
-        hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
+        hive = GameMain.space.GetHiveOf(sector.id, true);
 
         Material star_mat = GameMain.galaxy.StarById(3).starMat;
 

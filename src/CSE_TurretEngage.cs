@@ -53,7 +53,7 @@ public class CSE_TurretEngage : CutsceneExecutor
         this.planet = GameMain.galaxy.PlanetById(GameMain.data.mainPlayer.planetId);
         this.star = GameMain.galaxy.StarById(planet.star.id);
         this.factory = GameMain.data.factories[planet.factoryIndex];
-        this.hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
+        this.hive = GameMain.space.GetHiveOf(sector.id, true);
 
         this.turretPitchCurves = new AnimationCurve[4];
         this.turretFireCurves = new AnimationCurve[4];

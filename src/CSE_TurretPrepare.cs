@@ -42,7 +42,7 @@ public class CSE_TurretPrepare : CutsceneExecutor
         this.planet = GameMain.galaxy.PlanetById(GameMain.data.mainPlayer.planetId);
         this.star = GameMain.galaxy.StarById(planet.star.id);
         this.factory = GameMain.data.factories[planet.factoryIndex];
-        this.hive = GameMain.spaceSector.GetHiveOf(sector.id, true);
+        this.hive = GameMain.space.GetHiveOf(sector.id, true);
 
         this.turretPitchCurves = new AnimationCurve[4];
 

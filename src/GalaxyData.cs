@@ -35,6 +35,15 @@ public class GalaxyData
 		}
 	}
 
+	// The cutscenes' name for the astro table.
+	public AstroData[] astroPoses
+	{
+		get
+		{
+			return this.astrosFactory;
+		}
+	}
+
 	public int StarCount
 	{
 		get

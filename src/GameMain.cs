@@ -97,6 +97,15 @@ public class GameMain : MonoBehaviour
 		}
 	}
 
+	// The cutscenes' name for the space sector.
+	public static SpaceSector space
+	{
+		get
+		{
+			return GameMain.spaceSector;
+		}
+	}
+
 	public static Player mainPlayer
 	{
 		get

@@ -9,6 +9,16 @@ public class GameStatData
 
 	public ProductionStatistics production;
 
+	// The game menu's name for the production statistics.
+	public ProductionStatistics productStats
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return this.production;
+		}
+	}
+
 	public KillStatistics kill;
 
 	public TrafficStatistics traffic;

@@ -685,7 +685,7 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
 
         // When the picker calls OnInputFieldSignalPickerReturn, the text already holds the
         // placeholder.
-        UIRoot.instance.uiGame.signalPicker.SetForce(0f, null, OnInputFieldSignalPickerReturn);
+        UIRoot.instance.uiGame.signPicker.SetForce(0f, null, OnInputFieldSignalPickerReturn);
         // then marker update
     }
 
@@ -747,7 +747,7 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
         needProcessInput = true;
         // needProcessInput is already raised. icon_picking_idx records which of the four slots the
         // picker result will replace.
-        UIRoot.instance.uiGame.signalPicker.SetForce(0f, null, OnSignalPickerReturn);
+        UIRoot.instance.uiGame.signPicker.SetForce(0f, null, OnSignalPickerReturn);
         icon_picking_idx = obj;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -763,13 +763,13 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
             // onReset, so the handler is removed only when present and added at most once.
             if (masterWindow.signalTipNeedReset)
             {
-                UIIconSetTip iconSetTip = UIRoot.instance.uiGame.signalPicker.iconSetTip;
+                UIIconSetTip iconSetTip = UIRoot.instance.uiGame.signPicker.iconSetTip;
                 iconSetTip.onReset -= masterWindow.ResetMarkerFromSignal;
                 masterWindow.signalTipNeedReset = false;
             }
             // -1 is stored as the preview id for plain signal icons.
             masterWindow.showMarkerFromSignalId = -1;
-            UIRoot.instance.uiGame.signalPicker.iconSetTip.Popup(Input.mousePosition, LDB.signals.IconSprite(icon));
+            UIRoot.instance.uiGame.signPicker.iconSetTip.Popup(Input.mousePosition, LDB.signals.IconSprite(icon));
         }
         else
         {
@@ -778,14 +778,14 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
             int brushIndex = 1000 + icon - 16384;
             if (!masterWindow.signalTipNeedReset)
             {
-                UIIconSetTip iconSetTip2 = UIRoot.instance.uiGame.signalPicker.iconSetTip;
+                UIIconSetTip iconSetTip2 = UIRoot.instance.uiGame.signPicker.iconSetTip;
                 iconSetTip2.onReset += masterWindow.ResetMarkerFromSignal;
                 masterWindow.signalTipNeedReset = true;
             }
             PrefabDesc prefabDesc = masterWindow.brushPrefabDescPool[brushIndex];
             masterWindow.showMarkerFromSignalId = brushIndex;
             masterWindow.ShowMarkerFromSignal();
-            UIRoot.instance.uiGame.signalPicker.iconSetTip.Popup(Input.mousePosition, LDB.signals.IconSprite(prefabDesc.signalId));
+            UIRoot.instance.uiGame.signPicker.iconSetTip.Popup(Input.mousePosition, LDB.signals.IconSprite(prefabDesc.signalId));
         }
     }
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -39,6 +39,15 @@ public class UIGame : ManualBehaviour
 	public UIDashboard dashboard;
 	public UIMechaWindow mechaWindow;
 	public UISignalPicker signalPicker;
+
+	// The marker inspector's name for the signal picker.
+	public UISignalPicker signPicker
+	{
+		get
+		{
+			return this.signalPicker;
+		}
+	}
 	public UIItemPicker itemPicker;
 	public UIControlPanelWindow controlPanelWindow;
 

@@ -63,9 +63,9 @@ public class UIGameMenu : ManualBehaviour
 	{
 		for (int i = 0; i < 3; i++)
 		{
-			StatisticsRecord.startLvParts[i] = GameMain.statistics.production.GetItemStartLevel(i + 1);
+			StatisticsRecord.startLvParts[i] = GameMain.statistics.productStats.GetItemStartLevel(i + 1);
 		}
-		StatisticsRecord.startDefenseEquipment = GameMain.statistics.production.GetDefenseEquipmentStartLevel();
+		StatisticsRecord.startDefenseEquipment = GameMain.statistics.productStats.GetDefenseEquipmentStartLevel();
 		Localization.onLanguageChange = (Localization.LanguageChange)Delegate.Combine(Localization.onLanguageChange, new Localization.LanguageChange(OnLanguageChange));
 		OnLanguageChange();
 	}
