@@ -42,6 +42,11 @@ public class CombatTests
 		StandInHost.RunFrames(1);
 		Assert.Equal(0, sector.enemyPool[near].id);
 		Assert.Equal(100, sector.enemyPool[far].hp);
+		// The killed unit leaves its wreckage where it was.
+		SpaceWreckageContainer wreckage = sector.model.wreckageContainer;
+		Assert.Equal(2, wreckage.cursor);
+		Assert.Equal(3, wreckage.fragments[1].modelIndex);
+		Assert.Equal(at.x, wreckage.fragments[1].pos.x);
 		StandInHost.RunFrames(1);
 		Assert.Equal(1, GameMain.data.statistics.kill.mechaKillStat.killStatPool[3].killNumber);
 

@@ -10,18 +10,24 @@ using Assert = Xunit.Assert;
 public class ControlPanelListTests
 {
 	[Fact]
-	public void StationAddedToTheLocalFactoryIsListedAsARowThatOpensItsInspectorAndAFilterNarrowsItOut()
+	public void StationsAddedToTheLocalFactoryAreListedAsRowsThatOpenTheirInspectorAndTheFiltersNarrowThem()
 	{
 		Boot.Start(new[] { "7", "8" });
 		StandInHost.RunFrames(2);
 		PlanetFactory factory = GameMain.data.factory;
-		int stationId = factory.transport.NewStationComponent(factory.AddEntityData(new EntityData { protoId = 2103 }), 0, false, false, false);
-		factory.transport.stationPool[stationId].name = "North depot";
+		int stationId = 0;
+		foreach (string name in new[] { "North depot", "South yard" })
+		{
+			int id = factory.transport.NewStationComponent(factory.AddEntityData(new EntityData { protoId = 2103 }), 0, false, false, false);
+			factory.transport.stationPool[id].name = name;
+			stationId = (stationId == 0) ? id : stationId;
+		}
 		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
 		UIRoot.instance.uiGame.OpenControlPanelWindow();
 		StandInHost.RunFrames(1);
 
-		Assert.Equal(2, window.entries.Count);
+		Assert.Equal(3, window.entries.Count);
+		Assert.Equal(new[] { EControlPanelEntryType.Planet, EControlPanelEntryType.LocalStation, EControlPanelEntryType.LocalStation }, window.results.ConvertAll(r => r.entryType).ToArray());
 		UIControlPanelPlanetEntry planetRow = Assert.IsType<UIControlPanelPlanetEntry>(window.entries[0]);
 		Assert.Equal(factory.planet.displayName, planetRow.planetNameText.text);
 		UIControlPanelStationEntry stationRow = Assert.IsType<UIControlPanelStationEntry>(window.entries[1]);
@@ -33,12 +39,19 @@ public class ControlPanelListTests
 		Assert.True(window.stationInspector.active);
 		Assert.Same(factory.transport.stationPool[stationId], window.stationInspector.station);
 
-		Assert.True(UIDriver.Type(window.filterPanel.searchFilterInput.gameObject, "south"));
+		Assert.True(UIDriver.Type(window.filterPanel.searchFilterInput.gameObject, "north"));
 		StandInHost.RunFrames(1);
+		Assert.Equal(new[] { "North depot" }, window.results.GetRange(1, window.results.Count - 1).ConvertAll(r => factory.transport.stationPool[factory.entityPool[r.objId].stationId].name).ToArray());
+		ControlPanelFilter filter = window.filter;
+		filter.typeFilter = ControlPanelFilter.EEntryFilter.InterstellarStation;
+		Assert.True(window.SetNewFilter(filter));
+		StandInHost.RunFrames(1);
+		Assert.Empty(window.results);
 		Assert.Empty(window.entries);
 		Assert.False(stationRow.active);
 
 		window._Close();
+		Assert.False(window.filterPanel.active);
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}

@@ -41,33 +41,6 @@ public class ControlPanelTests
 	}
 
 	[Fact]
-	public void SearchTypedInTheFilterPanelNarrowsTheList()
-	{
-		Boot.Start(new[] { "7", "8" });
-		StandInHost.RunFrames(2);
-		PlanetFactory factory = GameMain.data.factory;
-		foreach (string name in new[] { "North depot", "South yard" })
-		{
-			int stationId = factory.transport.NewStationComponent(factory.AddEntityData(new EntityData { protoId = 2103 }), 0, false, false, false);
-			factory.transport.stationPool[stationId].name = name;
-		}
-		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
-		UIRoot.instance.uiGame.OpenControlPanelWindow();
-		StandInHost.RunFrames(1);
-		Assert.True(window.filterPanel.active);
-		Assert.Equal(3, window.results.Count);
-
-		Assert.True(UIDriver.Type(window.filterPanel.searchFilterInput.gameObject, "north"));
-		StandInHost.RunFrames(1);
-		Assert.Equal(new[] { "North depot" }, window.results.GetRange(1, window.results.Count - 1).ConvertAll(r => factory.transport.stationPool[factory.entityPool[r.objId].stationId].name).ToArray());
-
-		window._Close();
-		Assert.False(window.filterPanel.active);
-		GameMain.End();
-		StandInHost.RunFrames(2);
-	}
-
-	[Fact]
 	public void InspectedTurretShowsItsCountsAndItsButtonsAndPhaseSliderSetIt()
 	{
 		Boot.Start(new[] { "7", "8" });

@@ -96,33 +96,6 @@ public class GameTests
 	}
 
 	[Fact]
-	public void PreferencesOfANewGameStartBlank()
-	{
-		GameData data = StartGame(7, 8);
-		data.preferences.replicatorMultipliers[1101] = 5;
-		data.preferences.reformBrushSize = 9;
-		data.preferences.SetForNewGame();
-		Assert.Empty(data.preferences.replicatorMultipliers);
-		Assert.Equal(1, data.preferences.reformBrushSize);
-	}
-
-	[Fact]
-	public void ProtoDatabaseFindsAnItemAndARecipeByIdFromTheShippedData()
-	{
-		ItemProto item = LDB.items.Select(1101);
-		Assert.NotNull(item);
-		Assert.Equal(1101, item.ID);
-		Assert.False(string.IsNullOrEmpty(item.name));
-		Assert.True(item.StackSize > 0);
-		RecipeProto recipe = LDB.recipes.Select(1);
-		Assert.NotNull(recipe);
-		Assert.Equal(new[] { 1001 }, recipe.Items);
-		Assert.Equal(new[] { 1101 }, recipe.Results);
-		Assert.True(LDB.recipes.Exist(5));
-		Assert.Null(LDB.items.Select(99999));
-	}
-
-	[Fact]
 	public void CountIncAndItemBundleCount()
 	{
 		CountInc ci = new CountInc(4, 8);

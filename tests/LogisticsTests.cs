@@ -53,43 +53,6 @@ public class LogisticsTests
 	}
 
 	[Fact]
-	public void ControlPanelListsAStationOfTheLocalFactoryAndAFilterNarrowsItOut()
-	{
-		Boot.Start(new[] { "7", "8" });
-		StandInHost.RunFrames(2);
-		PlanetFactory factory = GameMain.data.factory;
-		int entityId = factory.AddEntityData(new EntityData { protoId = 2103 });
-		factory.transport.NewStationComponent(entityId, 0, false, false, false);
-		factory.transport.stationPool[1].name = "North depot";
-
-		UIControlPanelWindow window = UIRoot.instance.uiGame.controlPanelWindow;
-		UIRoot.instance.uiGame.OpenControlPanelWindow();
-		StandInHost.RunFrames(2);
-		Assert.Equal(new[] { EControlPanelEntryType.Planet, EControlPanelEntryType.LocalStation }, window.results.ConvertAll(r => r.entryType).ToArray());
-		Assert.Equal(entityId, window.results[1].objId);
-		Assert.Equal(factory.planetId, window.results[0].astroId);
-
-		ControlPanelFilter filter = window.filter;
-		filter.searchFilter = "north";
-		Assert.True(window.SetNewFilter(filter));
-		StandInHost.RunFrames(1);
-		Assert.Equal(2, window.results.Count);
-		filter.typeFilter = ControlPanelFilter.EEntryFilter.InterstellarStation;
-		window.SetNewFilter(filter);
-		StandInHost.RunFrames(1);
-		Assert.Empty(window.results);
-		filter.typeFilter = ControlPanelFilter.EEntryFilter.AnyStation;
-		filter.searchFilter = "north south";
-		window.SetNewFilter(filter);
-		StandInHost.RunFrames(1);
-		Assert.Empty(window.results);
-
-		window._Close();
-		GameMain.End();
-		StandInHost.RunFrames(2);
-	}
-
-	[Fact]
 	public void InspectedExchangerTakesItsItemsFromThePackageAndGivesBackWhatItsModeMakes()
 	{
 		Boot.Start(new[] { "7", "8" });

@@ -30,32 +30,6 @@ public class SectorModelTests
 	}
 
 	[Fact]
-	public void UnitKilledByALaserLeavesWreckageWhereItWas()
-	{
-		Boot.Start(new[] { "42", "16" });
-		StandInHost.RunFrames(2);
-		SpaceSector sector = GameMain.data.spaceSector;
-		VectorLF3 at = new VectorLF3(5000.0, 200.0, -3000.0);
-		sector.AddEnemyData(new EnemyData { protoId = 8113, modelIndex = 3, pos = at, hp = 50 });
-		SpaceLaserOneShot shot = default(SpaceLaserOneShot);
-		shot.beginPosU = at - new VectorLF3(0.0, 0.0, 100.0);
-		shot.endPosU = at + new VectorLF3(0.0, 0.0, 100.0);
-		shot.damage = 80;
-		shot.life = 1;
-		shot.mask = ETargetTypeMask.Enemy;
-		sector.skillSystem.spaceLaserOneShotList.Add(shot);
-		Assert.Equal(1, sector.model.wreckageContainer.cursor);
-		StandInHost.RunFrames(1);
-
-		SpaceWreckageContainer wreckage = sector.model.wreckageContainer;
-		Assert.Equal(2, wreckage.cursor);
-		Assert.Equal(3, wreckage.fragments[1].modelIndex);
-		Assert.Equal(at.x, wreckage.fragments[1].pos.x);
-		GameMain.End();
-		StandInHost.RunFrames(2);
-	}
-
-	[Fact]
 	public void HiveRendererHoldsOneBuilderPerStructureItsHiveRealized()
 	{
 		Boot.Start(new[] { "42", "8", "combat" });

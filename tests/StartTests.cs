@@ -23,6 +23,8 @@ public class StartTests
 		Program.Run("screen", output);
 		Program.Run("bogus", output);
 		Assert.Equal(frame + 10, Time.frameCount);
+		Assert.Contains("[uiMainMenu]", output.ToString());
+		Assert.Contains("uiMainMenu/versionText/textComp: ", output.ToString());
 		Assert.Contains("unknown input: bogus", output.ToString());
 		Program.Run("quit", output);
 		Assert.True(StandInHost.QuitRequested);

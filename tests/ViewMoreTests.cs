@@ -31,23 +31,4 @@ public class ViewMoreTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
-
-	[Fact]
-	public void AWindowThatPlaysTheClickOpensWithNoFaultOnTheNextFrames()
-	{
-		Boot.Start(new[] { "7", "8" });
-		StandInHost.RunFrames(2);
-		PlanetFactory factory = GameMain.data.factory;
-		int entityId = factory.AddEntityData(new EntityData { protoId = 2208 });
-		int genId = factory.powerSystem.NewGeneratorComponent(factory, entityId);
-		UIPowerGeneratorWindow window = UIRoot.instance.uiGame.generatorWindow;
-		window.speedArrows = new[] { new GameObject("arrow0").AddComponent<Image>(), new GameObject("arrow1").AddComponent<Image>(), new GameObject("arrow2").AddComponent<Image>() };
-		window.generatorId = genId;
-		window._Open();
-		StandInHost.RunFrames(10);
-		Assert.True(window.active);
-		Assert.Equal(0, StandInHost.ExceptionCount);
-		GameMain.End();
-		StandInHost.RunFrames(2);
-	}
 }

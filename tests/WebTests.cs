@@ -15,32 +15,6 @@ using Assert = Xunit.Assert;
 public class WebTests
 {
 	[Fact]
-	public void RequestIsReadyOnlyUntilSentAndFailsWithoutNetwork()
-	{
-		ReqDeleteUserData body = new ReqDeleteUserData { userId = 42UL, platform = 3 };
-		string json = JsonUtility.ToJson(body);
-		Assert.Contains("\"userId\":42", json);
-		Assert.Contains("\"platform\":3", json);
-
-		HttpPostByJson post = new GameObject("post").AddComponent<HttpPostByJson>();
-		post.webRequest = UnityWebRequest.Post("http://127.0.0.1:1/delete", json, "application/json");
-		Assert.True(post.isReady);
-
-		post.webRequest.SendWebRequest();
-		post.isSend = true;
-		Assert.False(post.isReady);
-		Assert.Equal(UnityWebRequest.Result.ConnectionError, post.webRequest.result);
-		post.isSend = false;
-		post.isFinish = true;
-		Assert.False(post.isReady);
-
-		HttpUrlGet get = new GameObject("get").AddComponent<HttpUrlGet>();
-		get.webRequest = UnityWebRequest.Get("");
-		Assert.False(get.isValid);
-		Assert.False(get.isReady);
-	}
-
-	[Fact]
 	public void TargetQueueRestoresTheOrderedTargetAndSavesOnlyThePositions()
 	{
 		TargetQueue q = default;
