@@ -1,3 +1,4 @@
+using BlueprintTreatise;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
