@@ -382,8 +382,8 @@ public class GameData
     }
 
     /// <summary>
-    /// The game's own fields and the parts that have an Export of their own: the account, the statistics and
-    /// the milestones. Import reads them in the same order.
+    /// The game's own fields and the parts that have an Export of their own: the account, the statistics,
+    /// the milestones and the history. Import reads them in the same order.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Export(BinaryWriter w)
@@ -398,6 +398,7 @@ public class GameData
         this.account.Export(w);
         this.statistics.Export(w);
         this.milestoneSystem.Export(w);
+        this.history.Export(w);
     }
 
     /// <summary>
@@ -435,7 +436,7 @@ public class GameData
 
     /// <summary>
     /// The game from a save, for the gameDesc already set: the saved fields and parts are read, the parts
-    /// with no Import of their own (history, galaxy, space sector, player, game logic) are made as in a new
+    /// with no Import of their own (galaxy, space sector, player, game logic) are made as in a new
     /// game at the saved tick, and the player lands on the saved local planet. The preferences are made
     /// ready for their Import.
     /// </summary>
@@ -463,6 +464,7 @@ public class GameData
         this.milestoneSystem = new MilestoneSystem();
         this.milestoneSystem.Init(this);
         this.milestoneSystem.Import(r);
+        this.history.Import(r);
         this._mainPlayer = Player.Create(this, 1);
         PlanetData planet = this.galaxy.PlanetById(localPlanetId);
         this.ArrivePlanet(planet ?? this.galaxy.PlanetById(this.galaxy.birthPlanetId));

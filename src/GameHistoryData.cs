@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -509,7 +510,8 @@ public class GameHistoryData
 	}
 
 	/// <summary>
-	/// Marks the tech unlocked at the current game tick, unlocks its recipes, and raises onTechUnlocked.
+	/// Marks the tech unlocked at the current game tick, unlocks its recipes, sets its values, gives its items to
+	/// the player, starts the next tech of the queue, and raises onTechUnlocked.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void UnlockTech(int techId)
@@ -531,16 +533,32 @@ public class GameHistoryData
 				this.recipeUnlocked.Add(techProto.UnlockRecipes[i]);
 			}
 		}
-		for (int j = 0; j < this.techQueue.Length; j++)
+		if (techProto != null && techProto.UnlockFunctions != null)
 		{
-			if (this.techQueue[j] == techId)
+			for (int i = 0; i < techProto.UnlockFunctions.Length && i < techProto.UnlockValues.Length; i++)
 			{
-				this.techQueue[j] = 0;
+				this.UnlockTechFunction(techProto.UnlockFunctions[i], techProto.UnlockValues[i], state.curLevel);
 			}
 		}
-		if (this.currentTech == techId)
+		Player player = this.gameData.mainPlayer;
+		if (techProto != null && techProto.AddItems != null && player != null)
 		{
-			this.currentTech = 0;
+			int added;
+			player.package.AddItems(techProto.AddItems, techProto.AddItemCounts, out added);
+		}
+		// The tech leaves the queue; the next one in it starts, or the finished tech stays shown as the current one.
+		int count = 0;
+		for (int j = 0; j < this.techQueue.Length; j++)
+		{
+			if (this.techQueue[j] != techId && this.techQueue[j] != 0)
+			{
+				this.techQueue[count++] = this.techQueue[j];
+			}
+		}
+		Array.Clear(this.techQueue, count, this.techQueue.Length - count);
+		if (this.currentTech == techId && count > 0)
+		{
+			this.currentTech = this.techQueue[0];
 		}
 		if (this.onTechUnlocked != null)
 		{
@@ -550,6 +568,155 @@ public class GameHistoryData
 		{
 			GameMain.onTechUnlocked(techId);
 		}
+	}
+
+	// A value that an unlocked tech sets in the history, kept by its function, with the listeners told.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void UnlockTechFunction(int func, double value, int level)
+	{
+		this.featureKeys.Add(func);
+		int current;
+		this.featureValues.TryGetValue(func, out current);
+		this.featureValues[func] = current + (int)value;
+		if (this.onFunctionUnlocked != null)
+		{
+			this.onFunctionUnlocked(func, value, level);
+		}
+	}
+
+	// Whether the tech waits in the queue (the current tech is its first entry).
+	public bool TechInQueue(int techId)
+	{
+		return techId != 0 && Array.IndexOf(this.techQueue, techId) >= 0;
+	}
+
+	/// <summary>
+	/// The tech joins the end of the queue, after those of its pre-techs (and theirs) that are locked and not
+	/// queued yet; the first tech queued becomes the current one.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void EnqueueTech(int techId)
+	{
+		if (this.TechUnlocked(techId) || this.TechInQueue(techId) || !this.techStates.ContainsKey(techId))
+		{
+			return;
+		}
+		TechProto techProto = LDB.techs.Select(techId);
+		if (techProto != null && techProto.PreTechs != null)
+		{
+			for (int i = 0; i < techProto.PreTechs.Length; i++)
+			{
+				this.EnqueueTech(techProto.PreTechs[i]);
+			}
+		}
+		int count = Array.IndexOf(this.techQueue, 0);
+		if (count < 0)
+		{
+			count = this.techQueue.Length;
+			Array.Resize(ref this.techQueue, count * 2);
+		}
+		this.techQueue[count] = techId;
+		if (count == 0)
+		{
+			this.currentTech = techId;
+		}
+	}
+
+	// The tech is researched now: it moves to the front of the queue and becomes the current one.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void StartTech(int techId)
+	{
+		int index = Array.IndexOf(this.techQueue, techId);
+		if (index < 0)
+		{
+			index = Array.IndexOf(this.techQueue, 0);
+			if (index < 0)
+			{
+				index = this.techQueue.Length;
+				Array.Resize(ref this.techQueue, index * 2);
+			}
+		}
+		Array.Copy(this.techQueue, 0, this.techQueue, 1, index);
+		this.techQueue[0] = techId;
+		this.currentTech = techId;
+	}
+
+	/// <summary>
+	/// The research: each tech's state, the unlocked recipes, the values the techs set, the queue and the current
+	/// tech. Import reads them in the same order over the states of a new game.
+	/// </summary>
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Export(BinaryWriter w)
+	{
+		w.Write(0);
+		w.Write(this.techStates.Count);
+		foreach (KeyValuePair<int, TechState> pair in this.techStates)
+		{
+			w.Write(pair.Key);
+			w.Write(pair.Value.unlocked);
+			w.Write(pair.Value.curLevel);
+			w.Write(pair.Value.maxLevel);
+			w.Write(pair.Value.hashUploaded);
+			w.Write(pair.Value.hashNeeded);
+			w.Write(pair.Value.uPointPerHash);
+			w.Write(pair.Value.unlockTick);
+		}
+		w.Write(this.recipeUnlocked.Count);
+		foreach (int recipeId in this.recipeUnlocked)
+		{
+			w.Write(recipeId);
+		}
+		w.Write(this.featureValues.Count);
+		foreach (KeyValuePair<int, int> pair in this.featureValues)
+		{
+			w.Write(pair.Key);
+			w.Write(pair.Value);
+		}
+		w.Write(this.techQueue.Length);
+		for (int i = 0; i < this.techQueue.Length; i++)
+		{
+			w.Write(this.techQueue[i]);
+		}
+		w.Write(this.currentTech);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Import(BinaryReader r)
+	{
+		r.ReadInt32();
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int techId = r.ReadInt32();
+			TechState state = new TechState();
+			state.unlocked = r.ReadBoolean();
+			state.curLevel = r.ReadInt32();
+			state.maxLevel = r.ReadInt32();
+			state.hashUploaded = r.ReadInt64();
+			state.hashNeeded = r.ReadInt64();
+			state.uPointPerHash = r.ReadInt32();
+			state.unlockTick = r.ReadInt64();
+			this.techStates[techId] = state;
+		}
+		this.recipeUnlocked.Clear();
+		count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			this.recipeUnlocked.Add(r.ReadInt32());
+		}
+		count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int func = r.ReadInt32();
+			this.featureKeys.Add(func);
+			this.featureValues[func] = r.ReadInt32();
+		}
+		this.techQueue = new int[r.ReadInt32()];
+		for (int i = 0; i < this.techQueue.Length; i++)
+		{
+			this.techQueue[i] = r.ReadInt32();
+		}
+		this.currentTech = r.ReadInt32();
 	}
 
 	// The grades of the monitor's sections, and whether the vertical launch is done.

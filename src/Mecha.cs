@@ -25,6 +25,9 @@ public class Mecha
 
 	public MechaForge forge;
 
+	// The mecha's lab: it researches the history's current tech each tick.
+	public MechaLab lab;
+
 	public MechaParts parts;
 
 	public MechaAppearance appearance;
@@ -53,6 +56,9 @@ public class Mecha
 	public double coreEnergy;
 
 	public double coreEnergyCap;
+
+	// The core energy that one hash of research takes.
+	public double researchPower;
 
 	// The energy that a warp asks for each unit of speed.
 	public double warpStartPowerPerSpeed;
@@ -102,6 +108,12 @@ public class Mecha
 		this.forge.Init(this);
 		this.forge.player = _player;
 		this.forge.gameHistory = _player.gameData.history;
+		this.lab = new MechaLab();
+		this.lab.itemPoints = new ItemBundle(8);
+		this.lab.Init(this);
+		this.lab.player = _player;
+		this.lab.gameHistory = _player.gameData.history;
+		this.researchPower = Configs.freeMode.mechaResearchPower;
 		this.coreEnergyCap = Configs.freeMode.mechaCoreEnergyCap;
 		this.coreEnergy = this.coreEnergyCap;
 		this.walkSpeed = Configs.freeMode.mechaWalkSpeed;
@@ -124,6 +136,11 @@ public class Mecha
 			this.forge.Free();
 			this.forge = null;
 		}
+		if (this.lab != null)
+		{
+			this.lab.Free();
+			this.lab = null;
+		}
 		this.parts = null;
 		this.appearance = null;
 		this.mechaArmorModel = null;
@@ -138,6 +155,7 @@ public class Mecha
 	public void GameTick(long time, float dt)
 	{
 		this.forge.GameTick(time, dt);
+		this.lab.GameTick(time, dt);
 	}
 
 	/// <summary>

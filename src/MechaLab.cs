@@ -75,7 +75,51 @@ public class MechaLab
     public void GameTick(long time, float deltaTime)
     {
         Profile.Begin("MechaLab.GameTick");
+        int techId = gameHistory.currentTech;
+        TechProto techProto = LDB.techs.Select(techId);
+        TechState techState;
+        if (techProto != null && gameHistory.techStates.TryGetValue(techId, out techState) && !techState.unlocked)
+        {
+            // The hashes of this tick at the research speed, each paid with the core's energy and the tech's item points.
+            long hash = Math.Min((long)gameHistory.techSpeed, techState.hashNeeded - techState.hashUploaded);
+            double energy = mecha.researchPower * hash;
+            if (hash > 0 && mecha.coreEnergy >= energy && PayItemPoints(techProto, hash * techState.uPointPerHash))
+            {
+                mecha.coreEnergy -= energy;
+                techState.hashUploaded += hash;
+                gameHistory.techStates[techId] = techState;
+                if (techState.hashUploaded >= techState.hashNeeded)
+                {
+                    gameHistory.UnlockTech(techId);
+                }
+            }
+        }
         Profile.End();
+    }
+
+    // Takes the points of the tech's items for that many hashes from the lab, which turns an item of the player's
+    // package into kPointPerItem points when it has too few; nothing is taken when an item is missing.
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public bool PayItemPoints(TechProto techProto, long hash)
+    {
+        for (int i = 0; i < techProto.Items.Length; i++)
+        {
+            int itemId = techProto.Items[i];
+            while (itemPoints.GetCount(itemId) < techProto.ItemPoints[i] * hash)
+            {
+                int inc;
+                if (player.package.TakeItem(itemId, 1, out inc) < 1)
+                {
+                    return false;
+                }
+                itemPoints.Alter(itemId, TechProto.kPointPerItem);
+            }
+        }
+        for (int i = 0; i < techProto.Items.Length; i++)
+        {
+            itemPoints.Alter(techProto.Items[i], (int)(-techProto.ItemPoints[i] * hash));
+        }
+        return true;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
