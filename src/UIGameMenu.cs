@@ -143,6 +143,7 @@ public class UIGameMenu : ManualBehaviour
 			showingTech = -1;
 			showingTechCurLevel = -1;
 		}
+		techTip.text.text = techTipText;
 	}
 
 	public void OnLanguageChange()

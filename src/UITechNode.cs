@@ -53,6 +53,98 @@ public partial class UITechNode : ManualBehaviour, IPointerEnterHandler, IEventS
 		}
 	}
 
+	// The node of the tech given as its data.
+	public override bool _OnInit()
+	{
+		this.techProto = this.data as TechProto;
+		if (this.techProto == null)
+		{
+			return false;
+		}
+		this.titleText.text = this.techProto.name;
+		return true;
+	}
+
+	public override void _OnRegEvent()
+	{
+		this.startButton.onClick += this.OnStartButtonClick;
+		this.enqueueButton.onClick += this.OnEnqueueButtonClick;
+	}
+
+	public override void _OnUnregEvent()
+	{
+		this.startButton.onClick -= this.OnStartButtonClick;
+		this.enqueueButton.onClick -= this.OnEnqueueButtonClick;
+	}
+
+	// The cost (the hashes, and the items they take) and the state of the tech as the history has it.
+	public override void _OnUpdate()
+	{
+		GameHistoryData history = GameMain.history;
+		TechState state;
+		if (history == null || !history.techStates.TryGetValue(this.techProto.ID, out state))
+		{
+			return;
+		}
+		this.tmpsb = this.tmpsb ?? new StringBuilder();
+		this.tmpsb.Clear();
+		this.tmpsb.Append(state.hashNeeded).Append(" H");
+		for (int i = 0; i < this.techProto.Items.Length; i++)
+		{
+			ItemProto itemProto = LDB.items.Select(this.techProto.Items[i]);
+			long count = (this.techProto.ItemPoints[i] * state.hashNeeded * state.uPointPerHash + TechProto.kPointPerItem - 1) / TechProto.kPointPerItem;
+			this.tmpsb.Append("  ").Append((itemProto != null) ? itemProto.name : this.techProto.Items[i].ToString()).Append(" x").Append(count);
+		}
+		this.hashValueText.text = this.tmpsb.ToString();
+		string stateKey = state.unlocked ? "已解锁" : ((history.currentTech == this.techProto.ID) ? "研究中" : (this.PreTechsUnlocked() ? "可研究" : "未解锁"));
+		this.researchingText.text = stateKey.Translate();
+		this.percentText.text = (state.unlocked || state.hashUploaded == 0L || state.hashNeeded <= 0L) ? "" : (state.hashUploaded * 100L / state.hashNeeded + "%");
+	}
+
+	// Whether every pre-tech of the tech, implicit ones too, is unlocked.
+	public bool PreTechsUnlocked()
+	{
+		int[][] lists = new int[][] { this.techProto.PreTechs, this.techProto.PreTechsImplicit };
+		for (int i = 0; i < lists.Length; i++)
+		{
+			for (int j = 0; lists[i] != null && j < lists[i].Length; j++)
+			{
+				if (!GameMain.history.TechUnlocked(lists[i][j]))
+				{
+					return false;
+				}
+			}
+		}
+		return true;
+	}
+
+	// The tech is researched now, once its pre-techs are unlocked.
+	public void OnStartButtonClick(int data)
+	{
+		if (GameMain.history.TechUnlocked(this.techProto.ID))
+		{
+			UIRealtimeTip.Popup("科技已解锁".Translate(), true);
+			return;
+		}
+		if (!this.PreTechsUnlocked())
+		{
+			UIRealtimeTip.Popup("前置科技未解锁".Translate(), true);
+			return;
+		}
+		GameMain.history.StartTech(this.techProto.ID);
+	}
+
+	// The tech joins the research queue, its locked pre-techs before it.
+	public void OnEnqueueButtonClick(int data)
+	{
+		if (GameMain.history.TechUnlocked(this.techProto.ID))
+		{
+			UIRealtimeTip.Popup("科技已解锁".Translate(), true);
+			return;
+		}
+		GameMain.history.EnqueueTech(this.techProto.ID);
+	}
+
 	[SerializeField]
 	public UITechTree tree;
 

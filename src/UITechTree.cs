@@ -224,4 +224,54 @@ public class UITechTree : ManualBehaviour
     // Tech Sandbox
 	public const int kAllDurabilityTechId = 6001;
     /* Local cache variables end */
+
+    // The node prefab is a template only.
+    public override void _OnCreate()
+    {
+        nodes = new Dictionary<int, UITechNode>();
+        nodePrefab.gameObject.SetActive(false);
+    }
+
+    // A node for each tech of the tech set, at the tech's place in the tree.
+    public override bool _OnInit()
+    {
+        TechProto[] techArray = LDB.techs.dataArray;
+        for (int i = 0; i < techArray.Length; i++)
+        {
+            UITechNode node = Instantiate<UITechNode>(nodePrefab, graphGroup0);
+            node.name = "tech" + techArray[i].ID;
+            node.tree = this;
+            node.transform.localPosition = techArray[i].Position * UITechNode.kGridSize;
+            node._Init(techArray[i]);
+            nodes[techArray[i].ID] = node;
+        }
+        return true;
+    }
+
+    public override void _OnFree()
+    {
+        foreach (UITechNode node in nodes.Values)
+        {
+            node._Free();
+            Destroy(node.gameObject);
+        }
+        nodes.Clear();
+        _selected = null;
+    }
+
+    public override void _OnOpen()
+    {
+        foreach (UITechNode node in nodes.Values)
+        {
+            node._Open();
+        }
+    }
+
+    public override void _OnClose()
+    {
+        foreach (UITechNode node in nodes.Values)
+        {
+            node._Close();
+        }
+    }
 }
