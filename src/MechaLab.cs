@@ -88,6 +88,7 @@ public class MechaLab
                 mecha.coreEnergy -= energy;
                 techState.hashUploaded += hash;
                 gameHistory.techStates[techId] = techState;
+                gameHistory.gameData.statistics.techHashedThisFrame += (int)hash;
                 if (techState.hashUploaded >= techState.hashNeeded)
                 {
                     gameHistory.UnlockTech(techId);

@@ -32,6 +32,8 @@ public class DashboardChartTests
 		state.hashUploaded = state.hashNeeded / 4;
 		history.techStates[techId] = state;
 		history.currentTech = techId;
+		// The mecha's lab researches nothing of its own.
+		history.techSpeed = 0;
 		UIChartTech chart = OpenWithChart<UIChartTech>(EStatPlanType.Tech, null);
 		// 5 hashes uploaded each tick, over more than the 300 ticks the statistics keep: 300 a second.
 		for (int i = 0; i < 305; i++)
