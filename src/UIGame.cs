@@ -173,6 +173,7 @@ public class UIGame : ManualBehaviour
 		{
 			this.TogglePlayerInventory();
 		}
+		this.OnWindowKeys();
 		Player player = GameMain.mainPlayer;
 		// The sail panel shows while the player sails.
 		if (player != null && player.sailing != this.sailPanel.active)
@@ -588,6 +589,77 @@ public class UIGame : ManualBehaviour
 			this.inventoryWindow._Init(GameMain.data);
 		}
 		this.inventoryWindow._Open();
+	}
+
+	// The window keys, read through their bindings: each opens its window, or closes it when it is open.
+	public void OnWindowKeys()
+	{
+		if (VFInput.milkyWay)
+		{
+			this.ToggleStarmap();
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.打开制造面板))
+		{
+			this.OnProductionButtonClick();
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.打开机体面板))
+		{
+			this.OnPersonalButtonClick();
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.打开指引手册))
+		{
+			if (this.tutorialWindow.active)
+			{
+				this.tutorialWindow._Close();
+			}
+			else
+			{
+				this.OpenTutorialWindow();
+			}
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.打开分析面板))
+		{
+			this.OnStatisticsButtonClick();
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.打开仪表盘))
+		{
+			this.OnStatButtonClick();
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.打开全局控制面板))
+		{
+			if (this.controlPanelWindow.active)
+			{
+				this.controlPanelWindow._Close();
+			}
+			else
+			{
+				this.OpenControlPanelWindow();
+			}
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.打开科技树))
+		{
+			this.OnTechButtonClick();
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.打开行星视图))
+		{
+			this.ToggleGlobemap();
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.打开戴森球面板))
+		{
+			this.OnDysonButtonClick();
+		}
+	}
+
+	// The starmap opens, the other function windows closing, or closes when it is open.
+	public void ToggleStarmap()
+	{
+		if (this.starmap.active)
+		{
+			this.starmap._Close();
+			return;
+		}
+		this.ShutAllFunctionWindow();
+		this.starmap._Open();
 	}
 
 	// The trash system's window is the trash panel.

@@ -21,11 +21,26 @@ public static class VFInput
 			this.keys = _keys;
 		}
 
+		// A key state of a built-in binding: it reads the key that the binding answers to now.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public KeyState(int _bindingId)
+		{
+			this.keys = new KeyCode[0];
+			this.bindingId = _bindingId;
+		}
+
+		// The binding read, -1 for none.
+		public int bindingId = -1;
+
 		public bool onDown
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
+				if (this.bindingId >= 0)
+				{
+					return VFInput.GetBindingDown(this.bindingId);
+				}
 				foreach (KeyCode key in this.keys)
 				{
 					if (VFInput.GetKeyDown(key))
@@ -42,6 +57,10 @@ public static class VFInput
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
+				if (this.bindingId >= 0)
+				{
+					return BuiltInKeys.GetKey(this.bindingId).GetKey();
+				}
 				foreach (KeyCode key in this.keys)
 				{
 					if (Input.GetKey(key))
@@ -58,6 +77,10 @@ public static class VFInput
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
+				if (this.bindingId >= 0)
+				{
+					return BuiltInKeys.GetKey(this.bindingId).GetKeyUp();
+				}
 				foreach (KeyCode key in this.keys)
 				{
 					if (Input.GetKeyUp(key))
@@ -72,6 +95,10 @@ public static class VFInput
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Use()
 		{
+			if (this.bindingId >= 0)
+			{
+				VFInput.UseKeyDown(VFInput.BindingKeyCode(BuiltInKeys.GetKey(this.bindingId)));
+			}
 			foreach (KeyCode key in this.keys)
 			{
 				VFInput.UseKeyDown(key);
@@ -118,6 +145,41 @@ public static class VFInput
 			return false;
 		}
 		return Input.GetKeyDown(key);
+	}
+
+	// The key of a built-in binding (the option's override, if any) went down this frame, with its modifiers held,
+	// and nothing has used it yet.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetBindingDown(int bindingId)
+	{
+		CombineKey key = BuiltInKeys.GetKey(bindingId);
+		if (key.IsNull())
+		{
+			return false;
+		}
+		CombineKey.SetCurrentModifier();
+		int num;
+		if (VFInput.usedFrames.TryGetValue(VFInput.BindingKeyCode(key), out num) && num == Time.frameCount)
+		{
+			return false;
+		}
+		return key.GetKeyDown();
+	}
+
+	// The KeyCode of a binding's key: the mouse buttons for the codes from 1000.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static KeyCode BindingKeyCode(CombineKey key)
+	{
+		switch (key.keyCode)
+		{
+		case 1000:
+			return KeyCode.Mouse0;
+		case 1003:
+			return KeyCode.Mouse1;
+		case 1004:
+			return KeyCode.Mouse2;
+		}
+		return key._keyCode;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -306,9 +368,9 @@ public static class VFInput
 	public static int escapeMask = -1;
 
 	// The keys that open the inventory and the milky way (bound through the options).
-	public static readonly VFInput.KeyState inventory = new VFInput.KeyState(new KeyCode[0]);
+	public static readonly VFInput.KeyState inventory = new VFInput.KeyState(BuiltinKey.打开物品清单);
 
-	public static readonly VFInput.KeyState milkyWay = new VFInput.KeyState(new KeyCode[0]);
+	public static readonly VFInput.KeyState milkyWay = new VFInput.KeyState(BuiltinKey.打开星图);
 
 	public static bool _shift
 	{

@@ -48,6 +48,17 @@ public static class Boot
 				behaviour.gameObject.SetActive(false);
 			}
 		}
+		// The UI lies on an overlay canvas: screen points fall on its rects with no camera.
+		runner.uiRoot.gameObject.AddComponent<Canvas>();
+		// The game UI's windows lie in its window tray, each with the window frame whose close closes it: escape
+		// closes the open one there.
+		UIGame uiGame = runner.uiRoot.uiGame;
+		foreach (ManualBehaviour window in new ManualBehaviour[] { uiGame.inventoryWindow, uiGame.mechaWindow, uiGame.statWindow, uiGame.dashboard, uiGame.controlPanelWindow, uiGame.storageWindow, uiGame.inserterWindow, uiGame.generatorWindow, uiGame.exchangerWindow, uiGame.accumulatorWindow, uiGame.turretWindow, uiGame.fieldGeneratorWindow, uiGame.ejectorWindow, uiGame.markerWindow, uiGame.dispenserWindow })
+		{
+			window.gameObject.AddComponent<RectTransform>();
+			window.transform.SetParent(uiGame.windowTrans, false);
+			window.gameObject.AddComponent<UIWindow>().onClose.AddListener(window._Close);
+		}
 		// The load window's filter field lies in its list's scroll content.
 		GameObject filter = new GameObject("filterInput");
 		filter.transform.SetParent(runner.uiRoot.loadGameWindow.scrollContentRect, false);

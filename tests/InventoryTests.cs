@@ -11,7 +11,7 @@ using Assert = Xunit.Assert;
 [Collection("boot")]
 public class InventoryTests
 {
-	private const string Toggle = "UIRunner/uiRoot/uiGame/inventoryWindow/deliveryPanel/deliveryToggle/toggle";
+	private const string Toggle = "UIRunner/uiRoot/uiGame/windowTrans/inventoryWindow/deliveryPanel/deliveryToggle/toggle";
 
 	private static string Run(params string[] lines)
 	{

@@ -162,13 +162,13 @@ public class UITests
 	{
 		Boot.Start(new string[0]);
 		DSPGame.globalOption.InitKeys();
-		StandInHost.PressKey(KeyCode.R);
+		StandInHost.PressKey(KeyCode.F3);
 		StandInHost.RunFrame();
 		Assert.False(VFInput.rawRotate);
 
-		DSPGame.globalOption.overrideKeys[BuiltinKey.顺时针旋转建筑0] = new CombineKey((int)KeyCode.R, 0, ECombineKeyAction.OnceClick, false);
+		DSPGame.globalOption.overrideKeys[BuiltinKey.顺时针旋转建筑0] = new CombineKey((int)KeyCode.F3, 0, ECombineKeyAction.OnceClick, false);
 		DSPGame.globalOption.overrideKeysChanged[BuiltinKey.顺时针旋转建筑0] = true;
-		StandInHost.PressKey(KeyCode.R);
+		StandInHost.PressKey(KeyCode.F3);
 		StandInHost.RunFrame();
 		Assert.True(VFInput.rawRotate);
 

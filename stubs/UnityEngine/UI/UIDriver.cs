@@ -171,7 +171,7 @@ namespace UnityEngine
             string n = go.name;
             if (n.EndsWith("Window", StringComparison.Ordinal) || n.EndsWith("Panel", StringComparison.Ordinal) || n.EndsWith("Menu", StringComparison.Ordinal)) return true;
             foreach (var c in go.GetComponents<Component>())
-                if (c != null && (c.GetType().Name.EndsWith("Window", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Panel", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Tree", StringComparison.Ordinal))) return true;
+                if (c != null && (c.GetType().Name.EndsWith("Window", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Panel", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Tree", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Dashboard", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Starmap", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Globemap", StringComparison.Ordinal))) return true;
             return false;
         }
 
