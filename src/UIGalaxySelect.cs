@@ -179,7 +179,7 @@ public class UIGalaxySelect : ManualBehaviour
 
 	public override bool _OnInit()
 	{
-		return false;
+		return true;
 	}
 
 	public override void _OnFree()
@@ -189,15 +189,31 @@ public class UIGalaxySelect : ManualBehaviour
 	public override void _OnRegEvent()
 	{
 		base._OnRegEvent();
+		this.seedInput.onSubmit.AddListener(this.OnSeedInputSubmit);
+		this.starCountSlider.onValueChanged.AddListener(this.OnStarCountSliderValueChange);
+		this.sandboxToggle.onValueChanged += this.OnSandboxToggleValueChanged;
+		this.darkFogToggle.onValueChanged += this.OnDarkFogToggleValueChanged;
+		this.startButtonRect.GetComponent<Button>().onClick.AddListener(this.OnStartButtonClick);
 	}
 
 	public override void _OnUnregEvent()
 	{
+		this.seedInput.onSubmit.RemoveListener(this.OnSeedInputSubmit);
+		this.starCountSlider.onValueChanged.RemoveListener(this.OnStarCountSliderValueChange);
+		this.sandboxToggle.onValueChanged -= this.OnSandboxToggleValueChanged;
+		this.darkFogToggle.onValueChanged -= this.OnDarkFogToggleValueChanged;
+		this.startButtonRect.GetComponent<Button>().onClick.RemoveListener(this.OnStartButtonClick);
 		base._OnUnregEvent();
 	}
 
+	// Each opening offers a new galaxy: a seed drawn from the clock, the slider's star count, no modes on.
 	public override void _OnOpen()
 	{
+		this.gameDesc = new GameDesc();
+		this.gameDesc.SetForNewGame(0, GameDesc.GetSeedByRandomEntropy(DateTime.Now.Ticks % int.MaxValue), (int)this.starCountSlider.value, 1f);
+		this.sandboxToggle.isOn = false;
+		this.darkFogToggle.isOn = false;
+		this.SetStarmapGalaxy();
 	}
 
 	public override void _OnClose()
@@ -212,16 +228,36 @@ public class UIGalaxySelect : ManualBehaviour
 	{
 	}
 
+	// The galaxy of the description (or the one given as it is) is made and described.
 	public void SetStarmapGalaxy()
 	{
+		GalaxyData galaxy = this.directlyGalaxyData ?? UniverseGen.CreateGalaxy(this.gameDesc);
+		this.UpdateParametersUIDisplay();
+		this.UpdateUIDisplay(galaxy);
 	}
 
 	public void UpdateParametersUIDisplay()
 	{
+		this.seedInput.SetTextWithoutNotify(this.gameDesc.clusterSeedInput);
+		this.starCountSlider.SetValueWithoutNotify(this.gameDesc.starCount);
+		this.starCountText.text = this.gameDesc.starCount.ToString();
+		this.resourceMultiplierText.text = this.gameDesc.resourceMultiplier.ToString("0.#");
+		this.difficultTipGroup.SetActive(this.gameDesc.isSandboxMode);
+		this.difficultTipGroupDF.SetActive(this.gameDesc.combatSettings.enabled);
 	}
 
+	// The galaxy's stars counted by kind: neutron stars, white dwarfs and black holes.
 	public void UpdateUIDisplay(GalaxyData galaxy)
 	{
+		int[] counts = new int[5];
+		for (int i = 0; i < galaxy.starCount; i++)
+		{
+			counts[(int)galaxy.stars[i].type]++;
+		}
+		this.nCountText.text = counts[(int)EStarType.NeutronStar].ToString();
+		this.wdCountText.text = counts[(int)EStarType.WhiteDwarf].ToString();
+		this.bhCountText.text = counts[(int)EStarType.BlackHole].ToString();
+		this.addrText.text = galaxy.stars[0].name;
 	}
 
 	public void UpdatePropertyGroup()
@@ -230,14 +266,25 @@ public class UIGalaxySelect : ManualBehaviour
 
 	public void OnStarCountSliderValueChange(float val)
 	{
+		this.gameDesc.starCount = (int)val;
+		this.SetStarmapGalaxy();
 	}
 
 	public void OnResourceMultiplierValueChange(float val)
 	{
 	}
 
+	// A seed is a number of eight digits at most; anything else is refused and the field shows the seed held.
 	public void OnSeedInputSubmit(string val)
 	{
+		int seed;
+		if (!int.TryParse(val, out seed) || seed < 0 || seed >= 100000000)
+		{
+			this.seedInput.SetTextWithoutNotify(this.gameDesc.clusterSeedInput);
+			return;
+		}
+		this.gameDesc.galaxySeed = seed;
+		this.SetStarmapGalaxy();
 	}
 
 	public void OnSeedInputValueChange(string val)
@@ -246,10 +293,14 @@ public class UIGalaxySelect : ManualBehaviour
 
 	public void OnSandboxToggleValueChanged(bool isOn)
 	{
+		this.gameDesc.isSandboxMode = isOn;
+		this.UpdateParametersUIDisplay();
 	}
 
 	public void OnDarkFogToggleValueChanged(bool isOn)
 	{
+		this.gameDesc.combatSettings.enabled = isOn;
+		this.UpdateParametersUIDisplay();
 	}
 
 	public void OnDarkFogDetailClicked(int obj)
@@ -270,5 +321,11 @@ public class UIGalaxySelect : ManualBehaviour
 
 	public void ApplySetting()
 	{
+	}
+
+	// The start button starts a game of the galaxy described.
+	public void OnStartButtonClick()
+	{
+		DSPGame.StartGame(this.gameDesc);
 	}
 }

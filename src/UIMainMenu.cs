@@ -113,16 +113,11 @@ public class UIMainMenu : ManualBehaviour
 		this.continueButton.button.onClick -= this.OnContinueClick;
 	}
 
-	// A new game from the galaxy the galaxy select holds; a new seed and the default star count where it holds none.
+	// A new game: the main menu gives way to the galaxy select, opened on a new galaxy, whose start button starts it.
 	public void OnNewGameButtonClick(int data)
 	{
-		GameDesc gameDesc = this.root.galaxySelect.gameDesc;
-		if (gameDesc == null)
-		{
-			gameDesc = new GameDesc();
-			gameDesc.SetForNewGame(0, Random.Range(0, 100000000), 64, 1f);
-		}
-		DSPGame.StartGame(gameDesc);
+		this.root.CloseMainMenuUI();
+		this.root.galaxySelect.Open();
 	}
 
 	public void OnLoadGameButtonClick(int data)

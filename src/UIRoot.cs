@@ -121,6 +121,7 @@ public partial class UIRoot : ManualBehaviour
     public void CloseMainMenuUI()
     {
         uiMainMenu.Close();
+        galaxySelect.Close();
     }
 
     public void OpenGameUI()

@@ -55,6 +55,15 @@ public static class Boot
 		GameObject scrollbar = new GameObject("scrollbar");
 		scrollbar.transform.SetParent(runner.uiRoot.loadGameWindow.scrollVbarRect, false);
 		scrollbar.AddComponent<UIScrollbar>();
+		// The galaxy select's star count slider runs over whole star counts, 64 at first; its start button is a button.
+		UIGalaxySelect galaxySelect = runner.uiRoot.galaxySelect;
+		galaxySelect.starCountSlider.minValue = 32f;
+		galaxySelect.starCountSlider.maxValue = 64f;
+		galaxySelect.starCountSlider.wholeNumbers = true;
+		galaxySelect.starCountSlider.value = 64f;
+		galaxySelect.startButtonRect.gameObject.AddComponent<UnityEngine.UI.Button>();
+		// The load window's load button shows its label.
+		new GameObject("Text", typeof(UnityEngine.UI.Text)).transform.SetParent(runner.uiRoot.loadGameWindow.loadButton.transform, false);
 		// The globe map's camera is the scene's game camera, which the boot does not make: the blank one the fill
 		// made would wake with none of its parts.
 		UnityEngine.Object.DestroyImmediate(runner.uiRoot.uiGame.globemap.gameCamera.gameObject);

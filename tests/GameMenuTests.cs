@@ -79,7 +79,7 @@ public class GameMenuTests
 		Assert.True(root.creditsScreen.active);
 		Assert.True(root.updateHistoryWindow.active);
 
-		Run("click " + MainMenu + "newGameButton", "frames 2");
+		Run("click " + MainMenu + "newGameButton", "click UIRunner/uiRoot/galaxySelect/startButtonRect", "frames 2");
 		Assert.True(GameMain.isRunning);
 		Assert.Equal(64, GameMain.data.galaxy.starCount);
 		Assert.False(root.uiMainMenu.active);

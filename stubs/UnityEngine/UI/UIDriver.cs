@@ -69,10 +69,18 @@ namespace UnityEngine
             return ran;
         }
 
-        // Types TEXT into the InputField on the object (or below it) and submits it as the Enter key does.
+        // Types TEXT into the InputField on the object (or below it) and submits it as the Enter key does; on a
+        // Slider, TEXT is the value the user drags it to.
         public static bool Type(GameObject go, string text)
         {
             if (go == null || !go.activeInHierarchy) return false;
+            var slider = go.GetComponent<Slider>();
+            if (slider != null)
+            {
+                if (!slider.enabled || !slider.IsInteractable() || !float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float value)) return false;
+                slider.value = value;
+                return true;
+            }
             var field = go.GetComponent<InputField>();
             if (field == null) field = go.GetComponentInChildren<InputField>();
             if (field == null || !field.gameObject.activeInHierarchy || !field.enabled || !field.IsInteractable() || field.readOnly) return false;
