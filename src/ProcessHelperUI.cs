@@ -1,17 +1,10 @@
 using UnityEngine;
 
-// Helps the UI's processes: one confirm a frame goes through, a second in the same frame does not.
+// Helps the UI's processes: a confirm goes through unless a game is being loaded (the loading splash is up).
 public static class ProcessHelperUI
 {
-	private static int lastConfirmFrame = -1;
-
 	public static bool CanConfirm()
 	{
-		if (Time.frameCount == ProcessHelperUI.lastConfirmFrame)
-		{
-			return false;
-		}
-		ProcessHelperUI.lastConfirmFrame = Time.frameCount;
-		return true;
+		return UIRoot.instance == null || UIRoot.instance.gameLoadingSplash.states[0];
 	}
 }

@@ -108,6 +108,7 @@ public class UIGameSaveEntry : MonoBehaviour
 		this.gameData.tutorialName = string.Empty;
 		this.gameData.gameDesc = desc;
 		this.gameData.gameTick = (header != null) ? header.gameTick : 0L;
+		this.gameData.customGoalKey = (desc != null) ? desc.goalLevel : 0;
 		this.indexText.text = (displayIndex + 1).ToString();
 		this.nameText.text = this._saveName;
 		this.timeText.text = this.fileDate.ToString("yyyy-MM-dd HH:mm");

@@ -200,6 +200,7 @@ public class UILoadGameWindow : ManualBehaviour
         showButton.onClick += OnShowClick;
         blankPlace.onClick.AddListener(OnBlankClick);
         goalLevelComboBox.WhenItemIndexChange = OnComboBoxClick;
+        scrollContentRect.GetComponentInChildren<InputField>(true).onValueChanged.AddListener(OnFilterChange);
         detailContent.anchoredPosition = new Vector2(detailContent.anchoredPosition.x, 0);
     }
 
@@ -257,6 +258,7 @@ public class UILoadGameWindow : ManualBehaviour
         loadSandboxToggle.isOn = false;
         goalLevelComboBox.CurItemIndex = 0;
         loadWithGoalLevel = EGoalLevel.None;
+        RefreshList();
     }
 
     public override void _OnClose()
@@ -286,7 +288,7 @@ public class UILoadGameWindow : ManualBehaviour
                 {
                     canClick = true;
                 }
-                else if(!showPropertyPanel)
+                else if(!selected.isCorrupted)
                 {
                     canClick = true;
                 }
@@ -342,6 +344,7 @@ public class UILoadGameWindow : ManualBehaviour
     public UIGameSaveEntry CreateEntry(int index, int displayIndex, string filename)
     {
         UIGameSaveEntry obj = GameObject.Instantiate(entryPrefab);
+        obj.name = filename;
         obj.index = index;
         obj.displayIndex = displayIndex;
         obj.filename = filename;
@@ -421,7 +424,7 @@ public class UILoadGameWindow : ManualBehaviour
                     return;
                 }
             }
-            else
+            else if (GameMain.gameScenario != null)
             {
                 GameMain.gameScenario._isTest = false;
                 GameMain.gameScenario.ResetResearchMode();
@@ -433,7 +436,7 @@ public class UILoadGameWindow : ManualBehaviour
             }
             Mecha.forceRevenge = false;
             DspProfile.NextGameIdForRandom = 0;
-            DspProfile.NextGameSaveAddtional = GameDesc.presetGameDescs[(int)loadWithGoalLevel - 1].goalAdditional;
+            DspProfile.NextGameSaveAddtional = loadWithGoalLevel > EGoalLevel.None ? GameDesc.presetGameDescs[(int)loadWithGoalLevel - 1].goalAdditional : 0;
             DspProfile.NextGameGoalLevel = loadWithGoalLevel;
             UIRoot.instance.uiGame.gameAchievement.AchievementEnabled = false;
             UIRoot.instance._OnOpen();
@@ -473,6 +476,7 @@ public class UILoadGameWindow : ManualBehaviour
                     GameConfig.Save();
                 }
             }
+            _Close();
         }
         else
         {
@@ -482,7 +486,17 @@ public class UILoadGameWindow : ManualBehaviour
 
     public void OnCancelClick(int obj)
     {
-        UIRoot.instance.OpenMainMenuWindow();
+        if (!GameMain.isRunning)
+        {
+            UIRoot.instance.OpenMainMenuWindow();
+        }
+        _Close();
+    }
+
+    // The rows narrow to the saves whose names hold the filter, as it is typed.
+    public void OnFilterChange(string filter)
+    {
+        RefreshList();
     }
 
     public void OnLoadClick(int obj)

@@ -31,6 +31,8 @@ public static class Boot
 		VFAudio.coldTimes = new long[1024];
 		// The scene's root of the game's runtime objects (the player, pooled sound players).
 		StandInHost.Boot("GameScene", typeof(GameScene));
+		// The game's main behaviour, through which the load window loads a game, is there from the start.
+		new GameObject("Game Main").AddComponent<GameMain>();
 		// The UI: the event system and the UI runner with the UI root, whose open shows the main menu. The
 		// scene's references go 13 objects deep (the profiler's mask blocks in the option window).
 		StandInHost.FillDepth = 13;
@@ -63,7 +65,7 @@ public static class Boot
 		galaxySelect.starCountSlider.value = 64f;
 		galaxySelect.startButtonRect.gameObject.AddComponent<UnityEngine.UI.Button>();
 		// The load window's load button shows its label.
-		new GameObject("Text", typeof(UnityEngine.UI.Text)).transform.SetParent(runner.uiRoot.loadGameWindow.loadButton.transform, false);
+		new GameObject("Text", typeof(UnityEngine.UI.Text)).transform.SetParent(runner.uiRoot.loadGameWindow.loadButton.button.transform, false);
 		// The globe map's camera is the scene's game camera, which the boot does not make: the blank one the fill
 		// made would wake with none of its parts.
 		UnityEngine.Object.DestroyImmediate(runner.uiRoot.uiGame.globemap.gameCamera.gameObject);
