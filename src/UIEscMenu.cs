@@ -95,4 +95,85 @@ public class UIEscMenu : ManualBehaviour
 	public bool locked;
 
     public bool isOpened => this.active;
+
+	// The buttons in their order: resume, save (the save window), load (the load window), the options, the main menu
+	// and quit.
+	public override void _OnCreate()
+	{
+		this.button1.onClick.AddListener(this.OnButton1Click);
+		this.button2.onClick.AddListener(this.OnButton2Click);
+		this.button3.onClick.AddListener(this.OnButton3Click);
+		this.button4.onClick.AddListener(this.OnButton4Click);
+		this.button5.onClick.AddListener(this.OnButton5Click);
+		this.button6.onClick.AddListener(this.OnButton6Click);
+	}
+
+	public override void _OnDestroy()
+	{
+		this.button1.onClick.RemoveListener(this.OnButton1Click);
+		this.button2.onClick.RemoveListener(this.OnButton2Click);
+		this.button3.onClick.RemoveListener(this.OnButton3Click);
+		this.button4.onClick.RemoveListener(this.OnButton4Click);
+		this.button5.onClick.RemoveListener(this.OnButton5Click);
+		this.button6.onClick.RemoveListener(this.OnButton6Click);
+	}
+
+	// The menu is the running game's: with no game it closes at once. It shows the game's combat settings.
+	public override void _OnOpen()
+	{
+		if (!GameMain.isRunning)
+		{
+			base._Close();
+			return;
+		}
+		CombatSettings combatSettings = GameMain.data.gameDesc.combatSettings;
+		this.combatDescGroup.SetActive(combatSettings.enabled);
+		this.difficultyText.text = combatSettings.enabled ? combatSettings.maxDifficulty.ToString() : "";
+		this._OnUpdate();
+	}
+
+	// The state text is the game's time.
+	public override void _OnUpdate()
+	{
+		this.timeText.Clear();
+		this.timeText.Append(UIRoot.TicksToDurationString(GameMain.gameTick));
+		this.stateText.text = this.timeText.ToString();
+	}
+
+	public void OnButton1Click()
+	{
+		base._Close();
+	}
+
+	public void OnButton2Click()
+	{
+		base._Close();
+		UIRoot.instance.OpenSaveGameWindow();
+	}
+
+	public void OnButton3Click()
+	{
+		base._Close();
+		UIRoot.instance.OpenLoadGameWindow();
+	}
+
+	public void OnButton4Click()
+	{
+		base._Close();
+		UIRoot.instance.OpenOptionWindow();
+	}
+
+	// The game ends and the UI goes back to the main menu.
+	public void OnButton5Click()
+	{
+		base._Close();
+		UIRoot.instance.backToMainMenu = true;
+		GameMain.End();
+	}
+
+	public void OnButton6Click()
+	{
+		base._Close();
+		UIRoot.instance.ExitProgramSplash();
+	}
 }
