@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -48,4 +49,51 @@ public class UIKeyEntry : MonoBehaviour
     public bool startText;
 
     public float textTime;
+
+    public void Start()
+    {
+        inputUIButton.onClick += OnInputButtonClick;
+    }
+
+    public void OnDestroy()
+    {
+        inputUIButton.onClick -= OnInputButtonClick;
+    }
+
+    // The entry shows its binding and the key the window's option gives it.
+    public void SetEntry()
+    {
+        CombineKey key = optionWin.tempOption.overrideKeys[builtinKey.id];
+        functionText.text = builtinKey.name.Translate();
+        keyText.text = CombineKeyTable.GetModifierKeyName(key.modifier, key.noneKey) + CombineKeyTable.GetCurrKeyName(key.keyCode);
+        keyText.color = optionWin.tempOption.overrideKeysChanged[builtinKey.id] ? overrideColor : builtinColor;
+    }
+
+    // A click on the entry waits for the key to bind.
+    public void OnInputButtonClick(int data)
+    {
+        setTheKeyToggle.isOn = true;
+        waitingText.text = "等待输入".Translate();
+    }
+
+    // The key pressed while waiting is bound, with the binding's action.
+    public void Update()
+    {
+        if (!setTheKeyToggle.isOn)
+        {
+            return;
+        }
+        foreach (KeyCode keyCode in Enum.GetValues(typeof(KeyCode)))
+        {
+            if (keyCode != KeyCode.None && keyCode < KeyCode.Mouse0 && Input.GetKeyDown(keyCode))
+            {
+                optionWin.tempOption.overrideKeys[builtinKey.id] = new CombineKey((int)keyCode, 0, builtinKey.key.action, false);
+                optionWin.tempOption.overrideKeysChanged[builtinKey.id] = true;
+                setTheKeyToggle.isOn = false;
+                waitingText.text = "";
+                SetEntry();
+                return;
+            }
+        }
+    }
 }

@@ -370,4 +370,178 @@ public class UIOptionWindow : ManualBehaviour
 	public bool dataClearing;
 
 	public const float CAMERA_MAX_SENSITIVE = 2.7f;
+
+	public override void _OnCreate()
+	{
+		this.cancelButton.onClick += this.OnCancelClick;
+		this.applyButton.onClick += this.OnApplyClick;
+	}
+
+	public override void _OnDestroy()
+	{
+		this.cancelButton.onClick -= this.OnCancelClick;
+		this.applyButton.onClick -= this.OnApplyClick;
+	}
+
+	// The window edits a copy of the game's options (with the key bindings), shown on its pages.
+	public override void _OnOpen()
+	{
+		this.tempOption = DSPGame.globalOption;
+		if (this.tempOption.overrideKeys == null)
+		{
+			this.tempOption.InitKeys();
+		}
+		else
+		{
+			this.tempOption.overrideKeys = (CombineKey[])this.tempOption.overrideKeys.Clone();
+			this.tempOption.overrideKeysChanged = (bool[])this.tempOption.overrideKeysChanged.Clone();
+		}
+		this.SetOptionUIs();
+		this.CreateKeyEntries();
+	}
+
+	public override void _OnClose()
+	{
+		if (this.keyEntries != null)
+		{
+			foreach (UIKeyEntry entry in this.keyEntries)
+			{
+				UnityEngine.Object.Destroy(entry.gameObject);
+			}
+		}
+		this.keyEntries = null;
+	}
+
+	// The sliders' texts follow their values.
+	public override void _OnUpdate()
+	{
+		foreach (Slider slider in this.OptionSliders())
+		{
+			this.SliderText(slider).text = Mathf.RoundToInt(slider.value * 100f).ToString();
+		}
+	}
+
+	// The graphics, audio, game and misc pages show the options.
+	public void SetOptionUIs()
+	{
+		bool[] toggles = new bool[]
+		{
+			this.tempOption.vSync, this.tempOption.imfxMasterToggle, this.tempOption.ssao, this.tempOption.fxaa, this.tempOption.terrainShadow,
+			this.tempOption.dithering, this.tempOption.backgroundMute, this.tempOption.showTechQueue, this.tempOption.buildTargetAutoMove,
+			this.tempOption.showDemolishContainerQuery, this.tempOption.backgroundPause, this.tempOption.advisorTips, this.tempOption.openCg
+		};
+		UIToggle[] toggleComps = this.OptionToggles();
+		for (int i = 0; i < toggleComps.Length; i++)
+		{
+			toggleComps[i].isOn = toggles[i];
+		}
+		float[] values = new float[]
+		{
+			this.tempOption.dof, this.tempOption.wreckageNormalizedLifeTime, this.tempOption.audioVolume, this.tempOption.soundVolume,
+			this.tempOption.combatVolume, this.tempOption.ambientVolume, this.tempOption.musicVolume, this.tempOption.dfAssaultAlertVolume,
+			this.tempOption.mechaAlertVolume, this.tempOption.broadcastWarningVolume
+		};
+		Slider[] sliders = this.OptionSliders();
+		for (int i = 0; i < sliders.Length; i++)
+		{
+			sliders[i].SetValueWithoutNotify(values[i]);
+		}
+		this._OnUpdate();
+	}
+
+	// The pages' settings into the window's option.
+	public void CollectOptionUIs()
+	{
+		UIToggle[] t = this.OptionToggles();
+		this.tempOption.vSync = t[0].isOn;
+		this.tempOption.imfxMasterToggle = t[1].isOn;
+		this.tempOption.ssao = t[2].isOn;
+		this.tempOption.fxaa = t[3].isOn;
+		this.tempOption.terrainShadow = t[4].isOn;
+		this.tempOption.dithering = t[5].isOn;
+		this.tempOption.backgroundMute = t[6].isOn;
+		this.tempOption.showTechQueue = t[7].isOn;
+		this.tempOption.buildTargetAutoMove = t[8].isOn;
+		this.tempOption.showDemolishContainerQuery = t[9].isOn;
+		this.tempOption.backgroundPause = t[10].isOn;
+		this.tempOption.advisorTips = t[11].isOn;
+		this.tempOption.openCg = t[12].isOn;
+		Slider[] s = this.OptionSliders();
+		this.tempOption.dof = s[0].value;
+		this.tempOption.wreckageNormalizedLifeTime = s[1].value;
+		this.tempOption.audioVolume = s[2].value;
+		this.tempOption.soundVolume = s[3].value;
+		this.tempOption.combatVolume = s[4].value;
+		this.tempOption.ambientVolume = s[5].value;
+		this.tempOption.musicVolume = s[6].value;
+		this.tempOption.dfAssaultAlertVolume = s[7].value;
+		this.tempOption.mechaAlertVolume = s[8].value;
+		this.tempOption.broadcastWarningVolume = s[9].value;
+	}
+
+	public UIToggle[] OptionToggles()
+	{
+		return new UIToggle[]
+		{
+			this.vsyncComp, this.imfxMasterComp, this.ssaoComp, this.fxaaComp, this.terrShadowComp, this.ditheringComp, this.backgroundMute,
+			this.techQueueComp, this.intelligentMoveComp, this.demolishContainerQueryToggle, this.backgroundPause, this.advisorTipsComp, this.openCgComp
+		};
+	}
+
+	public Slider[] OptionSliders()
+	{
+		return new Slider[]
+		{
+			this.dofComp, this.wreckageNLifeTimeComp, this.audioVolumeComp, this.soundVolumeComp, this.combatVolumeComp, this.ambientVolumeComp,
+			this.musicVolumeComp, this.dfAttackAlertvolumeComp, this.mechaAlertVolumeComp, this.broadcastWarningComp
+		};
+	}
+
+	// Each slider's text is the field named after it with a 1.
+	public Text SliderText(Slider slider)
+	{
+		Text[] texts = new Text[]
+		{
+			this.dofComp1, this.wreckageNLifeTimeComp1, this.audioVolumeComp1, this.soundVolumeComp1, this.combatVolumeComp1, this.ambientVolumeComp1,
+			this.musicVolumeComp1, this.dfAttackAlertvolumeComp1, this.mechaAlertVolumeComp1, this.broadcastWarningComp1
+		};
+		return texts[Array.IndexOf(this.OptionSliders(), slider)];
+	}
+
+	// The key page: an entry for each binding that has a key and may be overridden, named after the binding.
+	public void CreateKeyEntries()
+	{
+		List<UIKeyEntry> entries = new List<UIKeyEntry>();
+		foreach (BuiltinKey builtinKey in CombineKeyTable.Table)
+		{
+			if (!builtinKey.canOverride || builtinKey.key.IsNull())
+			{
+				continue;
+			}
+			UIKeyEntry entry = UnityEngine.Object.Instantiate<UIKeyEntry>(this.entryPrefab, this.keyScrollContentRect);
+			entry.name = builtinKey.name;
+			entry.optionWin = this;
+			entry.builtinKey = builtinKey;
+			entry.gameObject.SetActive(true);
+			entry.SetEntry();
+			entries.Add(entry);
+		}
+		this.keyEntries = entries.ToArray();
+	}
+
+	// Apply makes the window's option the game's and keeps it (Config/options.xml); the keys answer as bound.
+	public void OnApplyClick(int data)
+	{
+		this.CollectOptionUIs();
+		DSPGame.globalOption = this.tempOption;
+		DSPGame.globalOption.SaveGlobal();
+		BuiltInKeys.overrided = true;
+		base._Close();
+	}
+
+	// Cancel leaves the game's option as it was.
+	public void OnCancelClick(int data)
+	{
+		base._Close();
+	}
 }

@@ -15,6 +15,8 @@ public static class Boot
 		StandInHost.SetDataFolder(Environment.GetEnvironmentVariable("GAME_DATA_FOLDER") ?? Path.Combine(Path.GetTempPath(), "game-data"));
 		// The game's data folder holds what the build ships in its Data folder (the update-log files).
 		Boot.CopyFolder(Path.Combine(AppContext.BaseDirectory, "Data"), Application.dataPath);
+		// The options kept by the last run (Config/options.xml), read at the start.
+		DSPGame.globalOption.LoadGlobal();
 		// The platform managers of the boot scene.
 		StandInHost.Boot("Standalone", typeof(StandaloneManager));
 		StandInHost.Boot("STEAM", typeof(STEAMX));

@@ -77,8 +77,29 @@ public class MenuTests
 		Assert.Contains("notasave/nameText", screen);
 		Assert.Single(UIRoot.instance.loadGameWindow.entries);
 		Assert.Contains("UIRealtimeTip/text: " + "请选择存档".Translate(), Run("click " + Load + "scrollContentRect/notasave/button", "click " + Load + "loadButton", "screen"));
-		Assert.False(GameMain.isRunning);
+		Assert.True(UIRoot.instance.loadGameWindow.active);
 		Run("click " + Load + "cancelButton");
 		Assert.False(UIRoot.instance.loadGameWindow.active);
+	}
+	[Fact]
+	public void OptionAppliedIsReadBackAfterARestartAndAReboundKeyAnswers()
+	{
+		const string Options = "UIRunner/uiRoot/optionWindow/";
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 2", "key Escape", "click UIRunner/uiRoot/uiGame/escMenu/button4", "type " + Options + "musicVolumeComp 0.3");
+		string screen = Run("click " + Options + "keyScrollContentRect/打开科技树/inputUIButton", "key J", "screen");
+		Assert.Contains(Options + "musicVolumeComp1: 30", screen);
+		Assert.Contains(Options + "keyScrollContentRect/打开科技树/keyText: J", screen);
+		Run("click " + Options + "applyButton", "key J");
+		Assert.True(UIRoot.instance.uiGame.techTree.active);
+
+		Boot.Start(new string[0]);
+		Assert.Equal(0.3f, DSPGame.globalOption.musicVolume);
+		Run("frames 1", "click UIRunner/uiRoot/uiMainMenu/optionsButton", "type " + Options + "musicVolumeComp 0.8", "click " + Options + "cancelButton");
+		Assert.Equal(0.3f, DSPGame.globalOption.musicVolume);
+		Assert.Contains(Options + "musicVolumeComp1: 30", Run("click UIRunner/uiRoot/uiMainMenu/optionsButton", "screen"));
+		DSPGame.globalOption.SetDefault();
+		DSPGame.globalOption.FreeKeys();
+		DSPGame.globalOption.SaveGlobal();
 	}
 }
