@@ -21,6 +21,7 @@ public class UICredits : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnCreate()
 	{
+		this.pages = this.CreatePages(Resources.Load<TextAsset>("UI/credits").text);
 		for (int i = 0; i < this.pages.Length; i++)
 		{
 			this.pages[i].index = i;
@@ -58,6 +59,11 @@ public class UICredits : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnUpdate()
 	{
+		if (VFInput.escape)
+		{
+			base._Close();
+			return;
+		}
 		if (this.pageIndex < 0 || this.pageIndex >= this.pages.Length)
 		{
 			return;
@@ -78,6 +84,36 @@ public class UICredits : ManualBehaviour
 			return;
 		}
 		this.ShowPage(this.pageIndex + 1);
+	}
+
+	// The pages of the shipped credits text: a page for each block of lines (blocks apart by an empty line), a text
+	// for each line.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	private UIThanksPage[] CreatePages(string credits)
+	{
+		string[] blocks = credits.Replace("\r", "").Trim().Split("\n\n");
+		UIThanksPage[] result = new UIThanksPage[blocks.Length];
+		for (int i = 0; i < blocks.Length; i++)
+		{
+			GameObject go = new GameObject("page" + i, typeof(RectTransform));
+			go.SetActive(false);
+			go.transform.SetParent(base.transform, false);
+			go.AddComponent<UnityEngine.UI.Image>();
+			UIThanksPage page = go.AddComponent<UIThanksPage>();
+			page.credits = this;
+			page.glowDuringShowTime = new AnimationCurve();
+			string[] lines = blocks[i].Split('\n');
+			page.texts = new UnityEngine.UI.Text[lines.Length];
+			for (int j = 0; j < lines.Length; j++)
+			{
+				GameObject line = new GameObject("text" + j, typeof(RectTransform));
+				line.transform.SetParent(go.transform, false);
+				page.texts[j] = line.AddComponent<UnityEngine.UI.Text>();
+				page.texts[j].text = lines[j];
+			}
+			result[i] = page;
+		}
+		return result;
 	}
 
 	// Only the page at index is active (none for -1); it starts with its texts where they began.

@@ -106,6 +106,11 @@ public class UIUpdateLogPanel : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnUpdate()
 	{
+		if (VFInput.escape)
+		{
+			base._Close();
+			return;
+		}
 		{
 			float sY = scrollRect.velocity.y;
 			if(sY < 0)

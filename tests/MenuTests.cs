@@ -81,6 +81,7 @@ public class MenuTests
 		Run("click " + Load + "cancelButton");
 		Assert.False(UIRoot.instance.loadGameWindow.active);
 	}
+
 	[Fact]
 	public void OptionAppliedIsReadBackAfterARestartAndAReboundKeyAnswers()
 	{
@@ -101,5 +102,21 @@ public class MenuTests
 		DSPGame.globalOption.SetDefault();
 		DSPGame.globalOption.FreeKeys();
 		DSPGame.globalOption.SaveGlobal();
+	}
+
+	[Fact]
+	public void CreditsShowTheirPagesAndCloseAtTheEndOrOnEscapeAsTheUpdateLogDoes()
+	{
+		Boot.Start(new string[0]);
+		UIRoot root = UIRoot.instance;
+		Assert.Contains("creditsScreen/page0/text0: Credits", Run("frames 1", "click UIRunner/uiRoot/uiMainMenu/creditsButton", "screen"));
+		Run("frames 2000");
+		Assert.False(root.creditsScreen.active);
+		Run("click UIRunner/uiRoot/uiMainMenu/creditsButton", "key Escape");
+		Assert.False(root.creditsScreen.active);
+		Run("click UIRunner/uiRoot/uiMainMenu/updatelogButton", "key Escape");
+		Assert.False(root.updateHistoryWindow.active);
+		Assert.False(root.uiGame.escMenu.active);
+		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
 }
