@@ -21,7 +21,10 @@ public class UICredits : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnCreate()
 	{
-		this.pages = this.CreatePages(Resources.Load<TextAsset>("UI/credits").text);
+		if (this.pages.Length == 0)
+		{
+			this.pages = this.CreatePages(Resources.Load<TextAsset>("UI/credits").text);
+		}
 		for (int i = 0; i < this.pages.Length; i++)
 		{
 			this.pages[i].index = i;

@@ -33,8 +33,6 @@ public static class Boot
 		VFAudio.coldTimes = new long[1024];
 		// The scene's root of the game's runtime objects (the player, pooled sound players).
 		StandInHost.Boot("GameScene", typeof(GameScene));
-		// The game's main behaviour, through which the load window loads a game, is there from the start.
-		new GameObject("Game Main").AddComponent<GameMain>();
 		// The UI: the event system and the UI runner with the UI root, whose open shows the main menu. The
 		// scene's references go 13 objects deep (the profiler's mask blocks in the option window).
 		StandInHost.FillDepth = 13;
@@ -127,6 +125,8 @@ public static class Boot
 		GameObject storageModeGroup = new GameObject("storageModeGroup");
 		storageModeGroup.transform.SetParent(dispenserWindow.transform, false);
 		dispenserWindow.storageModeText.transform.SetParent(storageModeGroup.transform, false);
+		// The game's main behaviour, through which the load window loads a game, is there from the start.
+		new GameObject("Game Main").AddComponent<GameMain>();
 		// A new game from the arguments: seed and star count, started from the main menu of the first frame.
 		if (args.Length > 0)
 		{

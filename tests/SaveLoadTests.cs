@@ -87,10 +87,10 @@ public class SaveLoadTests
 	public void AutoSaveSavesOnTheOptionsInterval()
 	{
 		int interval = DSPGame.globalOption.autoSaveTime;
-		DSPGame.globalOption.autoSaveTime = 1;
 		try
 		{
 			StartGame(5, 8);
+			DSPGame.globalOption.autoSaveTime = 1;
 			File.Delete(GameSave.AutoSave0FullName);
 			StandInHost.RunFrames(30);
 			Assert.False(File.Exists(GameSave.AutoSave0FullName));
