@@ -480,6 +480,7 @@ public class GameData
         planet.landed = true;
         this._mainPlayer.LandOn(planet);
         this.GetOrCreateFactory(planet);
+        planet.physics.Init();
     }
 
     /// <summary>
@@ -573,6 +574,10 @@ public class GameData
             this.spaceSector.model.Free();
             UnityEngine.Object.Destroy(this.spaceSector.model.gameObject);
             this.spaceSector.model = null;
+        }
+        if (this._localPlanet != null)
+        {
+            this._localPlanet.physics.Free();
         }
         this._localPlanet = null;
         this._localStar = null;

@@ -198,6 +198,10 @@ public class PlanetFactory
 		}
 		entity.id = id;
 		this.entityPool[id] = entity;
+		if (this.planet != null)
+		{
+			this.planet.physics.AddEntityCollider(id);
+		}
 		return id;
 	}
 
@@ -207,6 +211,10 @@ public class PlanetFactory
 		if (id <= 0 || id >= this.entityCursor || this.entityPool[id].id != id)
 		{
 			return;
+		}
+		if (this.planet != null)
+		{
+			this.planet.physics.RemoveEntityCollider(id);
 		}
 		this.entityPool[id] = default(EntityData);
 		this.entityRecycle[this.entityRecycleCursor++] = id;

@@ -115,11 +115,18 @@ public static class Boot
 		storageModeGroup.transform.SetParent(dispenserWindow.transform, false);
 		dispenserWindow.storageModeText.transform.SetParent(storageModeGroup.transform, false);
 		// A new game from the arguments: seed and star count, started from the main menu of the first frame.
-		if (args.Length > 0)
+		// A seed or star count that is no number is reported, and the main menu stays.
+		int seed = 0;
+		int starCount = 64;
+		if (args.Length > 0 && (!int.TryParse(args[0], out seed) || (args.Length > 1 && !int.TryParse(args[1], out starCount))))
+		{
+			Console.WriteLine(int.TryParse(args[0], out seed) ? "no star count in " + args[1] : "no seed in " + args[0]);
+		}
+		else if (args.Length > 0)
 		{
 			StandInHost.RunFrame();
 			GameDesc gameDesc = new GameDesc();
-			gameDesc.SetForNewGame(0, int.Parse(args[0]), args.Length > 1 ? int.Parse(args[1]) : 64, 1f);
+			gameDesc.SetForNewGame(0, seed, starCount, 1f);
 			gameDesc.combatSettings.enabled = args.Length > 2 && args[2] == "combat";
 			DSPGame.StartGame(gameDesc);
 		}

@@ -1,5 +1,5 @@
 // The host's part: boots the objects that the first scene would hold on the engine stand-in, runs the frame
-// loop and reads the user's actions from standard input (one line each: key, click, type, frames, screen, quit).
+// loop and reads the user's actions from standard input (one line each: key, mouse, click, type, frames, screen, quit).
 using System;
 using System.IO;
 using UnityEngine;
@@ -29,7 +29,25 @@ public static class Program
 		switch (parts[0])
 		{
 			case "key":
-				StandInHost.PressKey(Enum.Parse<KeyCode>(parts[1], true));
+				KeyCode key;
+				if (parts.Length < 2 || !Enum.TryParse<KeyCode>(parts[1], true, out key) || int.TryParse(parts[1], out _))
+				{
+					output.WriteLine("no key named " + (parts.Length < 2 ? "" : parts[1]));
+					break;
+				}
+				StandInHost.PressKey(key);
+				StandInHost.RunFrame();
+				break;
+			case "mouse":
+				// The mouse to a screen point (pixels from the bottom left): the pointer and the mouse keys act there.
+				string[] point = parts.Length > 1 ? line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
+				float x, y;
+				if (point.Length != 3 || !float.TryParse(point[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x) || !float.TryParse(point[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y))
+				{
+					output.WriteLine("no screen point in " + line);
+					break;
+				}
+				StandInHost.SetMousePosition(new Vector2(x, y));
 				StandInHost.RunFrame();
 				break;
 			case "click":

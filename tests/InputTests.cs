@@ -68,4 +68,35 @@ public class InputTests
 		DSPGame.globalOption.FreeKeys();
 		Assert.True(game.inventoryWindow.active);
 	}
+
+	[Fact]
+	public void ARayFromAboveLandsOnTheLocalPlanetsGroundOrOnABuilding()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 2");
+		PlanetData planet = GameMain.localPlanet;
+		Vector3 up = planet.runtimeRotation * Vector3.up;
+		Ray ray = new Ray(up * (planet.realRadius + 30f), -up);
+		RaycastHit hit;
+		Assert.True(Physics.Raycast(ray, out hit, 100f, (int)LayerMaskPreset.Terrain));
+		Assert.Equal(30f, hit.distance, 2f);
+		EntityData entity = default(EntityData);
+		entity.pos = up * planet.realRadius;
+		int id = planet.factory.AddEntityData(entity);
+		Assert.True(Physics.Raycast(ray, out hit, 100f));
+		Assert.Same(planet.physics.entityColliders[id], hit.collider);
+		planet.factory.RemoveEntityData(id);
+		Run("frames 1");
+		Assert.True(Physics.Raycast(ray, out hit, 100f));
+		Assert.Equal(9, hit.collider.gameObject.layer);
+	}
+
+	[Fact]
+	public void MistakesOnTheInputAreReportedAndTheProgramGoesOn()
+	{
+		Boot.Start(new[] { "abc", "16" });
+		Assert.Contains("no key named Wx", Run("key Wx", "mouse 1 2 3", "frames 2"));
+		Assert.True(UIRoot.instance.uiMainMenu.active);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
 }

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: Physics (queries hit nothing), colliders with real bounds, Rigidbody state, Collision and ContactPoint.
+// Part of the stand-in for the Unity engine: Physics (ray queries meet the colliders of the scene: spheres, boxes, capsules, meshes by their bounds; other queries hit nothing), colliders with real bounds, Rigidbody state, Collision and ContactPoint.
 using System;
 using System.Collections.Generic;
 
@@ -16,7 +16,7 @@ namespace UnityEngine
         FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
 
-    // No physics scene: every query misses.
+    // The physics scene is the colliders on active objects: rays meet their shapes; other queries miss.
     public static class Physics
     {
         public const int IgnoreRaycastLayer = 4;
@@ -29,18 +29,52 @@ namespace UnityEngine
         public static bool autoSimulation { get; set; } = true;
         public static bool autoSyncTransforms { get; set; }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => false;
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => false;
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => Raycast(new Ray(origin, direction), out _, maxDistance, layerMask, queryTriggerInteraction);
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
+        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => Raycast(ray, out _, maxDistance, layerMask, queryTriggerInteraction);
 
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => new RaycastHit[0];
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => new RaycastHit[0];
-        public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => 0;
-        public static int RaycastNonAlloc(Vector3 origin, Vector3 direction, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => 0;
+        // The nearest collider that the ray meets within the distance.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            hitInfo = default(RaycastHit);
+            bool found = false;
+            foreach (RaycastHit hit in Hits(ray, maxDistance, layerMask, queryTriggerInteraction))
+            {
+                if (!found || hit.distance < hitInfo.distance) hitInfo = hit;
+                found = true;
+            }
+            return found;
+        }
 
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => false;
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { hitInfo = default(RaycastHit); return false; }
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => Hits(ray, maxDistance, layerMask, queryTriggerInteraction).ToArray();
+        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => RaycastAll(new Ray(origin, direction), maxDistance, layerMask, queryTriggerInteraction);
+
+        public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            List<RaycastHit> hits = Hits(ray, maxDistance, layerMask, queryTriggerInteraction);
+            int n = Math.Min(hits.Count, results.Length);
+            hits.CopyTo(0, results, 0, n);
+            return n;
+        }
+
+        public static int RaycastNonAlloc(Vector3 origin, Vector3 direction, RaycastHit[] results, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => RaycastNonAlloc(new Ray(origin, direction), results, maxDistance, layerMask, queryTriggerInteraction);
+
+        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => Linecast(start, end, out _, layerMask, queryTriggerInteraction);
+        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => Raycast(new Ray(start, end - start), out hitInfo, (end - start).magnitude, layerMask, queryTriggerInteraction);
+
+        // Every hit of the ray on an enabled collider of an active object on the layers within the distance.
+        static List<RaycastHit> Hits(Ray ray, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction)
+        {
+            bool triggers = queryTriggerInteraction == QueryTriggerInteraction.Collide || (queryTriggerInteraction == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+            var hits = new List<RaycastHit>();
+            Collider.s_All.RemoveAll(c => c == null);
+            foreach (Collider c in Collider.s_All.ToArray())
+            {
+                if (!c.enabled || !c.gameObject.activeInHierarchy || (layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !triggers)) continue;
+                if (c.Raycast(ray, out RaycastHit hit, maxDistance)) hits.Add(hit);
+            }
+            return hits;
+        }
 
         public static bool SphereCast(Ray ray, float radius, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) => false;
         public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { hitInfo = default(RaycastHit); return false; }
@@ -72,6 +106,11 @@ namespace UnityEngine
 
     public class Collider : Component
     {
+        // Every collider made, for the queries (a destroyed one drops out at the next query).
+        internal static readonly List<Collider> s_All = new List<Collider>();
+
+        public Collider() { s_All.Add(this); }
+
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public float contactOffset { get; set; } = 0.01f;
@@ -93,7 +132,60 @@ namespace UnityEngine
             }
         }
 
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
+        // The ray meets the shape from outside within the distance: the shape is met in its local space.
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default(RaycastHit);
+            Transform t = transform;
+            Vector3 dir = ray.direction.normalized;
+            Vector3 o = t.InverseTransformPoint(ray.origin), d = t.InverseTransformVector(dir);
+            if (!LocalRaycast(o, d, out float dist, out Vector3 normal) || dist < 0f || dist > maxDistance) return false;
+            hitInfo.point = ray.origin + dir * dist;
+            hitInfo.normal = t.TransformDirection(normal).normalized;
+            hitInfo.distance = dist;
+            hitInfo.collider = this;
+            return true;
+        }
+
+        // The shape met by the local ray o + d t (t is the world distance): by its local bounds.
+        internal virtual bool LocalRaycast(Vector3 o, Vector3 d, out float t, out Vector3 normal) => RayBox(LocalBounds, o, d, out t, out normal);
+
+        internal static bool RayBox(Bounds b, Vector3 o, Vector3 d, out float t, out Vector3 normal)
+        {
+            t = 0f;
+            normal = Vector3.zero;
+            float near = float.NegativeInfinity, far = float.PositiveInfinity;
+            Vector3 min = b.min, max = b.max;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Math.Abs(d[i]) < 1e-9f)
+                {
+                    if (o[i] < min[i] || o[i] > max[i]) return false;
+                    continue;
+                }
+                float t1 = (min[i] - o[i]) / d[i], t2 = (max[i] - o[i]) / d[i];
+                float sign = -1f;
+                if (t1 > t2) { float x = t1; t1 = t2; t2 = x; sign = 1f; }
+                if (t1 > near) { near = t1; normal = Vector3.zero; normal[i] = sign; }
+                far = Math.Min(far, t2);
+            }
+            if (near > far || near < 0f) return false;
+            t = near;
+            return true;
+        }
+
+        internal static bool RaySphere(Vector3 c, float r, Vector3 o, Vector3 d, out float t, out Vector3 normal)
+        {
+            t = 0f;
+            normal = Vector3.zero;
+            Vector3 oc = o - c;
+            float a = Vector3.Dot(d, d), b = 2f * Vector3.Dot(d, oc), cc = Vector3.Dot(oc, oc) - r * r;
+            float disc = b * b - 4f * a * cc;
+            if (cc < 0f || disc < 0f || a <= 0f) return false;
+            t = (-b - (float)Math.Sqrt(disc)) / (2f * a);
+            normal = (o + d * t - c) / r;
+            return t >= 0f;
+        }
 
         public virtual Vector3 ClosestPoint(Vector3 position)
         {
@@ -117,6 +209,7 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
         internal override Bounds LocalBounds => new Bounds(center, Vector3.one * (radius * 2f));
+        internal override bool LocalRaycast(Vector3 o, Vector3 d, out float t, out Vector3 normal) => RaySphere(center, radius, o, d, out t, out normal);
 
         public override Vector3 ClosestPoint(Vector3 position)
         {
@@ -144,6 +237,33 @@ namespace UnityEngine
                 if (direction == 0) size.x = h; else if (direction == 1) size.y = h; else size.z = h;
                 return new Bounds(center, size);
             }
+        }
+
+        // The nearer of the side and the two end spheres; none from inside.
+        internal override bool LocalRaycast(Vector3 o, Vector3 d, out float t, out Vector3 normal)
+        {
+            Vector3 axis = Vector3.zero;
+            axis[direction] = 1f;
+            float half = Math.Max(0f, height * 0.5f - radius);
+            Vector3 p0 = center - axis * half, p1 = center + axis * half;
+            float along = Mathf.Clamp(Vector3.Dot(o - p0, axis), 0f, half * 2f);
+            if ((o - (p0 + axis * along)).sqrMagnitude < radius * radius) { t = 0f; normal = Vector3.zero; return false; }
+            bool found = false;
+            t = float.PositiveInfinity;
+            normal = Vector3.zero;
+            foreach (Vector3 p in new[] { p0, p1 })
+            {
+                if (RaySphere(p, radius, o, d, out float ts, out Vector3 ns) && ts < t) { t = ts; normal = ns; found = true; }
+            }
+            Vector3 dp = d - axis * Vector3.Dot(d, axis), op = (o - p0) - axis * Vector3.Dot(o - p0, axis);
+            float a = Vector3.Dot(dp, dp), b = 2f * Vector3.Dot(dp, op), c = Vector3.Dot(op, op) - radius * radius, disc = b * b - 4f * a * c;
+            if (a > 0f && disc >= 0f)
+            {
+                float tc = (-b - (float)Math.Sqrt(disc)) / (2f * a);
+                float h = Vector3.Dot(o + d * tc - p0, axis);
+                if (tc >= 0f && h >= 0f && h <= half * 2f && tc < t) { t = tc; normal = (op + dp * tc) / radius; found = true; }
+            }
+            return found;
         }
     }
 
