@@ -99,4 +99,17 @@ public class InputTests
 		Assert.True(UIRoot.instance.uiMainMenu.active);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
+
+	[Fact]
+	public void APathNamesTheNthOfRowsThatShareANameAsTheScreenShowsThem()
+	{
+		Boot.Start(new[] { "42", "16" });
+		string screen = Run("frames 2", "screen");
+		string row = "UIRunner/uiRoot/uiGame/spaceGuide/entryPrefab(Clone)";
+		Transform second = StandInHost.FindByPath(row + "#2").transform;
+		Assert.Equal("entryPrefab(Clone)", second.name);
+		Assert.NotSame(StandInHost.FindByPath(row), second.gameObject);
+		Assert.Contains(row + "#2/nameText: " + second.Find("nameText").GetComponent<UnityEngine.UI.Text>().text, screen);
+		Assert.Contains("no object at " + row + "#99", Run("click " + row + "#99"));
+	}
 }

@@ -125,7 +125,22 @@ namespace UnityEngine
             {
                 if (root.m_Destroyed || root.m_Name != first) continue;
                 if (slash < 0) return root;
-                Transform t = root.m_Transform.Find(path.Substring(slash + 1));
+                Transform t = root.m_Transform;
+                foreach (string part in path.Substring(slash + 1).Split('/'))
+                {
+                    // "name#N": the Nth of the children that share the name, as the screen numbers them.
+                    int hash = part.LastIndexOf('#');
+                    int n;
+                    if (hash > 0 && int.TryParse(part.Substring(hash + 1), out n))
+                    {
+                        Transform nth = null;
+                        for (int i = 0; i < t.childCount && nth == null; i++)
+                            if (t.GetChild(i).name == part.Substring(0, hash) && --n == 0) nth = t.GetChild(i);
+                        t = nth;
+                    }
+                    else t = t.Find(part);
+                    if (t == null) break;
+                }
                 if (t != null) return t.m_GameObject;
             }
             return null;

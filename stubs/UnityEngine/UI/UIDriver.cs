@@ -140,7 +140,10 @@ namespace UnityEngine
             for (int i = 0; i < t.childCount; i++)
             {
                 var c = t.GetChild(i);
-                Describe(c, path + "/" + c.name, lines);
+                // The second and later children of one name are numbered: "name#2", as a path may name them.
+                int n = 1;
+                for (int j = 0; j < i; j++) if (t.GetChild(j).name == c.name) n++;
+                Describe(c, path + "/" + c.name + (n > 1 ? "#" + n : ""), lines);
             }
             if (IsWindow(go)) lines.Insert(start, "[" + go.name + "]");
         }
