@@ -15,6 +15,8 @@ public static class Boot
 		StandInHost.SetDataFolder(Environment.GetEnvironmentVariable("GAME_DATA_FOLDER") ?? Path.Combine(Path.GetTempPath(), "game-data"));
 		// The game's data folder holds what the build ships in its Data folder (the update-log files).
 		Boot.CopyFolder(Path.Combine(AppContext.BaseDirectory, "Data"), Application.dataPath);
+		// The options kept by the last run (Config/options.xml), read at the start.
+		DSPGame.globalOption.LoadGlobal();
 		// The platform managers of the boot scene.
 		StandInHost.Boot("Standalone", typeof(StandaloneManager));
 		StandInHost.Boot("STEAM", typeof(STEAMX));
@@ -66,6 +68,15 @@ public static class Boot
 		GameObject scrollbar = new GameObject("scrollbar");
 		scrollbar.transform.SetParent(runner.uiRoot.loadGameWindow.scrollVbarRect, false);
 		scrollbar.AddComponent<UIScrollbar>();
+		// The galaxy select's star count slider runs over whole star counts, 64 at first; its start button is a button.
+		UIGalaxySelect galaxySelect = runner.uiRoot.galaxySelect;
+		galaxySelect.starCountSlider.minValue = 32f;
+		galaxySelect.starCountSlider.maxValue = 64f;
+		galaxySelect.starCountSlider.wholeNumbers = true;
+		galaxySelect.starCountSlider.value = 64f;
+		galaxySelect.startButtonRect.gameObject.AddComponent<UnityEngine.UI.Button>();
+		// The load window's load button shows its label.
+		new GameObject("Text", typeof(UnityEngine.UI.Text)).transform.SetParent(runner.uiRoot.loadGameWindow.loadButton.button.transform, false);
 		// The globe map's camera is the scene's game camera, which the boot does not make: the blank one the fill
 		// made would wake with none of its parts.
 		UnityEngine.Object.DestroyImmediate(runner.uiRoot.uiGame.globemap.gameCamera.gameObject);
@@ -114,12 +125,21 @@ public static class Boot
 		GameObject storageModeGroup = new GameObject("storageModeGroup");
 		storageModeGroup.transform.SetParent(dispenserWindow.transform, false);
 		dispenserWindow.storageModeText.transform.SetParent(storageModeGroup.transform, false);
+		// The game's main behaviour, through which the load window loads a game, is there from the start.
+		new GameObject("Game Main").AddComponent<GameMain>();
 		// A new game from the arguments: seed and star count, started from the main menu of the first frame.
-		if (args.Length > 0)
+		// A seed or star count that is no number is reported, and the main menu stays.
+		int seed = 0;
+		int starCount = 64;
+		if (args.Length > 0 && (!int.TryParse(args[0], out seed) || (args.Length > 1 && !int.TryParse(args[1], out starCount))))
+		{
+			Console.WriteLine(int.TryParse(args[0], out seed) ? "no star count in " + args[1] : "no seed in " + args[0]);
+		}
+		else if (args.Length > 0)
 		{
 			StandInHost.RunFrame();
 			GameDesc gameDesc = new GameDesc();
-			gameDesc.SetForNewGame(0, int.Parse(args[0]), args.Length > 1 ? int.Parse(args[1]) : 64, 1f);
+			gameDesc.SetForNewGame(0, seed, starCount, 1f);
 			gameDesc.combatSettings.enabled = args.Length > 2 && args[2] == "combat";
 			DSPGame.StartGame(gameDesc);
 		}
