@@ -52,5 +52,27 @@ public class CameraPoseBlender : CameraPoser
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public override void Calculate()
     {
+        // The pose and lens of the source the blend leans to most (a blender among them blends first).
+        if (srcPosers == null || weights == null)
+            return;
+        CameraPoser lead = null;
+        float most = -1f;
+        for (int i = 0; i < srcPosers.Length && i < weights.Length; i++)
+        {
+            float w = (times != null && i < times.Length) ? times[i] : weights[i];
+            if (srcPosers[i] != null && w > most)
+            {
+                lead = srcPosers[i];
+                most = w;
+            }
+        }
+        if (lead == null)
+            return;
+        if (lead is CameraPoseBlender)
+            lead.Calculate();
+        pose = lead.pose;
+        fov = lead.fov;
+        near = lead.near;
+        far = lead.far;
     }
 }

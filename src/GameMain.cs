@@ -178,6 +178,10 @@ public class GameMain : MonoBehaviour
 			GameMain.gameTick++;
 			GameMain.fixedFrameCount++;
 			GameMain.data.GameTick(GameMain.gameTick);
+			if (GameCamera.instance != null && GameCamera.instance.isActiveAndEnabled)
+			{
+				GameCamera.instance.Logic();
+			}
 		}
 	}
 
@@ -259,6 +263,20 @@ public class GameMain : MonoBehaviour
 		GameMain.universeSimulator = new GameObject("Universe Simulator").AddComponent<UniverseSimulator>();
 		GameMain.isRunning = true;
 		GameMain.beginRealtime = Time.realtimeSinceStartup;
+		// The scene's game camera wakes with the game, on the local planet's frame, its RTS target on the main
+		// player's tracker and its third-person poses reset.
+		GameCamera gameCamera = (UIRoot.instance != null) ? UIRoot.instance.uiGame.globemap.gameCamera : null;
+		if (gameCamera != null && _data.mainPlayer != null)
+		{
+			gameCamera.GetComponent<CameraPlanetAux>().planet = _data.localPlanet;
+			Transform target = new GameObject("rtsTarget").transform;
+			target.SetParent(_data.mainPlayer.controller.posTracker, false);
+			gameCamera.rtsTarget._trans = target;
+			gameCamera.gameObject.SetActive(true);
+			GameCamera.sceneIndex = GameCamera.GAME_SCENE;
+			gameCamera.ResetAll3rdPersonCameraPoses();
+			gameCamera.SetReady();
+		}
 		if (GameMain.onGameBegin != null)
 		{
 			GameMain.onGameBegin();
@@ -294,6 +312,10 @@ public class GameMain : MonoBehaviour
 		GameMain.gameTick = 0L;
 		UnityEngine.Object.Destroy(GameMain.mainCamera.gameObject);
 		GameMain.mainCamera = null;
+		if (GameCamera.instance != null)
+		{
+			GameCamera.instance.gameObject.SetActive(false);
+		}
 		if (UIRoot.instance != null)
 		{
 			UIRoot.instance.OnGameEnd();

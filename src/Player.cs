@@ -254,6 +254,11 @@ public class Player
 		this.mecha.GameTick(time, 1f / 60f);
 		if (this.controller != null)
 		{
+			// The trackers follow the player's place in the game camera's frame.
+			if (GameCamera.main != null)
+			{
+				this.controller.UpdateTracker();
+			}
 			PlayerAction[] actions = this.controller.actions;
 			for (int i = 0; i < actions.Length; i++)
 			{
@@ -279,6 +284,11 @@ public class Player
 		this.controller.actionBuild.Init(this);
 		this.controller.actionPlant = new PlayerAction_Plant();
 		this.controller.actionSail = new PlayerMove_Sail();
+		this.controller.actionInspect = new PlayerAction_Inspect();
+		this.controller.posTracker = new GameObject("posTracker").transform;
+		this.controller.posTracker.SetParent(this.gameObject.transform, false);
+		this.controller.velTracker = new GameObject("velTracker").transform;
+		this.controller.velTracker.SetParent(this.gameObject.transform, false);
 		this.controller.rigid = this.gameObject.AddComponent<Rigidbody>();
 		this.controller.model = new GameObject("model").transform;
 		this.controller.model.SetParent(this.gameObject.transform, false);

@@ -58,7 +58,10 @@ public class RTSPoser : CameraPoser
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void Sync()
     {
-
+        // The orbit starts at the game camera's general yaw, pitch and distance.
+        yaw = yawWanted = GameCamera.instance.generalYaw;
+        pitch = GameCamera.instance.generalPitch;
+        dist = GameCamera.instance.generalDist;
     }
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public override void Init()
@@ -73,6 +76,12 @@ public class RTSPoser : CameraPoser
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public override void Calculate()
     {
-
+        // The camera orbits its target at its yaw and pitch in the target's frame, the distance away, looking at it.
+        if (target == null)
+            return;
+        Quaternion rot = target.rotation * Quaternion.Euler(pitch, yaw, 0f);
+        rotation = rot;
+        position = target.position - rot * Vector3.forward * dist;
+        fieldOfView = normalFov;
     }
 }

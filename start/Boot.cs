@@ -66,10 +66,25 @@ public static class Boot
 		GameObject scrollbar = new GameObject("scrollbar");
 		scrollbar.transform.SetParent(runner.uiRoot.loadGameWindow.scrollVbarRect, false);
 		scrollbar.AddComponent<UIScrollbar>();
-		// The globe map's camera is the scene's game camera, which the boot does not make: the blank one the fill
-		// made would wake with none of its parts.
-		UnityEngine.Object.DestroyImmediate(runner.uiRoot.uiGame.globemap.gameCamera.gameObject);
-		runner.uiRoot.uiGame.globemap.gameCamera = null;
+		// The globe map's camera is the scene's game camera, asleep until a game begins: a camera on the planet's
+		// frame whose final pose is the game blender's, and that the RTS pose of the game blender, orbiting its
+		// target, leads.
+		GameCamera gameCamera = runner.uiRoot.uiGame.globemap.gameCamera;
+		gameCamera.gameObject.SetActive(false);
+		gameCamera.transform.SetParent(null, false);
+		gameCamera.gameObject.AddComponent<Camera>();
+		gameCamera.gameObject.AddComponent<CameraPlanetAux>();
+		gameCamera.hdScreenshot = new HDScreenshot();
+		gameCamera.finalPoser = gameCamera.finalBlender;
+		gameCamera.finalBlender._trans = gameCamera.transform;
+		gameCamera.finalBlender.srcPosers = new CameraPoser[] { gameCamera.gameBlender };
+		gameCamera.finalBlender.weights = new float[] { 1f };
+		gameCamera.gameBlender.srcPosers = new CameraPoser[] { gameCamera.rtsPoser, gameCamera.buildPoser, gameCamera.planetPoser, gameCamera.sailPoser, gameCamera.blueprintPoser };
+		gameCamera.gameBlender.weights = new float[] { 1f, 0f, 0f, 0f, 0f };
+		gameCamera.rtsPoser.target = gameCamera.rtsTarget;
+		gameCamera.rtsPoser.normalFov = 60f;
+		gameCamera.rtsPoser.nearClip = 0.1f;
+		gameCamera.rtsPoser.farClip = 1000f;
 		// The exit splash, once faded in, closes the UI and quits.
 		runner.uiRoot.exitProgramSplashTweener.onComplete.AddListener(runner.uiRoot.ExitProgramSplashTweenIn);
 		runner.uiRoot.exitProgramSplashTweener.onComplete.AddListener(runner.uiRoot.ExitProgramSplashTweenInEnd);

@@ -1,6 +1,6 @@
 // The build tools of the player's build action: click build, dismantle, upgrade, reform and blueprint paste on
-// the local planet of a new game. The stand-in's physics finds no ground, so a test puts the cursor's place
-// where the tools read it (castGround, castGroundPos).
+// the local planet of a new game. A test puts the cursor's place where the tools read it (castGround,
+// castGroundPos), the game camera asleep so that its ray does not move it.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -16,6 +16,8 @@ public class BuildToolTests
 	{
 		Boot.Start(new string[] { "42", "16" });
 		StandInHost.RunFrames(2);
+		GameCamera.instance.gameObject.SetActive(false);
+		GameCamera.main = null;
 		return GameMain.mainPlayer;
 	}
 

@@ -112,4 +112,16 @@ public class InputTests
 		Assert.Contains(row + "#2/nameText: " + second.Find("nameText").GetComponent<UnityEngine.UI.Text>().text, screen);
 		Assert.Contains("no object at " + row + "#99", Run("click " + row + "#99"));
 	}
+
+	[Fact]
+	public void ARayThroughTheScreensCentreLandsOnTheLocalPlanetsGround()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 3", "mouse " + Screen.width / 2 + " " + Screen.height / 2);
+		Assert.NotNull(GameCamera.main);
+		RaycastHit hit;
+		Assert.True(Physics.Raycast(GameCamera.main.ScreenPointToRay(Input.mousePosition), out hit, 800f, (int)LayerMaskPreset.Terrain));
+		Assert.Equal(GameMain.localPlanet.realRadius, hit.point.magnitude, 1f);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
 }

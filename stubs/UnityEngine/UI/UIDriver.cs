@@ -172,6 +172,9 @@ namespace UnityEngine
         private static bool IsWindow(GameObject go)
         {
             string n = go.name;
+            // A camera's pose (the game camera's final menu pose) is no window.
+            foreach (var c in go.GetComponents<Component>())
+                if (c != null && c.GetType().Name.EndsWith("Poser", StringComparison.Ordinal)) return false;
             if (n.EndsWith("Window", StringComparison.Ordinal) || n.EndsWith("Panel", StringComparison.Ordinal) || n.EndsWith("Menu", StringComparison.Ordinal)) return true;
             foreach (var c in go.GetComponents<Component>())
                 if (c != null && (c.GetType().Name.EndsWith("Window", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Panel", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Tree", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Dashboard", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Starmap", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Globemap", StringComparison.Ordinal))) return true;
