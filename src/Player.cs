@@ -259,6 +259,7 @@ public class Player
 			{
 				this.controller.UpdateTracker();
 			}
+			this.controller.GetInput();
 			PlayerAction[] actions = this.controller.actions;
 			for (int i = 0; i < actions.Length; i++)
 			{

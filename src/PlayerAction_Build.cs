@@ -67,6 +67,24 @@ public class PlayerAction_Build : PlayerAction
 		base.Free();
 	}
 
+	// The build, dismantle and upgrade keys (read through their bindings) put the player in their mode; the
+	// dismantle and upgrade keys leave theirs when in it.
+	public override void GetInput()
+	{
+		if (VFInput.GetBindingDown(BuiltinKey.进入建造模式))
+		{
+			this.controller.cmd.mode = 0;
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.进入拆除模式))
+		{
+			this.controller.cmd.mode = (this.controller.cmd.mode == -1) ? 0 : -1;
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.进入升级模式))
+		{
+			this.controller.cmd.mode = (this.controller.cmd.mode == -2) ? 0 : -2;
+		}
+	}
+
 	// The first tool whose mode the player is in works this tick, on the factory of the planet the player
 	// stands on (none works elsewhere); a tool the player left closes.
 	public override void GameTick(long timei)

@@ -124,4 +124,18 @@ public class InputTests
 		Assert.Equal(GameMain.localPlanet.realRadius, hit.point.magnitude, 1f);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
+
+	[Fact]
+	public void TheDismantleAndUpgradeKeysPutThePlayerInTheirModes()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 2", "key X");
+		PlayerController controller = GameMain.mainPlayer.controller;
+		Assert.Equal(-1, controller.cmd.mode);
+		Assert.IsType<BuildTool_Dismantle>(controller.actionBuild.activeTool);
+		Run("key U");
+		Assert.Equal(-2, controller.cmd.mode);
+		Run("key U");
+		Assert.Equal(0, controller.cmd.mode);
+	}
 }
