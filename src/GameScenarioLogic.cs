@@ -53,8 +53,19 @@ public class GameScenarioLogic
 		this.gameData = _gameData;
 		this._isTest = _gameData.gameDesc != null && _gameData.gameDesc.isSandboxMode;
 		this._isSim = false;
-		this._isGoal = false;
-		this._goalLevel = EGoalLevel.None;
+		// The goal level of the description; one that names none (the start's, the main menu's new game) plays
+		// the full goals. Above the plain level the game plays goals, as a save loaded with a goal level does.
+		EGoalLevel goalLevel = (_gameData.gameDesc != null) ? (EGoalLevel)_gameData.gameDesc.goalLevel : EGoalLevel.None;
+		if (goalLevel == EGoalLevel.None)
+		{
+			goalLevel = EGoalLevel.Full;
+		}
+		this._isGoal = !this._isTest && goalLevel > EGoalLevel.Normal;
+		this._goalLevel = this._isGoal ? goalLevel : EGoalLevel.None;
+		if (this._isGoal && _gameData.history != null)
+		{
+			_gameData.history.CurrentRoundSetGoalLevel(goalLevel);
+		}
 		this.ResetResearchMode();
 	}
 
