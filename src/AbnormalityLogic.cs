@@ -20,12 +20,12 @@ public class AbnormalityLogic
 		}
 	}
 
-	// The checks read the running game (GameMain.data), so they start with its first tick.
+	// The checks read the running game (GameMain.data), so they start with its first tick. The star values check
+	// is not among them: its tick writes its own mass, radius, brightness and luminosity into every star.
 	public void Begin()
 	{
 		this.begun = true;
 		this.Add(new ABN_PreTechUnlocked());
-		this.Add(new ABN_StarValue());
 		this.Add(new ABN_UpgradeTechValue());
 		this.Add(new ABN_RecipeUnlockCondition());
 		this.Add(new ABN_ProtoData { protoType = (int)EProto.Building });
