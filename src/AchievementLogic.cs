@@ -82,6 +82,12 @@ public partial class AchievementLogic
                 {
                     _determinator.OnGameTick(time);
                 }
+                // A check that has reached its value unlocks its achievement and checks no more.
+                if (_determinator.isChecking && _determinator.val >= _determinator.unlockval)
+                {
+                    gameData.achievementSystem.UnlockAchievement(_determinator.id, time);
+                    _determinator.Disable();
+                }
             }
             catch (Exception _e)
             {
@@ -198,6 +204,7 @@ public partial class AchievementLogic
         determinator.id = id;
         determinator.paramKey = paramKey;
         determinator.achievementLogic = this;
+        determinator.achievementSystem = this.gameData.achievementSystem;
         try
         {
             determinator.Init(this.gameData, id, new long[0]);
@@ -207,6 +214,8 @@ public partial class AchievementLogic
             Debug.LogWarning(_e.Message);
         }
         determinator.isChecking = determinator.inited;
+        // The value to reach, once the check has begun (some inits answer whether the value is reached so far).
+        determinator.unlockval = (determinator.achievementSystem != null) ? determinator.achievementSystem.GetAchievementTargetValue(id) : long.MaxValue;
         this.determinators.Add(id, determinator);
     }
 

@@ -7,4 +7,6 @@ using System;
 [Serializable]
 public class AchievementProto : Proto
 {
+	// The value its check has to reach.
+	public long TargetValue;
 }

@@ -83,6 +83,11 @@ public class AchievementSystem
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void NotifyAchievementChange(int achieveId)
     {
+        this.achDirty = true;
+        if (this.onAchievementChange != null)
+        {
+            this.onAchievementChange(achieveId);
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -93,18 +98,33 @@ public class AchievementSystem
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void UnlockAchievement(int achieveId, long curTick = 0L)
     {
+        if (this.IsLocalAchievementUnlocked(achieveId))
+        {
+            return;
+        }
+        AchievementState state;
+        this.achievements.TryGetValue(achieveId, out state);
+        state.id = achieveId;
+        state.targetValue = this.GetAchievementTargetValue(achieveId);
+        state.progressValue = state.targetValue;
+        state.unlocked = true;
+        state.unlockTick = curTick;
+        this.achievements[achieveId] = state;
+        this.NotifyAchievementChange(achieveId);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool IsLocalAchievementUnlocked(int achieveId)
     {
-        return false;
+        AchievementState state;
+        return this.achievements != null && this.achievements.TryGetValue(achieveId, out state) && state.unlocked;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public long GetUnlockTick(int achieveId)
     {
-        return 0L;
+        AchievementState state;
+        return (this.achievements != null && this.achievements.TryGetValue(achieveId, out state)) ? state.unlockTick : 0L;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -121,7 +141,9 @@ public class AchievementSystem
     [MethodImpl(MethodImplOptions.NoInlining)]
     public long GetAchievementTargetValue(int achieveId)
     {
-        return 0L;
+        // An achievement with no proto has no value to reach.
+        AchievementProto proto = LDB.achievements.Select(achieveId);
+        return (proto != null) ? proto.TargetValue : long.MaxValue;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -162,11 +184,16 @@ public class AchievementSystem
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Init()
     {
+        this.achievements = new Dictionary<int, AchievementState>();
+        this.loaded = true;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Free()
     {
+        this.achievements = null;
+        this.onAchievementChange = null;
+        this.loaded = false;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -214,11 +241,32 @@ public class AchievementSystem
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Export(BinaryWriter w)
     {
+        w.Write(this.achievements.Count);
+        foreach (AchievementState state in this.achievements.Values)
+        {
+            w.Write(state.id);
+            w.Write(state.progressValue);
+            w.Write(state.targetValue);
+            w.Write(state.unlocked);
+            w.Write(state.unlockTick);
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Import(BinaryReader r)
     {
+        this.achievements.Clear();
+        int count = r.ReadInt32();
+        for (int i = 0; i < count; i++)
+        {
+            AchievementState state = default(AchievementState);
+            state.id = r.ReadInt32();
+            state.progressValue = r.ReadInt64();
+            state.targetValue = r.ReadInt64();
+            state.unlocked = r.ReadBoolean();
+            state.unlockTick = r.ReadInt64();
+            this.achievements[state.id] = state;
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -133,6 +133,9 @@ public class GameData
 
     public GameAchievementData gameAchievement;
 
+    // The achievements the game has unlocked, saved with it.
+    public AchievementSystem achievementSystem;
+
     public ABN.GameAbnormalityData_0925 abnormalData;
 
     // An assembler of a factory is set to a recipe (factory, assembler, recipe, items and counts, products and counts).
@@ -373,6 +376,8 @@ public class GameData
         this.milestoneSystem = new MilestoneSystem();
         this.milestoneSystem.Init(this);
         this.milestoneSystem.SetForNewGame();
+        this.achievementSystem = new AchievementSystem();
+        this.achievementSystem.Init();
         this.CreateGalaxy();
         this.statistics = new GameStatData();
         this.statistics.Init(this);
@@ -382,8 +387,8 @@ public class GameData
     }
 
     /// <summary>
-    /// The game's own fields and the parts that have an Export of their own: the account, the statistics and
-    /// the milestones. Import reads them in the same order.
+    /// The game's own fields and the parts that have an Export of their own: the account, the statistics,
+    /// the milestones and the achievements. Import reads them in the same order.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Export(BinaryWriter w)
@@ -398,6 +403,7 @@ public class GameData
         this.account.Export(w);
         this.statistics.Export(w);
         this.milestoneSystem.Export(w);
+        this.achievementSystem.Export(w);
     }
 
     /// <summary>
@@ -463,6 +469,9 @@ public class GameData
         this.milestoneSystem = new MilestoneSystem();
         this.milestoneSystem.Init(this);
         this.milestoneSystem.Import(r);
+        this.achievementSystem = new AchievementSystem();
+        this.achievementSystem.Init();
+        this.achievementSystem.Import(r);
         this._mainPlayer = Player.Create(this, 1);
         PlanetData planet = this.galaxy.PlanetById(localPlanetId);
         this.ArrivePlanet(planet ?? this.galaxy.PlanetById(this.galaxy.birthPlanetId));
@@ -475,11 +484,19 @@ public class GameData
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ArrivePlanet(PlanetData planet)
     {
+        StarData lastStar = this._localStar;
         this._localPlanet = planet;
         this._localStar = planet.star;
         planet.landed = true;
         this._mainPlayer.LandOn(planet);
         this.GetOrCreateFactory(planet);
+        GameMain.onLandOnPlanet?.Invoke(planet);
+        this.gameLogic?.achievementLogic.NotifyOnLandPlanet(planet);
+        if (lastStar != null && lastStar != planet.star)
+        {
+            GameMain.onTravelToStar?.Invoke(planet.star);
+            this.gameLogic?.achievementLogic.NotifyOnTravelToStar(planet.star);
+        }
     }
 
     /// <summary>
@@ -558,6 +575,10 @@ public class GameData
         if (this.milestoneSystem != null)
         {
             this.milestoneSystem.Free();
+        }
+        if (this.achievementSystem != null)
+        {
+            this.achievementSystem.Free();
         }
         if (this.trashSystem != null)
         {

@@ -550,6 +550,7 @@ public class GameHistoryData
 		{
 			GameMain.onTechUnlocked(techId);
 		}
+		this.gameData.gameLogic?.achievementLogic.NotifyOnUnlockTech(techId);
 	}
 
 	// The grades of the monitor's sections, and whether the vertical launch is done.

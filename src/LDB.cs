@@ -183,6 +183,20 @@ public static class LDB
 		}
 	}
 
+	private static AchievementProtoSet _achievements;
+
+	public static AchievementProtoSet achievements
+	{
+		get
+		{
+			if (LDB._achievements == null)
+			{
+				LDB._achievements = LDB.LoadSet<AchievementProtoSet, AchievementProto>("Prototypes/AchievementProtoSet");
+			}
+			return LDB._achievements;
+		}
+	}
+
 	private static S LoadSet<S, T>(string path) where S : ProtoSet<T> where T : Proto
 	{
 		S set = Resources.Load<S>(path);

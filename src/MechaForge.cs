@@ -165,6 +165,7 @@ public class MechaForge
                         if (forgeTask.tick >= buffedChangeTick)
                         {
                             forgeTask.Produce();
+                            GameMain.data?.gameLogic?.milestoneLogic.NotifyOnMechaForgeTaskComplete(forgeTask.recipeId, forgeTask.itemIds, forgeTask.itemCounts, forgeTask.productIds, forgeTask.productCounts);
                             i++;
                             if (forgeTask.parentTaskIndex >= 0 && taskDeliveryHandler != null)
                             {

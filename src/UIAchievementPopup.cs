@@ -22,7 +22,8 @@ public class UIAchievementPopup : MonoBehaviour
 
 	public void SetAchievement(int achId, float showTime = 5f, float _delay = 0f)
 	{
-		title.text = achId.ToString();
+		AchievementProto proto = LDB.achievements.Select(achId);
+		title.text = (proto != null) ? proto.name : achId.ToString();
 		title.color = new Color(0.5f, 0.5f, 0.5f, 0);
 		icon.color = new Color(1f, 1f, 1f, 0);
 		title.rectTransform.anchoredPosition = new Vector2(25f, 0f);

@@ -93,6 +93,9 @@ public class UIGame : ManualBehaviour
 	// The achievements of the running game: they count only while enabled.
 	public UIGame.GameAchievement gameAchievement = new UIGame.GameAchievement();
 
+	// What pops up when the game unlocks an achievement (a prefab: each unlock shows a copy).
+	public UIAchievementPopup achievementPopup;
+
 	[Header("Dark fog panels")]
 	public UIGamePanel dFModePanel;
 	public UIGamePanel dFHiveStatPanel;
@@ -159,6 +162,10 @@ public class UIGame : ManualBehaviour
 			if (GameMain.data.abnormalData != null)
 			{
 				GameMain.data.abnormalData.onAbnormalityChecked = this.OnAbnormalityChecked;
+			}
+			if (GameMain.data.achievementSystem != null)
+			{
+				GameMain.data.achievementSystem.onAchievementChange = this.OnAchievementChange;
 			}
 			this.goalPanel._Free();
 			this.goalPanel._Init(GameMain.data);
@@ -303,6 +310,14 @@ public class UIGame : ManualBehaviour
 	public void OnSelectItemChange(int itemId)
 	{
 		this.inserterWindow._Update();
+	}
+
+	// An achievement the game unlocked pops up with its name.
+	public void OnAchievementChange(int achieveId)
+	{
+		UIAchievementPopup popup = UnityEngine.Object.Instantiate<UIAchievementPopup>(this.achievementPopup, this.transform);
+		popup.gameObject.SetActive(true);
+		popup.SetAchievement(achieveId, 5f, 0f);
 	}
 
 	// An abnormality the game recorded: the tip opens for the game and shows it.

@@ -94,6 +94,8 @@ public static class Boot
 		controlPanel.advancedMinerEntryPrefab.gameObject.SetActive(false);
 		controlPanel.markerEntryPrefab.gameObject.SetActive(false);
 		controlPanel.markerEntryPrefab.tagEntryPrefab.gameObject.SetActive(false);
+		// The achievement popup is a prefab: it stays inactive, and each unlock shows an active copy of it.
+		runner.uiRoot.uiGame.achievementPopup.gameObject.SetActive(false);
 		// The tutorial window's list shows its entries in one column.
 		runner.uiRoot.uiGame.tutorialWindow.entryList.ColumnCount = 1;
 		// The dispenser window's group of held-up items is a UI object (the window sizes it), and its storage mode

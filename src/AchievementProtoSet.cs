@@ -1,0 +1,6 @@
+/*
+ * The set of the achievements (LDB.achievements).
+ */
+public class AchievementProtoSet : ProtoSet<AchievementProto>
+{
+}

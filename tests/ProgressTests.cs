@@ -1,0 +1,65 @@
+// What a new game plays and records as the player goes: its goals, achievements and milestones, the advisor's
+// and the warnings' windows, and the abnormality checks that leave the galaxy as it was made.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class ProgressTests
+{
+	private static string Screen()
+	{
+		StringWriter w = new StringWriter();
+		Program.Run("screen", w);
+		return w.ToString();
+	}
+
+	[Fact]
+	public void GoalCompletesWhenItsTechIsResearched()
+	{
+		Boot.Start(new[] { "42", "8" });
+		Program.Run("frames 3", TextWriter.Null);
+		GoalLogic goals = GameMain.data.gameLogic.goalLogic;
+		Assert.Equal(EGoalLevel.Full, GameMain.gameScenario._goalLevel);
+		Assert.Contains("goalPanel/groupContent/uiGoalInfoEntryPrefab(Clone)/nameText: Research basic machines", Screen());
+		Assert.False(goals.IsGoalComplete(1204));
+
+		GameMain.history.UnlockTech(1001);
+		Program.Run("frames 2", TextWriter.Null);
+		Assert.True(goals.IsGoalComplete(1204));
+		foreach (GoalDeterminator d in goals.determinators.Values) System.Console.WriteLine("GOAL " + d.goalData.protoId + " " + d.goalData.curStage);
+	}
+
+	[Fact]
+	public void AchievementUnlocksWhenItsEventIsRaisedAndIsInTheSave()
+	{
+		Boot.Start(new[] { "42", "8" });
+		Program.Run("frames 2", TextWriter.Null);
+		foreach (int techId in new System.Collections.Generic.List<int>(GameMain.history.techStates.Keys))
+		{
+			GameMain.history.UnlockTech(techId);
+		}
+		Program.Run("frames 2", TextWriter.Null);
+		Assert.True(GameMain.data.achievementSystem.IsLocalAchievementUnlocked(6002));
+		Assert.Contains("achievementPopup(Clone)/title: All technologies", Screen());
+		Assert.False(GameMain.data.achievementSystem.IsLocalAchievementUnlocked(6005));
+
+		Assert.True(GameSave.SaveCurrentGame("achievements"));
+		Assert.True(GameSave.LoadCurrentGame("achievements"));
+		Assert.True(GameMain.data.achievementSystem.IsLocalAchievementUnlocked(6002));
+	}
+
+	[Fact]
+	public void BirthStarKeepsTheLuminosityTheGalaxyWasMadeWith()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StarData star = GameMain.data.galaxy.StarById(GameMain.data.galaxy.birthStarId);
+		double luminosity = star.luminosity;
+		Program.Run("frames 100", TextWriter.Null);
+		Assert.Equal(luminosity, star.luminosity);
+	}
+}
