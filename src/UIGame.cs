@@ -96,6 +96,9 @@ public class UIGame : ManualBehaviour
 	// What pops up when the game unlocks an achievement (a prefab: each unlock shows a copy).
 	public UIAchievementPopup achievementPopup;
 
+	// The warnings of the game (a building with no power), opened with the game.
+	public UIBroadcastWarningWindow broadcastWarningWindow;
+
 	[Header("Dark fog panels")]
 	public UIGamePanel dFModePanel;
 	public UIGamePanel dFHiveStatPanel;
@@ -170,12 +173,16 @@ public class UIGame : ManualBehaviour
 			this.goalPanel._Free();
 			this.goalPanel._Init(GameMain.data);
 			this.goalPanel._Open();
+			this.broadcastWarningWindow._Free();
+			this.broadcastWarningWindow._Init(GameMain.data);
+			this.broadcastWarningWindow._Open();
 			this.tutorialManager._Create();
 			this.tutorialWindow.history = GameMain.history;
 			this.tutorialWindow.tutorialId = TutorialProto.NULL;
 		}
 		this.advisorLogic.GameTick(GameMain.gameTick);
 		this.goalPanel._Update();
+		this.broadcastWarningWindow._Update();
 		if (VFInput.inventory)
 		{
 			this.TogglePlayerInventory();

@@ -177,12 +177,23 @@ public partial class UIGoalPanel : ManualBehaviour
             entry._Open();
             goalInfoPool.Add(entry);
         }
+        // An ignored goal is not shown; a complete one is ticked, then goes out once the delays have passed,
+        // and the goals still under way show.
         for (int i = 0; i < goalInfoPool.Count; i++)
         {
             UIGoalInfoEntry entry = goalInfoPool[i];
             entry.nameText.text = entry.goalData.name;
             entry.DetermineTransform();
             entry._Update();
+            if (entry.goalData.isCompleted)
+            {
+                entry.toDelLineDelayTimer += Time.deltaTime;
+            }
+            bool shown = !entry.goalData.isIgnored && !(entry.goalData.isCompleted && entry.toDelLineDelayTimer > toDelLineDelay + groupCompletedOutDelay);
+            if (entry.gameObject.activeSelf != shown)
+            {
+                entry.gameObject.SetActive(shown);
+            }
         }
     }
 }

@@ -31,7 +31,10 @@ public class ProgressTests
 		GameMain.history.UnlockTech(1001);
 		Program.Run("frames 2", TextWriter.Null);
 		Assert.True(goals.IsGoalComplete(1204));
-		foreach (GoalDeterminator d in goals.determinators.Values) System.Console.WriteLine("GOAL " + d.goalData.protoId + " " + d.goalData.curStage);
+		string screen = Screen();
+		Assert.DoesNotContain("Research basic machines", screen);
+		Assert.DoesNotContain("Put research labs in the queue", screen);
+		Assert.Contains("uiGoalInfoEntryPrefab(Clone)/nameText: Main automation 2", screen);
 	}
 
 	[Fact]
@@ -51,6 +54,22 @@ public class ProgressTests
 		Assert.True(GameSave.SaveCurrentGame("achievements"));
 		Assert.True(GameSave.LoadCurrentGame("achievements"));
 		Assert.True(GameMain.data.achievementSystem.IsLocalAchievementUnlocked(6002));
+	}
+
+	[Fact]
+	public void BroadcastWarningWindowShowsABuildingWithNoPowerUntilItHasPower()
+	{
+		Boot.Start(new[] { "7", "8" });
+		Program.Run("frames 2", TextWriter.Null);
+		PlanetFactory factory = GameMain.localPlanet.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2303 });
+		int consumerId = factory.powerSystem.NewConsumerComponent(factory, entityId, 1000);
+		Program.Run("frames 2", TextWriter.Null);
+		Assert.Contains("uiGame/broadcastWarningWindow/entryPrefab(Clone)/text: Warning Assembling machine Mk.I", Screen());
+
+		factory.powerSystem.consumerPool[consumerId].networkId = 1;
+		Program.Run("frames 2", TextWriter.Null);
+		Assert.DoesNotContain("Assembling machine Mk.I", Screen());
 	}
 
 	[Fact]
