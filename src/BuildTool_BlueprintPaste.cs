@@ -76,6 +76,7 @@ public class BuildTool_BlueprintPaste : BuildTool
 		}
 		this.CreateBuildings();
 		this.allOk = false;
+		GameMain.data.gameLogic?.milestoneLogic.NotifyOnUseBlueprint(this.actionBuild.blueprint);
 		if (BuildTool_BlueprintPaste.onPasted != null)
 		{
 			BuildTool_BlueprintPaste.onPasted(this.actionBuild.blueprint);

@@ -197,6 +197,20 @@ public static class LDB
 		}
 	}
 
+	private static MilestoneProtoSet _milestones;
+
+	public static MilestoneProtoSet milestones
+	{
+		get
+		{
+			if (LDB._milestones == null)
+			{
+				LDB._milestones = LDB.LoadSet<MilestoneProtoSet, MilestoneProto>("Prototypes/MilestoneProtoSet");
+			}
+			return LDB._milestones;
+		}
+	}
+
 	private static S LoadSet<S, T>(string path) where S : ProtoSet<T> where T : Proto
 	{
 		S set = Resources.Load<S>(path);

@@ -16,7 +16,11 @@ public class MST_ItemFirstProduction : MilestoneDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override bool OnInit()
 	{
-		return false;
+		if (this.parameters.Length > 0)
+		{
+			this.itemId = (int)this.parameters[0];
+		}
+		return !this.gameData.milestoneSystem.MilestoneUnlocked(base.protoId);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -26,16 +30,23 @@ public class MST_ItemFirstProduction : MilestoneDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void OnRegEvent()
 	{
+		this.gameLogic.milestoneLogic.onMechaForgeTaskComplete += this.OnMechaForgeTaskComplete;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void OnUnregEvent()
 	{
+		this.gameLogic.milestoneLogic.onMechaForgeTaskComplete -= this.OnMechaForgeTaskComplete;
 	}
 
+	// The mecha's forge made the item: the milestone is reached.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnMechaForgeTaskComplete(int recipeId, int[] items, int[] itemCounts, int[] products, int[] productCounts)
 	{
+		if (base.inited && products != null && System.Array.IndexOf(products, this.itemId) >= 0)
+		{
+			this.gameData.milestoneSystem.UnlockMilestone(base.protoId, this.gameData.gameTick);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

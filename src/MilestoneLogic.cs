@@ -141,6 +141,19 @@ public class MilestoneLogic
 	public void InitDeterminators()
 	{
 		this.determinators = new Dictionary<int, MilestoneDeterminator>();
+		// A determinator for each milestone of the set, of the class its proto names.
+		MilestoneProto[] protos = LDB.milestones.dataArray;
+		for (int i = 0; i < protos.Length; i++)
+		{
+			Type type = typeof(MilestoneDeterminator).Assembly.GetType(protos[i].DeterminatorName ?? string.Empty);
+			if (type == null || !typeof(MilestoneDeterminator).IsAssignableFrom(type))
+			{
+				continue;
+			}
+			MilestoneDeterminator determinator = (MilestoneDeterminator)Activator.CreateInstance(type);
+			this.determinators[protos[i].ID] = determinator;
+			determinator.Init(this.gameData, protos[i].ID, protos[i].DeterminatorParams ?? new long[0]);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

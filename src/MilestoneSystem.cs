@@ -57,12 +57,21 @@ public class MilestoneSystem
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void UnlockMilestone(int id, long unlockTick)
 	{
+		if (this.MilestoneUnlocked(id))
+		{
+			return;
+		}
+		MilestoneData data = new MilestoneData();
+		data.id = id;
+		data.unlockTick = unlockTick;
+		this.milestoneDatas[id] = data;
+		this.NotifyUnlockMilestone(id);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool MilestoneUnlocked(int id)
 	{
-		return false;
+		return this.milestoneDatas != null && this.milestoneDatas.ContainsKey(id);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -91,10 +100,25 @@ public class MilestoneSystem
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public virtual void Import(BinaryReader r)
 	{
+		this.milestoneDatas.Clear();
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			MilestoneData data = new MilestoneData();
+			data.id = r.ReadInt32();
+			data.unlockTick = r.ReadInt64();
+			this.milestoneDatas[data.id] = data;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public virtual void Export(BinaryWriter w)
 	{
+		w.Write(this.milestoneDatas.Count);
+		foreach (MilestoneData data in this.milestoneDatas.Values)
+		{
+			w.Write(data.id);
+			w.Write(data.unlockTick);
+		}
 	}
 }

@@ -57,6 +57,27 @@ public class ProgressTests
 	}
 
 	[Fact]
+	public void MilestoneOfItsBuildingIsRecordedAndSaved()
+	{
+		Boot.Start(new[] { "42", "8" });
+		Program.Run("frames 2", TextWriter.Null);
+		MilestoneLogic logic = GameMain.data.gameLogic.milestoneLogic;
+		Assert.IsType<MST_OnBuild>(logic.determinators[2]);
+		Assert.IsType<MST_UseBlueprint>(logic.determinators[4]);
+		logic.NotifyOnBuild(GameMain.localPlanet.id, 2201, 1);
+		Assert.False(GameMain.data.milestoneSystem.MilestoneUnlocked(2));
+		logic.NotifyOnBuild(GameMain.localPlanet.id, 2303, 2);
+		Assert.True(GameMain.data.milestoneSystem.MilestoneUnlocked(2));
+		Assert.Equal(GameMain.gameTick, GameMain.data.milestoneSystem.GetMilestone(2).unlockTick);
+
+		Assert.True(GameSave.SaveCurrentGame("milestones"));
+		Assert.True(GameSave.LoadCurrentGame("milestones"));
+		Assert.True(GameMain.data.milestoneSystem.MilestoneUnlocked(2));
+		Assert.False(GameMain.data.gameLogic.milestoneLogic.determinators[2].inited);
+		Assert.False(GameMain.data.milestoneSystem.MilestoneUnlocked(3));
+	}
+
+	[Fact]
 	public void BroadcastWarningWindowShowsABuildingWithNoPowerUntilItHasPower()
 	{
 		Boot.Start(new[] { "7", "8" });

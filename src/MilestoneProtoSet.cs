@@ -1,0 +1,6 @@
+/*
+ * The set of the milestones (LDB.milestones).
+ */
+public class MilestoneProtoSet : ProtoSet<MilestoneProto>
+{
+}
