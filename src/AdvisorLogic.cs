@@ -18,10 +18,13 @@ public class AdvisorLogic
 		this.determinators = new Dictionary<int, AdvisorDeterminator>();
 		List<AdvisorDeterminator> list = new List<AdvisorDeterminator>();
 		list.Add(new ADV_AssemblerNoRecipe());
+		// The game's start raises its tip (the advisor tip set's id 1).
+		list.Add(new ADV_GameStart { id = 1 });
 		foreach (AdvisorDeterminator advisorDeterminator in list)
 		{
 			this.determinators[advisorDeterminator.id] = advisorDeterminator;
 			advisorDeterminator.OnInit();
+			advisorDeterminator.OnRegEvent();
 		}
 	}
 
@@ -31,6 +34,7 @@ public class AdvisorLogic
 		foreach (AdvisorDeterminator advisorDeterminator in this.determinators.Values)
 		{
 			advisorDeterminator.OnFree();
+			advisorDeterminator.OnUnregEvent();
 		}
 	}
 

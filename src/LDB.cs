@@ -211,6 +211,20 @@ public static class LDB
 		}
 	}
 
+	private static AdvisorTipProtoSet _advisorTips;
+
+	public static AdvisorTipProtoSet advisorTips
+	{
+		get
+		{
+			if (LDB._advisorTips == null)
+			{
+				LDB._advisorTips = LDB.LoadSet<AdvisorTipProtoSet, AdvisorTipProto>("Prototypes/AdvisorTipProtoSet");
+			}
+			return LDB._advisorTips;
+		}
+	}
+
 	private static S LoadSet<S, T>(string path) where S : ProtoSet<T> where T : Proto
 	{
 		S set = Resources.Load<S>(path);

@@ -50,4 +50,42 @@ public class UIAdvisorTip : ManualBehaviour
     public float dbCoolTime;
 
     public List<int> requests = new List<int>();
+
+    public override bool _OnInit()
+    {
+        requests.Clear();
+        return true;
+    }
+
+    public override void _OnFree()
+    {
+        requests.Clear();
+        ws = null;
+        nextTip = null;
+        tipString = string.Empty;
+        tipText.text = string.Empty;
+    }
+
+    // A tip the advisor raised (onRandomTip): it shows after those asked for before it.
+    public void PlayAdvisorTip(int tipId)
+    {
+        requests.Add(tipId);
+    }
+
+    // The next tip asked for is shown, and stays until another comes.
+    public override void _OnUpdate()
+    {
+        if (requests.Count == 0)
+        {
+            return;
+        }
+        nextTip = LDB.advisorTips.Select(requests[0]);
+        requests.RemoveAt(0);
+        if (nextTip != null)
+        {
+            ws = nextTip;
+            tipString = ws.name;
+            tipText.text = tipString;
+        }
+    }
 }

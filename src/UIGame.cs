@@ -148,6 +148,9 @@ public class UIGame : ManualBehaviour
 	// The advisor of the running game: made for the game's data, it runs a tick with each frame of the running game.
 	public AdvisorLogic advisorLogic;
 
+	// Where the advisor's tips show (its onRandomTip).
+	public UIAdvisorTip advisorTip;
+
 	public override void _OnUpdate()
 	{
 		if (!GameMain.isRunning || GameMain.data == null)
@@ -162,6 +165,11 @@ public class UIGame : ManualBehaviour
 			}
 			this.advisorLogic = new AdvisorLogic();
 			this.advisorLogic.Init(GameMain.data);
+			this.advisorTip._Free();
+			this.advisorTip._Init(GameMain.data);
+			this.advisorTip._Open();
+			this.advisorLogic.onRandomTip += this.advisorTip.PlayAdvisorTip;
+			EventBus.Publish(3100u);
 			if (GameMain.data.abnormalData != null)
 			{
 				GameMain.data.abnormalData.onAbnormalityChecked = this.OnAbnormalityChecked;
@@ -181,6 +189,7 @@ public class UIGame : ManualBehaviour
 			this.tutorialWindow.tutorialId = TutorialProto.NULL;
 		}
 		this.advisorLogic.GameTick(GameMain.gameTick);
+		this.advisorTip._Update();
 		this.goalPanel._Update();
 		this.broadcastWarningWindow._Update();
 		if (VFInput.inventory)

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using GALRIDOR;
 
-public partial class UITutorialTipEntry : ManualBehaviour
+public partial class UITutorialTipEntry : ManualBehaviour, IPointerClickHandler
 {
     [SerializeField] public UITutorialTip parentTip;
     [SerializeField] public RectTransform rectTrans;
@@ -118,5 +118,17 @@ public partial class UITutorialTipEntry : ManualBehaviour
     {
         parentTip.tutorialWindow.readTime = 0;
         UIRoot.instance.uiGame.tutorialWindow.tutorialId = tutorialId;
+    }
+
+    // A click on the entry opens the tutorial window on the entry's tutorial, picked while the window is closed
+    // (the pick unloads the tutorial shown, which hides the window).
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        UITutorialWindow window = UIRoot.instance.uiGame.tutorialWindow;
+        window._Close();
+        window.history = GameMain.history;
+        window._Init(GameMain.history);
+        OnEntryButtonClick();
+        window._Open();
     }
 }

@@ -78,6 +78,34 @@ public class ProgressTests
 	}
 
 	[Fact]
+	public void AdvisorTipShowsTheTipsRaisedThroughOnRandomTip()
+	{
+		Boot.Start(new[] { "42", "8" });
+		Program.Run("frames 3", TextWriter.Null);
+		Assert.Contains("uiGame/advisorTip/tipText: Mecha online.", Screen());
+		Assert.True(UIRoot.instance.uiGame.advisorLogic.determinators[1].enabled);
+
+		UIRoot.instance.uiGame.advisorLogic.NotifyOnRandomTip(999);
+		Program.Run("frames 1", TextWriter.Null);
+		Assert.Empty(UIRoot.instance.uiGame.advisorTip.requests);
+		Assert.Contains("uiGame/advisorTip/tipText: Mecha online.", Screen());
+	}
+
+	[Fact]
+	public void TutorialTipEntryOpensTheTutorialWindowOnItsTutorial()
+	{
+		Boot.Start(new[] { "42", "8" });
+		Program.Run("frames 150", TextWriter.Null);
+		StringWriter w = new StringWriter();
+		Program.Run("click UIRunner/uiRoot/uiGame/tutorialTip/entryPrefab(Clone)/nameText", w);
+		Program.Run("frames 2", TextWriter.Null);
+		string screen = Screen();
+		Assert.Contains("[tutorialWindow]", screen);
+		Assert.Contains("uiGame/tutorialWindow/titleText: Basic operation", screen);
+		Assert.Equal(UIRoot.instance.uiGame.tutorialTip.entryShowed[0].tutorialId, UIRoot.instance.uiGame.tutorialWindow.tutorialId);
+	}
+
+	[Fact]
 	public void BroadcastWarningWindowShowsABuildingWithNoPowerUntilItHasPower()
 	{
 		Boot.Start(new[] { "7", "8" });
