@@ -21,7 +21,8 @@ public class GoalTests
 		Assert.Same(data.goalSystem, logic.goalSystem);
 
 		List<string> changes = new List<string>();
-		Action<int, int> watch = (int id, int stage) => changes.Add(id + ":" + (EGoalStage)stage);
+		// The stage changes of its own goals (the game plays the goals of its set beside them).
+		Action<int, int> watch = (int id, int stage) => { if (id > 9000) changes.Add(id + ":" + (EGoalStage)stage); };
 		GoalDeterminator.OnGoalStageChanged_1 += watch;
 		try
 		{
