@@ -447,6 +447,32 @@ public class UIStatisticsWindow : ManualBehaviour
 	public override void _OnUpdate()
 	{
 		this.ComputeDisplayEntries();
+		this.milestonePanelUI._Update();
+	}
+
+	public override void _OnRegEvent()
+	{
+		this.horMilUIBtn.onClick += this.OnMilestoneTabClick;
+	}
+
+	public override void _OnUnregEvent()
+	{
+		this.horMilUIBtn.onClick -= this.OnMilestoneTabClick;
+	}
+
+	public override void _OnClose()
+	{
+		this.milestonePanelUI._Close();
+		this.isMilestoneTab = false;
+	}
+
+	// The milestone tab: its panel lists the milestones the game has reached.
+	public void OnMilestoneTabClick(int data)
+	{
+		this.isMilestoneTab = true;
+		this.milestonePanelUI._Free();
+		this.milestonePanelUI._Init(this.gameData);
+		this.milestonePanelUI._Open();
 	}
 
 	// One entry for each item that the local planet's factory has made or used, with what it made and used so far;

@@ -69,6 +69,10 @@ public class ProgressTests
 		logic.NotifyOnBuild(GameMain.localPlanet.id, 2303, 2);
 		Assert.True(GameMain.data.milestoneSystem.MilestoneUnlocked(2));
 		Assert.Equal(GameMain.gameTick, GameMain.data.milestoneSystem.GetMilestone(2).unlockTick);
+		Program.Run("click UIRunner/uiRoot/uiGame/gameMenu/button5", TextWriter.Null);
+		Program.Run("click UIRunner/uiRoot/uiGame/windowTrans/statWindow/horMilUIBtn", TextWriter.Null);
+		Program.Run("frames 1", TextWriter.Null);
+		Assert.Contains("uiGame/windowTrans/statWindow/milestonePanelUI/milestoneText: First power | First assembler", Screen());
 
 		Assert.True(GameSave.SaveCurrentGame("milestones"));
 		Assert.True(GameSave.LoadCurrentGame("milestones"));
