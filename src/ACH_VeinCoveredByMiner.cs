@@ -64,7 +64,7 @@ public class ACH_VeinCoveredByMiner : AchievementDeterminator
 			}
 			int num2 = 2438;
 			int num3 = 0;
-			for (int i = 1; i < num2; i++)
+			for (int i = 1; i < num2 && i < factory.entityCursor; i++)
 			{
 				if (i != entityId && factory.entityPool[i].id == i && ((entityData.vaneId > 0 && factory.entityPool[i].vaneId > 0) || (entityData.pumpId > 0 && factory.entityPool[i].pumpId > 0) || (entityData.minerId > 0 && factory.entityPool[i].minerId > 0)))
 				{
