@@ -133,6 +133,9 @@ public class GameData
 
     public GameAchievementData gameAchievement;
 
+    // The achievements the game has unlocked, saved with it.
+    public AchievementSystem achievementSystem;
+
     public ABN.GameAbnormalityData_0925 abnormalData;
 
     // An assembler of a factory is set to a recipe (factory, assembler, recipe, items and counts, products and counts).
@@ -373,6 +376,8 @@ public class GameData
         this.milestoneSystem = new MilestoneSystem();
         this.milestoneSystem.Init(this);
         this.milestoneSystem.SetForNewGame();
+        this.achievementSystem = new AchievementSystem();
+        this.achievementSystem.Init();
         this.CreateGalaxy();
         this.statistics = new GameStatData();
         this.statistics.Init(this);
@@ -383,7 +388,7 @@ public class GameData
 
     /// <summary>
     /// The game's own fields and the parts that have an Export of their own: the account, the statistics,
-    /// the milestones and the history. Import reads them in the same order.
+    /// the milestones, the history and the achievements. Import reads them in the same order.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Export(BinaryWriter w)
@@ -399,6 +404,7 @@ public class GameData
         this.statistics.Export(w);
         this.milestoneSystem.Export(w);
         this.history.Export(w);
+        this.achievementSystem.Export(w);
     }
 
     /// <summary>
@@ -465,6 +471,9 @@ public class GameData
         this.milestoneSystem.Init(this);
         this.milestoneSystem.Import(r);
         this.history.Import(r);
+        this.achievementSystem = new AchievementSystem();
+        this.achievementSystem.Init();
+        this.achievementSystem.Import(r);
         this._mainPlayer = Player.Create(this, 1);
         PlanetData planet = this.galaxy.PlanetById(localPlanetId);
         this.ArrivePlanet(planet ?? this.galaxy.PlanetById(this.galaxy.birthPlanetId));
@@ -477,12 +486,20 @@ public class GameData
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ArrivePlanet(PlanetData planet)
     {
+        StarData lastStar = this._localStar;
         this._localPlanet = planet;
         this._localStar = planet.star;
         planet.landed = true;
         this._mainPlayer.LandOn(planet);
         this.GetOrCreateFactory(planet);
         planet.physics.Init();
+        GameMain.onLandOnPlanet?.Invoke(planet);
+        this.gameLogic?.achievementLogic.NotifyOnLandPlanet(planet);
+        if (lastStar != null && lastStar != planet.star)
+        {
+            GameMain.onTravelToStar?.Invoke(planet.star);
+            this.gameLogic?.achievementLogic.NotifyOnTravelToStar(planet.star);
+        }
     }
 
     /// <summary>
@@ -561,6 +578,10 @@ public class GameData
         if (this.milestoneSystem != null)
         {
             this.milestoneSystem.Free();
+        }
+        if (this.achievementSystem != null)
+        {
+            this.achievementSystem.Free();
         }
         if (this.trashSystem != null)
         {

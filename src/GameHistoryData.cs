@@ -568,6 +568,7 @@ public class GameHistoryData
 		{
 			GameMain.onTechUnlocked(techId);
 		}
+		this.gameData.gameLogic?.achievementLogic.NotifyOnUnlockTech(techId);
 	}
 
 	// A value that an unlocked tech sets in the history, kept by its function, with the listeners told.

@@ -183,6 +183,48 @@ public static class LDB
 		}
 	}
 
+	private static AchievementProtoSet _achievements;
+
+	public static AchievementProtoSet achievements
+	{
+		get
+		{
+			if (LDB._achievements == null)
+			{
+				LDB._achievements = LDB.LoadSet<AchievementProtoSet, AchievementProto>("Prototypes/AchievementProtoSet");
+			}
+			return LDB._achievements;
+		}
+	}
+
+	private static MilestoneProtoSet _milestones;
+
+	public static MilestoneProtoSet milestones
+	{
+		get
+		{
+			if (LDB._milestones == null)
+			{
+				LDB._milestones = LDB.LoadSet<MilestoneProtoSet, MilestoneProto>("Prototypes/MilestoneProtoSet");
+			}
+			return LDB._milestones;
+		}
+	}
+
+	private static AdvisorTipProtoSet _advisorTips;
+
+	public static AdvisorTipProtoSet advisorTips
+	{
+		get
+		{
+			if (LDB._advisorTips == null)
+			{
+				LDB._advisorTips = LDB.LoadSet<AdvisorTipProtoSet, AdvisorTipProto>("Prototypes/AdvisorTipProtoSet");
+			}
+			return LDB._advisorTips;
+		}
+	}
+
 	private static S LoadSet<S, T>(string path) where S : ProtoSet<T> where T : Proto
 	{
 		S set = Resources.Load<S>(path);

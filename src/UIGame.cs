@@ -102,6 +102,12 @@ public class UIGame : ManualBehaviour
 	// The achievements of the running game: they count only while enabled.
 	public UIGame.GameAchievement gameAchievement = new UIGame.GameAchievement();
 
+	// What pops up when the game unlocks an achievement (a prefab: each unlock shows a copy).
+	public UIAchievementPopup achievementPopup;
+
+	// The warnings of the game (a building with no power), opened with the game.
+	public UIBroadcastWarningWindow broadcastWarningWindow;
+
 	[Header("Dark fog panels")]
 	public UIGamePanel dFModePanel;
 	public UIGamePanel dFHiveStatPanel;
@@ -151,6 +157,9 @@ public class UIGame : ManualBehaviour
 	// The advisor of the running game: made for the game's data, it runs a tick with each frame of the running game.
 	public AdvisorLogic advisorLogic;
 
+	// Where the advisor's tips show (its onRandomTip).
+	public UIAdvisorTip advisorTip;
+
 	public override void _OnUpdate()
 	{
 		if (!GameMain.isRunning || GameMain.data == null)
@@ -165,19 +174,33 @@ public class UIGame : ManualBehaviour
 			}
 			this.advisorLogic = new AdvisorLogic();
 			this.advisorLogic.Init(GameMain.data);
+			this.advisorTip._Free();
+			this.advisorTip._Init(GameMain.data);
+			this.advisorTip._Open();
+			this.advisorLogic.onRandomTip += this.advisorTip.PlayAdvisorTip;
+			EventBus.Publish(3100u);
 			if (GameMain.data.abnormalData != null)
 			{
 				GameMain.data.abnormalData.onAbnormalityChecked = this.OnAbnormalityChecked;
 			}
+			if (GameMain.data.achievementSystem != null)
+			{
+				GameMain.data.achievementSystem.onAchievementChange = this.OnAchievementChange;
+			}
 			this.goalPanel._Free();
 			this.goalPanel._Init(GameMain.data);
 			this.goalPanel._Open();
+			this.broadcastWarningWindow._Free();
+			this.broadcastWarningWindow._Init(GameMain.data);
+			this.broadcastWarningWindow._Open();
 			this.tutorialManager._Create();
 			this.tutorialWindow.history = GameMain.history;
 			this.tutorialWindow.tutorialId = TutorialProto.NULL;
 		}
 		this.advisorLogic.GameTick(GameMain.gameTick);
+		this.advisorTip._Update();
 		this.goalPanel._Update();
+		this.broadcastWarningWindow._Update();
 		if (VFInput.inventory)
 		{
 			this.TogglePlayerInventory();
@@ -313,6 +336,14 @@ public class UIGame : ManualBehaviour
 	public void OnSelectItemChange(int itemId)
 	{
 		this.inserterWindow._Update();
+	}
+
+	// An achievement the game unlocked pops up with its name.
+	public void OnAchievementChange(int achieveId)
+	{
+		UIAchievementPopup popup = UnityEngine.Object.Instantiate<UIAchievementPopup>(this.achievementPopup, this.transform);
+		popup.gameObject.SetActive(true);
+		popup.SetAchievement(achieveId, 5f, 0f);
 	}
 
 	// An abnormality the game recorded: the tip opens for the game and shows it.

@@ -1,0 +1,137 @@
+// What a new game plays and records as the player goes: its goals, achievements and milestones, the advisor's
+// and the warnings' windows, and the abnormality checks that leave the galaxy as it was made.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class ProgressTests
+{
+	private static string Screen()
+	{
+		StringWriter w = new StringWriter();
+		Program.Run("screen", w);
+		return w.ToString();
+	}
+
+	[Fact]
+	public void GoalCompletesWhenItsTechIsResearched()
+	{
+		Boot.Start(new[] { "42", "8" });
+		Program.Run("frames 3", TextWriter.Null);
+		GoalLogic goals = GameMain.data.gameLogic.goalLogic;
+		Assert.Equal(EGoalLevel.Full, GameMain.gameScenario._goalLevel);
+		Assert.Contains("goalPanel/groupContent/uiGoalInfoEntryPrefab(Clone)/nameText: Research basic machines", Screen());
+		Assert.False(goals.IsGoalComplete(1204));
+
+		GameMain.history.UnlockTech(1001);
+		Program.Run("frames 2", TextWriter.Null);
+		Assert.True(goals.IsGoalComplete(1204));
+		string screen = Screen();
+		Assert.DoesNotContain("Research basic machines", screen);
+		Assert.DoesNotContain("Put research labs in the queue", screen);
+		Assert.Contains("uiGoalInfoEntryPrefab(Clone)/nameText: Main automation 2", screen);
+	}
+
+	[Fact]
+	public void AchievementUnlocksWhenItsEventIsRaisedAndIsInTheSave()
+	{
+		Boot.Start(new[] { "42", "8" });
+		Program.Run("frames 2", TextWriter.Null);
+		foreach (int techId in new System.Collections.Generic.List<int>(GameMain.history.techStates.Keys))
+		{
+			GameMain.history.UnlockTech(techId);
+		}
+		Program.Run("frames 2", TextWriter.Null);
+		Assert.True(GameMain.data.achievementSystem.IsLocalAchievementUnlocked(6002));
+		Assert.Contains("achievementPopup(Clone)/title: All technologies", Screen());
+		Assert.False(GameMain.data.achievementSystem.IsLocalAchievementUnlocked(6005));
+
+		Assert.True(GameSave.SaveCurrentGame("achievements"));
+		Assert.True(GameSave.LoadCurrentGame("achievements"));
+		Assert.True(GameMain.data.achievementSystem.IsLocalAchievementUnlocked(6002));
+	}
+
+	[Fact]
+	public void MilestoneOfItsBuildingIsRecordedAndSaved()
+	{
+		Boot.Start(new[] { "42", "8" });
+		Program.Run("frames 2", TextWriter.Null);
+		MilestoneLogic logic = GameMain.data.gameLogic.milestoneLogic;
+		Assert.IsType<MST_OnBuild>(logic.determinators[2]);
+		Assert.IsType<MST_UseBlueprint>(logic.determinators[4]);
+		logic.NotifyOnBuild(GameMain.localPlanet.id, 2201, 1);
+		Assert.False(GameMain.data.milestoneSystem.MilestoneUnlocked(2));
+		logic.NotifyOnBuild(GameMain.localPlanet.id, 2303, 2);
+		Assert.True(GameMain.data.milestoneSystem.MilestoneUnlocked(2));
+		Assert.Equal(GameMain.gameTick, GameMain.data.milestoneSystem.GetMilestone(2).unlockTick);
+		Program.Run("click UIRunner/uiRoot/uiGame/gameMenu/button5", TextWriter.Null);
+		Program.Run("click UIRunner/uiRoot/uiGame/windowTrans/statWindow/horMilUIBtn", TextWriter.Null);
+		Program.Run("frames 1", TextWriter.Null);
+		Assert.Contains("uiGame/windowTrans/statWindow/milestonePanelUI/milestoneText: First power | First assembler", Screen());
+
+		Assert.True(GameSave.SaveCurrentGame("milestones"));
+		Assert.True(GameSave.LoadCurrentGame("milestones"));
+		Assert.True(GameMain.data.milestoneSystem.MilestoneUnlocked(2));
+		Assert.False(GameMain.data.gameLogic.milestoneLogic.determinators[2].inited);
+		Assert.False(GameMain.data.milestoneSystem.MilestoneUnlocked(3));
+	}
+
+	[Fact]
+	public void AdvisorTipShowsTheTipsRaisedThroughOnRandomTip()
+	{
+		Boot.Start(new[] { "42", "8" });
+		Program.Run("frames 3", TextWriter.Null);
+		Assert.Contains("uiGame/advisorTip/tipText: Mecha online.", Screen());
+		Assert.True(UIRoot.instance.uiGame.advisorLogic.determinators[1].enabled);
+
+		UIRoot.instance.uiGame.advisorLogic.NotifyOnRandomTip(999);
+		Program.Run("frames 1", TextWriter.Null);
+		Assert.Empty(UIRoot.instance.uiGame.advisorTip.requests);
+		Assert.Contains("uiGame/advisorTip/tipText: Mecha online.", Screen());
+	}
+
+	[Fact]
+	public void TutorialTipEntryOpensTheTutorialWindowOnItsTutorial()
+	{
+		Boot.Start(new[] { "42", "8" });
+		Program.Run("frames 150", TextWriter.Null);
+		StringWriter w = new StringWriter();
+		Program.Run("click UIRunner/uiRoot/uiGame/tutorialTip/entryPrefab(Clone)/nameText", w);
+		Program.Run("frames 2", TextWriter.Null);
+		string screen = Screen();
+		Assert.Contains("[tutorialWindow]", screen);
+		Assert.Contains("uiGame/tutorialWindow/titleText: Basic operation", screen);
+		Assert.Equal(UIRoot.instance.uiGame.tutorialTip.entryShowed[0].tutorialId, UIRoot.instance.uiGame.tutorialWindow.tutorialId);
+	}
+
+	[Fact]
+	public void BroadcastWarningWindowShowsABuildingWithNoPowerUntilItHasPower()
+	{
+		Boot.Start(new[] { "7", "8" });
+		Program.Run("frames 2", TextWriter.Null);
+		PlanetFactory factory = GameMain.localPlanet.factory;
+		int entityId = factory.AddEntityData(new EntityData { protoId = 2303 });
+		int consumerId = factory.powerSystem.NewConsumerComponent(factory, entityId, 1000);
+		Program.Run("frames 2", TextWriter.Null);
+		Assert.Contains("uiGame/broadcastWarningWindow/entryPrefab(Clone)/text: Warning Assembling machine Mk.I", Screen());
+
+		factory.powerSystem.consumerPool[consumerId].networkId = 1;
+		Program.Run("frames 2", TextWriter.Null);
+		Assert.DoesNotContain("Assembling machine Mk.I", Screen());
+	}
+
+	[Fact]
+	public void BirthStarKeepsTheLuminosityTheGalaxyWasMadeWith()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StarData star = GameMain.data.galaxy.StarById(GameMain.data.galaxy.birthStarId);
+		double luminosity = star.luminosity;
+		Program.Run("frames 100", TextWriter.Null);
+		Assert.Equal(luminosity, star.luminosity);
+	}
+}
