@@ -243,9 +243,10 @@ public class DysonSphere
 
 	public long totalConsumption => this.energyReqCurrentTick;
 
+	// The rockets the star's sphere launches a minute: one each time a sail has joined its orbit.
 	public static int RocketGen(StarData star)
 	{
-		return 0;
+		return Mathf.RoundToInt(3600f / DysonSphere.SailConnectionCost(star));
 	}
 
 	public static float RocketLifeInFrame(StarData star)
@@ -258,9 +259,11 @@ public class DysonSphere
 		return star.dysonLumino > 0.0001f ? DysonSphere.kRocketLifeYears / star.dysonLumino : float.PositiveInfinity;
 	}
 
+	// The frames a sail takes to join its orbit: three seconds round a star of the sun's radius, longer round a
+	// larger star.
 	public static float SailConnectionCost(StarData star)
 	{
-		return 180f;
+		return 180f * star.radius;
 	}
 
 	public void RefreshSupply(DysonNode node, bool syncUpdate)

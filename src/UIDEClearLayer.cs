@@ -12,5 +12,15 @@ public class UIDEClearLayer : UIDEOperation
 
 	public override void Do(UIDysonEditor editor)
 	{
+		DysonSphere sphere = GameMain.data.dysonSpheres[GameMain.galaxy.StarById(this.starId).index];
+		DysonSphereLayer layer = sphere != null ? sphere.layersIdBased[this.layerId] : null;
+		if (layer == null)
+		{
+			return;
+		}
+		layer.ClearShells();
+		layer.ClearFrames();
+		layer.ClearNodes();
+		layer.ClearPaints();
 	}
 }

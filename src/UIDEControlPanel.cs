@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.CompilerServices;
+using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Experimental.Rendering;
@@ -80,6 +83,8 @@ public class UIDEControlPanel : ManualBehaviour
 		this.addLayerDialogue.controlPanel = this;
 		this.addSwarmOrbitDialogue.editor = this.editor;
 		this.addSwarmOrbitDialogue.controlPanel = this;
+		this.buildConfig.controlPanel = this;
+		this.toolbox.editor = this.editor;
 		this.toolbox.nodeInputPanel.editor = this.editor;
 		this.toolbox.nodeInputPanel.toolbox = this.toolbox;
 		this.sphereInfo.editor = this.editor;
@@ -240,8 +245,10 @@ public class UIDEControlPanel : ManualBehaviour
 	{
 		public int[] layerIds = new int[0];
 
+		// A single layer was pasted: a tip says so.
 		public void SinglePaste()
 		{
+			UIRealtimeTip.Popup("已根据蓝图构造".Translate());
 		}
 
 		public void LayerPaste()
@@ -253,14 +260,127 @@ public class UIDEControlPanel : ManualBehaviour
 		}
 	}
 
+	// The layer blueprint: the editor's blueprint text (bpText) holds, for each layer copied, a line
+	// "L id radius inclination longitude", then its nodes "N protoId x y z", its frames "F protoId a b euler" and
+	// its shells "S protoId a b c ..." (a, b, c: the layer's nodes in the order of its N lines).
 	public class BuildConfig
 	{
+		public UIDEControlPanel controlPanel;
+
+		// The layers that the blueprint panel names are written to the editor's blueprint text.
 		public void Copy()
 		{
+			UIDysonEditor editor = this.controlPanel.editor;
+			StringBuilder sb = new StringBuilder();
+			foreach (int id in this.controlPanel.blueprintPanel.layerIds)
+			{
+				DysonSphereLayer layer = id > 0 && id < editor.layers.Length ? editor.layers[id] : null;
+				if (layer == null)
+				{
+					continue;
+				}
+				Dictionary<DysonNode, int> index = new Dictionary<DysonNode, int>();
+				sb.AppendLine(BuildConfig.Line("L", layer.id, layer.orbitRadius, layer.protoOrbit.inclination, layer.protoOrbit.longitude));
+				for (int i = 1; i < layer.nodeCursor; i++)
+				{
+					DysonNode node = layer.nodePool[i];
+					if (node != null)
+					{
+						index[node] = index.Count;
+						sb.AppendLine(BuildConfig.Line("N", node.protoId, node.pos.x, node.pos.y, node.pos.z));
+					}
+				}
+				for (int i = 1; i < layer.frameCursor; i++)
+				{
+					DysonFrame frame = layer.framePool[i];
+					if (frame != null)
+					{
+						sb.AppendLine(BuildConfig.Line("F", frame.protoId, index[frame.nodeA], index[frame.nodeB], frame.euler ? 1 : 0));
+					}
+				}
+				for (int i = 1; i < layer.shellCursor; i++)
+				{
+					DysonShell shell = layer.shellPool[i];
+					if (shell != null)
+					{
+						sb.AppendLine("S " + shell.protoId + " " + string.Join(" ", shell.nodes.ConvertAll((DysonNode n) => index[n])));
+					}
+				}
+			}
+			editor.bpText = sb.ToString();
+			editor.bpCursor = 0;
 		}
 
+		private static string Line(string kind, params object[] values)
+		{
+			return kind + " " + string.Join(" ", System.Array.ConvertAll(values, (object v) => System.Convert.ToString(v, CultureInfo.InvariantCulture)));
+		}
+
+		// The blueprint text is built into the sphere: one layer into the layer in view (a new layer where the editor
+		// is on none), several into the layers of their ids (made where missing); the parts of each are replaced by
+		// the blueprint's, placed at its radius. A text that can't be read changes nothing and says so.
 		public void ApplyDysonSphereLayerBluePrint(DysonSphere sphere)
 		{
+			UIDysonEditor editor = this.controlPanel.editor;
+			List<string> kinds = new List<string>();
+			List<float[]> values = new List<float[]>();
+			try
+			{
+				foreach (string line in (editor.bpText ?? "").Split('\n'))
+				{
+					string[] words = line.Trim().Split(' ');
+					if (words[0] == "L" || words[0] == "N" || words[0] == "F" || words[0] == "S")
+					{
+						kinds.Add(words[0]);
+						values.Add(System.Array.ConvertAll(words, (string w) => w.Length == 1 && char.IsLetter(w[0]) ? 0f : float.Parse(w, CultureInfo.InvariantCulture)));
+					}
+				}
+			}
+			catch (System.FormatException)
+			{
+				kinds.Clear();
+			}
+			if (kinds.Count == 0 || kinds[0] != "L")
+			{
+				UIRealtimeTip.Popup(("DysonBlueprint" + DysonBlueprintDataIOError.DataCorruption.ToString()).Translate(), true);
+				return;
+			}
+			int layerCount = kinds.FindAll((string k) => k == "L").Count;
+			DysonSphereLayer layer = null;
+			List<int> nodeIds = new List<int>();
+			for (int n = 0; n < kinds.Count; n++)
+			{
+				float[] v = values[n];
+				if (kinds[n] == "L")
+				{
+					layer = layerCount == 1 ? editor.selection.viewLayer : sphere.layersIdBased[(int)v[1]];
+					layer = layer ?? sphere.AddLayer(v[2], v[3], v[4]);
+					if (layer != null)
+					{
+						layer.ClearShells();
+						layer.ClearFrames();
+						layer.ClearNodes();
+					}
+					nodeIds.Clear();
+				}
+				else if (layer != null && kinds[n] == "N")
+				{
+					nodeIds.Add(layer.NewDysonNode((int)v[1], new Vector3(v[2], v[3], v[4]).normalized * layer.orbitRadius));
+				}
+				else if (layer != null && kinds[n] == "F")
+				{
+					layer.NewDysonFrame((int)v[1], nodeIds[(int)v[2]], nodeIds[(int)v[3]], v[4] != 0f);
+				}
+				else if (layer != null && kinds[n] == "S")
+				{
+					List<int> shellNodes = new List<int>();
+					for (int i = 2; i < v.Length; i++)
+					{
+						shellNodes.Add(nodeIds[(int)v[i]]);
+					}
+					layer.NewDysonShell((int)v[1], shellNodes);
+				}
+			}
 		}
 	}
 

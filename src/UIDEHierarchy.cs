@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Text;
+using Assets.Scripts.UI;
 
 public class UIDEHierarchy : ManualBehaviour
 {
@@ -56,6 +57,14 @@ public class UIDEHierarchy : ManualBehaviour
 		if (this.swarmPanel.orbitButtons.Length == 0)
 		{
 			this.swarmPanel.orbitButtons = UIDEHierarchy.MakeButtons(this.swarmPanel.transform, "orbitButton", 10, 0);
+		}
+		if (this.layerPanel.layerAddButton.GetComponent<UIDynamicPivotTip>() == null)
+		{
+			// The add button's tip, placed beside the button.
+			UIDynamicPivotTip tip = this.layerPanel.layerAddButton.gameObject.AddComponent<UIDynamicPivotTip>();
+			tip.anchorUI = this.layerPanel.layerAddButton.GetComponent<RectTransform>();
+			tip.anchorCtl.rectTrans = new GameObject("tip", typeof(RectTransform)).GetComponent<RectTransform>();
+			tip.anchorCtl.rectTrans.SetParent(this.layerPanel.layerAddButton.transform, false);
 		}
 		this.overview.editor = this.editor;
 		this.overview._Create();
@@ -125,17 +134,39 @@ public class UIDEHierarchy : ManualBehaviour
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	// The layer and swarm panels are shown while the editor is on a layer of its sphere.
+	// The layer panel (its layer buttons, the add button of the first layer) is shown while a sphere is in view;
+	// the swarm panel, which holds the orbits of a layer, while the editor is on a layer of its sphere.
 	public void DisplayAccordingly()
 	{
 		if (this.ShouldLayerPanelDisplay())
 		{
 			this.layerPanel._Open();
-			this.swarmPanel._Open();
 		}
 		else
 		{
 			this.layerPanel._Close();
+		}
+		DysonSphereLayer[] layers = this.editor.layers;
+		if (this.editor.layerIndex > 0 && this.editor.layerIndex < layers.Length && layers[this.editor.layerIndex] == null)
+		{
+			// The layer in view was removed: the editor turns to the first layer left, and the layer buttons follow.
+			int first = 0;
+			foreach (DysonSphereLayer layer in layers)
+			{
+				if (layer != null && first == 0)
+				{
+					first = layer.id;
+				}
+			}
+			this.editor.layerIndex = first;
+			this.layerPanel.UpdateIndexButtons();
+		}
+		if (this.editor.layerIndex > 0 && this.editor.layerIndex < layers.Length && layers[this.editor.layerIndex] != null)
+		{
+			this.swarmPanel._Open();
+		}
+		else
+		{
 			this.swarmPanel._Close();
 		}
 	}
@@ -148,8 +179,7 @@ public class UIDEHierarchy : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool ShouldLayerPanelDisplay()
 	{
-		DysonSphereLayer[] layers = this.editor.layers;
-		return this.editor.layerIndex > 0 && this.editor.layerIndex < layers.Length && layers[this.editor.layerIndex] != null;
+		return this.editor.sphere != null;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

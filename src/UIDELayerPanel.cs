@@ -275,7 +275,7 @@ public class UIDELayerPanel : ManualBehaviour
         editor.hierarchy.layerIndicatorOpenState = new bool[editor.layers.Length];
         editor.hierarchy.layerIndicatorOpenState[editor.layerIndex] = editor.uiSwarmPanel.displayGroupExpand;
 
-		editor.layers[editor.layerIndex].owner.blueprintOpenState = editor.uiSwarmPanel.blueprintGroupExpand;
+		editor.layers[editor.layerIndex]?.owner.blueprintOpenState = editor.uiSwarmPanel.blueprintGroupExpand;
 
 		int index = 0;
         foreach (DysonLayer layer in editor.layers)
@@ -332,7 +332,7 @@ public class UIDELayerPanel : ManualBehaviour
 			index++;
 		}
 
-		if (index > 0)
+		if (index >= DysonSphere.kMaxLayerCount)
 		{
 			layerAddButton.gameObject.SetActive(false);
 			return;

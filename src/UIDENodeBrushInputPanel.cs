@@ -363,6 +363,11 @@ public class UIDENodeBrushInputPanel : ManualBehaviour
                 editor.inputPanel.modeText.text = "마우스로 찍으세요.".Langue();
                 DSESelection selection = this.editor.selection;
                 this.layer = selection.viewLayer;
+                if (this.layer == null)
+                {
+                    SetError("레이어를 먼저 선택하세요".Langue());
+                    return;
+                }
                 if (this.layer.freezed)
                 {
                     int num = 1;

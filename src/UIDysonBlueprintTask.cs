@@ -14,7 +14,16 @@ public class UIDysonBlueprintTask : UIDEOperation
 		return new UIDysonBlueprintTask { paste = true, title = title };
 	}
 
+	// A copy writes every layer of the sphere to the editor's blueprint text; a paste builds the text into the sphere.
 	public override void Do(UIDysonEditor editor)
 	{
+		if (this.paste)
+		{
+			editor.controlPanel.buildConfig.ApplyDysonSphereLayerBluePrint(editor.sphere);
+			editor.inspector.ClearRightInsp();
+			return;
+		}
+		editor.controlPanel.blueprintPanel.layerIds = editor.layerIndices;
+		editor.controlPanel.buildConfig.Copy();
 	}
 }

@@ -84,10 +84,13 @@ public class UIDysonBrush_Frame : UIDysonBrush
 		}
 	}
 
-	// A left click on a node starts a frame there, or ends the frame begun at the last node and starts the next
+	// The node nearest the cursor is the brush's. A left click on a node starts a frame there, or ends the frame begun at the last node and starts the next
 	// one: refused when the nodes are further apart than kMaxFrameLen (on the unit sphere) or already joined.
 	public override void _OnUpdate()
 	{
+		DysonSphereLayer viewLayer = this.editor.selection.viewLayer;
+		Vector3 castPos;
+		this.nearestNode = this.CastLayer(viewLayer, out castPos) ? UIDysonBrush.NearestNode(viewLayer, castPos, UIDysonBrush_Frame.kMinNodeDist) : null;
 		if (!Input.GetMouseButtonDown(0) || this.nearestNode == null)
 		{
 			return;

@@ -53,4 +53,18 @@ public class UIDysonBrush_Node : UIDysonBrush
 	public List<DysonFrame> _tmp_frame_list;
 
 	public List<DysonShell> _tmp_shell_list;
+
+	// A left click on the layer in view builds a node at the point under the cursor through the player's build
+	// action, which refuses a point too near another node (the condition, and the editor's error tip, say so).
+	public override void _OnUpdate()
+	{
+		DysonSphereLayer viewLayer = this.editor.selection.viewLayer;
+		if (!this.CastLayer(viewLayer, out this.lastCalcPos) || !Input.GetMouseButtonDown(0))
+		{
+			return;
+		}
+		PlayerAction_Build build = this.editor.player.controller.actionBuild;
+		build.DoAddNodeByInput(false, this.lastCalcPos, UIDEToolboxBrush_Node.Lon(this.lastCalcPos), UIDEToolboxBrush_Node.Lat(this.lastCalcPos), viewLayer.orbitRadius, 0f, this.toolbox.tmp_modelOffset, this.toolbox.tmp_modelIndex);
+		this.condition = build.nodeCondition;
+	}
 }

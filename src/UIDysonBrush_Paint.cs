@@ -109,10 +109,15 @@ public class UIDysonBrush_Paint : UIDysonBrush
 
 	public event System.Action onSelectionChange;
 
-	// A left click paints the node, frame or shell under the cursor (erase mode: takes its paint away), and the
+	// The node under the cursor (else the frame) is the brush's. A left click paints the node, frame or shell under the cursor (erase mode: takes its paint away), and the
 	// paint is announced to the painting box.
 	public override void _OnUpdate()
 	{
+		DysonSphereLayer viewLayer = this.editor.selection.viewLayer;
+		Vector3 castPos;
+		bool cast = this.CastLayer(viewLayer, out castPos);
+		this.castNodeGizmo = cast ? UIDysonBrush.NearestNode(viewLayer, castPos, UIDysonBrush_Paint.kTestRadius) : null;
+		this.castFrameGizmo = cast && this.castNodeGizmo == null ? UIDysonBrush.NearestFrame(viewLayer, castPos, UIDysonBrush_Paint.kTestRadius) : null;
 		if (!Input.GetMouseButtonDown(0))
 		{
 			return;

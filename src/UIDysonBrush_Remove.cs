@@ -46,9 +46,14 @@ public class UIDysonBrush_Remove : UIDysonBrush
 		set { _castShellGizmo = value; }
 	}
 
-	// A left click removes the node (with its frames and shells), frame or shell under the cursor.
+	// The node under the cursor (else the frame) is the brush's. A left click removes the node (with its frames and shells), frame or shell under the cursor.
 	public override void _OnUpdate()
 	{
+		DysonSphereLayer viewLayer = this.editor.selection.viewLayer;
+		Vector3 castPos;
+		bool cast = this.CastLayer(viewLayer, out castPos);
+		this.castNodeGizmo = cast ? UIDysonBrush.NearestNode(viewLayer, castPos, UIDysonBrush_Remove.kTestRadius) : null;
+		this.castFrameGizmo = cast && this.castNodeGizmo == null ? UIDysonBrush.NearestFrame(viewLayer, castPos, UIDysonBrush_Remove.kTestRadius) : null;
 		if (!Input.GetMouseButtonDown(0))
 		{
 			return;

@@ -53,9 +53,14 @@ public class UIDysonBrush_Select : UIDysonBrush
 		set { _castShellGizmo = value; }
 	}
 
-	// A left click selects the node, frame or shell under the cursor, or takes it off the selection.
+	// The node under the cursor (else the frame) is the brush's. A left click selects the node, frame or shell under the cursor, or takes it off the selection.
 	public override void _OnUpdate()
 	{
+		DysonSphereLayer viewLayer = this.editor.selection.viewLayer;
+		Vector3 castPos;
+		bool cast = this.CastLayer(viewLayer, out castPos);
+		this.castNodeGizmo = cast ? UIDysonBrush.NearestNode(viewLayer, castPos, UIDysonBrush_Select.kTestRadius) : null;
+		this.castFrameGizmo = cast && this.castNodeGizmo == null ? UIDysonBrush.NearestFrame(viewLayer, castPos, UIDysonBrush_Select.kTestRadius) : null;
 		if (!Input.GetMouseButtonDown(0))
 		{
 			return;

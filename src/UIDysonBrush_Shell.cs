@@ -90,11 +90,14 @@ public class UIDysonBrush_Shell : UIDysonBrush
 		this.cycle_ids = new List<int>();
 	}
 
-	// A left click on a node adds it to the loop; a node not joined by a frame to the last one starts a new loop.
+	// The node nearest the cursor is the brush's. A left click on a node adds it to the loop; a node not joined by a frame to the last one starts a new loop.
 	// When the last node is joined back to the first, or the first is clicked again, the loop closes: a shell is made over it when the condition is Ok
 	// (a refused loop stays in cycle_list).
 	public override void _OnUpdate()
 	{
+		DysonSphereLayer viewLayer = this.editor.selection.viewLayer;
+		Vector3 castPos;
+		this.nearestNode = this.CastLayer(viewLayer, out castPos) ? UIDysonBrush.NearestNode(viewLayer, castPos, UIDysonBrush_Frame.kMinNodeDist) : null;
 		if (!Input.GetMouseButtonDown(0) || this.nearestNode == null)
 		{
 			return;

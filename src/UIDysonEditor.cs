@@ -108,7 +108,20 @@ public class UIDysonEditor : ManualBehaviour
         [MethodImpl(MethodImplOptions.NoInlining)]
         set
         {
+            // The brush of the mode opens and every other closes; the mode text names it.
             _brushMode = value;
+            for (int i = 0; i < this.brushes.Length; i++)
+            {
+                if (this.brushes[i] != null && i != (int)value)
+                {
+                    this.brushes[i]._Close();
+                }
+            }
+            if ((int)value < this.brushes.Length && this.brushes[(int)value] != null)
+            {
+                this.brushes[(int)value]._Open();
+            }
+            this.controlPanel.modeText.text = value == EBrushMode.None ? "" : ("DysonBrush" + value.ToString()).Translate();
         }
     }
 
@@ -340,6 +353,28 @@ public class UIDysonEditor : ManualBehaviour
         this.selection.Init();
         this.controlPanel.editor = this;
         this.controlPanel._Create();
+        if (this.brushes.Length == 0)
+        {
+            // The brushes the editor's scene holds, by brush mode (none for None).
+            this.brushes = new UIDysonBrush[] { null, this.MakeBrush<UIDysonBrush_Select>(), this.MakeBrush<UIDysonBrush_Node>(), this.MakeBrush<UIDysonBrush_Frame>(), this.MakeBrush<UIDysonBrush_Frame>(), this.MakeBrush<UIDysonBrush_Shell>(), this.brush_paint, this.MakeBrush<UIDysonBrush_Remove>() };
+            ((UIDysonBrush_Frame)this.brushes[(int)EBrushMode.FrameEuler]).isEuler = true;
+        }
+        foreach (UIDysonBrush brush in this.brushes)
+        {
+            if (brush != null)
+            {
+                brush.editor = this;
+                brush.toolbox = this.controlPanel.toolbox;
+            }
+        }
+    }
+
+    private T MakeBrush<T>() where T : UIDysonBrush
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.transform.SetParent(this.transform, false);
+        go.SetActive(false);
+        return go.AddComponent<T>();
     }
 
     public override bool _OnInit()
@@ -378,6 +413,7 @@ public class UIDysonEditor : ManualBehaviour
 
     public override void _OnClose()
     {
+        this.brushMode = EBrushMode.None;
         this.controlPanel._Close();
         this.selection.ClearAllSelection();
     }

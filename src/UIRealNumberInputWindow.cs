@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-// A small window with one input field: its text is edited, and return hands it back.
+// A small window with one input field: its text is edited, and return (the end of the edit) hands it back and
+// closes the window.
 public class UIRealNumberInputWindow : MonoBehaviour
 {
 	public string titleText;
@@ -16,6 +17,10 @@ public class UIRealNumberInputWindow : MonoBehaviour
 		GameObject go = new GameObject("UIRealNumberInputWindow");
 		UIRealNumberInputWindow window = go.AddComponent<UIRealNumberInputWindow>();
 		window.inputField = go.AddComponent<InputField>();
+		window.inputField.onEndEdit.AddListener(delegate
+		{
+			window.Return();
+		});
 		return window;
 	}
 
@@ -29,5 +34,6 @@ public class UIRealNumberInputWindow : MonoBehaviour
 		{
 			this.onReturn();
 		}
+		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }
