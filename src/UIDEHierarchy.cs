@@ -58,6 +58,11 @@ public class UIDEHierarchy : ManualBehaviour
 		{
 			this.swarmPanel.orbitButtons = UIDEHierarchy.MakeButtons(this.swarmPanel.transform, "orbitButton", 10, 0);
 		}
+		if (this.layerPanel.layerRmvButton.GetComponent<Button>() == null)
+		{
+			// The remove button's own Button, whose click the layer panel listens to.
+			this.layerPanel.layerRmvButton.button = this.layerPanel.layerRmvButton.gameObject.AddComponent<Button>();
+		}
 		if (this.layerPanel.layerAddButton.GetComponent<UIDynamicPivotTip>() == null)
 		{
 			// The add button's tip, placed beside the button.

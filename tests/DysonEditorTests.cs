@@ -11,7 +11,7 @@ using Assert = Xunit.Assert;
 [Collection("boot")]
 public class DysonEditorTests
 {
-	private static UIDysonEditor OpenEditor()
+	internal static UIDysonEditor OpenEditor()
 	{
 		Boot.Start(new[] { "42", "8" });
 		StandInHost.RunFrames(2);
@@ -27,7 +27,7 @@ public class DysonEditorTests
 		return UIRoot.instance.uiGame.dysonEditor;
 	}
 
-	private static string Screen()
+	internal static string Screen()
 	{
 		StringWriter w = new StringWriter();
 		Program.Run("screen", w);
@@ -145,6 +145,12 @@ public class DysonEditorTests
 		Assert.Empty(swarm.orbitIds);
 	}
 
+	// The mouse on the node, as the editor's camera shows it.
+	internal static void PointAt(UIDysonEditor editor, DysonNode node)
+	{
+		StandInHost.SetMousePosition(editor.screenCamera.WorldToScreenPoint(node.pos * (float)UIDysonEditor.kScaleFactor));
+	}
+
 	private static T Brush<T>(UIDysonEditor editor) where T : UIDysonBrush
 	{
 		// A brush of the editor's brushes (the scene that holds them is missing).
@@ -159,14 +165,14 @@ public class DysonEditorTests
 	{
 		UIDysonEditor editor = OpenEditor();
 		DysonSphereLayer layer = AddLayer(editor, "30000", "0", "0");
-		int a = layer.NewDysonNode(1, new Vector3(30000f, 0f, 0f));
-		int b = layer.NewDysonNode(1, Quaternion.Euler(0f, 20f, 0f) * new Vector3(30000f, 0f, 0f));
-		int far = layer.NewDysonNode(1, new Vector3(-30000f, 0f, 0f));
+		int a = layer.NewDysonNode(1, new Vector3(0f, 0f, 30000f));
+		int b = layer.NewDysonNode(1, Quaternion.Euler(0f, 20f, 0f) * new Vector3(0f, 0f, 30000f));
+		int far = layer.NewDysonNode(1, Quaternion.Euler(0f, -40f, 0f) * new Vector3(0f, 0f, 30000f));
 
 		UIDysonBrush_Frame frameBrush = Brush<UIDysonBrush_Frame>(editor);
 		foreach (int id in new[] { a, b, far })
 		{
-			frameBrush.nearestNode = layer.nodePool[id];
+			PointAt(editor, layer.nodePool[id]);
 			Program.Run("key Mouse0", TextWriter.Null);
 		}
 		Assert.Equal(1, layer.frameCount);
@@ -174,7 +180,7 @@ public class DysonEditorTests
 		frameBrush._Close();
 
 		UIDysonBrush_Select select = Brush<UIDysonBrush_Select>(editor);
-		select.castNodeGizmo = layer.nodePool[a];
+		PointAt(editor, layer.nodePool[a]);
 		Program.Run("key Mouse0", TextWriter.Null);
 		Assert.Equal(new[] { layer.nodePool[a] }, editor.selection.selectedNodes);
 		Assert.True(editor.controlPanel.nodeInfo.active);
@@ -183,7 +189,7 @@ public class DysonEditorTests
 		select._Close();
 
 		UIDysonBrush_Remove remove = Brush<UIDysonBrush_Remove>(editor);
-		remove.castNodeGizmo = layer.nodePool[a];
+		PointAt(editor, layer.nodePool[a]);
 		Program.Run("key Mouse0", TextWriter.Null);
 		Assert.Null(layer.nodePool[a]);
 		Assert.Equal(0, layer.frameCount);
@@ -196,13 +202,13 @@ public class DysonEditorTests
 	{
 		UIDysonEditor editor = OpenEditor();
 		DysonSphereLayer layer = AddLayer(editor, "30000", "0", "0");
-		int a = layer.NewDysonNode(1, new Vector3(30000f, 0f, 0f));
-		int b = layer.NewDysonNode(1, Quaternion.Euler(0f, 20f, 0f) * new Vector3(30000f, 0f, 0f));
-		int c = layer.NewDysonNode(1, Quaternion.Euler(0f, 0f, 20f) * new Vector3(30000f, 0f, 0f));
+		int a = layer.NewDysonNode(1, new Vector3(0f, 0f, 30000f));
+		int b = layer.NewDysonNode(1, Quaternion.Euler(0f, 20f, 0f) * new Vector3(0f, 0f, 30000f));
+		int c = layer.NewDysonNode(1, Quaternion.Euler(20f, 0f, 0f) * new Vector3(0f, 0f, 30000f));
 		UIDysonBrush_Frame frameBrush = Brush<UIDysonBrush_Frame>(editor);
 		foreach (int id in new[] { a, b, c, a })
 		{
-			frameBrush.nearestNode = layer.nodePool[id];
+			PointAt(editor, layer.nodePool[id]);
 			Program.Run("key Mouse0", TextWriter.Null);
 		}
 		frameBrush._Close();
@@ -211,7 +217,7 @@ public class DysonEditorTests
 		UIDysonBrush_Shell shellBrush = Brush<UIDysonBrush_Shell>(editor);
 		foreach (int id in new[] { a, b, c, a, b, c })
 		{
-			shellBrush.nearestNode = layer.nodePool[id];
+			PointAt(editor, layer.nodePool[id]);
 			Program.Run("key Mouse0", TextWriter.Null);
 		}
 		Assert.Equal(1, layer.shellCount);
@@ -237,12 +243,12 @@ public class DysonEditorTests
 	{
 		UIDysonEditor editor = OpenEditor();
 		DysonSphereLayer layer = AddLayer(editor, "30000", "0", "0");
-		DysonNode node = layer.nodePool[layer.NewDysonNode(1, new Vector3(30000f, 0f, 0f))];
+		DysonNode node = layer.nodePool[layer.NewDysonNode(1, new Vector3(0f, 0f, 30000f))];
 		UIDysonBrush_Paint brush = editor.brush_paint;
 		brush.editor = editor;
 		brush.paintingColor = Color.red;
 		brush._Open("pwrpainting", "");
-		brush.castNodeGizmo = node;
+		PointAt(editor, node);
 		Program.Run("key Mouse0", TextWriter.Null);
 		Assert.Equal(new Color32(255, 0, 0, 255), node.color);
 
@@ -256,7 +262,7 @@ public class DysonEditorTests
 	{
 		UIDysonEditor editor = OpenEditor();
 		DysonSphereLayer layer = AddLayer(editor, "30000", "0", "0");
-		DysonNode node = layer.nodePool[layer.NewDysonNode(1, new Vector3(30000f, 0f, 0f))];
+		DysonNode node = layer.nodePool[layer.NewDysonNode(1, new Vector3(0f, 0f, 30000f))];
 		UIDEPaintingbox box = editor.controlPanel.paintingbox;
 		box.colorPalette._Create(); // (the scene that creates the editor's panels is missing)
 		box.OnColorPaletteButtonClick(0);
@@ -269,7 +275,7 @@ public class DysonEditorTests
 		UIDysonBrush_Paint brush = editor.brush_paint;
 		brush.editor = editor;
 		brush._Open("pwrpainting", "");
-		brush.castNodeGizmo = node;
+		PointAt(editor, node);
 		Program.Run("key Mouse0", TextWriter.Null);
 		Assert.Equal(new Color32(0x20, 0xC0, 0x40, 255), node.color);
 	}

@@ -1,0 +1,133 @@
+// The sphere editor's layers, brushes and blueprints, reached through the editor's own buttons: the first layer
+// from its add button, the brushes from the toolbox, used with the mouse on the layer in view.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class DysonLayerTests
+{
+	private const string Panel = "UIRunner/uiRoot/uiGame/dysonEditor/controlPanel/";
+
+	private static void Run(params string[] lines)
+	{
+		foreach (string line in lines)
+		{
+			Program.Run(line, TextWriter.Null);
+		}
+	}
+
+	private static DysonSphereLayer AddLayerByButton(UIDysonEditor editor, string radius)
+	{
+		Run("click " + Panel + "hierarchy/layerPanel/layerAddButton", "type " + Panel + "addLayerDialogue/input0 " + radius, "click " + Panel + "addLayerDialogue/okButton");
+		return editor.selection.viewLayer;
+	}
+
+	// A left click with the mouse on the point of the layer at the rotation of its forward direction.
+	private static void ClickAt(UIDysonEditor editor, DysonSphereLayer layer, Quaternion rotation)
+	{
+		Vector3 pos = rotation * new Vector3(0f, 0f, layer.orbitRadius) * (float)UIDysonEditor.kScaleFactor;
+		StandInHost.SetMousePosition(editor.screenCamera.WorldToScreenPoint(pos));
+		Run("key Mouse0");
+	}
+
+	[Fact]
+	public void FirstLayerIsAddedThroughItsDialogueFromTheOpenEditorAndAnotherBesideIt()
+	{
+		UIDysonEditor editor = DysonEditorTests.OpenEditor();
+		Assert.Equal(0, editor.sphere.layerCount);
+		Assert.True(editor.hierarchy.layerPanel.layerAddButton.gameObject.activeInHierarchy);
+
+		DysonSphereLayer first = AddLayerByButton(editor, "30000");
+		Assert.Equal(30000f, first.orbitRadius);
+		Assert.True(editor.hierarchy.swarmPanel.active);
+		DysonSphereLayer second = AddLayerByButton(editor, "45000");
+		Assert.Equal(2, editor.sphere.layerCount);
+		Assert.Contains("###" + second.id, DysonEditorTests.Screen());
+
+		Run("click " + Panel + "hierarchy/layerPanel/layerRmvButton");
+		Assert.Equal(1, editor.sphere.layerCount);
+		Assert.Same(first, editor.selection.viewLayer);
+		Assert.DoesNotContain("###" + second.id, DysonEditorTests.Screen());
+	}
+
+	[Fact]
+	public void FrameBrushPickedFromTheToolboxDrawsAFrameBetweenTwoNodesBuiltWithTheNodeBrush()
+	{
+		UIDysonEditor editor = DysonEditorTests.OpenEditor();
+		DysonSphereLayer layer = AddLayerByButton(editor, "30000");
+		Run("click " + Panel + "toolbox/nodeButton");
+		Assert.Equal(UIDysonEditor.EBrushMode.Node, editor.brushMode);
+		ClickAt(editor, layer, Quaternion.identity);
+		ClickAt(editor, layer, Quaternion.Euler(0f, 15f, 0f));
+		ClickAt(editor, layer, Quaternion.Euler(0f, 16f, 0f));
+		Assert.Equal(2, layer.nodeCount);
+		Assert.Equal(UIDysonBrush_Node.BuildCondition.TooClose, ((UIDysonBrush_Node)editor.brushes[(int)UIDysonEditor.EBrushMode.Node]).condition);
+
+		Run("click " + Panel + "toolbox/frameButton");
+		Assert.False(editor.brushes[(int)UIDysonEditor.EBrushMode.Node].active);
+		ClickAt(editor, layer, Quaternion.identity);
+		ClickAt(editor, layer, Quaternion.Euler(0f, 15f, 0f));
+		Assert.Equal(1, layer.frameCount);
+		DysonFrame frame = layer.framePool[1];
+		Assert.Equal(new[] { 1, 2 }, new[] { frame.nodeA.id, frame.nodeB.id });
+
+		Run("click " + Panel + "toolbox/removeButton");
+		ClickAt(editor, layer, Quaternion.Euler(0f, 7.5f, 0f));
+		Assert.Equal(0, layer.frameCount);
+		Assert.Equal(2, layer.nodeCount);
+	}
+
+	[Fact]
+	public void LayerCopiedAsABlueprintIsPastedIntoAnotherLayer()
+	{
+		UIDysonEditor editor = DysonEditorTests.OpenEditor();
+		DysonSphereLayer first = AddLayerByButton(editor, "30000");
+		int a = first.NewDysonNode(0, new Vector3(0f, 0f, 30000f));
+		int b = first.NewDysonNode(0, Quaternion.Euler(0f, 20f, 0f) * new Vector3(0f, 0f, 30000f));
+		first.NewDysonFrame(0, a, b, false);
+		Run("click " + Panel + "hierarchy/layerPanel/bpCopyButton1");
+		DysonSphereLayer second = AddLayerByButton(editor, "45000");
+		Run("click " + Panel + "hierarchy/layerPanel/bpPasteButton1");
+		Assert.Equal(2, second.nodeCount);
+		Assert.Equal(1, second.frameCount);
+		Assert.Equal(45000f, second.nodePool[1].pos.magnitude, 1);
+
+		editor.bpText = "L 1 not-a-number";
+		editor.controlPanel.buildConfig.ApplyDysonSphereLayerBluePrint(editor.sphere);
+		Assert.Equal(2, second.nodeCount);
+	}
+
+	[Fact]
+	public void FindingANodeWithNoLayerInViewSaysSo()
+	{
+		UIDysonEditor editor = DysonEditorTests.OpenEditor();
+		Run("click " + Panel + "toolbox/nodeInputPanel/findNodeButton");
+		Assert.Equal("레이어를 먼저 선택하세요", editor.toolbox.nodeInputPanel.errorText.text);
+	}
+
+	[Fact]
+	public void ClearLayerAndAdjustOrbitTasksChangeTheLayerTheyName()
+	{
+		UIDysonEditor editor = DysonEditorTests.OpenEditor();
+		DysonSphereLayer layer = AddLayerByButton(editor, "30000");
+		layer.NewDysonNode(0, new Vector3(0f, 0f, 30000f));
+		editor.AddOperation(new UIDEOperationAdjustOrbit(GameMain.localStar.index, layer.id, 32000.0, 10f, 20f));
+		Assert.Equal(32000f, layer.orbitRadius);
+		Assert.Equal(10f, layer.protoOrbit.inclination);
+		editor.AddOperation(new UIDEClearLayer(GameMain.localStar.id, layer.id));
+		Assert.Equal(0, layer.nodeCount);
+	}
+
+	[Fact]
+	public void SailConnectionAndRocketsFollowTheStarsRadius()
+	{
+		StarData star = new StarData { radius = 2f };
+		Assert.Equal(360f, DysonSphere.SailConnectionCost(star));
+		Assert.Equal(10, DysonSphere.RocketGen(star));
+	}
+}
