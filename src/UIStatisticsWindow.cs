@@ -433,15 +433,64 @@ public class UIStatisticsWindow : ManualBehaviour
 
 	public const int LEVEL_TOTAL = 5;
 
-	// The window opens on the production tab with the figures of the local planet.
+	// The tab buttons hand their tab; each time box lists the periods (ONE_MIN .. HUNDRED_H, then the total); a time or
+	// astro box takes the item whose name is typed into its field; the name field filters the rows.
+	public override void _OnCreate()
+	{
+		this.horProUIBtn.data = UIStatisticsWindow.PRODUCTION;
+		this.horPowUIBtn.data = UIStatisticsWindow.POWER;
+		this.horResUIBtn.data = UIStatisticsWindow.RESEARCH;
+		this.horDysUIBtn.data = UIStatisticsWindow.DYSON;
+		this.horKilUIBtn.data = UIStatisticsWindow.KILL;
+		this.horPrfUIBtn.data = UIStatisticsWindow.PERFORMANCE;
+		foreach (UIButton button in new UIButton[] { this.horProUIBtn, this.horPowUIBtn, this.horResUIBtn, this.horDysUIBtn, this.horKilUIBtn, this.horPrfUIBtn })
+		{
+			button.onClick += this.OnTabButtonClick;
+		}
+		foreach (UIComboBox box in new UIComboBox[] { this.productTimeBox, this.powerTimeBox, this.researchTimeBox, this.dysonTimeBox, this.killTimeBox })
+		{
+			box.Items = new System.Collections.Generic.List<string> { "1 min".Translate(), "10 min".Translate(), "1 h".Translate(), "10 h".Translate(), "100 h".Translate(), "Total".Translate() };
+			box.onItemIndexChanged.AddListener(this.OnTimeBoxChange);
+		}
+		foreach (UIComboBox box in new UIComboBox[] { this.productTimeBox, this.powerTimeBox, this.researchTimeBox, this.dysonTimeBox, this.killTimeBox, this.productAstroBox, this.powerAstroBox, this.researchAstroBox, this.dysonAstroBox, this.killAstroBox })
+		{
+			box.CanInput = true;
+			box.m_Input.onEndEdit.AddListener(box.OnInputSubmit);
+		}
+		foreach (UIComboBox box in new UIComboBox[] { this.productAstroBox, this.powerAstroBox, this.researchAstroBox, this.dysonAstroBox, this.killAstroBox })
+		{
+			box.onItemIndexChanged.AddListener(this.OnAstroBoxChange);
+		}
+		this.productNameInputField.onEndEdit.AddListener(this.OnNameFilterChange);
+	}
+
+	// The window opens on the production tab, over the total, with the figures of the local planet; the astro
+	// boxes list the local planet, the whole galaxy, then each planet with a factory and its star.
 	public override void _OnOpen()
 	{
 		this.gameData = GameMain.data;
 		this.productionStat = this.gameData.statistics.production;
 		this.productEntryList = this.productEntryList ?? new UIProductEntryList();
 		this.productEntries = this.productEntries ?? new UIProductEntry[0];
-		this.isProductionTab = true;
+		foreach (UIComboBox box in new UIComboBox[] { this.productAstroBox, this.powerAstroBox, this.researchAstroBox, this.dysonAstroBox, this.killAstroBox })
+		{
+			box.Items = new System.Collections.Generic.List<string> { "本地星球".Translate(), "统计全星系".Translate() };
+			box.ItemsData = new System.Collections.Generic.List<int> { UIStatisticsWindow.LOCAL_PLANET, UIStatisticsWindow.ALL_GALAXY };
+			for (int i = 0; i < this.gameData.factoryCount; i++)
+			{
+				PlanetData planet = this.gameData.factories[i].planet;
+				if (!box.ItemsData.Contains(planet.star.id * 100))
+				{
+					box.Items.Add(planet.star.displayName);
+					box.ItemsData.Add(planet.star.id * 100);
+				}
+				box.Items.Add(planet.displayName);
+				box.ItemsData.Add(planet.id);
+			}
+		}
+		this.timeLevel = UIStatisticsWindow.LEVEL_TOTAL;
 		this.astroFilter = UIStatisticsWindow.LOCAL_PLANET;
+		this.SetTabIndex(UIStatisticsWindow.PRODUCTION);
 	}
 
 	public override void _OnUpdate()
@@ -449,21 +498,117 @@ public class UIStatisticsWindow : ManualBehaviour
 		this.ComputeDisplayEntries();
 	}
 
-	// One entry for each item that the local planet's factory has made or used, with what it made and used so far;
-	// none where the player stands on no planet with a factory.
-	public void ComputeDisplayEntries()
+	public void OnTabButtonClick(int tab)
 	{
-		PlanetFactory factory = this.gameData.factory;
-		ProductStat[] stats = (factory != null) ? this.productionStat.factoryStatPool[factory.index].productStats : null;
-		this.productEntryList.entryDatasCursor = 0;
-		this.productEntryList.entryDatas = new UIProductEntryData[(stats != null) ? stats.Length : 0];
-		for (int i = 0; i < this.productEntryList.entryDatas.Length; i++)
+		this.SetTabIndex(tab);
+	}
+
+	// Only the panel of the tab is shown; its time and astro boxes are the window's, showing its period and astro.
+	public void SetTabIndex(int tab)
+	{
+		this.tabIndex = tab;
+		this.isProductionTab = tab == UIStatisticsWindow.PRODUCTION;
+		this.isPowerTab = tab == UIStatisticsWindow.POWER;
+		this.isResearchTab = tab == UIStatisticsWindow.RESEARCH;
+		this.isDysonTab = tab == UIStatisticsWindow.DYSON;
+		this.isKillTab = tab == UIStatisticsWindow.KILL;
+		this.isPerformanceTab = tab == UIStatisticsWindow.PERFORMANCE;
+		this.productPanel.SetActive(this.isProductionTab);
+		this.powerPanel.SetActive(this.isPowerTab);
+		this.researchPanel.SetActive(this.isResearchTab);
+		this.dysonPanel.SetActive(this.isDysonTab);
+		this.killPanel.SetActive(this.isKillTab);
+		this.performancePanel.SetActive(this.isPerformanceTab);
+		this.timeBox = this.isPowerTab ? this.powerTimeBox : this.isResearchTab ? this.researchTimeBox : this.isDysonTab ? this.dysonTimeBox : this.isKillTab ? this.killTimeBox : this.productTimeBox;
+		this.astroBox = this.isPowerTab ? this.powerAstroBox : this.isResearchTab ? this.researchAstroBox : this.isDysonTab ? this.dysonAstroBox : this.isKillTab ? this.killAstroBox : this.productAstroBox;
+		this._event_lock = true;
+		this.timeBox.itemIndex = this.timeLevel;
+		this.astroBox.itemIndex = this.astroBox.ItemsData.IndexOf(this.astroFilter);
+		this._event_lock = false;
+	}
+
+	public void OnTimeBoxChange()
+	{
+		if (!this._event_lock)
 		{
-			if (stats[i].total[0] != 0L || stats[i].total[1] != 0L)
+			this.timeLevel = this.timeBox.itemIndex;
+		}
+	}
+
+	public void OnAstroBoxChange()
+	{
+		if (!this._event_lock && this.astroBox.itemIndex >= 0)
+		{
+			this.astroFilter = this.astroBox.ItemsData[this.astroBox.itemIndex];
+		}
+	}
+
+	public void OnNameFilterChange(string text)
+	{
+		this.nameFilter = text.Trim();
+	}
+
+	// The factories the astro filter takes: the local planet's, every one, a planet's, or those of a star.
+	public bool IsFactoryInFilter(PlanetFactory factory)
+	{
+		switch (this.astroFilter)
+		{
+		case UIStatisticsWindow.LOCAL_PLANET:
+			return factory == this.gameData.factory;
+		case UIStatisticsWindow.ALL_GALAXY:
+			return true;
+		default:
+			return factory.planet.id == this.astroFilter || factory.planet.star.id * 100 == this.astroFilter;
+		}
+	}
+
+	// What the item's record counts in the chosen period: made (the level of the period, 1 min .. 100 h, in the
+	// record's made counts) and used; over the total, all that was made and used. Use is counted in total only.
+	public void PeriodCounts(ProductStat stat, out long production, out long consumption)
+	{
+		production = stat.total[0];
+		consumption = stat.total[1];
+		if (this.timeLevel >= 0 && this.timeLevel < UIStatisticsWindow.LEVEL_TOTAL)
+		{
+			production = 0L;
+			int begin = (this.timeLevel + 1) * ProductionStatistics.LEVEL_LENGTH;
+			for (int i = begin; i < begin + ProductionStatistics.LEVEL_LENGTH; i++)
 			{
-				this.productEntryList.entryDatas[this.productEntryList.entryDatasCursor++] = new UIProductEntryData { itemId = i, production = stats[i].total[0], consumption = stats[i].total[1] };
+				production += stat.count[i];
 			}
 		}
+	}
+
+	// One entry for each item that the factories of the astro filter have made or used, with what they made and used
+	// in the period, whose name holds the name filter; none on the other tabs.
+	public void ComputeDisplayEntries()
+	{
+		ItemProtoSet items = LDB.items;
+		System.Collections.Generic.Dictionary<int, UIProductEntryData> datas = new System.Collections.Generic.Dictionary<int, UIProductEntryData>();
+		for (int f = 0; f < this.gameData.factoryCount && this.isProductionTab; f++)
+		{
+			PlanetFactory factory = this.gameData.factories[f];
+			ProductStat[] stats = (factory != null && this.IsFactoryInFilter(factory)) ? this.productionStat.factoryStatPool[factory.index].productStats : new ProductStat[0];
+			for (int i = 0; i < stats.Length; i++)
+			{
+				ItemProto proto = items.Select(i);
+				if ((stats[i].total[0] == 0L && stats[i].total[1] == 0L) || (!string.IsNullOrEmpty(this.nameFilter) && (proto == null || proto.name.IndexOf(this.nameFilter, System.StringComparison.OrdinalIgnoreCase) < 0)))
+				{
+					continue;
+				}
+				UIProductEntryData data;
+				if (!datas.TryGetValue(i, out data))
+				{
+					data = datas[i] = new UIProductEntryData { itemId = i };
+				}
+				long production, consumption;
+				this.PeriodCounts(stats[i], out production, out consumption);
+				data.production += production;
+				data.consumption += consumption;
+			}
+		}
+		this.productEntryList.entryDatas = datas.Values.OrderBy((UIProductEntryData d) => d.itemId).ToArray();
+		this.productEntryList.entryDatasCursor = this.productEntryList.entryDatas.Length;
 		this.productEntriesLen = this.productEntryList.entryDatasCursor;
 		while (this.productEntries.Length < this.productEntriesLen)
 		{
