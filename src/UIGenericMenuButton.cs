@@ -93,8 +93,14 @@ public partial class UIGenericMenuButton : MonoBehaviour
 		this.ClosePopupMenu();
 	}
 
+	// The button opens and closes the menu.
 	public void OnEnable()
 	{
+		if (this.button != null)
+		{
+			this.button.onClick -= this.OnButtonClick;
+			this.button.onClick += this.OnButtonClick;
+		}
 	}
 
 	public void OnDisable()
@@ -179,6 +185,16 @@ public partial class UIGenericMenuButton : MonoBehaviour
 				param0 = this.param0
 			});
 		}
+		else if (LDB.items.Select(this.param0) != null)
+		{
+			// A statistics row's item: a plan of its production on the row's planet (param1).
+			this.menuDatas.Add(new UIGenericMenuButton.MenuData
+			{
+				menuFunctionType = UIGenericMenuButton.EMenuFunctionType.AddStatPlan,
+				param0 = this.param0,
+				param1 = this.param1
+			});
+		}
 		base.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
@@ -235,6 +251,20 @@ public partial class UIGenericMenuButton : MonoBehaviour
 
 	public void CreateStatPlan(int index)
 	{
+		if (this.infoType == UIGenericMenuButton.EInfoType.StatisticsUI && LDB.items.Select(this.param0) != null)
+		{
+			// The plan of the row's item made on its planet, and its chart on the dashboard's page in view.
+			bool created;
+			CustomCharts charts = this.gameData.statistics.charts;
+			StatPlan plan = charts.CreateOrFindStatPlan(EStatPlanType.SingleProducer, new int[] { this.param1, this.param0 }, out created);
+			if (created)
+			{
+				Vector2Int cell = Vector2Int.zero;
+				charts.dashboardLayout.pages[charts.currentView.pageIndex].AddChart(plan, ref cell, 0);
+			}
+			UIRealtimeTip.Popup("已创建统计计划".Translate());
+			return;
+		}
 		if (this.gameData.statistics.traffic.SetStatReceiverStation(index, this.param0))
 		{
 			UIRoot.instance.uiGame.statWindow._Open();
@@ -267,6 +297,7 @@ public partial class UIGenericMenuButton : MonoBehaviour
 
 	public List<UIGenericMenuButton.MenuData> menuDatas = new List<UIGenericMenuButton.MenuData>();
 
+	[NonSerialized]
 	public UIPopupMenu rootPopupMenu;
 
 	public float overrideMenuWidth;

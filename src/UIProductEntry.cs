@@ -233,6 +233,12 @@ public class UIProductEntry : ManualBehaviour, IPointerEnterHandler, IEventSyste
 		this.itemName.text = (proto != null) ? proto.name : this.entryData.itemId.ToString();
 		this.productText.text = this.entryData.production.ToString();
 		this.consumeText.text = this.entryData.consumption.ToString();
+		// The row's menu is about its item on the window's planet (the local one where the filter names none).
+		int astroId = this.productionStatWindow.astroFilter > 0 && this.productionStatWindow.astroFilter % 100 != 0 ? this.productionStatWindow.astroFilter : (GameMain.localPlanet != null ? GameMain.localPlanet.id : 0);
+		if (this.menuButton.infoType != UIGenericMenuButton.EInfoType.StatisticsUI || this.menuButton.param0 != this.entryData.itemId || this.menuButton.param1 != astroId)
+		{
+			this.menuButton.SetInfo(UIGenericMenuButton.EInfoType.StatisticsUI, this.entryData.itemId, astroId, 0, 0);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
