@@ -211,6 +211,9 @@ public class DysonSphereLayer
 	public int NewDysonNode(int protoId, Vector3 pos)
 	{
 		int id = DysonSphereLayer.NewId(ref this.nodePool, ref this.nodeCursor, ref this.nodeCapacity, ref this.nodeRecycle, ref this.nodeRecycleCursor);
+		// The node grid's points (which the node info writes): one per node slot.
+		System.Array.Resize(ref this.nodePoints, this.nodeCapacity);
+		System.Array.Resize(ref this.halfNodePoints, this.nodeCapacity);
 		DysonNode node = new DysonNode();
 		node.id = id;
 		node.protoId = protoId;

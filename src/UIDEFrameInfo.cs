@@ -28,6 +28,7 @@ public class UIDEFrameInfo : ManualBehaviour
 
 	public override void _OnCreate()
     {
+        frames = new List<DysonFrame>(24);
     }
 
     public override void _OnDestroy()
