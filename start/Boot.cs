@@ -48,6 +48,17 @@ public static class Boot
 				behaviour.gameObject.SetActive(false);
 			}
 		}
+		// The UI lies on an overlay canvas: screen points fall on its rects with no camera.
+		runner.uiRoot.gameObject.AddComponent<Canvas>();
+		// The game UI's windows lie in its window tray, each with the window frame whose close closes it: escape
+		// closes the open one there.
+		UIGame uiGame = runner.uiRoot.uiGame;
+		foreach (ManualBehaviour window in new ManualBehaviour[] { uiGame.inventoryWindow, uiGame.mechaWindow, uiGame.statWindow, uiGame.dashboard, uiGame.controlPanelWindow, uiGame.storageWindow, uiGame.inserterWindow, uiGame.generatorWindow, uiGame.exchangerWindow, uiGame.accumulatorWindow, uiGame.turretWindow, uiGame.fieldGeneratorWindow, uiGame.ejectorWindow, uiGame.markerWindow, uiGame.dispenserWindow })
+		{
+			window.gameObject.AddComponent<RectTransform>();
+			window.transform.SetParent(uiGame.windowTrans, false);
+			window.gameObject.AddComponent<UIWindow>().onClose.AddListener(window._Close);
+		}
 		// The load window's filter field lies in its list's scroll content.
 		GameObject filter = new GameObject("filterInput");
 		filter.transform.SetParent(runner.uiRoot.loadGameWindow.scrollContentRect, false);
@@ -104,11 +115,18 @@ public static class Boot
 		storageModeGroup.transform.SetParent(dispenserWindow.transform, false);
 		dispenserWindow.storageModeText.transform.SetParent(storageModeGroup.transform, false);
 		// A new game from the arguments: seed and star count, started from the main menu of the first frame.
-		if (args.Length > 0)
+		// A seed or star count that is no number is reported, and the main menu stays.
+		int seed = 0;
+		int starCount = 64;
+		if (args.Length > 0 && (!int.TryParse(args[0], out seed) || (args.Length > 1 && !int.TryParse(args[1], out starCount))))
+		{
+			Console.WriteLine(int.TryParse(args[0], out seed) ? "no star count in " + args[1] : "no seed in " + args[0]);
+		}
+		else if (args.Length > 0)
 		{
 			StandInHost.RunFrame();
 			GameDesc gameDesc = new GameDesc();
-			gameDesc.SetForNewGame(0, int.Parse(args[0]), args.Length > 1 ? int.Parse(args[1]) : 64, 1f);
+			gameDesc.SetForNewGame(0, seed, starCount, 1f);
 			gameDesc.combatSettings.enabled = args.Length > 2 && args[2] == "combat";
 			DSPGame.StartGame(gameDesc);
 		}

@@ -140,7 +140,10 @@ namespace UnityEngine
             for (int i = 0; i < t.childCount; i++)
             {
                 var c = t.GetChild(i);
-                Describe(c, path + "/" + c.name, lines);
+                // The second and later children of one name are numbered: "name#2", as a path may name them.
+                int n = 1;
+                for (int j = 0; j < i; j++) if (t.GetChild(j).name == c.name) n++;
+                Describe(c, path + "/" + c.name + (n > 1 ? "#" + n : ""), lines);
             }
             if (IsWindow(go)) lines.Insert(start, "[" + go.name + "]");
         }
@@ -171,7 +174,7 @@ namespace UnityEngine
             string n = go.name;
             if (n.EndsWith("Window", StringComparison.Ordinal) || n.EndsWith("Panel", StringComparison.Ordinal) || n.EndsWith("Menu", StringComparison.Ordinal)) return true;
             foreach (var c in go.GetComponents<Component>())
-                if (c != null && (c.GetType().Name.EndsWith("Window", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Panel", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Tree", StringComparison.Ordinal))) return true;
+                if (c != null && (c.GetType().Name.EndsWith("Window", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Panel", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Tree", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Dashboard", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Starmap", StringComparison.Ordinal) || c.GetType().Name.EndsWith("Globemap", StringComparison.Ordinal))) return true;
             return false;
         }
 
