@@ -148,7 +148,8 @@ public class DysonEditorTests
 	// The mouse on the node, as the editor's camera shows it.
 	internal static void PointAt(UIDysonEditor editor, DysonNode node)
 	{
-		StandInHost.SetMousePosition(editor.screenCamera.WorldToScreenPoint(node.pos * (float)UIDysonEditor.kScaleFactor));
+		Vector3 point = editor.screenCamera.WorldToScreenPoint(node.pos * (float)UIDysonEditor.kScaleFactor);
+		Program.Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "mouse {0} {1}", point.x, point.y), TextWriter.Null);
 	}
 
 	private static T Brush<T>(UIDysonEditor editor) where T : UIDysonBrush

@@ -27,11 +27,11 @@ public class DysonLayerTests
 		return editor.selection.viewLayer;
 	}
 
-	// A left click with the mouse on the point of the layer at the rotation of its forward direction.
+	// A left click with the mouse on the point of the layer at the rotation of its forward direction (the screen's
+	// centre).
 	private static void ClickAt(UIDysonEditor editor, DysonSphereLayer layer, Quaternion rotation)
 	{
-		Vector3 pos = rotation * new Vector3(0f, 0f, layer.orbitRadius) * (float)UIDysonEditor.kScaleFactor;
-		StandInHost.SetMousePosition(editor.screenCamera.WorldToScreenPoint(pos));
+		DysonEditorTests.PointAt(editor, new DysonNode { pos = rotation * new Vector3(0f, 0f, layer.orbitRadius) });
 		Run("key Mouse0");
 	}
 

@@ -10,7 +10,7 @@ using Assert = Xunit.Assert;
 [Collection("boot")]
 public class StatisticsTests
 {
-	private const string Window = "UIRunner/uiRoot/uiGame/statWindow/";
+	private const string Window = "UIRunner/uiRoot/uiGame/windowTrans/statWindow/";
 
 	private static void Run(params string[] lines)
 	{
