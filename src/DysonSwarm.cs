@@ -280,12 +280,24 @@ public class DysonSwarm
 	{
 	}
 
+	// The sail's slot is emptied.
 	public void RemoveSolarSail(int id)
 	{
+		this.sailPool[id] = default(DysonRocket);
 	}
 
+	// The command is taken at once for the sails launched next (orbit -1: on every orbit): PostLife sets a normal
+	// sail's life (frames), SetStatus the life of a sail of the status (0 normal, 1 eternal).
 	public void EnqueueCommand(DysonSwarm.SailCommand command, int orbitId, int status, float value)
 	{
+		if (command == DysonSwarm.SailCommand.SetStatus && status == 1)
+		{
+			this.nextUltraSailLife = (int)value;
+		}
+		else
+		{
+			this.nextNormalSailLife = (int)value;
+		}
 	}
 
 	public enum SailCommand

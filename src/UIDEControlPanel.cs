@@ -260,9 +260,9 @@ public class UIDEControlPanel : ManualBehaviour
 		}
 	}
 
-	// The layer blueprint: the editor's blueprint text (bpText) holds, for each layer copied, a line
+	// The layer blueprint: the editor's blueprint text (bpText) holds, for each layer copied, a part
 	// "L id radius inclination longitude", then its nodes "N protoId x y z", its frames "F protoId a b euler" and
-	// its shells "S protoId a b c ..." (a, b, c: the layer's nodes in the order of its N lines).
+	// its shells "S protoId a b c ..." (a, b, c: the layer's nodes in the order of its N parts), each ended by "; ".
 	public class BuildConfig
 	{
 		public UIDEControlPanel controlPanel;
@@ -280,14 +280,14 @@ public class UIDEControlPanel : ManualBehaviour
 					continue;
 				}
 				Dictionary<DysonNode, int> index = new Dictionary<DysonNode, int>();
-				sb.AppendLine(BuildConfig.Line("L", layer.id, layer.orbitRadius, layer.protoOrbit.inclination, layer.protoOrbit.longitude));
+				sb.Append(BuildConfig.Line("L", layer.id, layer.orbitRadius, layer.protoOrbit.inclination, layer.protoOrbit.longitude));
 				for (int i = 1; i < layer.nodeCursor; i++)
 				{
 					DysonNode node = layer.nodePool[i];
 					if (node != null)
 					{
 						index[node] = index.Count;
-						sb.AppendLine(BuildConfig.Line("N", node.protoId, node.pos.x, node.pos.y, node.pos.z));
+						sb.Append(BuildConfig.Line("N", node.protoId, node.pos.x, node.pos.y, node.pos.z));
 					}
 				}
 				for (int i = 1; i < layer.frameCursor; i++)
@@ -295,7 +295,7 @@ public class UIDEControlPanel : ManualBehaviour
 					DysonFrame frame = layer.framePool[i];
 					if (frame != null)
 					{
-						sb.AppendLine(BuildConfig.Line("F", frame.protoId, index[frame.nodeA], index[frame.nodeB], frame.euler ? 1 : 0));
+						sb.Append(BuildConfig.Line("F", frame.protoId, index[frame.nodeA], index[frame.nodeB], frame.euler ? 1 : 0));
 					}
 				}
 				for (int i = 1; i < layer.shellCursor; i++)
@@ -303,7 +303,7 @@ public class UIDEControlPanel : ManualBehaviour
 					DysonShell shell = layer.shellPool[i];
 					if (shell != null)
 					{
-						sb.AppendLine("S " + shell.protoId + " " + string.Join(" ", shell.nodes.ConvertAll((DysonNode n) => index[n])));
+						sb.Append("S " + shell.protoId + " " + string.Join(" ", shell.nodes.ConvertAll((DysonNode n) => index[n])) + "; ");
 					}
 				}
 			}
@@ -313,7 +313,7 @@ public class UIDEControlPanel : ManualBehaviour
 
 		private static string Line(string kind, params object[] values)
 		{
-			return kind + " " + string.Join(" ", System.Array.ConvertAll(values, (object v) => System.Convert.ToString(v, CultureInfo.InvariantCulture)));
+			return kind + " " + string.Join(" ", System.Array.ConvertAll(values, (object v) => System.Convert.ToString(v, CultureInfo.InvariantCulture))) + "; ";
 		}
 
 		// The blueprint text is built into the sphere: one layer into the layer in view (a new layer where the editor
@@ -326,7 +326,7 @@ public class UIDEControlPanel : ManualBehaviour
 			List<float[]> values = new List<float[]>();
 			try
 			{
-				foreach (string line in (editor.bpText ?? "").Split('\n'))
+				foreach (string line in (editor.bpText ?? "").Split(';', '\n'))
 				{
 					string[] words = line.Trim().Split(' ');
 					if (words[0] == "L" || words[0] == "N" || words[0] == "F" || words[0] == "S")
