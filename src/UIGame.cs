@@ -27,7 +27,7 @@ public class UIGame : ManualBehaviour
 	[Header("Windows")]
 	public UITechTree techTree;
 	public UIStarmap starmap;
-	public UIGamePanel starDetail;
+	public UIStarDetail starDetail;
 	public UIPlanetStorage planetDetail;
 	public UIGamePanel productInfo;
 	public UIGamePanel battleBase;
@@ -78,6 +78,20 @@ public class UIGame : ManualBehaviour
 	// The detail of a planet (its name, type, orbit and veins) and the tips of its vein groups.
 	public UIPlanetDetail planetDetailWindow;
 	public UIVeinDetail veinDetail;
+
+	// The detail of a planet opens on it; the detail of a star on the star.
+	public void OpenPlanetDetail(PlanetData planet)
+	{
+		this.planetDetailWindow._Open();
+		this.planetDetailWindow.planet = planet;
+	}
+
+	public void OpenStarDetail(StarData star)
+	{
+		this.starDetail.star = star;
+		this.starDetail._Open();
+		this.starDetail.Refresh();
+	}
 
 	// The game is only looked at: the UI lets nothing be changed.
 	public static bool viewMode;

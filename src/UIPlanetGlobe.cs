@@ -141,6 +141,7 @@ public class UIPlanetGlobe : ManualBehaviour
 		EventSystem.AddUIButtonClickListener(button2, OnButton2Click);
 		EventSystem.AddUIButtonClickListener(button3, OnButton3Click);
 		EventSystem.AddUIButtonClickListener(button4, OnButton4Click);
+		nameInput.onEndEdit.AddListener(OnNameInputEndEdit);
 	}
 
 	public override void _OnUnregEvent()
@@ -150,6 +151,7 @@ public class UIPlanetGlobe : ManualBehaviour
 		EventSystem.RemoveUIButtonClickListener(button2, OnButton2Click);
 		EventSystem.RemoveUIButtonClickListener(button3, OnButton3Click);
 		EventSystem.RemoveUIButtonClickListener(button4, OnButton4Click);
+		nameInput.onEndEdit.RemoveListener(OnNameInputEndEdit);
 	}
 
 	// The local planet (or in space the local star) is shown: its name, and the minimap forms the local star's system.
@@ -159,6 +161,7 @@ public class UIPlanetGlobe : ManualBehaviour
 		StarData star = GameMain.localStar;
 		int planetId = (planet != null) ? planet.id : 0;
 		int starId = (star != null) ? star.id : 0;
+		RefreshPositionTexts(planet);
 		if (planetId == showingPlanetId && starId == showingStarId)
 		{
 			return;
@@ -170,6 +173,71 @@ public class UIPlanetGlobe : ManualBehaviour
 		nameInput.text = (planet != null) ? planet.displayName : ((star != null) ? star.displayName : string.Empty);
 		minimapControl.FormPlanetarySystem(star);
 		minimapControl._Open();
+		// The name typed into the globe names the planet that the globe map looks at: the local planet.
+		UIGlobemap globemap = UIRoot.instance.uiGame.globemap;
+		globemap.focusPlanet = (planet != null) ? new PlanetSimulator { planet = planet } : null;
+	}
+
+	// The player's place: on a planet its latitude, longitude and their sides; the universe position (in AU) while
+	// isDisplayUPos is set, else the altitude and the geography of the planet.
+	public void RefreshPositionTexts(PlanetData planet)
+	{
+		Player player = GameMain.mainPlayer;
+		if (player == null)
+		{
+			return;
+		}
+		if (posNumberText1 == null)
+		{
+			posNumberText1 = new StringBuilder();
+			posNumberText2 = new StringBuilder();
+			posNumberText4 = new StringBuilder();
+			posNumberText5 = new StringBuilder();
+			posNumberText6 = new StringBuilder();
+		}
+		posNumberText1.Clear();
+		posNumberText2.Clear();
+		posNumberText4.Clear();
+		posNumberText5.Clear();
+		posNumberText6.Clear();
+		string sides = string.Empty;
+		if (planet != null)
+		{
+			Vector3 up = player.position.normalized;
+			float latitude = Mathf.Asin(Mathf.Clamp(up.y, -1f, 1f)) * Mathf.Rad2Deg;
+			float longitude = Mathf.Atan2(up.x, -up.z) * Mathf.Rad2Deg;
+			AppendDegrees(posNumberText1, Mathf.Abs(latitude));
+			AppendDegrees(posNumberText2, Mathf.Abs(longitude));
+			sides = ((latitude >= 0f) ? "N" : "S") + " " + ((longitude >= 0f) ? "E" : "W");
+			geoInfoText.text = planet.displayName + "  " + planet.type.ToString().Translate();
+		}
+		else
+		{
+			geoInfoText.text = string.Empty;
+		}
+		if (isDisplayUPos || planet == null)
+		{
+			VectorLF3 upos = player.uPosition;
+			posNumberText4.Append((upos.x / GalaxyData.AU).ToString("0.00"));
+			posNumberText5.Append((upos.y / GalaxyData.AU).ToString("0.00"));
+			posNumberText6.Append((upos.z / GalaxyData.AU).ToString("0.00"));
+		}
+		else
+		{
+			posNumberText6.Append(((int)(player.position.magnitude - planet.realRadius)).ToString()).Append(" m");
+		}
+		positionText1.text = posNumberText1.ToString();
+		positionText2.text = posNumberText2.ToString();
+		positionText3.text = sides;
+		positionText4.text = posNumberText4.ToString();
+		positionText5.text = posNumberText5.ToString();
+		positionText6.text = posNumberText6.ToString();
+	}
+
+	public static void AppendDegrees(StringBuilder sb, float degrees)
+	{
+		int whole = (int)degrees;
+		sb.Append(whole).Append("° ").Append((int)((degrees - whole) * 60f)).Append("′");
 	}
 
 	public override void _OnLateUpdate()
@@ -183,16 +251,31 @@ public class UIPlanetGlobe : ManualBehaviour
 		UIRoot.instance.uiGame.ToggleGlobemap();
 	}
 
+	// The first button opens the local planet's detail (in space, the local star's), the second the local star's
+	// detail, the third the starmap.
 	public void OnButton1Click()
 	{
+		if (GameMain.localPlanet != null)
+		{
+			UIRoot.instance.uiGame.OpenPlanetDetail(GameMain.localPlanet);
+		}
+		else if (GameMain.localStar != null)
+		{
+			UIRoot.instance.uiGame.OpenStarDetail(GameMain.localStar);
+		}
 	}
 
 	public void OnButton2Click()
 	{
+		if (GameMain.localStar != null)
+		{
+			UIRoot.instance.uiGame.OpenStarDetail(GameMain.localStar);
+		}
 	}
 
 	public void OnButton3Click()
 	{
+		UIRoot.instance.uiGame.starmap._Open();
 	}
 
 	public void OnButton4Click()

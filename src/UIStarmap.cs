@@ -113,6 +113,222 @@ public class UIStarmap : ManualBehaviour
 
 	public double _lastClickTime;
 
+	public override void _OnRegEvent()
+	{
+		this.cursorFunctionButton1.onClick += this.OnCursorFunction1Click;
+		this.cursorFunctionButton2.onClick += this.OnCursorFunction2Click;
+	}
+
+	public override void _OnUnregEvent()
+	{
+		this.cursorFunctionButton1.onClick -= this.OnCursorFunction1Click;
+		this.cursorFunctionButton2.onClick -= this.OnCursorFunction2Click;
+	}
+
+	// The starmap opens on the running game's galaxy: a star UI for each star, the planets and hives of the local
+	// star, and the player's track and name.
+	public override void _OnOpen()
+	{
+		this.game = UIRoot.instance.uiGame;
+		this.galaxy = GameMain.galaxy;
+		this.spaceSector = GameMain.spaceSector;
+		this.viewPlayer = GameMain.mainPlayer;
+		this.starUIs = new UIStarmapStar[this.galaxy.starCount];
+		for (int i = 0; i < this.galaxy.starCount; i++)
+		{
+			UIStarmapStar starUI = UnityEngine.Object.Instantiate<UIStarmapStar>(this.starUIPrefab, this.starUIPrefab.transform.parent);
+			starUI.starmap = this;
+			starUI.star = this.galaxy.stars[i];
+			starUI.gameHistory = GameMain.history;
+			starUI._Open();
+			this.starUIs[i] = starUI;
+		}
+		this.playerNameText.text = AccountData.me.userName;
+		this.mouseHoverStar = null;
+		this.mouseHoverPlanet = null;
+		this.mouseHoverHive = null;
+		this.focusStar = null;
+		this.focusPlanet = null;
+		this.focusHive = null;
+		this.modeEnterTime = Time.time;
+		this.SetViewStar(GameMain.localStar);
+		this.forceUpdateCursorView = true;
+		this.UpdateCursorView();
+	}
+
+	public override void _OnClose()
+	{
+		this.SetViewStar(null);
+		if (this.starUIs != null)
+		{
+			foreach (UIStarmapStar starUI in this.starUIs)
+			{
+				starUI._Destroy();
+				UnityEngine.Object.Destroy(starUI.gameObject);
+			}
+		}
+		this.starUIs = null;
+		this.cursorViewDisplayObject = null;
+	}
+
+	public override void _OnUpdate()
+	{
+		if (this.viewPlayer != null)
+		{
+			this.playerTrack.localPosition = (Vector3)((this.viewPlayer.uPosition - this.viewTargetLPos) * UIStarmap.kScaleFactor);
+		}
+		this.UpdateCursorView();
+	}
+
+	// The planet and hive UIs show the planets and hives of the star (none for null), from the pools.
+	public void SetViewStar(StarData star)
+	{
+		if (this.planetUIs != null)
+		{
+			foreach (UIStarmapPlanet planetUI in this.planetUIs)
+			{
+				planetUI._Close();
+				this.planetUIPool.Add(planetUI);
+			}
+		}
+		if (this.dfHiveUIs != null)
+		{
+			foreach (UIStarmapDFHive hiveUI in this.dfHiveUIs)
+			{
+				hiveUI._Close();
+				this.dfHiveUIPool.Add(hiveUI);
+			}
+		}
+		this.viewStar = star;
+		this.currentStarSystem = star;
+		this.planetUIs = new UIStarmapPlanet[(star != null) ? star.planetCount : 0];
+		for (int i = 0; i < this.planetUIs.Length; i++)
+		{
+			UIStarmapPlanet planetUI;
+			if (this.planetUIPool.Count > 0)
+			{
+				planetUI = this.planetUIPool[this.planetUIPool.Count - 1];
+				this.planetUIPool.RemoveAt(this.planetUIPool.Count - 1);
+			}
+			else
+			{
+				planetUI = UnityEngine.Object.Instantiate<UIStarmapPlanet>(this.planetUIPrefab, this.planetUIPrefab.transform.parent);
+			}
+			planetUI.starmap = this;
+			planetUI.planet = star.planets[i];
+			planetUI.gameHistory = GameMain.history;
+			planetUI._Open();
+			this.planetUIs[i] = planetUI;
+		}
+		EnemyDFHiveSystem hive = (star != null && this.spaceSector != null && this.spaceSector.dfHives != null) ? this.spaceSector.dfHives[star.index] : null;
+		this.dfHiveUIs = new UIStarmapDFHive[(hive != null) ? 1 : 0];
+		if (hive != null)
+		{
+			UIStarmapDFHive hiveUI;
+			if (this.dfHiveUIPool.Count > 0)
+			{
+				hiveUI = this.dfHiveUIPool[this.dfHiveUIPool.Count - 1];
+				this.dfHiveUIPool.RemoveAt(this.dfHiveUIPool.Count - 1);
+			}
+			else
+			{
+				hiveUI = UnityEngine.Object.Instantiate<UIStarmapDFHive>(this.dfHiveUIPrefab, this.dfHiveUIPrefab.transform.parent);
+			}
+			hiveUI.starmap = this;
+			hiveUI.hive = hive;
+			hiveUI.gameHistory = GameMain.history;
+			hiveUI._Open();
+			this.dfHiveUIs[0] = hiveUI;
+		}
+	}
+
+	// The star, planet or hive that a star, planet or hive UI was clicked on is focused: the view goes to it and
+	// shows its star's planets.
+	public void OnStarClick(UIStarmapStar starUI)
+	{
+		this.SetFocus(starUI, null, null);
+	}
+
+	public void OnPlanetClick(UIStarmapPlanet planetUI)
+	{
+		this.SetFocus(null, planetUI, null);
+	}
+
+	public void OnHiveClick(UIStarmapDFHive hiveUI)
+	{
+		this.SetFocus(null, null, hiveUI);
+	}
+
+	public void SetFocus(UIStarmapStar starUI, UIStarmapPlanet planetUI, UIStarmapDFHive hiveUI)
+	{
+		this.focusStar = starUI;
+		this.focusPlanet = planetUI;
+		this.focusHive = hiveUI;
+		StarData star = (starUI != null) ? starUI.star : ((planetUI != null) ? planetUI.planet.star : ((hiveUI != null) ? hiveUI.hive.starData : null));
+		if (star != null && star != this.viewStar)
+		{
+			this.SetViewStar(star);
+		}
+		this.viewPlanet = (planetUI != null) ? planetUI.planet : null;
+		this.viewHive = (hiveUI != null) ? hiveUI.hive : null;
+		this.viewTargetLPosWanted = (planetUI != null) ? planetUI.planet.uPosition : ((hiveUI != null) ? hiveUI.hive.starData.uPosition : ((star != null) ? star.uPosition : this.viewTargetLPosWanted));
+		this.forceUpdateCursorView = true;
+		if (this.onFocusTargetChange != null)
+		{
+			this.onFocusTargetChange();
+		}
+	}
+
+	// The cursor view names the star, planet or hive under the cursor, else the focused one; its function buttons
+	// act on it.
+	public void UpdateCursorView()
+	{
+		object shown = this.mouseHoverPlanet ?? (object)this.mouseHoverHive ?? (object)this.mouseHoverStar ?? (object)this.focusPlanet ?? (object)this.focusHive ?? (object)this.focusStar;
+		if (shown == this.cursorViewDisplayObject && !this.forceUpdateCursorView)
+		{
+			return;
+		}
+		this.forceUpdateCursorView = false;
+		this.cursorViewDisplayObject = shown;
+		this.cursorViewTrans.gameObject.SetActive(shown != null);
+		this.cursorFunctionGroup.SetActive(shown != null);
+		if (shown is UIStarmapPlanet)
+		{
+			this.cursorViewText.text = ((UIStarmapPlanet)shown).planet.displayName;
+		}
+		else if (shown is UIStarmapDFHive)
+		{
+			this.cursorViewText.text = ((UIStarmapDFHive)shown).nameText.text;
+		}
+		else if (shown is UIStarmapStar)
+		{
+			this.cursorViewText.text = ((UIStarmapStar)shown).star.displayName;
+		}
+		else
+		{
+			this.cursorViewText.text = string.Empty;
+		}
+	}
+
+	// The first function button opens the detail of the planet or star in the cursor view.
+	public void OnCursorFunction1Click(int obj)
+	{
+		if (this.cursorViewDisplayObject is UIStarmapPlanet)
+		{
+			this.game.OpenPlanetDetail(((UIStarmapPlanet)this.cursorViewDisplayObject).planet);
+		}
+		else if (this.cursorViewDisplayObject is UIStarmapStar)
+		{
+			this.game.OpenStarDetail(((UIStarmapStar)this.cursorViewDisplayObject).star);
+		}
+	}
+
+	// The second locks the view on it.
+	public void OnCursorFunction2Click(int obj)
+	{
+		this.SetFocus(this.cursorViewDisplayObject as UIStarmapStar, this.cursorViewDisplayObject as UIStarmapPlanet, this.cursorViewDisplayObject as UIStarmapDFHive);
+	}
+
 	// The starmap's view mode, the game UI it draws into, and the shader of its grid.
 	public int mode;
 	public UIGame game;

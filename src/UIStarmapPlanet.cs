@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class UIStarmapPlanet : ManualBehaviour
+public class UIStarmapPlanet : ManualBehaviour, IPointerEnterHandler, IPointerClickHandler
 {
 	public UIStarmap starmap;
 
@@ -25,4 +25,31 @@ public class UIStarmapPlanet : ManualBehaviour
 	
 	public Vector2 projectedCoord;
 	public bool projected;
+
+	// The planet's UI shows its name (a renamed planet's new name).
+	public override void _OnOpen()
+	{
+		this.nameText.text = this.planet.displayName;
+	}
+
+	public override void _OnUpdate()
+	{
+		if (this.nameText.text != this.planet.displayName)
+		{
+			this.nameText.text = this.planet.displayName;
+		}
+	}
+
+	// The cursor on the planet's UI names it in the starmap's cursor view; a click focuses it.
+	public void OnPointerEnter(PointerEventData eventData)
+	{
+		this.starmap.mouseHoverPlanet = this;
+		this.starmap.mouseHoverStar = null;
+		this.starmap.mouseHoverHive = null;
+	}
+
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		this.starmap.OnPlanetClick(this);
+	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class UIStarmapStar : ManualBehaviour
+public class UIStarmapStar : ManualBehaviour, IPointerEnterHandler, IPointerClickHandler
 {
 	public UIStarmap starmap;
 
@@ -19,4 +19,31 @@ public class UIStarmapStar : ManualBehaviour
 	[NonSerialized] public Vector2 projectedCoord;
 	[NonSerialized] public bool projected;
 	public Camera cam;
+
+	// The star's UI shows its name (a renamed star's new name).
+	public override void _OnOpen()
+	{
+		this.nameText.text = this.star.displayName;
+	}
+
+	public override void _OnUpdate()
+	{
+		if (this.nameText.text != this.star.displayName)
+		{
+			this.nameText.text = this.star.displayName;
+		}
+	}
+
+	// The cursor on the star's UI names it in the starmap's cursor view; a click focuses it.
+	public void OnPointerEnter(PointerEventData eventData)
+	{
+		this.starmap.mouseHoverStar = this;
+		this.starmap.mouseHoverPlanet = null;
+		this.starmap.mouseHoverHive = null;
+	}
+
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		this.starmap.OnStarClick(this);
+	}
 }

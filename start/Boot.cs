@@ -103,6 +103,9 @@ public static class Boot
 		GameObject storageModeGroup = new GameObject("storageModeGroup");
 		storageModeGroup.transform.SetParent(dispenserWindow.transform, false);
 		dispenserWindow.storageModeText.transform.SetParent(storageModeGroup.transform, false);
+		// The planet detail's tab buttons carry their tabs: base info 0, routes 1, description 2.
+		runner.uiRoot.uiGame.planetDetailWindow.routeBtn.data = 1;
+		runner.uiRoot.uiGame.planetDetailWindow.planetDescBtn.data = 2;
 		// A new game from the arguments: seed and star count, started from the main menu of the first frame.
 		if (args.Length > 0)
 		{
