@@ -186,11 +186,52 @@ public class UIMilkyWay : ManualBehaviour
 	// The milky way opens on its Dyson sphere tip, or on its supernova tip.
 	public void OpenDysonSphereTip()
 	{
-		this._Open();
+		UIRoot.instance.OnStartMilkyWayLoading();
 	}
 
 	public void OpenSuperNovaTip()
 	{
-		this._Open();
+		UIRoot.instance.OnStartMilkyWayLoading();
+	}
+
+	// The web client that fetches the milky way's data from the galaxy server when the milky way opens.
+	public MilkyWayWebClient webClient = new MilkyWayWebClient();
+
+	public override void _OnOpen()
+	{
+		this.clusterNamePrefab.gameObject.SetActive(false);
+		this.webClient.Start();
+	}
+
+	public override void _OnClose()
+	{
+		this.SetMilkyWayData(null, null);
+	}
+
+	// The milky way shows the clusters of its data: a name for each, its seed key and its player's name.
+	public void SetMilkyWayData(MilkyWayData data, MilkyWayCache cache)
+	{
+		if (this.clusterNames != null)
+		{
+			foreach (UIMilkyWayClusterName clusterName in this.clusterNames)
+			{
+				UnityEngine.Object.Destroy(clusterName.gameObject);
+			}
+		}
+		this.milkyWayData = data;
+		this.milkyWayCache = cache;
+		int count = (data != null) ? data.clusterContainer.cCursor : 0;
+		this.clusterNames = new UIMilkyWayClusterName[count];
+		for (int i = 0; i < count; i++)
+		{
+			UIMilkyWayClusterName clusterName = UnityEngine.Object.Instantiate<UIMilkyWayClusterName>(this.clusterNamePrefab, this.clusterNamePrefab.transform.parent);
+			clusterName.uiMilkyWay = this;
+			clusterName.milkyWayData = data;
+			clusterName.clusterIndex = i;
+			clusterName.clusterPlayer = cache.clusterPlayers[i];
+			clusterName.nameText.text = (clusterName.clusterPlayer.seedKey + " " + clusterName.clusterPlayer.name).Trim();
+			clusterName.gameObject.SetActive(true);
+			this.clusterNames[i] = clusterName;
+		}
 	}
 }

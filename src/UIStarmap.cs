@@ -273,6 +273,7 @@ public class UIStarmap : ManualBehaviour
 		this.viewHive = (hiveUI != null) ? hiveUI.hive : null;
 		this.viewTargetLPosWanted = (planetUI != null) ? planetUI.planet.uPosition : ((hiveUI != null) ? hiveUI.hive.starData.uPosition : ((star != null) ? star.uPosition : this.viewTargetLPosWanted));
 		this.forceUpdateCursorView = true;
+		this.UpdateCursorView();
 		if (this.onFocusTargetChange != null)
 		{
 			this.onFocusTargetChange();

@@ -103,6 +103,13 @@ public static class Boot
 		GameObject storageModeGroup = new GameObject("storageModeGroup");
 		storageModeGroup.transform.SetParent(dispenserWindow.transform, false);
 		dispenserWindow.storageModeText.transform.SetParent(storageModeGroup.transform, false);
+		// The abnormality tip is a button: a click on it runs its OnClickTip.
+		UIAbnormalityTip abnormalityTip = runner.uiRoot.uiGame.abnormalityTip;
+		abnormalityTip.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(abnormalityTip.OnClickTip);
+		// The galaxy server that the milky way's web client talks to: the stand-in, on this machine at the address of
+		// the client's setting.
+		MilkyWayWebClient.LoadSettings();
+		GalaxyServer.Start(MilkyWayWebClient.galaxyServerAddress);
 		// The planet detail's tab buttons carry their tabs: base info 0, routes 1, description 2.
 		runner.uiRoot.uiGame.planetDetailWindow.routeBtn.data = 1;
 		runner.uiRoot.uiGame.planetDetailWindow.planetDescBtn.data = 2;

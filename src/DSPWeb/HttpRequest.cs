@@ -126,6 +126,39 @@ namespace DSPWeb
 
 		public UnityWebRequest webRequest;
 
+		// The request goes out; Update reports how it ended.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void Send()
+		{
+			this.reqTime = (double)Time.realtimeSinceStartup;
+			this.frame = Time.frameCount;
+			this.isSend = true;
+			this.webRequest.SendWebRequest();
+		}
+
+		// A request sent and done finishes: its success, or its failure (the error is in webRequest).
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void Update()
+		{
+			if (!this.isSend || this.isFinish || !this.webRequest.isDone)
+			{
+				return;
+			}
+			this.isFinish = true;
+			this.respTime = (double)Time.realtimeSinceStartup;
+			if (this.webRequest.result == UnityWebRequest.Result.Success)
+			{
+				if (this.RequestSuccessCallBack != null)
+				{
+					this.RequestSuccessCallBack(this);
+				}
+			}
+			else if (this.RequestFailCallBack != null)
+			{
+				this.RequestFailCallBack(this);
+			}
+		}
+
 		private bool _isSend;
 
 		private bool _isFinish;

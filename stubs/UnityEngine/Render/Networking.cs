@@ -1,4 +1,5 @@
-// Part of the stand-in for the Unity engine: UnityEngine.Networking (UnityWebRequest builds requests; sending completes at once with a connection error, as there is no network).
+// Part of the stand-in for the Unity engine: UnityEngine.Networking (UnityWebRequest builds requests; sending completes at once: a request to this machine
+// (127.0.0.1, localhost) is really sent, as to the stand-in servers; any other ends with a connection error, as there is no network).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -12,6 +13,7 @@ namespace UnityEngine.Networking
         public byte[] data => received;
         public string text => Encoding.UTF8.GetString(received);
         public string error { get; internal set; }
+        internal void SetData(byte[] data) { received = data ?? new byte[0]; }
         public void Dispose() { received = new byte[0]; }
     }
 
@@ -89,7 +91,7 @@ namespace UnityEngine.Networking
         public string error { get; private set; }
         public bool isNetworkError => result == Result.ConnectionError;
         public bool isHttpError => result == Result.ProtocolError;
-        public long responseCode => 0;
+        public long responseCode { get; private set; }
         public float downloadProgress => sent ? 1f : -1f;
         public float uploadProgress => sent ? 1f : -1f;
         public ulong downloadedBytes => 0;
@@ -131,15 +133,36 @@ namespace UnityEngine.Networking
         public string GetResponseHeader(string name) => null;
         public Dictionary<string, string> GetResponseHeaders() => null;
 
-        // No network: the request ends at once with a connection error.
+        // The request ends at once: sent when it goes to this machine, else a connection error (no network).
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (sent) throw new InvalidOperationException("UnityWebRequest has already been sent; cannot begin a new request");
             sent = true;
             result = Result.ConnectionError;
             error = aborted ? "Request aborted" : "not available";
+            if (!aborted && uri != null && uri.IsLoopback) SendToThisMachine();
             if (downloadHandler != null) { downloadHandler.isDone = true; downloadHandler.error = error; }
             return new UnityWebRequestAsyncOperation(this);
+        }
+
+        void SendToThisMachine()
+        {
+            try
+            {
+                using var client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(timeout > 0 ? timeout : 5) };
+                using var message = new System.Net.Http.HttpRequestMessage(new System.Net.Http.HttpMethod(method), uri);
+                if (uploadHandler?.data != null) message.Content = new System.Net.Http.ByteArrayContent(uploadHandler.data);
+                using var response = client.Send(message);
+                responseCode = (long)response.StatusCode;
+                byte[] body = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+                downloadHandler?.SetData(body);
+                result = response.IsSuccessStatusCode ? Result.Success : Result.ProtocolError;
+                error = response.IsSuccessStatusCode ? null : "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
         }
 
         public UnityWebRequestAsyncOperation Send() => SendWebRequest();

@@ -1,0 +1,119 @@
+// The starmap, the planet and star details, the globe and the milky way of a running game, reached from the game UI.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class StarmapTests
+{
+	const string Globe = "UIRunner/uiRoot/uiGame/planetGlobe/";
+
+	static string Screen()
+	{
+		StringWriter w = new StringWriter();
+		Program.Run("screen", w);
+		return w.ToString();
+	}
+
+	static void End()
+	{
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void StarmapListsTheStarsAndNamesTheStarClicked()
+	{
+		Boot.Start(new[] { "42", "8", "combat" });
+		StandInHost.RunFrames(2);
+		Program.Run("click " + Globe + "button3", TextWriter.Null);
+		UIStarmap starmap = UIRoot.instance.uiGame.starmap;
+		Assert.True(starmap.active);
+		string screen = Screen();
+		foreach (StarData star in GameMain.galaxy.stars)
+		{
+			Assert.Contains("starUIPrefab(Clone)/nameText: " + star.displayName + "\n", screen);
+		}
+		Assert.Equal(GameMain.localStar.planetCount, starmap.planetUIs.Length);
+		Assert.Contains("planetUIPrefab(Clone)/nameText: " + GameMain.localPlanet.displayName, screen);
+		Assert.Contains("dfHiveUIPrefab(Clone)/nameText: " + GameMain.localStar.displayName + " hive", screen);
+
+		StarData other = GameMain.galaxy.stars[3];
+		UIDriver.Click(starmap.starUIs[3].gameObject);
+		StandInHost.RunFrames(1);
+		Assert.Equal(other.displayName, starmap.cursorViewText.text);
+		Assert.Equal(other.planetCount, starmap.planetUIs.Length);
+		UIDriver.Click(starmap.cursorFunctionButton1.gameObject);
+		Assert.True(UIRoot.instance.uiGame.starDetail.active);
+		Assert.Contains("starDetail/nameText: " + other.displayName, Screen());
+		Program.Run("key Escape", TextWriter.Null);
+		Assert.False(UIRoot.instance.uiGame.starDetail.active);
+
+		UIDriver.Click(starmap.planetUIs[0].gameObject);
+		UIDriver.Click(starmap.cursorFunctionButton1.gameObject);
+		StandInHost.RunFrames(1);
+		Assert.Same(other.planets[0], UIRoot.instance.uiGame.planetDetailWindow.planet);
+		Assert.Contains("planetDetailWindow/typeText: ", Screen());
+		End();
+	}
+
+	[Fact]
+	public void GlobeNameRenamesTheLocalPlanetAndItsButtonsOpenTheDetails()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		PlanetData planet = GameMain.localPlanet;
+		string generated = planet.name;
+		Program.Run("type " + Globe + "nameInput New Haven", TextWriter.Null);
+		Assert.Equal("New Haven", planet.displayName);
+		Program.Run("type " + Globe + "nameInput", TextWriter.Null);
+		Assert.Equal(generated, planet.displayName);
+		Assert.Contains(Globe + "positionText3: ", Screen());
+
+		Program.Run("click " + Globe + "button1", TextWriter.Null);
+		UIPlanetDetail detail = UIRoot.instance.uiGame.planetDetailWindow;
+		Assert.Same(planet, detail.planet);
+		Program.Run("click UIRunner/uiRoot/uiGame/planetDetailWindow/routeBtn", TextWriter.Null);
+		Assert.True(detail.uiRoutePanel.gameObject.activeSelf);
+		Program.Run("click " + Globe + "button2", TextWriter.Null);
+		Assert.Same(GameMain.localStar, UIRoot.instance.uiGame.starDetail.star);
+		End();
+	}
+
+	[Fact]
+	public void ClusterUploadedToTheGalaxyServerComesBackInTheMilkyWaysList()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		UIRoot.instance.uiGame.milkyWay.OpenDysonSphereTip();
+		StandInHost.RunFrames(3);
+		UIMilkyWay milkyWay = UIRoot.instance.uiMilkyWay;
+		Assert.True(milkyWay.active);
+		Assert.False(UIRoot.instance.milkyWayLoadingSplash.active);
+		Assert.Contains("clusterNamePrefab(Clone)/nameText: " + ("42008 " + AccountData.me.userName).Trim() + "\n", Screen());
+		Assert.Contains(42008L, milkyWay.milkyWayCache.clusterPlayers[..milkyWay.milkyWayCache.cpCursor].Select(p => p.seedKey));
+		End();
+	}
+
+	[Fact]
+	public void MilkyWayShowsTheErrorWhenTheGalaxyServerIsDown()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		string address = MilkyWayWebClient.galaxyServerAddress;
+		MilkyWayWebClient.galaxyServerAddress = "http://127.0.0.1:1/";
+		UIRoot.instance.OnStartMilkyWayLoading();
+		StandInHost.RunFrames(3);
+		MilkyWayWebClient.galaxyServerAddress = address;
+		UIMilkyWay milkyWay = UIRoot.instance.uiMilkyWay;
+		Assert.Equal(1, milkyWay.webClient.loginErrorCount);
+		Assert.Null(milkyWay.milkyWayData);
+		Assert.StartsWith("Galaxy server: ", UIRoot.instance.milkyWayLoadingSplash.stateText.text);
+		End();
+	}
+}
