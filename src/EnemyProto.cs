@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// One enemy (or ruin) record: its hit points, armor, and the intensity and shield type it fights
-/// with.
+/// One enemy (or ruin) record: its hit points, armor, the intensity and shield type it fights
+/// with, and the model it is drawn with.
 /// </summary>
 [Serializable]
 public class EnemyProto : Proto
@@ -14,4 +14,6 @@ public class EnemyProto : Proto
 	public int EnemyIntensity;
 
 	public int EnemyShieldType;
+
+	public int ModelIndex;
 }

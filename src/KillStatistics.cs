@@ -28,9 +28,13 @@ public class KillStatistics
         this.mechaKillStat.ClearRegister();
     }
 
-    // One enemy of the model killed (the space sector's kills count for the mecha).
+    // One enemy of the model killed (the space sector's kills count for the mecha); the register holds the first
+    // 20 models only.
     public void RegisterMechaKill(int modelIndex)
     {
-        this.mechaKillStat.killRegister[modelIndex]++;
+        if (modelIndex < this.mechaKillStat.killRegister.Length)
+        {
+            this.mechaKillStat.killRegister[modelIndex]++;
+        }
     }
 }

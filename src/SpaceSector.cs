@@ -166,6 +166,12 @@ public class SpaceSector
 		}
 		int id = this.enemyCursor++;
 		data.id = id;
+		// An enemy given no model is drawn with the model of its proto.
+		if (data.modelIndex == 0)
+		{
+			EnemyProto proto = LDB.enemies.Select(data.protoId);
+			data.modelIndex = (proto != null) ? proto.ModelIndex : 0;
+		}
 		this.enemyPool[id] = data;
 		return id;
 	}

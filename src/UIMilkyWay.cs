@@ -203,9 +203,14 @@ public class UIMilkyWay : ManualBehaviour
 		this.webClient.Start();
 	}
 
+	// The milky way closed, the game UI of the running game opens again.
 	public override void _OnClose()
 	{
 		this.SetMilkyWayData(null, null);
+		if (GameMain.isRunning && !UIRoot.instance.uiGame.active)
+		{
+			UIRoot.instance.OnCloseMilkyWay();
+		}
 	}
 
 	// The milky way shows the clusters of its data: a name for each, its seed key and its player's name.

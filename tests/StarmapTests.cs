@@ -63,6 +63,24 @@ public class StarmapTests
 	}
 
 	[Fact]
+	public void HiveStructuresAreDrawnWithTheModelsOfTheirProtos()
+	{
+		Boot.Start(new[] { "42", "8", "combat" });
+		StandInHost.RunFrames(2);
+		SpaceSector sector = GameMain.data.spaceSector;
+		int coreModel = LDB.enemies.Select(8111).ModelIndex;
+		int cores = 0;
+		for (int i = 1; i < sector.enemyCursor; i++)
+		{
+			Assert.Equal(LDB.enemies.Select(sector.enemyPool[i].protoId).ModelIndex, sector.enemyPool[i].modelIndex);
+			cores += (sector.enemyPool[i].modelIndex == coreModel) ? 1 : 0;
+		}
+		Assert.Equal(GameMain.galaxy.starCount, cores);
+		Assert.Equal(cores, sector.model.gpuiManager.objectRenderers[coreModel].instLength);
+		End();
+	}
+
+	[Fact]
 	public void GlobeNameRenamesTheLocalPlanetAndItsButtonsOpenTheDetails()
 	{
 		Boot.Start(new[] { "42", "8" });
