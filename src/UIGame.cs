@@ -664,12 +664,13 @@ public class UIGame : ManualBehaviour
 		}
 	}
 
-	// The starmap opens, the other function windows closing, or closes when it is open.
+	// The starmap opens, the other function windows closing; from the open starmap the key goes on to the milky way
+	// (escape closes the starmap).
 	public void ToggleStarmap()
 	{
 		if (this.starmap.active)
 		{
-			this.starmap._Close();
+			UIRoot.instance.OnStartMilkyWayLoading();
 			return;
 		}
 		this.ShutAllFunctionWindow();

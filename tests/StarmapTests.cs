@@ -31,7 +31,7 @@ public class StarmapTests
 	{
 		Boot.Start(new[] { "42", "8", "combat" });
 		StandInHost.RunFrames(2);
-		Program.Run("click " + Globe + "button3", TextWriter.Null);
+		Program.Run("key M", TextWriter.Null);
 		UIStarmap starmap = UIRoot.instance.uiGame.starmap;
 		Assert.True(starmap.active);
 		string screen = Screen();
@@ -59,6 +59,11 @@ public class StarmapTests
 		StandInHost.RunFrames(1);
 		Assert.Same(other.planets[0], UIRoot.instance.uiGame.planetDetailWindow.planet);
 		Assert.Contains("planetDetailWindow/typeText: ", Screen());
+		Program.Run("key Escape", TextWriter.Null);
+		Program.Run("key Escape", TextWriter.Null);
+		Assert.False(starmap.active);
+		Program.Run("click " + Globe + "button3", TextWriter.Null);
+		Assert.True(starmap.active);
 		End();
 	}
 
@@ -108,13 +113,18 @@ public class StarmapTests
 	{
 		Boot.Start(new[] { "42", "8" });
 		StandInHost.RunFrames(2);
-		UIRoot.instance.uiGame.milkyWay.OpenDysonSphereTip();
-		StandInHost.RunFrames(3);
+		Program.Run("key M", TextWriter.Null);
+		Program.Run("key M", TextWriter.Null);
+		Program.Run("frames 5", TextWriter.Null);
 		UIMilkyWay milkyWay = UIRoot.instance.uiMilkyWay;
 		Assert.True(milkyWay.active);
+		Assert.False(UIRoot.instance.uiGame.active);
 		Assert.False(UIRoot.instance.milkyWayLoadingSplash.active);
 		Assert.Contains("clusterNamePrefab(Clone)/nameText: " + ("42008 " + AccountData.me.userName).Trim() + "\n", Screen());
 		Assert.Contains(42008L, milkyWay.milkyWayCache.clusterPlayers[..milkyWay.milkyWayCache.cpCursor].Select(p => p.seedKey));
+		Program.Run("key Escape", TextWriter.Null);
+		Assert.False(milkyWay.active, Screen());
+		Assert.True(UIRoot.instance.uiGame.active);
 		End();
 	}
 
