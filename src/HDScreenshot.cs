@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using Object = UnityEngine.Object;
 
+[Serializable]
 public partial class HDScreenshot
 {
     public bool preparing;
@@ -27,9 +28,15 @@ public partial class HDScreenshot
         mainRT = null;
     }
 
+    // The frame after the capture was prepared, the picture is taken.
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void Update()
     {
+        if (preparing && tick == 1)
+        {
+            tick++;
+            CaptureHDScreenshot();
+        }
     }
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void LateUpdate()

@@ -188,6 +188,10 @@ public class UIGame : ManualBehaviour
 			this.TogglePlayerInventory();
 		}
 		this.OnWindowKeys();
+		if (VFInput.GetBindingDown(BuiltinKey.截图模式))
+		{
+			this.ToggleScreenshotTool();
+		}
 		Player player = GameMain.mainPlayer;
 		// The sail panel shows while the player sails.
 		if (player != null && player.sailing != this.sailPanel.active)
@@ -792,4 +796,17 @@ public class UIGame : ManualBehaviour
 
 	// The sail panel: the sail speed, altitude and compass while the player sails.
 	public UISailPanel sailPanel;
+
+	// The screenshot tool: the screenshot mode key opens it, or closes it when it is open.
+	public UIScreenshotTool screenshotTool;
+
+	public void ToggleScreenshotTool()
+	{
+		if (this.screenshotTool.active)
+		{
+			this.screenshotTool._Close();
+			return;
+		}
+		this.screenshotTool._Open();
+	}
 }

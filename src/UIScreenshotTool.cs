@@ -5,8 +5,16 @@ using UnityEngine.UI;
 
 public class UIScreenshotTool : ManualBehaviour
 {
+ // The resolutions the tool offers: the screen's, and the wide screen sizes that fit in a texture.
  public override void _OnCreate()
  {
+  resolutions = new List<IntVector2>();
+  maxTextureSizeX = 16384;
+  maxTextureSizeY = 16384;
+  _add_resolution(Screen.width, Screen.height);
+  _add_resolution(1920, 1080);
+  _add_resolution(1920, 1080, 2);
+  _add_resolution(1920, 1080, 4);
  }
 
  public override void _OnDestroy()
@@ -24,14 +32,19 @@ public class UIScreenshotTool : ManualBehaviour
 
  public override void _OnRegEvent()
  {
+  captureButton.onClick += OnCaptureButtonClick;
+  closeButton.onClick += OnCloseButtonClick;
  }
 
  public override void _OnUnregEvent()
  {
+  captureButton.onClick -= OnCaptureButtonClick;
+  closeButton.onClick -= OnCloseButtonClick;
  }
 
  public override void _OnOpen()
  {
+  _get_selected_resolution(true);
  }
 
  public override void _OnClose()
@@ -40,10 +53,15 @@ public class UIScreenshotTool : ManualBehaviour
 
  public override void _OnUpdate()
  {
+  _get_selected_resolution();
+  _hotkeys();
  }
 
+ // The game camera's picture is written at the chosen resolution into the screenshot folder of the game's data.
  public void OnCaptureButtonClick(int obj)
  {
+  _get_selected_resolution();
+  GameCamera.CaptureHDScreenshot(selectedResolution.x, selectedResolution.y, _tmp_reso_str, DSPGame.gameDataPath);
  }
 
  public void OnExploreButtonClick(int obj)
@@ -56,6 +74,7 @@ public class UIScreenshotTool : ManualBehaviour
 
  public void OnCloseButtonClick(int obj)
  {
+  _Close();
  }
 
  public void OnResetButtonClick(int obj)
@@ -68,14 +87,29 @@ public class UIScreenshotTool : ManualBehaviour
 
  public void _add_resolution(int w, int h, int s = 1)
  {
+  if (w * s > maxTextureSizeX || h * s > maxTextureSizeY || (long)w * h * s * s > maxTextureSizeMul)
+  {
+   return;
+  }
+  resolutions.Add(new IntVector2(w * s, h * s));
+  resolutionComboBox.Items.Add((w * s) + " × " + (h * s));
  }
 
  public void _update_fade()
  {
  }
 
+ // The resolution picked in the combo box (the first while none is), shown in the resolution text.
  public void _get_selected_resolution(bool force_update = false)
  {
+  IntVector2 picked = resolutions[Mathf.Clamp(resolutionComboBox.itemIndex, 0, resolutions.Count - 1)];
+  if (!force_update && picked.x == selectedResolution.x && picked.y == selectedResolution.y)
+  {
+   return;
+  }
+  selectedResolution = picked;
+  _tmp_reso_str = selectedResolution.x + " × " + selectedResolution.y;
+  resolutionText.text = _tmp_reso_str;
  }
 
  public void _get_camera_settings()
@@ -98,8 +132,13 @@ public class UIScreenshotTool : ManualBehaviour
  {
  }
 
+ // The capture key takes the screenshot.
  public void _hotkeys()
  {
+  if (VFInput.GetBindingDown(BuiltinKey.确认截图))
+  {
+   OnCaptureButtonClick(0);
+  }
  }
 
  [SerializeField]
