@@ -37,18 +37,17 @@ public class StarmapTests
 		string screen = Screen();
 		foreach (StarData star in GameMain.galaxy.stars)
 		{
-			Assert.Contains("starUIPrefab(Clone)/nameText: " + star.displayName + "\n", screen);
+			Assert.Contains("/nameText: " + star.displayName + "\n", screen);
 		}
 		Assert.Equal(GameMain.localStar.planetCount, starmap.planetUIs.Length);
-		Assert.Contains("planetUIPrefab(Clone)/nameText: " + GameMain.localPlanet.displayName, screen);
+		Assert.Contains("/nameText: " + GameMain.localPlanet.displayName + "\n", screen);
 		Assert.Contains("dfHiveUIPrefab(Clone)/nameText: " + GameMain.localStar.displayName + " hive", screen);
 
 		StarData other = GameMain.galaxy.stars[3];
-		UIDriver.Click(starmap.starUIs[3].gameObject);
-		StandInHost.RunFrames(1);
+		Program.Run("click UIRunner/uiRoot/uiGame/starmap/starUIPrefab(Clone)#4", TextWriter.Null);
 		Assert.Equal(other.displayName, starmap.cursorViewText.text);
 		Assert.Equal(other.planetCount, starmap.planetUIs.Length);
-		UIDriver.Click(starmap.cursorFunctionButton1.gameObject);
+		Program.Run("click UIRunner/uiRoot/uiGame/starmap/cursorFunctionButton1", TextWriter.Null);
 		Assert.True(UIRoot.instance.uiGame.starDetail.active);
 		Assert.Contains("starDetail/nameText: " + other.displayName, Screen());
 		Program.Run("key Escape", TextWriter.Null);
