@@ -12,7 +12,6 @@ public class UIScreenshotTool : ManualBehaviour
   maxTextureSizeX = 16384;
   maxTextureSizeY = 16384;
   _add_resolution(Screen.width, Screen.height);
-  _add_resolution(1920, 1080);
   _add_resolution(1920, 1080, 2);
   _add_resolution(1920, 1080, 4);
  }

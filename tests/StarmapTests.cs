@@ -128,6 +128,27 @@ public class StarmapTests
 	}
 
 	[Fact]
+	public void ScreenshotToolCapturesAnImageFileAtThePickedResolution()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		string folder = Path.Combine(DSPGame.gameDataPath, "Screenshots");
+		int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.jpeg").Length : 0;
+		Program.Run("key F5", TextWriter.Null);
+		UIScreenshotTool tool = UIRoot.instance.uiGame.screenshotTool;
+		Assert.True(tool.active);
+		Assert.Contains("screenshotTool/resolutionText: 1920 × 1080", Screen());
+		Program.Run("click UIRunner/uiRoot/uiGame/screenshotTool/captureButton", TextWriter.Null);
+		Program.Run("frames 1", TextWriter.Null);
+		string[] files = Directory.GetFiles(folder, "*.jpeg");
+		Assert.Equal(before + 1, files.Length);
+		Assert.Equal(0xD8, File.ReadAllBytes(files[0])[1]);
+		Program.Run("key F5", TextWriter.Null);
+		Assert.False(tool.active);
+		End();
+	}
+
+	[Fact]
 	public void MilkyWayShowsTheErrorWhenTheGalaxyServerIsDown()
 	{
 		Boot.Start(new[] { "42", "8" });
