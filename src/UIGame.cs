@@ -27,7 +27,7 @@ public class UIGame : ManualBehaviour
 	[Header("Windows")]
 	public UITechTree techTree;
 	public UIStarmap starmap;
-	public UIGamePanel starDetail;
+	public UIStarDetail starDetail;
 	public UIPlanetStorage planetDetail;
 	public UIGamePanel productInfo;
 	public UIGamePanel battleBase;
@@ -87,6 +87,20 @@ public class UIGame : ManualBehaviour
 	// The detail of a planet (its name, type, orbit and veins) and the tips of its vein groups.
 	public UIPlanetDetail planetDetailWindow;
 	public UIVeinDetail veinDetail;
+
+	// The detail of a planet opens on it; the detail of a star on the star.
+	public void OpenPlanetDetail(PlanetData planet)
+	{
+		this.planetDetailWindow._Open();
+		this.planetDetailWindow.planet = planet;
+	}
+
+	public void OpenStarDetail(StarData star)
+	{
+		this.starDetail.star = star;
+		this.starDetail._Open();
+		this.starDetail.Refresh();
+	}
 
 	// The game is only looked at: the UI lets nothing be changed.
 	public static bool viewMode;
@@ -206,6 +220,10 @@ public class UIGame : ManualBehaviour
 			this.TogglePlayerInventory();
 		}
 		this.OnWindowKeys();
+		if (VFInput.GetBindingDown(BuiltinKey.截图模式))
+		{
+			this.ToggleScreenshotTool();
+		}
 		Player player = GameMain.mainPlayer;
 		// The sail panel shows while the player sails.
 		if (player != null && player.sailing != this.sailPanel.active)
@@ -690,12 +708,13 @@ public class UIGame : ManualBehaviour
 		}
 	}
 
-	// The starmap opens, the other function windows closing, or closes when it is open.
+	// The starmap opens, the other function windows closing; from the open starmap the key goes on to the milky way
+	// (escape closes the starmap).
 	public void ToggleStarmap()
 	{
 		if (this.starmap.active)
 		{
-			this.starmap._Close();
+			UIRoot.instance.OnStartMilkyWayLoading();
 			return;
 		}
 		this.ShutAllFunctionWindow();
@@ -817,4 +836,17 @@ public class UIGame : ManualBehaviour
 
 	// The sail panel: the sail speed, altitude and compass while the player sails.
 	public UISailPanel sailPanel;
+
+	// The screenshot tool: the screenshot mode key opens it, or closes it when it is open.
+	public UIScreenshotTool screenshotTool;
+
+	public void ToggleScreenshotTool()
+	{
+		if (this.screenshotTool.active)
+		{
+			this.screenshotTool._Close();
+			return;
+		}
+		this.screenshotTool._Open();
+	}
 }
