@@ -34,7 +34,7 @@ public class ProgressTests
 		string screen = Screen();
 		Assert.DoesNotContain("Research basic machines", screen);
 		Assert.DoesNotContain("Put research labs in the queue", screen);
-		Assert.Contains("uiGoalInfoEntryPrefab(Clone)/nameText: Main automation 2", screen);
+		Assert.Contains("/nameText: Main automation 2", screen);
 	}
 
 	[Fact]
