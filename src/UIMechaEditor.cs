@@ -423,6 +423,9 @@ public partial class UIMechaEditor : ManualBehaviour
             brushes[n].Init();
 
         NewMechaAppearance();
+        titleGroup._Open();
+        saveGroup._Open();
+        loadGroup._Open();
         SetBrushMode(EBrushMode.SelectVoxel);
         OpenMaterialPanel();
         ShutMaterialLibrary();
@@ -448,6 +451,10 @@ public partial class UIMechaEditor : ManualBehaviour
                 brushes[n].Close();
         }
 
+        titleGroup._Close();
+        saveGroup._Close();
+        loadGroup._Close();
+        boneGroup._Close();
         DiscardMechaAppearance();
         SetBrushMode(EBrushMode.None);
         SetShaderSpecularEnable(false);

@@ -108,8 +108,10 @@ public class UIMechaFleetEntry : ManualBehaviour
     {
     }
 
+    // The count of the fleet's slots that hold a fighter follows the slots.
     public override void _OnUpdate()
     {
+        countText.text = mecha.GetFleetFighterCount(isSpace, fleetIndex + 1) + "/" + (isSpace ? 10 : 3);
     }   
 
     public override void _OnLateUpdate()

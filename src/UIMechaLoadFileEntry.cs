@@ -29,9 +29,10 @@ public class UIMechaLoadFileEntry : ManualBehaviour, IPointerEnterHandler, IPoin
     public double lastClickTime;
     public RectTransform RectTrans { get { return rectTrans; } }
 
+    // The load group makes each entry once with _OnCreate (then keeps it, freed or not): its buttons are joined here.
     public override void _OnCreate()
     {
-        
+        loadButton.onClick.AddListener(OnLoadButtonClick);
     }
 
     public override void _OnDestroy()

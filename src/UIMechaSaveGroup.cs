@@ -64,11 +64,13 @@ public class UIMechaSaveGroup : ManualBehaviour
         foldButton.onClick.AddListener(OnFoldButtonClick);
         expandButton.onClick.AddListener(OnExpandButtonClick);
         nameInput.onEndEdit.AddListener(OnNameInputSubmit);
+        saveButton.onClick.AddListener(OnSaveButtonClick);
     }
 
     public override void _OnUnregEvent()
     {
         if (nameInput != null) nameInput.onEndEdit.RemoveListener(OnNameInputSubmit);
+        saveButton.onClick.RemoveListener(OnSaveButtonClick);
         base._OnUnregEvent();
         foldButton.onClick.RemoveListener(OnFoldButtonClick);
         expandButton.onClick.RemoveListener(OnExpandButtonClick);
@@ -190,6 +192,7 @@ public class UIMechaSaveGroup : ManualBehaviour
 
     public void RevertMessageTempState()
     {
+        fileErrorTipGroup.SetActive(false);
     }
 
 }

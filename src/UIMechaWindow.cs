@@ -252,6 +252,22 @@ public class UIMechaWindow : ManualBehaviour
         }
     }
 
+    public override void _OnRegEvent()
+    {
+        this.armorCustomizeButton.onClick += this.OnArmorCustomizeButtonClick;
+    }
+
+    public override void _OnUnregEvent()
+    {
+        this.armorCustomizeButton.onClick -= this.OnArmorCustomizeButtonClick;
+    }
+
+    // The armor's customize button: the mecha editor opens in place of the game UI.
+    public void OnArmorCustomizeButtonClick(int obj)
+    {
+        UIRoot.instance.OpenMechaEditor();
+    }
+
     public override void _OnFree()
     {
         foreach (UIMechaFleetEntry entry in this.gFleetEntries)

@@ -371,6 +371,7 @@ public partial class UIRoot : ManualBehaviour
                 {
                     VFInput.BreakInput(VFInput.escape);
                     uiMechaEditor.Close();
+                    OpenGameUI();
                 }
                 else if (!uiGame.dysonEditor.active && !uiGame.dFModePanel.active && !uiGame.dFHiveStatPanel.active && !uiGame.dFGlobalStatPanel.active && !uiGame.dFRelayStatPanel.active)
                 {

@@ -1,0 +1,90 @@
+// The mecha editor reached from the mecha window's armor button (its save and load groups, Escape back to the
+// game UI), and the fleet's config button whose icon panel offers the package's fighters for a slot.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class MechaEditorTests
+{
+	private const string Editor = "UIRunner/uiRoot/uiMechaEditor/";
+	private const string Window = "UIRunner/uiRoot/uiGame/mechaWindow/";
+
+	private static string Screen()
+	{
+		StringWriter w = new StringWriter();
+		Program.Run("screen", w);
+		return w.ToString();
+	}
+
+	[Fact]
+	public void ArmorButtonOpensTheEditorWhoseSavedAppearanceLoadsBackEqual()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		Program.Run("click UIRunner/uiRoot/uiGame/gameMenu/button4", TextWriter.Null);
+		Program.Run("click " + Window + "armorCustomizeButton", TextWriter.Null);
+		UIMechaEditor editor = UIRoot.instance.uiMechaEditor;
+		Assert.True(editor.active);
+		Assert.False(UIRoot.instance.uiGame.active);
+
+		// No file name: the save is refused.
+		Program.Run("type " + Editor + "saveGroup/fileInput", TextWriter.Null);
+		Program.Run("click " + Editor + "saveGroup/saveButton", TextWriter.Null);
+		Assert.Contains("fileErrorTipText: 请更改存储路径", Screen());
+		Assert.False(File.Exists(Path.Combine(GameConfig.mechaDir, ".clmecha")));
+
+		editor.mechaAppearance.customArmor.CreateBone(3, 10, new Vector3Int(2, 3, 4));
+		byte[] saved = editor.mechaAppearance.ToByte();
+		Program.Run("type " + Editor + "saveGroup/fileInput armor-test", TextWriter.Null);
+		Program.Run("click " + Editor + "saveGroup/saveButton", TextWriter.Null);
+		Assert.True(File.Exists(Path.Combine(GameConfig.mechaDir, "armor-test.clmecha")));
+		Assert.Contains("/nameText: armor-test", Screen());
+
+		// Escape: the game UI comes back; the editor opens again on the default appearance.
+		Program.Run("key Escape", TextWriter.Null);
+		Assert.False(editor.active);
+		Assert.True(UIRoot.instance.uiGame.active);
+		Program.Run("click UIRunner/uiRoot/uiGame/gameMenu/button4", TextWriter.Null);
+		Program.Run("click " + Window + "armorCustomizeButton", TextWriter.Null);
+		Assert.NotEqual(saved, editor.mechaAppearance.ToByte());
+		// The entry's load button loads on its confirming second click.
+		UIMechaLoadFileEntry entry = editor.loadGroup.fileEntries.Find(e => e.mechaName == "armor-test");
+		UIDriver.Click(entry.loadButton.gameObject);
+		UIDriver.Click(entry.loadButton.gameObject);
+		Assert.Equal(saved, editor.mechaAppearance.ToByte());
+		File.Delete(Path.Combine(GameConfig.mechaDir, "armor-test.clmecha"));
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void FighterPickedInTheIconPanelFillsTheSlotItIsClickedInto()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		Player player = GameMain.mainPlayer;
+		Program.Run("click UIRunner/uiRoot/uiGame/gameMenu/button4", TextWriter.Null);
+		Program.Run("click " + Window + "groundFleetEntry(Clone)/configBtn", TextWriter.Null);
+		Assert.Contains("iconPanel/emptyTipText: 背包中没有战斗单位", Screen());
+
+		player.TryAddItemToPackage(5101, 2, 0, false);
+		player.TryAddItemToPackage(1201, 5, 0, false);
+		Program.Run("click " + Window + "groundFleetEntry(Clone)/configBtn", TextWriter.Null);
+		string screen = Screen();
+		Assert.Contains("iconEntryTemplate(Clone): Fighter x2", screen);
+		Assert.DoesNotContain("Gear", screen);
+		Program.Run("click UIRunner/uiRoot/uiGame/iconPanel/iconEntryTemplate(Clone)", TextWriter.Null);
+		Program.Run("click " + Window + "groundFleetEntry(Clone)/fighterEntry(Clone)/fighterButton", TextWriter.Null);
+		Assert.Equal(5101, player.mecha.GetFighter(false, 0, 0).protoId);
+		Assert.Equal(1, player.package.GetItemCount(5101));
+		Assert.False(UIRoot.instance.uiGame.iconPanel.active);
+		Assert.Contains("groundFleetEntry(Clone)/countText: 1/3", Screen());
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
