@@ -7,10 +7,8 @@ public static class AssetBank
 
 	public static T GetInEditorAssetCommon<T>(string assetRef, bool cache = true) where T : Object
 	{
-		if (string.IsNullOrEmpty(assetRef))
-		{
-			return null;
-		}
+		// A ref that names nothing is missing art too: Resources answers a blank placeholder of the type.
+		assetRef = assetRef ?? "";
 		Object cached;
 		if (AssetBank.cachedAssets.TryGetValue(assetRef, out cached) && cached is T)
 		{

@@ -169,17 +169,26 @@ public class GameMain : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each frame of a running game is one game tick.
+	/// Each frame of a running game is one game tick at the normal speed: the simulation speed multiple (the UPS
+	/// tool's) is the game's ticks per frame, its fractions carried over to the next frames.
 	/// </summary>
 	public void Update()
 	{
 		if (GameMain.isRunning && GameMain.data != null)
 		{
-			GameMain.gameTick++;
-			GameMain.fixedFrameCount++;
-			GameMain.data.GameTick(GameMain.gameTick);
+			GameMain.tickCarry += (GameMain.data.gameDesc != null) ? GameMain.data.gameDesc.simSpeedMultiple : 1.0;
+			while (GameMain.tickCarry >= 1.0 - 1E-06 && GameMain.isRunning && GameMain.data != null)
+			{
+				GameMain.tickCarry -= 1.0;
+				GameMain.gameTick++;
+				GameMain.fixedFrameCount++;
+				GameMain.data.GameTick(GameMain.gameTick);
+			}
 		}
 	}
+
+	// The part of a game tick that the simulation speed has run up and not yet ticked.
+	public static double tickCarry;
 
 	// After the frame's tick the game's renderers take what the local factory holds and draw it on the local planet.
 	public void LateUpdate()

@@ -327,12 +327,17 @@ public class Player
 	}
 
 	/// <summary>
-	/// Puts the items into the package; gives the count that found room.
+	/// Puts the items into the package; gives the count that found room. With throwTrash the others go to the trash.
 	/// </summary>
 	public int TryAddItemToPackage(int itemId, int count, int inc, bool throwTrash, int objId = 0, bool playerInteraction = false)
 	{
 		int remainInc;
-		return this.package.AddItem(itemId, count, inc, out remainInc);
+		int added = this.package.AddItem(itemId, count, inc, out remainInc);
+		if (throwTrash && added < count && GameMain.data != null)
+		{
+			GameMain.data.trashSystem.AddTrash(itemId, count - added, remainInc);
+		}
+		return added;
 	}
 
 	// The item the player holds in hand (to build with; 0: none), its count and its proliferation points.

@@ -49,11 +49,15 @@ public class UITrashPanel : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnRegEvent()
 	{
+		toolButton.onClick += OnToolButtonClick;
+		clearButton.onClick += OnClearButtonClick;
 	}
 	
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnUnregEvent()
 	{
+		toolButton.onClick -= OnToolButtonClick;
+		clearButton.onClick -= OnClearButtonClick;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

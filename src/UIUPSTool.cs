@@ -107,11 +107,15 @@ public class UIUPSTool : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnRegEvent()
 	{
+		simSpeedDecreaseButton._onClick = obj => OnSimSpeedDecreaseButtonClick(obj, true);
+		simSpeedIncreaseButton._onClick = obj => OnSimSpeedIncreaseButtonClick(obj, true);
 	}
 	
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnUnregEvent()
 	{
+		simSpeedDecreaseButton._onClick = null;
+		simSpeedIncreaseButton._onClick = null;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -3,10 +3,11 @@ public static class UPSAdjuster
 {
 	public static double targetSimMul = 1.0;
 
-	// The target becomes the multiple where it lies between 0.1 and the bound; whether it did.
+	// The target becomes the multiple where it lies between 0.1 and the bound (a bound of 0 or less, as a
+	// decrease gives, sets no upper one); whether it did.
 	public static bool TrySetTargetSimMul(double simMul, float bound)
 	{
-		if (simMul < 0.1 - 1E-06 || simMul > (double)bound + 1E-06)
+		if (simMul < 0.1 - 1E-06 || (bound > 0f && simMul > (double)bound + 1E-06))
 		{
 			return false;
 		}

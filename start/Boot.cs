@@ -81,6 +81,9 @@ public static class Boot
 			label.transform.SetParent(new GameObject("echelon").transform, false);
 			label.transform.parent.SetParent(entry.transform, false);
 		}
+		// The UPS tool's speed buttons are images the pointer meets (their clicks are on the UI).
+		runner.uiRoot.uiGame.upsTool.simSpeedDecreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();
+		runner.uiRoot.uiGame.upsTool.simSpeedIncreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();
 		// The tutorial tips on the desktop belong to the tutorial window.
 		runner.uiRoot.uiGame.tutorialTip.tutorialWindow = runner.uiRoot.uiGame.tutorialWindow;
 		runner.uiRoot.uiGame.tutorialWindow.desktopTips = runner.uiRoot.uiGame.tutorialTip;

@@ -1,0 +1,76 @@
+// The HUD's tools in a running game: the UPS tool's speed buttons, the trash panel's clear button, the deep
+// profiler on F12.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class HudToolTests
+{
+	private static string Run(params string[] lines)
+	{
+		StringWriter w = new StringWriter();
+		foreach (string line in lines)
+		{
+			Program.Run(line, w);
+		}
+		return w.ToString();
+	}
+
+	[Fact]
+	public void UpsToolsIncreaseButtonDoublesTheTicksPerFrame()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		for (int i = 0; i < 10; i++)
+		{
+			Run("click UIRunner/uiRoot/uiGame/upsTool/simSpeedIncreaseButton");
+		}
+		Assert.Contains("upsTool/simSpeedValueText: 2.0x", Run("screen"));
+		long tick = GameMain.gameTick;
+		Run("frames 5");
+		Assert.Equal(tick + 10, GameMain.gameTick);
+
+		// The bound: no faster than twice; the decrease button slows it again.
+		Run("click UIRunner/uiRoot/uiGame/upsTool/simSpeedIncreaseButton");
+		Assert.Equal(2.0, GameMain.data.gameDesc.simSpeedMultiple, 6);
+		Run("click UIRunner/uiRoot/uiGame/upsTool/simSpeedDecreaseButton");
+		Assert.Contains("upsTool/simSpeedValueText: 1.9x", Run("screen"));
+		UPSAdjuster.ResetTargetSimMul();
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void ClearButtonEmptiesTheTrashThatAFullPackageThrew()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		Player player = GameMain.mainPlayer;
+		player.TryAddItemToPackage(1001, player.package.size * 100, 0, false);
+		Assert.Equal(0, player.TryAddItemToPackage(1002, 7, 0, true));
+		Assert.Contains("trashPanel/countText: 1/64", Run("frames 1", "screen"));
+		Assert.Equal(7, GameMain.data.trashSystem.trashObjPool[1].itemCount);
+
+		Assert.Contains("trashPanel/countText: 0/64", Run("click UIRunner/uiRoot/uiGame/trashPanel/clearButton", "screen"));
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void F12OpensTheDeepProfilerWithItsBarGraph()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		Run("key F12", "frames 2");
+		UIDeepProfiler profiler = UIRoot.instance.deepProfiler;
+		Assert.True(profiler.active);
+		Assert.NotNull(profiler.barGraph.barRenderer.material);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
