@@ -173,6 +173,8 @@ public class PlanetFactory
 		this.digitalSystem.extraInfoes = new ObjectPool<ExtraInfoComponent>();
 		this.digitalSystem.markers = new ObjectPool<MarkerComponent>();
 		this.entityPool = new EntityData[64];
+		this.entitySignPool = new SignData[64];
+		this.entityNeedsPower = new bool[64];
 		this.entityRecycle = new int[64];
 		this.entityCursor = 1;
 		this.entityRecycleCursor = 0;
@@ -193,6 +195,8 @@ public class PlanetFactory
 			if (id >= this.entityPool.Length)
 			{
 				System.Array.Resize<EntityData>(ref this.entityPool, this.entityPool.Length * 2);
+				System.Array.Resize<SignData>(ref this.entitySignPool, this.entityPool.Length);
+				System.Array.Resize<bool>(ref this.entityNeedsPower, this.entityPool.Length);
 				System.Array.Resize<int>(ref this.entityRecycle, this.entityPool.Length);
 			}
 		}
