@@ -515,6 +515,8 @@ public class UIGame : ManualBehaviour
 				return this.statWindow;
 			case UIGame.SETTINGS_WINDOW:
 				return this.optionWindow;
+			case UIGame.VEIN_WINDOW:
+				return this.veinDetail;
 			case UIGame.POWER_WINDOW:
 				return this.powerPanel;
 			case UIGame.ADVENTURE_WINDOW:

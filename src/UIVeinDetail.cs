@@ -68,6 +68,7 @@ public class UIVeinDetail : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnClose()
     {
+        inspectPlanet = null;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -76,9 +77,14 @@ public class UIVeinDetail : ManualBehaviour
         castIndex = -1;
     }
 
+    // Open on no planet (as the vein detail function opens), the tips show the local planet's vein groups.
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnUpdate()
     {
+        if (vd == null && GameMain.localPlanet != null)
+        {
+            inspectPlanet = GameMain.localPlanet;
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

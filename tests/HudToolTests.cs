@@ -1,5 +1,5 @@
-// The HUD's tools in a running game: the UPS tool's speed buttons, the trash panel's clear button, the deep
-// profiler on F12.
+// The HUD's tools in a running game: the UPS tool's speed buttons, the trash panel's clear button, the game
+// menu's detail-function buttons, the deep profiler on F12.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -57,6 +57,24 @@ public class HudToolTests
 		Assert.Equal(7, GameMain.data.trashSystem.trashObjPool[1].itemCount);
 
 		Assert.Contains("trashPanel/countText: 0/64", Run("click UIRunner/uiRoot/uiGame/trashPanel/clearButton", "screen"));
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void VeinDetailButtonShowsTheLocalPlanetsVeinGroupsAndModifiedPowerClicksRunClean()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		string screen = Run("click UIRunner/uiRoot/uiGame/gameMenu/dfVeinButton", "screen");
+		PlanetRaw raw = GameMain.localPlanet.data;
+		Assert.Contains("veinDetail/contentTrans/nodePrefab(Clone)/infoText: " + VeinData.GetEnumString(raw.veinPool[1].type) + " x", screen);
+		Assert.DoesNotContain("veinDetail/", Run("click UIRunner/uiRoot/uiGame/gameMenu/dfVeinButton", "screen"));
+
+		// Ctrl and Shift clicks go over the local factory's entity signs.
+		Run("key LeftControl", "click UIRunner/uiRoot/uiGame/gameMenu/dfPowerButton");
+		Run("key LeftShift", "click UIRunner/uiRoot/uiGame/gameMenu/dfPowerButton");
+		Assert.Equal(GameMain.localPlanet.factory.entityPool.Length, GameMain.localPlanet.factory.entitySignPool.Length);
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
