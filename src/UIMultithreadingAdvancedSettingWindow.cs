@@ -160,4 +160,20 @@ public class UIMultithreadingAdvancedSettingWindow : ManualBehaviour
     public int busyWaitRiskLevel;
     #endregion
 
+    // The close button closes the window.
+    public override void _OnRegEvent()
+    {
+        closeButton.onClick += OnCloseButtonClick;
+    }
+
+    public override void _OnUnregEvent()
+    {
+        closeButton.onClick -= OnCloseButtonClick;
+    }
+
+    public void OnCloseButtonClick(int obj)
+    {
+        _Close();
+    }
+
 }

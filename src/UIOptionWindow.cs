@@ -297,6 +297,22 @@ public class UIOptionWindow : ManualBehaviour
 	[SerializeField]
 	public UIMultithreadingAdvancedSettingWindow multithreadingAdvancedSettingWindow;
 
+	// The multithreading button opens the advanced multithreading settings.
+	public override void _OnRegEvent()
+	{
+		this.multithreadingComp4.onClick += this.OnMultithreadingButtonClick;
+	}
+
+	public override void _OnUnregEvent()
+	{
+		this.multithreadingComp4.onClick -= this.OnMultithreadingButtonClick;
+	}
+
+	public void OnMultithreadingButtonClick(int obj)
+	{
+		this.multithreadingAdvancedSettingWindow._Open();
+	}
+
 	[SerializeField]
 	public UIToggle milkyWayActivationComp;
 

@@ -1,5 +1,5 @@
 // The HUD's tools in a running game: the UPS tool's speed buttons, the trash panel's clear button, the game
-// menu's detail-function buttons, the deep profiler on F12.
+// menu's detail-function buttons, the deep profiler on F12 and the options' multithreading settings.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -88,6 +88,19 @@ public class HudToolTests
 		UIDeepProfiler profiler = UIRoot.instance.deepProfiler;
 		Assert.True(profiler.active);
 		Assert.NotNull(profiler.barGraph.barRenderer.material);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void OptionsMultithreadingButtonOpensItsSettingsWindow()
+	{
+		Boot.Start(new[] { "42", "8" });
+		StandInHost.RunFrames(2);
+		string screen = Run("click UIRunner/uiRoot/uiGame/gameMenu/buttonS", "click UIRunner/uiRoot/uiGame/optionWindow/multithreadingComp4", "screen");
+		Assert.Contains("[multithreadingAdvancedSettingWindow]", screen);
+		Run("click UIRunner/uiRoot/uiGame/optionWindow/multithreadingAdvancedSettingWindow/closeButton");
+		Assert.False(UIRoot.instance.uiGame.optionWindow.multithreadingAdvancedSettingWindow.active);
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
