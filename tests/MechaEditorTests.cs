@@ -12,7 +12,7 @@ using Assert = Xunit.Assert;
 public class MechaEditorTests
 {
 	private const string Editor = "UIRunner/uiRoot/uiMechaEditor/";
-	private const string Window = "UIRunner/uiRoot/uiGame/mechaWindow/";
+	private const string Window = "UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/";
 
 	private static string Screen()
 	{
