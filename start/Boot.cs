@@ -107,6 +107,9 @@ public static class Boot
 			label.transform.SetParent(new GameObject("echelon").transform, false);
 			label.transform.parent.SetParent(entry.transform, false);
 		}
+		// The mecha editor's save group shows its file error text in its error tip group.
+		UIMechaSaveGroup saveGroup = runner.uiRoot.uiMechaEditor.saveGroup;
+		saveGroup.fileErrorTipText.transform.SetParent(saveGroup.fileErrorTipGroup.transform, false);
 		// The UPS tool's speed buttons are images the pointer meets (their clicks are on the UI).
 		runner.uiRoot.uiGame.upsTool.simSpeedDecreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();
 		runner.uiRoot.uiGame.upsTool.simSpeedIncreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();

@@ -43,7 +43,9 @@ public class MechaEditorTests
 		Program.Run("type " + Editor + "saveGroup/fileInput armor-test", TextWriter.Null);
 		Program.Run("click " + Editor + "saveGroup/saveButton", TextWriter.Null);
 		Assert.True(File.Exists(Path.Combine(GameConfig.mechaDir, "armor-test.clmecha")));
-		Assert.Contains("/nameText: armor-test", Screen());
+		string screen = Screen();
+		Assert.Contains("/nameText: armor-test", screen);
+		Assert.DoesNotContain("fileErrorTipText", screen);
 
 		// Escape: the game UI comes back; the editor opens again on the default appearance.
 		Program.Run("key Escape", TextWriter.Null);
