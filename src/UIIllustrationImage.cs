@@ -106,7 +106,7 @@ public class UIIllustrationImage : ManualBehaviour, IPointerEnterHandler, IEvent
 			Ray ray;
             if (GetMouseRay(out ray))
 			{
-                this.subject.OnPointerHover(VFInput.localUIMousePosition, VFInput._mousePosition, ray);
+                this.subject.OnPointerHover(VFInput.localUIWorldMousePos, VFInput.rawMousePosition, ray);
 			}
 		}
 	}
@@ -138,7 +138,7 @@ public class UIIllustrationImage : ManualBehaviour, IPointerEnterHandler, IEvent
 			ray = default(Ray);
 			return false;
 		}
-		Vector3 localUIWorldMousePos = VFInput.localUIMousePosition;
+		Vector3 localUIWorldMousePos = VFInput.localUIWorldMousePos;
 		Vector3 localPosition = this.image.transform.localPosition;
 		Rect rect = this.image.gameObject.GetComponent<RectTransform>().rect;
 		float viewportX = (localUIWorldMousePos.x - localPosition.x) / (rect.xMax - rect.xMin) + 0.5f;
@@ -157,7 +157,7 @@ public class UIIllustrationImage : ManualBehaviour, IPointerEnterHandler, IEvent
             vppos = default(Vector2);
 			return false;
 		}
-		Vector3 localUIWorldMousePos = VFInput.localUIMousePosition;
+		Vector3 localUIWorldMousePos = VFInput.localUIWorldMousePos;
         pxpos = localUIWorldMousePos;
 		Vector3 localPosition          = this.image.transform.localPosition;
 		Rect    rect                   = this.image.gameObject.GetComponent<RectTransform>().rect;

@@ -322,6 +322,26 @@ public static class VFInput
 		}
 	}
 
+	// The illustration image's name for the pointer in the UI's local units.
+	public static Vector2 localUIWorldMousePos
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput.localUIMousePosition;
+		}
+	}
+
+	// The illustration image's name for the pointer in screen pixels.
+	public static Vector3 rawMousePosition
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		get
+		{
+			return VFInput._mousePosition;
+		}
+	}
+
 	// The pointer rests on a UI graphic that takes raycasts.
 	// The pointer is in a valid view: over the game, not over the UI.
 	public static bool InValidView
