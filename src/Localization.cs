@@ -19,8 +19,8 @@ public static class Localization
 
 	private static Dictionary<string, string> strings;
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// Another name for Translate.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static string Langue(this string s)
 	{
 		return s.Translate();

@@ -108,9 +108,9 @@ public class UIDEAddLayerDialogue : ManualBehaviour
 	{
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// The radius slider spans the sphere's orbit limits (starting at its default orbit), the inclination
 	// 0..90 and the longitude 0..360 degrees.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnViewStarChange(DysonSphere dysonSphere)
 	{
 		if (dysonSphere == null)
@@ -140,9 +140,9 @@ public class UIDEAddLayerDialogue : ManualBehaviour
 	{
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// A layer is added to the sphere at the radius, inclination and longitude the sliders hold; the editor turns
 	// to it. A radius the sphere refuses (too near another layer, or no layer left) keeps the dialogue open.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnOkClick(int obj)
 	{
 		DysonSphereLayer layer = this.editor.sphere.AddLayer(this.slider0.value, this.slider1.value, this.slider2.value);
@@ -188,8 +188,8 @@ public class UIDEAddLayerDialogue : ManualBehaviour
 		}
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// The typed number goes to the slider (which keeps it in range); a text that is none shows the slider's.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnInput0ValueEnd(string val)
 	{
 		float f;
@@ -200,8 +200,8 @@ public class UIDEAddLayerDialogue : ManualBehaviour
 		this.input0.text = this.slider0.value.ToString("0");
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// The typed number goes to the slider (which keeps it in range); a text that is none shows the slider's.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnInput1ValueEnd(string val)
 	{
 		float f;
@@ -212,8 +212,8 @@ public class UIDEAddLayerDialogue : ManualBehaviour
 		this.input1.text = this.slider1.value.ToString("0.0");
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// The typed number goes to the slider (which keeps it in range); a text that is none shows the slider's.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnInput2ValueEnd(string val)
 	{
 		float f;

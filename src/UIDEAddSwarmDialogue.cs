@@ -108,9 +108,9 @@ public class UIDEAddSwarmDialogue : ManualBehaviour
 	{
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// The radius slider spans the sphere's orbit limits (starting at its default orbit), the inclination
 	// 0..90 and the longitude 0..360 degrees.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnViewStarChange(DysonSphere dysonSphere)
 	{
 		if (dysonSphere == null)
@@ -144,9 +144,9 @@ public class UIDEAddSwarmDialogue : ManualBehaviour
 	{
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// An orbit is added to the sphere's swarm at the radius, inclination and longitude the sliders hold.
 	// An orbit the swarm refuses (no orbit left, radius out of range) keeps the dialogue open.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnOkClick(int obj)
 	{
 		int orbitId = this.editor.sphere.swarm.NewOrbit(this.slider0.value, this.slider1.value, this.slider2.value);
@@ -193,8 +193,8 @@ public class UIDEAddSwarmDialogue : ManualBehaviour
 		}
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// The typed number goes to the slider (which keeps it in range); a text that is none shows the slider's.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnInput0ValueEnd(string val)
 	{
 		float f;
@@ -205,8 +205,8 @@ public class UIDEAddSwarmDialogue : ManualBehaviour
 		this.input0.text = this.slider0.value.ToString("0");
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// The typed number goes to the slider (which keeps it in range); a text that is none shows the slider's.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnInput1ValueEnd(string val)
 	{
 		float f;
@@ -217,8 +217,8 @@ public class UIDEAddSwarmDialogue : ManualBehaviour
 		this.input1.text = this.slider1.value.ToString("0.0");
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// The typed number goes to the slider (which keeps it in range); a text that is none shows the slider's.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnInput2ValueEnd(string val)
 	{
 		float f;

@@ -37,9 +37,9 @@ public class UIDEHierarchy : ManualBehaviour
 
 	public StringBuilder sbw;
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// The panels take the editor, and the buttons the missing scene would hold are made: 11 layer buttons,
 	// 10 orbit buttons (each handing its number, from 1 for the layers).
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnCreate()
 	{
 		this.layerPanel.editor = this.editor;
@@ -138,9 +138,9 @@ public class UIDEHierarchy : ManualBehaviour
 		this.DisplayAccordingly();
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	// The layer panel (its layer buttons, the add button of the first layer) is shown while a sphere is in view;
 	// the swarm panel, which holds the orbits of a layer, while the editor is on a layer of its sphere.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void DisplayAccordingly()
 	{
 		if (this.ShouldLayerPanelDisplay())
