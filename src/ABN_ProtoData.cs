@@ -93,6 +93,7 @@ public class ABN_ProtoData : AbnormalityDeterminator {
 
     // The most input kinds that a recipe of the recipe set made by machines of that type has: the ports
     // such a machine takes.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public int GetPortCount(ERecipeType type) {
         int count = 0;
         foreach(RecipeProto recipe in LDB.recipes.dataArray) {
@@ -103,6 +104,7 @@ public class ABN_ProtoData : AbnormalityDeterminator {
     }
 
     // Puts the proto back in the table: its place, its id (the place from 1) and the look-up by id.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void RegisterObject(Proto proto) {
         proto.DataIndex = System.Array.IndexOf(protoTable.protoList, proto);
         proto.ObjectIndex = proto.DataIndex;

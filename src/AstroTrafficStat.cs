@@ -347,6 +347,7 @@ public class AstroTrafficStat
 	}
 
 	// The slot of the item's traffic stat, made when the item has none.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public int GetTrafficStatIndex(int itemId)
 	{
 		int index = Array.IndexOf(itemIndices, itemId);

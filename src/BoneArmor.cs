@@ -300,6 +300,7 @@ public class BoneArmor : BinaryData
 		}
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static IntVector3 ScaleOffsetPositionLocal(Vector3 scale, Vector3 offsetPos, Vector3 position)
 	{
 		Vector3 local = position - offsetPos;
@@ -309,11 +310,13 @@ public class BoneArmor : BinaryData
 		return new IntVector3(Mathf.FloorToInt(local.x / sx), Mathf.FloorToInt(local.y / sy), Mathf.FloorToInt(local.z / sz));
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool contains(IntVector3 v)
 	{
 		return v.x >= 0 && v.y >= 0 && v.z >= 0 && v.x < this.xSize && v.y < this.ySize && v.z < this.zSize;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public (bool success, int shape) containsAffirm(IntVector3 v)
 	{
 		if (!this.contains(v))

@@ -134,6 +134,7 @@ public class BoneArmorModel : ManualBehaviour
 		throw null;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void FocusCameraTo()
 	{
 		if (this.mechaArmorModel != null)

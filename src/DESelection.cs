@@ -325,11 +325,13 @@ public class DESelection
 	public bool hasSelection => this.selectedNodes.Count + this.selectedFrames.Count + this.selectedShells.Count > 0;
 
 	// The sail swarm of the sphere in view (none without a sphere).
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public DysonSwarm GetSolarSail()
 	{
 		return this.viewDysonSphere != null ? this.viewDysonSphere.swarm : null;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ResetSelection()
 	{
 		this.selectedNodes.Clear();

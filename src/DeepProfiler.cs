@@ -509,6 +509,7 @@ public partial class DeepProfiler
     }
 
     // Exponential moving average: the average moved toward the sample by the weight.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public static float LossyAve(float sample, float average, float weight)
     {
         return average + (sample - average) * weight;

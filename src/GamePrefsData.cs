@@ -826,6 +826,7 @@ public class GamePrefsData
 		GamePrefsData.LoadIntSet(r, this.markerSelectedColor);
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	private static void SaveIntSet(BinaryWriter w, HashSet<int> set)
 	{
 		w.Write(set.Count);
@@ -835,6 +836,7 @@ public class GamePrefsData
 		}
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	private static void LoadIntSet(BinaryReader r, HashSet<int> set)
 	{
 		set.Clear();

@@ -162,6 +162,7 @@ public static class GameSave
 	}
 
 	// The game is made from the stream before the running one ends: a file that isn't a save leaves it running.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	private static bool LoadFromStream(Stream stream)
 	{
 		GameData data = new GameData();
@@ -293,6 +294,7 @@ public static class GameSave
 		}
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	private static void ReadHeaderBody(BinaryReader r, bool readImage, out GameSaveHeader header, out GameDesc desc)
 	{
 		bool isSandboxMode;
@@ -301,6 +303,7 @@ public static class GameSave
 	}
 
 	// The header as SaveCurrentGame writes it; header and desc stay null when the stream holds no save.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	private static void ReadHeaderBody(BinaryReader r, bool readImage, out GameSaveHeader header, out GameDesc desc, out bool isSandboxMode, out bool isPeaceMode)
 	{
 		header = null;

@@ -118,6 +118,7 @@ public class GlobalObject : MonoBehaviour
 	public static GlobalObject inst;
 
 	// The global object with the id: the one global object, inst, has id 0; no other id has one.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static GlobalObject Get(int id)
 	{
 		return (id == 0) ? GlobalObject.inst : null;
@@ -263,6 +264,7 @@ public class GlobalObject : MonoBehaviour
 	}
 
 	// The object the global registry holds for the game object: the game object itself.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static GameObject GetObject(GameObject go)
 	{
 		return go;

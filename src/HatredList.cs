@@ -366,6 +366,7 @@ public struct HatredList
 	}
 
 	// The slot at index i: max, h1 to h6, min.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	[System.Diagnostics.CodeAnalysis.UnscopedRef]
 	private ref HatredTarget Slot(int i)
 	{

@@ -8,10 +8,12 @@ public class LockScopeHandle : IDisposable
 
     public SpinLock spin_lock;
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public LockScopeHandle()
     {
     }
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public LockScopeHandle(SpinLock _spinLock)
     {
         spin_lock = _spinLock;

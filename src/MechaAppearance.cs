@@ -140,6 +140,7 @@ public class MechaAppearance : BinaryData
 		this.customArmor.Export(w);
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static void WriteColor(BinaryWriter w, Color32 c)
 	{
 		w.Write(c.r);
@@ -148,6 +149,7 @@ public class MechaAppearance : BinaryData
 		w.Write(c.a);
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static Color32 ReadColor(BinaryReader r)
 	{
 		return new Color32(r.ReadByte(), r.ReadByte(), r.ReadByte(), r.ReadByte());
@@ -188,6 +190,7 @@ public class MechaAppearance : BinaryData
 		throw null;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void NewDefault()
 	{
 		this.ResetAppearance();
@@ -201,6 +204,7 @@ public class MechaAppearance : BinaryData
 		}
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static MechaAppearance LoadFrom(string filepath)
 	{
 		MechaAppearance appearance = new MechaAppearance();
@@ -211,11 +215,13 @@ public class MechaAppearance : BinaryData
 		return appearance;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool SaveTo(string filepath)
 	{
 		return this.SaveToFile(filepath);
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static Color HSVA2RGBA(IntVector4 hsva)
 	{
 		Color color = Color.HSVToRGB(hsva.h / 360f, hsva.s / 100f, hsva.v / 100f);
@@ -223,6 +229,7 @@ public class MechaAppearance : BinaryData
 		return color;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static IntVector4 RGBA2HSVA(Color color)
 	{
 		float h;
@@ -260,6 +267,7 @@ public class MechaAppearance : BinaryData
 	public MechaBoneData[] engines;
 
 	// Loads the file into apr (made when there is none); false when it could not be read.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool LoadFromFile(string filepath, ref MechaAppearance apr)
 	{
 		if (apr == null)
@@ -270,12 +278,14 @@ public class MechaAppearance : BinaryData
 	}
 
 	// Whether the appearance holds its colours and armor.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool Valid()
 	{
 		return this.mainColors != null && this.partColors != null && this.customArmor != null;
 	}
 
 	// A bone asset of this appearance, holding the bones of it that are in use.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public MechaBoneAsset GetNewMechaAsset()
 	{
 		MechaBoneAsset asset = new MechaBoneAsset(this);
@@ -305,6 +315,7 @@ public class MechaAppearance : BinaryData
 	}
 
 	// Takes the names, colours and part masks of the other appearance.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void copyFrom_withColor(MechaAppearance other)
 	{
 		if (other == null)

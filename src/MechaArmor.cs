@@ -234,6 +234,7 @@ public class MechaArmor : BinaryData
 	{
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public MechaArmor(MechaArmor other)
 	{
 		this.boneArmors = new BoneArmor[MechaArmor.MAX_BONES];
@@ -295,19 +296,23 @@ public class MechaArmor : BinaryData
 
 	public BoneArmor[] bones { get { return this.boneArmors; } }
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public MechaArmor.ArmorTemplate GetArmorTemplate(int type_id)
 	{
 		return new MechaArmor.ArmorTemplate { type_id = type_id };
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetupArmorFromTemplate(MechaArmor.ArmorTemplate template, bool keep, int mode, bool refresh)
 	{
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void UpdateNodes()
 	{
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RemoveComponent(int boneId)
 	{
 		this.DestroyBone(boneId);

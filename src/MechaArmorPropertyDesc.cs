@@ -9,6 +9,7 @@ public class MechaArmorPropertyDesc
 		throw null;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static MechaArmorPropertyDesc Calculate(Dictionary<int, BoneArmor> nodes, bool includeHidden)
 	{
 		MechaArmorPropertyDesc property = new MechaArmorPropertyDesc();

@@ -75,6 +75,7 @@ public class MechaMaterial : BinaryData
 	}
 
 	// The colours of the material, by index (clear when it has fewer).
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Color32 GetColor(int index)
 	{
 		if (this.colors == null || index < 0 || index >= this.colors.Length)

@@ -657,6 +657,7 @@ public class ProductionStatistics
 
 	// The first time level (0: one minute ... 5: all time) at which the galaxy has produced items of the
 	// type (EItemType); 6 while it has produced none.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public int GetItemStartLevel(int itemType)
 	{
 		ProductStat[] stats = this.gameData.history.globalFactoryStat.productStats;
@@ -675,6 +676,7 @@ public class ProductionStatistics
 	}
 
 	// The start level of the defense equipment: of the turrets and the defense items, the earlier.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public int GetDefenseEquipmentStartLevel()
 	{
 		return Math.Min(this.GetItemStartLevel((int)EItemType.Turret), this.GetItemStartLevel((int)EItemType.Defense));

@@ -12,6 +12,7 @@ public class SampleAnimation : MonoBehaviour
     public System.Collections.Generic.List<SampleAnimation> play = new System.Collections.Generic.List<SampleAnimation>();
 
     // Puts the animation at the given fraction of its clip.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void SetNormalizedTime(float t) {
     	time = t * animClip.length;
     }
@@ -26,6 +27,7 @@ public class SampleAnimation : MonoBehaviour
     public int m_nextAnimIndex;
 
     // Puts the animation at the frame of its clip.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void SetFrame(float frame) {
     	time = frame / animClip.frameRate;
     }

@@ -52,6 +52,7 @@ public partial class StarmapCamera : MonoBehaviour
 	}
 
 	// Puts the field of view and distance on the camera; the cursor is freed unless kept.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SyncState(bool keepCursor = false)
 	{
 		this.dist = this.distWanted;
@@ -67,6 +68,7 @@ public partial class StarmapCamera : MonoBehaviour
 	}
 
 	// The frame is done: the next one is prepared anew.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnEndOfFrameWork()
 	{
 		this.onPreCull = false;

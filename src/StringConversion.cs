@@ -13,6 +13,7 @@ public static class StringConversion {
     }
 
     // The number the string holds; 0 where it holds none.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public static int ToInt(this string s)
     {
         int o;
@@ -368,6 +369,7 @@ public static class StringConversion {
     public static bool ToColor32Array(this string s, out Color32[] o) { return ToArray(s, out o, ToColor32); }
 
     // The number the text holds (0 when it holds none).
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public static double ToDouble(this string s)
     {
         double o;

@@ -74,6 +74,7 @@ public static class StringExtension {
     }
 
     // Where the text holds a text the code keeps hidden under the argument: it decodes nothing and finds nothing (-1).
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public static int VFTranslateIndexOf(this string s, string arg) {
         return -1;
     }

@@ -28,6 +28,7 @@ public struct TechState
     // The same research time, as the goals read it.
     public float curLevelTimeSpend => this.curLevelTime;
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public bool Unlocked()
     {
         return this.unlocked;

@@ -364,6 +364,7 @@ public class UIAstroLogisticRouteEntry : ManualBehaviour
     }
 
     // The three simple slots show the route's first three items (an empty slot: the add sprite).
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void RefreshSimpleItems()
     {
         Image[] icons = { simpleItemIcon0, simpleItemIcon1, simpleItemIcon2 };

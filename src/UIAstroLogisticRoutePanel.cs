@@ -384,6 +384,7 @@ public partial class UIAstroLogisticRoutePanel : ManualBehaviour
 
     public List<(bool, bool)> routeDirections = new List<(bool, bool)>();
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void ToggleAddRouteMode()
     {
         addRouteMode = !addRouteMode;
@@ -393,6 +394,7 @@ public partial class UIAstroLogisticRoutePanel : ManualBehaviour
 
     // The combo holds one item per astro (indexed by astro id, its data the id as a string, named after its planet),
     // and the astros paired with the shown one are gathered from the galaxy's stations.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void BuildAddRouteDatas()
     {
         addRouteComboBox.items.Clear();
@@ -424,6 +426,7 @@ public partial class UIAstroLogisticRoutePanel : ManualBehaviour
         }
     }
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool SuppliesRemotely(StationComponent station)
     {
         foreach (StationStore store in station.storage)
@@ -437,6 +440,7 @@ public partial class UIAstroLogisticRoutePanel : ManualBehaviour
     }
 
     // A route entry from this astro to the other, unless the route is listed already.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void AddRouteEntry(int thisAstroId, int otherAstroId, bool thisSupply, bool otherSupply)
     {
         long key = ((long)thisAstroId << 32) | (uint)otherAstroId;
@@ -460,12 +464,14 @@ public partial class UIAstroLogisticRoutePanel : ManualBehaviour
     }
 
     // The combo's name of an astro already linked by paired stations.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public string GetEntryName(string name)
     {
         return name.StartsWith("> ") ? name : "> " + name;
     }
 
     // In add-route mode, the astro picked gets a route from the shown astro.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnSelectAstroChange()
     {
         if (addRouteMode && selectAstroId > 0 && selectAstroId != astroId)

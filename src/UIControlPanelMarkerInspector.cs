@@ -246,6 +246,7 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
     }
 
     // The combos' index changes, unless a lock holds them.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnLayoutIndexChanged(string item)
     {
         if (!thumbLayoutIndexChangeEventLock)
@@ -254,6 +255,7 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
         }
     }
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnLevelIndexChanged(string item)
     {
         if (!levelIndexChangeEventLock)

@@ -207,6 +207,7 @@ public class UIDEControlPanel : ManualBehaviour
 	public int pageIndex;
 
 	// Every info section of the inspector closes.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HideAllInfos()
 	{
 		this.sphereInfo._Close();
@@ -217,17 +218,20 @@ public class UIDEControlPanel : ManualBehaviour
 		this.shellInfo._Close();
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void CloseAllBrushWindow()
 	{
 		this.editor.brushMode = UIDysonEditor.EBrushMode.None;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetPages(int[] pages, int index)
 	{
 		this.pages = pages;
 		this.pageIndex = index;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ResetCursorState()
 	{
 		this.cursorState = 0;
@@ -235,6 +239,7 @@ public class UIDEControlPanel : ManualBehaviour
 	}
 
 	// The edit of the orbit ends (0: confirmed, 1: cancelled).
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnEditButtonClick(int obj)
 	{
 		UIDysonEditor.editingSwarmOrbitIdCache.Clear();
@@ -246,15 +251,18 @@ public class UIDEControlPanel : ManualBehaviour
 		public int[] layerIds = new int[0];
 
 		// A single layer was pasted: a tip says so.
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SinglePaste()
 		{
 			UIRealtimeTip.Popup("已根据蓝图构造".Translate());
 		}
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LayerPaste()
 		{
 		}
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void FeedbackSinglePaste()
 		{
 		}
@@ -268,6 +276,7 @@ public class UIDEControlPanel : ManualBehaviour
 		public UIDEControlPanel controlPanel;
 
 		// The layers that the blueprint panel names are written to the editor's blueprint text.
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Copy()
 		{
 			UIDysonEditor editor = this.controlPanel.editor;
@@ -311,6 +320,7 @@ public class UIDEControlPanel : ManualBehaviour
 			editor.bpCursor = 0;
 		}
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string Line(string kind, params object[] values)
 		{
 			return kind + " " + string.Join(" ", System.Array.ConvertAll(values, (object v) => System.Convert.ToString(v, CultureInfo.InvariantCulture))) + "; ";
@@ -319,6 +329,7 @@ public class UIDEControlPanel : ManualBehaviour
 		// The blueprint text is built into the sphere: one layer into the layer in view (a new layer where the editor
 		// is on none), several into the layers of their ids (made where missing); the parts of each are replaced by
 		// the blueprint's, placed at its radius. A text that can't be read changes nothing and says so.
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ApplyDysonSphereLayerBluePrint(DysonSphere sphere)
 		{
 			UIDysonEditor editor = this.controlPanel.editor;
@@ -386,6 +397,7 @@ public class UIDEControlPanel : ManualBehaviour
 
 	public class WindowControl
 	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ForceClose()
 		{
 			UIRoot.instance.uiGame.dysonEditor._Close();

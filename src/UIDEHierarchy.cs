@@ -75,6 +75,7 @@ public class UIDEHierarchy : ManualBehaviour
 		this.overview._Create();
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	private static UIButton[] MakeButtons(Transform parent, string name, int count, int firstData)
 	{
 		UIButton[] buttons = new UIButton[count];

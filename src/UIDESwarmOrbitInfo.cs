@@ -931,6 +931,7 @@ public class UIDESwarmOrbitInfo : ManualBehaviour
     public List<int> orbitIds = new List<int>();
 
     // The info shows the selected orbit anew.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void InitUI()
     {
         this.orbitIds.Clear();

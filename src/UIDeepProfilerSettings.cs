@@ -106,6 +106,7 @@ public class UIDeepProfilerSettings : ManualBehaviour
 
         public UnityEngine.Events.UnityEvent<long> onValueChanged = new UnityEngine.Events.UnityEvent<long>();
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetValue(long _value)
         {
             this.value = _value;
@@ -122,6 +123,7 @@ public class UIDeepProfilerSettings : ManualBehaviour
 
     // Tries a change on a copy of the profiler settings: the change passes when the predicate, run on
     // the copy, does not report a violation. The tag of the last change that did not pass is kept.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public bool Postcondition(Func<DeepProfilerAssist.Settings, bool> violated, string tag)
     {
         DeepProfilerAssist.Settings trial = DeepProfiler.profilerAssist.settings.Clone();

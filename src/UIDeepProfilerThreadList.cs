@@ -98,12 +98,14 @@ public class UIDeepProfilerThreadList : ManualBehaviour
 
     public int jobsBatchResState;
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public RectTransform GetRectTrans(int threadIndex)
     {
         return GetThreadEntryRectTrans(threadIndex);
     }
 
     // Sets the batch (2^bits frames) the jobs of the threads are summarized over.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void summarizeJobsBatch(int batchBits, int resState)
     {
         jobsBatchBits = batchBits;

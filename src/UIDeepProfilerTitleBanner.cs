@@ -45,6 +45,7 @@ public class UIDeepProfilerTitleBanner : ManualBehaviour
     // The state of the profiled resources the summary is made for.
     public int resState;
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void SetData(UIDeepProfiler _rootPanel)
     {
         rootPanel = _rootPanel;

@@ -255,10 +255,12 @@ public class UIHistogram : ManualBehaviour
 
 	public UIHistogram uiSailHisto => this;
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RefreshStaticMesh(Gradient gradient, float offset)
 	{
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static void RefreshHistogram(UIHistogram histogram, Gradient gradient, int count, float[] values, float max, float offset)
 	{
 	}

@@ -443,11 +443,13 @@ public partial class UIMechaBoneInspector
 	// The socket flags of each bone id.
 	public static Dictionary<int, int> boneStates = new Dictionary<int, int>();
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetBoneState(int _boneId, int flag)
 	{
 		return boneStates.TryGetValue(_boneId, out int s) && (s & flag) != 0;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static void SetBoneState(int _boneId, int flag, bool on)
 	{
 		boneStates.TryGetValue(_boneId, out int s);
@@ -455,12 +457,14 @@ public partial class UIMechaBoneInspector
 	}
 
 	// A core bone is at depth 0, the others below it.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public int GetBoneDepth(int _boneId)
 	{
 		return GetBoneState(_boneId, SOCKET_CORE) ? 0 : 1;
 	}
 
 	// The index of the last inspector of the bone's subtree (the bone's own when it has none).
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public int GetLastChildBoneIndexOfBone(List<UIMechaBoneInspector> inspectors, int _boneId)
 	{
 		int index = inspectors.FindIndex(i => i.boneId == _boneId);
@@ -496,17 +500,20 @@ public partial class UIMechaBoneInspector
 	public MechaForge forger { get { return MechaForge.forger; } }
 	public UIMechaBoneInspectorTransform transformVolumePanel { get { return transformPanel; } }
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SelectFilter(int index)
 	{
 		filterIndex = index;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnOpen()
 	{
 		_OnOpen();
 	}
 
 	// The right button of the tool: opens the transform panel.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnToolRightButtonClick()
 	{
 		transformPanel.OpenPanel(boneId);

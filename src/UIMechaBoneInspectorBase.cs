@@ -62,6 +62,7 @@ public abstract class UIMechaBoneInspectorBase : ManualBehaviour
 
 	public bool isDestroyed { get { return this == null; } }
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetBoneState(int _boneId, int flag)
 	{
 		return UIMechaBoneInspector.GetBoneState(_boneId, flag);

@@ -230,22 +230,26 @@ public partial class UIMechaBoneInspectorCurveFilter
 	[System.NonSerialized] public float h = 1f;
 	public Image tierImage;
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PhotonBoostLock()
 	{
 		graph.interactable = false;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PhotonBoostUnlock()
 	{
 		graph.interactable = true;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PhotonBoostUpdateTierImage(Image image)
 	{
 		if (image != null)
 			image.enabled = !graph.interactable;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnPhotonBoostActiveChange()
 	{
 		if (GetBoneState(boneId, SOCKET_PHOTON_LOCKED))
@@ -254,6 +258,7 @@ public partial class UIMechaBoneInspectorCurveFilter
 			PhotonBoostUnlock();
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void UpdateAll()
 	{
 		graph.RefreshAll();

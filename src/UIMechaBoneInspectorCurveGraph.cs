@@ -568,6 +568,7 @@ public partial class UIMechaBoneInspectorCurveGraph
 	[NonSerialized] public CurveView curve = new CurveView();
 	[NonSerialized] public EAxis axis;
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RefreshPointState(VoxelFilter.PointState state)
 	{
 		for (int i = 0; i < points.Length && i < curve.points.Length; i++)
@@ -575,17 +576,20 @@ public partial class UIMechaBoneInspectorCurveGraph
 		RefreshAll();
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void EnableDrag(int index)
 	{
 		_downCtrlIndex = index;
 		pointDragging = true;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void DisableDrag()
 	{
 		pointDragging = false;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Free()
 	{
 		_Free();
@@ -603,52 +607,62 @@ public partial class UIMechaBoneInspectorCurveGraph
 	public static bool GetCKey() { return Input.GetKeyDown(KeyCode.C); }
 
 	// Grid units (0..10) to the content's local pixels around the view centre, and back.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Vector2 GridToLocalPoint(Vector2 grid)
 	{
 		return (grid - viewCenter) * pixelStep;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Vector2 LocalToGridPoint(Vector2 local)
 	{
 		return pixelStep == 0f ? viewCenter : local / pixelStep + viewCenter;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Vector2 LocalToScreenPoint(Vector2 local)
 	{
 		return contentRect.TransformPoint(local);
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Vector2 ScreenToLocalPoint(Vector2 screen)
 	{
 		return contentRect.InverseTransformPoint(screen);
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Vector2 GridToScreenPoint(Vector2 grid)
 	{
 		return LocalToScreenPoint(GridToLocalPoint(grid));
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Vector2 ScreenToGridPoint(Vector2 screen)
 	{
 		return LocalToGridPoint(ScreenToLocalPoint(screen));
 	}
 
 	// Snaps a move to the grid's tenth.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Vector2 GridVectorAlignment(Vector2 d)
 	{
 		return new Vector2(Mathf.Round(d.x * 10f) / 10f, Mathf.Round(d.y * 10f) / 10f);
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetPixelStep(Vector2 scrollDelta, Vector2 position)
 	{
 		pixelStep = pixelStep + scrollDelta.y * 0.01f;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void BreakNode(int index)
 	{
 		filter.ctrlData[index].isBase = false;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void refreshPointInfo()
 	{
 	}

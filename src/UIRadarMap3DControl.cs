@@ -56,6 +56,7 @@ public class UIRadarMap3DControl : ManualBehaviour
     }
 
 	// The local star may change (the player travels): the map follows it.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnUpdate()
 	{
 		DeterminePlanetarySystem();
@@ -105,6 +106,7 @@ public class UIRadarMap3DControl : ManualBehaviour
 	}
 
 	// The orbits of the star shown go.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void FreePlanetarySystem()
 	{
 		if (planetOrbits != null)

@@ -27,6 +27,7 @@ public class UIRadarMapPlanetOrbit : MonoBehaviour
     public PlanetData planetData;
 
     // Shows the planet: named after it, with a material of its own, sized and placed at the radar map's scale.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void Set(PlanetData planet)
     {
         planetData = planet;
@@ -40,6 +41,7 @@ public class UIRadarMapPlanetOrbit : MonoBehaviour
 
     // Puts the planet where it is now around its star, at the radar map's scale (the starmap's view of the
     // planet, given where the starmap shows one, does not move it).
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void Refresh(UIStarmapPlanet planetUI)
     {
         transform.localPosition = (Vector3)((planetData.uPosition - planetData.star.uPosition) * UIRoot.instance.uiGame.radarMap.scaleRatio);

@@ -435,6 +435,7 @@ public class UIStatisticsWindow : ManualBehaviour
 
 	// The tab buttons hand their tab; each time box lists the periods (ONE_MIN .. HUNDRED_H, then the total); a time or
 	// astro box takes the item whose name is typed into its field; the name field filters the rows.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnCreate()
 	{
 		this.horProUIBtn.data = UIStatisticsWindow.PRODUCTION;
@@ -466,6 +467,7 @@ public class UIStatisticsWindow : ManualBehaviour
 
 	// The window opens on the production tab, over the total, with the figures of the local planet; the astro
 	// boxes list the local planet, the whole galaxy, then each planet with a factory and its star.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnOpen()
 	{
 		this.gameData = GameMain.data;
@@ -493,22 +495,26 @@ public class UIStatisticsWindow : ManualBehaviour
 		this.SetTabIndex(UIStatisticsWindow.PRODUCTION);
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnUpdate()
 	{
 		this.ComputeDisplayEntries();
 		this.milestonePanelUI._Update();
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnRegEvent()
 	{
 		this.horMilUIBtn.onClick += this.OnMilestoneTabClick;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnUnregEvent()
 	{
 		this.horMilUIBtn.onClick -= this.OnMilestoneTabClick;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnClose()
 	{
 		this.milestonePanelUI._Close();
@@ -516,6 +522,7 @@ public class UIStatisticsWindow : ManualBehaviour
 	}
 
 	// The milestone tab: its panel lists the milestones the game has reached.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnMilestoneTabClick(int data)
 	{
 		this.isMilestoneTab = true;
@@ -524,12 +531,14 @@ public class UIStatisticsWindow : ManualBehaviour
 		this.milestonePanelUI._Open();
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnTabButtonClick(int tab)
 	{
 		this.SetTabIndex(tab);
 	}
 
 	// Only the panel of the tab is shown; its time and astro boxes are the window's, showing its period and astro.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetTabIndex(int tab)
 	{
 		this.tabIndex = tab;
@@ -553,6 +562,7 @@ public class UIStatisticsWindow : ManualBehaviour
 		this._event_lock = false;
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnTimeBoxChange()
 	{
 		if (!this._event_lock)
@@ -561,6 +571,7 @@ public class UIStatisticsWindow : ManualBehaviour
 		}
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnAstroBoxChange()
 	{
 		if (!this._event_lock && this.astroBox.itemIndex >= 0)
@@ -569,12 +580,14 @@ public class UIStatisticsWindow : ManualBehaviour
 		}
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnNameFilterChange(string text)
 	{
 		this.nameFilter = text.Trim();
 	}
 
 	// The factories the astro filter takes: the local planet's, every one, a planet's, or those of a star.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool IsFactoryInFilter(PlanetFactory factory)
 	{
 		switch (this.astroFilter)
@@ -590,6 +603,7 @@ public class UIStatisticsWindow : ManualBehaviour
 
 	// What the item's record counts in the chosen period: made (the level of the period, 1 min .. 100 h, in the
 	// record's made counts) and used; over the total, all that was made and used. Use is counted in total only.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PeriodCounts(ProductStat stat, out long production, out long consumption)
 	{
 		production = stat.total[0];
@@ -607,6 +621,7 @@ public class UIStatisticsWindow : ManualBehaviour
 
 	// One entry for each item that the factories of the astro filter have made or used, with what they made and used
 	// in the period, whose name holds the name filter; none on the other tabs.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ComputeDisplayEntries()
 	{
 		ItemProtoSet items = LDB.items;

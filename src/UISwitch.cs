@@ -199,6 +199,7 @@ public class UISwitch : MonoBehaviour
 	}
 
 	// The switch shows the value, and tells nobody.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetUIValue(int _value)
 	{
 		this.SetToggleNoEvent(_value != 0);

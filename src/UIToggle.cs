@@ -107,6 +107,7 @@ public class UIToggle : MonoBehaviour, IPointerEnterHandler, IPointerDownHandler
 	}
 
 	// The toggle shows the value, and tells nobody.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetOn(bool on)
 	{
 		if (toggle == null)
