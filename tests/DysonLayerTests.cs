@@ -7,19 +7,12 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class DysonLayerTests
 {
 	private const string Panel = "UIRunner/uiRoot/uiGame/dysonEditor/controlPanel/";
-
-	private static void Run(params string[] lines)
-	{
-		foreach (string line in lines)
-		{
-			Program.Run(line, TextWriter.Null);
-		}
-	}
 
 	private static DysonSphereLayer AddLayerByButton(UIDysonEditor editor, string radius)
 	{

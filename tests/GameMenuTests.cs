@@ -7,6 +7,7 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class GameMenuTests
@@ -14,16 +15,6 @@ public class GameMenuTests
 	private const string GameMenu = "UIRunner/uiRoot/uiGame/gameMenu/";
 
 	private const string MainMenu = "UIRunner/uiRoot/uiMainMenu/";
-
-	private static string Run(params string[] lines)
-	{
-		StringWriter output = new StringWriter();
-		foreach (string line in lines)
-		{
-			Program.Run(line, output);
-		}
-		return output.ToString();
-	}
 
 	[Fact]
 	public void NewGameFromTheStartShowsTheGameUIWithItsMenuInPlaceOfTheMainMenu()

@@ -7,20 +7,11 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class HudToolTests
 {
-	private static string Run(params string[] lines)
-	{
-		StringWriter w = new StringWriter();
-		foreach (string line in lines)
-		{
-			Program.Run(line, w);
-		}
-		return w.ToString();
-	}
-
 	[Fact]
 	public void UpsToolsIncreaseButtonDoublesTheTicksPerFrame()
 	{

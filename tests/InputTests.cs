@@ -7,20 +7,11 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class InputTests
 {
-	private static string Run(params string[] lines)
-	{
-		StringWriter output = new StringWriter();
-		foreach (string line in lines)
-		{
-			Program.Run(line, output);
-		}
-		return output.ToString();
-	}
-
 	[Fact]
 	public void AKeyOpensAndClosesItsWindowThroughItsBinding()
 	{

@@ -7,21 +7,12 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class InventoryTests
 {
 	private const string Toggle = "UIRunner/uiRoot/uiGame/windowTrans/inventoryWindow/deliveryPanel/deliveryToggle/toggle";
-
-	private static string Run(params string[] lines)
-	{
-		StringWriter output = new StringWriter();
-		foreach (string line in lines)
-		{
-			Program.Run(line, output);
-		}
-		return output.ToString();
-	}
 
 	[Fact]
 	public void InventoryListsThePlayersPackage()

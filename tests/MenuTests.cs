@@ -7,6 +7,7 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class MenuTests
@@ -14,16 +15,6 @@ public class MenuTests
 	private const string Select = "UIRunner/uiRoot/galaxySelect/";
 
 	private const string Load = "UIRunner/uiRoot/loadGameWindow/";
-
-	private static string Run(params string[] lines)
-	{
-		StringWriter output = new StringWriter();
-		foreach (string line in lines)
-		{
-			Program.Run(line, output);
-		}
-		return output.ToString();
-	}
 
 	[Fact]
 	public void GalaxyStartedFromATypedSeedHasThatSeedStarCountAndModes()

@@ -8,21 +8,12 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class ResearchTests
 {
 	private const string Tree = "UIRunner/uiRoot/uiGame/techTree/graphGroup0/";
-
-	private static string Run(params string[] lines)
-	{
-		StringWriter output = new StringWriter();
-		foreach (string line in lines)
-		{
-			Program.Run(line, output);
-		}
-		return output.ToString();
-	}
 
 	[Fact]
 	public void QueuedTechIsResearchedOverTicksUnlocksAndTheNextStarts()

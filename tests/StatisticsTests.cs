@@ -6,19 +6,12 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class StatisticsTests
 {
 	private const string Window = "UIRunner/uiRoot/uiGame/windowTrans/statWindow/";
-
-	private static void Run(params string[] lines)
-	{
-		foreach (string line in lines)
-		{
-			Program.Run(line, TextWriter.Null);
-		}
-	}
 
 	// A new game whose local factory made 3 of the item and used 1 in one tick, with the statistics window open.
 	private static UIStatisticsWindow OpenAfterProducing(int itemId)
