@@ -114,7 +114,7 @@ public class DashboardTests
 	}
 
 	[Fact]
-	public void AnItemProducedOnTheLocalPlanetShowsInTheStatisticsWindowOpenedFromTheGameMenu()
+	public void AnItemProducedOnTheLocalPlanetShowsInTheStatisticsWindowOpenedFromTheGameMenuAndGoesOnAPlanetWithoutAFactory()
 	{
 		Boot.Start(new[] { "7", "8" });
 		StandInHost.RunFrames(2);
@@ -136,22 +136,6 @@ public class DashboardTests
 		Assert.Equal("3", entry.productText.text);
 		Assert.Equal("1", entry.consumeText.text);
 		Assert.True(entry.gameObject.activeSelf);
-	}
-
-	[Fact]
-	public void OnAPlanetWithoutAFactoryTheStatisticsWindowShowsNoEntries()
-	{
-		Boot.Start(new[] { "7", "8" });
-		StandInHost.RunFrames(2);
-		GameData data = GameMain.data;
-		long time = data.gameTick + 1;
-		data.statistics.PrepareTick(time);
-		data.statistics.production.factoryStatPool[GameMain.localPlanet.factory.index].productRegister[1101] = 3;
-		data.statistics.GameTickStats(time);
-		UIStatisticsWindow window = UIRoot.instance.uiGame.statWindow;
-		UIRoot.instance.uiGame.ToggleWindow(UIGame.STATISTICS_WINDOW);
-		StandInHost.RunFrames(1);
-		Assert.Equal(1, window.productEntriesLen);
 
 		data.ArrivePlanet(data.galaxy.stars.SelectMany(s => s.planets).First(p => p.type == EPlanetType.Gas));
 		StandInHost.RunFrames(1);

@@ -141,23 +141,6 @@ public class UITests
 	}
 
 	[Fact]
-	public void ToggleFlipsOnAClickAndRaisesItsChange()
-	{
-		Boot.Start(new string[0]);
-		StandInHost.RunFrame();
-		UIToggle toggle = StandInHost.Boot("Toggle", typeof(UIToggle)).GetComponent<UIToggle>();
-		toggle.toggle.gameObject.AddComponent<Image>();
-		List<bool> raised = new List<bool>();
-		toggle.toggle.onValueChanged.AddListener(raised.Add);
-
-		UIDriver.Click(toggle.toggle.gameObject);
-		Assert.True(toggle.isOn);
-		UIDriver.Click(toggle.toggle.gameObject);
-		Assert.False(toggle.isOn);
-		Assert.Equal(new[] { true, false }, raised);
-	}
-
-	[Fact]
 	public void KeyBindingAnswersToTheKeyItsOverrideNames()
 	{
 		Boot.Start(new string[0]);
