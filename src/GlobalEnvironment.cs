@@ -252,14 +252,14 @@ public class GlobalObject : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static int VersionCompare(Version lhs, Version rhs)
 	{
-		if (lhs.Major != rhs.Major)
-			return (lhs.Major < rhs.Major) ? 1 : -1;
-		if (lhs.Minor != rhs.Minor)
-			return (lhs.Minor < rhs.Minor) ? 1 : -1;
-		if (lhs.Release != rhs.Release)
-			return (lhs.Release < rhs.Release) ? 1 : -1;
-		if (lhs.Build != rhs.Build)
-			return (lhs.Build < rhs.Build) ? 1 : -1;
+		if (lhs.major != rhs.major)
+			return (lhs.major < rhs.major) ? 1 : -1;
+		if (lhs.minor != rhs.minor)
+			return (lhs.minor < rhs.minor) ? 1 : -1;
+		if (lhs.build != rhs.build)
+			return (lhs.build < rhs.build) ? 1 : -1;
+		if (lhs.superBuild != rhs.superBuild)
+			return (lhs.superBuild < rhs.superBuild) ? 1 : -1;
 		return 0;
 	}
 

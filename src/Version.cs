@@ -22,6 +22,12 @@ public struct Version
         Build = 0;
     }
 
+    // The four parts under the names GlobalEnvironment.VersionCompare reads.
+    public int major { [MethodImpl(MethodImplOptions.NoInlining)] get { return Major; } }
+    public int minor { [MethodImpl(MethodImplOptions.NoInlining)] get { return Minor; } }
+    public int build { [MethodImpl(MethodImplOptions.NoInlining)] get { return Release; } }
+    public int superBuild { [MethodImpl(MethodImplOptions.NoInlining)] get { return Build; } }
+
     /// <summary>
     /// Major is shifted 16 bits, Minor 10 and Release not at all, so 1.2.3 gives 65536 + 2048 + 3 =
     /// 67587. Ordering stays exact only while Release is under 1024 and Minor is under 64.
