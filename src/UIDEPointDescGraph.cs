@@ -201,3 +201,4 @@ public class UIDEPointDescGraph : ManualBehaviour
     public int[] gaugePointHighlights = new int[0];
     public string title;
 }
+#pragma warning restore 0649

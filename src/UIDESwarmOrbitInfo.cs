@@ -941,3 +941,5 @@ public class UIDESwarmOrbitInfo : ManualBehaviour
         }
     }
 }
+
+#pragma warning restore 0649
