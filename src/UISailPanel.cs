@@ -103,7 +103,7 @@ public class UISailPanel : ManualBehaviour
 			speedBar.rectTransform.localScale = new Vector3(1f, -1f, 1f);
 			speedBar.rectTransform.localEulerAngles = new Vector3(0f, 0f, -15 * num2);
 		}
-		speedValueText.text = player.sailSpeed.ToString("0.0") + " m/s";
+		speedValueText.text = ((int)((double)gameData.localPlanet.gravity * 100.0)).ToString() + "%g";
 		if (speedValueText.color == Color.white)
 		{
 			speedValueText.color = Color.grey;
