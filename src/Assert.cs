@@ -79,6 +79,12 @@ public static class Assert
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
+    public static void IsTrue(bool expression)
+    {
+        True(expression);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public static void IsNull(object obj)
     {
         Null(obj);

@@ -223,7 +223,7 @@ public class UIChartSingleStorage : UIChart
 
     public void OnMonitoredMenuButtonClick(int data)
     {
-        Assert.True((data >= 0) && (data <= 3));
+        Assert.IsTrue((data >= 0) && (data <= 3));
 
         switch (data)
         {

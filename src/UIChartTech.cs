@@ -134,7 +134,7 @@ public class UIChartTech : UIChart
                 
                 if (layoutOp == 1)
                 {
-                    Assert.True(this.statPlan.done || this.statPlan.speedFromNow == null);
+                    Assert.IsTrue(this.statPlan.done || this.statPlan.speedFromNow == null);
 
                     if (this.statPlan.speedFromNow == null)
                     {
