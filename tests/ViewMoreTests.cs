@@ -12,7 +12,7 @@ using Assert = Xunit.Assert;
 public class ViewMoreTests
 {
 	[Fact]
-	public void SailPanelShowsTheSailSpeedWhileThePlayerSails()
+	public void SailPanelShowsTheLocalGravityWhileThePlayerSails()
 	{
 		Boot.Start(new[] { "42", "8" });
 		StandInHost.RunFrames(2);
@@ -23,7 +23,7 @@ public class ViewMoreTests
 		player.uVelocity = new VectorLF3(0, 300, 400);
 		StandInHost.RunFrames(2);
 		Assert.True(panel.active);
-		Assert.Equal("500.0 m/s", panel.speedValueText.text);
+		Assert.Equal((int)(GameMain.localPlanet.gravity * 100.0) + "%g", panel.speedValueText.text);
 		player.movementState = EMovementState.Walk;
 		StandInHost.RunFrames(1);
 		Assert.False(panel.active);
