@@ -203,6 +203,19 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 
 	public bool highlighted;
 
+	// The game menu's light button reads the state under this name.
+	public bool Highlighted
+	{
+		get
+		{
+			return this.highlighted;
+		}
+		set
+		{
+			this.highlighted = value;
+		}
+	}
+
 	public bool disabled;
 
 	public UIButton.TipSetting tips = new UIButton.TipSetting();

@@ -643,7 +643,7 @@ public class UIGameMenu : ManualBehaviour
 		else
 		{
 			uiGame.monitorWindow.OnLightJumpClick();
-			uiGame.monitorWindow.lightBtn.highlighted = !uiGame.monitorWindow.lightBtn.highlighted;
+			uiGame.monitorWindow.lightBtn.Highlighted = !uiGame.monitorWindow.lightBtn.Highlighted;
 		}
 	}
 

@@ -212,7 +212,7 @@ public partial class UITutorialWindow : ManualBehaviour
 
     public override void _OnClose()
     {
-        history.SaveHistory();
+        GameMain.history.SaveHistory();
         Unload();
         entryList.selectedItemIndex = -1;
     }
