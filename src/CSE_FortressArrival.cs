@@ -100,7 +100,7 @@ public class CSE_FortressArrival : CutsceneExecutor
             if (hive.enemyActivity[fortressEnemyId] != null)
             {
                 hive.enemyActivity[fortressEnemyId].OnUpdate(ref enemyData, ref relativePos, out VectorLF3 _, out heading);
-                cameraPos = (enemyData.unitComponentId > 0 ? hive.fortressObj[hive.fortressObj.Length - 1].transform.position : enemyData.pos);
+                cameraPos = (enemyData.unitComponentId > 0 ? hive.fortressObj[hive.fortressObj.Length - 1].transform.position : enemyData.uPos);
                 GSCutsceneManager.cutsceneCameraManager.UpdateUniversalPosition(star, cameraPos);
                 GSCutsceneManager.cutsceneCameraManager.transform.rotation = Quaternion.LookRotation(cameraPos.normalized, heading);
             }

@@ -93,7 +93,7 @@ public class CSE_HiveFleetAssemble : CutsceneExecutor
                 duration = 150f,
                 patternEndTime = 999,
                 originRot = Maths.SphericalRotation(Vector3.zero, UnityEngine.Random.value * 360f),
-                pos = uPos,
+                uPos = uPos,
             }, star.astroId, 2703, hive.starId);
             hive.UpdateUnitDisplay(enemyDataId);
             removeList.Add(enemyDataId);

@@ -152,7 +152,7 @@ public class CSE_HiveShowcase : CutsceneExecutor
                 duration = 150f,
                 patternEndTime = 25,
                 originRot = Maths.SphericalRotation(Vector3.zero, UnityEngine.Random.value * 360f),
-                pos = uPos,
+                uPos = uPos,
             }, star.astroId, enemyUnitPrefabDesc.prototypeId, hive.starId);
             hive.UpdateUnitDisplay(enemyDataId);
             removeList.Add(enemyDataId);

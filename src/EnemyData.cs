@@ -8,6 +8,19 @@ public struct EnemyData
 
 	public VectorLF3 pos;
 
+	// The cutscenes name the position uPos.
+	public VectorLF3 uPos
+	{
+		get
+		{
+			return this.pos;
+		}
+		set
+		{
+			this.pos = value;
+		}
+	}
+
 	public int hp;
 
 	public EnemyFormation formation;
