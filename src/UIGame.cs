@@ -554,8 +554,7 @@ public class UIGame : ManualBehaviour
 	public const int DEFENSE_WINDOW = 12;
 	public const int SIGN_WINDOW = 13;
 
-	// The window of a number; null where the window is not in the UI (the detail functions draw over the planet
-	// and have none).
+	// The window of a number: the function windows and the detail-function panels.
 	public ManualBehaviour FunctionWindow(int window)
 	{
 		switch (window)
@@ -578,8 +577,12 @@ public class UIGame : ManualBehaviour
 				return this.veinDetail;
 			case UIGame.POWER_WINDOW:
 				return this.powerPanel;
+			case UIGame.GUIDE_WINDOW:
+				return this.guide;
 			case UIGame.ADVENTURE_WINDOW:
 				return this.adventurePanel;
+			case UIGame.DEFENSE_WINDOW:
+				return this.combatUI;
 			case UIGame.SIGN_WINDOW:
 				return this.signPanel;
 			default:

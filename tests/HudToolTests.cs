@@ -53,7 +53,7 @@ public class HudToolTests
 	}
 
 	[Fact]
-	public void VeinDetailButtonShowsTheLocalPlanetsVeinGroupsAndModifiedPowerClicksRunClean()
+	public void DetailButtonsOpenTheirPanelsTheVeinsShowTheLocalVeinGroupsAndModifiedPowerClicksRunClean()
 	{
 		Boot.Start(new[] { "42", "8" });
 		StandInHost.RunFrames(2);
@@ -61,6 +61,8 @@ public class HudToolTests
 		PlanetRaw raw = GameMain.localPlanet.data;
 		Assert.Contains("veinDetail/contentTrans/nodePrefab(Clone)/infoText: " + VeinData.GetEnumString(raw.veinPool[1].type) + " x", screen);
 		Assert.DoesNotContain("veinDetail/", Run("click UIRunner/uiRoot/uiGame/gameMenu/dfVeinButton", "screen"));
+		Assert.Contains("[guide]", Run("click UIRunner/uiRoot/uiGame/gameMenu/dfGuideButton", "screen"));
+		Assert.Contains("[combatUI]", Run("click UIRunner/uiRoot/uiGame/gameMenu/dfDefenseButton", "screen"));
 
 		// Ctrl and Shift clicks go over the local factory's entity signs.
 		Run("key LeftControl", "click UIRunner/uiRoot/uiGame/gameMenu/dfPowerButton");
