@@ -312,6 +312,11 @@ public class GameMain : MonoBehaviour
 			return;
 		}
 		GameMain.isRunning = false;
+		// The UI closes while the game's data are still there (its windows save what they show).
+		if (UIRoot.instance != null)
+		{
+			UIRoot.instance.OnGameEnd();
+		}
 		if (GameMain.universeSimulator != null)
 		{
 			UnityEngine.Object.Destroy(GameMain.universeSimulator.gameObject);
@@ -333,10 +338,6 @@ public class GameMain : MonoBehaviour
 		if (GameCamera.instance != null)
 		{
 			GameCamera.instance.gameObject.SetActive(false);
-		}
-		if (UIRoot.instance != null)
-		{
-			UIRoot.instance.OnGameEnd();
 		}
 	}
 
