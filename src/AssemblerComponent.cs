@@ -2,5 +2,7 @@ public struct AssemblerComponent
 {
 	public int id;
 
+	public int entityId;
+
 	public int curRecipeId;
 }

@@ -354,6 +354,7 @@ public abstract class BuildTool
             entity.pos = bp.lpos;
             entity.rot = bp.lrot;
             bp.objId = this.factory.AddEntityData(entity);
+            this.factory.CreateEntityLogicComponents(bp.objId, bp.desc);
             GameMain.onBuild?.Invoke(this.factory.planetId, bp.item.ID, bp.objId);
             GameMain.data.gameLogic?.achievementLogic.NotifyOnBuild(this.factory.planetId, bp.item.ID, bp.objId);
             GameMain.data.gameLogic?.milestoneLogic.NotifyOnBuild(this.factory.planetId, bp.item.ID, bp.objId);

@@ -29,6 +29,11 @@ public struct EntityData
 
 	public int powerConId;
 
+	// Its power node and its assembler.
+	public int powerNodeId;
+
+	public int assemblerId;
+
 	public int vaneId;
 
 	public int pumpId;

@@ -2,6 +2,22 @@ public class FactorySystem {
 	// Assemblers by id; a slot whose id is 0 is free.
 	public AssemblerComponent[] assemblerPool = new AssemblerComponent[8];
 
+	public int assemblerCursor = 1;
+
+	// An assembler for the entity, which keeps its id.
+	public int NewAssemblerComponent(int entityId)
+	{
+		if (this.assemblerCursor == this.assemblerPool.Length)
+		{
+			System.Array.Resize(ref this.assemblerPool, this.assemblerPool.Length * 2);
+		}
+		int id = this.assemblerCursor++;
+		this.assemblerPool[id].id = id;
+		this.assemblerPool[id].entityId = entityId;
+		this.factory.entityPool[entityId].assemblerId = id;
+		return id;
+	}
+
 	public PlanetFactory factory;
 
 	// Inserters by id; slot 0 is never used and a slot whose id is 0 is free.

@@ -383,6 +383,11 @@ public class GameData
         this.statistics.Init(this);
         this.statistics.SetForNewGame();
         this._mainPlayer = Player.Create(this, 1);
+        // The player begins with the free mode's items in the package.
+        foreach (IDCNTINC item in Configs.freeMode.items)
+        {
+            this._mainPlayer.TryAddItemToPackage(item.id, item.count, item.inc, false);
+        }
         this.ArrivePlanet(this.galaxy.PlanetById(this.galaxy.birthPlanetId));
     }
 

@@ -34,6 +34,14 @@ public class ItemProto : Proto
 	// The model a building is drawn with (its index among the renderers).
 	public int ModelIndex;
 
+	// What the building's prefab holds: a power node, an assembler, and the energy a tick that its power
+	// consumer asks for at work (0: it has none).
+	public bool PowerNode;
+
+	public bool Assembler;
+
+	public long WorkEnergyPerTick;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

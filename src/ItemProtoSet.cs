@@ -30,6 +30,10 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 				this.dataArray[i].prefabDesc = new PrefabDesc();
 				this.dataArray[i].prefabDesc.buildRadius = this.dataArray[i].BuildRadius;
 				this.dataArray[i].prefabDesc.modelIndex = this.dataArray[i].ModelIndex;
+				this.dataArray[i].prefabDesc.isPowerNode = this.dataArray[i].PowerNode;
+				this.dataArray[i].prefabDesc.isAssembler = this.dataArray[i].Assembler;
+				this.dataArray[i].prefabDesc.isPowerConsumer = this.dataArray[i].WorkEnergyPerTick > 0;
+				this.dataArray[i].prefabDesc.workEnergyPerTick = this.dataArray[i].WorkEnergyPerTick;
 			}
 		}
 	}

@@ -209,6 +209,24 @@ public class PlanetFactory
 		return id;
 	}
 
+	// The entity gets the components its prefab describes, each from its system: a power node, an assembler,
+	// a power consumer.
+	public void CreateEntityLogicComponents(int entityId, PrefabDesc desc)
+	{
+		if (desc.isPowerNode)
+		{
+			this.powerSystem.NewNodeComponent(this, entityId);
+		}
+		if (desc.isAssembler)
+		{
+			this.factorySystem.NewAssemblerComponent(entityId);
+		}
+		if (desc.isPowerConsumer)
+		{
+			this.powerSystem.NewConsumerComponent(this, entityId, desc.workEnergyPerTick);
+		}
+	}
+
 	// Takes the entity out of the pool; its ID is free for the next one.
 	public void RemoveEntityData(int id)
 	{

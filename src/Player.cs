@@ -265,6 +265,7 @@ public class Player
 			{
 				actions[i].GameTick(time);
 			}
+			this.controller.actionInspect.GameTick(time);
 		}
 	}
 

@@ -68,9 +68,13 @@ public class PlayerAction_Build : PlayerAction
 	}
 
 	// The build, dismantle and upgrade keys (read through their bindings) put the player in their mode; the
-	// dismantle and upgrade keys leave theirs when in it.
+	// dismantle and upgrade keys leave theirs when in it. A cancel puts the item in hand away.
 	public override void GetInput()
 	{
+		if (VFInput.onCancel)
+		{
+			this.player.inhandItemId = 0;
+		}
 		if (VFInput.GetBindingDown(BuiltinKey.进入建造模式))
 		{
 			this.controller.cmd.mode = 0;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PlayerAction_Inspect
+public class PlayerAction_Inspect : PlayerAction
 {
 	// What the last look found: the collider hit and where, none when nothing was there.
 	public Collider hitCollider;
@@ -22,6 +22,17 @@ public class PlayerAction_Inspect
 		this.inhibitedInspectionWindow = inhibitedInspectionWindow;
 		this.inhibitedConstruction = inhibitedConstruction;
 		this.guideCardBlocked = guideCardBlocked;
+	}
+
+	// A left click while no build tool works inspects the building of the local planet under the cursor (none: 0).
+	public override void GameTick(long timei)
+	{
+		if (!VFInput.onClick || this.inhibitedInspectionWindow || GameMain.mainPlayer.controller.actionBuild.activeTool != null)
+		{
+			return;
+		}
+		this.Determine(800f, (int)LayerMaskPreset.Entity, true);
+		this.inspectee = (this.hitCollider != null) ? System.Array.IndexOf(GameMain.localPlanet.physics.entityColliders, this.hitCollider) : 0;
 	}
 
 	// Looks from the game camera, through the cursor or straight ahead, for the nearest collider on the layers within the distance.

@@ -92,6 +92,22 @@ public class PowerSystem
 		return id;
 	}
 
+	// Nodes by id, as the generators.
+	public PowerNodeComponent[] nodePool = PowerSystem.NewPool<PowerNodeComponent>();
+
+	public int nodeCursor = 1;
+
+	// A new node for the entity: its id, which the entity keeps.
+	public int NewNodeComponent(PlanetFactory factory, int entityId)
+	{
+		PowerSystem.Grow(ref this.nodePool, this.nodeCursor);
+		int id = this.nodeCursor++;
+		this.nodePool[id].id = id;
+		this.nodePool[id].entityId = entityId;
+		factory.entityPool[entityId].powerNodeId = id;
+		return id;
+	}
+
 	// Accumulators by id, as the generators.
 	public PowerAccumulatorComponent[] accPool = PowerSystem.NewPool<PowerAccumulatorComponent>();
 

@@ -24,6 +24,15 @@ public class PrefabDesc
 
 	public bool isLab;
 
+	// The building holds a power node, an assembler, a power consumer that asks for the energy a tick at work.
+	public bool isPowerNode;
+
+	public bool isAssembler;
+
+	public bool isPowerConsumer;
+
+	public long workEnergyPerTick;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

@@ -70,6 +70,8 @@ public class UIGame : ManualBehaviour
 
 	public UIDispenserWindow dispenserWindow;
 
+	public UIPowerNodeWindow powerNodeWindow;
+
 	[Header("Build")]
 	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
 	public UIBpPasteTipController blueprintPasteTip;
@@ -261,6 +263,7 @@ public class UIGame : ManualBehaviour
 		this.ejectorWindow._Close();
 		this.markerWindow._Close();
 		this.dispenserWindow._Close();
+		this.powerNodeWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -308,6 +311,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.dispenserWindow._Open();
 			this.dispenserWindow.dispenserId = entity.dispenserId;
+		}
+		else if (entity.powerNodeId > 0)
+		{
+			this.powerNodeWindow._nodeId = entity.powerNodeId;
+			this.powerNodeWindow._Open();
 		}
 		else
 		{
@@ -390,7 +398,7 @@ public class UIGame : ManualBehaviour
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
-				this.markerWindow, this.dispenserWindow
+				this.markerWindow, this.dispenserWindow, this.powerNodeWindow
 			};
 		}
 	}

@@ -32,9 +32,10 @@ public class UIHand : ManualBehaviour
 		return GameMain.mainPlayer.TryAddItemToPackage(itemId, count, inc, throwTrash) == count;
 	}
 
-	// The hand takes up the item of the package's grid.
+	// The hand takes up the item of the package's grid: the player holds it (to build with).
 	public void TryPickItemFromPackage(int gridIndex)
 	{
 		this.protoId = GameMain.mainPlayer.package.grids[gridIndex].itemId;
+		GameMain.mainPlayer.inhandItemId = this.protoId;
 	}
 }

@@ -2,10 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 [ExecuteInEditMode]
-public class UIStorageGrid : ManualBehaviour
+public class UIStorageGrid : ManualBehaviour, IPointerClickHandler
 {
 	public bool primary;
 
@@ -204,6 +205,16 @@ public class UIStorageGrid : ManualBehaviour
 		get
 		{
 			return this.storage;
+		}
+	}
+
+	// A click on a grid of the player's package (on its count): the hand takes up the grid's item.
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		this.mouseOnGridIndex = Array.IndexOf(this.numTexts, eventData.pointerEnter.GetComponent<Text>());
+		if (this.mouseOnGridIndex >= 0 && this.storage == GameMain.mainPlayer.package)
+		{
+			UIRoot.instance.uiGame.hand.TryPickItemFromPackage(this.mouseOnGridIndex);
 		}
 	}
 

@@ -24,7 +24,7 @@ public static class Boot
 		StandInHost.Boot("XGP", typeof(XGPX));
 		// The shared config assets that game code reads through Configs.
 		StandInHost.Boot("Configs", typeof(Configs));
-		// The free-mode config asset's values (the mecha's core energy and walk speed) are shipped data.
+		// The free-mode config asset's values (the mecha's core energy and walk speed, the player's first items) are shipped data.
 		JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("Configs/freeMode").text, Configs.freeMode);
 		// The scene's audio: its settings and the pool of sound players (Create adds players when all are busy),
 		// with the cool-down table of the sounds.
@@ -55,7 +55,7 @@ public static class Boot
 		// The game UI's windows lie in its window tray, each with the window frame whose close closes it: escape
 		// closes the open one there.
 		UIGame uiGame = runner.uiRoot.uiGame;
-		foreach (ManualBehaviour window in new ManualBehaviour[] { uiGame.inventoryWindow, uiGame.mechaWindow, uiGame.statWindow, uiGame.dashboard, uiGame.controlPanelWindow, uiGame.storageWindow, uiGame.inserterWindow, uiGame.generatorWindow, uiGame.exchangerWindow, uiGame.accumulatorWindow, uiGame.turretWindow, uiGame.fieldGeneratorWindow, uiGame.ejectorWindow, uiGame.markerWindow, uiGame.dispenserWindow })
+		foreach (ManualBehaviour window in new ManualBehaviour[] { uiGame.inventoryWindow, uiGame.mechaWindow, uiGame.statWindow, uiGame.dashboard, uiGame.controlPanelWindow, uiGame.storageWindow, uiGame.inserterWindow, uiGame.generatorWindow, uiGame.exchangerWindow, uiGame.accumulatorWindow, uiGame.turretWindow, uiGame.fieldGeneratorWindow, uiGame.ejectorWindow, uiGame.markerWindow, uiGame.dispenserWindow, uiGame.powerNodeWindow })
 		{
 			window.gameObject.AddComponent<RectTransform>();
 			window.transform.SetParent(uiGame.windowTrans, false);

@@ -188,6 +188,8 @@ public class BuildToolTests
 		};
 		Assert.True(UIBlueprintHelper.SaveBlueprintToPath(blueprint, path, null, true));
 		player.controller.OpenBlueprintPasteMode(UIBlueprintHelper.LoadBlueprint(path), path);
+		// The towers a new game begins with go: the package lacks the tower.
+		player.package.TakeItem(2201, 10, out int _);
 		player.package.AddItem(2303, 1, 0, out int _);
 		StandInHost.RunFrame();
 		BuildTool_BlueprintPaste tool = player.controller.actionBuild.blueprintPasteTool;

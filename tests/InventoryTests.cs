@@ -24,8 +24,9 @@ public class InventoryTests
 		game.TogglePlayerInventory();
 		string screen = Run("frames 1", "screen");
 		Assert.Contains("[inventoryWindow]", screen);
-		Assert.Contains("inventoryWindow/inventory/contentRect/prefabNumText(Clone): 37", screen);
-		Assert.Equal(1101u, game.inventoryWindow.inventory.iconIndexArray[0]);
+		// The first grid holds the items a new game begins with.
+		Assert.Contains("inventoryWindow/inventory/contentRect/prefabNumText(Clone)#2: 37", screen);
+		Assert.Equal(1101u, game.inventoryWindow.inventory.iconIndexArray[1]);
 
 		game.TogglePlayerInventory();
 		Assert.False(game.inventoryWindow.active);

@@ -107,7 +107,8 @@ public class LogisticsTests
 		Assert.Equal(0, inspect.inspectee);
 		Assert.Equal(0, factory.factorySystem.inserterPool[inserterId].stackCount);
 		Assert.Equal(101, package.GetItemCount(1101));
-		Assert.Equal(new[] { 100, 1 }, new[] { package.grids[0].count, package.grids[1].count });
+		// The first grid holds the items a new game begins with.
+		Assert.Equal(new[] { 100, 1 }, new[] { package.grids[1].count, package.grids[2].count });
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
