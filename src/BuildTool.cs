@@ -213,7 +213,7 @@ public abstract class BuildTool
     }
 
     // The cursor's place on the ground from the game camera's ray through the mouse (kept as it is without a
-    // camera), and the entity standing there.
+    // camera), and the entity standing there (the one whose box the ray meets first, when it meets one).
     public void UpdateRaycast()
     {
         this.mainCamera = GameCamera.main;
@@ -229,6 +229,11 @@ public abstract class BuildTool
             }
         }
         this.castObjectId = this.castGround ? this.GetObjectAt(this.castGroundPos) : 0;
+        RaycastHit hitObject;
+        if (this.mainCamera != null && Physics.Raycast(this.mouseRay, out hitObject, 800f, (int)LayerMaskPreset.Entity))
+        {
+            this.castObjectId = System.Array.IndexOf(this.planet.physics.entityColliders, hitObject.collider);
+        }
     }
 
     // The entity of the factory whose room holds the place, the nearest one; 0 when none does.

@@ -24,9 +24,15 @@ public class PlayerAction_Inspect : PlayerAction
 		this.guideCardBlocked = guideCardBlocked;
 	}
 
-	// A left click while no build tool works inspects the building of the local planet under the cursor (none: 0).
+	// A left click while no build tool works inspects the building of the local planet under the cursor (none: 0);
+	// a building taken away, or off the local planet, is inspected no more.
 	public override void GameTick(long timei)
 	{
+		PlanetFactory factory = GameMain.data.factory;
+		if (this.inspectee > 0 && (factory == null || factory.entityPool[this.inspectee].id != this.inspectee))
+		{
+			this.inspectee = 0;
+		}
 		if (!VFInput.onClick || this.inhibitedInspectionWindow || GameMain.mainPlayer.controller.actionBuild.activeTool != null)
 		{
 			return;

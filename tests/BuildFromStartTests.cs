@@ -47,9 +47,17 @@ public class BuildFromStartTests
 		int nodeId = factory.entityPool[1].powerNodeId;
 		Assert.Equal(1, factory.powerSystem.nodePool[nodeId].entityId);
 
+		// A cancel puts the tower in hand away: the click inspects the tower instead of building.
 		screen = Run("key Mouse1", "key Mouse0", "frames 2", "screen");
+		Assert.Equal(1, factory.entityCount);
 		Assert.Contains("[powerNodeWindow]", screen);
 		Assert.Contains("powerNodeWindow/titleText: Tesla tower", screen);
+
+		// Dismantled, it goes back into the package and its window closes.
+		Run("key X", "key Mouse0", "frames 2");
+		Assert.Equal(0, factory.entityCount);
+		Assert.Equal(10, player.package.GetItemCount(2201));
+		Assert.False(UIRoot.instance.uiGame.powerNodeWindow.active);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
 }
