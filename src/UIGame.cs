@@ -70,8 +70,6 @@ public class UIGame : ManualBehaviour
 
 	public UIDispenserWindow dispenserWindow;
 
-	public UIPowerNodeWindow powerNodeWindow;
-
 	[Header("Build")]
 	// The blueprint paste tool's tip and function panel, and the reform tool's type pick: the tools open them.
 	public UIBpPasteTipController blueprintPasteTip;
@@ -251,6 +249,9 @@ public class UIGame : ManualBehaviour
 	// The entity the player's inspect action was last seen on, 0 for none.
 	public int inspecteeId;
 
+	// The window of an inspected power node.
+	public UIPowerNodeWindow powerNodeWindow;
+
 	// The building windows close, and the window of the inspected entity of the local factory opens on it.
 	public void OnPlayerInspecteeChange(int entityId)
 	{
@@ -398,7 +399,7 @@ public class UIGame : ManualBehaviour
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
-				this.markerWindow, this.dispenserWindow, this.powerNodeWindow
+				this.markerWindow, this.dispenserWindow
 			};
 		}
 	}
