@@ -249,6 +249,9 @@ public class UIGame : ManualBehaviour
 	// The entity the player's inspect action was last seen on, 0 for none.
 	public int inspecteeId;
 
+	// The window of an inspected power node.
+	public UIPowerNodeWindow powerNodeWindow;
+
 	// The building windows close, and the window of the inspected entity of the local factory opens on it.
 	public void OnPlayerInspecteeChange(int entityId)
 	{
@@ -261,6 +264,7 @@ public class UIGame : ManualBehaviour
 		this.ejectorWindow._Close();
 		this.markerWindow._Close();
 		this.dispenserWindow._Close();
+		this.powerNodeWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -308,6 +312,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.dispenserWindow._Open();
 			this.dispenserWindow.dispenserId = entity.dispenserId;
+		}
+		else if (entity.powerNodeId > 0)
+		{
+			this.powerNodeWindow._nodeId = entity.powerNodeId;
+			this.powerNodeWindow._Open();
 		}
 		else
 		{
