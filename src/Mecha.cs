@@ -154,6 +154,8 @@ public class Mecha
 
 	public void GameTick(long time, float dt)
 	{
+		// The forge makes its tasks at the mecha's replicate speed.
+		this.forge.actualReplicateSpeed = this.replicateSpeed;
 		this.forge.GameTick(time, dt);
 		this.lab.GameTick(time, dt);
 	}

@@ -171,6 +171,11 @@ public class MechaForge
                             {
                                 taskDeliveryHandler(forgeTask);
                             }
+                            // A task of the queue's own puts what it made in the player's package.
+                            if (forgeTask.parentTaskIndex < 0)
+                            {
+                                player.package.AddItems(forgeTask.productIds, forgeTask.produced, out int _);
+                            }
                         }
                         else
                         {
@@ -184,6 +189,8 @@ public class MechaForge
             {
                 taskQueueCompleteHandler();
             }
+            // The tasks that delivered leave the queue.
+            tasks.RemoveAll(t => t.parentTaskIndex < 0 && !t.productEmpty);
         }
         Profile.End();
     }
@@ -772,7 +779,7 @@ public class MechaForge
         }
         else
         {
-            if (!TryTaskWithTestPackage(recipe.ID, count, player.package, out useBottleneckItem))
+            if (!TryTaskWithTestPackage(recipe.ID, count, _test_storage, out useBottleneckItem))
             {
                 return false;
             }
@@ -792,6 +799,8 @@ public class MechaForge
         }
 
         AddTask(recipe.ID, count);
+        // The items were taken from the package: the task has them all.
+        Array.Copy(tasks[tasks.Count - 1].itemCounts, tasks[tasks.Count - 1].served, recipe.Items.Length);
         return true;
     }
 

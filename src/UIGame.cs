@@ -29,7 +29,8 @@ public class UIGame : ManualBehaviour
 	public UIStarmap starmap;
 	public UIStarDetail starDetail;
 	public UIPlanetStorage planetDetail;
-	public UIGamePanel productInfo;
+	// The replicator: the production window.
+	public UIReplicatorWindow productInfo;
 	public UIGamePanel battleBase;
 	public UITutorialWindow tutorialWindow;
 	// Holds the tutorials that the tutorial window lists.
