@@ -42,6 +42,8 @@ public static class CombineKeyTable
 		{ BuiltinKey.打开全局控制面板, (int)KeyCode.L, (int)ECombineKeyAction.OnceClick },
 		{ BuiltinKey.打开科技树, (int)KeyCode.T, (int)ECombineKeyAction.OnceClick },
 		{ BuiltinKey.打开蓝图库0, (int)KeyCode.B, (int)ECombineKeyAction.OnceClick },
+		{ BuiltinKey.复制蓝图, (int)KeyCode.F2, (int)ECombineKeyAction.OnceClick },
+		{ BuiltinKey.粘贴蓝图, (int)KeyCode.F3, (int)ECombineKeyAction.OnceClick },
 		{ BuiltinKey.打开详情显示, (int)KeyCode.Tab, (int)ECombineKeyAction.OnceClick },
 		{ BuiltinKey.开启关闭夜晚指示灯光, (int)KeyCode.N, (int)ECombineKeyAction.OnceClick },
 		{ BuiltinKey.打开行星视图, (int)KeyCode.G, (int)ECombineKeyAction.OnceClick },

@@ -79,6 +79,7 @@ public partial class UIBlueprintBrowser : ManualBehaviour
 
     public override void _OnOpen()
     {
+        RefreshCurrentFolder();
     }
 
     public override void _OnClose()

@@ -31,6 +31,8 @@ public class UIGame : ManualBehaviour
 	public UIPlanetStorage planetDetail;
 	// The replicator: the production window.
 	public UIReplicatorWindow productInfo;
+	// The blueprint library: its key opens it on the blueprint folder.
+	public UIBlueprintBrowser blueprintBrowser;
 	public UIGamePanel battleBase;
 	public UITutorialWindow tutorialWindow;
 	// Holds the tutorials that the tutorial window lists.
@@ -391,7 +393,7 @@ public class UIGame : ManualBehaviour
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
-				this.markerWindow, this.dispenserWindow
+				this.markerWindow, this.dispenserWindow, this.blueprintBrowser
 			};
 		}
 	}
@@ -708,6 +710,26 @@ public class UIGame : ManualBehaviour
 		if (VFInput.GetBindingDown(BuiltinKey.打开戴森球面板))
 		{
 			this.OnDysonButtonClick();
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.打开蓝图库0))
+		{
+			if (this.blueprintBrowser.active)
+			{
+				this.blueprintBrowser._Close();
+			}
+			else
+			{
+				this.blueprintBrowser._Open();
+			}
+		}
+		// The blueprint keys: copy the buildings to pick, or paste the blueprint that the browser's inspector shows.
+		if (VFInput.GetBindingDown(BuiltinKey.复制蓝图))
+		{
+			GameMain.mainPlayer.controller.OpenBlueprintCopyMode();
+		}
+		if (VFInput.GetBindingDown(BuiltinKey.粘贴蓝图))
+		{
+			GameMain.mainPlayer.controller.OpenBlueprintPasteMode(this.blueprintBrowser.inspector.blueprint, this.blueprintBrowser.inspector.filePath);
 		}
 	}
 

@@ -55,7 +55,7 @@ public static class Boot
 		// The game UI's windows lie in its window tray, each with the window frame whose close closes it: escape
 		// closes the open one there.
 		UIGame uiGame = runner.uiRoot.uiGame;
-		foreach (ManualBehaviour window in new ManualBehaviour[] { uiGame.inventoryWindow, uiGame.mechaWindow, uiGame.statWindow, uiGame.dashboard, uiGame.controlPanelWindow, uiGame.storageWindow, uiGame.inserterWindow, uiGame.generatorWindow, uiGame.exchangerWindow, uiGame.accumulatorWindow, uiGame.turretWindow, uiGame.fieldGeneratorWindow, uiGame.ejectorWindow, uiGame.markerWindow, uiGame.dispenserWindow })
+		foreach (ManualBehaviour window in new ManualBehaviour[] { uiGame.inventoryWindow, uiGame.mechaWindow, uiGame.statWindow, uiGame.dashboard, uiGame.controlPanelWindow, uiGame.storageWindow, uiGame.inserterWindow, uiGame.generatorWindow, uiGame.exchangerWindow, uiGame.accumulatorWindow, uiGame.turretWindow, uiGame.fieldGeneratorWindow, uiGame.ejectorWindow, uiGame.markerWindow, uiGame.dispenserWindow, uiGame.blueprintBrowser })
 		{
 			window.gameObject.AddComponent<RectTransform>();
 			window.transform.SetParent(uiGame.windowTrans, false);
@@ -130,6 +130,12 @@ public static class Boot
 		// The tip's entry prefab is an asset, active and out of the scene, as prefabs are.
 		runner.uiRoot.uiGame.tutorialTip.entryPrefab.transform.SetParent(null, false);
 		runner.uiRoot.uiGame.tutorialTip.entryPrefab.gameObject.SetActive(true);
+		// So are the blueprint browser's item prefabs.
+		foreach (ManualBehaviour prefab in new ManualBehaviour[] { uiGame.blueprintBrowser.addrItemPrefab, uiGame.blueprintBrowser.fileItemPrefab })
+		{
+			prefab.transform.SetParent(null, false);
+			prefab.gameObject.SetActive(true);
+		}
 		// The control panel's row templates stay in the window, inactive: the rows are made from them.
 		UIControlPanelWindow controlPanel = runner.uiRoot.uiGame.controlPanelWindow;
 		controlPanel.planetEntryPrefab.gameObject.SetActive(false);

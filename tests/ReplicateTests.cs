@@ -1,5 +1,7 @@
 // The game UI's replicator, blueprint browser and sandbox menu, reached from the start.
+using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Tests;
@@ -38,5 +40,30 @@ public class ReplicateTests
 		Run("frames 10");
 		Assert.Equal(1, player.package.GetItemCount(1101));
 		Assert.Empty(player.mecha.forge.tasks);
+	}
+
+	[Fact]
+	public void TheBlueprintKeysOpenTheLibraryOnTheBlueprintFolderAndEnterCopyAndPasteModes()
+	{
+		Boot.Start(new[] { "42", "16" });
+		// A blueprint saved in the library before.
+		BlueprintData saved = UIBlueprintHelper.CreateBlueprintBase();
+		saved.shortName = "base";
+		UIBlueprintHelper.SaveBlueprintToPath(saved, Path.Combine(Application.persistentDataPath, "Blueprint", "base.blueprint"), null, true);
+		string screen = Run("frames 2", "key B", "screen");
+		string browser = "UIRunner/uiRoot/uiGame/windowTrans/blueprintBrowser/";
+		Assert.Contains(browser + "addrTrans/addrItemPrefab(Clone)/nameText: Blueprint", screen);
+		Assert.Contains(browser + "contentTrans/fileItemPrefab(Clone)/shortText: base", screen);
+
+		PlayerAction_Build build = GameMain.mainPlayer.controller.actionBuild;
+		Run("key F2");
+		Assert.True(build.blueprintCopyMode);
+		// A double click shows the file in the inspector; the paste key pastes it.
+		Run("click " + browser + "contentTrans/fileItemPrefab(Clone)/uibutton", "click " + browser + "contentTrans/fileItemPrefab(Clone)/uibutton", "key F3");
+		Assert.True(build.blueprintPasteMode);
+		Assert.False(build.blueprintCopyMode);
+		Assert.EndsWith("base.blueprint", build.blueprintPath);
+		Assert.NotNull(build.blueprint);
+		Assert.False(Run("key B", "screen").Contains("[blueprintBrowser]"));
 	}
 }
