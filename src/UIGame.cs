@@ -33,6 +33,8 @@ public class UIGame : ManualBehaviour
 	public UIReplicatorWindow productInfo;
 	// The blueprint library: its key opens it on the blueprint folder.
 	public UIBlueprintBrowser blueprintBrowser;
+	// The sandbox tools of a sandbox game.
+	public UISandboxMenu sandboxMenu;
 	public UIGamePanel battleBase;
 	public UITutorialWindow tutorialWindow;
 	// Holds the tutorials that the tutorial window lists.
@@ -213,6 +215,12 @@ public class UIGame : ManualBehaviour
 			this.tutorialManager._Create();
 			this.tutorialWindow.history = GameMain.history;
 			this.tutorialWindow.tutorialId = TutorialProto.NULL;
+			// A sandbox game opens the sandbox menu on its player.
+			if (GameMain.sandboxToolsEnabled)
+			{
+				this.sandboxMenu.playerController = GameMain.mainPlayer.controller;
+				this.sandboxMenu._Open();
+			}
 		}
 		this.advisorLogic.GameTick(GameMain.gameTick);
 		this.advisorTip._Update();

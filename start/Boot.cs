@@ -164,6 +164,30 @@ public static class Boot
 		// The planet detail's tab buttons carry their tabs: base info 0, routes 1, description 2.
 		runner.uiRoot.uiGame.planetDetailWindow.routeBtn.data = 1;
 		runner.uiRoot.uiGame.planetDetailWindow.planetDescBtn.data = 2;
+		// The sandbox menu's category buttons, each with its icon and tip; its vege list's content lies in a scroll
+		// view's viewport; its main canvas takes the pointer.
+		UISandboxMenu sandboxMenu = uiGame.sandboxMenu;
+		sandboxMenu.categoryButtons = new UIButton[3];
+		sandboxMenu.categoryIcons = new UnityEngine.UI.Image[3];
+		sandboxMenu.categoryTips = new UnityEngine.UI.Text[3];
+		for (int i = 0; i < 3; i++)
+		{
+			sandboxMenu.categoryButtons[i] = new GameObject("category" + i).AddComponent<UIButton>();
+			sandboxMenu.categoryButtons[i].transform.SetParent(sandboxMenu.generalGroup, false);
+			sandboxMenu.categoryButtons[i].transitions = new[] { new UIButton.Transition() };
+			sandboxMenu.categoryIcons[i] = new GameObject("icon").AddComponent<UnityEngine.UI.Image>();
+			sandboxMenu.categoryIcons[i].transform.SetParent(sandboxMenu.categoryButtons[i].transform, false);
+			sandboxMenu.categoryTips[i] = new GameObject("tip").AddComponent<UnityEngine.UI.Text>();
+			sandboxMenu.categoryTips[i].transform.SetParent(sandboxMenu.categoryButtons[i].transform, false);
+		}
+		RectTransform vegeView = new GameObject("vegeScrollView").AddComponent<RectTransform>();
+		vegeView.SetParent(sandboxMenu.transform, false);
+		RectTransform vegePort = new GameObject("viewport").AddComponent<RectTransform>();
+		vegePort.SetParent(vegeView, false);
+		sandboxMenu.vegeScrollViewConent.SetParent(vegePort, false);
+		sandboxMenu.mainCanvas.gameObject.AddComponent<UnityEngine.UI.GraphicRaycaster>();
+		// Its player controller is the running game's, which the game UI gives it: the scene holds none for it.
+		UnityEngine.Object.DestroyImmediate(sandboxMenu.playerController.gameObject);
 		// The game's main behaviour, through which the load window loads a game, is there from the start.
 		new GameObject("Game Main").AddComponent<GameMain>();
 		// A new game from the arguments: seed and star count, started from the main menu of the first frame.

@@ -65,35 +65,15 @@ public class InventoryTests
 		Assert.Equal(20, package.grids[0].recycleCount);
 	}
 
-	// Nothing in the first commit makes a sandbox game or opens the sandbox menu: the test turns the game's
-	// sandbox tools on and builds the menu under the game UI as the scene would hold it.
+	// The game UI holds the sandbox menu (a sandbox game opens it, see ReplicateTests): the test turns the game's
+	// sandbox tools on and opens the menu on the player's controller.
 	private static UISandboxMenu OpenSandboxMenu()
 	{
 		Boot.Start(new[] { "42", "16" });
 		Run("frames 2");
 		GameMain.sandboxToolsEnabled = true;
-		GameObject go = new GameObject("sandboxMenu");
-		go.transform.SetParent(UIRoot.instance.uiGame.transform, false);
-		UISandboxMenu menu = go.AddComponent<UISandboxMenu>();
-		StandInHost.FillSerializedReferences(go);
-		menu.categoryButtons = new UIButton[3];
-		menu.categoryIcons = new UnityEngine.UI.Image[3];
-		menu.categoryTips = new UnityEngine.UI.Text[3];
-		for (int i = 0; i < 3; i++)
-		{
-			menu.categoryButtons[i] = new GameObject("category" + i).AddComponent<UIButton>();
-			menu.categoryButtons[i].transitions = new[] { new UIButton.Transition() };
-			menu.categoryIcons[i] = new GameObject("icon" + i).AddComponent<UnityEngine.UI.Image>();
-			menu.categoryTips[i] = new GameObject("tip" + i).AddComponent<UnityEngine.UI.Text>();
-		}
-		// The vege list's content sits in a scroll view's viewport.
-		RectTransform view = new GameObject("vegeScrollView").AddComponent<RectTransform>();
-		view.SetParent(go.transform, false);
-		RectTransform port = new GameObject("viewport").AddComponent<RectTransform>();
-		port.SetParent(view, false);
-		menu.vegeScrollViewConent.SetParent(port, false);
+		UISandboxMenu menu = UIRoot.instance.uiGame.sandboxMenu;
 		menu.playerController = GameMain.mainPlayer.controller;
-		menu._Init(GameMain.data);
 		menu._Open();
 		Run("frames 2");
 		return menu;

@@ -66,4 +66,19 @@ public class ReplicateTests
 		Assert.NotNull(build.blueprint);
 		Assert.False(Run("key B", "screen").Contains("[blueprintBrowser]"));
 	}
+
+	[Fact]
+	public void ASandboxGameStartedFromTheGalaxySelectOpensTheSandboxMenuOnItsPlayer()
+	{
+		Boot.Start(new string[0]);
+		string screen = Run("frames 1", "click UIRunner/uiRoot/uiMainMenu/newGameButton", "click UIRunner/uiRoot/galaxySelect/sandboxToggle/toggle",
+			"click UIRunner/uiRoot/galaxySelect/startButtonRect", "frames 3", "screen");
+		Assert.Contains("[sandboxMenu]", screen);
+		UISandboxMenu menu = UIRoot.instance.uiGame.sandboxMenu;
+		Assert.Same(GameMain.mainPlayer.controller.actionPlant, menu.actionPlant);
+		Assert.True(menu.infiniteItemTip.activeSelf);
+		Run("click UIRunner/uiRoot/uiGame/sandboxMenu/instantDismantleBtn");
+		Assert.True(menu.actionPlant.instantDismantle);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
 }
