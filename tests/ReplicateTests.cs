@@ -1,0 +1,84 @@
+// The game UI's replicator, blueprint browser and sandbox menu, reached from the start.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+using static Tests.Lines;
+
+[Collection("boot")]
+public class ReplicateTests
+{
+	private const string Ingot = "UIRunner/uiRoot/uiGame/productInfo/recipeEntryTemplate(Clone)";
+
+	[Fact]
+	public void TheProductionButtonListsTheHandmadeRecipesAndTheForgeMakesTheClickedOneIntoThePackage()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Player player = GameMain.mainPlayer;
+		string screen = Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button0", "screen");
+		Assert.Contains(Ingot + ": Iron ingot", screen);
+		// The circuit board waits for its tech; the research cube is not made by hand.
+		Assert.DoesNotContain("Circuit board", screen);
+		Assert.DoesNotContain("Research cube", screen);
+
+		// Without its ore the ingot is refused.
+		int logged = Log.lines.Count;
+		Run("click " + Ingot);
+		Assert.Empty(player.mecha.forge.tasks);
+		Assert.Contains(Log.lines.Skip(logged), line => line.Contains("packageTest worked, but pakcage.TryTakenItems failed."));
+
+		// With it (as mined) the forge takes the ore and makes the ingot in 60 ticks at twice the speed.
+		player.package.AddItem(1001, 1, 0, out int _);
+		player.mecha.replicateSpeed = 2f;
+		Run("click " + Ingot, "frames 25");
+		Assert.Equal(0, player.package.GetItemCount(1001));
+		Assert.Equal(0, player.package.GetItemCount(1101));
+		Run("frames 10");
+		Assert.Equal(1, player.package.GetItemCount(1101));
+		Assert.Empty(player.mecha.forge.tasks);
+	}
+
+	[Fact]
+	public void TheBlueprintKeysOpenTheLibraryOnTheBlueprintFolderAndEnterCopyAndPasteModes()
+	{
+		Boot.Start(new[] { "42", "16" });
+		// A blueprint saved in the library before.
+		BlueprintData saved = UIBlueprintHelper.CreateBlueprintBase();
+		saved.shortName = "base";
+		UIBlueprintHelper.SaveBlueprintToPath(saved, Path.Combine(Application.persistentDataPath, "Blueprint", "base.blueprint"), null, true);
+		string screen = Run("frames 2", "key B", "screen");
+		string browser = "UIRunner/uiRoot/uiGame/windowTrans/blueprintBrowser/";
+		Assert.Contains(browser + "addrTrans/addrItemPrefab(Clone)/nameText: Blueprint", screen);
+		Assert.Contains(browser + "contentTrans/fileItemPrefab(Clone)/shortText: base", screen);
+
+		PlayerAction_Build build = GameMain.mainPlayer.controller.actionBuild;
+		Run("key F2");
+		Assert.True(build.blueprintCopyMode);
+		// A double click shows the file in the inspector; the paste key pastes it.
+		Run("click " + browser + "contentTrans/fileItemPrefab(Clone)/uibutton", "click " + browser + "contentTrans/fileItemPrefab(Clone)/uibutton", "key F3");
+		Assert.True(build.blueprintPasteMode);
+		Assert.False(build.blueprintCopyMode);
+		Assert.EndsWith("base.blueprint", build.blueprintPath);
+		Assert.NotNull(build.blueprint);
+		Assert.False(Run("key B", "screen").Contains("[blueprintBrowser]"));
+	}
+
+	[Fact]
+	public void ASandboxGameStartedFromTheGalaxySelectOpensTheSandboxMenuOnItsPlayer()
+	{
+		Boot.Start(new string[0]);
+		string screen = Run("frames 1", "click UIRunner/uiRoot/uiMainMenu/newGameButton", "click UIRunner/uiRoot/galaxySelect/sandboxToggle/toggle",
+			"click UIRunner/uiRoot/galaxySelect/startButtonRect", "frames 3", "screen");
+		Assert.Contains("[sandboxMenu]", screen);
+		UISandboxMenu menu = UIRoot.instance.uiGame.sandboxMenu;
+		Assert.Same(GameMain.mainPlayer.controller.actionPlant, menu.actionPlant);
+		Assert.True(menu.infiniteItemTip.activeSelf);
+		Run("click UIRunner/uiRoot/uiGame/sandboxMenu/instantDismantleBtn");
+		Assert.True(menu.actionPlant.instantDismantle);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
+}
