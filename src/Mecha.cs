@@ -73,6 +73,18 @@ public class Mecha
 
 	public float walkSpeed;
 
+	// What the moves cost and how fast they go: the walk's power at full speed (W), the energy of a jump (J), the
+	// thrusters' power for each m/s² they push (W), the speed a jump or a flight climbs at and the sail's top speed (m/s).
+	public double walkPower;
+
+	public double jumpEnergy;
+
+	public double thrustPowerPerAcc;
+
+	public float jumpSpeed;
+
+	public float maxSailSpeed;
+
 	// How many fighter slots of each fleet are unlocked.
 	public int unlockedFighterCount;
 
@@ -117,6 +129,11 @@ public class Mecha
 		this.coreEnergyCap = Configs.freeMode.mechaCoreEnergyCap;
 		this.coreEnergy = this.coreEnergyCap;
 		this.walkSpeed = Configs.freeMode.mechaWalkSpeed;
+		this.walkPower = Configs.freeMode.mechaWalkPower;
+		this.jumpEnergy = Configs.freeMode.mechaJumpEnergy;
+		this.thrustPowerPerAcc = Configs.freeMode.mechaThrustPowerPerAcc;
+		this.jumpSpeed = Configs.freeMode.mechaJumpSpeed;
+		this.maxSailSpeed = Configs.freeMode.mechaSailSpeedMax;
 		this.unlockedFighterCount = 2;
 		this.appearance = new MechaAppearance();
 		this.appearance.ResetAppearance();

@@ -227,7 +227,8 @@ public class Player
 	}
 
 	/// <summary>
-	/// The player stands on the planet, at its north pole on the surface.
+	/// The player stands on the planet, at its north pole on the surface (its object's place and rotation in the
+	/// planet's frame).
 	/// </summary>
 	public void LandOn(PlanetData planet)
 	{
@@ -235,16 +236,18 @@ public class Player
 		this.warpping = false;
 		this.warpState = 0f;
 		this.fleetId = 0;
+		this.transform.localPosition = Vector3.up * planet.realRadius;
+		this.transform.localRotation = Quaternion.identity;
 		this.UpdateUPose();
 	}
 
+	// On a planet the player's place in the universe follows its place on the planet, which turns and moves.
 	private void UpdateUPose()
 	{
 		if (this.planetData != null)
 		{
-			Vector3 up = this.planetData.runtimeRotation * Vector3.up;
-			this.uPosition = this.planetData.uPosition + new VectorLF3(up.x, up.y, up.z) * (double)this.planetData.realRadius;
-			this.uRotation = this.planetData.runtimeRotation;
+			this.uPosition = this.planetData.uPosition + (VectorLF3)(this.planetData.runtimeRotation * this.transform.localPosition);
+			this.uRotation = this.planetData.runtimeRotation * this.transform.localRotation;
 		}
 	}
 
@@ -254,23 +257,16 @@ public class Player
 		this.mecha.GameTick(time, 1f / 60f);
 		if (this.controller != null)
 		{
-			// The trackers follow the player's place in the game camera's frame.
-			if (GameCamera.main != null)
-			{
-				this.controller.UpdateTracker();
-			}
-			this.controller.GetInput();
-			PlayerAction[] actions = this.controller.actions;
-			for (int i = 0; i < actions.Length; i++)
-			{
-				actions[i].GameTick(time);
-			}
+			// The controller's tick: the trackers, the inspection's input, the actions' input and ticks (the moves,
+			// building) and a change of the movement state, on which the camera target it locks comes back.
+			this.controller.GameTick(time);
+			this.controller.ResetCameraTarget();
 		}
 	}
 
-	// The player's object carries its controller, and the controller the player's actions (building).
-	// The object stays inactive: the controller's own frame messages need the game camera, which the
-	// running program lacks; the player's tick runs the actions.
+	// The player's object carries its controller, and the controller the player's actions (navigation, the
+	// moves, building). The object stays inactive: the controller's own frame messages need the game camera,
+	// which the running program lacks; the player's tick runs the controller's.
 	private void CreateController()
 	{
 		this.gameObject = new GameObject("Player");
@@ -280,11 +276,14 @@ public class Player
 		this.controller.player = this;
 		this.controller.gameData = this.gameData;
 		this.controller.mecha = this.mecha;
-		this.controller.actionBuild = new PlayerAction_Build();
-		this.controller.actions = new PlayerAction[] { this.controller.actionBuild };
-		this.controller.actionBuild.Init(this);
-		this.controller.actionPlant = new PlayerAction_Plant();
+		this.controller.actionNavi = new PlayerAction_Navigate();
+		this.controller.actionWalk = new PlayerMove_Walk();
+		this.controller.actionDrift = new PlayerMove_Drift();
+		this.controller.actionFly = new PlayerMove_Fly();
 		this.controller.actionSail = new PlayerMove_Sail();
+		this.controller.actionBuild = new PlayerAction_Build();
+		this.controller.actions = new PlayerAction[] { this.controller.actionNavi, this.controller.actionWalk, this.controller.actionDrift, this.controller.actionFly, this.controller.actionSail, this.controller.actionBuild };
+		this.controller.actionPlant = new PlayerAction_Plant();
 		this.controller.actionInspect = new PlayerAction_Inspect();
 		this.controller.posTracker = new GameObject("posTracker").transform;
 		this.controller.posTracker.SetParent(this.gameObject.transform, false);
@@ -293,6 +292,10 @@ public class Player
 		this.controller.rigid = this.gameObject.AddComponent<Rigidbody>();
 		this.controller.model = new GameObject("model").transform;
 		this.controller.model.SetParent(this.gameObject.transform, false);
+		foreach (PlayerAction action in this.controller.actions)
+		{
+			action.Init(this);
+		}
 		this.CreateEffects();
 	}
 

@@ -338,9 +338,34 @@ public class PlayerController : MonoBehaviour
 		}
 	}
 
+	// The player stands along the ground's normal (its place's up on the planet) and faces the way it moves.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void UpdateRotation()
 	{
+		Vector3 up = base.transform.localPosition.normalized;
+		Vector3 forward = Vector3.ProjectOnPlane(this.velocity, up);
+		if (forward.sqrMagnitude < 0.0001f)
+		{
+			forward = Vector3.ProjectOnPlane(base.transform.localRotation * Vector3.forward, up);
+		}
+		base.transform.localRotation = Quaternion.LookRotation(forward, up);
+	}
+
+	// The way the move keys send the player across the ground whose normal is up: forward and back along the
+	// game camera's heading, right and left across it; none while no move key is held.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public Vector3 GetMoveDirection(Vector3 up)
+	{
+		float forward = (BuiltInKeys.GetKey(BuiltinKey.向前移动).GetKey() ? 1f : 0f) - (BuiltInKeys.GetKey(BuiltinKey.向后移动).GetKey() ? 1f : 0f);
+		float right = (BuiltInKeys.GetKey(BuiltinKey.向右移动).GetKey() ? 1f : 0f) - (BuiltInKeys.GetKey(BuiltinKey.向左移动).GetKey() ? 1f : 0f);
+		if (forward == 0f && right == 0f)
+		{
+			return Vector3.zero;
+		}
+		// The camera looks down at the ground or along it: its forward and up together lean the way it heads.
+		Transform cam = GameCamera.main.transform;
+		Vector3 heading = Vector3.ProjectOnPlane(cam.forward + cam.up, up).normalized;
+		return (heading * forward + Vector3.Cross(up, heading) * right).normalized;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -4,7 +4,13 @@ using UnityEngine;
 
 public class PlayerMove_Drift : PlayerAction { public Mecha mecha; public UnityEngine.Transform model; public PlayerNavigation navigation; public float driftDownPrepareTime; public float verticalThrusterForce; public UnityEngine.Vector3 rtsVelocity; public UnityEngine.Vector3 moveVelocity; public float targetAltitude; public float currentAltitude; public bool inWater;
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public override void Init(Player _player){}
+    public override void Init(Player _player)
+    {
+        base.Init(_player);
+        this.mecha = _player.mecha;
+        this.model = this.controller.model;
+        this.navigation = _player.navigation;
+    }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void Free(){}
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -12,6 +12,8 @@ public static class Boot
 		StandInHost.Reset();
 		// A boot begins as a new process would: the language event holds no listener of an earlier boot's UI.
 		Localization.onLanguageChange = null;
+		// Nor does a game of an earlier boot run on (its objects are gone).
+		GameMain.isRunning = false;
 		StandInHost.SetDataFolder(Environment.GetEnvironmentVariable("GAME_DATA_FOLDER") ?? Path.Combine(Path.GetTempPath(), "game-data"));
 		// The game's data folder holds what the build ships in its Data folder (the update-log files).
 		Boot.CopyFolder(Path.Combine(AppContext.BaseDirectory, "Data"), Application.dataPath);
@@ -24,7 +26,7 @@ public static class Boot
 		StandInHost.Boot("XGP", typeof(XGPX));
 		// The shared config assets that game code reads through Configs.
 		StandInHost.Boot("Configs", typeof(Configs));
-		// The free-mode config asset's values (the mecha's core energy and walk speed) are shipped data.
+		// The free-mode config asset's values (the mecha's core energy, its moves' speeds and costs) are shipped data.
 		JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("Configs/freeMode").text, Configs.freeMode);
 		// The scene's audio: its settings and the pool of sound players (Create adds players when all are busy),
 		// with the cool-down table of the sounds.

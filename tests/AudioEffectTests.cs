@@ -35,13 +35,12 @@ public class AudioEffectTests
 		string[] steps = player.audio.footsteps.solidSoundEvents;
 		Assert.Equal(0, FramesPlaying(player, steps, 30));
 
-		player.movementState = EMovementState.Walk;
-		player.controller.velocity = player.controller.model.forward * 6f;
+		StandInHost.SetKeyHeld(KeyCode.W, true);
 		int walking = FramesPlaying(player, steps, 60);
 		// 6 m/s over strides of 2 m: a foot falls 6 times a second.
 		Assert.InRange(walking, 4, 8);
 
-		player.controller.velocity = Vector3.zero;
+		StandInHost.SetKeyHeld(KeyCode.W, false);
 		StandInHost.RunFrames(2);
 		Assert.Equal(0, FramesPlaying(player, steps, 60));
 		Assert.Equal(0, StandInHost.ExceptionCount);
