@@ -219,6 +219,8 @@ public class Player
 			// The effects stop at once (they read the controller, gone below); the object goes at the frame's end.
 			this.effect.gameObject.SetActive(false);
 			Object.Destroy(this.effect.gameObject);
+			Object.Destroy(this.controller.posTracker.gameObject);
+			Object.Destroy(this.controller.velTracker.gameObject);
 			Object.Destroy(this.gameObject);
 			this.controller = null;
 		}
@@ -285,10 +287,11 @@ public class Player
 		this.controller.actions = new PlayerAction[] { this.controller.actionNavi, this.controller.actionWalk, this.controller.actionDrift, this.controller.actionFly, this.controller.actionSail, this.controller.actionBuild };
 		this.controller.actionPlant = new PlayerAction_Plant();
 		this.controller.actionInspect = new PlayerAction_Inspect();
+		// The trackers lie beside the player's object, in the frame its place is in (the camera's target follows one).
 		this.controller.posTracker = new GameObject("posTracker").transform;
-		this.controller.posTracker.SetParent(this.gameObject.transform, false);
+		this.controller.posTracker.SetParent(this.gameObject.transform.parent, false);
 		this.controller.velTracker = new GameObject("velTracker").transform;
-		this.controller.velTracker.SetParent(this.gameObject.transform, false);
+		this.controller.velTracker.SetParent(this.gameObject.transform.parent, false);
 		this.controller.rigid = this.gameObject.AddComponent<Rigidbody>();
 		this.controller.model = new GameObject("model").transform;
 		this.controller.model.SetParent(this.gameObject.transform, false);
