@@ -8,8 +8,6 @@ public class PlayerMove_Drift : PlayerAction { public Mecha mecha; public UnityE
     {
         base.Init(_player);
         this.mecha = _player.mecha;
-        this.model = this.controller.model;
-        this.navigation = _player.navigation;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void Free(){}

@@ -8,8 +8,6 @@ public class PlayerMove_Fly : PlayerAction { public Mecha mecha; public UnityEng
     {
         base.Init(_player);
         this.mecha = _player.mecha;
-        this.model = this.controller.model;
-        this.navigation = _player.navigation;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ResetFlyState(){}
@@ -55,8 +53,8 @@ public class PlayerMove_Fly : PlayerAction { public Mecha mecha; public UnityEng
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnNavigationArrive(){}
-    [MethodImpl(MethodImplOptions.NoInlining)]
     // The core pays the energy of the flight; short of it, the flight slows to what it has.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void UseFlyEnergy(ref UnityEngine.Vector3 vel, double energy)
     {
         if (this.mecha.coreEnergy < energy)
@@ -66,8 +64,8 @@ public class PlayerMove_Fly : PlayerAction { public Mecha mecha; public UnityEng
         }
         this.mecha.coreEnergy -= energy;
     }
-    [MethodImpl(MethodImplOptions.NoInlining)]
     // The thrusters push with the force (m/s²) for dt, the core paying their power; short of energy, they push less.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void UseThrustEnergy(ref float force, float vspeed, double dt)
     {
         double energy = this.mecha.thrustPowerPerAcc * (double)force * dt;

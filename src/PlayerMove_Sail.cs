@@ -11,9 +11,6 @@ public class PlayerMove_Sail : PlayerAction { public Mecha mecha; public UnityEn
     {
         base.Init(_player);
         this.mecha = _player.mecha;
-        this.model = this.controller.model;
-        this.navigation = _player.navigation;
-        this.galaxy = _player.gameData.galaxy;
         this.maxSailSpeed = this.mecha.maxSailSpeed;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -65,9 +62,9 @@ public class PlayerMove_Sail : PlayerAction { public Mecha mecha; public UnityEn
     public double UseSailEnergy(ref VectorLF3 force, double dt, double scale = 1){ return default;}
     [MethodImpl(MethodImplOptions.NoInlining)]
     public double UseSailEnergy(double dvel, double scale = 1){ return default;}
-    [MethodImpl(MethodImplOptions.NoInlining)]
     // The core pays for the change of the sail's velocity (the thrusters' power for the acceleration over a second);
     // short of energy, the change shrinks to what it has. The energy used.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public double UseSailEnergy(ref VectorLF3 dvel, double scale = 1)
     {
         double energy = this.mecha.thrustPowerPerAcc * dvel.magnitude * scale;

@@ -8,8 +8,6 @@ public class PlayerMove_Walk : PlayerAction { public Mecha mecha; public UnityEn
     {
         base.Init(_player);
         this.mecha = _player.mecha;
-        this.model = this.controller.model;
-        this.navigation = _player.navigation;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void Free(){}
@@ -45,9 +43,9 @@ public class PlayerMove_Walk : PlayerAction { public Mecha mecha; public UnityEn
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void AlwaysUpdate(float dt){}
-    [MethodImpl(MethodImplOptions.NoInlining)]
     // The jump key on the ground jumps (if the core has the jump's energy); in the air the take-off key flies, and
     // else the jump slows and falls back. Whether the player jumped.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public bool UpdateJump()
     {
         if (this.isGrounded)
@@ -75,8 +73,8 @@ public class PlayerMove_Walk : PlayerAction { public Mecha mecha; public UnityEn
         this.jumpingVertSpeed = 0f;
         this.player.movementState = EMovementState.Fly;
     }
-    [MethodImpl(MethodImplOptions.NoInlining)]
     // The core pays the energy of the step; short of it, the step shrinks to what it has.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void UseWalkEnergy(ref UnityEngine.Vector3 vel, double energy)
     {
         if (this.mecha.coreEnergy < energy)
