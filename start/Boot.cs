@@ -9,8 +9,10 @@ public static class Boot
 {
 	public static void Start(string[] args)
 	{
+		// A boot begins as a new process would: a game of an earlier boot ends while its objects are there,
+		// and the language event holds no listener of that boot's UI.
+		GameMain.End();
 		StandInHost.Reset();
-		// A boot begins as a new process would: the language event holds no listener of an earlier boot's UI.
 		Localization.onLanguageChange = null;
 		StandInHost.SetDataFolder(Environment.GetEnvironmentVariable("GAME_DATA_FOLDER") ?? Path.Combine(Path.GetTempPath(), "game-data"));
 		// The game's data folder holds what the build ships in its Data folder (the update-log files).
@@ -24,7 +26,7 @@ public static class Boot
 		StandInHost.Boot("XGP", typeof(XGPX));
 		// The shared config assets that game code reads through Configs.
 		StandInHost.Boot("Configs", typeof(Configs));
-		// The free-mode config asset's values (the mecha's core energy and walk speed, the player's first items) are shipped data.
+		// The free-mode config asset's values (the mecha's core energy, its moves' speeds and costs, the player's first items) are shipped data.
 		JsonUtility.FromJsonOverwrite(Resources.Load<TextAsset>("Configs/freeMode").text, Configs.freeMode);
 		// The scene's audio: its settings and the pool of sound players (Create adds players when all are busy),
 		// with the cool-down table of the sounds.
