@@ -39,7 +39,7 @@ public class CSE_TurretPrepare : CutsceneExecutor
         base.enabled = false;
 
         this.sector = GameMain.data.mainPlayer.uPosition.ToSec3();
-        this.planet = GameMain.galaxy.PlanetById(GameMain.data.mainPlayer.planetId);
+        this.planet = GameMain.galaxy.PlanetById(GameMain.data.mainPlayer.uPlanetId);
         this.star = GameMain.galaxy.StarById(planet.star.id);
         this.factory = GameMain.data.factories[planet.factoryIndex];
         this.hive = GameMain.space.GetHiveOf(sector.id, true);

@@ -19,7 +19,7 @@ public struct EntityData
 
 	public UnityEngine.Quaternion localRotation => this.rot;
 
-	public int stationId;
+	public ushort stationId;
 
 	public int minerId;
 

@@ -43,7 +43,7 @@ public class PlanetTransport
 		station.isVeinCollector = _isVeinCollector;
 		station.storage = new StationStore[_isVeinCollector ? 1 : (_isCollector ? 2 : 5)];
 		this.stationPool[id] = station;
-		this.factory.entityPool[_entityId].stationId = id;
+		this.factory.entityPool[_entityId].stationId = (ushort)id;
 		if (_isStellar)
 		{
 			this.factory.gameData.galacticTransport.AddStationComponent(station.planetId, station);

@@ -57,6 +57,15 @@ public class Player
 		}
 	}
 
+	// The sail panel reads the one transform under this name.
+	public Transform uTransform
+	{
+		get
+		{
+			return this.transform;
+		}
+	}
+
 	// The player's place on the local planet (its object's position), and the radii of the mask around it that the
 	// renderers cull the main view by.
 	public Vector3 position
@@ -173,6 +182,15 @@ public class Player
 		get
 		{
 			return (this.planetData != null) ? this.planetData.id : 0;
+		}
+	}
+
+	// The cutscenes read the planet's id under this name.
+	public int uPlanetId
+	{
+		get
+		{
+			return this.planetId;
 		}
 	}
 

@@ -430,7 +430,7 @@ public class UIGameMenu : ManualBehaviour
 					}
 					ref SignData reference = ref planetFactory.entitySignPool[entityData.id];
 					ushort turretId = entityData.turretId;
-					ushort stationId = (ushort)entityData.stationId;
+					ushort stationId = entityData.stationId;
 					if (reference.iconId0 == 0)
 					{
 						if (turretId > 0)
@@ -468,7 +468,7 @@ public class UIGameMenu : ManualBehaviour
 					}
 					ref SignData reference2 = ref planetFactory2.entitySignPool[entityData2.id];
 					ushort turretId2 = entityData2.turretId;
-					ushort stationId2 = (ushort)entityData2.stationId;
+					ushort stationId2 = entityData2.stationId;
 					if (reference2.iconId0 == 0)
 					{
 						if (turretId2 > 0)

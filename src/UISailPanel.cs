@@ -73,8 +73,8 @@ public class UISailPanel : ManualBehaviour
 	{
 		PlayerMove_Sail actionSail = player.controller.actionSail;
 		targetTime -= Time.deltaTime;
-		Transform relative = player.transform.parent;
-		Quaternion q = Quaternion.Inverse(relative.rotation) * player.transform.rotation;
+		Transform relative = player.uTransform.parent;
+		Quaternion q = Quaternion.Inverse(relative.rotation) * player.uTransform.rotation;
 		campass2.transform.rotation = Quaternion.Inverse(relative.rotation);
 		campass1.transform.localRotation = q;
 		float num = player.sailSpeed / 600f;
