@@ -25,21 +25,21 @@ public class ReplicateTests
 		Assert.DoesNotContain("Circuit board", screen);
 		Assert.DoesNotContain("Research cube", screen);
 
-		// Without its ore the ingot is refused.
-		int logged = Log.lines.Count;
-		Run("click " + Ingot);
-		Assert.Empty(player.mecha.forge.tasks);
-		Assert.Contains(Log.lines.Skip(logged), line => line.Contains("packageTest worked, but pakcage.TryTakenItems failed."));
-
-		// With it (as mined) the forge takes the ore and makes the ingot in 60 ticks at twice the speed.
-		player.package.AddItem(1001, 1, 0, out int _);
+		// The ore a new game begins with: the forge takes one and makes the ingot in 60 ticks at twice the speed.
 		player.mecha.replicateSpeed = 2f;
 		Run("click " + Ingot, "frames 25");
-		Assert.Equal(0, player.package.GetItemCount(1001));
+		Assert.Equal(19, player.package.GetItemCount(1001));
 		Assert.Equal(0, player.package.GetItemCount(1101));
 		Run("frames 10");
 		Assert.Equal(1, player.package.GetItemCount(1101));
 		Assert.Empty(player.mecha.forge.tasks);
+
+		// Without its ore the ingot is refused.
+		player.package.TakeItem(1001, 19, out int _);
+		int logged = Log.lines.Count;
+		Run("click " + Ingot);
+		Assert.Empty(player.mecha.forge.tasks);
+		Assert.Contains(Log.lines.Skip(logged), line => line.Contains("packageTest worked, but pakcage.TryTakenItems failed."));
 	}
 
 	[Fact]
