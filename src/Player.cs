@@ -305,6 +305,8 @@ public class Player
 		this.controller.actionInspect = new PlayerAction_Inspect();
 		this.controller.actions = new PlayerAction[] { this.controller.actionNavi, this.controller.actionWalk, this.controller.actionDrift, this.controller.actionFly, this.controller.actionSail, this.controller.actionBuild, this.controller.actionInspect };
 		this.controller.actionPlant = new PlayerAction_Plant();
+		// The player's command state holds the cutscene manager through which the cutscenes move the player.
+		this.controller.cmd.cutsceneManager = new GSCutsceneManager();
 		// The trackers lie beside the player's object, in the frame its place is in (the camera's target follows one).
 		this.controller.posTracker = new GameObject("posTracker").transform;
 		this.controller.posTracker.SetParent(this.gameObject.transform.parent, false);

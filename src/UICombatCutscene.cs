@@ -22,8 +22,11 @@ namespace GALRIDOR
 			base._Open();
 		}
 
+		// The cutscene plays over the running game: its director moves the main player through the player's cutscene manager.
 		public override void _OnOpen()
 		{
+			this.director.controller = GameMain.mainPlayer.controller;
+			this.director.cutsceneManager = this.director.controller.cmd.cutsceneManager;
 			this.director.index = 0;
 			this.director.playing = true;
 			this.PlayScene();

@@ -323,9 +323,14 @@ public class UIGalaxySelect : ManualBehaviour
 	{
 	}
 
-	// The start button starts a game of the galaxy described.
+	// The start button starts a game of the galaxy described; a combat game opens with the combat cutscene,
+	// played over it before the player takes over.
 	public void OnStartButtonClick()
 	{
 		DSPGame.StartGame(this.gameDesc);
+		if (this.gameDesc.combatSettings.enabled)
+		{
+			UIRoot.instance.StartCombatCutscene(this.gameDesc);
+		}
 	}
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 public class UIRadarMap3DControl : ManualBehaviour
@@ -26,6 +27,11 @@ public class UIRadarMap3DControl : ManualBehaviour
     public Vector3 updatedPlanetarySystemPos;
 
     public float updatedCameraFov;
+
+	// The radar panel the guide entries lie in, the entry they are made from, and the entries made.
+	public UIZS_RadarMap guidePanel;
+	public UIRadarMapGuideEntry guideEntryPrefab;
+	[NonSerialized] public List<UIRadarMapGuideEntry> guideEntries = new List<UIRadarMapGuideEntry>();
 
     public RenderTexture renderTexture
     {
@@ -60,6 +66,37 @@ public class UIRadarMap3DControl : ManualBehaviour
 	public override void _OnUpdate()
 	{
 		DeterminePlanetarySystem();
+		DetermineGuideEntries();
+	}
+
+	// The hives of the star shown lie on the map as guide entries, each where it is at the map's scale.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void DetermineGuideEntries()
+	{
+		int count = 0;
+		EnemyDFHiveSystem[] hives = GameMain.data.spaceSector.dfHives;
+		for (int i = 0; showingStar != null && i < hives.Length; i++)
+		{
+			if (hives[i] == null || hives[i].starData != showingStar)
+			{
+				continue;
+			}
+			if (count == guideEntries.Count)
+			{
+				UIRadarMapGuideEntry newEntry = Instantiate<UIRadarMapGuideEntry>(guideEntryPrefab, guidePanel.transform);
+				newEntry.parent = guidePanel;
+				newEntry.mapCam = cam;
+				guideEntries.Add(newEntry);
+			}
+			UIRadarMapGuideEntry entry = guideEntries[count++];
+			entry.objId = hives[i].hiveAstroId;
+			entry.Set(ERadarMapGuideType.DFHive, (Vector3)((hives[i].uPos - showingStar.uPosition) * scaleRatio));
+			entry._Open();
+		}
+		for (int i = count; i < guideEntries.Count; i++)
+		{
+			guideEntries[i]._Close();
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

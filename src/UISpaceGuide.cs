@@ -115,7 +115,7 @@ public class UISpaceGuide : ManualBehaviour
     }
 
     // Each frame the guide lists what is near the player: the stars within kNearStarDistance, the planets of the
-    // local star, and the logistic ships that fly to or from a planet of the local star (up to kMaxObjectCnt).
+    // local star and its hives, and the logistic ships that fly to or from a planet of the local star (up to kMaxObjectCnt).
     public override void _OnUpdate()
     {
         this.relPos = this.player.uPosition;
@@ -136,6 +136,15 @@ public class UISpaceGuide : ManualBehaviour
             {
                 PlanetData planet = localStar.planets[i];
                 this.OpenEntry(ESpaceGuideType.Planet, planet.id, planet.uPosition, planet.realRadius);
+            }
+            // And the hives of the local star.
+            for (int i = 0; i < this.sector.dfHives.Length; i++)
+            {
+                EnemyDFHiveSystem hive = this.sector.dfHives[i];
+                if (hive != null && hive.starData == localStar)
+                {
+                    this.OpenEntry(ESpaceGuideType.DFHive, i, hive.uPos, 0f);
+                }
             }
         }
         this.shipRenderer.Update();

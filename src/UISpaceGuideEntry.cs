@@ -152,6 +152,10 @@ public class UISpaceGuideEntry : ManualBehaviour
                 markIcon.sprite = circleSprite;
                 nameText.text = galaxy.PlanetById(objId).displayName;
                 break;
+            case ESpaceGuideType.DFHive:
+                markIcon.sprite = hiveSprite;
+                nameText.text = GameMain.data.spaceSector.dfHives[objId].starData.displayName + " hive";
+                break;
             default:
                 markIcon.sprite = shipSprite;
                 nameText.text = "Logistic ship " + objId;

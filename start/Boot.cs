@@ -52,6 +52,18 @@ public static class Boot
 				behaviour.gameObject.SetActive(false);
 			}
 		}
+		// The combat cutscene's director holds its scenes as its children, played in this order: the relay the hive
+		// dispatches, the base it grows, the turrets that prepare and that engage; each lasts 2 seconds.
+		CutsceneDirector director = runner.uiRoot.combatCutscene.director;
+		Type[] sceneTypes = { typeof(CSE_DispatchRelay), typeof(CSE_BaseShowcase), typeof(CSE_TurretPrepare), typeof(CSE_TurretEngage) };
+		director.scenes = new CutsceneExecutor[sceneTypes.Length];
+		for (int i = 0; i < sceneTypes.Length; i++)
+		{
+			director.scenes[i] = (CutsceneExecutor)new GameObject(sceneTypes[i].Name).AddComponent(sceneTypes[i]);
+			director.scenes[i].transform.SetParent(director.transform, false);
+			director.scenes[i].sceneDuration = 2f;
+		}
+		StandInHost.FillSerializedReferences(director.gameObject);
 		// The UI lies on an overlay canvas: screen points fall on its rects with no camera.
 		runner.uiRoot.gameObject.AddComponent<Canvas>();
 		// The game UI's windows lie in its window tray, each with the window frame whose close closes it: escape
