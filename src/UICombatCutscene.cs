@@ -22,9 +22,11 @@ namespace GALRIDOR
 			base._Open();
 		}
 
-		// The cutscene plays over the running game: its director moves the main player through the player's cutscene manager.
+		// The cutscene plays over the running game, in place of the game UI: its director moves the main player through
+		// the player's cutscene manager.
 		public override void _OnOpen()
 		{
+			UIRoot.instance.CloseGameUI();
 			this.director.controller = GameMain.mainPlayer.controller;
 			this.director.cutsceneManager = this.director.controller.cmd.cutsceneManager;
 			this.director.index = 0;
@@ -62,6 +64,8 @@ namespace GALRIDOR
 			}
 			this.director.playing = false;
 			base._Close();
+			// The game begins: its UI opens.
+			UIRoot.instance.OpenGameUI();
 		}
 
 		// The scene at the director's index closes and leaves the cutscene manager.

@@ -39,6 +39,7 @@ public class CombatScreenTests
 		Assert.True(cutscene.active);
 		Assert.Same(GameMain.mainPlayer.controller, cutscene.director.controller);
 		Assert.Same(scenes[0], GameMain.mainPlayer.controller.cmd.cutsceneManager.cutsceneExecutor);
+		Assert.DoesNotContain("advisorTip", Run("screen"));
 		for (int i = 1; i < scenes.Length; i++)
 		{
 			Run("frames 125");
