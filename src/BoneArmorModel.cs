@@ -53,7 +53,7 @@ public class BoneArmorModel : ManualBehaviour
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.mechaArmorModel.armor;
 		}
 	}
 
@@ -62,7 +62,7 @@ public class BoneArmorModel : ManualBehaviour
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			throw null;
+			return this.mechaArmor.boneArmors[this.boneId];
 		}
 	}
 

@@ -17,11 +17,13 @@ public class MechaArmorModel : MonoBehaviour
 	{
 	}
 
-	// Takes the armor and makes a bone model for each of its bones (their data named by id); the model is its own owner.
+	// Takes the armor and makes a bone model for each of its bones (their data named by id); the model is its own owner,
+	// and its transform is the armor's.
 	public void Setup(MechaArmor _armor)
 	{
 		this.owner = this;
 		this.armor = _armor;
+		_armor.transform = this.transform;
 		foreach (BoneArmorModel bone in this.boneModels)
 		{
 			Object.Destroy(bone.gameObject);
@@ -37,6 +39,14 @@ public class MechaArmorModel : MonoBehaviour
 			bone.mechaArmorModel = this;
 			bone.data.id = i;
 			bone.data.short_name = "Bone " + i;
+			// The bone's box in the armor's space, which the editor's ray meets, and its armor and mesh objects.
+			BoxCollider box = bone.gameObject.AddComponent<BoxCollider>();
+			box.center = _armor.boneArmors[i].position;
+			box.size = Vector3.Scale(_armor.boneArmors[i].scale, new Vector3(_armor.boneArmors[i].xSize, _armor.boneArmors[i].ySize, _armor.boneArmors[i].zSize));
+			bone.armorObject = new GameObject("armorObject");
+			bone.armorObject.transform.SetParent(bone.transform, false);
+			bone.meshObject = new GameObject("meshObject");
+			bone.meshObject.transform.SetParent(bone.transform, false);
 			this.boneModels.Add(bone);
 		}
 	}

@@ -8,6 +8,15 @@ public class UIMechaBrush_SelectVoxel : UIMechaBrush
 	public Vector3 sizeLocalMax;
 	public Quaternion worldRotation = Quaternion.identity;
 
+	// A left click on the bone under the mouse selects it.
+	public override void UpdateInput()
+	{
+		if (VFInput._mouseLeft && this.mechaEditor.input.hoverBoneId >= 0)
+		{
+			this.mechaEditor.SelectBone(this.mechaEditor.input.hoverBoneId);
+		}
+	}
+
 	public void SetSize(Vector3 localMin, Vector3 localMax)
 	{
 		this.sizeLocalMin = localMin;

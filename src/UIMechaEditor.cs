@@ -782,8 +782,11 @@ public partial class UIMechaEditor : ManualBehaviour
         }
     }
 
+    // The mecha's armor model follows the appearance that the brushes edit, so the mouse's ray meets its bones.
     public void UpdateAfterBrushes()
     {
+        if(mechaAppearance != null)
+            SetupArmorModel();
     }
 
     public void UpdateBrushes()
@@ -1071,15 +1074,22 @@ public partial class UIMechaEditor : ManualBehaviour
     // over the armor of the appearance being edited (the one the editor saves).
     public UIMechaBoneInspector SelectBone(int boneId)
     {
+        this.SetupArmorModel();
+        this.boneGroup._Open();
+        return this.boneGroup.ShowBone(boneId);
+    }
+
+    // The model has a bone model for each bone of the armor; the editor's armor lies in the model's space too.
+    public void SetupArmorModel()
+    {
         if (this.mecha.mechaArmorModel == null)
         {
             this.mecha.mechaArmorModel = new GameObject("mechaArmorModel").AddComponent<MechaArmorModel>();
             this.mecha.mechaArmorModel.transform.SetParent(this.editorScene.transform, false);
         }
-        if (this.mecha.mechaArmorModel.armor != this.mechaAppearance.customArmor || this.mecha.mechaArmorModel.GetBone(boneId) == null)
+        if (this.mecha.mechaArmorModel.armor != this.mechaAppearance.customArmor || this.mecha.mechaArmorModel.boneModels.Count != this.mechaAppearance.customArmor.nodes.Count)
             this.mecha.mechaArmorModel.Setup(this.mechaAppearance.customArmor);
-        this.boneGroup._Open();
-        return this.boneGroup.ShowBone(boneId);
+        this.mechaArmor.transform = this.mechaAppearance.customArmor.transform;
     }
     #endregion
 }

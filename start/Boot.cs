@@ -123,6 +123,14 @@ public static class Boot
 		// The mecha editor's save group shows its file error text in its error tip group.
 		UIMechaSaveGroup saveGroup = runner.uiRoot.uiMechaEditor.saveGroup;
 		saveGroup.fileErrorTipText.transform.SetParent(saveGroup.fileErrorTipGroup.transform, false);
+		// The mecha editor's brushes by brush mode (a plain one for none), with no tips.
+		UIMechaEditor mechaEditor = runner.uiRoot.uiMechaEditor;
+		mechaEditor.brushes = new UIMechaBrush[] { mechaEditor.gameObject.AddComponent<UIMechaBrush>(), mechaEditor.gameObject.AddComponent<UIMechaBrush_CreateBone>(), mechaEditor.gameObject.AddComponent<UIMechaBrush_SelectVoxel>(), mechaEditor.gameObject.AddComponent<UIMechaBrush_AlterVoxel>() };
+		mechaEditor.brushTips = new GameObject[4];
+		foreach (UIMechaBrush brush in mechaEditor.brushes)
+		{
+			brush.mechaEditor = mechaEditor;
+		}
 		// The UPS tool's speed buttons are images the pointer meets (their clicks are on the UI).
 		runner.uiRoot.uiGame.upsTool.simSpeedDecreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();
 		runner.uiRoot.uiGame.upsTool.simSpeedIncreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();

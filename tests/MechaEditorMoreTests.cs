@@ -1,0 +1,39 @@
+// The mecha editor's bones picked with the mouse: a click on a bone of the loaded design opens its inspector.
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Tests.Lines;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class MechaEditorMoreTests
+{
+	private const string Editor = "UIRunner/uiRoot/uiMechaEditor/";
+
+	[Fact]
+	public void BoneClickedWithTheMouseOpensItsInspector()
+	{
+		Boot.Start(new[] { "42", "8" });
+		// A saved design with one bone before the editor's camera.
+		MechaAppearance design = new MechaAppearance();
+		design.NewDefault();
+		design.customArmor.CreateBone(3, 10, new Vector3Int(2, 2, 2));
+		design.customArmor.boneArmors[3].position = new Vector3(0f, 0f, 10f);
+		string path = Path.Combine(GameConfig.mechaDir, "bone-pick.clmecha");
+		Directory.CreateDirectory(GameConfig.mechaDir);
+		design.SaveTo(path);
+		Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button4",
+			"click UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/armorCustomizeButton",
+			"click " + Editor + "loadGroup/fileEntryPrefab(Clone)/loadButton", "click " + Editor + "loadGroup/fileEntryPrefab(Clone)/loadButton");
+		int errors = StandInHost.ErrorCount;
+		Assert.DoesNotContain("nameText: Bone 3", Run("mouse 100 100", "key Mouse0", "frames 1", "screen"));
+		Assert.Contains("boneGroup/inspectorPrefab(Clone)/nameText: Bone 3", Run("mouse 960 540", "key Mouse0", "frames 1", "screen"));
+		Assert.Equal(errors, StandInHost.ErrorCount);
+		File.Delete(path);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
