@@ -40,6 +40,7 @@ public class UIMechaTitleGroup : ManualBehaviour
     public override void _OnOpen()
     {
         base._OnOpen();
+        colorCards._Open();
     }
 
     public override void _OnClose()

@@ -131,6 +131,23 @@ public static class Boot
 		{
 			brush.mechaEditor = mechaEditor;
 		}
+		// The editor title's colour cards, shown with the title, one for each of the mecha's colours: a click on one opens
+		// the colour picker on it.
+		UIMechaColorCards titleCards = mechaEditor.titleGroup.colorCards;
+		titleCards.gameObject.SetActive(true);
+		titleCards.usedIndex = new int[GameHistoryData.kMechaColorCount];
+		titleCards.colorCards = new UnityEngine.UI.Image[titleCards.usedIndex.Length];
+		titleCards.colorUsage = new string[titleCards.usedIndex.Length];
+		titleCards.colorButton = new UnityEngine.UI.Button[titleCards.usedIndex.Length];
+		titleCards.colorUIButtons = new UIButton[titleCards.usedIndex.Length];
+		for (int i = 0; i < titleCards.usedIndex.Length; i++)
+		{
+			int index = i;
+			titleCards.usedIndex[i] = i;
+			titleCards.colorCards[i] = new GameObject("colorCard" + i).AddComponent<UnityEngine.UI.Image>();
+			titleCards.colorCards[i].transform.SetParent(titleCards.transform, false);
+			titleCards.colorCards[i].gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => titleCards.OnCardButtonClick(index));
+		}
 		// The UPS tool's speed buttons are images the pointer meets (their clicks are on the UI).
 		runner.uiRoot.uiGame.upsTool.simSpeedDecreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();
 		runner.uiRoot.uiGame.upsTool.simSpeedIncreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();

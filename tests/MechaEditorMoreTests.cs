@@ -1,4 +1,5 @@
-// The mecha editor's bones picked with the mouse: a click on a bone of the loaded design opens its inspector.
+// The mecha editor's bones picked with the mouse: a click on a bone of the loaded design opens its inspector; a click
+// on a colour card of the editor's title opens the colour picker on it.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -33,6 +34,20 @@ public class MechaEditorMoreTests
 		Assert.Contains("boneGroup/inspectorPrefab(Clone)/nameText: Bone 3", Run("mouse 960 540", "key Mouse0", "frames 1", "screen"));
 		Assert.Equal(errors, StandInHost.ErrorCount);
 		File.Delete(path);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void TitleColourCardClickedOpensTheColourPicker()
+	{
+		Boot.Start(new[] { "42", "8" });
+		string screen = Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button4",
+			"click UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/armorCustomizeButton", "mouse 1900 1000", "screen");
+		Assert.DoesNotContain("colorPicker/", screen);
+		screen = Run("click " + Editor + "titleGroup/colorCards/colorCard2", "frames 1", "screen");
+		Assert.Contains("titleGroup/colorCards/colorPicker/hexaDecInputField: 00000000", screen);
+		Assert.Equal(2, UIRoot.instance.uiMechaEditor.titleGroup.colorCards.colorPicker.index);
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
