@@ -782,11 +782,8 @@ public partial class UIMechaEditor : ManualBehaviour
         }
     }
 
-    // The mecha's armor model follows the appearance that the brushes edit, so the mouse's ray meets its bones.
     public void UpdateAfterBrushes()
     {
-        if(mechaAppearance != null)
-            SetupArmorModel();
     }
 
     public void UpdateBrushes()
@@ -1079,7 +1076,8 @@ public partial class UIMechaEditor : ManualBehaviour
         return this.boneGroup.ShowBone(boneId);
     }
 
-    // The model has a bone model for each bone of the armor; the editor's armor lies in the model's space too.
+    // The mecha's model over the armor of the appearance, a bone model for each of its bones, which the mouse's ray
+    // meets; the editor's armor lies in the model's space too.
     public void SetupArmorModel()
     {
         if (this.mecha.mechaArmorModel == null)

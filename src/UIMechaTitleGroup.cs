@@ -52,9 +52,11 @@ public class UIMechaTitleGroup : ManualBehaviour
     {
     }
 
+    // A new appearance: the name, and the editor's model of its armor.
     public void OnAppearanceChange()
     {
         RefreshNameText();
+        mechaEditor.SetupArmorModel();
     }
 
     public void RefreshNameText()

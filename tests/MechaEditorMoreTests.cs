@@ -26,10 +26,12 @@ public class MechaEditorMoreTests
 		string path = Path.Combine(GameConfig.mechaDir, "bone-pick.clmecha");
 		Directory.CreateDirectory(GameConfig.mechaDir);
 		design.SaveTo(path);
-		Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button4",
-			"click UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/armorCustomizeButton",
-			"click " + Editor + "loadGroup/fileEntryPrefab(Clone)/loadButton", "click " + Editor + "loadGroup/fileEntryPrefab(Clone)/loadButton");
+		string screen = Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button4",
+			"click UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/armorCustomizeButton", "screen");
+		// Its entry in the load group (the folder may hold others), loaded on the second click.
+		string entry = System.Array.Find(screen.Split('\n'), l => l.EndsWith("/nameText: bone-pick")).Replace("/nameText: bone-pick", "");
 		int errors = StandInHost.ErrorCount;
+		Run("click " + entry + "/loadButton", "click " + entry + "/loadButton");
 		Assert.DoesNotContain("nameText: Bone 3", Run("mouse 100 100", "key Mouse0", "frames 1", "screen"));
 		Assert.Contains("boneGroup/inspectorPrefab(Clone)/nameText: Bone 3", Run("mouse 960 540", "key Mouse0", "frames 1", "screen"));
 		Assert.Equal(errors, StandInHost.ErrorCount);
