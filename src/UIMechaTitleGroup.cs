@@ -40,6 +40,7 @@ public class UIMechaTitleGroup : ManualBehaviour
     public override void _OnOpen()
     {
         base._OnOpen();
+        colorCards._Open();
     }
 
     public override void _OnClose()
@@ -51,9 +52,11 @@ public class UIMechaTitleGroup : ManualBehaviour
     {
     }
 
+    // A new appearance: the name, and the editor's model of its armor.
     public void OnAppearanceChange()
     {
         RefreshNameText();
+        mechaEditor.SetupArmorModel();
     }
 
     public void RefreshNameText()

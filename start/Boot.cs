@@ -135,6 +135,31 @@ public static class Boot
 		// The mecha editor's save group shows its file error text in its error tip group.
 		UIMechaSaveGroup saveGroup = runner.uiRoot.uiMechaEditor.saveGroup;
 		saveGroup.fileErrorTipText.transform.SetParent(saveGroup.fileErrorTipGroup.transform, false);
+		// The mecha editor's brushes by brush mode (a plain one for none), with no tips.
+		UIMechaEditor mechaEditor = runner.uiRoot.uiMechaEditor;
+		mechaEditor.brushes = new UIMechaBrush[] { mechaEditor.gameObject.AddComponent<UIMechaBrush>(), mechaEditor.gameObject.AddComponent<UIMechaBrush_CreateBone>(), mechaEditor.gameObject.AddComponent<UIMechaBrush_SelectVoxel>(), mechaEditor.gameObject.AddComponent<UIMechaBrush_AlterVoxel>() };
+		mechaEditor.brushTips = new GameObject[4];
+		foreach (UIMechaBrush brush in mechaEditor.brushes)
+		{
+			brush.mechaEditor = mechaEditor;
+		}
+		// The editor title's colour cards, shown with the title, one for each of the mecha's colours: a click on one opens
+		// the colour picker on it.
+		UIMechaColorCards titleCards = mechaEditor.titleGroup.colorCards;
+		titleCards.gameObject.SetActive(true);
+		titleCards.usedIndex = new int[GameHistoryData.kMechaColorCount];
+		titleCards.colorCards = new UnityEngine.UI.Image[titleCards.usedIndex.Length];
+		titleCards.colorUsage = new string[titleCards.usedIndex.Length];
+		titleCards.colorButton = new UnityEngine.UI.Button[titleCards.usedIndex.Length];
+		titleCards.colorUIButtons = new UIButton[titleCards.usedIndex.Length];
+		for (int i = 0; i < titleCards.usedIndex.Length; i++)
+		{
+			int index = i;
+			titleCards.usedIndex[i] = i;
+			titleCards.colorCards[i] = new GameObject("colorCard" + i).AddComponent<UnityEngine.UI.Image>();
+			titleCards.colorCards[i].transform.SetParent(titleCards.transform, false);
+			titleCards.colorCards[i].gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => titleCards.OnCardButtonClick(index));
+		}
 		// The UPS tool's speed buttons are images the pointer meets (their clicks are on the UI).
 		runner.uiRoot.uiGame.upsTool.simSpeedDecreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();
 		runner.uiRoot.uiGame.upsTool.simSpeedIncreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();

@@ -1,0 +1,56 @@
+// The mecha editor's bones picked with the mouse: a click on a bone of the loaded design opens its inspector; a click
+// on a colour card of the editor's title opens the colour picker on it.
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Tests.Lines;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+
+[Collection("boot")]
+public class MechaEditorMoreTests
+{
+	private const string Editor = "UIRunner/uiRoot/uiMechaEditor/";
+
+	[Fact]
+	public void BoneClickedWithTheMouseOpensItsInspector()
+	{
+		Boot.Start(new[] { "42", "8" });
+		// A saved design with one bone before the editor's camera.
+		MechaAppearance design = new MechaAppearance();
+		design.NewDefault();
+		design.customArmor.CreateBone(3, 10, new Vector3Int(2, 2, 2));
+		design.customArmor.boneArmors[3].position = new Vector3(0f, 0f, 10f);
+		string path = Path.Combine(GameConfig.mechaDir, "bone-pick.clmecha");
+		Directory.CreateDirectory(GameConfig.mechaDir);
+		design.SaveTo(path);
+		string screen = Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button4",
+			"click UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/armorCustomizeButton", "screen");
+		// Its entry in the load group (the folder may hold others), loaded on the second click.
+		string entry = System.Array.Find(screen.Split('\n'), l => l.EndsWith("/nameText: bone-pick")).Replace("/nameText: bone-pick", "");
+		int errors = StandInHost.ErrorCount;
+		Run("click " + entry + "/loadButton", "click " + entry + "/loadButton");
+		Assert.DoesNotContain("nameText: Bone 3", Run("mouse 100 100", "key Mouse0", "frames 1", "screen"));
+		Assert.Contains("boneGroup/inspectorPrefab(Clone)/nameText: Bone 3", Run("mouse 960 540", "key Mouse0", "frames 1", "screen"));
+		Assert.Equal(errors, StandInHost.ErrorCount);
+		File.Delete(path);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	[Fact]
+	public void TitleColourCardClickedOpensTheColourPicker()
+	{
+		Boot.Start(new[] { "42", "8" });
+		string screen = Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button4",
+			"click UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/armorCustomizeButton", "mouse 1900 1000", "screen");
+		Assert.DoesNotContain("colorPicker/", screen);
+		screen = Run("click " + Editor + "titleGroup/colorCards/colorCard2", "frames 1", "screen");
+		Assert.Contains("titleGroup/colorCards/colorPicker/hexaDecInputField: 00000000", screen);
+		Assert.Equal(2, UIRoot.instance.uiMechaEditor.titleGroup.colorCards.colorPicker.index);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+}
