@@ -71,4 +71,7 @@ public struct EntityData
 	public int dispenserId;
 
 	public int servingBoxId;
+
+	// Its storage in the factory's storage.
+	public int storageId;
 }

@@ -3,6 +3,24 @@ public class FactoryStorage
 	// The storages by id.
 	public StorageComponent[] storagePool = new StorageComponent[1];
 
+	// The next storage id.
+	public int storageCursor = 1;
+
+	// A new storage of that many grids for the entity: its id, which the entity keeps.
+	public int NewStorageComponent(PlanetFactory factory, int entityId, int size)
+	{
+		if (this.storageCursor == this.storagePool.Length)
+		{
+			System.Array.Resize(ref this.storagePool, this.storagePool.Length * 2);
+		}
+		int id = this.storageCursor++;
+		this.storagePool[id] = new StorageComponent(size, false);
+		this.storagePool[id].id = id;
+		this.storagePool[id].entityId = entityId;
+		factory.entityPool[entityId].storageId = id;
+		return id;
+	}
+
 	// The serving boxes of the factory's buildings by id: the storage each shows and its grid count.
 	public FactoryStorage.ServingBox[] boxPool = new FactoryStorage.ServingBox[1];
 

@@ -42,6 +42,9 @@ public class ItemProto : Proto
 
 	public long WorkEnergyPerTick;
 
+	// The grids of the building's storage (0: it has none).
+	public int StorageSize;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

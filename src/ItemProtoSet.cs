@@ -34,6 +34,8 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 				this.dataArray[i].prefabDesc.isAssembler = this.dataArray[i].Assembler;
 				this.dataArray[i].prefabDesc.isPowerConsumer = this.dataArray[i].WorkEnergyPerTick > 0;
 				this.dataArray[i].prefabDesc.workEnergyPerTick = this.dataArray[i].WorkEnergyPerTick;
+				this.dataArray[i].prefabDesc.isStorage = this.dataArray[i].StorageSize > 0;
+				this.dataArray[i].prefabDesc.storageSize = this.dataArray[i].StorageSize;
 			}
 		}
 	}

@@ -225,6 +225,10 @@ public class PlanetFactory
 		{
 			this.powerSystem.NewConsumerComponent(this, entityId, desc.workEnergyPerTick);
 		}
+		if (desc.isStorage)
+		{
+			this.factoryStorage.NewStorageComponent(this, entityId, desc.storageSize);
+		}
 	}
 
 	// Takes the entity out of the pool; its ID is free for the next one.

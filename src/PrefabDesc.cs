@@ -33,6 +33,11 @@ public class PrefabDesc
 
 	public long workEnergyPerTick;
 
+	// The building holds a storage of that many grids.
+	public bool isStorage;
+
+	public int storageSize;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

@@ -27,6 +27,9 @@ public class StorageComponent
 
 	public int id;
 
+	// The entity that holds the storage (0: none).
+	public int entityId;
+
 	public int size;
 
 	/// <summary>

@@ -276,6 +276,7 @@ public class UIGame : ManualBehaviour
 		this.markerWindow._Close();
 		this.dispenserWindow._Close();
 		this.powerNodeWindow._Close();
+		this.storageWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -328,6 +329,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.powerNodeWindow._nodeId = entity.powerNodeId;
 			this.powerNodeWindow._Open();
+		}
+		else if (entity.storageId > 0)
+		{
+			this.storageWindow._storageId = entity.storageId;
+			this.storageWindow._Open();
 		}
 		else
 		{

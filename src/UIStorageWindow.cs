@@ -59,4 +59,26 @@ public class UIStorageWindow : ManualBehaviour
 	public int _storageId;
 
 	public bool eventLock;
+
+	// The window works on the local factory's storages; its grid shows the inspected storage.
+	public override void _OnOpen()
+	{
+		this.factory = GameMain.data.localPlanet.factory;
+		this.factoryStorage = this.factory.factoryStorage;
+		this.player = GameMain.data.mainPlayer;
+		this.storageUI.SetStorage(this.factoryStorage.storagePool[this._storageId], this.player.package, false);
+		this.storageUI._Open();
+	}
+
+	public override void _OnClose()
+	{
+		this.storageUI._Close();
+	}
+
+	// It shows the storage's building by name and what each grid holds.
+	public override void _OnUpdate()
+	{
+		this.titleText.text = LDB.items.Select(this.factory.entityPool[this.storageUI.storage.entityId].protoId).name;
+		this.storageUI.UpdateFromPlayerPackageState();
+	}
 }

@@ -1,0 +1,33 @@
+// The buildings of the start package: each, put in hand from its slot, is built at the mouse, and a click on it
+// opens its window, which shows the building's own state.
+using UnityEngine;
+using Xunit;
+
+namespace Tests;
+
+using Assert = Xunit.Assert;
+using static Tests.Lines;
+
+[Collection("boot")]
+public class BuildingsFromStartTests
+{
+	private const string Slot = "UIRunner/uiRoot/uiGame/windowTrans/inventoryWindow/inventory/contentRect/prefabNumText(Clone)";
+
+	// The item of the package slot (#n from the second on) is built at the screen's middle and inspected.
+	private static string BuildAndInspect(string slot)
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 3", "key I", "frames 1", "click " + Slot + slot);
+		return Run("key I", "mouse 960 540", "key Mouse0", "key Mouse1", "key Mouse0", "frames 2", "screen");
+	}
+
+	[Fact]
+	public void AStorageBoxShowsItsGrids()
+	{
+		string screen = BuildAndInspect("#3");
+		Assert.Contains("[storageWindow]", screen);
+		Assert.Contains("storageWindow/titleText: Storage box", screen);
+		Assert.Equal(30, UIRoot.instance.uiGame.storageWindow.storageUI.storage.size);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
+}
