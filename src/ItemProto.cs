@@ -45,6 +45,9 @@ public class ItemProto : Proto
 	// The grids of the building's storage (0: it has none).
 	public int StorageSize;
 
+	// The energy a tick that the building's generator gives (0: it has none).
+	public long GenEnergyPerTick;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

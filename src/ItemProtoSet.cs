@@ -36,6 +36,8 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 				this.dataArray[i].prefabDesc.workEnergyPerTick = this.dataArray[i].WorkEnergyPerTick;
 				this.dataArray[i].prefabDesc.isStorage = this.dataArray[i].StorageSize > 0;
 				this.dataArray[i].prefabDesc.storageSize = this.dataArray[i].StorageSize;
+				this.dataArray[i].prefabDesc.isPowerGen = this.dataArray[i].GenEnergyPerTick > 0;
+				this.dataArray[i].prefabDesc.genEnergyPerTick = this.dataArray[i].GenEnergyPerTick;
 			}
 		}
 	}

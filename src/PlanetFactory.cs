@@ -229,6 +229,11 @@ public class PlanetFactory
 		{
 			this.factoryStorage.NewStorageComponent(this, entityId, desc.storageSize);
 		}
+		if (desc.isPowerGen)
+		{
+			int genId = this.powerSystem.NewGeneratorComponent(this, entityId);
+			this.powerSystem.genPool[genId].genEnergyPerTick = desc.genEnergyPerTick;
+		}
 	}
 
 	// Takes the entity out of the pool; its ID is free for the next one.

@@ -38,6 +38,11 @@ public class PrefabDesc
 
 	public int storageSize;
 
+	// The building holds a power generator that gives that energy a tick.
+	public bool isPowerGen;
+
+	public long genEnergyPerTick;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

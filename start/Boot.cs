@@ -63,6 +63,15 @@ public static class Boot
 			window.transform.SetParent(uiGame.windowTrans, false);
 			window.gameObject.AddComponent<UIWindow>().onClose.AddListener(window._Close);
 		}
+		// The generator window's three wind arrows, and its catalyst and product icons on grids.
+		uiGame.generatorWindow.speedArrows = new UnityEngine.UI.Image[3];
+		for (int i = 0; i < 3; i++)
+		{
+			uiGame.generatorWindow.speedArrows[i] = new GameObject("speedArrow").AddComponent<UnityEngine.UI.Image>();
+			uiGame.generatorWindow.speedArrows[i].transform.SetParent(uiGame.generatorWindow.transform, false);
+		}
+		uiGame.generatorWindow.cataIcon.gameObject.AddComponent<UIStorageGrid>();
+		uiGame.generatorWindow.productIcon.gameObject.AddComponent<UIStorageGrid>();
 		// The load window's filter field lies in its list's scroll content.
 		GameObject filter = new GameObject("filterInput");
 		filter.transform.SetParent(runner.uiRoot.loadGameWindow.scrollContentRect, false);

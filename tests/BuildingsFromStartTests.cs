@@ -18,7 +18,7 @@ public class BuildingsFromStartTests
 	{
 		Boot.Start(new[] { "42", "16" });
 		Run("frames 3", "key I", "frames 1", "click " + Slot + slot);
-		return Run("key I", "mouse 960 540", "key Mouse0", "key Mouse1", "key Mouse0", "frames 2", "screen");
+		return Run("key I", "mouse 960 540", "key Mouse0", "key Mouse1", "key Mouse0", "frames 4", "screen");
 	}
 
 	[Fact]
@@ -28,6 +28,15 @@ public class BuildingsFromStartTests
 		Assert.Contains("[storageWindow]", screen);
 		Assert.Contains("storageWindow/titleText: Storage box", screen);
 		Assert.Equal(30, UIRoot.instance.uiGame.storageWindow.storageUI.storage.size);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
+
+	[Fact]
+	public void AWindTurbineShowsItsOutput()
+	{
+		string screen = BuildAndInspect("#4");
+		Assert.Contains("[generatorWindow]", screen);
+		Assert.Contains("generatorWindow/gammaOutputText: " + 5000L.ToString("n2"), screen);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
 }
