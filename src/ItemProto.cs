@@ -48,6 +48,9 @@ public class ItemProto : Proto
 	// The energy a tick that the building's generator gives (0: it has none).
 	public long GenEnergyPerTick;
 
+	// The building is a (planetary) logistics station.
+	public bool Station;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

@@ -43,6 +43,9 @@ public class PrefabDesc
 
 	public long genEnergyPerTick;
 
+	// The building is a logistics station.
+	public bool isStation;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

@@ -263,6 +263,9 @@ public class UIGame : ManualBehaviour
 	// The window of an inspected power node.
 	public UIPowerNodeWindow powerNodeWindow;
 
+	// The window of an inspected logistics station.
+	public UIStationWindow stationWindow;
+
 	// The building windows close, and the window of the inspected entity of the local factory opens on it.
 	public void OnPlayerInspecteeChange(int entityId)
 	{
@@ -277,6 +280,7 @@ public class UIGame : ManualBehaviour
 		this.dispenserWindow._Close();
 		this.powerNodeWindow._Close();
 		this.storageWindow._Close();
+		this.stationWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -334,6 +338,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.storageWindow._storageId = entity.storageId;
 			this.storageWindow._Open();
+		}
+		else if (entity.stationId > 0)
+		{
+			this.stationWindow._stationId = entity.stationId;
+			this.stationWindow._Open();
 		}
 		else
 		{
@@ -416,7 +425,7 @@ public class UIGame : ManualBehaviour
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
-				this.markerWindow, this.dispenserWindow, this.blueprintBrowser
+				this.markerWindow, this.dispenserWindow, this.blueprintBrowser, this.stationWindow
 			};
 		}
 	}

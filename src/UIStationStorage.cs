@@ -16,6 +16,14 @@ public class UIStationStorage : ManualBehaviour
     {
         factoryIndex = _factoryIndex;
     }
+
+    // The entry shows what its storage slot of the station holds and its maximum.
+    public override void _OnUpdate()
+    {
+        StationStore store = this.station.storage[this.index];
+        this.countValueText.text = store.count.ToString();
+        this.maxValueText.text = store.max.ToString();
+    }
     [SerializeField]
     public UIButton selectItemButton;
     [SerializeField]

@@ -348,4 +348,60 @@ public class UIStationWindow : ManualBehaviour
 	public int s2sCount;
 
 	public bool event_lock;
+
+	// The window works on the local factory's transport; it has an entry for each storage slot of the station.
+	public override void _OnOpen()
+	{
+		this.factory = GameMain.data.localPlanet.factory;
+		this.transport = this.factory.transport;
+		this.powerSystem = this.factory.powerSystem;
+		this.factorySystem = this.factory.factorySystem;
+		this.player = GameMain.data.mainPlayer;
+		StationComponent station = this.transport.stationPool[this._stationId];
+		int count = this.storageUIs.Length;
+		System.Array.Resize(ref this.storageUIs, System.Math.Max(count, station.storage.Length));
+		for (int i = count; i < this.storageUIs.Length; i++)
+		{
+			this.storageUIs[i] = Object.Instantiate<UIStationStorage>(this.storageUIPrefab, this.panelDownTrans);
+		}
+		for (int i = 0; i < station.storage.Length; i++)
+		{
+			this.storageUIs[i].stationWindow = this;
+			this.storageUIs[i].station = station;
+			this.storageUIs[i].index = i;
+			this.storageUIs[i]._Open();
+		}
+	}
+
+	public override void _OnClose()
+	{
+		for (int i = 0; i < this.storageUIs.Length; i++)
+		{
+			this.storageUIs[i]._Close();
+		}
+	}
+
+	// The name typed into the name field is the station's.
+	public override void _OnRegEvent()
+	{
+		this.nameInput.onEndEdit.AddListener(this.OnNameInputEndEdit);
+	}
+
+	public override void _OnUnregEvent()
+	{
+		this.nameInput.onEndEdit.RemoveListener(this.OnNameInputEndEdit);
+	}
+
+	public void OnNameInputEndEdit(string text)
+	{
+		this.transport.stationPool[this._stationId].name = text;
+	}
+
+	// It shows the station's building by name and the name the player gave it.
+	public override void _OnUpdate()
+	{
+		StationComponent station = this.transport.stationPool[this._stationId];
+		this.titleText.text = LDB.items.Select(this.factory.entityPool[station.entityId].protoId).name;
+		this.nameInput.text = station.name;
+	}
 }

@@ -39,4 +39,16 @@ public class BuildingsFromStartTests
 		Assert.Contains("generatorWindow/gammaOutputText: " + 5000L.ToString("n2"), screen);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
+
+	[Fact]
+	public void ALogisticsStationShowsItsSlotsAndTheNameTypedForIt()
+	{
+		string screen = BuildAndInspect("#5");
+		Assert.Contains("stationWindow/titleText: Planetary logistics station", screen);
+		Assert.Contains("stationWindow/panelDownTrans/storageUIPrefab(Clone)#5/countValueText: 0", screen);
+		screen = Run("type UIRunner/uiRoot/uiGame/windowTrans/stationWindow/nameInput Hub", "frames 1", "screen");
+		Assert.Contains("stationWindow/nameInput: Hub", screen);
+		Assert.Equal("Hub", GameMain.localPlanet.factory.transport.stationPool[1].name);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
 }

@@ -25,8 +25,8 @@ public class InventoryTests
 		string screen = Run("frames 1", "screen");
 		Assert.Contains("[inventoryWindow]", screen);
 		// The first grid holds the items a new game begins with.
-		Assert.Contains("inventoryWindow/inventory/contentRect/prefabNumText(Clone)#5: 37", screen);
-		Assert.Equal(1101u, game.inventoryWindow.inventory.iconIndexArray[4]);
+		Assert.Contains("inventoryWindow/inventory/contentRect/prefabNumText(Clone)#6: 37", screen);
+		Assert.Equal(1101u, game.inventoryWindow.inventory.iconIndexArray[5]);
 
 		game.TogglePlayerInventory();
 		Assert.False(game.inventoryWindow.active);

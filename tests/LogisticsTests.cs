@@ -108,7 +108,7 @@ public class LogisticsTests
 		Assert.Equal(0, factory.factorySystem.inserterPool[inserterId].stackCount);
 		Assert.Equal(101, package.GetItemCount(1101));
 		// The first grid holds the items a new game begins with.
-		Assert.Equal(new[] { 100, 1 }, new[] { package.grids[4].count, package.grids[5].count });
+		Assert.Equal(new[] { 100, 1 }, new[] { package.grids[5].count, package.grids[6].count });
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
