@@ -225,6 +225,19 @@ public class PlanetFactory
 		{
 			this.powerSystem.NewConsumerComponent(this, entityId, desc.workEnergyPerTick);
 		}
+		if (desc.isStorage)
+		{
+			this.factoryStorage.NewStorageComponent(this, entityId, desc.storageSize);
+		}
+		if (desc.isPowerGen)
+		{
+			int genId = this.powerSystem.NewGeneratorComponent(this, entityId);
+			this.powerSystem.genPool[genId].genEnergyPerTick = desc.genEnergyPerTick;
+		}
+		if (desc.isStation)
+		{
+			this.transport.NewStationComponent(entityId, this.entityPool[entityId].powerConId, false, false, false);
+		}
 	}
 
 	// Takes the entity out of the pool; its ID is free for the next one.

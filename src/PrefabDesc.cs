@@ -33,6 +33,19 @@ public class PrefabDesc
 
 	public long workEnergyPerTick;
 
+	// The building holds a storage of that many grids.
+	public bool isStorage;
+
+	public int storageSize;
+
+	// The building holds a power generator that gives that energy a tick.
+	public bool isPowerGen;
+
+	public long genEnergyPerTick;
+
+	// The building is a logistics station.
+	public bool isStation;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 
