@@ -48,6 +48,7 @@ public struct BuiltinKey
 	}
 
 	// A built-in binding reads as its key.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static implicit operator CombineKey(BuiltinKey builtinKey)
 	{
 		return builtinKey.key;
@@ -640,6 +641,7 @@ public static class BuiltInKeys
 	public static bool overrided;
 
 	// The key a binding answers to now.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static CombineKey GetKey(int id)
 	{
 		CombineKey[] overrideKeys = DSPGame.globalOption.overrideKeys;

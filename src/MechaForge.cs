@@ -28,6 +28,7 @@ public class MechaForge
             public Dictionary<int, int> items = new Dictionary<int, int>();
 
             // The count of the item, which is added with count when the pool has none of it yet.
+            [MethodImpl(MethodImplOptions.NoInlining)]
             public int GetOrAddItem(int itemId, int count)
             {
                 int n;
@@ -39,6 +40,7 @@ public class MechaForge
                 return n;
             }
 
+            [MethodImpl(MethodImplOptions.NoInlining)]
             public void DecreaseItem(int itemId, int count)
             {
                 int n;
@@ -51,12 +53,14 @@ public class MechaForge
     public PlayerFabricationData playerFab;
 
     // The forge of the mecha this one belongs to (the one in use), this one when it belongs to none.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public MechaForge GetActual()
     {
         return (this.mecha != null && this.mecha.forge != null) ? this.mecha.forge : this;
     }
 
     // The fabrication data, made when there is none yet.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public PlayerFabricationData GetPlayerFab_Validated()
     {
         if (this.playerFab == null)
@@ -880,14 +884,17 @@ public class MechaForge
 	// The forger that applies the editor panels' commands.
 	public static MechaForge forger;
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ApplyCommand(MechaCommand command)
 	{
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void EditorDraggerRebuildShape()
 	{
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void EditorBlockRebuildShapeInEditor()
 	{
 	}

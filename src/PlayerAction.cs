@@ -26,6 +26,7 @@ public abstract class PlayerAction
     }
 
     // Reads the player's input for the action, before the tick.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public virtual void GetInput()
     {
     }

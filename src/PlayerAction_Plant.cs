@@ -81,10 +81,13 @@ public class PlayerAction_Plant : PlayerAction { private int ew; private int ey;
     public int actionLevelLimitObj;
     public object nearestAreaObj;
     // Puts the monitor (a building that reads the belt it stands on) in hand for planting.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void SetMonitorOutputCursor(int protoId){ this.activeGeoType = EGeoType.None; this.veinType = null; this.SetHandVege(protoId); this.SetPlantMode(); }
     // Puts a vege kind in hand, or clears the hand.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void SetTempSelected(int protoId, bool clear){ this.activeGeoType = EGeoType.None; this.veinType = null; if (clear) { this.SetNoneMode(); } else { this.SetHandVege(protoId); this.SetPlantMode(); } }
     // The removal filters follow the menu's switches.
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void ResetVegeMask(){ this.veinRemovalFilter = this.veinFilterStatus; this.vegeRemovalFilter = this.vegeFilterStatus; }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public PlayerAction_Plant(){}

@@ -441,6 +441,7 @@ public class PlayerAnimator : MonoBehaviour
 		// its speed over the ground (1 at the mecha's walk speed) and the stride goes on (a stride of
 		// kStrideLength metres; a foot falls each half stride, counted in footFallTriggered); the feet swing
 		// back and forth with the stride. Standing, flying or sailing, nothing runs.
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetAnimationParams(ref PlayerAnimationData data)
 		{
 			this.movementState = this.player.movementState;

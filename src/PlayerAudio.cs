@@ -95,6 +95,7 @@ public class PlayerAudio : MonoBehaviour
 
     	// A sound of a state of the mecha: played while the state lasts (again when it has ended), stopped when it
     	// ends; the sound playing now (null: none).
+    	[MethodImpl(MethodImplOptions.NoInlining)]
     	private VFAudio FollowState(VFAudio audio, string name, bool on)
     	{
     		bool ours = audio != null && audio.isPlaying && audio.trans == this.player.transform;

@@ -478,8 +478,10 @@ public partial class UIMechaBoneInspector
 
 	public class FilterButtonGroup
 	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void UpdateChildButtons() { }
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ScrollChildButtons(int index) { }
 	}
 
@@ -487,6 +489,7 @@ public partial class UIMechaBoneInspector
 	{
 		public MechaBoneData.HomePosition itemIndex;
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void RefreshUI() { }
 	}
 

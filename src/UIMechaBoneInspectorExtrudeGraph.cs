@@ -562,15 +562,25 @@ public partial class UIMechaBoneInspectorExtrudeGraph
 		_Free();
 	}
 
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetLShiftKey() { return Input.GetKey(KeyCode.LeftShift); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetRShiftKey() { return Input.GetKey(KeyCode.RightShift); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetLControlKey() { return Input.GetKey(KeyCode.LeftControl); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetLAltKey() { return Input.GetKey(KeyCode.LeftAlt); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetDelKey() { return Input.GetKeyDown(KeyCode.Delete); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetLKey() { return Input.GetKeyDown(KeyCode.L); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetRKey() { return Input.GetKeyDown(KeyCode.R); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetUKey() { return Input.GetKeyDown(KeyCode.U); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetDKey() { return Input.GetKeyDown(KeyCode.D); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static bool GetCKey() { return Input.GetKeyDown(KeyCode.C); }
 
 	// Grid units (0..10) to the content's local pixels around the view centre, and back.

@@ -222,6 +222,7 @@ public class UIProductEntry : ManualBehaviour, IPointerEnterHandler, IEventSyste
 	public float calculatedActiveNode;
 
 	// The entry shows the item's name and what was made and used of it; an entry without data is hidden.
+	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void ShowEntryData()
 	{
 		base.gameObject.SetActive(this.entryData != null);
