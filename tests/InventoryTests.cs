@@ -19,14 +19,15 @@ public class InventoryTests
 	{
 		Boot.Start(new[] { "42", "16" });
 		Run("frames 2");
+		// The items go to the first grid after those a new game begins with.
+		int grid = System.Array.FindIndex(GameMain.mainPlayer.package.grids, g => g.itemId == 0);
 		GameMain.mainPlayer.TryAddItemToPackage(1101, 37, 0, false);
 		UIGame game = UIRoot.instance.uiGame;
 		game.TogglePlayerInventory();
 		string screen = Run("frames 1", "screen");
 		Assert.Contains("[inventoryWindow]", screen);
-		// The first grid holds the items a new game begins with.
-		Assert.Contains("inventoryWindow/inventory/contentRect/prefabNumText(Clone)#6: 37", screen);
-		Assert.Equal(1101u, game.inventoryWindow.inventory.iconIndexArray[5]);
+		Assert.Contains("inventoryWindow/inventory/contentRect/prefabNumText(Clone)#" + (grid + 1) + ": 37", screen);
+		Assert.Equal(1101u, game.inventoryWindow.inventory.iconIndexArray[grid]);
 
 		game.TogglePlayerInventory();
 		Assert.False(game.inventoryWindow.active);

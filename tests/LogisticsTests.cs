@@ -95,6 +95,8 @@ public class LogisticsTests
 		factory.factorySystem.inserterPool[inserterId].itemId = 1101;
 		factory.factorySystem.inserterPool[inserterId].stackCount = 3;
 		StorageComponent package = GameMain.mainPlayer.package;
+		// The items go to the first grids after those a new game begins with.
+		int grid = System.Array.FindIndex(package.grids, g => g.itemId == 0);
 		package.AddItem(1101, 98, 0, out _);
 
 		PlayerAction_Inspect inspect = InspectAction(GameMain.mainPlayer);
@@ -107,8 +109,7 @@ public class LogisticsTests
 		Assert.Equal(0, inspect.inspectee);
 		Assert.Equal(0, factory.factorySystem.inserterPool[inserterId].stackCount);
 		Assert.Equal(101, package.GetItemCount(1101));
-		// The first grid holds the items a new game begins with.
-		Assert.Equal(new[] { 100, 1 }, new[] { package.grids[5].count, package.grids[6].count });
+		Assert.Equal(new[] { 100, 1 }, new[] { package.grids[grid].count, package.grids[grid + 1].count });
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
