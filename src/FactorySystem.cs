@@ -58,6 +58,25 @@ public class FactorySystem {
 
 	public int minerCursor = 1;
 
+	// Fractionators by id; a slot whose id is 0 is free.
+	public FractionatorComponent[] fractionatorPool = new FractionatorComponent[8];
+
+	public int fractionatorCursor = 1;
+
+	// A fractionator for the entity, which keeps its id.
+	public int NewFractionatorComponent(int entityId)
+	{
+		if (this.fractionatorCursor == this.fractionatorPool.Length)
+		{
+			System.Array.Resize(ref this.fractionatorPool, this.fractionatorPool.Length * 2);
+		}
+		int id = this.fractionatorCursor++;
+		this.fractionatorPool[id].id = id;
+		this.fractionatorPool[id].entityId = entityId;
+		this.factory.entityPool[entityId].fractionatorId = id;
+		return id;
+	}
+
 	// Labs by id; a slot whose id is 0 is free. Nothing in the game builds labs into it yet.
 	public LabComponent[] labPool = new LabComponent[8];
 

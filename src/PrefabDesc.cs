@@ -46,6 +46,9 @@ public class PrefabDesc
 	// The building is a logistics station.
 	public bool isStation;
 
+	// The building is a fractionator.
+	public bool isFractionator;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

@@ -145,23 +145,34 @@ public class UIFractionatorWindow : ManualBehaviour
 
 	public override bool _OnInit()
 	{
-		return false;
+		return true;
 	}
 
 	public override void _OnFree()
 	{
 	}
 
+	// The window works on the local factory's systems.
 	public override void _OnOpen()
 	{
+		this.factory = GameMain.data.localPlanet.factory;
+		this.factorySystem = this.factory.factorySystem;
+		this.powerSystem = this.factory.powerSystem;
+		this.player = GameMain.data.mainPlayer;
 	}
 
 	public override void _OnClose()
 	{
 	}
 
+	// It shows the fractionator's building by name, the fluid it holds in, the products it made and the fluid it lets out.
 	public override void _OnUpdate()
 	{
+		FractionatorComponent fractionator = this.factorySystem.fractionatorPool[this._fractionatorId];
+		this.titleText.text = LDB.items.Select(this.factory.entityPool[fractionator.entityId].protoId).name;
+		this.needCountText.text = fractionator.fluidInputCount.ToString();
+		this.productCountText.text = fractionator.productOutputCount.ToString();
+		this.oriProductCountText.text = fractionator.fluidOutputCount.ToString();
 	}
 
 	public void OnProductUIButtonClick(int itemId)
