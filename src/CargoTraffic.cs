@@ -20,6 +20,25 @@ public class CargoTraffic
 
 	public int[] cargoInc = new int[8];
 
+	// The spraycoaters by id (slot 0 unused): the logic state of each lies in spraycoaterPool under the same id.
+	public SpraycoaterComponent[] spraycoaters = new SpraycoaterComponent[8];
+
+	public int spraycoaterCursor = 1;
+
+	// A spraycoater for the entity, on no belt yet: its id, which the entity keeps.
+	public int NewSpraycoaterComponent(PlanetFactory factory, int entityId)
+	{
+		if (this.spraycoaterCursor == this.spraycoaters.Length)
+		{
+			System.Array.Resize(ref this.spraycoaters, this.spraycoaters.Length * 2);
+		}
+		int id = this.spraycoaterCursor++;
+		this.spraycoaters[id].id = id;
+		this.spraycoaters[id].entityId = entityId;
+		factory.entityPool[entityId].spraycoaterId = id;
+		return id;
+	}
+
 	// Takes an unsprayed cargo off the slot: whether there was one, and its item.
 	public bool ConsumeNeutralCargo(int index, out int itemId)
 	{

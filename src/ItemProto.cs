@@ -54,6 +54,9 @@ public class ItemProto : Proto
 	// The building is a fractionator.
 	public bool Fractionator;
 
+	// The building is a spraycoater.
+	public bool Spraycoater;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

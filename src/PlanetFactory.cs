@@ -242,6 +242,10 @@ public class PlanetFactory
 		{
 			this.factorySystem.NewFractionatorComponent(entityId);
 		}
+		if (desc.isSpraycoater)
+		{
+			this.cargoTraffic.NewSpraycoaterComponent(this, entityId);
+		}
 	}
 
 	// Takes the entity out of the pool; its ID is free for the next one.

@@ -49,6 +49,9 @@ public class PrefabDesc
 	// The building is a fractionator.
 	public bool isFractionator;
 
+	// The building is a spraycoater.
+	public bool isSpraycoater;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

@@ -269,6 +269,9 @@ public class UIGame : ManualBehaviour
 	// The window of an inspected fractionator.
 	public UIFractionatorWindow fractionatorWindow;
 
+	// The window of an inspected spraycoater.
+	public UISpraycoaterWindow spraycoaterWindow;
+
 	// The building windows close, and the window of the inspected entity of the local factory opens on it.
 	public void OnPlayerInspecteeChange(int entityId)
 	{
@@ -285,6 +288,7 @@ public class UIGame : ManualBehaviour
 		this.storageWindow._Close();
 		this.stationWindow._Close();
 		this.fractionatorWindow._Close();
+		this.spraycoaterWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -352,6 +356,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.fractionatorWindow._fractionatorId = entity.fractionatorId;
 			this.fractionatorWindow._Open();
+		}
+		else if (entity.spraycoaterId > 0)
+		{
+			this.spraycoaterWindow._spraycoaterId = entity.spraycoaterId;
+			this.spraycoaterWindow._Open();
 		}
 		else
 		{
@@ -435,7 +444,7 @@ public class UIGame : ManualBehaviour
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
 				this.markerWindow, this.dispenserWindow, this.blueprintBrowser, this.stationWindow,
-				this.fractionatorWindow
+				this.fractionatorWindow, this.spraycoaterWindow
 			};
 		}
 	}

@@ -80,4 +80,18 @@ public class UISpraycoaterWindow : ManualBehaviour
     public bool pointerPut;
     public bool pointerPress;
     public int pointerInterval;
+
+    // The window works on the local factory's cargo traffic.
+    public override void _OnOpen()
+    {
+        this.factory = GameMain.data.localPlanet.factory;
+        this.traffic = this.factory.cargoTraffic;
+        this.player = GameMain.data.mainPlayer;
+    }
+
+    // It shows what the spraycoater's tank holds.
+    public override void _OnUpdate()
+    {
+        this.tankCountText.text = this.traffic.spraycoaters[this._spraycoaterId].incCount.ToString();
+    }
 }

@@ -31,4 +31,13 @@ public class FractionatorMonitorTests
 		Assert.Equal(1, UIRoot.instance.uiGame.fractionatorWindow._fractionatorId);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
+
+	[Fact]
+	public void ASpraycoaterShowsItsTank()
+	{
+		string screen = BuildAndInspect(2313);
+		Assert.Contains("windowTrans/spraycoaterWindow/tankCountText: 0", screen);
+		Assert.Equal(1, UIRoot.instance.uiGame.spraycoaterWindow._spraycoaterId);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
 }
