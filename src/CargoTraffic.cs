@@ -52,6 +52,25 @@ public class CargoTraffic
 		return true;
 	}
 
+	// The traffic monitors by id (slot 0 unused).
+	public MonitorComponent[] monitorPool = new MonitorComponent[8];
+
+	public int monitorCursor = 1;
+
+	// A traffic monitor for the entity, on no belt yet: its id, which the entity keeps.
+	public int NewMonitorComponent(PlanetFactory factory, int entityId)
+	{
+		if (this.monitorCursor == this.monitorPool.Length)
+		{
+			System.Array.Resize(ref this.monitorPool, this.monitorPool.Length * 2);
+		}
+		int id = this.monitorCursor++;
+		this.monitorPool[id].id = id;
+		this.monitorPool[id].entityId = entityId;
+		factory.entityPool[entityId].monitorId = id;
+		return id;
+	}
+
 	// The side of a cell of the factory's grid.
 	public const float kGridLength = 1f;
 }

@@ -27,6 +27,9 @@ public struct EntityData
 
 	public int spraycoaterId;
 
+	// Its traffic monitor in the cargo traffic.
+	public int monitorId;
+
 	public int powerConId;
 
 	// Its power node and its assembler.

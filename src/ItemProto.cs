@@ -57,6 +57,9 @@ public class ItemProto : Proto
 	// The building is a spraycoater.
 	public bool Spraycoater;
 
+	// The building is a traffic monitor.
+	public bool Monitor;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

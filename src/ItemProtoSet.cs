@@ -41,6 +41,7 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 				this.dataArray[i].prefabDesc.isStation = this.dataArray[i].Station;
 				this.dataArray[i].prefabDesc.isFractionator = this.dataArray[i].Fractionator;
 				this.dataArray[i].prefabDesc.isSpraycoater = this.dataArray[i].Spraycoater;
+				this.dataArray[i].prefabDesc.isMonitor = this.dataArray[i].Monitor;
 			}
 		}
 	}

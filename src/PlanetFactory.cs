@@ -246,6 +246,10 @@ public class PlanetFactory
 		{
 			this.cargoTraffic.NewSpraycoaterComponent(this, entityId);
 		}
+		if (desc.isMonitor)
+		{
+			this.cargoTraffic.NewMonitorComponent(this, entityId);
+		}
 	}
 
 	// Takes the entity out of the pool; its ID is free for the next one.

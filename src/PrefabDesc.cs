@@ -52,6 +52,9 @@ public class PrefabDesc
 	// The building is a spraycoater.
 	public bool isSpraycoater;
 
+	// The building is a traffic monitor.
+	public bool isMonitor;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

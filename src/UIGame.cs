@@ -272,6 +272,9 @@ public class UIGame : ManualBehaviour
 	// The window of an inspected spraycoater.
 	public UISpraycoaterWindow spraycoaterWindow;
 
+	// The window of an inspected traffic monitor (monitorWindow is the game menu's light panel).
+	public UIMonitorWindow trafficMonitorWindow;
+
 	// The building windows close, and the window of the inspected entity of the local factory opens on it.
 	public void OnPlayerInspecteeChange(int entityId)
 	{
@@ -289,6 +292,7 @@ public class UIGame : ManualBehaviour
 		this.stationWindow._Close();
 		this.fractionatorWindow._Close();
 		this.spraycoaterWindow._Close();
+		this.trafficMonitorWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -361,6 +365,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.spraycoaterWindow._spraycoaterId = entity.spraycoaterId;
 			this.spraycoaterWindow._Open();
+		}
+		else if (entity.monitorId > 0)
+		{
+			this.trafficMonitorWindow._monitorId = entity.monitorId;
+			this.trafficMonitorWindow._Open();
 		}
 		else
 		{
@@ -444,7 +453,7 @@ public class UIGame : ManualBehaviour
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
 				this.markerWindow, this.dispenserWindow, this.blueprintBrowser, this.stationWindow,
-				this.fractionatorWindow, this.spraycoaterWindow
+				this.fractionatorWindow, this.spraycoaterWindow, this.trafficMonitorWindow
 			};
 		}
 	}

@@ -154,4 +154,20 @@ public class UIMonitorWindow : ManualBehaviour
     public int _monitorId;
 
     public bool event_lock;
+
+    // The window works on the local factory's cargo traffic.
+    public override void _OnOpen()
+    {
+        this.factory = GameMain.data.localPlanet.factory;
+        this.cargoTraffic = this.factory.cargoTraffic;
+        this.player = GameMain.data.mainPlayer;
+    }
+
+    // It shows the monitor's period in seconds and the cargo flow it is set to.
+    public override void _OnUpdate()
+    {
+        MonitorComponent monitor = this.cargoTraffic.monitorPool[this._monitorId];
+        this.periodText.text = (monitor.periodTickCount / 60).ToString();
+        this.cargoFlowInputField.text = monitor.targetCargoBytes.ToString();
+    }
 }

@@ -40,4 +40,14 @@ public class FractionatorMonitorTests
 		Assert.Equal(1, UIRoot.instance.uiGame.spraycoaterWindow._spraycoaterId);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
+
+	[Fact]
+	public void ATrafficMonitorShowsItsPeriodAndFlow()
+	{
+		string screen = BuildAndInspect(2030);
+		Assert.Contains("windowTrans/trafficMonitorWindow/periodText: 0", screen);
+		Assert.Contains("trafficMonitorWindow/cargoFlowInputField: 0", screen);
+		Assert.Equal(1, UIRoot.instance.uiGame.trafficMonitorWindow._monitorId);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
 }
