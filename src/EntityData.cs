@@ -74,4 +74,7 @@ public struct EntityData
 
 	// Its storage in the factory's storage.
 	public int storageId;
+
+	// Its lab.
+	public int labId;
 }

@@ -58,10 +58,24 @@ public class FactorySystem {
 
 	public int minerCursor = 1;
 
-	// Labs by id; a slot whose id is 0 is free. Nothing in the game builds labs into it yet.
+	// Labs by id; a slot whose id is 0 is free.
 	public LabComponent[] labPool = new LabComponent[8];
 
 	public int labCursor = 1;
+
+	// A lab for the entity, which keeps its id.
+	public int NewLabComponent(int entityId)
+	{
+		if (this.labCursor == this.labPool.Length)
+		{
+			System.Array.Resize(ref this.labPool, this.labPool.Length * 2);
+		}
+		int id = this.labCursor++;
+		this.labPool[id].id = id;
+		this.labPool[id].entityId = entityId;
+		this.factory.entityPool[entityId].labId = id;
+		return id;
+	}
 
 	// The armor model the mecha editor shows for this factory.
 	public MechaArmorModel mechaArmorModel;

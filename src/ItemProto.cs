@@ -51,6 +51,9 @@ public class ItemProto : Proto
 	// The building is a (planetary) logistics station.
 	public bool Station;
 
+	// The building is a lab.
+	public bool Lab;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

@@ -39,6 +39,7 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 				this.dataArray[i].prefabDesc.isPowerGen = this.dataArray[i].GenEnergyPerTick > 0;
 				this.dataArray[i].prefabDesc.genEnergyPerTick = this.dataArray[i].GenEnergyPerTick;
 				this.dataArray[i].prefabDesc.isStation = this.dataArray[i].Station;
+				this.dataArray[i].prefabDesc.isLab = this.dataArray[i].Lab;
 			}
 		}
 	}

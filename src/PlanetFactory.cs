@@ -238,6 +238,10 @@ public class PlanetFactory
 		{
 			this.transport.NewStationComponent(entityId, this.entityPool[entityId].powerConId, false, false, false);
 		}
+		if (desc.isLab)
+		{
+			this.factorySystem.NewLabComponent(entityId);
+		}
 	}
 
 	// Takes the entity out of the pool; its ID is free for the next one.

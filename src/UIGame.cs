@@ -266,6 +266,9 @@ public class UIGame : ManualBehaviour
 	// The window of an inspected logistics station.
 	public UIStationWindow stationWindow;
 
+	// The window of an inspected lab.
+	public UILabWindow labWindow;
+
 	// The building windows close, and the window of the inspected entity of the local factory opens on it.
 	public void OnPlayerInspecteeChange(int entityId)
 	{
@@ -281,6 +284,7 @@ public class UIGame : ManualBehaviour
 		this.powerNodeWindow._Close();
 		this.storageWindow._Close();
 		this.stationWindow._Close();
+		this.labWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -343,6 +347,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.stationWindow._stationId = entity.stationId;
 			this.stationWindow._Open();
+		}
+		else if (entity.labId > 0)
+		{
+			this.labWindow._labId = entity.labId;
+			this.labWindow._Open();
 		}
 		else
 		{
@@ -425,7 +434,8 @@ public class UIGame : ManualBehaviour
 				this.saveGameWindow, this.storageWindow, this.dFModePanel, this.dFHiveStatPanel, this.dFGlobalStatPanel, this.dFRelayStatPanel,
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
-				this.markerWindow, this.dispenserWindow, this.blueprintBrowser, this.stationWindow
+				this.markerWindow, this.dispenserWindow, this.blueprintBrowser, this.stationWindow,
+				this.labWindow
 			};
 		}
 	}

@@ -192,4 +192,21 @@ public class UILabWindow : ManualBehaviour
     public Color textNormalColor;
 
     public Color arrowNormalColor;
+
+    // The window works on the local factory's labs.
+    public override void _OnOpen()
+    {
+        this.factory = GameMain.data.localPlanet.factory;
+        this.factorySystem = this.factory.factorySystem;
+        this.powerSystem = this.factory.powerSystem;
+        this.player = GameMain.data.mainPlayer;
+    }
+
+    // It shows the lab's building by name and whether the lab researches or makes matrices.
+    public override void _OnUpdate()
+    {
+        LabComponent lab = this.factorySystem.labPool[this._labId];
+        this.titleText.text = LDB.items.Select(this.factory.entityPool[lab.entityId].protoId).name;
+        this.stateText.text = (lab.researchMode ? "研究模式" : "生产模式").Translate();
+    }
 }
