@@ -77,4 +77,7 @@ public struct EntityData
 
 	// Its lab.
 	public int labId;
+
+	// Its tank in the factory's storage.
+	public int tankId;
 }

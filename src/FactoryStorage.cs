@@ -21,6 +21,26 @@ public class FactoryStorage
 		return id;
 	}
 
+	// The tanks by id.
+	public TankComponent[] tankPool = new TankComponent[1];
+
+	public int tankCursor = 1;
+
+	// A new tank that takes that much fluid for the entity: its id, which the entity keeps.
+	public int NewTankComponent(PlanetFactory factory, int entityId, int fluidCapacity)
+	{
+		if (this.tankCursor == this.tankPool.Length)
+		{
+			System.Array.Resize(ref this.tankPool, this.tankPool.Length * 2);
+		}
+		int id = this.tankCursor++;
+		this.tankPool[id].id = id;
+		this.tankPool[id].entityId = entityId;
+		this.tankPool[id].fluidCapacity = fluidCapacity;
+		factory.entityPool[entityId].tankId = id;
+		return id;
+	}
+
 	// The serving boxes of the factory's buildings by id: the storage each shows and its grid count.
 	public FactoryStorage.ServingBox[] boxPool = new FactoryStorage.ServingBox[1];
 

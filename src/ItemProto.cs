@@ -54,6 +54,9 @@ public class ItemProto : Proto
 	// The building is a lab.
 	public bool Lab;
 
+	// The fluid the building's tank takes (0: it has none).
+	public int FluidStorageCount;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

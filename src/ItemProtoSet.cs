@@ -40,6 +40,8 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 				this.dataArray[i].prefabDesc.genEnergyPerTick = this.dataArray[i].GenEnergyPerTick;
 				this.dataArray[i].prefabDesc.isStation = this.dataArray[i].Station;
 				this.dataArray[i].prefabDesc.isLab = this.dataArray[i].Lab;
+				this.dataArray[i].prefabDesc.isTank = this.dataArray[i].FluidStorageCount > 0;
+				this.dataArray[i].prefabDesc.fluidStorageCount = this.dataArray[i].FluidStorageCount;
 			}
 		}
 	}

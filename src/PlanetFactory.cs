@@ -242,6 +242,10 @@ public class PlanetFactory
 		{
 			this.factorySystem.NewLabComponent(entityId);
 		}
+		if (desc.isTank)
+		{
+			this.factoryStorage.NewTankComponent(this, entityId, desc.fluidStorageCount);
+		}
 	}
 
 	// Takes the entity out of the pool; its ID is free for the next one.

@@ -46,6 +46,11 @@ public class PrefabDesc
 	// The building is a logistics station.
 	public bool isStation;
 
+	// The building holds a tank that takes that much fluid.
+	public bool isTank;
+
+	public int fluidStorageCount;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

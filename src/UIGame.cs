@@ -269,6 +269,9 @@ public class UIGame : ManualBehaviour
 	// The window of an inspected lab.
 	public UILabWindow labWindow;
 
+	// The window of an inspected storage tank.
+	public UITankWindow tankWindow;
+
 	// The building windows close, and the window of the inspected entity of the local factory opens on it.
 	public void OnPlayerInspecteeChange(int entityId)
 	{
@@ -285,6 +288,7 @@ public class UIGame : ManualBehaviour
 		this.storageWindow._Close();
 		this.stationWindow._Close();
 		this.labWindow._Close();
+		this.tankWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -352,6 +356,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.labWindow._labId = entity.labId;
 			this.labWindow._Open();
+		}
+		else if (entity.tankId > 0)
+		{
+			this.tankWindow._tankId = entity.tankId;
+			this.tankWindow._Open();
 		}
 		else
 		{
@@ -435,7 +444,7 @@ public class UIGame : ManualBehaviour
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
 				this.markerWindow, this.dispenserWindow, this.blueprintBrowser, this.stationWindow,
-				this.labWindow
+				this.labWindow, this.tankWindow
 			};
 		}
 	}

@@ -132,4 +132,20 @@ public class UITankWindow : ManualBehaviour
 	public bool pointerPut;
 
 	public bool pointerIn;
+
+	// The window works on the local factory's storage.
+	public override void _OnOpen()
+	{
+		this.factory = GameMain.data.localPlanet.factory;
+		this.storage = this.factory.factoryStorage;
+		this.player = GameMain.data.mainPlayer;
+	}
+
+	// It shows the tank's building by name and how much fluid it holds of how much it takes.
+	public override void _OnUpdate()
+	{
+		TankComponent tank = this.storage.tankPool[this._tankId];
+		this.titleText.text = LDB.items.Select(this.factory.entityPool[tank.entityId].protoId).name;
+		this.countText.text = tank.fluidCount + " / " + tank.fluidCapacity;
+	}
 }

@@ -31,4 +31,13 @@ public class LabTankMinerTests
 		Assert.Contains("labWindow/stateText: production mode", screen);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
+
+	[Fact]
+	public void AStorageTankShowsItsFluid()
+	{
+		string screen = BuildAndInspect(2106);
+		Assert.Contains("uiGame/windowTrans/tankWindow/titleText: Storage tank", screen);
+		Assert.Contains("tankWindow/countText: 0 / 10000", screen);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
 }
