@@ -58,6 +58,21 @@ public class FactorySystem {
 
 	public int minerCursor = 1;
 
+	// A miner of that type for the entity, which keeps its id.
+	public int NewMinerComponent(int entityId, EMinerType type)
+	{
+		if (this.minerCursor == this.minerPool.Length)
+		{
+			System.Array.Resize(ref this.minerPool, this.minerPool.Length * 2);
+		}
+		int id = this.minerCursor++;
+		this.minerPool[id].id = id;
+		this.minerPool[id].entityId = entityId;
+		this.minerPool[id].type = type;
+		this.factory.entityPool[entityId].minerId = id;
+		return id;
+	}
+
 	// Labs by id; a slot whose id is 0 is free.
 	public LabComponent[] labPool = new LabComponent[8];
 

@@ -57,6 +57,9 @@ public class ItemProto : Proto
 	// The fluid the building's tank takes (0: it has none).
 	public int FluidStorageCount;
 
+	// What the building's miner mines (None: it has none).
+	public EMinerType MinerType;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

@@ -42,6 +42,7 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 				this.dataArray[i].prefabDesc.isLab = this.dataArray[i].Lab;
 				this.dataArray[i].prefabDesc.isTank = this.dataArray[i].FluidStorageCount > 0;
 				this.dataArray[i].prefabDesc.fluidStorageCount = this.dataArray[i].FluidStorageCount;
+				this.dataArray[i].prefabDesc.minerType = this.dataArray[i].MinerType;
 			}
 		}
 	}

@@ -246,6 +246,10 @@ public class PlanetFactory
 		{
 			this.factoryStorage.NewTankComponent(this, entityId, desc.fluidStorageCount);
 		}
+		if (desc.minerType != EMinerType.None)
+		{
+			this.factorySystem.NewMinerComponent(entityId, desc.minerType);
+		}
 	}
 
 	// Takes the entity out of the pool; its ID is free for the next one.

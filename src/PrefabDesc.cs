@@ -51,6 +51,9 @@ public class PrefabDesc
 
 	public int fluidStorageCount;
 
+	// The building holds a miner of that type (None: it has none).
+	public EMinerType minerType;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

@@ -272,6 +272,9 @@ public class UIGame : ManualBehaviour
 	// The window of an inspected storage tank.
 	public UITankWindow tankWindow;
 
+	// The window of an inspected mining machine.
+	public UIMinerWindow minerWindow;
+
 	// The building windows close, and the window of the inspected entity of the local factory opens on it.
 	public void OnPlayerInspecteeChange(int entityId)
 	{
@@ -289,6 +292,7 @@ public class UIGame : ManualBehaviour
 		this.stationWindow._Close();
 		this.labWindow._Close();
 		this.tankWindow._Close();
+		this.minerWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -361,6 +365,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.tankWindow._tankId = entity.tankId;
 			this.tankWindow._Open();
+		}
+		else if (entity.minerId > 0)
+		{
+			this.minerWindow._minerId = entity.minerId;
+			this.minerWindow._Open();
 		}
 		else
 		{
@@ -444,7 +453,7 @@ public class UIGame : ManualBehaviour
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
 				this.markerWindow, this.dispenserWindow, this.blueprintBrowser, this.stationWindow,
-				this.labWindow, this.tankWindow
+				this.labWindow, this.tankWindow, this.minerWindow
 			};
 		}
 	}

@@ -97,4 +97,21 @@ public class UIMinerWindow : ManualBehaviour
 
     #endregion
 
+    // The window works on the local factory's miners.
+    public override void _OnOpen()
+    {
+        this.factory = GameMain.data.localPlanet.factory;
+        this.factorySystem = this.factory.factorySystem;
+        this.powerSystem = this.factory.powerSystem;
+        this.player = GameMain.data.mainPlayer;
+    }
+
+    // It shows the miner's building by name, the amount left in the veins it covers and the products it holds.
+    public override void _OnUpdate()
+    {
+        MinerComponent miner = this.factorySystem.minerPool[this._minerId];
+        this.titleText.text = LDB.items.Select(this.factory.entityPool[miner.entityId].protoId).name;
+        this.veinAmountText.text = miner.totalVeinAmount.ToString();
+        this.productCountText.text = miner.productCount.ToString();
+    }
 }

@@ -40,4 +40,15 @@ public class LabTankMinerTests
 		Assert.Contains("tankWindow/countText: 0 / 10000", screen);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
+
+	[Fact]
+	public void AMiningMachineShowsItsVeinsAndProducts()
+	{
+		string screen = BuildAndInspect(2301);
+		Assert.Contains("uiGame/windowTrans/minerWindow/titleText: Mining machine", screen);
+		Assert.Contains("minerWindow/veinAmountText: 0", screen);
+		Assert.Contains("minerWindow/productCountText: 0", screen);
+		Assert.Equal(EMinerType.Vein, GameMain.localPlanet.factory.factorySystem.minerPool[1].type);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
 }
