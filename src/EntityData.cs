@@ -77,4 +77,10 @@ public struct EntityData
 
 	// Its storage in the factory's storage.
 	public int storageId;
+
+	// Its lab.
+	public int labId;
+
+	// Its tank in the factory's storage.
+	public int tankId;
 }

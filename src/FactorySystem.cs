@@ -77,10 +77,39 @@ public class FactorySystem {
 		return id;
 	}
 
-	// Labs by id; a slot whose id is 0 is free. Nothing in the game builds labs into it yet.
+	// A miner of that type for the entity, which keeps its id.
+	public int NewMinerComponent(int entityId, EMinerType type)
+	{
+		if (this.minerCursor == this.minerPool.Length)
+		{
+			System.Array.Resize(ref this.minerPool, this.minerPool.Length * 2);
+		}
+		int id = this.minerCursor++;
+		this.minerPool[id].id = id;
+		this.minerPool[id].entityId = entityId;
+		this.minerPool[id].type = type;
+		this.factory.entityPool[entityId].minerId = id;
+		return id;
+	}
+
+	// Labs by id; a slot whose id is 0 is free.
 	public LabComponent[] labPool = new LabComponent[8];
 
 	public int labCursor = 1;
+
+	// A lab for the entity, which keeps its id.
+	public int NewLabComponent(int entityId)
+	{
+		if (this.labCursor == this.labPool.Length)
+		{
+			System.Array.Resize(ref this.labPool, this.labPool.Length * 2);
+		}
+		int id = this.labCursor++;
+		this.labPool[id].id = id;
+		this.labPool[id].entityId = entityId;
+		this.factory.entityPool[entityId].labId = id;
+		return id;
+	}
 
 	// The armor model the mecha editor shows for this factory.
 	public MechaArmorModel mechaArmorModel;

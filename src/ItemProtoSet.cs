@@ -42,6 +42,10 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 				this.dataArray[i].prefabDesc.isFractionator = this.dataArray[i].Fractionator;
 				this.dataArray[i].prefabDesc.isSpraycoater = this.dataArray[i].Spraycoater;
 				this.dataArray[i].prefabDesc.isMonitor = this.dataArray[i].Monitor;
+				this.dataArray[i].prefabDesc.isLab = this.dataArray[i].Lab;
+				this.dataArray[i].prefabDesc.isTank = this.dataArray[i].FluidStorageCount > 0;
+				this.dataArray[i].prefabDesc.fluidStorageCount = this.dataArray[i].FluidStorageCount;
+				this.dataArray[i].prefabDesc.minerType = this.dataArray[i].MinerType;
 			}
 		}
 	}

@@ -250,6 +250,18 @@ public class PlanetFactory
 		{
 			this.cargoTraffic.NewMonitorComponent(this, entityId);
 		}
+		if (desc.isLab)
+		{
+			this.factorySystem.NewLabComponent(entityId);
+		}
+		if (desc.isTank)
+		{
+			this.factoryStorage.NewTankComponent(this, entityId, desc.fluidStorageCount);
+		}
+		if (desc.minerType != EMinerType.None)
+		{
+			this.factorySystem.NewMinerComponent(entityId, desc.minerType);
+		}
 	}
 
 	// Takes the entity out of the pool; its ID is free for the next one.

@@ -55,6 +55,14 @@ public class PrefabDesc
 	// The building is a traffic monitor.
 	public bool isMonitor;
 
+	// The building holds a tank that takes that much fluid.
+	public bool isTank;
+
+	public int fluidStorageCount;
+
+	// The building holds a miner of that type (None: it has none).
+	public EMinerType minerType;
+
 	// The prefab's object, and a copy of it made under the parent (none when there is no prefab).
 	public UnityEngine.GameObject prefab;
 

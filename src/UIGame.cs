@@ -275,6 +275,15 @@ public class UIGame : ManualBehaviour
 	// The window of an inspected traffic monitor (monitorWindow is the game menu's light panel).
 	public UIMonitorWindow trafficMonitorWindow;
 
+	// The window of an inspected lab.
+	public UILabWindow labWindow;
+
+	// The window of an inspected storage tank.
+	public UITankWindow tankWindow;
+
+	// The window of an inspected mining machine.
+	public UIMinerWindow minerWindow;
+
 	// The building windows close, and the window of the inspected entity of the local factory opens on it.
 	public void OnPlayerInspecteeChange(int entityId)
 	{
@@ -293,6 +302,9 @@ public class UIGame : ManualBehaviour
 		this.fractionatorWindow._Close();
 		this.spraycoaterWindow._Close();
 		this.trafficMonitorWindow._Close();
+		this.labWindow._Close();
+		this.tankWindow._Close();
+		this.minerWindow._Close();
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{
@@ -370,6 +382,21 @@ public class UIGame : ManualBehaviour
 		{
 			this.trafficMonitorWindow._monitorId = entity.monitorId;
 			this.trafficMonitorWindow._Open();
+		}
+		else if (entity.labId > 0)
+		{
+			this.labWindow._labId = entity.labId;
+			this.labWindow._Open();
+		}
+		else if (entity.tankId > 0)
+		{
+			this.tankWindow._tankId = entity.tankId;
+			this.tankWindow._Open();
+		}
+		else if (entity.minerId > 0)
+		{
+			this.minerWindow._minerId = entity.minerId;
+			this.minerWindow._Open();
 		}
 		else
 		{
@@ -453,7 +480,7 @@ public class UIGame : ManualBehaviour
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
 				this.markerWindow, this.dispenserWindow, this.blueprintBrowser, this.stationWindow,
-				this.fractionatorWindow, this.spraycoaterWindow, this.trafficMonitorWindow
+				this.fractionatorWindow, this.spraycoaterWindow, this.trafficMonitorWindow, this.labWindow, this.tankWindow, this.minerWindow
 			};
 		}
 	}
