@@ -71,6 +71,23 @@ public class CargoTraffic
 		return id;
 	}
 
+	public int beltCursor = 1;
+
+	// A belt of that speed for the entity, feeding no belt yet: its id, which the entity keeps.
+	public int NewBeltComponent(PlanetFactory factory, int entityId, int speed)
+	{
+		if (this.beltCursor == this.beltPool.Length)
+		{
+			System.Array.Resize(ref this.beltPool, this.beltPool.Length * 2);
+		}
+		int id = this.beltCursor++;
+		this.beltPool[id].id = id;
+		this.beltPool[id].entityId = entityId;
+		this.beltPool[id].speed = speed;
+		factory.entityPool[entityId].beltId = id;
+		return id;
+	}
+
 	// The side of a cell of the factory's grid.
 	public const float kGridLength = 1f;
 }

@@ -27,6 +27,9 @@ public struct EntityData
 
 	public int spraycoaterId;
 
+	// Its belt in the cargo traffic.
+	public int beltId;
+
 	// Its traffic monitor in the cargo traffic.
 	public int monitorId;
 

@@ -34,6 +34,9 @@ public class ItemProto : Proto
 	// The model a building is drawn with (its index among the renderers).
 	public int ModelIndex;
 
+	// The speed of the belt the item builds (0: it is no belt).
+	public int BeltSpeed;
+
 	// What the building's prefab holds: a power node, an assembler, and the energy a tick that its power
 	// consumer asks for at work (0: it has none).
 	public bool PowerNode;

@@ -38,6 +38,8 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 				this.dataArray[i].prefabDesc.storageSize = this.dataArray[i].StorageSize;
 				this.dataArray[i].prefabDesc.isPowerGen = this.dataArray[i].GenEnergyPerTick > 0;
 				this.dataArray[i].prefabDesc.genEnergyPerTick = this.dataArray[i].GenEnergyPerTick;
+				this.dataArray[i].prefabDesc.isBelt = this.dataArray[i].BeltSpeed > 0;
+				this.dataArray[i].prefabDesc.beltSpeed = this.dataArray[i].BeltSpeed;
 				this.dataArray[i].prefabDesc.isStation = this.dataArray[i].Station;
 				this.dataArray[i].prefabDesc.isFractionator = this.dataArray[i].Fractionator;
 				this.dataArray[i].prefabDesc.isSpraycoater = this.dataArray[i].Spraycoater;

@@ -234,6 +234,10 @@ public class PlanetFactory
 			int genId = this.powerSystem.NewGeneratorComponent(this, entityId);
 			this.powerSystem.genPool[genId].genEnergyPerTick = desc.genEnergyPerTick;
 		}
+		if (desc.isBelt)
+		{
+			this.cargoTraffic.NewBeltComponent(this, entityId, desc.beltSpeed);
+		}
 		if (desc.isStation)
 		{
 			this.transport.NewStationComponent(entityId, this.entityPool[entityId].powerConId, false, false, false);

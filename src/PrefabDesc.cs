@@ -19,6 +19,9 @@ public class PrefabDesc
 
 	public bool isAddon;
 
+	// The speed of a belt.
+	public int beltSpeed;
+
 	// The recipes an assembler of this model takes, and whether it is a lab.
 	public ERecipeType assemblerRecipeType;
 

@@ -111,4 +111,21 @@ public class UIBeltWindow : ManualBehaviour
     public List<int> _tmp_ids;
 
     public List<CargoView> _tmp_cargos;
+
+    // The window works on the local factory's cargo traffic.
+    public override void _OnOpen()
+    {
+        this.factory = GameMain.data.localPlanet.factory;
+        this.traffic = this.factory.cargoTraffic;
+        this.player = GameMain.data.mainPlayer;
+    }
+
+    // It shows the belt's building by name, its id and its speed.
+    public override void _OnUpdate()
+    {
+        BeltComponent belt = this.traffic.beltPool[this._beltId];
+        this.titleText.text = LDB.items.Select(this.factory.entityPool[belt.entityId].protoId).name;
+        this.idText.text = belt.id.ToString();
+        this.speedText.text = belt.speed.ToString();
+    }
 }

@@ -260,6 +260,9 @@ public class UIGame : ManualBehaviour
 	// The entity the player's inspect action was last seen on, 0 for none.
 	public int inspecteeId;
 
+	// The window of an inspected belt.
+	public UIBeltWindow beltWindow;
+
 	// The window of an inspected power node.
 	public UIPowerNodeWindow powerNodeWindow;
 
@@ -297,6 +300,7 @@ public class UIGame : ManualBehaviour
 		this.markerWindow._Close();
 		this.dispenserWindow._Close();
 		this.powerNodeWindow._Close();
+		this.beltWindow._Close();
 		this.storageWindow._Close();
 		this.stationWindow._Close();
 		this.fractionatorWindow._Close();
@@ -357,6 +361,11 @@ public class UIGame : ManualBehaviour
 		{
 			this.powerNodeWindow._nodeId = entity.powerNodeId;
 			this.powerNodeWindow._Open();
+		}
+		else if (entity.beltId > 0)
+		{
+			this.beltWindow._beltId = entity.beltId;
+			this.beltWindow._Open();
 		}
 		else if (entity.storageId > 0)
 		{
@@ -480,6 +489,7 @@ public class UIGame : ManualBehaviour
 				this.controlPanelWindow, this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow,
 				this.inventoryWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow,
 				this.markerWindow, this.dispenserWindow, this.blueprintBrowser, this.stationWindow,
+				this.beltWindow,
 				this.fractionatorWindow, this.spraycoaterWindow, this.trafficMonitorWindow, this.labWindow, this.tankWindow, this.minerWindow
 			};
 		}

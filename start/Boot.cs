@@ -69,7 +69,7 @@ public static class Boot
 		// The game UI's windows lie in its window tray, each with the window frame whose close closes it: escape
 		// closes the open one there.
 		UIGame uiGame = runner.uiRoot.uiGame;
-		foreach (ManualBehaviour window in new ManualBehaviour[] { uiGame.inventoryWindow, uiGame.mechaWindow, uiGame.statWindow, uiGame.dashboard, uiGame.controlPanelWindow, uiGame.storageWindow, uiGame.inserterWindow, uiGame.generatorWindow, uiGame.exchangerWindow, uiGame.accumulatorWindow, uiGame.turretWindow, uiGame.fieldGeneratorWindow, uiGame.ejectorWindow, uiGame.markerWindow, uiGame.dispenserWindow, uiGame.powerNodeWindow, uiGame.blueprintBrowser, uiGame.stationWindow, uiGame.fractionatorWindow, uiGame.spraycoaterWindow, uiGame.trafficMonitorWindow, uiGame.labWindow, uiGame.tankWindow, uiGame.minerWindow })
+		foreach (ManualBehaviour window in new ManualBehaviour[] { uiGame.inventoryWindow, uiGame.mechaWindow, uiGame.statWindow, uiGame.dashboard, uiGame.controlPanelWindow, uiGame.storageWindow, uiGame.inserterWindow, uiGame.generatorWindow, uiGame.exchangerWindow, uiGame.accumulatorWindow, uiGame.turretWindow, uiGame.fieldGeneratorWindow, uiGame.ejectorWindow, uiGame.markerWindow, uiGame.dispenserWindow, uiGame.powerNodeWindow, uiGame.beltWindow, uiGame.blueprintBrowser, uiGame.stationWindow, uiGame.fractionatorWindow, uiGame.spraycoaterWindow, uiGame.trafficMonitorWindow, uiGame.labWindow, uiGame.tankWindow, uiGame.minerWindow })
 		{
 			window.gameObject.AddComponent<RectTransform>();
 			window.transform.SetParent(uiGame.windowTrans, false);
