@@ -69,6 +69,9 @@ public class ItemProto : Proto
 	// What the building's miner mines (None: it has none).
 	public EMinerType MinerType;
 
+	// The building is an inserter, set between two buildings.
+	public bool Inserter;
+
 	// The description of the prefab the item builds, set at run time.
 	[NonSerialized]
 	public PrefabDesc prefabDesc;

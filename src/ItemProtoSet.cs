@@ -46,6 +46,7 @@ public class ItemProtoSet : ProtoSet<ItemProto>
 				this.dataArray[i].prefabDesc.isTank = this.dataArray[i].FluidStorageCount > 0;
 				this.dataArray[i].prefabDesc.fluidStorageCount = this.dataArray[i].FluidStorageCount;
 				this.dataArray[i].prefabDesc.minerType = this.dataArray[i].MinerType;
+				this.dataArray[i].prefabDesc.isInserter = this.dataArray[i].Inserter;
 			}
 		}
 	}
