@@ -18,6 +18,8 @@ public class BuildToolTests
 		StandInHost.RunFrames(2);
 		GameCamera.instance.gameObject.SetActive(false);
 		GameCamera.main = null;
+		// The assemblers a new game begins with go: the tests count those they give.
+		GameMain.mainPlayer.package.TakeItem(2303, 5, out int _);
 		return GameMain.mainPlayer;
 	}
 
