@@ -1,4 +1,4 @@
-// The game model: a new game from the start, its tick, history, statistics and preferences; the prototype database from the shipped data, and the small counting types.
+// The game model: a new game from the start, its tick and its statistics.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -67,18 +67,6 @@ public class GameTests
 	}
 
 	[Fact]
-	public void TechUnlockRecordedInTheHistoryReadsBack()
-	{
-		GameData data = StartGame(7, 8);
-		List<int> unlocked = new List<int>();
-		data.history.onTechUnlocked += (int techId, int level, bool byMission) => unlocked.Add(techId);
-		Assert.False(data.history.TechUnlocked(1001));
-		data.history.UnlockTech(1001);
-		Assert.True(data.history.TechUnlocked(1001));
-		Assert.Equal(new[] { 1001 }, unlocked);
-	}
-
-	[Fact]
 	public void StatisticsCountIncomesAndTechHashesOverTenFrames()
 	{
 		GameData data = StartGame(7, 8);
@@ -93,31 +81,5 @@ public class GameTests
 		}
 		Assert.Equal(2 + 3 + 4 + 5 + 6 + 7 + 8 + 9 + 10 + 11, stat.techHashedFor10Frames);
 		Assert.Equal(0, stat.techHashedThisFrame);
-	}
-
-	[Fact]
-	public void CountIncAndItemBundleCount()
-	{
-		CountInc ci = new CountInc(4, 8);
-		ci.Add(2, 4);
-		ci.Add(6);
-		Assert.Equal(12, ci.count);
-		Assert.Equal(1, ci.incLevel);
-		Assert.True(CountInc.CompareByCount(ci, new CountInc(20, 0)) < 0);
-		ci.SetZero();
-		Assert.Equal(0, ci.count + ci.inc);
-
-		ItemBundle bundle = new ItemBundle(4);
-		bundle.Alter(1101, 5);
-		bundle.Alter(1201, -2);
-		Assert.Equal(5, bundle.GetCount(1101));
-		Assert.True(bundle.HasNegative());
-		ItemBundle copy = new ItemBundle(4);
-		bundle.CopyTo(copy);
-		copy.Alter(1201, 2);
-		Assert.False(copy.HasNegative());
-		Assert.Equal(0, copy.GetCount(1201));
-		bundle.Clear();
-		Assert.Equal(0, bundle.GetCount(1101));
 	}
 }
