@@ -7,6 +7,7 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class DysonEditorTests
@@ -25,13 +26,6 @@ public class DysonEditorTests
 		UIRoot.instance.uiGame.OnDysonButtonClick();
 		StandInHost.RunFrames(1);
 		return UIRoot.instance.uiGame.dysonEditor;
-	}
-
-	internal static string Screen()
-	{
-		StringWriter w = new StringWriter();
-		Program.Run("screen", w);
-		return w.ToString();
 	}
 
 	private static DysonSphereLayer AddLayer(UIDysonEditor editor, string radius, string inclination, string longitude)
@@ -54,7 +48,7 @@ public class DysonEditorTests
 		Assert.True(editor.active);
 		Assert.Same(star.dysonSphere, editor.sphere);
 		Assert.Same(GameMain.data.dysonSpheres[star.index], editor.sphere);
-		Assert.Contains(star.displayName, Screen());
+		Assert.Contains(star.displayName, Run("screen"));
 		Assert.True(editor.controlPanel.hierarchy.active);
 		Assert.True(editor.controlPanel.inspector.active);
 
@@ -75,7 +69,7 @@ public class DysonEditorTests
 		Assert.Equal(10f, layer.protoOrbit.inclination);
 		Assert.Same(layer, editor.sphere.layersIdBased[layer.id]);
 		Assert.True(editor.controlPanel.hierarchy.layerPanel.active);
-		Assert.Contains("###" + layer.id, Screen());
+		Assert.Contains("###" + layer.id, Run("screen"));
 
 		UIDENodeBrushInputPanel panel = editor.toolbox.nodeInputPanel;
 		UIDriver.Type(panel.longInput.gameObject, "30");
@@ -186,7 +180,7 @@ public class DysonEditorTests
 		Assert.Equal(new[] { layer.nodePool[a] }, editor.selection.selectedNodes);
 		Assert.True(editor.controlPanel.nodeInfo.active);
 		StandInHost.RunFrames(1);
-		Assert.Contains("0.0 :: 0.0", Screen());
+		Assert.Contains("0.0 :: 0.0", Run("screen"));
 		select._Close();
 
 		UIDysonBrush_Remove remove = Brush<UIDysonBrush_Remove>(editor);

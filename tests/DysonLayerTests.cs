@@ -40,12 +40,12 @@ public class DysonLayerTests
 		Assert.True(editor.hierarchy.swarmPanel.active);
 		DysonSphereLayer second = AddLayerByButton(editor, "45000");
 		Assert.Equal(2, editor.sphere.layerCount);
-		Assert.Contains("###" + second.id, DysonEditorTests.Screen());
+		Assert.Contains("###" + second.id, Run("screen"));
 
 		Run("click " + Panel + "hierarchy/layerPanel/layerRmvButton");
 		Assert.Equal(1, editor.sphere.layerCount);
 		Assert.Same(first, editor.selection.viewLayer);
-		Assert.DoesNotContain("###" + second.id, DysonEditorTests.Screen());
+		Assert.DoesNotContain("###" + second.id, Run("screen"));
 	}
 
 	[Fact]

@@ -7,19 +7,13 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class MechaEditorTests
 {
 	private const string Editor = "UIRunner/uiRoot/uiMechaEditor/";
 	private const string Window = "UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/";
-
-	private static string Screen()
-	{
-		StringWriter w = new StringWriter();
-		Program.Run("screen", w);
-		return w.ToString();
-	}
 
 	[Fact]
 	public void ArmorButtonOpensTheEditorWhoseSavedAppearanceLoadsBackEqual()
@@ -35,7 +29,7 @@ public class MechaEditorTests
 		// No file name: the save is refused.
 		Program.Run("type " + Editor + "saveGroup/fileInput", TextWriter.Null);
 		Program.Run("click " + Editor + "saveGroup/saveButton", TextWriter.Null);
-		Assert.Contains("fileErrorTipText: 请更改存储路径", Screen());
+		Assert.Contains("fileErrorTipText: 请更改存储路径", Run("screen"));
 		Assert.False(File.Exists(Path.Combine(GameConfig.mechaDir, ".clmecha")));
 
 		editor.mechaAppearance.customArmor.CreateBone(3, 10, new Vector3Int(2, 3, 4));
@@ -43,7 +37,7 @@ public class MechaEditorTests
 		Program.Run("type " + Editor + "saveGroup/fileInput armor-test", TextWriter.Null);
 		Program.Run("click " + Editor + "saveGroup/saveButton", TextWriter.Null);
 		Assert.True(File.Exists(Path.Combine(GameConfig.mechaDir, "armor-test.clmecha")));
-		string screen = Screen();
+		string screen = Run("screen");
 		Assert.Contains("/nameText: armor-test", screen);
 		Assert.DoesNotContain("fileErrorTipText", screen);
 
@@ -72,12 +66,12 @@ public class MechaEditorTests
 		Player player = GameMain.mainPlayer;
 		Program.Run("click UIRunner/uiRoot/uiGame/gameMenu/button4", TextWriter.Null);
 		Program.Run("click " + Window + "groundFleetEntry(Clone)/configBtn", TextWriter.Null);
-		Assert.Contains("iconPanel/emptyTipText: 背包中没有战斗单位", Screen());
+		Assert.Contains("iconPanel/emptyTipText: 背包中没有战斗单位", Run("screen"));
 
 		player.TryAddItemToPackage(5101, 2, 0, false);
 		player.TryAddItemToPackage(1201, 5, 0, false);
 		Program.Run("click " + Window + "groundFleetEntry(Clone)/configBtn", TextWriter.Null);
-		string screen = Screen();
+		string screen = Run("screen");
 		Assert.Contains("iconEntryTemplate(Clone): Fighter x2", screen);
 		Assert.DoesNotContain("Gear", screen);
 		Program.Run("click UIRunner/uiRoot/uiGame/iconPanel/iconEntryTemplate(Clone)", TextWriter.Null);
@@ -85,7 +79,7 @@ public class MechaEditorTests
 		Assert.Equal(5101, player.mecha.GetFighter(false, 0, 0).protoId);
 		Assert.Equal(1, player.package.GetItemCount(5101));
 		Assert.False(UIRoot.instance.uiGame.iconPanel.active);
-		Assert.Contains("groundFleetEntry(Clone)/countText: 1/3", Screen());
+		Assert.Contains("groundFleetEntry(Clone)/countText: 1/3", Run("screen"));
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}

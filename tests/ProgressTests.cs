@@ -7,17 +7,11 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class ProgressTests
 {
-	private static string Screen()
-	{
-		StringWriter w = new StringWriter();
-		Program.Run("screen", w);
-		return w.ToString();
-	}
-
 	[Fact]
 	public void GoalCompletesWhenItsTechIsResearched()
 	{
@@ -25,13 +19,13 @@ public class ProgressTests
 		Program.Run("frames 3", TextWriter.Null);
 		GoalLogic goals = GameMain.data.gameLogic.goalLogic;
 		Assert.Equal(EGoalLevel.Full, GameMain.gameScenario._goalLevel);
-		Assert.Contains("goalPanel/groupContent/uiGoalInfoEntryPrefab(Clone)/nameText: Research basic machines", Screen());
+		Assert.Contains("goalPanel/groupContent/uiGoalInfoEntryPrefab(Clone)/nameText: Research basic machines", Run("screen"));
 		Assert.False(goals.IsGoalComplete(1204));
 
 		GameMain.history.UnlockTech(1001);
 		Program.Run("frames 2", TextWriter.Null);
 		Assert.True(goals.IsGoalComplete(1204));
-		string screen = Screen();
+		string screen = Run("screen");
 		Assert.DoesNotContain("Research basic machines", screen);
 		Assert.DoesNotContain("Put research labs in the queue", screen);
 		Assert.Contains("/nameText: Main automation 2", screen);
@@ -48,7 +42,7 @@ public class ProgressTests
 		}
 		Program.Run("frames 2", TextWriter.Null);
 		Assert.True(GameMain.data.achievementSystem.IsLocalAchievementUnlocked(6002));
-		Assert.Contains("achievementPopup(Clone)/title: All technologies", Screen());
+		Assert.Contains("achievementPopup(Clone)/title: All technologies", Run("screen"));
 		Assert.False(GameMain.data.achievementSystem.IsLocalAchievementUnlocked(6005));
 
 		Assert.True(GameSave.SaveCurrentGame("achievements"));
@@ -72,7 +66,7 @@ public class ProgressTests
 		Program.Run("click UIRunner/uiRoot/uiGame/gameMenu/button5", TextWriter.Null);
 		Program.Run("click UIRunner/uiRoot/uiGame/windowTrans/statWindow/horMilUIBtn", TextWriter.Null);
 		Program.Run("frames 1", TextWriter.Null);
-		Assert.Contains("uiGame/windowTrans/statWindow/milestonePanelUI/milestoneText: First power | First assembler", Screen());
+		Assert.Contains("uiGame/windowTrans/statWindow/milestonePanelUI/milestoneText: First power | First assembler", Run("screen"));
 
 		Assert.True(GameSave.SaveCurrentGame("milestones"));
 		Assert.True(GameSave.LoadCurrentGame("milestones"));
@@ -86,13 +80,13 @@ public class ProgressTests
 	{
 		Boot.Start(new[] { "42", "8" });
 		Program.Run("frames 3", TextWriter.Null);
-		Assert.Contains("uiGame/advisorTip/tipText: Mecha online.", Screen());
+		Assert.Contains("uiGame/advisorTip/tipText: Mecha online.", Run("screen"));
 		Assert.True(UIRoot.instance.uiGame.advisorLogic.determinators[1].enabled);
 
 		UIRoot.instance.uiGame.advisorLogic.NotifyOnRandomTip(999);
 		Program.Run("frames 1", TextWriter.Null);
 		Assert.Empty(UIRoot.instance.uiGame.advisorTip.requests);
-		Assert.Contains("uiGame/advisorTip/tipText: Mecha online.", Screen());
+		Assert.Contains("uiGame/advisorTip/tipText: Mecha online.", Run("screen"));
 	}
 
 	[Fact]
@@ -103,7 +97,7 @@ public class ProgressTests
 		StringWriter w = new StringWriter();
 		Program.Run("click UIRunner/uiRoot/uiGame/tutorialTip/entryPrefab(Clone)/nameText", w);
 		Program.Run("frames 2", TextWriter.Null);
-		string screen = Screen();
+		string screen = Run("screen");
 		Assert.Contains("[tutorialWindow]", screen);
 		Assert.Contains("uiGame/tutorialWindow/titleText: Basic operation", screen);
 		Assert.Equal(UIRoot.instance.uiGame.tutorialTip.entryShowed[0].tutorialId, UIRoot.instance.uiGame.tutorialWindow.tutorialId);
@@ -119,11 +113,11 @@ public class ProgressTests
 		Lines.Run("key I", "frames 1", "click UIRunner/uiRoot/uiGame/windowTrans/inventoryWindow/inventory/contentRect/prefabNumText(Clone)#" + slot, "key I", "mouse 960 540", "key Mouse0", "frames 2");
 		PlanetFactory factory = GameMain.localPlanet.factory;
 		int consumerId = factory.entityPool[factory.entityCursor - 1].powerConId;
-		Assert.Contains("uiGame/broadcastWarningWindow/entryPrefab(Clone)/text: Warning Assembling machine Mk.I", Screen());
+		Assert.Contains("uiGame/broadcastWarningWindow/entryPrefab(Clone)/text: Warning Assembling machine Mk.I", Run("screen"));
 
 		factory.powerSystem.consumerPool[consumerId].networkId = 1;
 		Program.Run("frames 2", TextWriter.Null);
-		Assert.DoesNotContain("Assembling machine Mk.I", Screen());
+		Assert.DoesNotContain("Assembling machine Mk.I", Run("screen"));
 	}
 
 	[Fact]

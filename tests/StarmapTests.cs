@@ -7,18 +7,12 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class StarmapTests
 {
 	const string Globe = "UIRunner/uiRoot/uiGame/planetGlobe/";
-
-	static string Screen()
-	{
-		StringWriter w = new StringWriter();
-		Program.Run("screen", w);
-		return w.ToString();
-	}
 
 	static void End()
 	{
@@ -34,7 +28,7 @@ public class StarmapTests
 		Program.Run("key M", TextWriter.Null);
 		UIStarmap starmap = UIRoot.instance.uiGame.starmap;
 		Assert.True(starmap.active);
-		string screen = Screen();
+		string screen = Run("screen");
 		foreach (StarData star in GameMain.galaxy.stars)
 		{
 			Assert.Contains("/nameText: " + star.displayName + "\n", screen);
@@ -49,7 +43,7 @@ public class StarmapTests
 		Assert.Equal(other.planetCount, starmap.planetUIs.Length);
 		Program.Run("click UIRunner/uiRoot/uiGame/starmap/cursorFunctionButton1", TextWriter.Null);
 		Assert.True(UIRoot.instance.uiGame.starDetail.active);
-		Assert.Contains("starDetail/nameText: " + other.displayName, Screen());
+		Assert.Contains("starDetail/nameText: " + other.displayName, Run("screen"));
 		Program.Run("key Escape", TextWriter.Null);
 		Assert.False(UIRoot.instance.uiGame.starDetail.active);
 
@@ -57,7 +51,7 @@ public class StarmapTests
 		UIDriver.Click(starmap.cursorFunctionButton1.gameObject);
 		StandInHost.RunFrames(1);
 		Assert.Same(other.planets[0], UIRoot.instance.uiGame.planetDetailWindow.planet);
-		Assert.Contains("planetDetailWindow/typeText: ", Screen());
+		Assert.Contains("planetDetailWindow/typeText: ", Run("screen"));
 		Program.Run("key Escape", TextWriter.Null);
 		Program.Run("key Escape", TextWriter.Null);
 		Assert.False(starmap.active);
@@ -95,7 +89,7 @@ public class StarmapTests
 		Assert.Equal("New Haven", planet.displayName);
 		Program.Run("type " + Globe + "nameInput", TextWriter.Null);
 		Assert.Equal(generated, planet.displayName);
-		Assert.Contains(Globe + "positionText3: ", Screen());
+		Assert.Contains(Globe + "positionText3: ", Run("screen"));
 
 		Program.Run("click " + Globe + "button1", TextWriter.Null);
 		UIPlanetDetail detail = UIRoot.instance.uiGame.planetDetailWindow;
@@ -119,10 +113,10 @@ public class StarmapTests
 		Assert.True(milkyWay.active);
 		Assert.False(UIRoot.instance.uiGame.active);
 		Assert.False(UIRoot.instance.milkyWayLoadingSplash.active);
-		Assert.Contains("clusterNamePrefab(Clone)/nameText: " + ("42008 " + AccountData.me.userName).Trim() + "\n", Screen());
+		Assert.Contains("clusterNamePrefab(Clone)/nameText: " + ("42008 " + AccountData.me.userName).Trim() + "\n", Run("screen"));
 		Assert.Contains(42008L, milkyWay.milkyWayCache.clusterPlayers[..milkyWay.milkyWayCache.cpCursor].Select(p => p.seedKey));
 		Program.Run("key Escape", TextWriter.Null);
-		Assert.False(milkyWay.active, Screen());
+		Assert.False(milkyWay.active, Run("screen"));
 		Assert.True(UIRoot.instance.uiGame.active);
 		End();
 	}
@@ -137,7 +131,7 @@ public class StarmapTests
 		Program.Run("key F5", TextWriter.Null);
 		UIScreenshotTool tool = UIRoot.instance.uiGame.screenshotTool;
 		Assert.True(tool.active);
-		Assert.Contains("screenshotTool/resolutionText: 1920 × 1080", Screen());
+		Assert.Contains("screenshotTool/resolutionText: 1920 × 1080", Run("screen"));
 		Program.Run("click UIRunner/uiRoot/uiGame/screenshotTool/captureButton", TextWriter.Null);
 		Program.Run("frames 1", TextWriter.Null);
 		string[] files = Directory.GetFiles(folder, "*.jpeg");
