@@ -1,4 +1,4 @@
-// The building windows of issue 17 that the inspect action opens: field generator, ejector, dispenser, marker.
+// The building windows that the inspect action opens: field generator, ejector, dispenser, marker.
 using UnityEngine;
 using Xunit;
 
@@ -9,20 +9,6 @@ using Assert = Xunit.Assert;
 [Collection("boot")]
 public class BuildingWindowTests
 {
-	// The player's inspect action; the boot makes no controller, so one is made as the cutscene test does.
-	static PlayerAction_Inspect InspectAction(Player player)
-	{
-		if (player.controller == null)
-		{
-			player.controller = new GameObject("player controller").AddComponent<PlayerController>();
-		}
-		if (player.controller.actionInspect == null)
-		{
-			player.controller.actionInspect = new PlayerAction_Inspect();
-		}
-		return player.controller.actionInspect;
-	}
-
 	[Fact]
 	public void InspectedFieldGeneratorShowsThePlanetsFieldAndItsAlarmButtonSwitchesIt()
 	{
@@ -35,7 +21,7 @@ public class BuildingWindowTests
 		desc.energyRequire0 = 500000L;
 		int fGenId = factory.defenseSystem.NewFieldGeneratorComponent(entityId, desc);
 
-		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		GameMain.mainPlayer.controller.actionInspect.inspectee = entityId;
 		StandInHost.RunFrames(2);
 		UIFieldGeneratorWindow window = UIRoot.instance.uiGame.fieldGeneratorWindow;
 		Assert.True(window.active);
@@ -66,7 +52,7 @@ public class BuildingWindowTests
 		int entityId = factory.AddEntityData(new EntityData { protoId = 2311 });
 		int ejectorId = factory.factorySystem.NewEjectorComponent(entityId);
 
-		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		GameMain.mainPlayer.controller.actionInspect.inspectee = entityId;
 		StandInHost.RunFrames(2);
 		UIEjectorWindow window = UIRoot.instance.uiGame.ejectorWindow;
 		Assert.True(window.active);

@@ -10,20 +10,6 @@ using Assert = Xunit.Assert;
 [Collection("boot")]
 public class LogisticsTests
 {
-	// The player's controller with its inspect action; the boot makes no controller, so one is made as the cutscene test does.
-	static PlayerAction_Inspect InspectAction(Player player)
-	{
-		if (player.controller == null)
-		{
-			player.controller = new GameObject("player controller").AddComponent<PlayerController>();
-		}
-		if (player.controller.actionInspect == null)
-		{
-			player.controller.actionInspect = new PlayerAction_Inspect();
-		}
-		return player.controller.actionInspect;
-	}
-
 	[Fact]
 	public void InspectedInserterOpensItsWindowShowingItsFilterAndResetClearsIt()
 	{
@@ -34,7 +20,7 @@ public class LogisticsTests
 		int inserterId = factory.factorySystem.NewInserterComponent(entityId, 0, 0);
 		factory.factorySystem.SetInserterFilter(inserterId, 1101);
 
-		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		GameMain.mainPlayer.controller.actionInspect.inspectee = entityId;
 		StandInHost.RunFrames(2);
 		UIInserterWindow window = UIRoot.instance.uiGame.inserterWindow;
 		Assert.True(window.active);
@@ -60,7 +46,7 @@ public class LogisticsTests
 		PlanetFactory factory = GameMain.data.factory;
 		int entityId = factory.AddEntityData(new EntityData { protoId = 2209 });
 		int excId = factory.powerSystem.NewExchangerComponent(factory, entityId, 1101, 1104);
-		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		GameMain.mainPlayer.controller.actionInspect.inspectee = entityId;
 		StandInHost.RunFrames(2);
 		UIPowerExchangerWindow window = UIRoot.instance.uiGame.exchangerWindow;
 		Assert.True(window.active);
@@ -99,7 +85,7 @@ public class LogisticsTests
 		int grid = System.Array.FindIndex(package.grids, g => g.itemId == 0);
 		package.AddItem(1101, 98, 0, out _);
 
-		PlayerAction_Inspect inspect = InspectAction(GameMain.mainPlayer);
+		PlayerAction_Inspect inspect = GameMain.mainPlayer.controller.actionInspect;
 		inspect.inspectee = entityId;
 		StandInHost.RunFrames(2);
 		UIInserterWindow window = UIRoot.instance.uiGame.inserterWindow;
@@ -126,7 +112,7 @@ public class LogisticsTests
 		UIPowerGeneratorWindow window = UIRoot.instance.uiGame.generatorWindow;
 		// The window's wind arrows, which the missing prefab would hold.
 		window.speedArrows = new[] { new GameObject("arrow0").AddComponent<Image>(), new GameObject("arrow1").AddComponent<Image>(), new GameObject("arrow2").AddComponent<Image>() };
-		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		GameMain.mainPlayer.controller.actionInspect.inspectee = entityId;
 		StandInHost.RunFrames(2);
 		Assert.True(window.active);
 		Assert.Equal(genId, window.generatorId);
@@ -146,7 +132,7 @@ public class LogisticsTests
 		int accId = factory.powerSystem.NewAccumulatorComponent(factory, entityId, 10000000L);
 		PowerAccumulatorComponent acc = factory.powerSystem.accPool[accId];
 		acc.curEnergy = 5000000L;
-		InspectAction(GameMain.mainPlayer).inspectee = entityId;
+		GameMain.mainPlayer.controller.actionInspect.inspectee = entityId;
 		StandInHost.RunFrames(2);
 		UIAccumulatorWindow window = UIRoot.instance.uiGame.accumulatorWindow;
 		Assert.True(window.active);
