@@ -16,13 +16,6 @@ public class DysonEditorTests
 	{
 		Boot.Start(new[] { "42", "8" });
 		StandInHost.RunFrames(2);
-		// The player's controller and its build action, as the player's scene object holds them (the game makes none).
-		Player player = GameMain.mainPlayer;
-		if (player.controller == null)
-		{
-			player.controller = new GameObject("player controller").AddComponent<PlayerController>();
-		}
-		player.controller.actionBuild = new PlayerAction_Build();
 		UIRoot.instance.uiGame.OnDysonButtonClick();
 		StandInHost.RunFrames(1);
 		return UIRoot.instance.uiGame.dysonEditor;

@@ -20,10 +20,7 @@ public class MarkerWindowTests
 		int entityId = factory.AddEntityData(new EntityData { protoId = 2107 });
 		markerId = digital.NewMarkerComponent(entityId, new PrefabDesc());
 		digital.markers[markerId].name = "North mine";
-		Player player = GameMain.mainPlayer;
-		player.controller ??= new GameObject("player controller").AddComponent<PlayerController>();
-		player.controller.actionInspect ??= new PlayerAction_Inspect();
-		player.controller.actionInspect.inspectee = entityId;
+		GameMain.mainPlayer.controller.actionInspect.inspectee = entityId;
 		StandInHost.RunFrames(2);
 		return UIRoot.instance.uiGame.markerWindow;
 	}
