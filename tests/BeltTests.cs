@@ -12,14 +12,12 @@ using static Tests.Lines;
 [Collection("boot")]
 public class BeltTests
 {
-	private const string Slot = "UIRunner/uiRoot/uiGame/windowTrans/inventoryWindow/inventory/contentRect/prefabNumText(Clone)";
-
 	// The belt, from its package slot, in hand: the package's belts before the path.
 	private static int BeltInHand()
 	{
 		Boot.Start(new[] { "42", "16" });
-		int index = Array.FindIndex(GameMain.mainPlayer.package.grids, grid => grid.itemId == 2001);
-		Run("frames 3", "key I", "frames 1", "click " + Slot + "#" + (index + 1), "key I");
+		Run("frames 3");
+		InHand(2001);
 		return GameMain.mainPlayer.package.GetItemCount(2001);
 	}
 

@@ -12,8 +12,6 @@ using static Tests.Lines;
 [Collection("boot")]
 public class InserterFromStartTests
 {
-	private const string Slot = "UIRunner/uiRoot/uiGame/windowTrans/inventoryWindow/inventory/contentRect/prefabNumText(Clone)";
-
 	// Two storage boxes are built apart at the screen's middle and to its right, and the inserter put in hand.
 	private static PlanetFactory TwoBoxesAndAnInserterInHand()
 	{
@@ -21,8 +19,7 @@ public class InserterFromStartTests
 		Run("frames 3");
 		foreach (int itemId in new[] { 2101, 2011 })
 		{
-			int index = Array.FindIndex(GameMain.mainPlayer.package.grids, grid => grid.itemId == itemId);
-			Run("key I", "frames 1", "click " + Slot + "#" + (index + 1), "key I");
+			InHand(itemId);
 			if (itemId == 2101)
 			{
 				Run("mouse 960 540", "key Mouse0", "mouse 1360 540", "key Mouse0", "key Mouse1");

@@ -109,8 +109,8 @@ public class ProgressTests
 		// An assembler of the start package, built at the mouse, is on no power network.
 		Boot.Start(new[] { "42", "16" });
 		Program.Run("frames 3", TextWriter.Null);
-		int slot = System.Array.FindIndex(GameMain.mainPlayer.package.grids, g => g.itemId == 2303) + 1;
-		Lines.Run("key I", "frames 1", "click UIRunner/uiRoot/uiGame/windowTrans/inventoryWindow/inventory/contentRect/prefabNumText(Clone)#" + slot, "key I", "mouse 960 540", "key Mouse0", "frames 2");
+		InHand(2303);
+		Run("mouse 960 540", "key Mouse0", "frames 2");
 		PlanetFactory factory = GameMain.localPlanet.factory;
 		int consumerId = factory.entityPool[factory.entityCursor - 1].powerConId;
 		Assert.Contains("uiGame/broadcastWarningWindow/entryPrefab(Clone)/text: Warning Assembling machine Mk.I", Run("screen"));
