@@ -177,6 +177,19 @@ public class Mecha
 		this.lab.GameTick(time, dt);
 	}
 
+	// The core pays the energy, all of it when it has that much, else what it has: the share paid (1: all).
+	public double UseEnergy(double energy)
+	{
+		if (this.coreEnergy < energy)
+		{
+			double share = this.coreEnergy / energy;
+			this.coreEnergy = 0.0;
+			return share;
+		}
+		this.coreEnergy -= energy;
+		return 1.0;
+	}
+
 	/// <summary>
 	/// The parts take the hidden state the appearance gives them.
 	/// </summary>

@@ -57,24 +57,13 @@ public class PlayerMove_Fly : PlayerAction { public Mecha mecha; public UnityEng
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void UseFlyEnergy(ref UnityEngine.Vector3 vel, double energy)
     {
-        if (this.mecha.coreEnergy < energy)
-        {
-            vel *= (float)(this.mecha.coreEnergy / energy);
-            energy = this.mecha.coreEnergy;
-        }
-        this.mecha.coreEnergy -= energy;
+        vel *= (float)this.mecha.UseEnergy(energy);
     }
     // The thrusters push with the force (m/s²) for dt, the core paying their power; short of energy, they push less.
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void UseThrustEnergy(ref float force, float vspeed, double dt)
     {
-        double energy = this.mecha.thrustPowerPerAcc * (double)force * dt;
-        if (this.mecha.coreEnergy < energy)
-        {
-            force *= (float)(this.mecha.coreEnergy / energy);
-            energy = this.mecha.coreEnergy;
-        }
-        this.mecha.coreEnergy -= energy;
+        force *= (float)this.mecha.UseEnergy(this.mecha.thrustPowerPerAcc * (double)force * dt);
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public PlayerMove_Fly(){}

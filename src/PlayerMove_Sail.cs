@@ -68,13 +68,9 @@ public class PlayerMove_Sail : PlayerAction { public Mecha mecha; public UnityEn
     public double UseSailEnergy(ref VectorLF3 dvel, double scale = 1)
     {
         double energy = this.mecha.thrustPowerPerAcc * dvel.magnitude * scale;
-        if (this.mecha.coreEnergy < energy)
-        {
-            dvel *= this.mecha.coreEnergy / energy;
-            energy = this.mecha.coreEnergy;
-        }
-        this.mecha.coreEnergy -= energy;
-        return energy;
+        double share = this.mecha.UseEnergy(energy);
+        dvel *= share;
+        return energy * share;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool UseWarpEnergy(double dt, double scale = 1){ return default;}

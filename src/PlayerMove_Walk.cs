@@ -77,12 +77,7 @@ public class PlayerMove_Walk : PlayerAction { public Mecha mecha; public UnityEn
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void UseWalkEnergy(ref UnityEngine.Vector3 vel, double energy)
     {
-        if (this.mecha.coreEnergy < energy)
-        {
-            vel *= (float)(this.mecha.coreEnergy / energy);
-            energy = this.mecha.coreEnergy;
-        }
-        this.mecha.coreEnergy -= energy;
+        vel *= (float)this.mecha.UseEnergy(energy);
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool UseJumpEnergy()
