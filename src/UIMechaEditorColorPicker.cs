@@ -485,6 +485,7 @@ public partial class UIMechaEditorColorPicker : ManualBehaviour
         hsva_tmp = MechaAppearance.RGBA2HSVA(col);
 
         RefreshAll();
+        OnRGBAChanged();
 
         hexaDecEndEdit = true;
         lastEndEditStr = text;
@@ -617,8 +618,16 @@ public partial class UIMechaEditorColorPicker : ManualBehaviour
         AInputField.text = (hsva_tmp.a).ToString();
     }
 
+    // The picked colour is the picker's colour, and its target and response get it.
     public void OnRGBAChanged()
     {
+        color32 = MechaAppearance.HSVA2RGBA(hsva_tmp);
+        if(target is UIMechaColorCards cards)
+        {
+            cards.SetTargetColor(index, color32);
+            cards.OnColorPickerResponse(target, index);
+        }
+        onResponse?.Invoke(target, index);
     }
 
     public void RefreshAll()

@@ -40,6 +40,8 @@ public class UIMechaTitleGroup : ManualBehaviour
     public override void _OnOpen()
     {
         base._OnOpen();
+        // The title's cards show and paint the mecha's colours (the game's history keeps them).
+        colorCards.colorTarget = GameMain.instance;
         colorCards._Open();
     }
 

@@ -205,6 +205,9 @@ public static class Boot
 		// The abnormality tip is a button: a click on it runs its OnClickTip.
 		UIAbnormalityTip abnormalityTip = runner.uiRoot.uiGame.abnormalityTip;
 		abnormalityTip.gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(abnormalityTip.OnClickTip);
+		// The title cards' colour picker: its hex field, once edited, picks the colour typed.
+		UIMechaEditorColorPicker titlePicker = mechaEditor.titleGroup.colorCards.colorPicker;
+		titlePicker.hexaDecInputField.onEndEdit.AddListener(titlePicker.OnHexaDecimalEndEdit);
 		// The galaxy server that the milky way's web client talks to: the stand-in, on this machine at the address of
 		// the client's setting.
 		MilkyWayWebClient.LoadSettings();
