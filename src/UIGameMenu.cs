@@ -122,6 +122,21 @@ public class UIGameMenu : ManualBehaviour
 		EventSystem.RemoveUIButtonClickListener(dfHpBarButton, OnDfHpBarButtonClick);
 	}
 
+	// The menu's random tips pop while it is open.
+	public override void _OnOpen()
+	{
+		randTipButton0._Open();
+		randTipButton1._Open();
+		randTipButton2._Open();
+	}
+
+	public override void _OnClose()
+	{
+		randTipButton0._Close();
+		randTipButton1._Close();
+		randTipButton2._Close();
+	}
+
 	public override void _OnUpdate()
 	{
 		if (uiGame.gameData.history.techStates.ContainsKey(uiGame.gameData.history.currentTech))

@@ -209,6 +209,14 @@ public static class Boot
 		// the client's setting.
 		MilkyWayWebClient.LoadSettings();
 		GalaxyServer.Start(MilkyWayWebClient.galaxyServerAddress);
+		// The game menu's random tips pop 2 s after the menu opens and stay 60 s, three times, 300 s apart.
+		foreach (UIRandomTip tip in new[] { uiGame.gameMenu.randTipButton0, uiGame.gameMenu.randTipButton1, uiGame.gameMenu.randTipButton2 })
+		{
+			tip.initDelay = 2f;
+			tip.lifeTime = 60f;
+			tip.delayTime = 300f;
+			tip.popCount = 3;
+		}
 		// The planet detail's tab buttons carry their tabs: base info 0, routes 1, description 2.
 		runner.uiRoot.uiGame.planetDetailWindow.routeBtn.data = 1;
 		runner.uiRoot.uiGame.planetDetailWindow.planetDescBtn.data = 2;
