@@ -285,7 +285,7 @@ public class Player
 	}
 
 	// The player's object carries its controller, and the controller the player's actions (navigation, the
-	// moves, building, inspection). The object stays inactive: the controller's own frame messages need the game camera,
+	// moves, building, inspection, planting). The object stays inactive: the controller's own frame messages need the game camera,
 	// which the running program lacks; the player's tick runs the controller's.
 	private void CreateController()
 	{
@@ -303,8 +303,8 @@ public class Player
 		this.controller.actionSail = new PlayerMove_Sail();
 		this.controller.actionBuild = new PlayerAction_Build();
 		this.controller.actionInspect = new PlayerAction_Inspect();
-		this.controller.actions = new PlayerAction[] { this.controller.actionNavi, this.controller.actionWalk, this.controller.actionDrift, this.controller.actionFly, this.controller.actionSail, this.controller.actionBuild, this.controller.actionInspect };
 		this.controller.actionPlant = new PlayerAction_Plant();
+		this.controller.actions = new PlayerAction[] { this.controller.actionNavi, this.controller.actionWalk, this.controller.actionDrift, this.controller.actionFly, this.controller.actionSail, this.controller.actionBuild, this.controller.actionInspect, this.controller.actionPlant };
 		// The player's command state holds the cutscene manager through which the cutscenes move the player.
 		this.controller.cmd.cutsceneManager = new GSCutsceneManager();
 		// The trackers lie beside the player's object, in the frame its place is in (the camera's target follows one).

@@ -7,7 +7,7 @@ public class PlayerAction_Plant : PlayerAction { private int ew; private int ey;
     public int handVegeProtoId { [MethodImpl(MethodImplOptions.NoInlining)]  get { return default; } [MethodImpl(MethodImplOptions.NoInlining)]  set { } }
     public bool active { [MethodImpl(MethodImplOptions.NoInlining)]  get { return default; } [MethodImpl(MethodImplOptions.NoInlining)]  set { } }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public override void Init(Player _player){}
+    public override void Init(Player _player){ base.Init(_player); }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void Free(){}
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -80,9 +80,9 @@ public class PlayerAction_Plant : PlayerAction { private int ew; private int ey;
     public ActionStatus actionLevelLimit;
     public int actionLevelLimitObj;
     public object nearestAreaObj;
-    // Puts the monitor (a building that reads the belt it stands on) in hand for planting.
+    // Puts the monitor (a building that reads the belt it stands on) in the player's hand, to build.
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void SetMonitorOutputCursor(int protoId){ this.activeGeoType = EGeoType.None; this.veinType = null; this.SetHandVege(protoId); this.SetPlantMode(); }
+    public void SetMonitorOutputCursor(int protoId){ this.activeGeoType = EGeoType.None; this.veinType = null; this.player.inhandItemId = protoId; }
     // Puts a vege kind in hand, or clears the hand.
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void SetTempSelected(int protoId, bool clear){ this.activeGeoType = EGeoType.None; this.veinType = null; if (clear) { this.SetNoneMode(); } else { this.SetHandVege(protoId); this.SetPlantMode(); } }

@@ -239,6 +239,28 @@ public static class Boot
 			sandboxMenu.categoryTips[i] = new GameObject("tip").AddComponent<UnityEngine.UI.Text>();
 			sandboxMenu.categoryTips[i].transform.SetParent(sandboxMenu.categoryButtons[i].transform, false);
 		}
+		// Its eight child buttons, each with its icon; the tools' category (2) and its monitor button, which picks
+		// the traffic monitor. The vein categories (0, 1) stay without a click: their picks name vein protos 8-23,
+		// which no vein data holds.
+		sandboxMenu.childButtons = new UIButton[8];
+		sandboxMenu.childIcons = new UnityEngine.UI.Image[8];
+		for (int i = 0; i < 8; i++)
+		{
+			sandboxMenu.childButtons[i] = new GameObject("child" + i).AddComponent<UIButton>();
+			sandboxMenu.childButtons[i].transform.SetParent(sandboxMenu.childGroup.transform, false);
+			sandboxMenu.childButtons[i].transitions = new[] { new UIButton.Transition() };
+			sandboxMenu.childButtons[i].button = sandboxMenu.childButtons[i].gameObject.AddComponent<UnityEngine.UI.Button>();
+			sandboxMenu.childButtons[i].data = i;
+			sandboxMenu.childButtons[i].onClick += sandboxMenu.OnChildButtonClick;
+			sandboxMenu.childIcons[i] = new GameObject("icon").AddComponent<UnityEngine.UI.Image>();
+			sandboxMenu.childIcons[i].transform.SetParent(sandboxMenu.childButtons[i].transform, false);
+		}
+		sandboxMenu.categoryButtons[2].data = 2;
+		sandboxMenu.categoryButtons[2].onClick += sandboxMenu.OnCategoryButtonClick;
+		UIButton monitorButton = new GameObject("monitorButton").AddComponent<UIButton>();
+		monitorButton.transform.SetParent(sandboxMenu.uxGroup.transform, false);
+		monitorButton.data = UISandboxMenu.kMonitorProtoId;
+		monitorButton.onClick += sandboxMenu.OnChildButtonClick;
 		RectTransform vegeView = new GameObject("vegeScrollView").AddComponent<RectTransform>();
 		vegeView.SetParent(sandboxMenu.transform, false);
 		RectTransform vegePort = new GameObject("viewport").AddComponent<RectTransform>();
