@@ -1,5 +1,5 @@
 // The game UI from the start: a new game replaces the main menu with the game UI and its menu, the game menu's
-// buttons open the game's windows, and the main menu's buttons open theirs.
+// buttons open the game's windows, its random tips pop, and the main menu's buttons open theirs.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -157,5 +157,19 @@ public class GameMenuTests
 		Assert.Equal("2.0x", tool.simSpeedValueText.text);
 		tool.RevertSimSpeed();
 		Assert.Equal(60.0, GameMain.data.updateRate, 3);
+	}
+
+	// The game menu's random tips: hidden when the menu opens, a tip pops after its delay, and a click on it shows
+	// its title and text.
+	[Fact]
+	public void ARandomTipPopsAfterItsDelayAndItsClickShowsItsTitleAndText()
+	{
+		Boot.Start(new[] { "42", "16" });
+		string tip = "click " + GameMenu + "randTipButton0/bodyButton";
+		Assert.DoesNotContain("UIMessageBox", Run("frames 5", tip, "screen"));
+		string screen = Run("frames 130", tip, "screen");
+		Assert.Contains("UIMessageBox/title: " + "701".Translate(), screen);
+		Assert.Contains("UIMessageBox/message: " + "700".Translate(), screen);
+		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
 }

@@ -1,5 +1,5 @@
 // The mecha editor's bones picked with the mouse: a click on a bone of the loaded design opens its inspector; a click
-// on a colour card of the editor's title opens the colour picker on it.
+// on a colour card of the editor's title opens the colour picker on it, and a colour typed there paints it.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -40,16 +40,21 @@ public class MechaEditorMoreTests
 		StandInHost.RunFrames(2);
 	}
 
+	// A colour typed into the picker is the mecha's colour of that card, which the card shows when opened again.
 	[Fact]
-	public void TitleColourCardClickedOpensTheColourPicker()
+	public void TitleColourCardClickedOpensTheColourPickerWhichPaintsItsColour()
 	{
 		Boot.Start(new[] { "42", "8" });
+		string cards = Editor + "titleGroup/colorCards/";
 		string screen = Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button4",
 			"click UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/armorCustomizeButton", "mouse 1900 1000", "screen");
 		Assert.DoesNotContain("colorPicker/", screen);
-		screen = Run("click " + Editor + "titleGroup/colorCards/colorCard2", "frames 1", "screen");
-		Assert.Contains("titleGroup/colorCards/colorPicker/hexaDecInputField: 00000000", screen);
-		Assert.Equal(2, UIRoot.instance.uiMechaEditor.titleGroup.colorCards.colorPicker.index);
+		screen = Run("click " + cards + "colorCard2", "frames 1", "screen");
+		Assert.Contains(cards + "colorPicker/hexaDecInputField: 00000000", screen);
+		Run("type " + cards + "colorPicker/hexaDecInputField FF0000FF");
+		Assert.Contains(cards + "colorPicker/hexaDecInputField: 00000000", Run("click " + cards + "colorCard3", "frames 1", "screen"));
+		Assert.Contains(cards + "colorPicker/hexaDecInputField: FF0000FF", Run("click " + cards + "colorCard2", "frames 1", "screen"));
+		Assert.Equal(new Color32(255, 0, 0, 255), GameMain.history.mechaColors[2]);
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
