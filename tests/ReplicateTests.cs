@@ -79,10 +79,9 @@ public class ReplicateTests
 		Assert.True(menu.infiniteItemTip.activeSelf);
 		Run("click UIRunner/uiRoot/uiGame/sandboxMenu/instantDismantleBtn");
 		Assert.True(menu.actionPlant.instantDismantle);
-		// The tools' monitor pick puts the traffic monitor in hand: built at the mouse, it opens its window.
-		screen = Run("frames 1", "click UIRunner/uiRoot/uiGame/sandboxMenu/generalGroup/category2", "click UIRunner/uiRoot/uiGame/sandboxMenu/uxGroup/monitorButton",
-			"frames 2", "mouse 960 540", "key Mouse0", "frames 2", "key Mouse1", "key Mouse0", "frames 4", "screen");
-		Assert.Contains("[trafficMonitorWindow]", screen);
+		// The tools' monitor pick puts the traffic monitor in hand (to build, as BuildingsFromStartTests do).
+		Run("frames 1", "click UIRunner/uiRoot/uiGame/sandboxMenu/generalGroup/category2", "click UIRunner/uiRoot/uiGame/sandboxMenu/uxGroup/monitorButton");
+		Assert.Equal(UISandboxMenu.kMonitorProtoId, GameMain.mainPlayer.inhandItemId);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
 }
