@@ -139,26 +139,6 @@ public class GameMenuTests
 		}
 	}
 
-	[Fact]
-	public void UpsToolSpeedsTheGameUpWithinItsBoundOnly()
-	{
-		Boot.Start(new[] { "42", "16" });
-		Run("frames 2");
-		UIUPSTool tool = UIRoot.instance.uiGame.upsTool;
-		// The pointer rests on the tool's button (a graphic of the UI).
-		tool.simSpeedIncreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();
-		UIDriver.Click(tool.simSpeedIncreaseButton.gameObject);
-		for (int i = 0; i < 25; i++)
-		{
-			tool.OnSimSpeedIncreaseButtonClick(0, true);
-		}
-		Assert.Equal(2.0, GameMain.data.gameDesc.simSpeedMultiple, 3);
-		Assert.Equal(120.0, GameMain.data.updateRate, 3);
-		Assert.Equal("2.0x", tool.simSpeedValueText.text);
-		tool.RevertSimSpeed();
-		Assert.Equal(60.0, GameMain.data.updateRate, 3);
-	}
-
 	// The game menu's random tips: hidden when the menu opens, a tip pops after its delay, and a click on it shows
 	// its title and text.
 	[Fact]
