@@ -131,6 +131,8 @@ public class UIMechaColorCards : ManualBehaviour
 			return GameMain.history.mechaColors[usedIndex[index]];
 		else if (colorTarget is MechaBoneData)
 			return GameMain.history.mechaColors[usedIndex[index]];
+		else if (colorTarget is MechaAppearance)
+			return ((MechaAppearance)colorTarget).mainColors[usedIndex[index]];
 		return new Color32();
 	}
 
@@ -140,6 +142,8 @@ public class UIMechaColorCards : ManualBehaviour
 			GameMain.history.mechaColors[usedIndex[index]] = color;
 		else if (colorTarget is MechaBoneData)
 			GameMain.history.mechaColors[usedIndex[index]] = color;
+		else if (colorTarget is MechaAppearance)
+			((MechaAppearance)colorTarget).mainColors[usedIndex[index]] = color;
 		UIRoot.instance.uiGame.planetAux.vegeColorChanged = true;
 	}
 

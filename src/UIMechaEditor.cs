@@ -190,12 +190,13 @@ public partial class UIMechaEditor : ManualBehaviour
         }
     }
 
-    // Takes up the appearance of the bone asset nmesh.
+    // Takes up the appearance of the bone asset nmesh, and shows its name to save it under.
     public void OnNMeshChangedInternal()
     {
         if (this.nmesh == null || this.nmesh.appearance == null)
             return;
         this.mechaAppearance = this.nmesh.appearance;
+        this.saveGroup.nameInput.text = this.mechaAppearance.overrideName;
         this.mechaArmor = new MechaArmor(this.mechaAppearance.mechaArmorInit);
         this.CalcMechaProperty();
         this.CalcDIYProperty();

@@ -160,6 +160,7 @@ public class UIMechaSaveGroup : ManualBehaviour
         }
 
         parts.templateName = name;
+        mechaEditor.mechaAppearance.overrideName = name;
         mechaEditor.InmessageTempState($"已保存到路径：{fileInfo.FullName}");
         if (GameMain.isRunning)
         {

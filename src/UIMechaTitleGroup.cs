@@ -40,8 +40,6 @@ public class UIMechaTitleGroup : ManualBehaviour
     public override void _OnOpen()
     {
         base._OnOpen();
-        // The title's cards show and paint the mecha's colours (the game's history keeps them).
-        colorCards.colorTarget = GameMain.instance;
         colorCards._Open();
     }
 
@@ -54,10 +52,12 @@ public class UIMechaTitleGroup : ManualBehaviour
     {
     }
 
-    // A new appearance: the name, and the editor's model of its armor.
+    // A new appearance: the name, the colours its cards show and paint, and the editor's model of its armor.
     public void OnAppearanceChange()
     {
         RefreshNameText();
+        colorCards.colorTarget = mechaEditor.mechaAppearance;
+        colorCards.RefreshColorCards();
         mechaEditor.SetupArmorModel();
     }
 

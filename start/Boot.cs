@@ -152,11 +152,11 @@ public static class Boot
 		{
 			brush.mechaEditor = mechaEditor;
 		}
-		// The editor title's colour cards, shown with the title, one for each of the mecha's colours: a click on one opens
+		// The editor title's colour cards, shown with the title, one for each of the appearance's colours: a click on one opens
 		// the colour picker on it.
 		UIMechaColorCards titleCards = mechaEditor.titleGroup.colorCards;
 		titleCards.gameObject.SetActive(true);
-		titleCards.usedIndex = new int[GameHistoryData.kMechaColorCount];
+		titleCards.usedIndex = new int[MechaAppearance.kColorMaxCount];
 		titleCards.colorCards = new UnityEngine.UI.Image[titleCards.usedIndex.Length];
 		titleCards.colorUsage = new string[titleCards.usedIndex.Length];
 		titleCards.colorButton = new UnityEngine.UI.Button[titleCards.usedIndex.Length];

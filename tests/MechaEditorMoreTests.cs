@@ -40,7 +40,7 @@ public class MechaEditorMoreTests
 		StandInHost.RunFrames(2);
 	}
 
-	// A colour typed into the picker is the mecha's colour of that card, which the card shows when opened again.
+	// A colour typed into the picker is the edited appearance's colour of that card, which the card shows when opened again.
 	[Fact]
 	public void TitleColourCardClickedOpensTheColourPickerWhichPaintsItsColour()
 	{
@@ -54,7 +54,33 @@ public class MechaEditorMoreTests
 		Run("type " + cards + "colorPicker/hexaDecInputField FF0000FF");
 		Assert.Contains(cards + "colorPicker/hexaDecInputField: 00000000", Run("click " + cards + "colorCard3", "frames 1", "screen"));
 		Assert.Contains(cards + "colorPicker/hexaDecInputField: FF0000FF", Run("click " + cards + "colorCard2", "frames 1", "screen"));
-		Assert.Equal(new Color32(255, 0, 0, 255), GameMain.history.mechaColors[2]);
+		Assert.Equal(new Color32(255, 0, 0, 255), UIRoot.instance.uiMechaEditor.mechaAppearance.mainColors[2]);
+		GameMain.End();
+		StandInHost.RunFrames(2);
+	}
+
+	// Two appearances saved under two names with two colours load back each with its own name and colour.
+	[Fact]
+	public void AppearancesSavedUnderTwoNamesLoadBackWithTheirNamesAndColours()
+	{
+		Boot.Start(new[] { "42", "8" });
+		string cards = Editor + "titleGroup/colorCards/";
+		Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button4", "click UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/armorCustomizeButton");
+		foreach (string name in new[] { "Red", "Blue" })
+		{
+			Run("click " + cards + "colorCard2", "type " + cards + "colorPicker/hexaDecInputField " + (name == "Red" ? "FF0000FF" : "0000FFFF"),
+				"type " + Editor + "saveGroup/nameInput " + name + " mecha", "type " + Editor + "saveGroup/fileInput " + name.ToLower() + "-apr",
+				"click " + Editor + "saveGroup/saveButton");
+		}
+		string screen = Run("key Escape", "click UIRunner/uiRoot/uiGame/gameMenu/button4", "click UIRunner/uiRoot/uiGame/windowTrans/mechaWindow/armorCustomizeButton", "screen");
+		foreach (string name in new[] { "red", "blue" })
+		{
+			string entry = System.Array.Find(screen.Split('\n'), l => l.EndsWith("/nameText: " + name + "-apr")).Replace("/nameText: " + name + "-apr", "");
+			string loaded = Run("click " + entry + "/loadButton", "click " + entry + "/loadButton", "click " + cards + "colorCard2", "frames 1", "screen");
+			Assert.Contains(Editor + "saveGroup/nameInput: " + (name == "red" ? "Red mecha" : "Blue mecha"), loaded);
+			Assert.Contains(cards + "colorPicker/hexaDecInputField: " + (name == "red" ? "FF0000FF" : "0000FFFF"), loaded);
+			File.Delete(Path.Combine(GameConfig.mechaDir, name + "-apr.clmecha"));
+		}
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}

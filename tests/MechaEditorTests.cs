@@ -33,9 +33,9 @@ public class MechaEditorTests
 		Assert.False(File.Exists(Path.Combine(GameConfig.mechaDir, ".clmecha")));
 
 		editor.mechaAppearance.customArmor.CreateBone(3, 10, new Vector3Int(2, 3, 4));
-		byte[] saved = editor.mechaAppearance.ToByte();
 		Program.Run("type " + Editor + "saveGroup/fileInput armor-test", TextWriter.Null);
 		Program.Run("click " + Editor + "saveGroup/saveButton", TextWriter.Null);
+		byte[] saved = editor.mechaAppearance.ToByte();
 		Assert.True(File.Exists(Path.Combine(GameConfig.mechaDir, "armor-test.clmecha")));
 		string screen = Run("screen");
 		Assert.Contains("/nameText: armor-test", screen);
