@@ -1,5 +1,6 @@
 // The mecha editor's bones picked with the mouse: a click on a bone of the loaded design opens its inspector; a click
-// on a colour card of the editor's title opens the colour picker on it, and a colour typed there paints it.
+// on a colour card of the editor's title opens the colour picker on it, and a colour typed there paints it; an
+// appearance saved under a name keeps that name and its colours.
 using System.IO;
 using UnityEngine;
 using Xunit;

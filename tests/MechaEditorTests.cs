@@ -1,5 +1,5 @@
 // The mecha editor reached from the mecha window's armor button (its save and load groups, Escape back to the
-// game UI), and the fleet's config button whose icon panel offers the package's fighters for a slot.
+// game UI), and the fleet's config button whose icon panel offers the fighters that the replicator made for a slot.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -68,16 +68,17 @@ public class MechaEditorTests
 		Program.Run("click " + Window + "groundFleetEntry(Clone)/configBtn", TextWriter.Null);
 		Assert.Contains("iconPanel/emptyTipText: 背包中没有战斗单位", Run("screen"));
 
-		player.TryAddItemToPackage(5101, 2, 0, false);
-		player.TryAddItemToPackage(1201, 5, 0, false);
-		Program.Run("click " + Window + "groundFleetEntry(Clone)/configBtn", TextWriter.Null);
-		string screen = Run("screen");
-		Assert.Contains("iconEntryTemplate(Clone): Fighter x2", screen);
-		Assert.DoesNotContain("Gear", screen);
+		// The replicator makes an ingot of the start's ore, then a fighter of the ingot.
+		string recipe = "UIRunner/uiRoot/uiGame/productInfo/recipeEntryTemplate(Clone)";
+		Assert.Contains(recipe + "#4: Fighter", Run("click UIRunner/uiRoot/uiGame/gameMenu/button0", "screen"));
+		Run("click " + recipe, "frames 130", "click " + recipe + "#4", "frames 130", "click UIRunner/uiRoot/uiGame/gameMenu/button4");
+		string screen = Run("click " + Window + "groundFleetEntry(Clone)/configBtn", "screen");
+		Assert.Contains("iconEntryTemplate(Clone): Fighter x1", screen);
+		Assert.DoesNotContain("Iron ore", screen);
 		Program.Run("click UIRunner/uiRoot/uiGame/iconPanel/iconEntryTemplate(Clone)", TextWriter.Null);
 		Program.Run("click " + Window + "groundFleetEntry(Clone)/fighterEntry(Clone)/fighterButton", TextWriter.Null);
 		Assert.Equal(5101, player.mecha.GetFighter(false, 0, 0).protoId);
-		Assert.Equal(1, player.package.GetItemCount(5101));
+		Assert.Equal(0, player.package.GetItemCount(5101));
 		Assert.False(UIRoot.instance.uiGame.iconPanel.active);
 		Assert.Contains("groundFleetEntry(Clone)/countText: 1/3", Run("screen"));
 		GameMain.End();
