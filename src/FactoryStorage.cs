@@ -21,6 +21,39 @@ public class FactoryStorage
 		return id;
 	}
 
+	// The storages' grids, by entity.
+	public void Export(System.IO.BinaryWriter w)
+	{
+		w.Write(0);
+		w.Write(this.storageCursor);
+		for (int i = 1; i < this.storageCursor; i++)
+		{
+			StorageComponent storage = this.storagePool[i];
+			w.Write((storage != null && storage.id == i) ? storage.entityId : 0);
+			if (storage != null && storage.id == i)
+			{
+				storage.Export(out byte[] data);
+				w.Write(data.Length);
+				w.Write(data);
+			}
+		}
+	}
+
+	// Read after the factory built its entities again: each entity's storage takes its grids.
+	public void Import(System.IO.BinaryReader r, PlanetFactory factory)
+	{
+		r.ReadInt32();
+		int count = r.ReadInt32();
+		for (int i = 1; i < count; i++)
+		{
+			int entityId = r.ReadInt32();
+			if (entityId > 0)
+			{
+				this.storagePool[factory.entityPool[entityId].storageId].Import(r.ReadBytes(r.ReadInt32()), out int gridCount);
+			}
+		}
+	}
+
 	// The tanks by id.
 	public TankComponent[] tankPool = new TankComponent[1];
 

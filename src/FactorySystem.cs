@@ -111,6 +111,78 @@ public class FactorySystem {
 		return id;
 	}
 
+	// The assemblers' recipes, the labs' functions and the inserters with their targets and filters, by entity.
+	public void Export(System.IO.BinaryWriter w)
+	{
+		w.Write(0);
+		w.Write(this.assemblerCursor);
+		for (int i = 1; i < this.assemblerCursor; i++)
+		{
+			w.Write((this.assemblerPool[i].id == i) ? this.assemblerPool[i].entityId : 0);
+			w.Write(this.assemblerPool[i].curRecipeId);
+		}
+		w.Write(this.labCursor);
+		for (int i = 1; i < this.labCursor; i++)
+		{
+			w.Write((this.labPool[i].id == i) ? this.labPool[i].entityId : 0);
+			w.Write(this.labPool[i].researchMode);
+			w.Write(this.labPool[i].recipeId);
+			w.Write(this.labPool[i].techId);
+		}
+		w.Write(this.inserterCursor);
+		for (int i = 1; i < this.inserterCursor; i++)
+		{
+			w.Write((this.inserterPool[i].id == i) ? this.inserterPool[i].entityId : 0);
+			w.Write(this.inserterPool[i].pickTarget);
+			w.Write(this.inserterPool[i].insertTarget);
+			w.Write(this.inserterPool[i].filter);
+		}
+	}
+
+	// Read after the factory built its entities again: the assemblers and labs are the entities' own, the
+	// inserters are made anew between their targets.
+	public void Import(System.IO.BinaryReader r)
+	{
+		r.ReadInt32();
+		int count = r.ReadInt32();
+		for (int i = 1; i < count; i++)
+		{
+			int entityId = r.ReadInt32();
+			int recipeId = r.ReadInt32();
+			if (entityId > 0)
+			{
+				this.assemblerPool[this.factory.entityPool[entityId].assemblerId].curRecipeId = recipeId;
+			}
+		}
+		count = r.ReadInt32();
+		for (int i = 1; i < count; i++)
+		{
+			int entityId = r.ReadInt32();
+			bool researchMode = r.ReadBoolean();
+			int recipeId = r.ReadInt32();
+			int techId = r.ReadInt32();
+			if (entityId > 0)
+			{
+				int labId = this.factory.entityPool[entityId].labId;
+				this.labPool[labId].researchMode = researchMode;
+				this.labPool[labId].recipeId = recipeId;
+				this.labPool[labId].techId = techId;
+			}
+		}
+		count = r.ReadInt32();
+		for (int i = 1; i < count; i++)
+		{
+			int entityId = r.ReadInt32();
+			int pickTarget = r.ReadInt32();
+			int insertTarget = r.ReadInt32();
+			int filter = r.ReadInt32();
+			if (entityId > 0)
+			{
+				this.SetInserterFilter(this.NewInserterComponent(entityId, pickTarget, insertTarget), filter);
+			}
+		}
+	}
+
 	// The armor model the mecha editor shows for this factory.
 	public MechaArmorModel mechaArmorModel;
 

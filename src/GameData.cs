@@ -393,7 +393,8 @@ public class GameData
 
     /// <summary>
     /// The game's own fields and the parts that have an Export of their own: the account, the statistics,
-    /// the milestones, the history and the achievements. Import reads them in the same order.
+    /// the milestones, the history, the achievements, the factories and the player. Import reads them in the
+    /// same order.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Export(BinaryWriter w)
@@ -410,6 +411,13 @@ public class GameData
         this.milestoneSystem.Export(w);
         this.history.Export(w);
         this.achievementSystem.Export(w);
+        w.Write(this.factoryCount);
+        for (int i = 0; i < this.factoryCount; i++)
+        {
+            w.Write(this.factories[i].planetId);
+            this.factories[i].Export(w);
+        }
+        this._mainPlayer.Export(w);
     }
 
     /// <summary>
@@ -447,9 +455,9 @@ public class GameData
 
     /// <summary>
     /// The game from a save, for the gameDesc already set: the saved fields and parts are read, the parts
-    /// with no Import of their own (galaxy, space sector, player, game logic) are made as in a new
-    /// game at the saved tick, and the player lands on the saved local planet. The preferences are made
-    /// ready for their Import.
+    /// with no Import of their own (galaxy, space sector, game logic) are made as in a new game at the
+    /// saved tick, and the player lands on the saved local planet, where it reads its own part. The
+    /// preferences are made ready for their Import.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Import(BinaryReader r)
@@ -479,9 +487,16 @@ public class GameData
         this.achievementSystem = new AchievementSystem();
         this.achievementSystem.Init();
         this.achievementSystem.Import(r);
+        // The factories are made again in their saved order (the statistics count them by index).
+        int factoryCount = r.ReadInt32();
+        for (int i = 0; i < factoryCount; i++)
+        {
+            this.GetOrCreateFactory(this.galaxy.PlanetById(r.ReadInt32())).Import(r);
+        }
         this._mainPlayer = Player.Create(this, 1);
         PlanetData planet = this.galaxy.PlanetById(localPlanetId);
         this.ArrivePlanet(planet ?? this.galaxy.PlanetById(this.galaxy.birthPlanetId));
+        this._mainPlayer.Import(r);
     }
 
     /// <summary>

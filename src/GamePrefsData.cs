@@ -261,6 +261,18 @@ public struct GameOption
 			this.resolution.width = int.Parse(res["width"].InnerText);
 			this.resolution.height = int.Parse(res["height"].InnerText);
 		}
+		// The keys rebound in the options; the others keep their defaults.
+		System.Xml.XmlNode keys = doc.DocumentElement["overrideKeys"];
+		if (keys != null)
+		{
+			this.InitKeys();
+			foreach (System.Xml.XmlNode key in keys.ChildNodes)
+			{
+				int id = int.Parse(key.Attributes["id"].Value);
+				this.overrideKeys[id] = new CombineKey(int.Parse(key.Attributes["keyCode"].Value), byte.Parse(key.Attributes["modifier"].Value), CombineKeyTable.Table[id].key.action, bool.Parse(key.Attributes["noneKey"].Value));
+				this.overrideKeysChanged[id] = true;
+			}
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -276,6 +288,23 @@ public struct GameOption
 			{
 				w.WriteElementString(field.Name, System.Convert.ToString(field.GetValue(this), System.Globalization.CultureInfo.InvariantCulture));
 			}
+		}
+		if (this.overrideKeys != null)
+		{
+			w.WriteStartElement("overrideKeys");
+			for (int i = 0; i < this.overrideKeys.Length; i++)
+			{
+				if (this.overrideKeysChanged[i])
+				{
+					w.WriteStartElement("key");
+					w.WriteAttributeString("id", i.ToString());
+					w.WriteAttributeString("keyCode", this.overrideKeys[i].keyCode.ToString());
+					w.WriteAttributeString("modifier", this.overrideKeys[i].modifier.ToString());
+					w.WriteAttributeString("noneKey", this.overrideKeys[i].noneKey.ToString());
+					w.WriteEndElement();
+				}
+			}
+			w.WriteEndElement();
 		}
 	}
 
@@ -536,7 +565,15 @@ public class GamePrefsData
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Restore()
 	{
-		throw null;
+		// The planets take the names they were given in the game.
+		foreach (KeyValuePair<int, string> pair in this.astroNameOverride)
+		{
+			PlanetData planet = this.gameData.galaxy.PlanetById(pair.Key);
+			if (planet != null)
+			{
+				planet.overrideName = pair.Value;
+			}
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

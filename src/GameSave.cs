@@ -183,6 +183,7 @@ public static class GameSave
 				throw new InvalidDataException();
 			}
 			data.preferences.Import(r);
+			data.preferences.Restore();
 		}
 		catch (Exception ex)
 		{

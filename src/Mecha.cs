@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -162,6 +163,26 @@ public class Mecha
 		this.appearance = null;
 		this.mechaArmorModel = null;
 		this.ownerPlayer = null;
+	}
+
+	// The core's energy, the forge with its tasks, the lab and the appearance.
+	public void Export(BinaryWriter w)
+	{
+		w.Write(0);
+		w.Write(this.coreEnergy);
+		this.forge.Export(w);
+		this.lab.Export(w);
+		this.appearance.Export(w);
+	}
+
+	public void Import(BinaryReader r)
+	{
+		r.ReadInt32();
+		this.coreEnergy = r.ReadDouble();
+		this.forge.Import(r);
+		this.lab.Import(r);
+		this.appearance = new MechaAppearance();
+		this.appearance.Import(r);
 	}
 
 	public void SetGuardedMechaShadowShadow()

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// The factory of one planet: the planet it stands on, its place in the game's factory pool and the
 /// systems that run its buildings.
@@ -281,6 +283,68 @@ public class PlanetFactory
 		}
 		this.entityPool[id] = default(EntityData);
 		this.entityRecycle[this.entityRecycleCursor++] = id;
+	}
+
+	// The buildings: each entity's item and pose (0 for a free id), then the state of their components, system by system.
+	public void Export(System.IO.BinaryWriter w)
+	{
+		w.Write(0);
+		w.Write(this.entityCursor);
+		for (int i = 1; i < this.entityCursor; i++)
+		{
+			EntityData entity = this.entityPool[i];
+			w.Write((entity.id == i) ? entity.protoId : 0);
+			if (entity.id == i)
+			{
+				w.Write(entity.pos.x);
+				w.Write(entity.pos.y);
+				w.Write(entity.pos.z);
+				w.Write(entity.rot.x);
+				w.Write(entity.rot.y);
+				w.Write(entity.rot.z);
+				w.Write(entity.rot.w);
+			}
+		}
+		this.factorySystem.Export(w);
+		this.powerSystem.Export(w);
+		this.transport.Export(w);
+		this.factoryStorage.Export(w);
+	}
+
+	// Each entity is built again under its id with the components its prefab names, as the build tool builds it
+	// (the free ids are freed again after); then the systems give the components their state.
+	public void Import(System.IO.BinaryReader r)
+	{
+		r.ReadInt32();
+		int cursor = r.ReadInt32();
+		List<int> freeIds = new List<int>();
+		for (int i = 1; i < cursor; i++)
+		{
+			EntityData entity = default(EntityData);
+			entity.protoId = r.ReadInt32();
+			if (entity.protoId > 0)
+			{
+				entity.pos = new UnityEngine.Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+				entity.rot = new UnityEngine.Quaternion(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+			}
+			int id = this.AddEntityData(entity);
+			if (entity.protoId > 0)
+			{
+				this.CreateEntityLogicComponents(id, LDB.items.Select(entity.protoId).prefabDesc);
+			}
+			else
+			{
+				freeIds.Add(id);
+			}
+		}
+		foreach (int id in freeIds)
+		{
+			this.RemoveEntityData(id);
+		}
+		this.factorySystem.Import(r);
+		this.powerSystem.Import(r, this);
+		this.transport.Import(r);
+		this.factoryStorage.Import(r, this);
 	}
 
 	// The vegetation of the planet and the cluster filter it is shown with.

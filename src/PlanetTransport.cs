@@ -51,6 +51,58 @@ public class PlanetTransport
 		return id;
 	}
 
+	// The stations' names and storage slots, by entity.
+	public void Export(System.IO.BinaryWriter w)
+	{
+		w.Write(0);
+		w.Write(this.stationCursor);
+		for (int i = 1; i < this.stationCursor; i++)
+		{
+			StationComponent station = this.stationPool[i];
+			w.Write((station != null && station.id == i) ? station.entityId : 0);
+			if (station != null && station.id == i)
+			{
+				w.Write(station.name ?? string.Empty);
+				w.Write(station.storage.Length);
+				for (int j = 0; j < station.storage.Length; j++)
+				{
+					w.Write(station.storage[j].itemId);
+					w.Write(station.storage[j].count);
+					w.Write(station.storage[j].inc);
+					w.Write(station.storage[j].max);
+					w.Write((int)station.storage[j].localLogic);
+					w.Write((int)station.storage[j].remoteLogic);
+				}
+			}
+		}
+	}
+
+	// Read after the factory built its entities again: each entity's station takes its name and slots.
+	public void Import(System.IO.BinaryReader r)
+	{
+		r.ReadInt32();
+		int count = r.ReadInt32();
+		for (int i = 1; i < count; i++)
+		{
+			int entityId = r.ReadInt32();
+			if (entityId > 0)
+			{
+				StationComponent station = this.stationPool[this.factory.entityPool[entityId].stationId];
+				station.name = r.ReadString();
+				station.storage = new StationStore[r.ReadInt32()];
+				for (int j = 0; j < station.storage.Length; j++)
+				{
+					station.storage[j].itemId = r.ReadInt32();
+					station.storage[j].count = r.ReadInt32();
+					station.storage[j].inc = r.ReadInt32();
+					station.storage[j].max = r.ReadInt32();
+					station.storage[j].localLogic = (ELogisticStorage)r.ReadInt32();
+					station.storage[j].remoteLogic = (ELogisticStorage)r.ReadInt32();
+				}
+			}
+		}
+	}
+
 	public void Free()
 	{
 		this.factory = null;

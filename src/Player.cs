@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -269,6 +270,36 @@ public class Player
 			this.uPosition = this.planetData.uPosition + (VectorLF3)(this.planetData.runtimeRotation * this.transform.localPosition);
 			this.uRotation = this.planetData.runtimeRotation * this.transform.localRotation;
 		}
+	}
+
+	// The player's place and rotation on its planet, its package and its mecha.
+	public void Export(BinaryWriter w)
+	{
+		w.Write(0);
+		Vector3 pos = this.transform.localPosition;
+		Quaternion rot = this.transform.localRotation;
+		w.Write(pos.x);
+		w.Write(pos.y);
+		w.Write(pos.z);
+		w.Write(rot.x);
+		w.Write(rot.y);
+		w.Write(rot.z);
+		w.Write(rot.w);
+		this.package.Export(out byte[] data);
+		w.Write(data.Length);
+		w.Write(data);
+		this.mecha.Export(w);
+	}
+
+	// Read after the player landed on its saved planet: it stands where it stood.
+	public void Import(BinaryReader r)
+	{
+		r.ReadInt32();
+		this.transform.localPosition = new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+		this.transform.localRotation = new Quaternion(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+		this.UpdateUPose();
+		this.package.Import(r.ReadBytes(r.ReadInt32()), out int gridCount);
+		this.mecha.Import(r);
 	}
 
 	public void GameTick(long time)

@@ -10,6 +10,9 @@ public class PowerGeneratorComponent
 
 	public int id;
 
+	// The entity that holds it.
+	public int entityId;
+
 	public int productId;
 
 	public int productCount;

@@ -21,8 +21,47 @@ public class PowerSystem
 		}
 		int id = this.genCursor++;
 		this.genPool[id].id = id;
+		this.genPool[id].entityId = entityId;
 		factory.entityPool[entityId].powerGenId = id;
 		return id;
+	}
+
+	// The generators' fuel and products, by entity.
+	public void Export(System.IO.BinaryWriter w)
+	{
+		w.Write(0);
+		w.Write(this.genCursor);
+		for (int i = 1; i < this.genCursor; i++)
+		{
+			w.Write((this.genPool[i].id == i) ? this.genPool[i].entityId : 0);
+			w.Write(this.genPool[i].fuelId);
+			w.Write(this.genPool[i].fuelHeat);
+			w.Write(this.genPool[i].productId);
+			w.Write(this.genPool[i].productCount);
+		}
+	}
+
+	// Read after the factory built its entities again: each entity's generator takes its state.
+	public void Import(System.IO.BinaryReader r, PlanetFactory factory)
+	{
+		r.ReadInt32();
+		int count = r.ReadInt32();
+		for (int i = 1; i < count; i++)
+		{
+			int entityId = r.ReadInt32();
+			int fuelId = r.ReadInt32();
+			long fuelHeat = r.ReadInt64();
+			int productId = r.ReadInt32();
+			int productCount = r.ReadInt32();
+			if (entityId > 0)
+			{
+				PowerGeneratorComponent gen = this.genPool[factory.entityPool[entityId].powerGenId];
+				gen.fuelId = fuelId;
+				gen.fuelHeat = fuelHeat;
+				gen.productId = productId;
+				gen.productCount = productCount;
+			}
+		}
 	}
 
 	// Power exchangers by id; slot 0 is never used and a slot whose id is 0 is free.

@@ -53,11 +53,21 @@ public class UIKeyEntry : MonoBehaviour
     public void Start()
     {
         inputUIButton.onClick += OnInputButtonClick;
+        setDefaultUIButton.onClick += OnSetDefaultButtonClick;
     }
 
     public void OnDestroy()
     {
         inputUIButton.onClick -= OnInputButtonClick;
+        setDefaultUIButton.onClick -= OnSetDefaultButtonClick;
+    }
+
+    // The binding takes its default key again.
+    public void OnSetDefaultButtonClick(int data)
+    {
+        optionWin.tempOption.overrideKeys[builtinKey.id] = builtinKey.key;
+        optionWin.tempOption.overrideKeysChanged[builtinKey.id] = false;
+        SetEntry();
     }
 
     // The entry shows its binding and the key the window's option gives it.

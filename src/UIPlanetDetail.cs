@@ -404,6 +404,7 @@ public partial class UIPlanetDetail : ManualBehaviour
         else
         {
             planet.overrideName = str;
+            GameMain.data.preferences.astroNameOverride[planet.id] = str;
             UpdateObserveGroup();
             // planet.id / 100 - 1 is used as the star index, so 305 gives 2. A planet alone in its
             // system passes 0 instead of its id.

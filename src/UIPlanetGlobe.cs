@@ -295,6 +295,7 @@ public class UIPlanetGlobe : ManualBehaviour
 			if (planetData != null && !string.Equals(planetData.displayName, str))
 			{
 				planetData.overrideName = str;
+				GameMain.data.preferences.astroNameOverride[planetData.id] = str;
 				UIRoot.instance.uiGame.OnAnyFunctionWindowOpen();
 			}
 		}
