@@ -186,6 +186,34 @@ public class DysonSphere
 		return layer;
 	}
 
+	// The layers (each with its orbit, then its nodes, frames and shells) and the swarm.
+	public void Export(System.IO.BinaryWriter w)
+	{
+		w.Write(0);
+		w.Write(this.layerCount);
+		for (int i = 0; i < this.layerCount; i++)
+		{
+			DysonSphereLayer layer = this.layersSorted[i];
+			w.Write(layer.orbitRadius);
+			w.Write(layer.protoOrbit.inclination);
+			w.Write(layer.protoOrbit.longitude);
+			layer.Export(w);
+		}
+		this.swarm.Export(w);
+	}
+
+	// Read into the star's new sphere: each layer is added at its orbit again and reads its parts.
+	public void Import(System.IO.BinaryReader r)
+	{
+		r.ReadInt32();
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			this.AddLayer(r.ReadSingle(), r.ReadSingle(), r.ReadSingle()).Import(r);
+		}
+		this.swarm.Import(r);
+	}
+
 	// The layer with the id is taken away.
 	public void RemoveLayer(int id)
 	{

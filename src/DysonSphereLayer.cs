@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 public class DysonSphereLayer
@@ -290,6 +291,92 @@ public class DysonSphereLayer
 		}
 		this.shellPool[id] = shell;
 		return id;
+	}
+
+	// The nodes (with their progress), the frames between them and the shells over them.
+	public void Export(BinaryWriter w)
+	{
+		w.Write(0);
+		w.Write(this.nodeCount);
+		for (int i = 1; i < this.nodeCursor; i++)
+		{
+			DysonNode node = this.nodePool[i];
+			if (node != null)
+			{
+				w.Write(node.id);
+				w.Write(node.protoId);
+				w.Write(node.pos.x);
+				w.Write(node.pos.y);
+				w.Write(node.pos.z);
+				w.Write(node.sp);
+			}
+		}
+		w.Write(this.frameCount);
+		for (int i = 1; i < this.frameCursor; i++)
+		{
+			DysonFrame frame = this.framePool[i];
+			if (frame != null)
+			{
+				w.Write(frame.protoId);
+				w.Write(frame.nodeA.id);
+				w.Write(frame.nodeB.id);
+				w.Write(frame.euler);
+				w.Write(frame.spA);
+				w.Write(frame.spB);
+			}
+		}
+		w.Write(this.shellCount);
+		for (int i = 1; i < this.shellCursor; i++)
+		{
+			DysonShell shell = this.shellPool[i];
+			if (shell != null)
+			{
+				w.Write(shell.protoId);
+				w.Write(shell.nodes.Count);
+				foreach (DysonNode node in shell.nodes)
+				{
+					w.Write(node.id);
+				}
+			}
+		}
+	}
+
+	// The parts are made again on the new layer; the frames and shells find their nodes by the ids saved.
+	public void Import(BinaryReader r)
+	{
+		r.ReadInt32();
+		Dictionary<int, int> nodeIds = new Dictionary<int, int>();
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int savedId = r.ReadInt32();
+			int protoId = r.ReadInt32();
+			int id = this.NewDysonNode(protoId, new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle()));
+			this.nodePool[id].sp = r.ReadInt32();
+			nodeIds[savedId] = id;
+		}
+		count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int protoId = r.ReadInt32();
+			int nodeA = nodeIds[r.ReadInt32()];
+			int nodeB = nodeIds[r.ReadInt32()];
+			int id = this.NewDysonFrame(protoId, nodeA, nodeB, r.ReadBoolean());
+			this.framePool[id].spA = r.ReadInt32();
+			this.framePool[id].spB = r.ReadInt32();
+		}
+		count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int protoId = r.ReadInt32();
+			List<int> shellNodes = new List<int>();
+			int nodeCount = r.ReadInt32();
+			for (int j = 0; j < nodeCount; j++)
+			{
+				shellNodes.Add(nodeIds[r.ReadInt32()]);
+			}
+			this.NewDysonShell(protoId, shellNodes);
+		}
 	}
 
 	// The node goes, and the frames and shells it holds with it.

@@ -238,6 +238,38 @@ public class DysonSwarm
 		}
 	}
 
+	// The sail orbits: their radius, tilt, ascending node, whether they are on and their colour.
+	public void Export(System.IO.BinaryWriter w)
+	{
+		w.Write(0);
+		List<int> ids = this.orbitIds;
+		w.Write(ids.Count);
+		foreach (int id in ids)
+		{
+			w.Write(this.orbits[id].radius);
+			w.Write(this.orbits[id].inclination);
+			w.Write(this.orbits[id].lan);
+			w.Write(this.orbits[id].enabled);
+			w.Write(this.orbits[id].color.r);
+			w.Write(this.orbits[id].color.g);
+			w.Write(this.orbits[id].color.b);
+			w.Write(this.orbits[id].color.a);
+		}
+	}
+
+	// Each orbit is made again on the new swarm.
+	public void Import(System.IO.BinaryReader r)
+	{
+		r.ReadInt32();
+		int count = r.ReadInt32();
+		for (int i = 0; i < count; i++)
+		{
+			int id = this.NewOrbit(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+			this.orbits[id].enabled = r.ReadBoolean();
+			this.orbits[id].color = new Color(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+		}
+	}
+
 	// The orbit takes the radius, inclination and ascending node of the data.
 	public void ModifyOrbit(int id, DysonOrbitData data)
 	{

@@ -393,7 +393,7 @@ public class GameData
 
     /// <summary>
     /// The game's own fields and the parts that have an Export of their own: the account, the statistics,
-    /// the milestones, the history, the achievements, the factories and the player. Import reads them in the
+    /// the milestones, the history, the achievements, the factories, the Dyson spheres and the player. Import reads them in the
     /// same order.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -416,6 +416,15 @@ public class GameData
         {
             w.Write(this.factories[i].planetId);
             this.factories[i].Export(w);
+        }
+        w.Write(this.dysonSpheres.Length);
+        for (int i = 0; i < this.dysonSpheres.Length; i++)
+        {
+            w.Write(this.dysonSpheres[i] != null);
+            if (this.dysonSpheres[i] != null)
+            {
+                this.dysonSpheres[i].Export(w);
+            }
         }
         this._mainPlayer.Export(w);
     }
@@ -492,6 +501,14 @@ public class GameData
         for (int i = 0; i < factoryCount; i++)
         {
             this.GetOrCreateFactory(this.galaxy.PlanetById(r.ReadInt32())).Import(r);
+        }
+        int sphereCount = r.ReadInt32();
+        for (int i = 0; i < sphereCount; i++)
+        {
+            if (r.ReadBoolean())
+            {
+                this.CreateDysonSphere(i).Import(r);
+            }
         }
         this._mainPlayer = Player.Create(this, 1);
         PlanetData planet = this.galaxy.PlanetById(localPlanetId);
