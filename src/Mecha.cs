@@ -180,6 +180,11 @@ public class Mecha
 		r.ReadInt32();
 		this.coreEnergy = r.ReadDouble();
 		this.forge.Import(r);
+		// A task took its items from the package when it was queued: it holds them all.
+		foreach (ForgeTask task in this.forge.tasks)
+		{
+			System.Array.Copy(task.itemCounts, task.served, task.itemCounts.Length);
+		}
 		this.lab.Import(r);
 		this.appearance = new MechaAppearance();
 		this.appearance.Import(r);

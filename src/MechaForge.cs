@@ -524,6 +524,7 @@ public class MechaForge
         forgeTask.recipeId = recipeId;
         forgeTask.recipeProto = recipeProto;
         forgeTask.count = count;
+        forgeTask.countDown = count;
         forgeTask.tick = 0;
         forgeTask.tickSpend = 0;
         forgeTask.parentTaskIndex = -1;

@@ -7,6 +7,7 @@ using Xunit;
 namespace Tests;
 
 using Assert = Xunit.Assert;
+using static Tests.Lines;
 
 [Collection("boot")]
 public class SaveLoadTests
@@ -137,6 +138,172 @@ public class SaveLoadTests
 		Assert.Same(data, GameMain.data);
 		StandInHost.RunFrames(1);
 		Assert.Equal(6L, GameMain.gameTick);
+	}
+
+	private const string Load = "UIRunner/uiRoot/loadGameWindow/";
+
+	private const string Options = "UIRunner/uiRoot/optionWindow/";
+
+	// The game is saved under the name from the Esc menu and loaded back from its load window, as a user does
+	// (an Escape first leaves a build mode).
+	private static void SaveAndLoad(string name)
+	{
+		Run("key Mouse1", "frames 1");
+		while (!UIRoot.instance.uiGame.escMenu.active)
+		{
+			Run("key Escape", "frames 1");
+		}
+		Run("click UIRunner/uiRoot/uiGame/escMenu/button2", "type UIRunner/uiRoot/saveGameWindow/nameInput " + name, "click UIRunner/uiRoot/saveGameWindow/saveButton");
+		Run("key Escape", "click UIRunner/uiRoot/uiGame/escMenu/button3", "click " + Load + "scrollContentRect/" + name + "/button", "click " + Load + "loadButton", "frames 2");
+	}
+
+	[Fact]
+	public void LoadedPlayerStandsWhereItStoodWithItsPackageCoreEnergyAndForgeTask()
+	{
+		StartGame(42, 16);
+		Run("frames 3", "key W", "key W", "key W", "key W", "key W", "frames 2", "key P", "frames 1", "click UIRunner/uiRoot/uiGame/productInfo/recipeEntryTemplate(Clone)", "key P");
+		Player player = GameMain.mainPlayer;
+		Vector3 pos = player.transform.localPosition;
+		double energy = player.mecha.coreEnergy;
+		int ore = player.package.GetItemCount(1001);
+		Assert.Single(player.mecha.forge.tasks);
+		string before = Run("key G", "frames 1", "screen");
+		Run("key G");
+
+		SaveAndLoad("player");
+		Assert.NotSame(player, GameMain.mainPlayer);
+		player = GameMain.mainPlayer;
+		Assert.Equal(pos, player.transform.localPosition);
+		Assert.InRange(player.mecha.coreEnergy, energy - 1e4, energy);
+		Assert.Equal(ore, player.package.GetItemCount(1001));
+		Assert.Single(player.mecha.forge.tasks);
+		string after = Run("key G", "frames 1", "screen");
+		Assert.Contains(Line(before, "planetGlobe/positionText1"), after);
+		Run("key G", "frames 150");
+		Assert.Equal(1, player.package.GetItemCount(1101));
+	}
+
+	[Fact]
+	public void LoadedFactoryHoldsItsBuildingsWithTheBoxContentAndStationName()
+	{
+		StartGame(42, 16);
+		Run("frames 3");
+		InHand(2101);
+		Run("mouse 960 540", "key Mouse0", "key Mouse1");
+		InHand(2103);
+		Run("mouse 1300 540", "key Mouse0", "key Mouse1", "key Mouse0", "frames 4", "type UIRunner/uiRoot/uiGame/windowTrans/stationWindow/nameInput Hub");
+		PlanetFactory factory = GameMain.localPlanet.factory;
+		int boxEntity = factory.factoryStorage.storagePool[1].entityId;
+		factory.factoryStorage.storagePool[1].AddItem(1001, 7, 0, out int remainInc);
+		int entities = factory.entityCount;
+
+		SaveAndLoad("factory");
+		Assert.NotSame(factory, GameMain.localPlanet.factory);
+		factory = GameMain.localPlanet.factory;
+		Assert.Equal(entities, factory.entityCount);
+		Assert.Equal(7, factory.factoryStorage.storagePool[factory.entityPool[boxEntity].storageId].GetItemCount(1001));
+		string screen = Run("mouse 1300 540", "key Mouse0", "frames 4", "screen");
+		Assert.Contains("stationWindow/nameInput: Hub", screen);
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
+
+	[Fact]
+	public void ABuildingKeepsItsIdAfterALoadAndADismantledOnesIdStaysFreeForTheNext()
+	{
+		StartGame(42, 16);
+		Run("frames 3");
+		InHand(2101);
+		Run("mouse 960 540", "key Mouse0", "mouse 1300 540", "key Mouse0", "key Mouse1", "key X", "mouse 960 540", "key Mouse0", "key Mouse1");
+		PlanetFactory factory = GameMain.localPlanet.factory;
+		Assert.Equal(1, factory.entityCount);
+		Vector3 pos = factory.entityPool[2].pos;
+
+		SaveAndLoad("freed");
+		factory = GameMain.localPlanet.factory;
+		Assert.Equal(1, factory.entityCount);
+		Assert.Equal(0, factory.entityPool[1].id);
+		Assert.Equal(new[] { 2, 2101 }, new[] { factory.entityPool[2].id, factory.entityPool[2].protoId });
+		Assert.Equal(pos, factory.entityPool[2].pos);
+		Assert.Equal(1, factory.AddEntityData(default(EntityData)));
+	}
+
+	[Fact]
+	public void APlanetRenamedInTheGlobeKeepsItsNameAfterALoad()
+	{
+		StartGame(42, 16);
+		Run("frames 3", "type UIRunner/uiRoot/uiGame/planetGlobe/nameInput Home");
+		Assert.Equal("Home", GameMain.data.preferences.astroNameOverride[GameMain.localPlanet.id]);
+
+		SaveAndLoad("names");
+		Assert.Equal("Home", GameMain.localPlanet.displayName);
+		Assert.Contains("planetGlobe/geoInfoText: Home", Run("key G", "frames 1", "screen"));
+	}
+
+	[Fact]
+	public void DysonLayerWithItsNodesAndFrameAndTheSwarmOrbitComeBackWithTheSpheresPower()
+	{
+		const string Panel = "UIRunner/uiRoot/uiGame/dysonEditor/controlPanel/";
+		StartGame(42, 8);
+		Run("frames 2", "key Y", "frames 1", "click " + Panel + "hierarchy/layerPanel/layerAddButton", "type " + Panel + "addLayerDialogue/input0 30000", "click " + Panel + "addLayerDialogue/okButton");
+		UIDysonEditor editor = UIRoot.instance.uiGame.dysonEditor;
+		DysonSphere sphere = editor.sphere;
+		DysonSphereLayer layer = sphere.layersSorted[0];
+		Run("click " + Panel + "toolbox/nodeButton");
+		DysonEditorTests.PointAt(editor, new DysonNode { pos = new Vector3(0f, 0f, 30000f) });
+		Run("key Mouse0");
+		DysonEditorTests.PointAt(editor, new DysonNode { pos = Quaternion.Euler(0f, 15f, 0f) * new Vector3(0f, 0f, 30000f) });
+		Run("key Mouse0", "click " + Panel + "toolbox/frameButton");
+		DysonEditorTests.PointAt(editor, new DysonNode { pos = new Vector3(0f, 0f, 30000f) });
+		Run("key Mouse0");
+		DysonEditorTests.PointAt(editor, new DysonNode { pos = Quaternion.Euler(0f, 15f, 0f) * new Vector3(0f, 0f, 30000f) });
+		Run("key Mouse0");
+		sphere.swarm.NewOrbit(20000f, 10f, 30f);
+		Assert.Equal(new[] { 2, 1 }, new[] { layer.nodeCount, layer.frameCount });
+		long power = sphere.power;
+		Run("key Escape");
+
+		SaveAndLoad("dyson");
+		DysonSphere loaded = GameMain.data.dysonSpheres[sphere.starData.index];
+		Assert.NotSame(sphere, loaded);
+		Assert.Equal(1, loaded.layerCount);
+		DysonSphereLayer loadedLayer = loaded.layersSorted[0];
+		Assert.Equal(new[] { 2, 1 }, new[] { loadedLayer.nodeCount, loadedLayer.frameCount });
+		Assert.Equal(30000f, loadedLayer.orbitRadius);
+		Assert.Same(loadedLayer.nodePool[2], loadedLayer.framePool[1].nodeB);
+		Assert.Equal(power, loaded.power);
+		Assert.Equal(20000f, loaded.swarm.GetOrbit(1).radius);
+		Assert.Contains("layerButton0/text", Run("key Y", "frames 1", "screen"));
+	}
+
+	[Fact]
+	public void AKeyReboundInTheOptionsIsThatKeyAfterARestartAndAResetKeyStaysReset()
+	{
+		const string Entry = Options + "keyScrollContentRect/打开科技树/";
+		try
+		{
+			Boot.Start(new string[0]);
+			Run("frames 1", "click UIRunner/uiRoot/uiMainMenu/optionsButton", "click " + Entry + "inputUIButton", "key J", "click " + Options + "applyButton");
+			Boot.Start(new string[0]);
+			Assert.Contains(Entry + "keyText: J", Run("frames 1", "click UIRunner/uiRoot/uiMainMenu/optionsButton", "screen"));
+			Run("click " + Entry + "setDefaultUIButton", "click " + Options + "applyButton");
+			Boot.Start(new[] { "42", "16" });
+			Run("frames 2", "key J");
+			Assert.False(UIRoot.instance.uiGame.techTree.active);
+			Run("key T");
+			Assert.True(UIRoot.instance.uiGame.techTree.active);
+		}
+		finally
+		{
+			DSPGame.globalOption.SetDefault();
+			DSPGame.globalOption.FreeKeys();
+			DSPGame.globalOption.SaveGlobal();
+		}
+	}
+
+	// The line of the screen that shows the text at the path.
+	private static string Line(string screen, string path)
+	{
+		return System.Array.Find(screen.Split('\n'), l => l.Contains(path + ":"));
 	}
 
 	private static GameData StartGame(int seed, int starCount)
