@@ -276,6 +276,7 @@ public class Player
 	public void Export(BinaryWriter w)
 	{
 		w.Write(0);
+		w.Write(this.planetData != null);
 		Vector3 pos = this.transform.localPosition;
 		Quaternion rot = this.transform.localRotation;
 		w.Write(pos.x);
@@ -291,13 +292,19 @@ public class Player
 		this.mecha.Export(w);
 	}
 
-	// Read after the player landed on its saved planet: it stands where it stood.
+	// Read after the player landed on its saved planet: it stands where it stood (saved in space, where it landed).
 	public void Import(BinaryReader r)
 	{
 		r.ReadInt32();
-		this.transform.localPosition = new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
-		this.transform.localRotation = new Quaternion(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
-		this.UpdateUPose();
+		bool onPlanet = r.ReadBoolean();
+		Vector3 pos = new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+		Quaternion rot = new Quaternion(r.ReadSingle(), r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+		if (onPlanet)
+		{
+			this.transform.localPosition = pos;
+			this.transform.localRotation = rot;
+			this.UpdateUPose();
+		}
 		this.package.Import(r.ReadBytes(r.ReadInt32()), out int gridCount);
 		this.mecha.Import(r);
 	}
