@@ -55,6 +55,7 @@ public partial class UIDeepProfiler : ManualBehaviour
     DeepProfiler.DeactivateProfilerSetting();
 
     barGraph.threadList.Refresh();
+    bottomPanel._Open();
   }
 
   public override void _OnClose()

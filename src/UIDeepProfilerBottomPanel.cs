@@ -37,6 +37,7 @@ public class UIDeepProfilerBottomPanel : ManualBehaviour
 
   public override void _OnOpen()
   {
+    infos._Open();
   }
 
   public override void _OnClose()

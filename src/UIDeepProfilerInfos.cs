@@ -99,18 +99,79 @@ public partial class UIDeepProfilerInfos : ManualBehaviour
 
   public override void _OnLateUpdate()
   {
+    UpdateCPUPart();
   }
 
+  // One legend entry for each entry the profiler records, named as the profiler names it.
   public void Refresh()
   {
+    DPEntryLength = (int)DPEntry.End;
+    if( legendEnties.Length != DPEntryLength )
+    {
+      legendEnties = new UIDeepProfilerLegendEntry[DPEntryLength];
+      for( int i = 0; i < DPEntryLength; i++ )
+        legendEnties[i] = Instantiate( legendEntryPrefab, legendGroupRect );
+      timeCostsTotalFrame = new float[DPEntryLength];
+      timeCostsMaxFrame = new float[DPEntryLength];
+      timeCostsSummaryFrame = new float[DPEntryLength];
+      timeCostsTotalAve = new float[DPEntryLength];
+      timeCostsMaxAve = new float[DPEntryLength];
+      timeCostsSummaryAve = new float[DPEntryLength];
+    }
+    for( int i = 0; i < DPEntryLength; i++ )
+      legendEnties[i].Init( (DPEntry)i, Color.white );
+    RefreshEntryNames();
+    ResetCpuStatAverageWindow();
   }
 
   public void SetProfilerExtraCost()
   {
   }
 
+  // The time (ms) each entry took in the samples of the frame: in all on every thread, its longest sample, and in
+  // all on the main thread (the summary); slid into the averages, shown by the legend and the summary texts.
   public void UpdateCPUPart()
   {
+    for( int i = 0; i < DPEntryLength; i++ )
+    {
+      timeCostsTotalFrame[i] = 0;
+      timeCostsMaxFrame[i] = 0;
+      timeCostsSummaryFrame[i] = 0;
+    }
+    for( int thread = -1; thread < DeepProfiler.threadStacks.Length - 1; thread++ )
+    {
+      DeepProfilerSample[] samples = DeepProfiler.GetSamples( thread, out int cursor );
+      for( int j = 0; j < cursor; j++ )
+      {
+        int entry = (int)samples[j].type;
+        float cost = (float)(samples[j].duration * 1000.0);
+        timeCostsTotalFrame[entry] += cost;
+        timeCostsMaxFrame[entry] = Mathf.Max( timeCostsMaxFrame[entry], cost );
+        if( thread == -1 )
+          timeCostsSummaryFrame[entry] += cost;
+      }
+    }
+    SlideAverage();
+    SummarizeCpuStats();
+
+    float[] legendCosts = legendTimeCostsAve;
+    for( int i = 0; i < DPEntryLength; i++ )
+      legendEnties[i].RefreshTimeCostText( legendCosts[i] );
+    summaryTexts[0].text = SummaryText( "Average per frame", timeCostsTotalAve );
+    summaryTexts[1].text = SummaryText( "Largest per frame", timeCostsMaxAve );
+  }
+
+  // The entries that took time, one a line, with their figures.
+  public string SummaryText( string title, float[] costs )
+  {
+    sb.Clear();
+    sb.Append( title );
+    for( int i = 0; i < DPEntryLength; i++ )
+    {
+      if( costs[i] > 0 )
+        sb.Append( '\n' ).Append( DeepProfiler.entryNames[i] ).Append( "  " ).Append( costs[i].ToString( "0.000" ) ).Append( " ms" );
+    }
+    return sb.ToString();
   }
 
   public void SummarizeCpuStats()
@@ -167,6 +228,8 @@ public partial class UIDeepProfilerInfos : ManualBehaviour
 
   public void RefreshEntryNames()
   {
+    for( int i = 0; i < DPEntryLength; i++ )
+      legendEnties[i].RefreshNameText();
   }
 
   public void RegisterBinding()

@@ -44,6 +44,8 @@ public class UIDeepProfilerLegendEntry : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Init(DPEntry _type, Color _color)
     {
+        type = _type;
+        color = _color;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -54,6 +56,7 @@ public class UIDeepProfilerLegendEntry : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void RefreshNameText()
     {
+        nameText.text = DeepProfiler.entryNames[(int)type];
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -69,6 +72,9 @@ public class UIDeepProfilerLegendEntry : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void RefreshTimeCostText(float cost)
     {
+        sb.Clear();
+        sb.Append(cost.ToString("0.000")).Append(" ms");
+        timeCostText.text = sb.ToString();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -35,6 +35,10 @@ public static class Boot
 		VFAudio.coldTimes = new long[1024];
 		// The scene's root of the game's runtime objects (the player, pooled sound players).
 		StandInHost.Boot("GameScene", typeof(GameScene));
+		// The deep profiler's sample stacks, and the scene's scripts that time each frame's Update and LateUpdate
+		// (the first and the last of them).
+		DeepProfiler.Init();
+		StandInHost.Boot("DeepProfiler", typeof(DeepProfilerEarlyScript), typeof(DeepProfilerLateScript));
 		// The UI: the event system and the UI runner with the UI root, whose open shows the main menu. The
 		// scene's references go 13 objects deep (the profiler's mask blocks in the option window).
 		StandInHost.FillDepth = 13;
@@ -168,6 +172,14 @@ public static class Boot
 			titleCards.colorCards[i] = new GameObject("colorCard" + i).AddComponent<UnityEngine.UI.Image>();
 			titleCards.colorCards[i].transform.SetParent(titleCards.transform, false);
 			titleCards.colorCards[i].gameObject.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => titleCards.OnCardButtonClick(index));
+		}
+		// The deep profiler's summary texts: the entries' average and largest time per frame.
+		UIDeepProfilerInfos profilerInfos = runner.uiRoot.deepProfiler.bottomPanel.infos;
+		profilerInfos.summaryTexts = new UnityEngine.UI.Text[2];
+		for (int i = 0; i < profilerInfos.summaryTexts.Length; i++)
+		{
+			profilerInfos.summaryTexts[i] = new GameObject("summaryText" + i).AddComponent<UnityEngine.UI.Text>();
+			profilerInfos.summaryTexts[i].transform.SetParent(profilerInfos.transform, false);
 		}
 		// The UPS tool's speed buttons are images the pointer meets (their clicks are on the UI).
 		runner.uiRoot.uiGame.upsTool.simSpeedDecreaseButton.gameObject.AddComponent<UnityEngine.UI.Image>();

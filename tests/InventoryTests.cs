@@ -67,6 +67,47 @@ public class InventoryTests
 		Assert.Equal(20, package.grids[0].recycleCount);
 	}
 
+	[Fact]
+	public void OpeningTheInventoryLogsNoWarning()
+	{
+		Boot.Start(new[] { "42", "16" });
+		System.Collections.Generic.List<string> warnings = new System.Collections.Generic.List<string>();
+		System.Action<string, string> onLogged = (level, text) => { if (level == "Warning") warnings.Add(text); };
+		StandInHost.Logged += onLogged;
+		try
+		{
+			Run("frames 2", "key I", "frames 1");
+		}
+		finally
+		{
+			StandInHost.Logged -= onLogged;
+		}
+		Assert.True(UIRoot.instance.uiGame.inventoryWindow.active);
+		Assert.Empty(warnings);
+	}
+
+	[Fact]
+	public void DeliveryPanelsItemPickerWarnsOfNoItemAndClosesTheSettingPanel()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 2", "key I", "frames 1");
+		UIPlayerDeliveryPanel panel = UIRoot.instance.uiGame.inventoryWindow.deliveryPanel;
+		System.Collections.Generic.List<string> warnings = new System.Collections.Generic.List<string>();
+		System.Action<string, string> onLogged = (level, text) => { if (level == "Warning") warnings.Add(text); };
+		StandInHost.Logged += onLogged;
+		try
+		{
+			panel.settingPanelGroup.gameObject.SetActive(true);
+			panel.OnItemPickerReturn(null);
+			Assert.False(panel.settingPanelGroup.gameObject.activeSelf);
+			Assert.Equal(new[] { "Invalid item type !" }, warnings);
+		}
+		finally
+		{
+			StandInHost.Logged -= onLogged;
+		}
+	}
+
 	// The game UI holds the sandbox menu (a sandbox game opens it, see ReplicateTests): the test turns the game's
 	// sandbox tools on and opens the menu on the player's controller.
 	private static UISandboxMenu OpenSandboxMenu()
