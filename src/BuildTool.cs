@@ -225,7 +225,15 @@ public abstract class BuildTool
             this.castGround = Physics.Raycast(this.mouseRay, out hit, 800f, (int)LayerMaskPreset.Terrain);
             if (this.castGround)
             {
+                // The ground's sphere lies at the planet's radius, under its land: the cursor's place is where the
+                // ray meets the land's height (the height a building stands at), stepped back along the ray.
+                Vector3 dir = this.mouseRay.direction.normalized;
                 this.castGroundPos = hit.point;
+                for (int i = 0; i < 8; i++)
+                {
+                    float rise = Mathf.Max(this.planet.data.QueryHeight(this.castGroundPos), this.planet.radius) - this.castGroundPos.magnitude;
+                    this.castGroundPos += dir * (rise / Vector3.Dot(dir, this.castGroundPos.normalized));
+                }
             }
         }
         this.castObjectId = this.castGround ? this.GetObjectAt(this.castGroundPos) : 0;

@@ -96,11 +96,14 @@ public class Mecha
 
 	public ModuleFleet[] spaceFleets;
 
+	// What the forge used is counted in the production statistics, as the mecha editor counts its use.
 	public void AddConsumptionStat(int itemId, int count, object nebulaPlayer)
 	{
 		long num;
 		this.consumptionStat.TryGetValue(itemId, out num);
 		this.consumptionStat[itemId] = num + (long)count;
+		int[] consumeRegister = GameMain.statistics.production.productionIOEntries.consumeRegister;
+		consumeRegister[itemId] += count;
 	}
 
 	public float replicateFactor

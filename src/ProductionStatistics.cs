@@ -33,12 +33,18 @@ public class ProductionStatistics
 
 	/// <summary>
 	/// Items made and used outside the factories (by the player and the mecha), counted in the
-	/// registers of one stat of their own; its parts are made on first use.
+	/// registers of the local planet's stat, which the statistics count each tick; where the player
+	/// stands on no factory, in one stat of their own, whose parts are made on first use.
 	/// </summary>
 	public FactoryProductionStat productionIOEntries
 	{
 		get
 		{
+			PlanetData localPlanet = this.gameData.localPlanet;
+			if (localPlanet != null && localPlanet.factoryIndex >= 0)
+			{
+				return this.factoryStatPool[localPlanet.factoryIndex];
+			}
 			if (this._productionIOEntries.productStats == null)
 			{
 				this._productionIOEntries.InitParts();

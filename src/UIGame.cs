@@ -250,6 +250,11 @@ public class UIGame : ManualBehaviour
 			}
 		}
 		int inspectee = (player != null && player.controller != null && player.controller.actionInspect != null) ? player.controller.actionInspect.inspectee : 0;
+		// A building window closed (Escape, its close button) ends the inspection: a click on the building opens it again.
+		if (inspectee > 0 && inspectee == this.inspecteeId && !System.Array.Exists(this.buildingWindows, window => window.active))
+		{
+			inspectee = player.controller.actionInspect.inspectee = 0;
+		}
 		if (inspectee != this.inspecteeId)
 		{
 			this.inspecteeId = inspectee;
@@ -287,28 +292,22 @@ public class UIGame : ManualBehaviour
 	// The window of an inspected mining machine.
 	public UIMinerWindow minerWindow;
 
+	// The windows that an inspected building opens.
+	public ManualBehaviour[] buildingWindows
+	{
+		get
+		{
+			return new ManualBehaviour[] { this.inserterWindow, this.generatorWindow, this.exchangerWindow, this.accumulatorWindow, this.turretWindow, this.fieldGeneratorWindow, this.ejectorWindow, this.markerWindow, this.dispenserWindow, this.powerNodeWindow, this.beltWindow, this.storageWindow, this.stationWindow, this.fractionatorWindow, this.spraycoaterWindow, this.trafficMonitorWindow, this.labWindow, this.tankWindow, this.minerWindow };
+		}
+	}
+
 	// The building windows close, and the window of the inspected entity of the local factory opens on it.
 	public void OnPlayerInspecteeChange(int entityId)
 	{
-		this.inserterWindow._Close();
-		this.generatorWindow._Close();
-		this.exchangerWindow._Close();
-		this.accumulatorWindow._Close();
-		this.turretWindow._Close();
-		this.fieldGeneratorWindow._Close();
-		this.ejectorWindow._Close();
-		this.markerWindow._Close();
-		this.dispenserWindow._Close();
-		this.powerNodeWindow._Close();
-		this.beltWindow._Close();
-		this.storageWindow._Close();
-		this.stationWindow._Close();
-		this.fractionatorWindow._Close();
-		this.spraycoaterWindow._Close();
-		this.trafficMonitorWindow._Close();
-		this.labWindow._Close();
-		this.tankWindow._Close();
-		this.minerWindow._Close();
+		foreach (ManualBehaviour window in this.buildingWindows)
+		{
+			window._Close();
+		}
 		PlanetFactory factory = GameMain.data.factory;
 		if (factory == null || entityId <= 0 || entityId >= factory.entityCursor)
 		{

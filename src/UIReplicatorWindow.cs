@@ -32,10 +32,16 @@ public class UIReplicatorWindow : UIGamePanel
 		}
 	}
 
-	// The forge takes the recipe's items from the package and makes one run; without them it refuses.
+	// The forge takes the recipe's items from the package and makes one run; without them it refuses, and a
+	// warning tip shows the user the error it logged for the refusal.
 	public void OnRecipeClick(int recipeId)
 	{
 		bool useBottleneckItem;
-		GameMain.mainPlayer.mecha.forge.TryAddTaskIterate(LDB.recipes.Select(recipeId), 1, out useBottleneckItem);
+		int logged = Log.lines.Count;
+		if (!GameMain.mainPlayer.mecha.forge.TryAddTaskIterate(LDB.recipes.Select(recipeId), 1, out useBottleneckItem) && Log.lines.Count > logged)
+		{
+			string line = Log.lines[Log.lines.Count - 1];
+			UIRealtimeTip.Popup(line.Substring(line.IndexOf("] ") + 2), true);
+		}
 	}
 }

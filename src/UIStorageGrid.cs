@@ -208,13 +208,47 @@ public class UIStorageGrid : ManualBehaviour, IPointerClickHandler
 		}
 	}
 
-	// A click on a grid of the player's package (on its count): the hand takes up the grid's item.
+	// A click on a grid of the player's package (on its count): the hand takes up the grid's item. On a grid of
+	// another storage (a box), the item in hand goes from the package into the storage, as much as its stacks
+	// take, and the hand empties when none is left; with an empty hand the grid's items go into the package, as
+	// many as find room, and the hand takes them up.
 	public void OnPointerClick(PointerEventData eventData)
 	{
 		this.mouseOnGridIndex = Array.IndexOf(this.numTexts, eventData.pointerEnter.GetComponent<Text>());
-		if (this.mouseOnGridIndex >= 0 && this.storage == GameMain.mainPlayer.package)
+		Player player = GameMain.mainPlayer;
+		UIHand hand = UIRoot.instance.uiGame.hand;
+		if (this.mouseOnGridIndex < 0)
 		{
-			UIRoot.instance.uiGame.hand.TryPickItemFromPackage(this.mouseOnGridIndex);
+			return;
+		}
+		if (this.storage == player.package)
+		{
+			hand.TryPickItemFromPackage(this.mouseOnGridIndex);
+			return;
+		}
+		int inc;
+		int remainInc;
+		int itemId = player.inhandItemId;
+		if (itemId > 0)
+		{
+			int taken = player.package.TakeItem(itemId, player.package.GetItemCount(itemId), out inc);
+			int put = this.storage.AddItem(itemId, taken, inc, out remainInc);
+			player.package.AddItem(itemId, taken - put, remainInc, out remainInc);
+			if (player.package.GetItemCount(itemId) == 0)
+			{
+				player.inhandItemId = 0;
+			}
+		}
+		else if (this.storage.grids[this.mouseOnGridIndex].itemId > 0)
+		{
+			StorageComponent.GRID grid = this.storage.grids[this.mouseOnGridIndex];
+			int taken = this.storage.TakeItem(grid.itemId, grid.count, out inc);
+			int added = player.package.AddItem(grid.itemId, taken, inc, out remainInc);
+			this.storage.AddItem(grid.itemId, taken - added, remainInc, out remainInc);
+			if (added > 0)
+			{
+				hand.TryPickItemFromPackage(player.package.FindItemIndex(grid.itemId) - 1);
+			}
 		}
 	}
 

@@ -104,7 +104,7 @@ namespace UnityEngine
         public static void SetKeyHeld(KeyCode key, bool held) { Input.Hold(key, held); }
         public static void PressMouse(int button) { Input.Press(KeyCode.Mouse0 + button); }
         public static void SetMouseHeld(int button, bool held) { Input.Hold(KeyCode.Mouse0 + button, held); }
-        public static void SetMousePosition(Vector2 position) { Input.SetMouse(position); }
+        public static void SetMousePosition(Vector2 position) { Input.SetMouse(position); UIDriver.PointerOver = null; }
         public static void ScrollMouse(float delta) { Input.Scroll(delta); }
         /// <summary>Input.inputString for the coming frame.</summary>
         public static void TypeText(string s) { Input.Type(s); }

@@ -219,6 +219,7 @@ namespace UnityEngine
             {
                 Time.BeginFrame(StandInHost.FrameTime);
                 Input.BeginFrame();
+                if (Input.GetMouseButtonDown(0)) UIDriver.PressOnNothing();
                 if (Time.timeScale > 0f)
                 {
                     StartPass();

@@ -248,6 +248,14 @@ namespace UnityEngine.UI
             base.OnDeselect(eventData);
         }
 
+        // A pressed field takes the focus whatever its navigation, as Unity's does.
+        public override void OnPointerDown(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left) return;
+            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject, eventData);
+            base.OnPointerDown(eventData);
+        }
+
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left) return;

@@ -34,6 +34,16 @@ namespace UnityEngine.UI
         }
     }
 
+    // How a selectable is reached by the keyboard's navigation. The scenes that set it are missing: a blank
+    // selectable has none, as the game's UI is driven by the pointer and its own key table.
+    [Serializable]
+    public struct Navigation
+    {
+        public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+
+        public Mode mode;
+    }
+
     [RequireComponent(typeof(RectTransform))]
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler,
         ISelectHandler, IDeselectHandler
@@ -43,6 +53,7 @@ namespace UnityEngine.UI
         [SerializeField] private bool m_Interactable = true;
         [SerializeField] private Transition m_Transition = Transition.ColorTint;
         [SerializeField] private ColorBlock m_Colors = ColorBlock.defaultColorBlock;
+        [SerializeField] private Navigation m_Navigation;
         private Graphic m_TargetGraphic;
 
         protected bool isPointerInside { get; set; }
@@ -51,6 +62,7 @@ namespace UnityEngine.UI
 
         public Transition transition { get { return m_Transition; } set { m_Transition = value; } }
         public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; } }
+        public Navigation navigation { get { return m_Navigation; } set { m_Navigation = value; } }
         public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
         public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
 
@@ -90,7 +102,8 @@ namespace UnityEngine.UI
         public virtual void OnPointerDown(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left) return;
-            if (IsInteractable() && EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject, eventData);
+            // Unity selects a pressed selectable only where it takes part in the navigation.
+            if (IsInteractable() && navigation.mode != Navigation.Mode.None && EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject, eventData);
             isPointerDown = true;
         }
 

@@ -9,8 +9,15 @@ namespace UnityEngine
 {
     public static class UIDriver
     {
-        // The object the stand-in pointer rests on: the last one clicked.
+        // The object the stand-in pointer rests on: the last one clicked, none once the mouse moves to a screen point.
         public static GameObject PointerOver { get; set; }
+
+        // A press of the left mouse button on no UI object clears the selection, as Unity's input module does.
+        internal static void PressOnNothing()
+        {
+            var es = EventSystem.current;
+            if (es != null && !IsPointerOverRaycastTarget()) es.SetSelectedGameObject(null);
+        }
 
         // The event system the driver works through; one is made when the scene has none.
         public static EventSystem EnsureEventSystem()
