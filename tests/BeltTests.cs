@@ -42,7 +42,7 @@ public class BeltTests
 	public void APathLongerThanThePackageHoldsIsRefused()
 	{
 		int before = BeltInHand();
-		Run("mouse 0 540", "key Mouse0", "mouse 1919 540", "frames 2", "key Mouse0", "frames 2");
+		Run("mouse 0 0", "key Mouse0", "mouse 1919 1079", "frames 2", "key Mouse0", "frames 2");
 		Assert.Equal(1, GameMain.localPlanet.factory.cargoTraffic.beltCursor);
 		Assert.Equal(before, GameMain.mainPlayer.package.GetItemCount(2001));
 		Assert.Equal(EBuildCondition.NotEnoughItem, GameMain.mainPlayer.controller.actionBuild.pathTool.buildPreviews[before].condition);

@@ -76,4 +76,16 @@ public class BuildingWindowTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
+
+	[Fact]
+	public void ATowerBuiltAwayFromTheScreensCentreOpensItsWindowEachTimeItIsClicked()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Lines.Run("frames 3");
+		Lines.InHand(2201);
+		Assert.Contains("[powerNodeWindow]", Lines.Run("mouse 1300 700", "key Mouse0", "frames 2", "key Mouse1", "key Mouse0", "frames 4", "screen"));
+		Assert.DoesNotContain("[powerNodeWindow]", Lines.Run("key Escape", "frames 2", "screen"));
+		Assert.Contains("[powerNodeWindow]", Lines.Run("key Mouse0", "frames 4", "screen"));
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
 }

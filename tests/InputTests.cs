@@ -129,4 +129,24 @@ public class InputTests
 		Run("key U");
 		Assert.Equal(0, controller.cmd.mode);
 	}
+
+	[Fact]
+	public void TheMoveKeysWorkAfterAButtonClickAndNotWhileATextFieldHasTheFocus()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Player player = GameMain.mainPlayer;
+		Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button3", "key Escape");
+		Assert.False(UIRoot.instance.uiGame.techTree.active);
+		Vector3 at = player.position;
+		Run("key W", "key W", "key W");
+		Assert.NotEqual(at, player.position);
+
+		// The statistics' search field, typed into, keeps the focus until a press on nothing.
+		Run("key K", "type UIRunner/uiRoot/uiGame/windowTrans/statWindow/productNameInputField ore");
+		at = player.position;
+		Run("key W", "key W", "key W");
+		Assert.Equal(at, player.position);
+		Run("mouse 960 540", "key Mouse0", "key W", "key W", "key W");
+		Assert.NotEqual(at, player.position);
+	}
 }

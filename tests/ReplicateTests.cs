@@ -37,9 +37,10 @@ public class ReplicateTests
 		// Without its ore the ingot is refused.
 		player.package.TakeItem(1001, 19, out int _);
 		int logged = Log.lines.Count;
-		Run("click " + Ingot);
+		string refused = Run("click " + Ingot, "screen");
 		Assert.Empty(player.mecha.forge.tasks);
 		Assert.Contains(Log.lines.Skip(logged), line => line.Contains("packageTest worked, but pakcage.TryTakenItems failed."));
+		Assert.Contains("UIRealtimeTip/text: packageTest worked, but pakcage.TryTakenItems failed.", refused);
 	}
 
 	[Fact]

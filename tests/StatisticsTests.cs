@@ -90,4 +90,17 @@ public class StatisticsTests
 		Assert.Null(tile.chartData);
 		Assert.False(tile.gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void TheOreTheReplicatorUsedIsListedOnTheLocalPlanetsProductionTab()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 2", "click UIRunner/uiRoot/uiGame/gameMenu/button0", "click UIRunner/uiRoot/uiGame/productInfo/recipeEntryTemplate(Clone)", "frames 2");
+		Run("key K", "frames 1");
+		UIStatisticsWindow window = UIRoot.instance.uiGame.statWindow;
+		Assert.True(window.active);
+		Assert.Equal(1, window.productEntriesLen);
+		Assert.Equal("Iron ore", window.productEntries[0].itemName.text);
+		Assert.Equal("1", window.productEntries[0].consumeText.text);
+	}
 }
