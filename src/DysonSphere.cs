@@ -266,8 +266,14 @@ public class DysonSphere
 		return 180f * star.radius;
 	}
 
+	// The node's supply by its type: a typed node gives the sphere's power a node and needs the structure points it
+	// still lacks; a node of no type (0) gives and needs nothing.
 	public void RefreshSupply(DysonNode node, bool syncUpdate)
 	{
+		bool typed = node.protoId > 0;
+		node.energy = typed ? this.energyGenPerNode : 0;
+		node.supply = node.energy;
+		node._spReq = typed ? node.spMax - node.sp : 0;
 	}
 
 	public void RefreshShell(DysonShell shell, bool syncUpdate)
@@ -295,8 +301,20 @@ public class DysonSphere
 	{
 		public int[] previousNotInjectedCount = new int[1];
 
+		// The swarm's sails take the status (eternal: they stay); the sails that have yet to take it are counted.
 		public void RecalculateStatus(DysonSphere sphere, DysonSphere.SailStatus status)
 		{
+			DysonSwarm swarm = sphere.swarm;
+			swarm.eternal = status == DysonSphere.SailStatus.Eternal;
+			int count = 0;
+			for (int i = 1; i <= swarm.cursor; i++)
+			{
+				if (swarm.sailPool[i].id == i)
+				{
+					count++;
+				}
+			}
+			this.previousNotInjectedCount[0] = count;
 		}
 	}
 

@@ -231,6 +231,7 @@ public class DysonSphereLayer
 		node.cell = node.firstCell;
 		node.cells = new DysonCell[] { node.firstCell };
 		this.nodePool[id] = node;
+		this.dysonSphere.RefreshSupply(node, false);
 		return id;
 	}
 

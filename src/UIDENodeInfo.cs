@@ -384,7 +384,7 @@ public class UIDENodeInfo : ManualBehaviour
 		{
 			foreach (DysonNode node in nodes)
 			{
-				if (node.protoId != protoId && !controlPanel.selection.selectedNodes.Contains(node))
+				if (node.protoId != protoId)
 				{
 					num++;
 					node.protoId = protoId;

@@ -2,5 +2,6 @@
 public static class UIDysonLab
 {
 	public static bool enableBlueprint;
-	public static bool sphereExpansion;
+	// The inspector shows the info of the layer in view beside the selection's (nothing in the game turns it off).
+	public static bool sphereExpansion = true;
 }

@@ -117,6 +117,69 @@ public class DysonLayerTests
 	}
 
 	[Fact]
+	public void LayerChosenInTheHierarchyShowsItsInfoAndTheOverviewCountsTheSpheresParts()
+	{
+		UIDysonEditor editor = DysonEditorTests.OpenEditor();
+		DysonSphereLayer layer = AddLayerByButton(editor, "30000");
+		Run("click " + Panel + "toolbox/nodeButton");
+		ClickAt(editor, layer, Quaternion.identity);
+		ClickAt(editor, layer, Quaternion.Euler(0f, 15f, 0f));
+		Run("click " + Panel + "toolbox/frameButton");
+		ClickAt(editor, layer, Quaternion.identity);
+		ClickAt(editor, layer, Quaternion.Euler(0f, 15f, 0f));
+
+		string screen = Run("click " + Panel + "hierarchy/layerPanel/layerButton0", "frames 1", "screen");
+		Assert.True(editor.controlPanel.layerInfo.active);
+		Assert.Contains("nodeCntText: 0 / 2", screen);
+		Assert.Contains("Radius".Translate() + " 30000.00", screen);
+		Assert.Contains("overview/layerCntText: 1", screen);
+		Assert.Contains("overview/nodeCntText: 2", screen);
+		Assert.Contains("overview/frameCntText: 1", screen);
+		Assert.Contains("overview/sailCntText: 0", screen);
+	}
+
+	[Fact]
+	public void NodeTypeChangedInItsInfoChangesWhatItGivesAndNeeds()
+	{
+		UIDysonEditor editor = DysonEditorTests.OpenEditor();
+		DysonSphereLayer layer = AddLayerByButton(editor, "30000");
+		Run("click " + Panel + "toolbox/nodeButton");
+		ClickAt(editor, layer, Quaternion.identity);
+		Run("click " + Panel + "toolbox/selectButton");
+		ClickAt(editor, layer, Quaternion.identity);
+		UIDENodeInfo info = editor.controlPanel.nodeInfo;
+		DysonNode node = layer.nodePool[1];
+		Assert.True(info.active);
+		Assert.Equal(0, node._spReq);
+
+		info.OnNodeOptionButtonClick(1); // (nothing in the first commit makes the option buttons)
+		Run("frames 1");
+		Assert.Equal(1, node.protoId);
+		Assert.Equal(editor.sphere.energyGenPerNode, node.energy);
+		Assert.Equal(DysonNode.kSpPerNode, node._spReq);
+		Assert.Contains(node.energy + " W", info.nodeGenText.text);
+
+		info.OnNodeOptionButtonClick(0);
+		Assert.Equal(0, node.energy);
+	}
+
+	[Fact]
+	public void EternalSailsButtonSetsTheSwarmsSailsToStay()
+	{
+		UIDysonEditor editor = DysonEditorTests.OpenEditor();
+		UIDESphereInfo info = editor.controlPanel.sphereInfo;
+		info._Open(); // (the sphere info opens on a painted layer's swarm, which nothing in the game makes)
+		Assert.True(editor.sphere.starData.dysonLumino > 1f);
+		info.OnSolarSailEternalButtonClick();
+		Assert.True(editor.sphere.swarm.eternal);
+		Assert.True(editor.sphere.injectLockRequired[0]);
+		Assert.Equal(0, editor.sphere.topology.previousNotInjectedCount[0]);
+
+		editor.sphere.topology.RecalculateStatus(editor.sphere, DysonSphere.SailStatus.Normal);
+		Assert.False(editor.sphere.swarm.eternal);
+	}
+
+	[Fact]
 	public void SailConnectionAndRocketsFollowTheStarsRadius()
 	{
 		StarData star = new StarData { radius = 2f };
