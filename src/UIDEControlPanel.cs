@@ -206,7 +206,7 @@ public class UIDEControlPanel : ManualBehaviour
 	public int[] pages = new int[0];
 	public int pageIndex;
 
-	// Every info section of the inspector closes.
+	// Every info section of the inspector closes and lets go of the parts it showed.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void HideAllInfos()
 	{
@@ -216,6 +216,12 @@ public class UIDEControlPanel : ManualBehaviour
 		this.nodeInfo._Close();
 		this.frameInfo._Close();
 		this.shellInfo._Close();
+		this.sphereInfo.swarmPaints.Clear();
+		this.swarmOrbitInfo.orbitIds.Clear();
+		this.nodeInfo.nodes.Clear();
+		this.frameInfo.frames.Clear();
+		this.frameInfo.ShowPointAIndex.Clear();
+		this.shellInfo.shells.Clear();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

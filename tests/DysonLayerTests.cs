@@ -152,14 +152,14 @@ public class DysonLayerTests
 		Assert.True(info.active);
 		Assert.Equal(0, node._spReq);
 
-		info.OnNodeOptionButtonClick(1); // (nothing in the first commit makes the option buttons)
-		Run("frames 1");
-		Assert.Equal(1, node.protoId);
+		string screen = Run("click " + Panel + "nodeInfo/nodeOptionGroup/option1201", "frames 2", "screen");
+		Assert.Equal(1201, node.protoId);
 		Assert.Equal(editor.sphere.energyGenPerNode, node.energy);
 		Assert.Equal(DysonNode.kSpPerNode, node._spReq);
-		Assert.Contains(node.energy + " W", info.nodeGenText.text);
+		Assert.Contains(node.energy + " W", screen);
+		Assert.DoesNotContain("(1:", info.posLongAndLatText.text); // the selected node is listed once
 
-		info.OnNodeOptionButtonClick(0);
+		Run("click " + Panel + "nodeInfo/nodeOptionGroup/option0");
 		Assert.Equal(0, node.energy);
 	}
 
