@@ -71,10 +71,18 @@ public partial class UIBlueprintBrowser : ManualBehaviour
 
     public override void _OnRegEvent()
     {
+        cutButton.onClick.AddListener(OnCutButtonClick);
+        newFileButton.onClick.AddListener(OnNewFileButtonClick);
+        newFolderButton.onClick.AddListener(OnNewFolderButtonClick);
+        upLevelButton.onClick.AddListener(OnUpLevelButtonClick);
     }
 
     public override void _OnUnregEvent()
     {
+        cutButton.onClick.RemoveListener(OnCutButtonClick);
+        newFileButton.onClick.RemoveListener(OnNewFileButtonClick);
+        newFolderButton.onClick.RemoveListener(OnNewFolderButtonClick);
+        upLevelButton.onClick.RemoveListener(OnUpLevelButtonClick);
     }
 
     public override void _OnOpen()
