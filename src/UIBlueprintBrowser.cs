@@ -71,7 +71,6 @@ public partial class UIBlueprintBrowser : ManualBehaviour
 
     public override void _OnRegEvent()
     {
-        cutButton.onClick.AddListener(OnCutButtonClick);
         newFileButton.onClick.AddListener(OnNewFileButtonClick);
         newFolderButton.onClick.AddListener(OnNewFolderButtonClick);
         upLevelButton.onClick.AddListener(OnUpLevelButtonClick);
@@ -79,7 +78,6 @@ public partial class UIBlueprintBrowser : ManualBehaviour
 
     public override void _OnUnregEvent()
     {
-        cutButton.onClick.RemoveListener(OnCutButtonClick);
         newFileButton.onClick.RemoveListener(OnNewFileButtonClick);
         newFolderButton.onClick.RemoveListener(OnNewFolderButtonClick);
         upLevelButton.onClick.RemoveListener(OnUpLevelButtonClick);
@@ -242,6 +240,11 @@ public partial class UIBlueprintBrowser : ManualBehaviour
         }
         ClearAddrItems();
         int _addrCount = addrDepth;
+        // the cleared items, moved out of view, are hidden
+        for (int i = 0; i < addrItems.Count; i++)
+        {
+            addrItems[i].gameObject.SetActive(i < _addrCount);
+        }
 
         // items
         var _dirs = currentDirectoryInfo.GetDirectories().Where(d => !d.Name.StartsWith(".")).OrderBy(d => d.Name, StringComparer.OrdinalIgnoreCase).ToList();
@@ -266,6 +269,11 @@ public partial class UIBlueprintBrowser : ManualBehaviour
             _index = PlaceFileItem(item, _index, false, _fullPath, Path.GetFileNameWithoutExtension(_file.Name));
         }
         ClearFileItems();
+        // so are the file items
+        for (int i = addrDepth; i < fileItems.Count; i++)
+        {
+            fileItems[i]._Close();
+        }
         addrDepth = _addrCount;
 
         int _rows = (_index + UIBlueprintFileItem.kColCount - 1) / UIBlueprintFileItem.kColCount;

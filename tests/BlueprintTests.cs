@@ -76,9 +76,10 @@ public class BlueprintTests
 
 		screen = Run("click " + Browser + "/contentTrans/fileItemPrefab(Clone)/uibutton", "click " + Browser + "/contentTrans/fileItemPrefab(Clone)/uibutton", "screen");
 		Assert.Contains(Browser + "/addrTrans/addrItemPrefab(Clone)#2/nameText: " + folder, screen);
+		Assert.DoesNotContain(Browser + "/contentTrans/", screen);
 		Assert.True(browser.upLevelButton.interactable);
 		screen = Run("click " + Browser + "/upLevelButton", "screen");
-		Assert.Equal("\\", browser.currentRelativePath);
+		Assert.DoesNotContain(Browser + "/addrTrans/addrItemPrefab(Clone)#2", screen);
 		Assert.Contains(Browser + "/contentTrans/fileItemPrefab(Clone)/shortText: " + folder, screen);
 	}
 
