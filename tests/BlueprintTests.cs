@@ -12,23 +12,33 @@ using Assert = Xunit.Assert;
 using static Tests.Lines;
 
 [Collection("boot")]
-public class BlueprintTests
+public class BlueprintTests : System.IDisposable
 {
 	private const string Browser = "UIRunner/uiRoot/uiGame/windowTrans/blueprintBrowser";
 
 	private const string Inspector = Browser + "/inspector";
 
-	// A new game with an empty blueprint folder.
+	// A new game with an empty blueprint folder; the folder is emptied again after each test.
 	private static string StartGame()
 	{
 		Boot.Start(new[] { "42", "16" });
 		Run("frames 3");
+		return EmptyFolder();
+	}
+
+	private static string EmptyFolder()
+	{
 		string root = Path.Combine(Application.persistentDataPath, "Blueprint");
 		if (Directory.Exists(root))
 		{
 			Directory.Delete(root, true);
 		}
 		return root;
+	}
+
+	public void Dispose()
+	{
+		EmptyFolder();
 	}
 
 	[Fact]
