@@ -71,10 +71,16 @@ public partial class UIBlueprintBrowser : ManualBehaviour
 
     public override void _OnRegEvent()
     {
+        newFileButton.onClick.AddListener(OnNewFileButtonClick);
+        newFolderButton.onClick.AddListener(OnNewFolderButtonClick);
+        upLevelButton.onClick.AddListener(OnUpLevelButtonClick);
     }
 
     public override void _OnUnregEvent()
     {
+        newFileButton.onClick.RemoveListener(OnNewFileButtonClick);
+        newFolderButton.onClick.RemoveListener(OnNewFolderButtonClick);
+        upLevelButton.onClick.RemoveListener(OnUpLevelButtonClick);
     }
 
     public override void _OnOpen()
@@ -234,6 +240,11 @@ public partial class UIBlueprintBrowser : ManualBehaviour
         }
         ClearAddrItems();
         int _addrCount = addrDepth;
+        // the cleared items, moved out of view, are hidden
+        for (int i = 0; i < addrItems.Count; i++)
+        {
+            addrItems[i].gameObject.SetActive(i < _addrCount);
+        }
 
         // items
         var _dirs = currentDirectoryInfo.GetDirectories().Where(d => !d.Name.StartsWith(".")).OrderBy(d => d.Name, StringComparer.OrdinalIgnoreCase).ToList();
@@ -258,6 +269,11 @@ public partial class UIBlueprintBrowser : ManualBehaviour
             _index = PlaceFileItem(item, _index, false, _fullPath, Path.GetFileNameWithoutExtension(_file.Name));
         }
         ClearFileItems();
+        // so are the file items
+        for (int i = addrDepth; i < fileItems.Count; i++)
+        {
+            fileItems[i]._Close();
+        }
         addrDepth = _addrCount;
 
         int _rows = (_index + UIBlueprintFileItem.kColCount - 1) / UIBlueprintFileItem.kColCount;
