@@ -623,6 +623,19 @@ public class GameHistoryData
 		}
 	}
 
+	// The tech at that place leaves the queue; when it was the current one, the next one in the queue is.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void DequeueTech(int index)
+	{
+		int techId = this.techQueue[index];
+		Array.Copy(this.techQueue, index + 1, this.techQueue, index, this.techQueue.Length - index - 1);
+		this.techQueue[this.techQueue.Length - 1] = 0;
+		if (this.currentTech == techId)
+		{
+			this.currentTech = this.techQueue[0];
+		}
+	}
+
 	// The tech is researched now: it moves to the front of the queue and becomes the current one.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void StartTech(int techId)

@@ -93,4 +93,11 @@ public struct LabComponent
 
 	// The hash the lab adds to its research beyond its base speed; nothing in the game sets it.
 	public int hashUp;
+
+	// The lab researches (no recipe), or makes the matrices of the recipe.
+	public void SetFunction(bool _researchMode, int _recpId)
+	{
+		this.researchMode = _researchMode;
+		this.recipeId = _researchMode ? 0 : _recpId;
+	}
 }

@@ -179,6 +179,9 @@ public class UIGame : ManualBehaviour
 	// Where the advisor's tips show (its onRandomTip).
 	public UIAdvisorTip advisorTip;
 
+	// The research queue of the running game, on the HUD.
+	public UIResearchQueue researchQueue;
+
 	public override void _OnUpdate()
 	{
 		if (!GameMain.isRunning || GameMain.data == null)
@@ -212,6 +215,9 @@ public class UIGame : ManualBehaviour
 			this.broadcastWarningWindow._Free();
 			this.broadcastWarningWindow._Init(GameMain.data);
 			this.broadcastWarningWindow._Open();
+			this.researchQueue._Free();
+			this.researchQueue._Init(GameMain.data);
+			this.researchQueue._Open();
 			this.tutorialManager._Create();
 			this.tutorialWindow.history = GameMain.history;
 			this.tutorialWindow.tutorialId = TutorialProto.NULL;

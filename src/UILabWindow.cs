@@ -200,13 +200,41 @@ public class UILabWindow : ManualBehaviour
         this.factorySystem = this.factory.factorySystem;
         this.powerSystem = this.factory.powerSystem;
         this.player = GameMain.data.mainPlayer;
+        this.matrixRecipes = System.Array.FindAll(LDB.recipes.dataArray, (RecipeProto recipe) => recipe.Type == ERecipeType.Research);
     }
 
-    // It shows the lab's building by name and whether the lab researches or makes matrices.
+    public override void _OnRegEvent()
+    {
+        this.productButton.onClick += this.OnProductButtonClick;
+        this.backButton.onClick += this.OnBackButtonClick;
+    }
+
+    public override void _OnUnregEvent()
+    {
+        this.productButton.onClick -= this.OnProductButtonClick;
+        this.backButton.onClick -= this.OnBackButtonClick;
+    }
+
+    // The lab makes matrices: those of the next matrix recipe (the first when it made none).
+    public void OnProductButtonClick(int data)
+    {
+        int recipeId = this.factorySystem.labPool[this._labId].recipeId;
+        int index = System.Array.FindIndex(this.matrixRecipes, (RecipeProto recipe) => recipe.ID == recipeId);
+        this.factorySystem.labPool[this._labId].SetFunction(false, this.matrixRecipes[(index + 1) % this.matrixRecipes.Length].ID);
+    }
+
+    // The lab goes back to research.
+    public void OnBackButtonClick(int data)
+    {
+        this.factorySystem.labPool[this._labId].SetFunction(true, 0);
+    }
+
+    // It shows the lab's building by name and whether the lab researches or makes matrices, and which.
     public override void _OnUpdate()
     {
         LabComponent lab = this.factorySystem.labPool[this._labId];
         this.titleText.text = LDB.items.Select(this.factory.entityPool[lab.entityId].protoId).name;
-        this.stateText.text = (lab.researchMode ? "研究模式" : "生产模式").Translate();
+        RecipeProto recipeProto = LDB.recipes.Select(lab.recipeId);
+        this.stateText.text = (lab.researchMode ? "研究模式" : "生产模式").Translate() + ((recipeProto != null) ? (" " + recipeProto.name) : "");
     }
 }

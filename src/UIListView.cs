@@ -427,6 +427,8 @@ public partial class UIListView {
     }
     // The texts of a list that shows plain entries: RefreshItems makes one item for each.
     [NonSerialized] public List<string> data = new List<string>();
+    // The id each entry of data stands for, in the same places.
+    [NonSerialized] public List<int> dataIds = new List<int>();
     // The text that shows the entry picked.
     [SerializeField] public Text selectedItemText;
     public event Action onItemSelected;
@@ -439,13 +441,26 @@ public partial class UIListView {
                 SelectNode(Items[value]);
         }
     }
+    // The id of the selected entry.
     public int dataSelected {
-        get { return selectedItemIndex; }
+        get { return dataIds[selectedItemIndex]; }
     }
+    // Each item shows its text (on the row's Text; a row of a blank prefab gets one of its own), and a click on it
+    // selects it and raises onItemSelected.
     public void RefreshItems() {
         Clear();
-        foreach (var text in data)
-            AddItem<UIData>().text_data = text;
+        foreach (var text in data) {
+            var item = AddItem<UIData>();
+            item.text_data = text;
+            var label = item.GetComponentInChildren<Text>(true) ?? item.gameObject.AddComponent<Text>();
+            label.text = text;
+            var button = item.GetComponent<Button>() ?? item.gameObject.AddComponent<Button>();
+            button.onClick.AddListener(() => {
+                OnSelect(item);
+                if (onItemSelected != null)
+                    onItemSelected();
+            });
+        }
     }
     public void SetSizeDirty(bool dirty) {
         if (dirty)

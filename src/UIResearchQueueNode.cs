@@ -32,5 +32,12 @@ public class UIResearchQueueNode : MonoBehaviour
         int state, float pos,
         UIResearchQueue uiResearchQueue)
     {
+        TechProto techProto = LDB.techs.Select(researchQueue[index]);
+        techIcon.sprite = techProto.iconSprite;
+        progressImage.fillAmount = (float)fillAmount;
+        bgImage.color = (researchQueue[index] == currentTech) ? bg1Color : bg0Color;
+        indexText.text = (index + 1).ToString();
+        button.data = index;
+        trans.anchoredPosition = new Vector2(pos, 0f);
     }
 }

@@ -221,6 +221,7 @@ public partial class UITutorialWindow : ManualBehaviour
     {
         int i = 0;
         entryList.data.Clear();
+        entryList.dataIds.Clear();
         ManualBehaviour.All<UITutorial>((x) =>
         {
             if (x.mainline)
@@ -263,6 +264,7 @@ public partial class UITutorialWindow : ManualBehaviour
                 if (x.rootActive)
                 {
                     entryList.data.Add(x.tutorialProto.GetName());
+                    entryList.dataIds.Add(x.tutorialProto.ID);
                 }
             }
         });
@@ -284,6 +286,11 @@ public partial class UITutorialWindow : ManualBehaviour
     public override void _OnUpdate()
     {
         Determine();
+        // The tutorial shown loads once the window has been open for a second.
+        if (readTime >= 1f && readTime - Time.deltaTime < 1f)
+        {
+            Load();
+        }
     }
 
     public void Determine()

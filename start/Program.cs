@@ -1,5 +1,5 @@
 // The host's part: boots the objects that the first scene would hold on the engine stand-in, runs the frame
-// loop and reads the user's actions from standard input (one line each: key, mouse, click, type, frames, screen, quit).
+// loop and reads the user's actions from standard input (one line each: key, mouse, click, rclick, type, frames, screen, quit).
 using System;
 using System.IO;
 using UnityEngine;
@@ -52,6 +52,10 @@ public static class Program
 				break;
 			case "click":
 				UIDriver.Click(Find(parts[1], output));
+				StandInHost.RunFrame();
+				break;
+			case "rclick":
+				UIDriver.Click(Find(parts[1], output), UnityEngine.EventSystems.PointerEventData.InputButton.Right);
 				StandInHost.RunFrame();
 				break;
 			case "type":

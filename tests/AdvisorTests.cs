@@ -19,8 +19,8 @@ public class AdvisorTests
 		AdvisorLogic logic = UIRoot.instance.uiGame.advisorLogic;
 		Assert.NotNull(logic);
 		Assert.Same(GameMain.data, logic.gameData);
-		Assert.IsType<ADV_AssemblerNoRecipe>(logic.determinators[0]);
-		Assert.Same(logic, logic.determinators[0].advisorLogic);
+		Assert.IsType<ADV_AssemblerNoRecipe>(logic.determinators[2]);
+		Assert.Same(logic, logic.determinators[2].advisorLogic);
 
 		AdvisorWaitDeterminator waiting = new AdvisorWaitDeterminator();
 		waiting.id = 42;

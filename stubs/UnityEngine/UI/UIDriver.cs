@@ -23,9 +23,9 @@ namespace UnityEngine
             return es;
         }
 
-        // A left click as the event system delivers it: enter, down, up, click, each to the object
-        // or its nearest parent that handles it. True when any handler ran.
-        public static bool Click(GameObject go)
+        // A left click (or a click of the given button) as the event system delivers it: enter, down, up, click,
+        // each to the object or its nearest parent that handles it. True when any handler ran.
+        public static bool Click(GameObject go, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
         {
             if (go == null || !go.activeInHierarchy || !BlocksRaycasts(go)) return false;
             var selectable = go.GetComponent<Selectable>();
@@ -36,7 +36,7 @@ namespace UnityEngine
             Vector2 pos = ScreenCentre(go);
             var data = new PointerEventData(es)
             {
-                button = PointerEventData.InputButton.Left,
+                button = button,
                 position = pos,
                 pressPosition = pos,
                 delta = Vector2.zero,
