@@ -76,7 +76,6 @@ public class UIResearchQueue : ManualBehaviour
     {
         GameData gameData = data as GameData;
         history = gameData.history;
-        statistics = gameData.statistics;
         return true;
     }
     public override void _OnFree()
