@@ -1,5 +1,5 @@
 /*
- * Same shape as AudioObject: an id, a live flag and an AudioSource, with no behavior.
+ * Like AudioObject: an id, an alive flag and an AudioSource, and the astro's sounds with its place and turn; no behavior.
  */
 using UnityEngine;
 

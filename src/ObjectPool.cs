@@ -103,12 +103,11 @@ public class ObjectPool<T> where T : class, IPoolElement, new()
         }
         else
         {
-            idx = cursor;
+            idx = cursor++;
             // Only the append path checks growth, because a recycled id already passed Remove's id
             // < cursor check.
             if (this.buffer == null || idx >= this.capacity)
                 this.SetCapacity(this.capacity * 2 + 2);
-            cursor++;
             this.buffer[idx] = obj;
         }
         return idx;
