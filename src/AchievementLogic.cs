@@ -194,6 +194,7 @@ public partial class AchievementLogic
         AddAchievementDeterminator<ACH_WorkingDroneShipCount>(6008);
     }
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void AddAchievementDeterminator<T>(int id, string paramKey = null) where T : AchievementDeterminator, new()
     {
         if (this.determinators.ContainsKey(id))

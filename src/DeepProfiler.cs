@@ -501,6 +501,7 @@ public partial class DeepProfiler
         DeepProfiler.profilerSettingActive = false;
     }
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public static void Swap<T>(T[] array, int i, int j)
     {
         T temp = array[i];

@@ -21,6 +21,7 @@ public partial class HDScreenshot
     public RenderTexture mainRT;
 
     // Drops the capture in progress; the frame held is not ours to release.
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void OnDestroy()
     {
         preparing = false;

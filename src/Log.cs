@@ -56,11 +56,6 @@ public static class Log
 		}
 	}
 
-	public static bool NEventEnabled(NEvent.EType type)
-	{
-		return !Log.disabledNEvents.Contains(type);
-	}
-
 	// Packs the kept lines into a zip in the game's data folder and answers its path.
 	public static string zip()
 	{

@@ -45,6 +45,7 @@ public partial class MainCamera : MonoBehaviour
     public Projection proj => new Projection { znear = _camera.nearClipPlane, zfar = _camera.farClipPlane };
 
     // After the pocket camera is put before or behind: the pocket camera sees through the main camera's lens.
+    [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void OnPreCullLate()
     {
         Camera pocket = (GameMain.mainPlayer != null && GameMain.mainPlayer.mecha != null) ? GameMain.mainPlayer.mecha.pocketCamera : null;

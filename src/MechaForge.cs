@@ -32,10 +32,10 @@ public class MechaForge
             public int GetOrAddItem(int itemId, int count)
             {
                 int n;
-                if (!this.items.TryGetValue(itemId, out n))
+                if (!items.TryGetValue(itemId, out n))
                 {
                     n = count;
-                    this.items[itemId] = n;
+                    items[itemId] = n;
                 }
                 return n;
             }
@@ -44,8 +44,8 @@ public class MechaForge
             public void DecreaseItem(int itemId, int count)
             {
                 int n;
-                this.items.TryGetValue(itemId, out n);
-                this.items[itemId] = Math.Max(0, n - count);
+                items.TryGetValue(itemId, out n);
+                items[itemId] = Math.Max(0, n - count);
             }
         }
     }
@@ -56,18 +56,18 @@ public class MechaForge
     [MethodImpl(MethodImplOptions.NoInlining)]
     public MechaForge GetActual()
     {
-        return (this.mecha != null && this.mecha.forge != null) ? this.mecha.forge : this;
+        return (mecha != null && mecha.forge != null) ? mecha.forge : this;
     }
 
     // The fabrication data, made when there is none yet.
     [MethodImpl(MethodImplOptions.NoInlining)]
     public PlayerFabricationData GetPlayerFab_Validated()
     {
-        if (this.playerFab == null)
+        if (playerFab == null)
         {
-            this.playerFab = new PlayerFabricationData();
+            playerFab = new PlayerFabricationData();
         }
-        return this.playerFab;
+        return playerFab;
     }
 
     public float totalTime;

@@ -39,11 +39,11 @@ public class ProductionStatistics
 	{
 		get
 		{
-			if (this._productionIOEntries.productStats == null)
+			if (_productionIOEntries.productStats == null)
 			{
-				this._productionIOEntries.InitParts();
+				_productionIOEntries.InitParts();
 			}
-			return this._productionIOEntries;
+			return _productionIOEntries;
 		}
 	}
 

@@ -73,7 +73,8 @@ public static partial class StringBuilderUtility
                         ch = numChars[0];
                         --charidx;
                     } else if(commaidx == 3 && value > 0) {
-                        ch = numChars[(int)CharacterMap.numOfCommaIdx]; --charidx;
+                        ch = numChars[(int)CharacterMap.numOfCommaIdx];
+                        --charidx;
                     } else {
                         ch = blank;
                     }

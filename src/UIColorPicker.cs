@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// The picker of a marker's colour: it opens on a colour index and returns the index picked to the window that asked.
+/// The picker of a marker's colour: it opens on a colour index and keeps the action that takes the pick.
 /// </summary>
 public class UIColorPicker : ManualBehaviour
 {
@@ -14,16 +14,5 @@ public class UIColorPicker : ManualBehaviour
 		this.colorIndex = _colorIndex;
 		this.onReturn = _onReturn;
 		this._Open();
-	}
-
-	// A colour is picked: the picker closes and returns it.
-	public void OnColorClick(int _colorIndex)
-	{
-		this.colorIndex = _colorIndex;
-		this._Close();
-		if (this.onReturn != null)
-		{
-			this.onReturn(_colorIndex);
-		}
 	}
 }

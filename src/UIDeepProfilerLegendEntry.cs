@@ -89,6 +89,7 @@ public class UIDeepProfilerLegendEntry : MonoBehaviour
 
     public bool highlight;
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void SetHighlightStatus(bool _highlight)
     {
         highlight = _highlight;

@@ -11,22 +11,22 @@ public class UIItemup : ManualBehaviour
 
     public const int kNodeHeight = 52;
 
-	// The panel of the game UI.
-	public static UIItemup instance;
+    // The panel of the game UI.
+    public static UIItemup instance;
 
-	// A node of the panel shows the items obtained.
-	public static void Popup(int itemId, int count, int inc)
-	{
-		if (UIItemup.instance == null)
-		{
-			return;
-		}
-		ItemProto itemProto = LDB.items.Select(itemId);
-		UIItemupNode node = UnityEngine.Object.Instantiate<UIItemupNode>(UIItemup.instance.nodePrefab, UIItemup.instance.transform);
-		node.itemup = UIItemup.instance;
-		node.itemIconImage.sprite = (itemProto != null) ? itemProto.iconSprite : null;
-		node.itemNameText.text = (itemProto != null) ? itemProto.name : "";
-		node.getNumText.text = "+" + count;
-		UIItemup.instance.itemups.Add(node);
-	}
+    // A node of the panel shows the items obtained.
+    public static void Popup(int itemId, int count, int inc)
+    {
+        if (UIItemup.instance == null)
+        {
+            return;
+        }
+        ItemProto itemProto = LDB.items.Select(itemId);
+        UIItemupNode node = UnityEngine.Object.Instantiate<UIItemupNode>(UIItemup.instance.nodePrefab, UIItemup.instance.transform);
+        node.itemup = UIItemup.instance;
+        node.itemIconImage.sprite = (itemProto != null) ? itemProto.iconSprite : null;
+        node.itemNameText.text = (itemProto != null) ? itemProto.name : "";
+        node.getNumText.text = "+" + count;
+        UIItemup.instance.itemups.Add(node);
+    }
 }

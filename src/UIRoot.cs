@@ -548,15 +548,6 @@ public partial class UIRoot : ManualBehaviour
         uiMainMenu.Open();
     }
 
-    public void OpenGridSplit()
-    {
-        gridSplit.Open();
-        if (!popupStack.Contains(gridSplit))
-        {
-            popupStack.Add(gridSplit);
-        }
-    }
-
     // Closes the split, cancelled or confirmed (by key or by the mouse).
     public void CloseGridSplit(bool cancel, bool byMouse)
     {

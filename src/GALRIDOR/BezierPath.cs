@@ -94,12 +94,6 @@ namespace GALRIDOR
 			p2 = p3 - (next - p0) / 6f;
 		}
 
-		public void Rebuild()
-		{
-			this.tableSource = null;
-			this.BuildLengthTable();
-		}
-
 		private void SplitParam(float param, out int seg, out float u)
 		{
 			int count = this.segmentCount;
