@@ -193,39 +193,21 @@ public class UIDEAddSwarmDialogue : ManualBehaviour
 		}
 	}
 
-	// The typed number goes to the slider (which keeps it in range); a text that is none shows the slider's.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnInput0ValueEnd(string val)
 	{
-		float f;
-		if (float.TryParse(val, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f))
-		{
-			this.slider0.value = f;
-		}
-		this.input0.text = this.slider0.value.ToString("0");
+		UIDEAddLayerDialogue.InputToSlider(val, this.slider0, this.input0, "0");
 	}
 
-	// The typed number goes to the slider (which keeps it in range); a text that is none shows the slider's.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnInput1ValueEnd(string val)
 	{
-		float f;
-		if (float.TryParse(val, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f))
-		{
-			this.slider1.value = f;
-		}
-		this.input1.text = this.slider1.value.ToString("0.0");
+		UIDEAddLayerDialogue.InputToSlider(val, this.slider1, this.input1, "0.0");
 	}
 
-	// The typed number goes to the slider (which keeps it in range); a text that is none shows the slider's.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnInput2ValueEnd(string val)
 	{
-		float f;
-		if (float.TryParse(val, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f))
-		{
-			this.slider2.value = f;
-		}
-		this.input2.text = this.slider2.value.ToString("0.0");
+		UIDEAddLayerDialogue.InputToSlider(val, this.slider2, this.input2, "0.0");
 	}
 }

@@ -100,6 +100,46 @@ public abstract class UIMechaBoneInspectorBase : ManualBehaviour
 			panel.ClosePanel();
 	}
 
+	// The graphs' (curve and extrude) keys, grid snap, release and point info.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetLShiftKey() { return Input.GetKey(KeyCode.LeftShift); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetRShiftKey() { return Input.GetKey(KeyCode.RightShift); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetLControlKey() { return Input.GetKey(KeyCode.LeftControl); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetLAltKey() { return Input.GetKey(KeyCode.LeftAlt); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetDelKey() { return Input.GetKeyDown(KeyCode.Delete); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetLKey() { return Input.GetKeyDown(KeyCode.L); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetRKey() { return Input.GetKeyDown(KeyCode.R); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetUKey() { return Input.GetKeyDown(KeyCode.U); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetDKey() { return Input.GetKeyDown(KeyCode.D); }
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static bool GetCKey() { return Input.GetKeyDown(KeyCode.C); }
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void Free()
+	{
+		_Free();
+	}
+
+	// Snaps a move to the grid's tenth.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public static Vector2 GridVectorAlignment(Vector2 d)
+	{
+		return new Vector2(Mathf.Round(d.x * 10f) / 10f, Mathf.Round(d.y * 10f) / 10f);
+	}
+
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void refreshPointInfo()
+	{
+	}
+
 	// A panel of a bone inspector takes the editor, the mecha and its model, and the editor's appearance and selection.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnCreate()

@@ -589,33 +589,6 @@ public partial class UIMechaBoneInspectorCurveGraph
 		pointDragging = false;
 	}
 
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public void Free()
-	{
-		_Free();
-	}
-
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static bool GetLShiftKey() { return Input.GetKey(KeyCode.LeftShift); }
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static bool GetRShiftKey() { return Input.GetKey(KeyCode.RightShift); }
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static bool GetLControlKey() { return Input.GetKey(KeyCode.LeftControl); }
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static bool GetLAltKey() { return Input.GetKey(KeyCode.LeftAlt); }
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static bool GetDelKey() { return Input.GetKeyDown(KeyCode.Delete); }
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static bool GetLKey() { return Input.GetKeyDown(KeyCode.L); }
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static bool GetRKey() { return Input.GetKeyDown(KeyCode.R); }
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static bool GetUKey() { return Input.GetKeyDown(KeyCode.U); }
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static bool GetDKey() { return Input.GetKeyDown(KeyCode.D); }
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public static bool GetCKey() { return Input.GetKeyDown(KeyCode.C); }
-
 	// Grid units (0..10) to the content's local pixels around the view centre, and back.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public Vector2 GridToLocalPoint(Vector2 grid)
@@ -653,13 +626,6 @@ public partial class UIMechaBoneInspectorCurveGraph
 		return LocalToGridPoint(ScreenToLocalPoint(screen));
 	}
 
-	// Snaps a move to the grid's tenth.
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public Vector2 GridVectorAlignment(Vector2 d)
-	{
-		return new Vector2(Mathf.Round(d.x * 10f) / 10f, Mathf.Round(d.y * 10f) / 10f);
-	}
-
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SetPixelStep(Vector2 scrollDelta, Vector2 position)
 	{
@@ -670,10 +636,5 @@ public partial class UIMechaBoneInspectorCurveGraph
 	public void BreakNode(int index)
 	{
 		filter.ctrlData[index].isBase = false;
-	}
-
-	[MethodImpl(MethodImplOptions.NoInlining)]
-	public void refreshPointInfo()
-	{
 	}
 }
