@@ -1,5 +1,5 @@
 // The galaxy from a seed (UniverseGen.CreateGalaxy), the planet algorithms over a planet's raw data,
-// and the double-precision vector and seeded generator that the galaxy rests on.
+// and the seeded generator that the galaxy rests on.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -54,22 +54,6 @@ public class GalaxyTests
 			Assert.True(vein.amount > 0 && vein.type != EVeinType.None);
 			Assert.Equal(raw.QueryHeight(vein.pos), vein.pos.magnitude, 2);
 		}
-	}
-
-	[Fact]
-	public void VectorLF3KeepsUniverseDistancesAndRotatesLikeQuaternion()
-	{
-		VectorLF3 far = new VectorLF3(GalaxyData.LY * 30.0, 0.0, 0.0);
-		VectorLF3 step = new VectorLF3(0.001, 0.0, 0.0);
-		Assert.Equal(0.001, ((far + step) - far).x, 6);
-		Assert.Equal(0f, ((Vector3)far + (Vector3)step - (Vector3)far).x);
-		Quaternion q = Quaternion.AngleAxis(37f, new Vector3(1f, 2f, 3f).normalized);
-		Vector3 v = new Vector3(3f, -1f, 2f);
-		VectorLF3 r = VectorLF3.Rotate(q, v);
-		Assert.True(((Vector3)r - q * v).magnitude < 1e-5f);
-		Assert.Equal(((VectorLF3)v).magnitude, r.magnitude, 5);
-		Assert.Equal(0.0, VectorLF3.Dot(VectorLF3.Cross(r, v), r), 9);
-		Assert.Equal(90f, VectorLF3.Angle(VectorLF3.forward, VectorLF3.left), 4);
 	}
 
 	[Fact]

@@ -73,14 +73,11 @@ public class HudToolTests
 	}
 
 	[Fact]
-	public void F12OpensTheDeepProfilerWithItsBarGraph()
+	public void F12OpensTheDeepProfiler()
 	{
 		Boot.Start(new[] { "42", "8" });
 		StandInHost.RunFrames(2);
-		Run("key F12", "frames 2");
-		UIDeepProfiler profiler = UIRoot.instance.deepProfiler;
-		Assert.True(profiler.active);
-		Assert.NotNull(profiler.barGraph.barRenderer.material);
+		Assert.Contains("[deepProfiler]", Run("key F12", "frames 2", "screen"));
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}

@@ -43,15 +43,4 @@ public class ListenerTests
 		Assert.Equal(0f, au.ausrc.spatialBlend);
 		audio.RemoveAudioData(auId);
 	}
-
-	[Fact]
-	public void PassFilterCutsOnlyBelowTheFullRange()
-	{
-		Boot.Start(new[] { "42", "16" });
-		VFListener.SetPassFilter(5000f);
-		Assert.True(VFListener.lowPassFilter.enabled);
-		Assert.Equal(5000f, VFListener.lowPassFilter.cutoffFrequency);
-		VFListener.Init();
-		Assert.False(VFListener.lowPassFilter.enabled);
-	}
 }

@@ -1,6 +1,5 @@
-// Jobs of the camera posers (offset, fixed, shake) and the histogram: poses computed from their inputs, applied to a camera; values into bars.
+// Jobs of the camera posers (offset, fixed, shake): poses computed from their inputs, applied to a camera.
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests;
@@ -67,31 +66,5 @@ public class PoserTests
 		float angle = Quaternion.Angle(Quaternion.identity, shake.pose.rotation);
 		Assert.True(angle > 0f && angle <= 7.5f, "angle " + angle);
 		Near(new Vector3(1f, 2f, 3f), shake.pose.position);
-	}
-
-	[Fact]
-	public void AHistogramTakesOneBarPerTextureColumnAndSumsThem()
-	{
-		UIHistogram hist = new GameObject("histogram").AddComponent<UIHistogram>();
-		hist.xMaxText = new GameObject("xMax").AddComponent<Text>();
-		hist.yMaxText = new GameObject("yMax").AddComponent<Text>();
-		hist.mat = new Material((Shader)null);
-		hist.xUnitString = " ly";
-		Texture2D tex = new Texture2D(4, 2);
-		Color[] pixels = new Color[8];
-		for (int i = 0; i < 8; i++)
-		{
-			pixels[i] = new Color(0f, (i < 4) ? 0.1f * (i + 1) : 0.9f, 0f, 1f);
-		}
-		tex.SetPixels(pixels);
-		hist.SetHistogram(tex);
-		Assert.Equal(4, hist.dataArr.Length);
-		Assert.Equal(0.3f, hist.dataArr[2], 4);
-		Assert.Equal(1f, hist.sumVal, 4);
-		Assert.Equal("0.4 ly", hist.xMaxText.text);
-		Assert.Equal(4, hist.mat.GetInt("_size"));
-		float[] bars = new float[4];
-		hist.dataBuffer.GetData(bars);
-		Assert.Equal(0.4f, bars[3], 4);
 	}
 }

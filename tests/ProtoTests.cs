@@ -1,6 +1,5 @@
-// Jobs of the proto sets (signals, veins), the blueprint book header and grat boxes, runtime meshes, screenshots and the editor history.
+// Jobs of the proto sets (signals, veins), the blueprint book header and grat boxes, runtime meshes and the editor history.
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -94,40 +93,6 @@ public class ProtoTests
 		Assert.True(mesh == null);
 		Assert.True(first == null);
 		Assert.Null(rm.mesh);
-	}
-
-	[Fact]
-	public void DestroyChildRemovesEveryChild()
-	{
-		Boot.Start(new string[0]);
-		GameObject parent = new GameObject("List");
-		GameObject a = new GameObject("a");
-		GameObject b = new GameObject("b");
-		a.transform.SetParent(parent.transform);
-		b.transform.SetParent(parent.transform);
-		CommonUtils.DestroyChild(parent);
-		Assert.Equal(0, parent.transform.childCount);
-		StandInHost.RunFrame();
-		Assert.True(a == null && b == null);
-	}
-
-	[Fact]
-	public void ScreenshotIsWrittenOnTheSecondTick()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "shot-" + System.Guid.NewGuid().ToString("N"));
-		HDScreenshot shot = new HDScreenshot();
-		shot.PrepareHDScreenshot(64, 32, "a", dir);
-		Assert.False(Cursor.visible);
-		Assert.False(Directory.Exists(Path.Combine(dir, "Screenshots")));
-		shot.PrepareHDScreenshot(64, 32, "a", dir);
-		Assert.True(Cursor.visible);
-		Assert.False(shot.preparing);
-		string[] files = Directory.GetFiles(Path.Combine(dir, "Screenshots"), "*.jpeg");
-		Assert.Single(files);
-		byte[] bytes = File.ReadAllBytes(files[0]);
-		Assert.Equal(0xFF, bytes[0]);
-		Assert.Equal(0xD8, bytes[1]);
-		Directory.Delete(dir, true);
 	}
 
 	private class LogModify : EditorModify

@@ -136,7 +136,8 @@ public class StarmapTests
 		Program.Run("frames 1", TextWriter.Null);
 		string[] files = Directory.GetFiles(folder, "*.jpeg");
 		Assert.Equal(before + 1, files.Length);
-		Assert.Equal(0xD8, File.ReadAllBytes(files[0])[1]);
+		byte[] bytes = File.ReadAllBytes(files[0]);
+		Assert.Equal((0xFF, 0xD8), (bytes[0], bytes[1]));
 		Program.Run("key F5", TextWriter.Null);
 		Assert.False(tool.active);
 		End();
