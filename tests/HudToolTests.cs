@@ -77,7 +77,9 @@ public class HudToolTests
 	{
 		Boot.Start(new[] { "42", "8" });
 		StandInHost.RunFrames(2);
-		Assert.Contains("[deepProfiler]", Run("key F12", "frames 2", "screen"));
+		// The profiler shows no text: its window is open.
+		Run("key F12", "frames 2");
+		Assert.True(UIRoot.instance.deepProfiler.active);
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
