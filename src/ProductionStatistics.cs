@@ -40,16 +40,16 @@ public class ProductionStatistics
 	{
 		get
 		{
-			PlanetData localPlanet = this.gameData.localPlanet;
+			PlanetData localPlanet = gameData.localPlanet;
 			if (localPlanet != null && localPlanet.factoryIndex >= 0)
 			{
-				return this.factoryStatPool[localPlanet.factoryIndex];
+				return factoryStatPool[localPlanet.factoryIndex];
 			}
-			if (this._productionIOEntries.productStats == null)
+			if (_productionIOEntries.productStats == null)
 			{
-				this._productionIOEntries.InitParts();
+				_productionIOEntries.InitParts();
 			}
-			return this._productionIOEntries;
+			return _productionIOEntries;
 		}
 	}
 

@@ -95,6 +95,7 @@ public class UIDeepProfilerLegendEntry : MonoBehaviour
 
     public bool highlight;
 
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public void SetHighlightStatus(bool _highlight)
     {
         highlight = _highlight;
