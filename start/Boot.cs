@@ -10,10 +10,11 @@ public static class Boot
 	public static void Start(string[] args)
 	{
 		// A boot begins as a new process would: a game of an earlier boot ends while its objects are there,
-		// and the language event holds no listener of that boot's UI.
+		// and the language event and the event bus hold no listener of that boot's UI.
 		GameMain.End();
 		StandInHost.Reset();
 		Localization.onLanguageChange = null;
+		EventBus.fixedHandlers.Clear();
 		StandInHost.SetDataFolder(Environment.GetEnvironmentVariable("GAME_DATA_FOLDER") ?? Path.Combine(Path.GetTempPath(), "game-data"));
 		// The game's data folder holds what the build ships in its Data folder (the update-log files).
 		Boot.CopyFolder(Path.Combine(AppContext.BaseDirectory, "Data"), Application.dataPath);
