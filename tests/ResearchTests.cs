@@ -99,7 +99,8 @@ public class ResearchTests
 		Assert.True(history.RecipeUnlocked(50));
 		Assert.Equal(1002, history.currentTech);
 		Assert.Equal(1002, history.techQueue[0]);
-		Assert.InRange(history.techStates[1002].hashUploaded, 10L, 11L);
+		// Ten frames' hashes at the save; the loaded game, with the saved package, researches on for its few frames.
+		Assert.InRange(history.techStates[1002].hashUploaded, 10L, 14L);
 		Assert.Contains(Tree + "tech1001/researchingText: unlocked", screen);
 	}
 }

@@ -191,7 +191,7 @@ public class SaveLoadTests
 		InHand(2101);
 		Run("mouse 960 540", "key Mouse0", "key Mouse1");
 		InHand(2103);
-		Run("mouse 1300 540", "key Mouse0", "key Mouse1", "key Mouse0", "frames 4", "type UIRunner/uiRoot/uiGame/windowTrans/stationWindow/nameInput Hub");
+		Run("mouse 1400 540", "key Mouse0", "key Mouse1", "key Mouse0", "frames 4", "type UIRunner/uiRoot/uiGame/windowTrans/stationWindow/nameInput Hub");
 		PlanetFactory factory = GameMain.localPlanet.factory;
 		int boxEntity = factory.factoryStorage.storagePool[1].entityId;
 		factory.factoryStorage.storagePool[1].AddItem(1001, 7, 0, out int remainInc);
@@ -202,7 +202,7 @@ public class SaveLoadTests
 		factory = GameMain.localPlanet.factory;
 		Assert.Equal(entities, factory.entityCount);
 		Assert.Equal(7, factory.factoryStorage.storagePool[factory.entityPool[boxEntity].storageId].GetItemCount(1001));
-		string screen = Run("mouse 1300 540", "key Mouse0", "frames 4", "screen");
+		string screen = Run("mouse 1400 540", "key Mouse0", "frames 4", "screen");
 		Assert.Contains("stationWindow/nameInput: Hub", screen);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
