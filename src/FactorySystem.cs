@@ -111,6 +111,18 @@ public class FactorySystem {
 		return id;
 	}
 
+	// One tick of the factory's labs.
+	public void GameTick(long time)
+	{
+		for (int i = 1; i < this.labCursor; i++)
+		{
+			if (this.labPool[i].id == i)
+			{
+				this.labPool[i].InternalUpdate(this.factory.gameData.history);
+			}
+		}
+	}
+
 	// The assemblers' recipes, the labs' functions and the inserters with their targets and filters, by entity.
 	public void Export(System.IO.BinaryWriter w)
 	{
@@ -164,8 +176,7 @@ public class FactorySystem {
 			if (entityId > 0)
 			{
 				int labId = this.factory.entityPool[entityId].labId;
-				this.labPool[labId].researchMode = researchMode;
-				this.labPool[labId].recipeId = recipeId;
+				this.labPool[labId].SetFunction(researchMode, recipeId);
 				this.labPool[labId].techId = techId;
 			}
 		}

@@ -582,6 +582,10 @@ public class GameData
         this.galaxy.UpdatePoses((double)time / 60.0);
         this.statistics.PrepareTick(time);
         this._mainPlayer.GameTick(time);
+        for (int i = 0; i < this.factoryCount; i++)
+        {
+            this.factories[i].factorySystem.GameTick(time);
+        }
         this.statistics.GameTickStats(time);
         this.warningSystem.GameTick(time);
         this.spaceSector.GameTick(time);

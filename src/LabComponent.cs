@@ -99,5 +99,92 @@ public struct LabComponent
 	{
 		this.researchMode = _researchMode;
 		this.recipeId = _researchMode ? 0 : _recpId;
+		// The items a lab researches with are those the techs take; making matrices, it holds the recipe's items.
+		LabComponent.matrixIds = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Distinct(System.Linq.Enumerable.SelectMany(LDB.techs.dataArray, (TechProto tech) => tech.Items)));
+		this.matrixServed = new int[LabComponent.matrixIds.Length];
+		this.matrixPoints = new int[LabComponent.matrixIds.Length];
+		RecipeProto recipe = LDB.recipes.Select(this.recipeId);
+		this.requires = (recipe != null) ? recipe.Items : new int[0];
+		this.requireCounts = (recipe != null) ? recipe.ItemCounts : new int[0];
+		this.served = new int[this.requires.Length];
+		this.products = (recipe != null) ? recipe.Results : new int[0];
+		this.productCounts = (recipe != null) ? recipe.ResultCounts : new int[0];
+		this.produced = new int[this.products.Length];
+		this.timeSpend = (recipe != null) ? recipe.TimeSpend : 0;
+		this.time = 0;
+		this.replicating = false;
+	}
+
+	// One tick. Making matrices, the lab takes the recipe's items once all are served, counts the recipe's time and
+	// makes its products; researching, it takes the current tech's items (an item gives kPointPerItem points) and
+	// adds a hash to the tech for its points, as the mecha's lab does.
+	public void InternalUpdate(GameHistoryData history)
+	{
+		if (!this.researchMode)
+		{
+			if (this.recipeId == 0)
+			{
+				return;
+			}
+			if (!this.replicating)
+			{
+				for (int i = 0; i < this.requires.Length; i++)
+				{
+					if (this.served[i] < this.requireCounts[i])
+					{
+						return;
+					}
+				}
+				for (int i = 0; i < this.requires.Length; i++)
+				{
+					this.served[i] -= this.requireCounts[i];
+				}
+				this.replicating = true;
+			}
+			this.time++;
+			if (this.time >= this.timeSpend)
+			{
+				for (int i = 0; i < this.products.Length; i++)
+				{
+					this.produced[i] += this.productCounts[i];
+				}
+				this.time = 0;
+				this.replicating = false;
+			}
+			return;
+		}
+		int techId = history.currentTech;
+		TechProto techProto = LDB.techs.Select(techId);
+		TechState techState;
+		if (techProto == null || !history.techStates.TryGetValue(techId, out techState) || techState.unlocked)
+		{
+			return;
+		}
+		this.techId = techId;
+		for (int i = 0; i < techProto.Items.Length; i++)
+		{
+			int index = System.Array.IndexOf(LabComponent.matrixIds, techProto.Items[i]);
+			if (this.matrixPoints[index] < techProto.ItemPoints[i] * techState.uPointPerHash && this.matrixServed[index] < 1)
+			{
+				return;
+			}
+		}
+		for (int i = 0; i < techProto.Items.Length; i++)
+		{
+			int index = System.Array.IndexOf(LabComponent.matrixIds, techProto.Items[i]);
+			if (this.matrixPoints[index] < techProto.ItemPoints[i] * techState.uPointPerHash)
+			{
+				this.matrixServed[index]--;
+				this.matrixPoints[index] += TechProto.kPointPerItem;
+			}
+			this.matrixPoints[index] -= techProto.ItemPoints[i] * techState.uPointPerHash;
+		}
+		techState.hashUploaded++;
+		history.techStates[techId] = techState;
+		history.gameData.statistics.techHashedThisFrame++;
+		if (techState.hashUploaded >= techState.hashNeeded)
+		{
+			history.UnlockTech(techId);
+		}
 	}
 }

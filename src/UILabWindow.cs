@@ -200,6 +200,7 @@ public class UILabWindow : ManualBehaviour
         this.factorySystem = this.factory.factorySystem;
         this.powerSystem = this.factory.powerSystem;
         this.player = GameMain.data.mainPlayer;
+        this.history = GameMain.history;
         this.matrixRecipes = System.Array.FindAll(LDB.recipes.dataArray, (RecipeProto recipe) => recipe.Type == ERecipeType.Research);
     }
 
@@ -207,12 +208,35 @@ public class UILabWindow : ManualBehaviour
     {
         this.productButton.onClick += this.OnProductButtonClick;
         this.backButton.onClick += this.OnBackButtonClick;
+        for (int i = 0; i < this.itemButtons.Length; i++)
+        {
+            this.itemButtons[i].data = i;
+            this.itemButtons[i].onClick += this.OnItemButtonClick;
+        }
     }
 
     public override void _OnUnregEvent()
     {
         this.productButton.onClick -= this.OnProductButtonClick;
         this.backButton.onClick -= this.OnBackButtonClick;
+        for (int i = 0; i < this.itemButtons.Length; i++)
+        {
+            this.itemButtons[i].onClick -= this.OnItemButtonClick;
+        }
+    }
+
+    // The package's items of the button's slot go into the lab: researching, the items the techs take; making
+    // matrices, the recipe's items.
+    public void OnItemButtonClick(int index)
+    {
+        LabComponent lab = this.factorySystem.labPool[this._labId];
+        int[] itemIds = lab.researchMode ? LabComponent.matrixIds : lab.requires;
+        int[] served = lab.researchMode ? lab.matrixServed : lab.served;
+        if (itemIds != null && index < itemIds.Length)
+        {
+            int inc;
+            served[index] += this.player.package.TakeItem(itemIds[index], this.player.package.GetItemCount(itemIds[index]), out inc);
+        }
     }
 
     // The lab makes matrices: those of the next matrix recipe (the first when it made none).
@@ -236,5 +260,21 @@ public class UILabWindow : ManualBehaviour
         this.titleText.text = LDB.items.Select(this.factory.entityPool[lab.entityId].protoId).name;
         RecipeProto recipeProto = LDB.recipes.Select(lab.recipeId);
         this.stateText.text = (lab.researchMode ? "研究模式" : "生产模式").Translate() + ((recipeProto != null) ? (" " + recipeProto.name) : "");
+        // The items served, and what the lab made: its products, or the hashes of the tech it researches.
+        int[] itemIds = lab.researchMode ? LabComponent.matrixIds : lab.requires;
+        int[] served = lab.researchMode ? lab.matrixServed : lab.served;
+        for (int i = 0; i < this.itemCountTexts.Length; i++)
+        {
+            this.itemCountTexts[i].text = (itemIds != null && i < itemIds.Length) ? (LDB.items.Select(itemIds[i]).name + " " + served[i]) : "";
+        }
+        TechState techState;
+        if (lab.researchMode && this.history.techStates.TryGetValue(lab.techId, out techState))
+        {
+            this.productCountText.text = LDB.techs.Select(lab.techId).name + " " + techState.hashUploaded + "/" + techState.hashNeeded;
+        }
+        else
+        {
+            this.productCountText.text = (lab.produced != null && lab.produced.Length > 0) ? (LDB.items.Select(lab.products[0]).name + " " + lab.produced[0] + " (" + lab.time + "/" + lab.timeSpend + ")") : "";
+        }
     }
 }

@@ -89,6 +89,16 @@ public static class Boot
 		}
 		uiGame.generatorWindow.cataIcon.gameObject.AddComponent<UIStorageGrid>();
 		uiGame.generatorWindow.productIcon.gameObject.AddComponent<UIStorageGrid>();
+		// The lab window's six item buttons, each with its count text.
+		uiGame.labWindow.itemButtons = new UIButton[6];
+		uiGame.labWindow.itemCountTexts = new UnityEngine.UI.Text[6];
+		for (int i = 0; i < 6; i++)
+		{
+			uiGame.labWindow.itemButtons[i] = new GameObject("itemButton").AddComponent<UIButton>();
+			uiGame.labWindow.itemButtons[i].transform.SetParent(uiGame.labWindow.transform, false);
+			uiGame.labWindow.itemCountTexts[i] = new GameObject("itemCountText").AddComponent<UnityEngine.UI.Text>();
+			uiGame.labWindow.itemCountTexts[i].transform.SetParent(uiGame.labWindow.itemButtons[i].transform, false);
+		}
 		// The load window's filter field lies in its list's scroll content.
 		GameObject filter = new GameObject("filterInput");
 		filter.transform.SetParent(runner.uiRoot.loadGameWindow.scrollContentRect, false);
