@@ -120,4 +120,23 @@ public class ResearchQueueTests
 		Assert.Equal(0, lab.recipeId);
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
+	[Fact]
+	public void LabMakesMatricesOfTheItemsItsButtonsPutIn()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 3");
+		InHand(2901);
+		const string Window = "UIRunner/uiRoot/uiGame/windowTrans/labWindow/";
+		Run("mouse 960 540", "key Mouse0", "key Mouse1", "key Mouse0", "frames 4", "click " + Window + "productButton", "frames 1");
+		int inc;
+		GameMain.mainPlayer.package.AddItem(1301, 2, 0, out inc);
+		GameMain.mainPlayer.package.AddItem(1201, 1, 0, out inc);
+		string screen = Run("click " + Window + "itemButton", "click " + Window + "itemButton#2", "frames 1", "screen");
+		Assert.Contains(Window + "itemButton/itemCountText: Circuit board 1", screen);
+		Assert.Contains(Window + "itemButton#2/itemCountText: Gear 0", screen);
+		Assert.Equal(0, GameMain.mainPlayer.package.GetItemCount(1301));
+		Assert.Contains(Window + "productCountText: Research cube 1 (0/180)", Run("frames 180", "screen"));
+		Assert.Contains(Window + "productCountText: Research cube 1 (0/180)", Run("frames 180", "screen"));
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
 }
