@@ -74,6 +74,7 @@ public partial class UIBlueprintBrowser : ManualBehaviour
         newFileButton.onClick.AddListener(OnNewFileButtonClick);
         newFolderButton.onClick.AddListener(OnNewFolderButtonClick);
         upLevelButton.onClick.AddListener(OnUpLevelButtonClick);
+        cutButton.onClick.AddListener(OnCutButtonClick);
     }
 
     public override void _OnUnregEvent()
@@ -81,6 +82,7 @@ public partial class UIBlueprintBrowser : ManualBehaviour
         newFileButton.onClick.RemoveListener(OnNewFileButtonClick);
         newFolderButton.onClick.RemoveListener(OnNewFolderButtonClick);
         upLevelButton.onClick.RemoveListener(OnUpLevelButtonClick);
+        cutButton.onClick.RemoveListener(OnCutButtonClick);
     }
 
     public override void _OnOpen()

@@ -91,6 +91,9 @@ public class BlueprintTests : System.IDisposable
 		screen = Run("click " + Browser + "/upLevelButton", "screen");
 		Assert.DoesNotContain(Browser + "/addrTrans/addrItemPrefab(Clone)#2", screen);
 		Assert.Contains(Browser + "/contentTrans/fileItemPrefab(Clone)/shortText: " + folder, screen);
+		// The cut button climbs out of the folder too, as its code does.
+		screen = Run("click " + Browser + "/contentTrans/fileItemPrefab(Clone)/uibutton", "click " + Browser + "/contentTrans/fileItemPrefab(Clone)/uibutton", "click " + Browser + "/cutButton", "screen");
+		Assert.DoesNotContain(Browser + "/addrTrans/addrItemPrefab(Clone)#2", screen);
 	}
 
 	[Fact]
