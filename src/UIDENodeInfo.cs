@@ -37,9 +37,15 @@ public class UIDENodeInfo : ManualBehaviour
 	{
 	}
 
-	// One option button a type: none (0), the plain type (1201) and each item of the type kind (1202), as the shell
-	// info's option click takes them.
 	public override bool _OnInit()
+	{
+		UIDENodeInfo.CreateOptionButtons(optionButtonPrefab, nodeOptionGroup, OnNodeOptionButtonClick);
+		return base._OnInit();
+	}
+
+	// One option button a type: none (0), the plain type (1201) and each item of the type kind (1202), as the shell
+	// info's option click takes them; the node and the shell infos make theirs alike.
+	public static void CreateOptionButtons(UIButton prefab, RectTransform group, Action<int> onClick)
 	{
 		List<int> protoIds = new List<int> { 0, 1201 };
 		foreach (ItemProto item in LDB.items.dataArray)
@@ -51,12 +57,11 @@ public class UIDENodeInfo : ManualBehaviour
 		}
 		foreach (int protoId in protoIds)
 		{
-			UIButton button = Instantiate(optionButtonPrefab, nodeOptionGroup);
+			UIButton button = Instantiate(prefab, group);
 			button.name = "option" + protoId;
 			button.data = protoId;
-			button.onClick += OnNodeOptionButtonClick;
+			button.onClick += onClick;
 		}
-		return base._OnInit();
 	}
 
 	public override void _OnFree()

@@ -31,25 +31,10 @@ public class UIDEShellInfo : ManualBehaviour
 	{
 	}
 
-	// One option button a type: none (0), the plain type (1201) and each item of the type kind (1202), as the shell
-	// info's option click takes them.
+	// One option button a type, as the node info makes them.
 	public override bool _OnInit()
 	{
-		List<int> protoIds = new List<int> { 0, 1201 };
-		foreach (ItemProto item in LDB.items.dataArray)
-		{
-			if (item.prototype == 1202)
-			{
-				protoIds.Add(item.ID);
-			}
-		}
-		foreach (int protoId in protoIds)
-		{
-			UIButton button = Instantiate(optionButtonPrefab, shellOptionGroup);
-			button.name = "option" + protoId;
-			button.data = protoId;
-			button.onClick += OnShellOptionButtonClick;
-		}
+		UIDENodeInfo.CreateOptionButtons(optionButtonPrefab, shellOptionGroup, OnShellOptionButtonClick);
 		return base._OnInit();
 	}
 
