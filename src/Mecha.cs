@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -64,11 +63,6 @@ public class Mecha
 	// The energy that a warp asks for each unit of speed.
 	public double warpStartPowerPerSpeed;
 
-	/// <summary>
-	/// The items the forge has used, by item id.
-	/// </summary>
-	public Dictionary<int, long> consumptionStat = new Dictionary<int, long>();
-
 	public MechaIndustryStat industryStat;
 
 
@@ -100,9 +94,6 @@ public class Mecha
 	// What the forge used is counted in the production statistics, as the mecha editor counts its use.
 	public void AddConsumptionStat(int itemId, int count, object nebulaPlayer)
 	{
-		long num;
-		this.consumptionStat.TryGetValue(itemId, out num);
-		this.consumptionStat[itemId] = num + (long)count;
 		int[] consumeRegister = GameMain.statistics.production.productionIOEntries.consumeRegister;
 		consumeRegister[itemId] += count;
 	}
