@@ -1,4 +1,4 @@
-// A painting of a layer, bound to a swarm orbit (0: none).
+// A painting of a layer, bound to the orbit of the layer it was painted on (0: none).
 public class DysonLayerPainting
 {
 	public int orbitId;

@@ -96,12 +96,14 @@ public class UIDESphereInfo : ManualBehaviour
     public override void _OnRegEvent()
     {
         refreshButton.onClick += OnRefreshButtonClick;
+        eternalButton.button.onClick.AddListener(OnSolarSailEternalButtonClick);
 	}
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnUnregEvent()
     {
         refreshButton.onClick -= OnRefreshButtonClick;
+        eternalButton.button.onClick.RemoveListener(OnSolarSailEternalButtonClick);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -109,8 +109,8 @@ public class UIDysonBrush_Paint : UIDysonBrush
 
 	public event System.Action onSelectionChange;
 
-	// The node under the cursor (else the frame) is the brush's. A left click paints the node, frame or shell under the cursor (erase mode: takes its paint away), and the
-	// paint is announced to the painting box.
+	// The node under the cursor (else the frame) is the brush's. A left click paints the node, frame or shell under the cursor (erase mode: takes its paint away), the layer is
+	// listed as painted on its orbit, and the paint is announced to the painting box.
 	public override void _OnUpdate()
 	{
 		DysonSphereLayer viewLayer = this.editor.selection.viewLayer;
@@ -138,6 +138,10 @@ public class UIDysonBrush_Paint : UIDysonBrush
 		else
 		{
 			return;
+		}
+		if (!this.eraseMode && !viewLayer.paints.Exists((DysonLayerPainting p) => p.orbitId == viewLayer.orbitId))
+		{
+			viewLayer.paints.Add(new DysonLayerPainting { orbitId = viewLayer.orbitId });
 		}
 		if (this.onSelectionChange != null)
 		{

@@ -12,9 +12,9 @@ using static Tests.Lines;
 [Collection("boot")]
 public class DysonEditorTests
 {
-	internal static UIDysonEditor OpenEditor()
+	internal static UIDysonEditor OpenEditor(string seed = "42", string starCount = "8")
 	{
-		Boot.Start(new[] { "42", "8" });
+		Boot.Start(new[] { seed, starCount });
 		StandInHost.RunFrames(2);
 		UIRoot.instance.uiGame.OnDysonButtonClick();
 		StandInHost.RunFrames(1);

@@ -164,19 +164,24 @@ public class DysonLayerTests
 	}
 
 	[Fact]
-	public void EternalSailsButtonSetsTheSwarmsSailsToStay()
+	public void EternalSailsButtonOfADimStarsPaintedLayerAsksTheTopologyForTheSailsStatus()
 	{
-		UIDysonEditor editor = DysonEditorTests.OpenEditor();
-		UIDESphereInfo info = editor.controlPanel.sphereInfo;
-		info._Open(); // (the sphere info opens on a painted layer's swarm, which nothing in the game makes)
-		Assert.True(editor.sphere.starData.dysonLumino > 1f);
-		info.OnSolarSailEternalButtonClick();
-		Assert.True(editor.sphere.swarm.eternal);
-		Assert.True(editor.sphere.injectLockRequired[0]);
-		Assert.Equal(0, editor.sphere.topology.previousNotInjectedCount[0]);
+		UIDysonEditor editor = DysonEditorTests.OpenEditor("7", "16"); // a birth star below one sun's luminosity
+		DysonSphereLayer layer = AddLayerByButton(editor, "30000");
+		Run("click " + Panel + "toolbox/nodeButton");
+		ClickAt(editor, layer, Quaternion.identity);
+		Assert.DoesNotContain("sphereInfo/", Run("click " + Panel + "hierarchy/layerPanel/layerButton0", "frames 1", "screen"));
+		Run("click " + Panel + "toolbox/paintButton");
+		ClickAt(editor, layer, Quaternion.identity);
+		Assert.Contains("sphereInfo/leftValueText: 0", Run("click " + Panel + "hierarchy/layerPanel/layerButton0", "frames 1", "screen"));
 
-		editor.sphere.topology.RecalculateStatus(editor.sphere, DysonSphere.SailStatus.Normal);
+		string screen = Run("click " + Panel + "sphereInfo/eternalButton/button", "click " + Panel + "hierarchy/layerPanel/layerButton0", "frames 1", "screen");
+		Assert.Contains("sphereInfo/leftValueText: 180", screen); // a dim star's sails keep the normal status
 		Assert.False(editor.sphere.swarm.eternal);
+		Assert.False(editor.sphere.injectLockRequired[0]);
+
+		editor.sphere.topology.RecalculateStatus(editor.sphere, DysonSphere.SailStatus.Eternal);
+		Assert.True(editor.sphere.swarm.eternal);
 	}
 
 	[Fact]
