@@ -52,9 +52,10 @@ public class DysonNode
         }
     }
 
+    // What the node info adds after the node's power: nothing, as no node's output is multiplied.
     public string MultipleOutputStr()
     {
-        return this.energy.ToString();
+        return "";
     }
 
     public struct CPos

@@ -156,7 +156,7 @@ public class DysonLayerTests
 		Assert.Equal(1201, node.protoId);
 		Assert.Equal(editor.sphere.energyGenPerNode, node.energy);
 		Assert.Equal(DysonNode.kSpPerNode, node._spReq);
-		Assert.Contains(node.energy + " W", screen);
+		Assert.Contains("Power Generation".Translate() + " " + node.energy + " W", screen);
 		Assert.DoesNotContain("(1:", info.posLongAndLatText.text); // the selected node is listed once
 
 		Run("click " + Panel + "nodeInfo/nodeOptionGroup/option0");
