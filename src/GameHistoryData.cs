@@ -636,6 +636,20 @@ public class GameHistoryData
 		}
 	}
 
+	// The hashes are uploaded to the tech and counted in this frame's statistics; the tech is unlocked once it has all
+	// it needs.
+	[MethodImpl(MethodImplOptions.NoInlining)]
+	public void AddTechHash(int techId, TechState techState, long hash)
+	{
+		techState.hashUploaded += hash;
+		this.techStates[techId] = techState;
+		this.gameData.statistics.techHashedThisFrame += (int)hash;
+		if (techState.hashUploaded >= techState.hashNeeded)
+		{
+			this.UnlockTech(techId);
+		}
+	}
+
 	// The tech is researched now: it moves to the front of the queue and becomes the current one.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void StartTech(int techId)

@@ -179,12 +179,6 @@ public struct LabComponent
 			}
 			this.matrixPoints[index] -= techProto.ItemPoints[i] * techState.uPointPerHash;
 		}
-		techState.hashUploaded++;
-		history.techStates[techId] = techState;
-		history.gameData.statistics.techHashedThisFrame++;
-		if (techState.hashUploaded >= techState.hashNeeded)
-		{
-			history.UnlockTech(techId);
-		}
+		history.AddTechHash(techId, techState, 1);
 	}
 }

@@ -86,13 +86,7 @@ public class MechaLab
             if (hash > 0 && mecha.coreEnergy >= energy && PayItemPoints(techProto, hash * techState.uPointPerHash))
             {
                 mecha.coreEnergy -= energy;
-                techState.hashUploaded += hash;
-                gameHistory.techStates[techId] = techState;
-                gameHistory.gameData.statistics.techHashedThisFrame += (int)hash;
-                if (techState.hashUploaded >= techState.hashNeeded)
-                {
-                    gameHistory.UnlockTech(techId);
-                }
+                gameHistory.AddTechHash(techId, techState, hash);
             }
         }
         Profile.End();
