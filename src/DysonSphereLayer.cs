@@ -104,7 +104,7 @@ public class DysonSphereLayer
 		this.currentRotation = _orbitRotation;
 		this.protoOrbit.radius = _orbitRadius;
 		// The layer turns about the star in the period of a planet at its radius (degrees a second).
-		this.orbitAngularSpeed = (float)(360.0 / (3600.0 * System.Math.Sqrt(System.Math.Pow(_orbitRadius / GalaxyData.AU, 3.0) / System.Math.Max((double)this.starData.mass, 0.1))));
+		this.orbitAngularSpeed = (float)(360.0 / UniverseGen.OrbitalPeriod(_orbitRadius / GalaxyData.AU, System.Math.Max((double)this.starData.mass, 0.1)));
 		this.nodeCapacity = 64;
 		this.nodePool = new DysonNode[this.nodeCapacity];
 		this.nodeRecycle = new int[this.nodeCapacity];

@@ -227,6 +227,14 @@ public static class UniverseGen
 	}
 
 	/// <summary>
+	/// The period (seconds) of an orbit of this radius (AU) about this mass (suns).
+	/// </summary>
+	public static double OrbitalPeriod(double orbitRadius, double mass)
+	{
+		return 3600.0 * Math.Sqrt(orbitRadius * orbitRadius * orbitRadius / mass);
+	}
+
+	/// <summary>
 	/// Solar luminosities of a star of this radius (solar radii) and surface temperature (K).
 	/// </summary>
 	private static double Luminosity(double radius, double temperature)
@@ -356,7 +364,7 @@ public static class UniverseGen
 		planetData.orbitLongitude = (float)(dotNet35Random.NextDouble() * 360.0);
 		planetData.orbitPhase = (float)(dotNet35Random.NextDouble() * 360.0);
 		double num = (host != null) ? 0.001 : Math.Max((double)star.mass, 0.1);
-		planetData.orbitalPeriod = 3600.0 * Math.Sqrt((double)orbitRadius * (double)orbitRadius * (double)orbitRadius / num);
+		planetData.orbitalPeriod = UniverseGen.OrbitalPeriod(orbitRadius, num);
 		planetData.obliquity = (float)((dotNet35Random.NextDouble() * 2.0 - 1.0) * 30.0);
 		planetData.rotationPhase = (float)(dotNet35Random.NextDouble() * 360.0);
 		planetData.rotationPeriod = 300.0 + dotNet35Random.NextDouble() * 900.0;
