@@ -99,8 +99,12 @@ public struct LabComponent
 	{
 		this.researchMode = _researchMode;
 		this.recipeId = _researchMode ? 0 : _recpId;
-		// The items a lab researches with are those the techs take; making matrices, it holds the recipe's items.
-		LabComponent.matrixIds = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Distinct(System.Linq.Enumerable.SelectMany(LDB.techs.dataArray, (TechProto tech) => tech.Items)));
+		// The items a lab researches with are those the techs take (found once, for every lab); making matrices, it
+		// holds the recipe's items.
+		if (LabComponent.matrixIds == null)
+		{
+			LabComponent.matrixIds = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Distinct(System.Linq.Enumerable.SelectMany(LDB.techs.dataArray, (TechProto tech) => tech.Items)));
+		}
 		this.matrixServed = new int[LabComponent.matrixIds.Length];
 		this.matrixPoints = new int[LabComponent.matrixIds.Length];
 		RecipeProto recipe = LDB.recipes.Select(this.recipeId);
