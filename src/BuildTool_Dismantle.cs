@@ -1,5 +1,5 @@
-// The dismantle tool: the entity at the cursor leaves the factory at a click and its item goes back into the
-// package.
+// The dismantle tool: the entity at the cursor leaves the factory at a click and its item (with a box's items)
+// goes back into the package.
 public class BuildTool_Dismantle : BuildTool
 {
 	public override bool DetermineActive()
@@ -23,6 +23,18 @@ public class BuildTool_Dismantle : BuildTool
 		if (VFInput.onClick)
 		{
 			this.player.TryAddItemToPackage(entity.protoId, 1, 0, true, bp.objId, true);
+			// A box's items go back with it.
+			StorageComponent storage = (entity.storageId > 0) ? this.factory.factoryStorage.storagePool[entity.storageId] : null;
+			for (int i = 0; storage != null && i < storage.grids.Length; i++)
+			{
+				int itemId = storage.grids[i].itemId;
+				int inc;
+				int count = storage.TakeItem(itemId, storage.grids[i].count, out inc);
+				if (count > 0)
+				{
+					this.player.TryAddItemToPackage(itemId, count, inc, true);
+				}
+			}
 			this.factory.RemoveEntityData(bp.objId);
 			this.buildPreviews.Clear();
 		}

@@ -259,13 +259,21 @@ public class DysonSphere
 		}
 	}
 
-	// The power the sphere gives: its sails, nodes, frames and shells.
+	// The power the sphere gives: its sails, nodes (each the energy its type gives it: RefreshSupply), frames and shells.
 	public long power
 	{
 		get
 		{
-			this.CalcLayerCellCounts(out int nodeCnt, out int frameCnt, out int shellCnt);
-			return this.swarm.sailCount * this.energyGenPerSail + nodeCnt * this.energyGenPerNode + frameCnt * this.energyGenPerFrame + shellCnt * this.energyGenPerShell;
+			this.CalcLayerCellCounts(out int _, out int frameCnt, out int shellCnt);
+			long nodeEnergy = 0;
+			foreach (DysonSphereLayer layer in this.layersIdBased)
+			{
+				for (int i = 1; layer != null && i < layer.nodeCursor; i++)
+				{
+					nodeEnergy += (layer.nodePool[i] != null) ? layer.nodePool[i].energy : 0;
+				}
+			}
+			return this.swarm.sailCount * this.energyGenPerSail + nodeEnergy + frameCnt * this.energyGenPerFrame + shellCnt * this.energyGenPerShell;
 		}
 	}
 

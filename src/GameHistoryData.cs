@@ -623,13 +623,22 @@ public class GameHistoryData
 		}
 	}
 
-	// The tech at that place leaves the queue; when it was the current one, the next one in the queue is.
+	// The tech at that place leaves the queue, and with it the queued techs that need it; when the current one left,
+	// the next one in the queue is.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void DequeueTech(int index)
 	{
 		int techId = this.techQueue[index];
 		Array.Copy(this.techQueue, index + 1, this.techQueue, index, this.techQueue.Length - index - 1);
 		this.techQueue[this.techQueue.Length - 1] = 0;
+		for (int i = this.techQueue.Length - 1; i >= 0; i--)
+		{
+			TechProto techProto = LDB.techs.Select(this.techQueue[i]);
+			if (techProto != null && techProto.PreTechs != null && Array.IndexOf(techProto.PreTechs, techId) >= 0)
+			{
+				this.DequeueTech(i);
+			}
+		}
 		if (this.currentTech == techId)
 		{
 			this.currentTech = this.techQueue[0];

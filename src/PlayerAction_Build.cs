@@ -68,12 +68,14 @@ public class PlayerAction_Build : PlayerAction
 	}
 
 	// The build, dismantle and upgrade keys (read through their bindings) put the player in their mode; the
-	// dismantle and upgrade keys leave theirs when in it. A cancel puts the item in hand away.
+	// dismantle and upgrade keys leave theirs when in it. A cancel puts the item in hand away and leaves the blueprint
+	// paste mode.
 	public override void GetInput()
 	{
 		if (VFInput.onCancel)
 		{
 			this.player.inhandItemId = 0;
+			this.blueprintPasteMode = false;
 		}
 		if (VFInput.GetBindingDown(BuiltinKey.进入建造模式))
 		{
@@ -193,8 +195,10 @@ public class PlayerAction_Build : PlayerAction
 		if (this.nodeCondition != UIDysonBrush_Node.BuildCondition.Ok)
 		{
 			editor.controlPanel.brushCursorErrorTip.SetText(("DysonNode" + this.nodeCondition.ToString()).Translate());
+			editor.controlPanel.brushCursorErrorTip._Open();
 			return false;
 		}
+		editor.controlPanel.brushCursorErrorTip._Close();
 		int nodeId = layer.NewDysonNode(editor.nodeProtoId, point.Value.normalized * layer.orbitRadius);
 		this.dysonBrushManipulation.newChanges.Add(nodeId);
 		return true;

@@ -24,8 +24,9 @@ public class PlayerAction_Inspect : PlayerAction
 		this.guideCardBlocked = guideCardBlocked;
 	}
 
-	// A left click while no build tool works inspects the building of the local planet under the cursor (none: 0);
-	// a building taken away, or off the local planet, is inspected no more.
+	// A left click while no build tool works, and not in the Dyson sphere editor (its brushes take the clicks),
+	// inspects the building of the local planet under the cursor (none: 0); a building taken away, or off the local
+	// planet, is inspected no more.
 	public override void GameTick(long timei)
 	{
 		PlanetFactory factory = GameMain.data.factory;
@@ -33,7 +34,7 @@ public class PlayerAction_Inspect : PlayerAction
 		{
 			this.inspectee = 0;
 		}
-		if (!VFInput.onClick || this.inhibitedInspectionWindow || GameMain.mainPlayer.controller.actionBuild.activeTool != null)
+		if (!VFInput.onClick || this.inhibitedInspectionWindow || GameMain.mainPlayer.controller.actionBuild.activeTool != null || UIRoot.instance.uiGame.dysonEditor.active)
 		{
 			return;
 		}

@@ -227,7 +227,7 @@ public class UIChartDysonSphere : UIChart
 		}
 	}
 
-	// The sphere's power (per second) and its sails, nodes, frames and shells.
+	// The sphere's power (in W, as its parts' infos show theirs) and its sails, nodes, frames and shells.
 	public override void _OnUpdate()
 	{
 		DysonSphere sphere = this.dysonSphere;
@@ -236,7 +236,7 @@ public class UIChartDysonSphere : UIChart
 			return;
 		}
 		sphere.CalcLayerCellCounts(out int nodeCnt, out int frameCnt, out int shellCnt);
-		this.totalPowerGenValue.text = UIRoot.FormatPowerNoUnit(sphere.power * 60.0) + "W";
+		this.totalPowerGenValue.text = UIRoot.FormatPowerNoUnit(sphere.power) + "W";
 		this.sailCountValue.text = sphere.swarm.sailCount.ToString();
 		this.nodeCountValue.text = nodeCnt.ToString();
 		this.frameCountValue.text = frameCnt.ToString();

@@ -96,6 +96,7 @@ public class UIDEAddLayerDialogue : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnClose()
 	{
+		this.controlPanel.orbitErrorTip._Close();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -141,7 +142,8 @@ public class UIDEAddLayerDialogue : ManualBehaviour
 	}
 
 	// A layer is added to the sphere at the radius, inclination and longitude the sliders hold; the editor turns
-	// to it. A radius the sphere refuses (too near another layer, or no layer left) keeps the dialogue open.
+	// to it. A radius the sphere refuses (too near another layer, or no layer left) keeps the dialogue open, the orbit
+	// tip saying why.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnOkClick(int obj)
 	{
@@ -149,6 +151,7 @@ public class UIDEAddLayerDialogue : ManualBehaviour
 		if (layer == null)
 		{
 			this.controlPanel.orbitErrorTip.SetText("轨道半径无效".Translate());
+			this.controlPanel.orbitErrorTip._Open();
 			return;
 		}
 		this.editor.layerIndex = layer.id;

@@ -96,6 +96,7 @@ public class UIDEAddSwarmDialogue : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void _OnClose()
 	{
+		this.controlPanel.orbitErrorTip._Close();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -145,7 +146,8 @@ public class UIDEAddSwarmDialogue : ManualBehaviour
 	}
 
 	// An orbit is added to the sphere's swarm at the radius, inclination and longitude the sliders hold.
-	// An orbit the swarm refuses (no orbit left, radius out of range) keeps the dialogue open.
+	// An orbit the swarm refuses (no orbit left, radius out of range) keeps the dialogue open, the
+	// orbit tip saying why.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnOkClick(int obj)
 	{
@@ -153,6 +155,7 @@ public class UIDEAddSwarmDialogue : ManualBehaviour
 		if (orbitId == 0)
 		{
 			this.controlPanel.orbitErrorTip.SetText("轨道半径无效".Translate());
+			this.controlPanel.orbitErrorTip._Open();
 			return;
 		}
 		this.editor.selection.orbitId = orbitId;

@@ -106,6 +106,10 @@ public class UISpaceGuide : ManualBehaviour
         this.sector = null;
         this.astroPoses = null;
         this.shipRenderer = null;
+        foreach (UISpaceGuideEntry entry in this.entryPool)
+        {
+            entry._Free();
+        }
     }
 
     public override void _OnClose()
@@ -170,10 +174,10 @@ public class UISpaceGuide : ManualBehaviour
             UISpaceGuideEntry newEntry = UnityEngine.Object.Instantiate<UISpaceGuideEntry>(this.entryPrefab, this.rectTrans);
             newEntry.parent = this;
             newEntry._Create();
-            newEntry._Init(this.gameData);
             this.entryPool.Add(newEntry);
         }
         UISpaceGuideEntry entry = this.entryPool[this.entryOpenedCount++];
+        entry._Init(this.gameData);
         entry.Set(type, objId, (Vector3)(uPos - this.relPos), radius);
         entry._Open();
     }

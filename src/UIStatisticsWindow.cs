@@ -525,7 +525,7 @@ public class UIStatisticsWindow : ManualBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnMilestoneTabClick(int data)
 	{
-		this.isMilestoneTab = true;
+		this.SetTabIndex(UIStatisticsWindow.MILESTONE);
 		this.milestonePanelUI._Free();
 		this.milestonePanelUI._Init(this.gameData);
 		this.milestonePanelUI._Open();
@@ -548,6 +548,11 @@ public class UIStatisticsWindow : ManualBehaviour
 		this.isDysonTab = tab == UIStatisticsWindow.DYSON;
 		this.isKillTab = tab == UIStatisticsWindow.KILL;
 		this.isPerformanceTab = tab == UIStatisticsWindow.PERFORMANCE;
+		this.isMilestoneTab = tab == UIStatisticsWindow.MILESTONE;
+		if (!this.isMilestoneTab)
+		{
+			this.milestonePanelUI._Close();
+		}
 		this.productPanel.SetActive(this.isProductionTab);
 		this.powerPanel.SetActive(this.isPowerTab);
 		this.researchPanel.SetActive(this.isResearchTab);

@@ -1,6 +1,6 @@
 // The warnings the game holds, by id (slot 0 unused; a slot whose id is 0 is free). Each tick a building of
 // a factory whose power consumer is on no network (PowerConsumerComponent.GetRequiredEnergy: no coverage)
-// holds a warning, which goes when the building has power again.
+// holds a warning, which goes when the building has power again or is taken away.
 public class WarningSystem
 {
 	// The signal of a building without power (the signal set's "Warning").
@@ -85,9 +85,19 @@ public class WarningSystem
 				{
 					continue;
 				}
+				int id = this.FindWarning(factory.index, consumer.entityId, kNoPowerSignalId);
+				// The consumer of a building taken away (its entity's id may be another building's by now): the
+				// building's warning goes with it.
+				if (factory.entityPool[consumer.entityId].powerConId != c)
+				{
+					if (factory.entityPool[consumer.entityId].id == 0)
+					{
+						this.RemoveWarningData(id);
+					}
+					continue;
+				}
 				int coverage, energy;
 				consumer.GetRequiredEnergy(out coverage, out energy);
-				int id = this.FindWarning(factory.index, consumer.entityId, kNoPowerSignalId);
 				if (coverage == 0 && id == 0)
 				{
 					id = this.NewWarningData(factory.index, consumer.entityId, kNoPowerSignalId);

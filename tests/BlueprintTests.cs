@@ -118,5 +118,11 @@ public class BlueprintTests : System.IDisposable
 		Run("key Mouse0");
 		Assert.Equal(2, factory.entityCount);
 		Assert.Equal(8, GameMain.mainPlayer.package.GetItemCount(2201));
+
+		// The right mouse key leaves the paste mode, as Escape does: a click elsewhere pastes no more.
+		Run("key Mouse1", "mouse 1460 540", "key Mouse0");
+		Assert.Equal(2, factory.entityCount);
+		Run("key F3", "key Escape");
+		Assert.False(GameMain.mainPlayer.controller.actionBuild.blueprintPasteMode);
 	}
 }

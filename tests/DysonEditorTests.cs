@@ -222,7 +222,7 @@ public class DysonEditorTests
 		chart._Open();
 		StandInHost.RunFrames(1);
 		Assert.Equal("1", chart.nodeCountValue.text);
-		Assert.Equal(UIRoot.FormatPowerNoUnit(editor.sphere.energyGenPerNode * 60.0) + "W", chart.totalPowerGenValue.text);
+		Assert.Equal(UIRoot.FormatPowerNoUnit(editor.sphere.energyGenPerNode) + "W", chart.totalPowerGenValue.text);
 		Assert.True(editor.sphere.energyGenPerNode > 0);
 	}
 

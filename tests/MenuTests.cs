@@ -37,6 +37,16 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ASecondGameListsItsOwnStarsInTheSpaceGuide()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 3", "key Escape", "click UIRunner/uiRoot/uiGame/escMenu/button5", "frames 2", "click UIRunner/uiRoot/uiMainMenu/newGameButton",
+			"type " + Select + "seedInput 7", "click " + Select + "startButtonRect", "frames 3");
+		Assert.Contains("uiGame/spaceGuide/entryPrefab(Clone)/nameText: " + GameMain.localStar.displayName + "\n", Run("screen"));
+		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
+
+	[Fact]
 	public void SaveMadeFromTheEscMenuLoadsBackFromTheLoadWindow()
 	{
 		Boot.Start(new[] { "42", "16" });

@@ -121,6 +121,16 @@ public class ProgressTests
 	}
 
 	[Fact]
+	public void ADismantledBuildingsWarningGoesWithIt()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Program.Run("frames 3", TextWriter.Null);
+		InHand(2303);
+		Assert.Contains("uiGame/broadcastWarningWindow/entryPrefab(Clone)/text: Warning Assembling machine Mk.I", Run("mouse 960 540", "key Mouse0", "frames 2", "screen"));
+		Assert.DoesNotContain("broadcastWarningWindow/entryPrefab(Clone)/text", Run("key Mouse1", "key X", "key Mouse0", "frames 2", "screen"));
+	}
+
+	[Fact]
 	public void BirthStarKeepsTheLuminosityTheGalaxyWasMadeWith()
 	{
 		Boot.Start(new[] { "42", "8" });

@@ -45,6 +45,13 @@ public class StatisticsTests
 		Run("click " + Window + "horKilUIBtn");
 		Assert.True(window.killPanel.activeSelf);
 		Assert.False(window.powerPanel.activeSelf);
+
+		// The milestone tab shows its panel alone, and another tab hides it.
+		Assert.DoesNotContain("[killPanel]", Run("click " + Window + "horMilUIBtn", "screen"));
+		Assert.True(window.milestonePanelUI.active);
+		string screen = Run("click " + Window + "horPowUIBtn", "screen");
+		Assert.DoesNotContain("[milestonePanelUI]", screen);
+		Assert.Contains("[powerPanel]", screen);
 	}
 
 	[Fact]

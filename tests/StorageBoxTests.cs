@@ -1,5 +1,5 @@
 // The storage box's window from the start: a click on a slot puts the item in hand into the box, or, with an
-// empty hand, takes the slot's items into the package and the hand.
+// empty hand, takes the slot's items into the package and the hand; a box dismantled gives its items back.
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +41,16 @@ public class StorageBoxTests
 		Assert.Equal(20, player.package.GetItemCount(1001));
 		Assert.Equal(1001, player.inhandItemId);
 		Assert.Equal(0, StandInHost.ExceptionCount);
+	}
+
+	[Fact]
+	public void ADismantledBoxGivesItsItemsBackToThePackage()
+	{
+		OpenBoxWithOreInHand();
+		Run("click " + Slot, "key Escape", "key Mouse1", "key X", "mouse 960 540", "key Mouse0", "frames 2", "key X");
+		Assert.Equal(0, GameMain.localPlanet.factory.entityCount);
+		Assert.Equal(20, GameMain.mainPlayer.package.GetItemCount(1001));
+		Assert.Equal(5, GameMain.mainPlayer.package.GetItemCount(2101));
 	}
 
 	[Fact]
