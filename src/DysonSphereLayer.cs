@@ -103,7 +103,8 @@ public class DysonSphereLayer
 		this.targetOrbitRotation = _orbitRotation;
 		this.currentRotation = _orbitRotation;
 		this.protoOrbit.radius = _orbitRadius;
-		// The layer turns about the star in the period of a planet at its radius (degrees a second).
+		// The layer's orbit speed (degrees a second, in the period of a planet at its radius): the inspector lists the
+		// paintings of a layer that has one in the sphere info.
 		this.orbitAngularSpeed = (float)(360.0 / UniverseGen.OrbitalPeriod(_orbitRadius / GalaxyData.AU, System.Math.Max((double)this.starData.mass, 0.1)));
 		this.nodeCapacity = 64;
 		this.nodePool = new DysonNode[this.nodeCapacity];

@@ -115,7 +115,9 @@ public class UIButton : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 
 		public string tipTitle = "";
 
-		public string tipText = "";
+		// The tip's text, set by the code that shows the button (null until then).
+		[NonSerialized]
+		public string tipText;
 
 		public string textTran = "";
 

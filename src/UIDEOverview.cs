@@ -10,11 +10,6 @@ public class UIDEOverview : ManualBehaviour
 	[SerializeField] public Text nameText;
 	[SerializeField] public Text starLuminText;
 	[SerializeField] public Text genEnergyText;
-	[SerializeField] public Text layerCntText;
-	[SerializeField] public Text nodeCntText;
-	[SerializeField] public Text frameCntText;
-	[SerializeField] public Text shellCntText;
-	[SerializeField] public Text sailCntText;
 	[SerializeField] public GameObject bpGroup;
 	[SerializeField] public UIButton bpCopyButton;
 	[SerializeField] public UIButton bpPasteButton;
@@ -65,7 +60,7 @@ public class UIDEOverview : ManualBehaviour
 	{
 	}
 
-	// The star's name, its luminosity, the power its sphere gives and the counts of the sphere's parts.
+	// The star's name, its luminosity and the power its sphere gives.
 	public override void _OnUpdate()
 	{
 		dysonSphere = editor.sphere;
@@ -75,13 +70,7 @@ public class UIDEOverview : ManualBehaviour
 		}
 		nameText.text = dysonSphere.starData.displayName;
 		starLuminText.text = dysonSphere.starData.dysonLumino.ToString("0.000") + " L";
-		genEnergyText.text = UIRoot.FormatPowerNoUnit(dysonSphere.power * 60.0) + "W";
-		dysonSphere.CalcLayerCellCounts(out int nodeCnt, out int frameCnt, out int shellCnt);
-		layerCntText.text = dysonSphere.layerCount.ToString();
-		nodeCntText.text = nodeCnt.ToString();
-		frameCntText.text = frameCnt.ToString();
-		shellCntText.text = shellCnt.ToString();
-		sailCntText.text = dysonSphere.swarm.sailCount.ToString();
+		genEnergyText.text = UIRoot.FormatPowerNoUnit(dysonSphere.power) + "W";
 	}
 
 	public override void _OnLateUpdate()

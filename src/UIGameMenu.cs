@@ -150,7 +150,7 @@ public class UIGameMenu : ManualBehaviour
 			showingTech = uiGame.gameData.history.currentTech;
 			showingTechCurLevel = techState.curLevel;
 		}
-		else if (string.IsNullOrEmpty(techTip.tips.tipText))
+		else if (techTip.tips.tipText == null)
 		{
 			techTipText = "951".Translate();
 			techImage.sprite = defaultTechIcon;

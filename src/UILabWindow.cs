@@ -225,13 +225,11 @@ public class UILabWindow : ManualBehaviour
         }
     }
 
-    // The package's items of the button's slot go into the lab: researching, the items the techs take; making
-    // matrices, the recipe's items.
+    // The package's items of the button's slot go into the lab.
     public void OnItemButtonClick(int index)
     {
-        LabComponent lab = this.factorySystem.labPool[this._labId];
-        int[] itemIds = lab.researchMode ? LabComponent.matrixIds : lab.requires;
-        int[] served = lab.researchMode ? lab.matrixServed : lab.served;
+        int[] served;
+        int[] itemIds = UILabWindow.ServedItems(this.factorySystem.labPool[this._labId], out served);
         if (itemIds != null && index < itemIds.Length)
         {
             int inc;
@@ -239,9 +237,38 @@ public class UILabWindow : ManualBehaviour
         }
     }
 
+    // The lab's items and the counts served of them: researching, the items the techs take; making matrices, the
+    // recipe's items.
+    public static int[] ServedItems(LabComponent lab, out int[] served)
+    {
+        served = lab.researchMode ? lab.matrixServed : lab.served;
+        return lab.researchMode ? LabComponent.matrixIds : lab.requires;
+    }
+
+    // A mode change gives the lab's items back to the package: those served and the products made.
+    public void ReturnLabItems()
+    {
+        LabComponent lab = this.factorySystem.labPool[this._labId];
+        this.ReturnLabItems(lab.requires, lab.served);
+        this.ReturnLabItems(LabComponent.matrixIds, lab.matrixServed);
+        this.ReturnLabItems(lab.products, lab.produced);
+    }
+
+    public void ReturnLabItems(int[] itemIds, int[] counts)
+    {
+        for (int i = 0; counts != null && i < counts.Length; i++)
+        {
+            if (counts[i] > 0)
+            {
+                this.player.TryAddItemToPackage(itemIds[i], counts[i], 0, true);
+            }
+        }
+    }
+
     // The lab makes matrices: those of the next matrix recipe (the first when it made none).
     public void OnProductButtonClick(int data)
     {
+        this.ReturnLabItems();
         int recipeId = this.factorySystem.labPool[this._labId].recipeId;
         int index = System.Array.FindIndex(this.matrixRecipes, (RecipeProto recipe) => recipe.ID == recipeId);
         this.factorySystem.labPool[this._labId].SetFunction(false, this.matrixRecipes[(index + 1) % this.matrixRecipes.Length].ID);
@@ -250,6 +277,7 @@ public class UILabWindow : ManualBehaviour
     // The lab goes back to research.
     public void OnBackButtonClick(int data)
     {
+        this.ReturnLabItems();
         this.factorySystem.labPool[this._labId].SetFunction(true, 0);
     }
 
@@ -261,8 +289,8 @@ public class UILabWindow : ManualBehaviour
         RecipeProto recipeProto = LDB.recipes.Select(lab.recipeId);
         this.stateText.text = (lab.researchMode ? "研究模式" : "生产模式").Translate() + ((recipeProto != null) ? (" " + recipeProto.name) : "");
         // The items served, and what the lab made: its products, or the hashes of the tech it researches.
-        int[] itemIds = lab.researchMode ? LabComponent.matrixIds : lab.requires;
-        int[] served = lab.researchMode ? lab.matrixServed : lab.served;
+        int[] served;
+        int[] itemIds = UILabWindow.ServedItems(lab, out served);
         for (int i = 0; i < this.itemCountTexts.Length; i++)
         {
             this.itemCountTexts[i].text = (itemIds != null && i < itemIds.Length) ? (LDB.items.Select(itemIds[i]).name + " " + served[i]) : "";

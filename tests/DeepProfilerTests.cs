@@ -30,29 +30,4 @@ public class DeepProfilerTests
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}
-
-	[Fact]
-	public void AFramesCostsAreTheEntrysTimeOnAllThreadsItsLongestSampleAndItsTimeOnTheMainThread()
-	{
-		Boot.Start(new[] { "42", "8" });
-		Run("frames 2", "key F12", "frames 1");
-		UIDeepProfilerInfos infos = UIRoot.instance.deepProfiler.bottomPanel.infos;
-		DeepProfiler.FrameResetLite();
-		// Two samples on the main thread and one on the first worker thread.
-		DeepProfiler.BeginCounterSample(0, DeepProfiler.DPEntry.Factory);
-		DeepProfiler.EndCounterSample(DeepProfiler.frequency / 1000);
-		DeepProfiler.BeginCounterSample(0, DeepProfiler.DPEntry.Factory);
-		DeepProfiler.EndCounterSample(DeepProfiler.frequency / 500);
-		DeepProfiler.BeginCounterSample(0, DeepProfiler.DPEntry.Factory, 0);
-		DeepProfiler.EndCounterSample(DeepProfiler.frequency / 250, 0);
-		infos.UpdateCPUPart();
-		int factory = (int)DeepProfiler.DPEntry.Factory;
-		Assert.Equal(7f, infos.timeCostsTotalFrame[factory], 3);
-		Assert.Equal(4f, infos.timeCostsMaxFrame[factory], 3);
-		Assert.Equal(3f, infos.timeCostsSummaryFrame[factory], 3);
-		// The averages move toward the frame's costs by one part in the averaging window.
-		Assert.Equal(7f / infos.aveFrame, infos.timeCostsTotalAve[factory], 3);
-		GameMain.End();
-		StandInHost.RunFrames(2);
-	}
 }

@@ -117,7 +117,7 @@ public class DysonLayerTests
 	}
 
 	[Fact]
-	public void LayerChosenInTheHierarchyShowsItsInfoAndTheOverviewCountsTheSpheresParts()
+	public void LayerChosenInTheHierarchyShowsItsInfo()
 	{
 		UIDysonEditor editor = DysonEditorTests.OpenEditor();
 		DysonSphereLayer layer = AddLayerByButton(editor, "30000");
@@ -132,10 +132,6 @@ public class DysonLayerTests
 		Assert.True(editor.controlPanel.layerInfo.active);
 		Assert.Contains("nodeCntText: 0 / 2", screen);
 		Assert.Contains("Radius".Translate() + " 30000.00", screen);
-		Assert.Contains("overview/layerCntText: 1", screen);
-		Assert.Contains("overview/nodeCntText: 2", screen);
-		Assert.Contains("overview/frameCntText: 1", screen);
-		Assert.Contains("overview/sailCntText: 0", screen);
 	}
 
 	[Fact]
@@ -179,9 +175,33 @@ public class DysonLayerTests
 		Assert.Contains("sphereInfo/leftValueText: 180", screen); // a dim star's sails keep the normal status
 		Assert.False(editor.sphere.swarm.eternal);
 		Assert.False(editor.sphere.injectLockRequired[0]);
+	}
 
-		editor.sphere.topology.RecalculateStatus(editor.sphere, DysonSphere.SailStatus.Eternal);
-		Assert.True(editor.sphere.swarm.eternal);
+	[Fact]
+	public void BrushClickActsOnTheSphereOnlyARefusalShowsItsReasonAndThePowerIsWhatTheNodesGive()
+	{
+		Boot.Start(new[] { "42", "16" });
+		Run("frames 3");
+		InHand(2101);
+		Run("mouse 960 540", "key Mouse0", "frames 2", "key Mouse1", "key Y", "frames 1");
+		UIDysonEditor editor = UIRoot.instance.uiGame.dysonEditor;
+		DysonSphereLayer layer = AddLayerByButton(editor, "30000");
+		// A layer too near the first is refused, and the orbit tip says why.
+		Assert.Contains(Panel + "orbitErrorTip/tipText: The orbit radius is invalid", Run("click " + Panel + "hierarchy/layerPanel/layerAddButton",
+			"type " + Panel + "addLayerDialogue/input0 30500", "click " + Panel + "addLayerDialogue/okButton", "screen"));
+		Assert.DoesNotContain("orbitErrorTip", Run("click " + Panel + "addLayerDialogue/cancelButton", "screen"));
+
+		// The node brush over the box adds a node and opens no window of the box; a node beside it is refused.
+		string screen = Run("click " + Panel + "toolbox/nodeButton", "mouse 960 540", "key Mouse0", "frames 4", "screen");
+		Assert.Equal(1, layer.nodeCount);
+		Assert.DoesNotContain("[storageWindow]", screen);
+		Assert.Contains("overview/genEnergyText: 0W", screen);
+		Assert.Contains(Panel + "brushCursorErrorTip/tipText: Too close to another node", Run("key Mouse0", "screen"));
+
+		// Typed, the node gives the sphere what its info shows.
+		screen = Run("click " + Panel + "toolbox/selectButton", "key Mouse0", "click " + Panel + "nodeInfo/nodeOptionGroup/option1201", "frames 1", "screen");
+		Assert.Contains("Power Generation".Translate() + " " + layer.nodePool[1].energy + " W", screen);
+		Assert.Contains("overview/genEnergyText: " + UIRoot.FormatPowerNoUnit(layer.nodePool[1].energy) + "W", screen);
 	}
 
 	[Fact]

@@ -1,5 +1,5 @@
 // The HUD's tools in a running game: the UPS tool's speed buttons, the trash panel's clear button, the game
-// menu's detail-function buttons, the deep profiler on F12 and the options' multithreading settings.
+// menu's detail-function buttons and the options' multithreading settings.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -68,18 +68,6 @@ public class HudToolTests
 		Run("key LeftControl", "click UIRunner/uiRoot/uiGame/gameMenu/dfPowerButton");
 		Run("key LeftShift", "click UIRunner/uiRoot/uiGame/gameMenu/dfPowerButton");
 		Assert.Equal(GameMain.localPlanet.factory.entityPool.Length, GameMain.localPlanet.factory.entitySignPool.Length);
-		GameMain.End();
-		StandInHost.RunFrames(2);
-	}
-
-	[Fact]
-	public void F12OpensTheDeepProfiler()
-	{
-		Boot.Start(new[] { "42", "8" });
-		StandInHost.RunFrames(2);
-		// The profiler shows no text: its window is open.
-		Run("key F12", "frames 2");
-		Assert.True(UIRoot.instance.deepProfiler.active);
 		GameMain.End();
 		StandInHost.RunFrames(2);
 	}

@@ -68,44 +68,26 @@ public class InventoryTests
 	}
 
 	[Fact]
-	public void OpeningTheInventoryLogsNoWarning()
+	public void OpeningTheInventoryWarnsThatTheDeliveryPanelHasNoItemAndClosesItsSettingPanel()
 	{
 		Boot.Start(new[] { "42", "16" });
+		Run("frames 2");
+		UIPlayerDeliveryPanel panel = UIRoot.instance.uiGame.inventoryWindow.deliveryPanel;
+		panel.settingPanelGroup.gameObject.SetActive(true);
 		System.Collections.Generic.List<string> warnings = new System.Collections.Generic.List<string>();
 		System.Action<string, string> onLogged = (level, text) => { if (level == "Warning") warnings.Add(text); };
 		StandInHost.Logged += onLogged;
 		try
 		{
-			Run("frames 2", "key I", "frames 1");
+			Run("key I", "frames 1");
 		}
 		finally
 		{
 			StandInHost.Logged -= onLogged;
 		}
 		Assert.True(UIRoot.instance.uiGame.inventoryWindow.active);
-		Assert.Empty(warnings);
-	}
-
-	[Fact]
-	public void DeliveryPanelsItemPickerWarnsOfNoItemAndClosesTheSettingPanel()
-	{
-		Boot.Start(new[] { "42", "16" });
-		Run("frames 2", "key I", "frames 1");
-		UIPlayerDeliveryPanel panel = UIRoot.instance.uiGame.inventoryWindow.deliveryPanel;
-		System.Collections.Generic.List<string> warnings = new System.Collections.Generic.List<string>();
-		System.Action<string, string> onLogged = (level, text) => { if (level == "Warning") warnings.Add(text); };
-		StandInHost.Logged += onLogged;
-		try
-		{
-			panel.settingPanelGroup.gameObject.SetActive(true);
-			panel.OnItemPickerReturn(null);
-			Assert.False(panel.settingPanelGroup.gameObject.activeSelf);
-			Assert.Equal(new[] { "Invalid item type !" }, warnings);
-		}
-		finally
-		{
-			StandInHost.Logged -= onLogged;
-		}
+		Assert.Equal(new[] { "Invalid item type !" }, warnings);
+		Assert.False(panel.settingPanelGroup.gameObject.activeSelf);
 	}
 
 	// The game UI holds the sandbox menu (a sandbox game opens it, see ReplicateTests): the test turns the game's

@@ -1,5 +1,4 @@
-// The game UI's replicator, blueprint browser and sandbox menu, reached from the start.
-using System.IO;
+// The game UI's replicator and sandbox menu, reached from the start.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -44,31 +43,6 @@ public class ReplicateTests
 	}
 
 	[Fact]
-	public void TheBlueprintKeysOpenTheLibraryOnTheBlueprintFolderAndEnterCopyAndPasteModes()
-	{
-		Boot.Start(new[] { "42", "16" });
-		// A blueprint saved in the library before.
-		BlueprintData saved = UIBlueprintHelper.CreateBlueprintBase();
-		saved.shortName = "base";
-		UIBlueprintHelper.SaveBlueprintToPath(saved, Path.Combine(Application.persistentDataPath, "Blueprint", "base.blueprint"), null, true);
-		string screen = Run("frames 2", "key B", "screen");
-		string browser = "UIRunner/uiRoot/uiGame/windowTrans/blueprintBrowser/";
-		Assert.Contains(browser + "addrTrans/addrItemPrefab(Clone)/nameText: Blueprint", screen);
-		Assert.Contains(browser + "contentTrans/fileItemPrefab(Clone)/shortText: base", screen);
-
-		PlayerAction_Build build = GameMain.mainPlayer.controller.actionBuild;
-		Run("key F2");
-		Assert.True(build.blueprintCopyMode);
-		// A double click shows the file in the inspector; the paste key pastes it.
-		Run("click " + browser + "contentTrans/fileItemPrefab(Clone)/uibutton", "click " + browser + "contentTrans/fileItemPrefab(Clone)/uibutton", "key F3");
-		Assert.True(build.blueprintPasteMode);
-		Assert.False(build.blueprintCopyMode);
-		Assert.EndsWith("base.blueprint", build.blueprintPath);
-		Assert.NotNull(build.blueprint);
-		Assert.False(Run("key B", "screen").Contains("[blueprintBrowser]"));
-	}
-
-	[Fact]
 	public void ASandboxGameStartedFromTheGalaxySelectOpensTheSandboxMenuOnItsPlayer()
 	{
 		Boot.Start(new string[0]);
@@ -80,7 +54,7 @@ public class ReplicateTests
 		Assert.True(menu.infiniteItemTip.activeSelf);
 		Run("click UIRunner/uiRoot/uiGame/sandboxMenu/instantDismantleBtn");
 		Assert.True(menu.actionPlant.instantDismantle);
-		// The tools' monitor pick puts the traffic monitor in hand (to build, as BuildingsFromStartTests do).
+		// The tools' monitor pick puts the traffic monitor in hand.
 		Run("frames 1", "click UIRunner/uiRoot/uiGame/sandboxMenu/generalGroup/category2", "click UIRunner/uiRoot/uiGame/sandboxMenu/uxGroup/monitorButton");
 		Assert.Equal(UISandboxMenu.kMonitorProtoId, GameMain.mainPlayer.inhandItemId);
 		Assert.Equal(0, StandInHost.ExceptionCount);

@@ -50,19 +50,17 @@ public class ResearchQueueTests
 	}
 
 	[Fact]
-	public void TakingOutTheCurrentTechStartsTheNextUnlessTheQueueIsPaused()
+	public void TakingATechOutOfTheQueueTakesOutTheQueuedTechsThatNeedIt()
 	{
 		Boot.Start(new[] { "42", "16" });
 		GameHistoryData history = GameMain.history;
-		history.EnqueueTech(1002);
-		history.DequeueTech(0);
-		Assert.Equal(1002, history.currentTech);
-		Assert.Equal(new[] { 1002, 0 }, history.techQueue[0..2]);
-		history.EnqueueTech(1001);
-		history.currentTech = 0;
-		history.DequeueTech(0);
+		Run("frames 2", "key T", "click " + Tree + "tech1002/enqueueButton", "key T", "frames 2");
+		Assert.Equal(new[] { 1001, 1002 }, history.techQueue[0..2]);
+		string screen = Run("rclick " + Node + "/button", "frames 1", "screen");
+		Assert.Equal(new[] { 0, 0 }, history.techQueue[0..2]);
 		Assert.Equal(0, history.currentTech);
-		Assert.Equal(new[] { 1001, 0 }, history.techQueue[0..2]);
+		Assert.DoesNotContain(Node, screen);
+		Assert.Contains("gameMenu/techTip/text: research done", screen);
 	}
 
 	[Fact]
@@ -102,7 +100,7 @@ public class ResearchQueueTests
 	}
 
 	[Fact]
-	public void LabWindowSwitchesTheLabBetweenMakingMatricesAndResearch()
+	public void LabMakesMatricesOfTheItemsItsButtonsPutInAndAModeSwitchGivesItsItemsBack()
 	{
 		Boot.Start(new[] { "42", "16" });
 		Run("frames 3");
@@ -111,32 +109,23 @@ public class ResearchQueueTests
 		Assert.Contains(Window + "stateText: production mode",
 			Run("mouse 960 540", "key Mouse0", "key Mouse1", "key Mouse0", "frames 4", "screen"));
 		Assert.Contains(Window + "stateText: production mode Research cube", Run("click " + Window + "productButton", "frames 1", "screen"));
-		LabComponent lab = GameMain.localPlanet.factory.factorySystem.labPool[1];
-		Assert.False(lab.researchMode);
-		Assert.Equal(9, lab.recipeId);
-		Assert.Contains(Window + "stateText: research mode", Run("click " + Window + "backButton", "frames 1", "screen"));
-		lab = GameMain.localPlanet.factory.factorySystem.labPool[1];
-		Assert.True(lab.researchMode);
-		Assert.Equal(0, lab.recipeId);
-		Assert.Equal(0, StandInHost.ExceptionCount);
-	}
-	[Fact]
-	public void LabMakesMatricesOfTheItemsItsButtonsPutIn()
-	{
-		Boot.Start(new[] { "42", "16" });
-		Run("frames 3");
-		InHand(2901);
-		const string Window = "UIRunner/uiRoot/uiGame/windowTrans/labWindow/";
-		Run("mouse 960 540", "key Mouse0", "key Mouse1", "key Mouse0", "frames 4", "click " + Window + "productButton", "frames 1");
+		StorageComponent package = GameMain.mainPlayer.package;
 		int inc;
-		GameMain.mainPlayer.package.AddItem(1301, 2, 0, out inc);
-		GameMain.mainPlayer.package.AddItem(1201, 1, 0, out inc);
+		package.AddItem(1301, 2, 0, out inc);
+		package.AddItem(1201, 1, 0, out inc);
 		string screen = Run("click " + Window + "itemButton", "click " + Window + "itemButton#2", "frames 1", "screen");
 		Assert.Contains(Window + "itemButton/itemCountText: Circuit board 1", screen);
 		Assert.Contains(Window + "itemButton#2/itemCountText: Gear 0", screen);
-		Assert.Equal(0, GameMain.mainPlayer.package.GetItemCount(1301));
+		Assert.Equal(0, package.GetItemCount(1301));
 		Assert.Contains(Window + "productCountText: Research cube 1 (0/180)", Run("frames 180", "screen"));
 		Assert.Contains(Window + "productCountText: Research cube 1 (0/180)", Run("frames 180", "screen"));
+
+		// Back to research: the circuit board served and the cube made go back to the package.
+		Assert.Contains(Window + "stateText: research mode", Run("click " + Window + "backButton", "frames 1", "screen"));
+		LabComponent lab = GameMain.localPlanet.factory.factorySystem.labPool[1];
+		Assert.True(lab.researchMode);
+		Assert.Equal(1, package.GetItemCount(1301));
+		Assert.Equal(1, package.GetItemCount(6001));
 		Assert.Equal(0, StandInHost.ExceptionCount);
 	}
 }
