@@ -94,6 +94,10 @@ public class UISpaceGuide : ManualBehaviour
         this.shipDistArray = new float[UISpaceGuide.kMaxObjectCnt];
         this.dfCarrierDistArray = new float[UISpaceGuide.kMaxObjectCnt];
         this.mouseInStar = this.mouseInPlanet = this.mouseInHive = this.mouseInMessage = 0;
+        foreach (UISpaceGuideEntry entry in this.entryPool)
+        {
+            entry._Init(this.gameData);
+        }
         return true;
     }
 
@@ -174,10 +178,10 @@ public class UISpaceGuide : ManualBehaviour
             UISpaceGuideEntry newEntry = UnityEngine.Object.Instantiate<UISpaceGuideEntry>(this.entryPrefab, this.rectTrans);
             newEntry.parent = this;
             newEntry._Create();
+            newEntry._Init(this.gameData);
             this.entryPool.Add(newEntry);
         }
         UISpaceGuideEntry entry = this.entryPool[this.entryOpenedCount++];
-        entry._Init(this.gameData);
         entry.Set(type, objId, (Vector3)(uPos - this.relPos), radius);
         entry._Open();
     }
