@@ -524,6 +524,7 @@ public class GameHistoryData
 		state.unlocked = true;
 		state.hashUploaded = state.hashNeeded;
 		state.unlockTick = this.gameData.gameTick;
+		state.unlockTime = state.curLevelTime;
 		this.techStates[techId] = state;
 		TechProto techProto = LDB.techs.Select(techId);
 		if (techProto != null && techProto.UnlockRecipes != null)
@@ -651,6 +652,7 @@ public class GameHistoryData
 	public void AddTechHash(int techId, TechState techState, long hash)
 	{
 		techState.hashUploaded += hash;
+		techState.curLevelTime += hash;
 		this.techStates[techId] = techState;
 		this.gameData.statistics.techHashedThisFrame += (int)hash;
 		if (techState.hashUploaded >= techState.hashNeeded)

@@ -105,9 +105,11 @@ public class GoalLogic
 		}
 		this.RegisterReachedGoals();
 		this.CountFactories();
+		// An ignored goal is determined again: a determinator ignores its goal while the goal's condition waits (its
+		// tech not queued or researched yet).
 		foreach (GoalDeterminator determinator in this.determinators.Values)
 		{
-			if (determinator.inited && determinator.isInitedAndNotFinished)
+			if (determinator.inited && (determinator.isInitedAndNotFinished || determinator.goalData.isIgnored))
 			{
 				determinator.GameTick(time);
 			}

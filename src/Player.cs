@@ -30,6 +30,9 @@ public class Player
 	// The slots of a new delivery package (the fewest its panel lays out).
 	public const int kDeliveryPackageSize = 10;
 
+	// How high over the sea the land stands at most where the player lands, in metres.
+	public const float kLandHeight = 4f;
+
 	/// <summary>
 	/// The package as a planet simulation sees it while one runs (PlanetSimulator.currentPS).
 	/// </summary>
@@ -248,8 +251,9 @@ public class Player
 	}
 
 	/// <summary>
-	/// The player stands on the planet, at its north pole on the surface (its object's place and rotation in the
-	/// planet's frame).
+	/// The player stands on the planet, on the surface (its object's place and rotation in the planet's frame): at
+	/// the grid point nearest to its north pole whose land stands above the sea and at most kLandHeight over the
+	/// ground the player walks at (the sphere of the planet's radius); at the pole when none does.
 	/// </summary>
 	public void LandOn(PlanetData planet)
 	{
@@ -257,8 +261,18 @@ public class Player
 		this.warpping = false;
 		this.warpState = 0f;
 		this.fleetId = 0;
-		this.transform.localPosition = Vector3.up * planet.realRadius;
-		this.transform.localRotation = Quaternion.identity;
+		Vector3 ground = Vector3.up;
+		PlanetRaw data = PlanetModelingManager.ModelingPlanetData(planet) ? planet.data : null;
+		for (int i = (data != null) ? data.dataLength - 1 : -1; i >= 0; i--)
+		{
+			if (data.heightData[i] >= planet.realRadius && data.heightData[i] <= planet.realRadius + Player.kLandHeight)
+			{
+				ground = data.vertices[i];
+				break;
+			}
+		}
+		this.transform.localPosition = ground * planet.realRadius;
+		this.transform.localRotation = Quaternion.FromToRotation(Vector3.up, ground);
 		this.UpdateUPose();
 	}
 

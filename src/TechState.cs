@@ -20,7 +20,7 @@ public struct TechState
 
     public long unlockTick;
 
-    // The research time spent on the current level, and the time at which it unlocks.
+    // The research time spent on the current level (its hashes), and that time when it unlocks.
     public long curLevelTime;
 
     public long unlockTime;

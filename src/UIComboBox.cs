@@ -192,9 +192,10 @@ public partial class UIComboBox : MonoBehaviour {
             var item_index = j;
             // This index is what OnSelect later reads to set itemIndex.
             data.index = item_index;
-            // Item buttons only toggle the list; choosing an item goes through OnSelect with the
-            // node's UIData.
+            // Item buttons toggle the list and choose their item through OnSelect with the node's
+            // UIData.
             btn.onClick.AddListener(delegate { OnPopButtonClick(); });
+            btn.onClick.AddListener(delegate { OnSelect(data); });
             if (DoubleClickChange)
                 btn.onClick.AddListener(delegate { OnPopButtonDoubleClick(); });
             itemNode.SetActive(true);
@@ -306,7 +307,12 @@ public partial class UIComboBox : MonoBehaviour {
             m_Scrollbar.value = Mathf.LerpUnclamped(1 + 2 * ((float)(-item * item_height) / drop_height), 0, drop_height / (float)(real_height + ItemPadding));
     }
 }
-public partial class UIComboBox {
+public partial class UIComboBox : IPointerClickHandler {
+    // A click on the box selects its input field, which keeps the list open, and drops the list (or takes it up).
+    public void OnPointerClick(PointerEventData eventData) {
+        EventSystem.current.SetSelectedGameObject(m_Input.gameObject);
+        OnPopButtonClick();
+    }
     // The index of the chosen item (-1: none).
     public int CurItemIndex {
         get { return itemIndex; }

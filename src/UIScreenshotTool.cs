@@ -14,6 +14,7 @@ public class UIScreenshotTool : ManualBehaviour
   _add_resolution(Screen.width, Screen.height);
   _add_resolution(1920, 1080, 2);
   _add_resolution(1920, 1080, 4);
+  resolutionComboBox.UpdateItems();
  }
 
  public override void _OnDestroy()

@@ -99,6 +99,17 @@ public static class Boot
 			uiGame.labWindow.itemCountTexts[i] = new GameObject("itemCountText").AddComponent<UnityEngine.UI.Text>();
 			uiGame.labWindow.itemCountTexts[i].transform.SetParent(uiGame.labWindow.itemButtons[i].transform, false);
 		}
+		// A goal done stays in the goal panel, ticked, for three seconds before it goes out.
+		uiGame.goalPanel.toDelLineDelay = 1f;
+		uiGame.goalPanel.groupCompletedOutDelay = 2f;
+		// The screenshot tool's combo box drops its list of resolutions: an item node is a text and a button, the first
+		// one in the list's content, the others clones of the item template.
+		UIComboBox resolutionBox = uiGame.screenshotTool.resolutionComboBox;
+		resolutionBox.m_DropDownContent.SetParent(resolutionBox.m_DropDownList, false);
+		resolutionBox.m_EmptyItemRes.transform.SetParent(resolutionBox.m_DropDownContent, false);
+		resolutionBox.m_EmptyItemRes.gameObject.AddComponent<UnityEngine.UI.Button>();
+		resolutionBox.m_ListItemRes.gameObject.AddComponent<UnityEngine.UI.Text>();
+		resolutionBox.m_ListItemRes.gameObject.SetActive(false);
 		// The load window's filter field lies in its list's scroll content.
 		GameObject filter = new GameObject("filterInput");
 		filter.transform.SetParent(runner.uiRoot.loadGameWindow.scrollContentRect, false);

@@ -14,35 +14,18 @@ public class BuildFromStartTests
 {
 	private const string FirstSlot = "UIRunner/uiRoot/uiGame/windowTrans/inventoryWindow/inventory/contentRect/prefabNumText(Clone)";
 
-	// A screen point whose ray from the game camera lands on the local planet's ground above the sea.
-	private static string MouseOnLand()
-	{
-		PlanetData planet = GameMain.localPlanet;
-		for (int y = Screen.height / 2; y > 0; y -= 10)
-		{
-			for (int x = Screen.width / 2; x > 0; x -= 10)
-			{
-				RaycastHit hit;
-				if (Physics.Raycast(GameCamera.main.ScreenPointToRay(new Vector3(x, y, 0f)), out hit, 800f, (int)LayerMaskPreset.Terrain) && planet.data.QueryHeight(hit.point) > planet.radius + 0.5f)
-				{
-					return "mouse " + x + " " + y;
-				}
-			}
-		}
-		throw new Xunit.Sdk.XunitException("no land on the screen");
-	}
-
 	[Fact]
 	public void ASlotsItemInHandIsBuiltAtTheClickAndTheClickOnItOpensItsWindow()
 	{
-		Boot.Start(new[] { "42", "16" });
+		// A galaxy whose birth planet's north pole lies under the sea: the player lands on land all the same.
+		Boot.Start(new[] { "7", "32" });
 		string screen = Run("frames 3", "key I", "frames 1", "screen");
 		Assert.Contains(FirstSlot + ": 10", screen);
 		Run("click " + FirstSlot);
 		Player player = GameMain.mainPlayer;
 		Assert.Equal(2201, player.inhandItemId);
 		PlanetFactory factory = GameMain.localPlanet.factory;
-		Run("key I", MouseOnLand(), "key Mouse0");
+		Run("key I", "mouse 960 540", "key Mouse0");
 		Assert.Equal(1, factory.entityCount);
 		Assert.Equal(9, player.package.GetItemCount(2201));
 		int nodeId = factory.entityPool[1].powerNodeId;

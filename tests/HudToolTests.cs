@@ -43,7 +43,7 @@ public class HudToolTests
 		StandInHost.RunFrames(2);
 		Player player = GameMain.mainPlayer;
 		player.TryAddItemToPackage(1001, player.package.size * 100, 0, false);
-		Assert.Equal(0, player.TryAddItemToPackage(1002, 7, 0, true));
+		Assert.Equal(0, player.TryAddItemToPackage(1101, 7, 0, true));
 		Assert.Contains("trashPanel/countText: 1/64", Run("frames 1", "screen"));
 		Assert.Equal(7, GameMain.data.trashSystem.trashObjPool[1].itemCount);
 

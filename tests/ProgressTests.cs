@@ -13,22 +13,29 @@ using static Tests.Lines;
 public class ProgressTests
 {
 	[Fact]
-	public void GoalCompletesWhenItsTechIsResearched()
+	public void AGoalDoneStaysTickedInThePanelAWhileAndTheLabsGoalIsDoneOnceResearchGoesIntoItsTech()
 	{
 		Boot.Start(new[] { "42", "8" });
-		Program.Run("frames 3", TextWriter.Null);
-		GoalLogic goals = GameMain.data.gameLogic.goalLogic;
-		Assert.Equal(EGoalLevel.Full, GameMain.gameScenario._goalLevel);
-		Assert.Contains("goalPanel/groupContent/uiGoalInfoEntryPrefab(Clone)/nameText: Research basic machines", Run("screen"));
-		Assert.False(goals.IsGoalComplete(1204));
-
-		GameMain.history.UnlockTech(1001);
-		Program.Run("frames 2", TextWriter.Null);
-		Assert.True(goals.IsGoalComplete(1204));
-		string screen = Run("screen");
-		Assert.DoesNotContain("Research basic machines", screen);
+		const string Goals = "goalPanel/groupContent/uiGoalInfoEntryPrefab(Clone)";
+		const string Recipe = "click UIRunner/uiRoot/uiGame/productInfo/recipeEntryTemplate(Clone)";
+		string screen = Run("frames 30", "screen");
+		Assert.Contains(Goals + "/nameText: Research basic machines", screen);
 		Assert.DoesNotContain("Put research labs in the queue", screen);
-		Assert.Contains("/nameText: Main automation 2", screen);
+
+		// The labs tech queued behind the basic machines, and two iron ingots and a copper ingot replicated for a
+		// circuit board, which the basic machines unlock.
+		screen = Run("key T", "click UIRunner/uiRoot/uiGame/techTree/graphGroup0/tech1002/enqueueButton", "key T", "key P", Recipe, Recipe, Recipe + "#2", "frames 1260", "screen");
+		GoalLogic goals = GameMain.data.gameLogic.goalLogic;
+		Assert.True(goals.IsGoalComplete(1204));
+		Assert.Contains(Goals + "/nameText: Research basic machines", screen);
+		Assert.DoesNotContain("Put research labs in the queue", screen);
+
+		// The board replicated, the research of the labs takes it: the goal is done before the tech unlocks.
+		screen = Run("key P", "key P", "frames 1", Recipe + "#4", "frames 100", "screen");
+		Assert.Contains(Goals + "#2/nameText: Put research labs in the queue", screen);
+		Assert.True(goals.IsGoalComplete(1681));
+		Assert.False(GameMain.history.TechUnlocked(1002));
+		Assert.DoesNotContain("Put research labs in the queue", Run("frames 200", "screen"));
 	}
 
 	[Fact]

@@ -122,22 +122,30 @@ public class StarmapTests
 	}
 
 	[Fact]
-	public void ScreenshotToolCapturesAnImageFileAtThePickedResolution()
+	public void ScreenshotToolCapturesAnImageFileAtTheResolutionChosenInItsComboBox()
 	{
 		Boot.Start(new[] { "42", "8" });
-		StandInHost.RunFrames(2);
+		StandInHost.RunFrames(30);
 		string folder = Path.Combine(DSPGame.gameDataPath, "Screenshots");
 		int before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.jpeg").Length : 0;
 		Program.Run("key F5", TextWriter.Null);
 		UIScreenshotTool tool = UIRoot.instance.uiGame.screenshotTool;
 		Assert.True(tool.active);
 		Assert.Contains("screenshotTool/resolutionText: 1920 × 1080", Run("screen"));
+		const string Box = "UIRunner/uiRoot/uiGame/screenshotTool/resolutionComboBox";
+		Assert.Contains(Box + "/m_DropDownList/m_DropDownContent/item_1: 3840 × 2160", Run("click " + Box, "screen"));
+		string screen = Run("click " + Box + "/m_DropDownList/m_DropDownContent/item_1", "frames 1", "screen");
+		Assert.Contains("screenshotTool/resolutionText: 3840 × 2160", screen);
+		Assert.DoesNotContain("m_DropDownList", screen);
+
 		Program.Run("click UIRunner/uiRoot/uiGame/screenshotTool/captureButton", TextWriter.Null);
 		Program.Run("frames 1", TextWriter.Null);
 		string[] files = Directory.GetFiles(folder, "*.jpeg");
 		Assert.Equal(before + 1, files.Length);
-		byte[] bytes = File.ReadAllBytes(files[0]);
-		Assert.Equal((0xFF, 0xD8), (bytes[0], bytes[1]));
+		// The JPEG's frame header holds its height and width.
+		byte[] bytes = File.ReadAllBytes(files.OrderBy(File.GetLastWriteTimeUtc).Last());
+		int frame = Enumerable.Range(0, bytes.Length - 9).First(i => bytes[i] == 0xFF && bytes[i + 1] == 0xC0);
+		Assert.Equal((2160, 3840), (bytes[frame + 5] << 8 | bytes[frame + 6], bytes[frame + 7] << 8 | bytes[frame + 8]));
 		Program.Run("key F5", TextWriter.Null);
 		Assert.False(tool.active);
 		End();

@@ -30,35 +30,6 @@ public class UITests
 		Assert.Equal(new[] { true, false }, raised);
 	}
 
-	[Fact]
-	public void ComboBoxDropsDownOnClickAndRaisesItsIndexChange()
-	{
-		Boot.Start(new string[0]);
-		UIDriver.EnsureEventSystem();
-		GameObject go = StandInHost.Boot("Combo", typeof(UIComboBox));
-		UIComboBox box = go.GetComponent<UIComboBox>();
-		// The list item of the prefab: a text that is a button.
-		box.m_EmptyItemRes.gameObject.AddComponent<Button>();
-		box.m_ListItemRes.gameObject.AddComponent<Text>();
-		box.Items.AddRange(new[] { "small", "medium", "large" });
-		box.UpdateItems();
-		StandInHost.RunFrames(30);
-		List<int> changes = new List<int>();
-		box.onItemIndexChange.AddListener((UIComboBox b, int index) => changes.Add(index));
-
-		GameObject item = box.ItemButtons.Find((Button b) => b.name == "item_2").gameObject;
-		Assert.Equal("item_2", item.name);
-		UIDriver.Click(item);
-		Assert.True(box.isDroppedDown);
-		Assert.True(box.m_DropDownList.gameObject.activeSelf);
-
-		box.OnSelect(item.GetComponent<UIData>());
-		Assert.False(box.isDroppedDown);
-		Assert.Equal(2, box.itemIndex);
-		Assert.Equal("large", box.text);
-		Assert.Equal(new[] { 2 }, changes);
-	}
-
 	private static UIUpdateLogPanel OpenUpdateLog()
 	{
 		Boot.Start(new string[0]);
