@@ -63,12 +63,12 @@ public class ABN_StarValue : AbnormalityDeterminator {
                     for(int k = 0;k < planetData.factory.factorySystem.minerPool.Length;k++) {
                         MinerComponent minerComponent = planetData.factory.factorySystem.minerPool[k];
 
-                        if(minerComponent.id > minerCount) {
+                        if(minerComponent.id >= planetData.factory.factorySystem.minerCursor) {
                             Error(EAbnormality.PlanetMinerComponentError, star:starData, planet:planetData);
 
                             // REPAIR
                             for(int l = 1;l < planetData.factory.factorySystem.minerCursor;l++) {
-                                minerComponent = planetData.factory.factorySystem.minerPool[l];
+                                MinerComponent repairComponent = planetData.factory.factorySystem.minerPool[l];
                                 if(planetData.factory.factorySystem.minerPool[l].id == k)
                                     planetData.factory.factorySystem.minerPool[l].id = k + 1;
                                 else
