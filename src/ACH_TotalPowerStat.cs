@@ -40,7 +40,7 @@ public class ACH_TotalPowerStat : AchievementDeterminator
 				base.val = (long)((int)(Math.Ceiling((double)num / 2500.0) * 2500.0));
 				break;
 			case 3:
-				base.val = (long)(200000f * (float)num / (float)num2);
+				base.val = ((num2 > 0) ? ((long)(200000f * (float)num / (float)num2)) : 0L);
 				break;
 			}
 		}
