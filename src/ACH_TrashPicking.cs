@@ -19,7 +19,10 @@ public class ACH_TrashPicking : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void OnGameTick(long gameTick)
 	{
-		this.achievementMutex31.WaitOne(10, true);
+		if (!this.achievementMutex31.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			base.val = (long)Mathf.Max((uint)this.pickCount, (uint)base.val);
@@ -45,7 +48,10 @@ public class ACH_TrashPicking : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnPickTrash()
 	{
-		this.achievementMutex31.WaitOne(10, true);
+		if (!this.achievementMutex31.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			this.pickCount++;
@@ -56,8 +62,8 @@ public class ACH_TrashPicking : AchievementDeterminator
 			}
 			else
 			{
-				this.avePickCount *= (float)(this.pickItem - 1) / (float)this.pickItem;
-				this.avePickCount += (float)this.pickCount / (float)this.pickItem;
+				this.avePickCount *= (float)this.pickItem / (float)(this.pickItem + 1);
+				this.avePickCount += (float)this.pickCount / (float)(this.pickItem + 1);
 				this.CheckVal((long)Mathf.CeilToInt(this.avePickCount));
 			}
 			this.pickItem++;
