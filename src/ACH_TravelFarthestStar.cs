@@ -58,7 +58,10 @@ public class ACH_TravelFarthestStar : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnTravelToStar(StarData star)
 	{
-		this.CheckVal((long)star.id);
+		if (star.id == this.fartherstStarId)
+		{
+			this.CheckVal((long)star.id);
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
