@@ -43,17 +43,25 @@ public class ACH_TravelUsingOneFuel : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnLaunchFromPlanet(PlanetData planet)
 	{
-		this.achievementMutex25.WaitOne(10, true);
+		if (!this.achievementMutex25.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			this.checkFlag = true;
 			Player mainPlayer = this.gameData.mainPlayer;
+			int fuelCount = 0;
 			for (int i = 0; i < mainPlayer.package.grids.Length; i++)
 			{
-				if (mainPlayer.package.grids[i].filter != this.fuelItemId || mainPlayer.package.grids[i].count != 1)
+				if (mainPlayer.package.grids[i].itemId == this.fuelItemId)
 				{
-					this.checkFlag = false;
+					fuelCount += mainPlayer.package.grids[i].count;
 				}
+			}
+			if (fuelCount != 1)
+			{
+				this.checkFlag = false;
 			}
 		}
 		finally
@@ -65,7 +73,10 @@ public class ACH_TravelUsingOneFuel : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnLandOnPlanet(PlanetData planet)
 	{
-		this.achievementMutex25.WaitOne(10, true);
+		if (!this.achievementMutex25.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			this.checkFlag = false;
