@@ -42,11 +42,14 @@ public class ACH_UnlockAllHiddenTech : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Check()
 	{
-		this.achievementMutex11.WaitOne(10, true);
+		if (!this.achievementMutex11.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			TechProto[] techProtos = LDB.techs.dataArray;
-			bool flag = true;
+			bool flag = GameMain.history != null;
 			if (GameMain.history != null)
 			{
 				TechProto[] array = techProtos;
