@@ -46,7 +46,10 @@ public class ACH_UnlockAllTech : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Check()
 	{
-		this.achievementMutex10.WaitOne(10, true);
+		if (!this.achievementMutex10.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			int[] unlockedTechs = GameMain.history.techEvenHidden.unlockedTechs;
