@@ -30,7 +30,10 @@ public class ACH_VeinCoveredByMiner : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnBuild(int planetId, int protoId, int entityId)
 	{
-		this.achievementMutex30.WaitOne(10, true);
+		if (!this.achievementMutex30.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			if (this.CheckVal((long)this.coverCount))
@@ -62,7 +65,7 @@ public class ACH_VeinCoveredByMiner : AchievementDeterminator
 				MinerComponent minerComponent = factory.factorySystem.minerPool[entityData.minerId];
 				samplePos = entityData.pos + minerComponent.sample_vein_normal_local;
 			}
-			int num2 = 2438;
+			int num2 = factory.entityCursor;
 			int num3 = 0;
 			for (int i = 1; i < num2 && i < factory.entityCursor; i++)
 			{
