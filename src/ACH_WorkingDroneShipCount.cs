@@ -8,7 +8,7 @@ public class ACH_WorkingDroneShipCount : AchievementDeterminator
 	public override bool OnInit()
 	{
 		PlanetFactory factory = this.gameData.localPlanet.factory;
-		this.achievementMutex31.WaitOne(10, true);
+		bool flag = this.achievementMutex31.WaitOne(10, true);
 		try
 		{
 			long num = 0L;
@@ -30,7 +30,10 @@ public class ACH_WorkingDroneShipCount : AchievementDeterminator
 		}
 		finally
 		{
-			this.achievementMutex31.ReleaseMutex();
+			if (flag)
+			{
+				this.achievementMutex31.ReleaseMutex();
+			}
 		}
 		return this.CheckVal(base.val);
 	}
