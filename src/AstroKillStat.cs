@@ -151,8 +151,8 @@ public class AstroKillStat
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void GameTick(long time)
 	{
-		PrepareTick();
 		AfterTick();
+		PrepareTick();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
