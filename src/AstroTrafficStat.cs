@@ -128,6 +128,7 @@ public class AstroTrafficStat
 	{
 		r.ReadInt32();
 		Free();
+		InitRegister();
 		int num = r.ReadInt32();
 		SetTrafficCapacity(num);
 		int num2 = 0;
@@ -139,6 +140,7 @@ public class AstroTrafficStat
 		}
 		for (int i = 0; i < num; i++)
 		{
+			r.ReadByte();
 			int num5 = r.ReadByte();
 			// The 0x80 flag picks a 16-bit or a 32-bit id. Ids outside 0 to 7199 are stored as 0,
 			// the free marker.
@@ -158,7 +160,7 @@ public class AstroTrafficStat
 		}
 		if (itemIndices != null)
 		{
-			Array.Clear(itemIndices, 0, itemIndices.Length);
+			Array.Clear(itemIndices, num, itemIndices.Length - num);
 		}
 		int num8 = r.ReadInt32();
 		// Each register reads at most 7200 values, skips any surplus, and zeroes the tail when
