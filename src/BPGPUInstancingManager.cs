@@ -53,7 +53,7 @@ public class BPGPUInstancingManager
 				return this.specifyPlanet.factory;
 			}
 			Loader.Log($"game planet {GameMain.localPlanet?.factory}");
-			return null;
+			return GameMain.localPlanet?.factory;
 		}
 	}
 
@@ -104,13 +104,13 @@ public class BPGPUInstancingManager
 		Vector3 up = pos3.normalized;
 		Vector3 forward = up.Any(between.normalized);
 		Quaternion rot3 = Quaternion.LookRotation(forward, Vector3.Cross(forward, up));
-		modelInstIdx = this.buildPreviewRenderers[modelIndex].AddInst(animIdx, pos2, rot2, setBuffer);
+		modelInstIdx = this.buildPreviewRenderers[modelIndex].AddInst(animIdx, pos, rot, setBuffer);
 		if (t2 >= 0)
 		{
 			this.buildPreviewRenderers[t2].AddInst(0, pos2, rot2, setBuffer);
 		}
-		modelInstIdx = this.buildPreviewRenderers[modelIndex].AddInst(animIdx, pos, rot, setBuffer);
-		modelInstIdx = this.buildPreviewRenderers[modelIndex].AddInst(animIdx, pos3, rot3, setBuffer);
+		this.buildPreviewRenderers[modelIndex].AddInst(animIdx, pos2, rot2, setBuffer);
+		this.buildPreviewRenderers[modelIndex].AddInst(animIdx, pos3, rot3, setBuffer);
 		if (t1 >= 0)
 		{
 			this.buildPreviewRenderers[t1].AddInst(0, pos, rot, setBuffer);
