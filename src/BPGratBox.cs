@@ -78,12 +78,12 @@ public struct BPGratBox {
   public float width {
     [MethodImpl(MethodImplOptions.NoInlining)]
     get {
-      float num = z - x + 0.02f;
+      float num = z - x;
       if (num < 0.0) {
-        return 6.28318548f + num;
+        return 6.28318548f + num + 0.02f;
       }
 
-      return num;
+      return num + 0.02f;
     }
   }
 
