@@ -74,7 +74,7 @@ static public class BlueprintUtils {
 
   [MethodImpl(MethodImplOptions.NoInlining)]
   public static float GetLatitudeRadPerGrid(int _segmentCnt = 200) {
-    return 6.28318548f / (25 * _segmentCnt);
+    return 6.28318548f / (5 * _segmentCnt);
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
