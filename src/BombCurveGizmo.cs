@@ -92,9 +92,9 @@ public class BombCurveGizmo : GizmoBase
 
 	public void OnDestroy()
 	{
-		if (alive)
+		if (pool != null)
 		{
-			pool.Add(this);
+			pool.Remove(this);
 		}
 	}
 

@@ -1,7 +1,8 @@
 /*
  * The common base of the scene gizmos. A pooled gizmo is alive while it is handed out: its
- * OnDisable and OnDestroy give it back to the pool only then. materialDirity asks the next Update
- * to push the material values again; Reset puts a gizmo back to its blank state.
+ * OnDisable gives it back to the pool only then, and its OnDestroy takes it out of the pool.
+ * materialDirity asks the next Update to push the material values again; Reset puts a gizmo back
+ * to its blank state.
  */
 using System;
 using UnityEngine;
