@@ -108,9 +108,10 @@ public class Bucket {
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void Import(BinaryReader r) {
     int num = r.ReadInt32();
-    objectCursor = r.ReadInt32();
+    int cursor = r.ReadInt32();
     int newCapacity = r.ReadInt32();
     SetObjectCapacity(newCapacity);
+    objectCursor = cursor;
     objectRecycleCursor = r.ReadInt32();
     for (int i = 1; i < objectCursor; i++) {
       objectIdTypes[i] = r.ReadInt32();
