@@ -372,13 +372,13 @@ public struct CombineKey
 				}
 				break;
 			case 1001:
-				if (Input.mouseScrollDelta.y < 0f)
+				if (Input.mouseScrollDelta.y <= 0f)
 				{
 					return false;
 				}
 				break;
 			case 1002:
-				if (Input.mouseScrollDelta.y > 0f)
+				if (Input.mouseScrollDelta.y >= 0f)
 				{
 					return false;
 				}
