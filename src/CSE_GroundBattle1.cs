@@ -148,7 +148,6 @@ public class CSE_GroundBattle1 : CutsceneExecutor
                 float range = UnityEngine.Random.Range(3f, 8f);
                 hive.sector.model.AnalyzeRayDistance(hive.fortressObj[fortressEnemyId].frameVariations[2].shootPoints[0].position, hive.fortressObj[fortressEnemyId].frameVariations[2].shootPoints[0].up, range, out var minDist, out var _);
                 hive.sector.dysonSpheres[hive.starIndex].swarm.BeamShootOnce(astroId: star.astroId, origin: hive.fortressObj[fortressEnemyId].frameVariations[2].shootPoints[0].position, direction: hive.fortressObj[fortressEnemyId].frameVariations[2].shootPoints[0].up, distance: range, cooldown: 0.03f);
-                continue;
             }
             if (shooted[i] == false && stateTimer >= laserStartTime[i] && stateTimer <= laserStartTime[i] + 5)
             {
@@ -181,6 +180,7 @@ public class CSE_GroundBattle1 : CutsceneExecutor
         if (lancerList != null)
         {
             hive.RemoveEnemyFinalBatch(lancerList.ToArray());
+            lancerList.Clear();
         }
     }
 
