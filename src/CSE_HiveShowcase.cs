@@ -68,6 +68,7 @@ public class CSE_HiveShowcase : CutsceneExecutor
                 continue;
             sector.dfHives[i].calcTriggerId.Add(5);
         }
+        hive.calcTriggerId.Add(5);
         RemoveFleets();
     }
 
