@@ -131,8 +131,8 @@ public class CSE_IcarusGroundFleetAssemble : CutsceneExecutor
     {
         for (int i = 0; i < craftList.Count; i++)
         {
-            float normalizedTime = (float)((stateTimer + ((craftList[i] - VFSave.maxCraft) * 15 / VFSave.maxCraft + offset) * 360 / frequency) % 360);
-            EnemyData enemyData = factory.enemyPool[craftList[i]];
+            float normalizedTime = (float)((stateTimer + ((craftList[i] - 1 - VFSave.maxCraft) * 15 / VFSave.maxCraft + offset) * 360 / frequency) % 360);
+            ref EnemyData enemyData = ref sector.enemyPool[craftList[i]];
             if (normalizedTime >= 360 - 90 || normalizedTime < 90)
             {
                 enemyData.rimColor = new Color(0f, 0.5f, 1f, 1f);
