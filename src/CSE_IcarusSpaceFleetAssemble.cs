@@ -85,7 +85,7 @@ public class CSE_IcarusSpaceFleetAssemble : CutsceneExecutor
                 fleets[i].localScale = Vector3.Lerp(Vector3.one, new Vector3(3.32468f, 3.32468f, 3.56468f), Math.Min((float)(stateTimer * GameMain.timei / animClip.events[0].time), 1));
                 continue;
             }
-            if (fleets[i - 1].localScale.magnitude > Vector3.zero.magnitude)
+            if (icarus != null && fleets[i - 1].localScale.magnitude > Vector3.zero.magnitude)
             {
                 float distance = Vector3.Distance(vfLancers.position, icarus.transform.position) - icarus.transform.localScale.x - vfLancers.localScale.x;
                 float ringCapacity = distance * 2 * Mathf.PI;
@@ -128,7 +128,7 @@ public class CSE_IcarusSpaceFleetAssemble : CutsceneExecutor
                             behavior = 3,
                             port2Pos = icarus.transform.position + new Vector3(0f, 3000 / 40000f / 2, 0f) + new Vector3(-2000f + 154f, 0 / 40000f, 0f),
                             combatSpeed = 39f,
-                        }, star.astroId, 2615);
+                        }, star.astroId, 2615 + k);
                         hive.UpdateUnitDisplay(id);
                         hive.UpdateEnemyFinal(star.astroId, id, null, dynamicWarships[k].localPosition, Quaternion.identity, out _, true);
                     }
