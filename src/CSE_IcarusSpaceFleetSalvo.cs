@@ -155,7 +155,7 @@ public class CSE_IcarusSpaceFleetSalvo : CutsceneExecutor
                         behavior = 3,
                         port2Pos = groupItem.GetChild(k).position.Local(star.astroPose),
                         combatSpeed = 39f,
-                    }, star.astroId, 2600);
+                    }, star.astroId, 2600 + j);
                     hive.UpdateUnitDisplay(id);
                     groupItem.GetChild(k).localPosition = ((hive.sector.starSimulators[0].uPosition.normalized * 300 / 20 / 40000) + formation[capacity * 2 + 1]).Local();
                     craftAList.Add(id);
@@ -188,7 +188,7 @@ public class CSE_IcarusSpaceFleetSalvo : CutsceneExecutor
                         behavior = 3,
                         port2Pos = groupItem.GetChild(k).position.Local(star.astroPose),
                         combatSpeed = 39f,
-                    }, star.astroId, 2600);
+                    }, star.astroId, 2600 + j);
                     hive.UpdateUnitDisplay(id);
                     groupItem.GetChild(k).localPosition = ((hive.sector.starSimulators[0].uPosition.normalized * 300 / 20 / 40000) + formation[capacity * 2 + 1]).Local();
                     craftAList.Add(id);
@@ -221,12 +221,11 @@ public class CSE_IcarusSpaceFleetSalvo : CutsceneExecutor
                         behavior = 3,
                         port2Pos = groupItem.GetChild(k).position.Local(star.astroPose),
                         combatSpeed = 39f,
-                    }, star.astroId, 2600);
+                    }, star.astroId, 2600 + j);
                     hive.UpdateUnitDisplay(id);
                     groupItem.GetChild(k).localPosition = hive.sector.starSimulators[0].uPosition.normalized * Mathf.Pow(1.179125f, ((float)(stateTimer) * 45) * (projectileLife / projectileFadeOut) * ((float)stateTimer / duration)) + formation1[capacity1 * 2 + 1];
                     craftFList.Add(id);
                     enemyList.Add(capacity);
-                    enemyList.Add(capacity1);
                     capacity++;
                     capacity1++;
                 }
