@@ -340,7 +340,7 @@ public static class CommonUtils
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static string NewFileName01(string path, string filename, string ext)
     {
-        string fn = filename;
+        string fn = filename + ext;
         if(File.Exists(path + filename + ext)) {
             for(int i = 1; i < 999; ++i) {
                 fn = string.Format("{0}{1:00}{2}", filename, i, ext);
