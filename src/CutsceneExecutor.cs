@@ -243,7 +243,8 @@ public class CutsceneExecutor : ManualBehaviour
         }
 
         Vector3 eulerAngles = GameCamera.main.transform.eulerAngles;
-        eulerAngles.z += director.shaking ? shakeCurve.Evaluate(((Time.time - director.shakeStartTime) % shakeCurve.length)) : 0.0f;
+        float shakePeriod = shakeCurve.length > 0 ? shakeCurve[shakeCurve.length - 1].time : 0.0f;
+        eulerAngles.z += director.shaking ? shakeCurve.Evaluate(((Time.time - director.shakeStartTime) % shakePeriod)) : 0.0f;
         GameCamera.main.transform.eulerAngles = eulerAngles;
 
         if (GameCamera.main.transform.position != PlanetGrid.zero)
