@@ -50,9 +50,9 @@ public class DFSDynamicHashSystem
             // it is 40960 / 60^2.5 ≈ 1.469.
             levelOffsets[i] = 40960.0 / Math.Pow(i * 10.0 + 40.0, 2.5);
         }
-        // Indices 1 to levelCount-1 become reciprocals, so they now grow with i (≈0.432 for i=1,
-        // ≈0.681 for i=2); index levelCount keeps the raw quotient.
-        for (var i = 1; i < levelCount; ++i)
+        // Indices 1 to levelCount become reciprocals, so they now grow with i (≈0.432 for i=1,
+        // ≈0.681 for i=2).
+        for (var i = 1; i <= levelCount; ++i)
         {
             if (levelOffsets[i] > 0)
             {
