@@ -85,7 +85,11 @@ public static class DGUI
             GUILayout.EndVertical();
             GUILayout.EndHorizontal();
         }
-        else GUILayout.EndVertical();
+        else
+        {
+            GUILayout.EndVertical();
+            GUILayout.EndHorizontal();
+        }
         DGUI.indented--;
     }
 
