@@ -72,7 +72,7 @@ public partial class DeepProfiler
         get { return DeepProfiler.supported && DeepProfiler.initialized; }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        set { DeepProfiler.initedValue = value; }
+        set { DeepProfiler.initialized = value; }
     }
 
     public static long counterFrequency
@@ -348,6 +348,7 @@ public partial class DeepProfiler
         {
             if (DeepProfiler.reportErrors)
             {
+                DeepProfiler.frameErrored = true;
                 UnityEngine.Debug.LogError(sample.type + " != " + entry + ", error@" + DeepProfiler.engineFrame);
                 DeepProfiler.erroredFrame = DeepProfiler.engineFrame;
             }
