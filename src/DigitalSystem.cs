@@ -41,6 +41,7 @@ public class DigitalSystem
         if (speakerPool == null)
         {
             speakerPool = new SpeakerComponent[newCapacity];
+            speakerRecycle = new int[newCapacity];
             speakerCursor = 1;
         }
         else
@@ -48,6 +49,7 @@ public class DigitalSystem
             if (speakerCursor > newCapacity)
                 throw new Exception("speaker cursor > newcapacity");
             Array.Resize(ref speakerPool, newCapacity);
+            Array.Resize(ref speakerRecycle, newCapacity);
         }
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -71,6 +73,7 @@ public class DigitalSystem
                 // Grows to the larger of 65536 and double the current length, so 1000 becomes
                 // 65536 and 40000 becomes 80000.
                 Array.Resize(ref this.speakerPool, Math.Max(65536, this.speakerPool.Length * 2));
+                Array.Resize(ref this.speakerRecycle, this.speakerPool.Length);
                 this.speakerCapacity = this.speakerPool.Length;
             }
             SpeakerComponent[] array2 = this.speakerPool;
