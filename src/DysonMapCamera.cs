@@ -140,43 +140,43 @@ public class DysonMapCamera : ManualBehaviour
     {
         if (UICommonTips.roamingMode)
         {
-            this.rotate1Pressing = VFInput.rightMouse.onUp;
-            this.rotate2Pressing = VFInput.middleMouse.onUp;
+            this.rotate1Pressing = Input.GetMouseButton(1);
+            this.rotate2Pressing = Input.GetMouseButton(2);
             if ((!VFInput.isMouseOverUI && VFInput.onScrollRelease) || (VFInput.inScreen && ((double)Input.GetAxis("Mouse ScrollWheel") < -0.01 || (double)Input.GetAxis("Mouse ScrollWheel") > 0.01) && VFInput.isMouseOverUI))
             {
-                this.dist += this.dist * VFInput.onScrollDelta * 30f;
-                if (this.dist < this.minDist)
+                this.distWanted += this.distWanted * VFInput.onScrollDelta * 30f;
+                if (this.distWanted < this.minDist)
                 {
-                    this.dist = this.minDist;
+                    this.distWanted = this.minDist;
                 }
-                else if (this.dist > this.maxDist)
+                else if (this.distWanted > this.maxDist)
                 {
-                    this.dist = this.maxDist;
+                    this.distWanted = this.maxDist;
                 }
             }
             if (this.rotate1Pressing)
             {
-                this.yaw -= VFInput._rmx * 540f / (float)Screen.width / (this.dist * 0.1f + 1f);
-                this.pitch += VFInput._rmy * 180f / (float)Screen.height / (this.dist * 0.1f + 1f);
+                this.yawWanted -= VFInput._rmx * 540f / (float)Screen.width / (this.dist * 0.1f + 1f);
+                this.pitchWanted += VFInput._rmy * 180f / (float)Screen.height / (this.dist * 0.1f + 1f);
             }
             else if (this.rotate2Pressing)
             {
-                this.yaw += VFInput._mmx * 540f / (float)Screen.width / (this.dist * 0.1f + 1f);
-                this.pitch -= VFInput._mmy * 180f / (float)Screen.height / (this.dist * 0.1f + 1f);
+                this.yawWanted += VFInput._mmx * 540f / (float)Screen.width / (this.dist * 0.1f + 1f);
+                this.pitchWanted -= VFInput._mmy * 180f / (float)Screen.height / (this.dist * 0.1f + 1f);
             }
             else if (VFInput.mouse2)
             {
                 Vector2 mmposdt = VFInput._mmposdt;
-                this.target.x = this.target.x - mmposdt.x * 0.08f * this.dist;
-                this.target.z = this.target.z - mmposdt.y * 0.1f * this.dist;
+                this.targetWanted.x = this.targetWanted.x - mmposdt.x * 0.08f * this.dist;
+                this.targetWanted.z = this.targetWanted.z - mmposdt.y * 0.1f * this.dist;
             }
-            if (this.pitch < this.minPitch)
+            if (this.pitchWanted < this.minPitch)
             {
-                this.pitch = this.minPitch;
+                this.pitchWanted = this.minPitch;
             }
-            if (this.pitch > this.maxPitch)
+            if (this.pitchWanted > this.maxPitch)
             {
-                this.pitch = this.maxPitch;
+                this.pitchWanted = this.maxPitch;
             }
         }
     }
