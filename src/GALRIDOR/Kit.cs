@@ -259,11 +259,10 @@ namespace GALRIDOR {
 		/// <returns>执行成功返回 True，否则返回 False</returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool WriteObjectToFile(object obj, string filePath, bool encrypt = false) {
+			if (!Serialize(obj, out byte[] array, out int count)) return false;
+			if (encrypt) EncryptDecrypt(0, array, 0, count);
 			WriteFile(filePath, writer => {
-				if (Serialize(obj, out byte[] array, out int count)) {
-					if (encrypt) EncryptDecrypt(0, array, 0, count);
-					writer.Write(array, 0, count);
-				}
+				writer.Write(array, 0, count);
 			}); return true;
 		}
 
@@ -466,7 +465,7 @@ namespace GALRIDOR {
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static Vector2 VectorAxisymmetric(Vector2 axis, Vector2 vector) { float m = axis.x * axis.x + axis.y * axis.y; return new Vector2(((vector.x * axis.x + vector.y * axis.y) * 2) / m - vector.x, ((vector.x * axis.y - vector.y * axis.x) * 2) / m + vector.y); }
+		public static Vector2 VectorAxisymmetric(Vector2 axis, Vector2 vector) { float m = axis.x * axis.x + axis.y * axis.y; float d = (vector.x * axis.x + vector.y * axis.y) * 2 / m; return new Vector2(d * axis.x - vector.x, d * axis.y - vector.y); }
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Vector3 ClosestPoint(Vector3 start, Vector3 end, Vector3 point) {
 			Vector3 v = end - start;
