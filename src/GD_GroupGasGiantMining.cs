@@ -41,7 +41,7 @@ public class GD_GroupGasGiantMining : GD_Group
         var remainingDeuterium = estimatedTime.tick / 60.0 / 60.0 / 50.0 * gammaCount / 2.0;
 
         IsShowTimer = true;
-        countdownEnd = remainingDeuterium / Math.Max((targetMinutes - minutesPerDisk), 0.1) * targetMinutes * 60 * 60 *
+        countdownEnd = remainingDeuterium / Math.Max((minutesPerDisk - targetMinutes), 0.1) * targetMinutes * 60 * 60 *
                        50.0 + estimatedTime.tick;
     }
 
