@@ -37,8 +37,8 @@ public class GD_GroupLabEfficiency : GD_Group
                 {
                     if (labComponent.techId > 0)
                     {
-                        if (labComponent.hashUp > 0 && labComponent.matrixPoints[0] == itemId ||
-                            labComponent.matrixPoints[1] == itemId)
+                        if (labComponent.hashUp > 0 && (labComponent.matrixPoints[0] == itemId ||
+                            labComponent.matrixPoints[1] == itemId))
                         {
                             return false;
                         }
