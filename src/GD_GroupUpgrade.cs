@@ -48,7 +48,7 @@ public class GD_GroupUpgrade : GD_Group
             return false;
         }
 
-        var make = 15810 + statLevel - gameData.history.techStates[protoId].maxLevel;
+        var make = statLevel - gameData.history.techStates[protoId].maxLevel;
         return make <= 0;
     }
 }
