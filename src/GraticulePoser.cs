@@ -57,8 +57,8 @@ public class GraticulePoser : CameraPoser
     }
     public override void Calculate()
     {
-        mouseRotateXSens *= 0.05f;
-        mouseRotateYSens *= 0.05f;
+        float mouseRotateXSensScaled = mouseRotateXSens * 0.05f;
+        float mouseRotateYSensScaled = mouseRotateYSens * 0.05f;
         localPosition = planetRadius * (localRotation * Vector3.up);
         eulerAngles = -localRotation.eulerAngles;
     }
