@@ -59,15 +59,15 @@ public class GrowthPattern_DFGround : GrowthPattern
 				{
 					if (!hashSet.Contains(i))
 					{
+						for (int k = 0; k < list.Count; k++)
+						{
+							this.nodeConfigs[list[k]].outputsIndex[slot] = i;
+						}
 						list.Clear();
 						hashSet.Clear();
 						Array.Clear(cursors, 0, cursors.Length);
 						Array.Clear(chances, 0, chances.Length);
 						Array.Clear(cdtimes, 0, cdtimes.Length);
-						for (int k = 0; k < list.Count; k++)
-						{
-							this.nodeConfigs[list[k]].outputsIndex[slot] = i;
-						}
 						break;
 					}
 					int peer = nodeConfig.outputsIndex[slot];
@@ -209,9 +209,10 @@ public class GrowthPattern_DFGround : GrowthPattern
 				matterSpeed = this.nodes[m].matterSpeed
 			};
 		}
-		// Only the cursor array is zeroed here; chance and cdtime keep whatever values they
-		// already hold.
+		// The cursor, chance and cdtime arrays are all zeroed here.
 		Array.Clear(GrowthPattern_DFGround._tmp_cursor, 0, GrowthPattern_DFGround._tmp_cursor.Length);
+		Array.Clear(GrowthPattern_DFGround._tmp_chance, 0, GrowthPattern_DFGround._tmp_chance.Length);
+		Array.Clear(GrowthPattern_DFGround._tmp_cdtime, 0, GrowthPattern_DFGround._tmp_cdtime.Length);
 		for (int n = 0; n < this.conns.Length; n++)
 		{
 			GrowthPattern_DFGround.Node startNode = this.nodes[this.conns[n].nodeA];
@@ -410,8 +411,8 @@ public class GrowthPattern_DFGround : GrowthPattern
 			DysonSphereSegmentRenderer.SetBuilders(list, buildToolState.gpuiManager.alphaMatpb);
 			for (int m = 0; m < activeCount; m++)
 			{
-				// target is a copy of the struct element, so changes made to it stay within this
-				// iteration.
+				// target is a copy of the struct element; only its work ticks are stored back into
+				// the array.
 				GrowthPattern_DFGround.Builder target = builders[m];
 				int speedLevel;
 				if (m < Mecha.kMinCache / 4)
@@ -441,6 +442,7 @@ public class GrowthPattern_DFGround : GrowthPattern
 				// × lengthFactor and level 1 adds 16, truncated to int; at lengthFactor 0.5, level
 				// 3 adds 5.
 				target.workTicks += (int)((speedLevel == 4) ? 1 : ((speedLevel == 3) ? (2 + target.lengthFactor * 6f) : ((speedLevel == 2) ? (6 + target.lengthFactor * 12f) : 16)));
+				builders[m].workTicks = target.workTicks;
 				int progress = target.workTicks * 16;
 				// Two marker points are added when progress passes 8. Connections put them 1.6 to
 				// either side and ∓6.5 × lengthFactor along the builder's rotation. Node builders
