@@ -190,9 +190,13 @@ public class MilkyWayCamera : MonoBehaviour
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void MoveCircularly()
     {
-        if (Input.GetKeyDown(KeyCode.R) || milkyWayData.starData.starCount == 1)
+        if (Input.GetKeyDown(KeyCode.R))
         {
             isCruising = !isCruising;
+        }
+        else if (milkyWayData.starData.starCount == 1)
+        {
+            isCruising = true;
         }
         if (isCruising)
         {
@@ -279,15 +283,15 @@ public class MilkyWayCamera : MonoBehaviour
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public bool IsLookingAtCenter()
     {
-        return cam.transform.forward == VectorLF3.zero;
+        return cam.transform.forward == ((Vector3)(focusPos - cam.transform.position)).normalized;
     }
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public void SetViewTarget(Vector3 pos)
     {
-        focusPosWanted.x += (float)(pos.x - 64.5);
-        focusPosWanted.z += (float)(pos.z + 64.5);
-        focusPos.x += (float)(pos.x - 64.5);
-        focusPos.z += (float)(pos.z + 64.5);
+        focusPosWanted.x = (float)(pos.x - 64.5);
+        focusPosWanted.z = (float)(pos.z + 64.5);
+        focusPos.x = (float)(pos.x - 64.5);
+        focusPos.z = (float)(pos.z + 64.5);
         keepPosition = true;
     }
 
