@@ -210,8 +210,8 @@ public class ObjectPool<T> where T : class, IPoolElement, new()
     }
 
     /// <summary>
-    /// Writes cursor, capacity, buffer, recycleCursor, then recycleIds when it exists; Import reads
-    /// them back in this same order.
+    /// Writes cursor, capacity, buffer, recycleCursor, then recycleIds (-1 when it does not exist);
+    /// Import reads them back in this same order.
     /// </summary>
     public void Export(System.IO.BinaryWriter w)
     {
@@ -220,8 +220,7 @@ public class ObjectPool<T> where T : class, IPoolElement, new()
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        if (recycleIds != null)
-            recycleIds.Export(w);
+        recycleIds.Export(w);
     }
 
     public void Import(System.IO.BinaryReader r)
@@ -428,8 +427,7 @@ public class StatPlanPool
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        if (recycleIds != null)
-            recycleIds.Export(w);
+        recycleIds.Export(w);
     }
 
     public void Import(BinaryReader r)
@@ -648,12 +646,16 @@ public class VersionedDataPool<T> where T : struct, IVersionedPoolElement
         while (srcId < cursor)
         {
             T srcElement = buffer[srcId];
-            // Drops only elements whose version equals VersionType.Invalid. Moved elements keep
-            // the idx stored in them, because Flush does not rewrite it.
+            // Drops only elements whose version equals VersionType.Invalid. Moved elements get
+            // their stored idx rewritten to the new slot.
             if (((IVersionedPoolElement)srcElement).GetVersion() == VersionType.Invalid)
                 ++srcId;
             else
-                buffer[dstId++] = buffer[srcId++];
+            {
+                buffer[dstId] = buffer[srcId++];
+                buffer[dstId].SetIdx(dstId);
+                dstId++;
+            }
         }
 
         cursor = dstId;
@@ -668,8 +670,7 @@ public class VersionedDataPool<T> where T : struct, IVersionedPoolElement
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        if (recycleIdxs != null)
-            recycleIdxs.Export(w);
+        recycleIdxs.Export(w);
     }
 
     public void Import(System.IO.BinaryReader r)
@@ -803,7 +804,11 @@ public class VersionedObjectPool<T> where T : class, IVersionedPoolElement, new(
             if (((IVersionedPoolElement)srcElement).GetVersion() == VersionType.Invalid)
                 ++srcId;
             else
-                buffer[dstId++] = buffer[srcId++];
+            {
+                buffer[dstId] = buffer[srcId++];
+                ((IVersionedPoolElement)buffer[dstId]).SetIdx(dstId);
+                dstId++;
+            }
         }
         this.cursor = dstId;
         this.capacity = dstId;
@@ -817,8 +822,7 @@ public class VersionedObjectPool<T> where T : class, IVersionedPoolElement, new(
         this.buffer.Export(w);
 
         w.Write(this.recycleCursor);
-        if (this.recycleIdxs != null)
-            this.recycleIdxs.Export(w);
+        this.recycleIdxs.Export(w);
     }
 
     public void Import(System.IO.BinaryReader r)
