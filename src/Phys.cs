@@ -285,7 +285,7 @@ public static class Phys
 			v = vector4 * num13;
 			vector = vector - v;
 			float magnitude = vector.magnitude;
-			if ((0f <= magnitude && magnitude <= 0f) || num13 < 0f || num13 > 1f)
+			if ((0f <= magnitude && magnitude <= 0f + radius) || num13 < 0f || num13 > 1f)
 			{
 				result = 1;
 			}
