@@ -42,6 +42,7 @@ public partial class PlanetAtmoBlur : MonoBehaviour
 			this.updatedCameraPos = this.cam.transform.position;
 			this.updatedCameraRot = this.cam.transform.rotation;
 			this.disableCountdown = 2;
+			this.blurRenderer.enabled = true;
 		}
 		// A move sets the countdown to 2, and this same call drops it to 1. The first frame with
 		// the camera still reaches 0 and disables the renderer, and later frames leave the
