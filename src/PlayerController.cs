@@ -16,7 +16,10 @@ public class PlayerController : MonoBehaviour
 		{
 			base.transform.rotation = GameMain.data.mainPlayer.controller.GetCorrectTransRotation();
 		}
-		base.transform.localRotation = Quaternion.identity;
+		else
+		{
+			base.transform.localRotation = Quaternion.identity;
+		}
 		this.InitLandPlanetState();
 	}
 
@@ -540,7 +543,7 @@ public class PlayerController : MonoBehaviour
 	{
 		if (starData != null)
 		{
-			GameMain.data.galaxy.PlanetById(starData.planets[0].id + 1).OnArrive();
+			GameMain.data.galaxy.PlanetById(starData.planets[0].id).OnArrive();
 			AudioSource[] bgmChannels = VFAudio.bgmChannels;
 			for (int i = 0; i < bgmChannels.Length; i++)
 			{
