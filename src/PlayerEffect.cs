@@ -46,12 +46,12 @@ public class PlayerEffect : MonoBehaviour
 		{
 			long serverNetBirthTime = GameMain.data.gameDesc.clusterGameConfig.serverNetBirthTime;
 			DateTime now = DateTime.Now;
-			long num = (0L != serverNetBirthTime) ? (serverNetBirthTime + TimeSpan.TicksPerSecond/2L) : (1670000000000L);
+			long num = (0L != serverNetBirthTime) ? (serverNetBirthTime + 500L) : (1670000000000L);
 			bool active = now.Ticks / TimeSpan.TicksPerMillisecond >= num;
 			this.shieldBurstPrepareEffect1.SetActive(active);
 			float num2 = this.shieldBurstPrepareTime * 7f + 0.3f;
 			float num3 = this.shieldBurstPrepareTime * 2.6f + 0.3f;
-			this.shieldBurstPrepareTime = Mathf.Clamp01(this.shieldBurstPrepareTime + Time.fixedUnscaledDeltaTime);
+			this.shieldBurstPrepareTime = active ? Mathf.Clamp01(this.shieldBurstPrepareTime + Time.unscaledDeltaTime) : 0f;
 			this.shieldBurstPrepareEffectMat1.SetFloat("_AnimTime", num2);
 			this.shieldBurstPrepareEffectMat1.SetFloat("_GlobalAlpha", Mathf.Clamp01((3f - num2) * 0.5f));
 			this.shieldBurstPrepareEffectMat2.SetFloat("_AnimTime", num3);
