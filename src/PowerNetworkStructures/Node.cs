@@ -79,6 +79,7 @@ namespace PowerNetworkStructures
             // list must already be non-null.
             connIdsForLoad.Clear();
             lineIdsForLoad.Clear();
+            consumers.Clear();
 
             id = r.ReadInt32();
             x = r.ReadSingle();
