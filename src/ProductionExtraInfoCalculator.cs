@@ -111,6 +111,7 @@ public class ProductionExtraInfoCalculator
 		if (!calculating)
 		{
 			calculating = true;
+			trashCalculated = false;
 			duration = 0.0;
 			// BeginCalculate only opens a run; calculating stays true until another method, such
 			// as Free, clears it.
