@@ -225,7 +225,7 @@ public class ProductionStatistics
 			}
 		}
 		long[] capacities = genCapacities;
-		for (int j = 0; j < capacities.Length && capacities[j] != 0L; j++)
+		for (int j = 0; j < capacities.Length; j++)
 		{
 			genCapacities[j] = 0L;
 			conDemands[j] = 0L;
@@ -235,8 +235,8 @@ public class ProductionStatistics
 			if (factoryStatPool[k].active)
 			{
 				int starIndex = gameData.factoryPool[k].planet.star.index;
-				genCapacities[starIndex] = factoryStatPool[k].GetGenerateCapacity();
-				conDemands[starIndex] = factoryStatPool[k].GetConsumptionDemand();
+				genCapacities[starIndex] += factoryStatPool[k].GetGenerateCapacity();
+				conDemands[starIndex] += factoryStatPool[k].GetConsumptionDemand();
 			}
 		}
 	}
@@ -308,7 +308,7 @@ public class ProductionStatistics
 				ProductStat[] globalStats = gameData.history.globalFactoryStat.productStats;
 				for (int j = 0; j < globalStats.Length; j++)
 				{
-					globalStats[j].storageCount = gameData.globalStorage.count[itemId];
+					globalStats[j].storageCount = gameData.globalStorage.count[j];
 				}
 				break;
 			}
@@ -348,23 +348,19 @@ public class ProductionStatistics
 					if (itemId != 0)
 					{
 						gameData.history.globalFactoryStat.productStats[itemId].storageCount += gameData.factoryPool[k].entityStorage.count[itemId];
-						break;
+						continue;
 					}
 					break;
 				}
 			}
 		}
 		// Each trash object below trashCursor with a nonzero item adds to that item's global
-		// storage count. The inner loop adds itemCount+m for m from 0 to inc-1; e.g. itemCount 5
-		// and inc 3 add 5+6+7 = 18.
+		// storage count. It adds its itemCount; e.g. itemCount 5 adds 5.
 		for (k = 0; k < gameData.trashSystem.trashCursor; k++)
 		{
 			if (gameData.trashSystem.trashObjPool[k].item != 0)
 			{
-				for (int m = 0; m < gameData.trashSystem.trashObjPool[k].inc; m++)
-				{
-					gameData.history.globalFactoryStat.productStats[gameData.trashSystem.trashObjPool[k].item].storageCount += gameData.trashSystem.trashObjPool[k].itemCount + m;
-				}
+				gameData.history.globalFactoryStat.productStats[gameData.trashSystem.trashObjPool[k].item].storageCount += gameData.trashSystem.trashObjPool[k].itemCount;
 			}
 		}
 		int[] summaryItemIds = favoriteIds;
@@ -404,7 +400,10 @@ public class ProductionStatistics
 				}
 				ProductStat factoryItemStat = factoryStatPool[n].productStats[itemId];
 				int planetType = (int)planetFactory.planet.type;
-				factoryItemStat.detailedStorageCounts[planetSlot * 4 + planetType] += planetFactory.entityStorage.count[itemId];
+				if (astroFilter < 0 || planetFactory.planetId == astroFilter)
+				{
+					factoryItemStat.detailedStorageCounts[planetSlot * 4 + planetType] += planetFactory.entityStorage.count[itemId];
+				}
 				// With a filter, only factories on other planets add to the global import and
 				// export counts; without a filter, each factory's storageCount goes to export.
 				if (astroFilter >= 0)
@@ -439,7 +438,7 @@ public class ProductionStatistics
 				ProductStat[] globalStats = gameData.history.globalFactoryStat.productStats;
 				for (int j = 0; j < globalStats.Length; j++)
 				{
-					globalStats[j].storageCount = gameData.globalStorage.count[itemId];
+					globalStats[j].storageCount = gameData.globalStorage.count[j];
 				}
 				break;
 			}
@@ -488,19 +487,18 @@ public class ProductionStatistics
 						{
 							gameData.history.globalFactoryStat.productStats[itemId].exportStorageCount = 0L;
 						}
-						break;
+						continue;
 					}
 					break;
 				}
 			}
 		}
-		// Here each trash object adds itemCount times inc to its item's storage count; e.g. 5 and
-		// 3 add 15.
+		// Here each trash object adds its itemCount to its item's storage count; e.g. 5 adds 5.
 		for (int k = 0; k < gameData.trashSystem.trashCursor; k++)
 		{
 			if (gameData.trashSystem.trashObjPool[k].item != 0)
 			{
-				gameData.history.globalFactoryStat.productStats[gameData.trashSystem.trashObjPool[k].item].storageCount += gameData.trashSystem.trashObjPool[k].itemCount * gameData.trashSystem.trashObjPool[k].inc;
+				gameData.history.globalFactoryStat.productStats[gameData.trashSystem.trashObjPool[k].item].storageCount += gameData.trashSystem.trashObjPool[k].itemCount;
 			}
 		}
 		int[] summaryItemIds = favoriteIds;
@@ -554,9 +552,9 @@ public class ProductionStatistics
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void RefreshPowerGenerationCapacites(int astroFilter)
 	{
-		// The reset walks stars from index 0 and stops at the first zero entry; with a filter,
+		// The reset walks every star from index 0; with a filter,
 		// only stars whose first planet has a factory are reset.
-		for (int i = 0; i < genCapacities.Length && genCapacities[i] != 0L; i++)
+		for (int i = 0; i < genCapacities.Length; i++)
 		{
 			if (astroFilter < 0 || gameData.galaxy.stars[i].planets[0].factoryIndex >= 0)
 			{
@@ -584,14 +582,13 @@ public class ProductionStatistics
 		if (factory.factoryStatActive)
 		{
 			int starIndex = factory.planet.star.index;
-			// The star's entry is overwritten with this one factory's capacity. When the star's
-			// first planet has a factory, every star with a lower index is zeroed.
-			genCapacities[starIndex] = factoryStatPool[factory.index].GetGenerateCapacity();
-			if (factory.planet.star.planets[0].factoryIndex >= 0)
+			// The star's entry is rebuilt as the sum over the active factories on that star.
+			genCapacities[starIndex] = 0L;
+			for (int i = 0; i < gameData.factoryCount; i++)
 			{
-				for (int i = 0; i < starIndex; i++)
+				if (factoryStatPool[i].active && gameData.factoryPool[i].planet.star.index == starIndex)
 				{
-					genCapacities[i] = 0L;
+					genCapacities[starIndex] += factoryStatPool[i].GetGenerateCapacity();
 				}
 			}
 		}
@@ -602,7 +599,7 @@ public class ProductionStatistics
 	{
 		// Same reset and per-star summing as RefreshPowerGenerationCapacites, applied to
 		// consumption demand.
-		for (int i = 0; i < conDemands.Length && conDemands[i] != 0L; i++)
+		for (int i = 0; i < conDemands.Length; i++)
 		{
 			if (astroFilter < 0 || gameData.galaxy.stars[i].planets[0].factoryIndex >= 0)
 			{
@@ -629,13 +626,13 @@ public class ProductionStatistics
 		{
 			int starIndex = factory.planet.star.index;
 			// Mirrors RefreshPowerGenerationCapacitesWithFactory for demand: the star's entry is
-			// overwritten, and lower-indexed stars may be zeroed.
-			conDemands[starIndex] = factoryStatPool[factory.index].GetConsumptionDemand();
-			if (factory.planet.star.planets[0].factoryIndex >= 0)
+			// rebuilt from the active factories on that star.
+			conDemands[starIndex] = 0L;
+			for (int i = 0; i < gameData.factoryCount; i++)
 			{
-				for (int i = 0; i < starIndex; i++)
+				if (factoryStatPool[i].active && gameData.factoryPool[i].planet.star.index == starIndex)
 				{
-					conDemands[i] = 0L;
+					conDemands[starIndex] += factoryStatPool[i].GetConsumptionDemand();
 				}
 			}
 		}
