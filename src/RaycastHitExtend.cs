@@ -19,7 +19,7 @@ public static class RaycastHitExtend {
         v0 = t.TransformPoint(m.vertices[vi0]);
         v1 = t.TransformPoint(m.vertices[vi1]);
         v2 = t.TransformPoint(m.vertices[vi2]);
-        ov0 = Vector2.Scale(m.uv[vi0], t.localScale);
+        ov0 = m.uv[vi0];
         ov1 = Vector2.Scale(m.uv[vi1], t.localScale);
         ov2 = Vector2.Scale(m.uv[vi2], t.localScale);
         ov0 = Vector2.Scale(ov0, t.localScale);
@@ -39,7 +39,7 @@ public static class RaycastHitExtend {
         var ACCA = Vector3.Cross(PA, PC).magnitude;
         var BCCB = Vector3.Cross(PB, PC).magnitude;
 
-        return new Vector3(BCCB , ACCA, ABBA);
+        return new Vector3(BCCB , ACCA, ABBA) / (BCCB + ACCA + ABBA);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,7 +55,7 @@ public static class RaycastHitExtend {
 	    v0 = t.TransformPoint(m.vertices[vi0]);
 	    v1 = t.TransformPoint(m.vertices[vi1]);
 	    v2 = t.TransformPoint(m.vertices[vi2]);
-	    ov0 = Vector2.Scale(m.uv[vi0], t.localScale);
+	    ov0 = m.uv[vi0];
 	    ov1 = Vector2.Scale(m.uv[vi1], t.localScale);
 	    ov2 = Vector2.Scale(m.uv[vi2], t.localScale);
 	    ov0 = Vector2.Scale(ov0, t.localScale);
