@@ -69,7 +69,7 @@ public class SectorAudio
         AudioContainerLF[] array = this.auChunks;
         if (!Configs.builtin.commonAudioSchema.enable3DAudio)
         {
-            for (int i = 0; i < 32768; i++)
+            for (int i = 0; i < array.Length; i++)
             {
                 AudioContainerLF audioContainerLF = array[i];
                 if (audioContainerLF != null)
@@ -84,7 +84,7 @@ public class SectorAudio
         }
         else
         {
-            for (int k = 0; k < 32768; k++)
+            for (int k = 0; k < array.Length; k++)
             {
                 AudioContainerLF audioContainerLF2 = array[k];
                 if (audioContainerLF2 != null)
@@ -105,7 +105,7 @@ public class SectorAudio
         AudioContainerLF[] array = this.auChunks;
         if (!Configs.builtin.commonAudioSchema.enable3DAudio)
         {
-            for (int i = 0; i < 32768; i++)
+            for (int i = 0; i < array.Length; i++)
             {
                 AudioContainerLF audioContainerLF = array[i];
                 if (audioContainerLF != null)
@@ -120,7 +120,7 @@ public class SectorAudio
         }
         else
         {
-            for (int k = 0; k < 32768; k++)
+            for (int k = 0; k < array.Length; k++)
             {
                 AudioContainerLF audioContainerLF2 = array[k];
                 if (audioContainerLF2 != null)
