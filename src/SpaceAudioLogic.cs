@@ -112,7 +112,7 @@ public class SpaceAudioLogic
         AudioContainerLF[] array = this.sector.audio.auChunks;
         int num = array.Length;
         int num2 = 0;
-        while (num2 < num && num2 < 32768)
+        while (num2 < num)
         {
             AudioContainerLF audioContainerLF = array[num2];
             if (audioContainerLF != null)
@@ -134,7 +134,7 @@ public class SpaceAudioLogic
 
     public void MarkActivePos(int astroId)
     {
-        int num = SectorAudio.HashAuBlock(astroId);
+        int num = astroId;
         for (int i = 0; i < this.activeAuHashCount; i++)
         {
             if (this.activeAuHashes[i] == num)
@@ -154,7 +154,7 @@ public class SpaceAudioLogic
         for (int i = 0; i < this.activeAuHashCount; i++)
         {
             int astroId = this.activeAuHashes[i];
-            if (Mathf.Max(0f, Mathf.Sign((float)((factoryAstroPoses[SectorAudio.HashAuBlock(astroId)].uPos - this.sector.coordTran.uPos).magnitude - (double)this.sector.coordTran.astroRadius))) == 0f)
+            if (Mathf.Max(0f, Mathf.Sign((float)((factoryAstroPoses[astroId].uPos - this.sector.coordTran.uPos).magnitude - (double)this.sector.coordTran.astroRadius))) == 0f)
             {
                 AudioContainerLF audioContainerLF = array[SectorAudio.HashAuBlock(astroId)];
                 for (int j = 0; j < audioContainerLF.cursor; j++)
