@@ -111,8 +111,8 @@ public struct SpaceLaserOneShot : IPoolElement
 		astroId = r.ReadInt32();
 		atfAstroId = r.ReadInt32();
 		atfRayId = r.ReadInt32();
-		beginPosU = new VectorLF3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
-		endPosU = new VectorLF3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
+		beginPosU = new VectorLF3(r.ReadDouble(), r.ReadDouble(), r.ReadDouble());
+		endPosU = new VectorLF3(r.ReadDouble(), r.ReadDouble(), r.ReadDouble());
 		muzzleOffset = new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
 		deltaPos = new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
 		endVelU = new Vector3(r.ReadSingle(), r.ReadSingle(), r.ReadSingle());
