@@ -298,9 +298,9 @@ public struct SpeakerComponent
 		}
 		float lastFade = volumeFade;
 		volumeFade = Mathf.MoveTowards(volumeFade, fadeTarget, GameMain.instance.instantaneousTps * GameMain.universeSimulator.fastLogicFrameTime / ((fadeTarget > lastFade) ? fadeInDuration : fadeOutDuration));
-		if (volumeFade == 0f)
+		if (volumeFade == 0f && playing)
 		{
-			SetEmpty();
+			Stop();
 		}
 		falloffRadius1 = Mathf.Abs(falloffRadius1);
 		falloffRadius0 = Mathf.Abs(falloffRadius0);
