@@ -40,13 +40,14 @@ public class SphereCollisionPoser : CameraPoser
         Transform camTrans = GameCamera.main.transform;
         Vector3 camOffset = pos - camTrans.position;
         oldR = -1f;
-        Vector3 clampedPos = Vector3.zero;
+        Vector3 clampedPos = pos;
         Color lineColor = Color.yellow;
+        float radius = newR;
         if (scaleCoef)
         {
-            newR *= camTrans.lossyScale.x;
+            radius *= camTrans.lossyScale.x;
         }
-        if (Aux.RadiusSphere(camTrans.position, newR, pos, out Vector3 hitPoint, out oldR) && (hitPoint - pos).magnitude > 0.2f)
+        if (Aux.RadiusSphere(camTrans.position, radius, pos, out Vector3 hitPoint, out oldR) && (hitPoint - pos).magnitude > 0.2f)
         {
             clampedPos = pos - (hitPoint - pos).normalized * (clampRadius + softDistance * (float)Mathf.Log((float)blackBoard.scale + 1f) * (1f - oldR));
             lineColor = Color.red;
