@@ -201,7 +201,7 @@ public partial struct SpraycoaterComponent
 			spraycoaterPool[id].isEmpty = true;
 			return;
 		}
-		if (incBeltId > 0)
+		if (incBeltId == 0)
 		{
 			return;
 		}
