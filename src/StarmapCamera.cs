@@ -135,7 +135,7 @@ public partial class StarmapCamera : MonoBehaviour
 			for (int i = 0; i < _planets.Length; i++)
 			{
 				PlanetData planetData = _planets[i];
-				if (planetData.orbitAroundPlanet == null || !expandedOrbitIds.Add(planetData.orbitAroundPlanet.id))
+				if (planetData.orbitAroundPlanet == null || !expandedOrbitIds.Add(planetData.orbitAroundPlanet.id) || GameMain.galaxy.PlanetById(planetData.orbitAroundPlanet.id).orbitAroundPlanet == null)
 				{
 					continue;
 				}
@@ -164,7 +164,7 @@ public partial class StarmapCamera : MonoBehaviour
 				for (int i = 0; i < planets.Length; i++)
 				{
 					PlanetData planetData = planets[i];
-					if (planetData.orbitAroundPlanet == null || !expandedOrbitIds.Add(planetData.orbitAroundPlanet.id))
+					if (planetData.orbitAroundPlanet == null || !expandedOrbitIds.Add(planetData.orbitAroundPlanet.id) || GameMain.galaxy.PlanetById(planetData.orbitAroundPlanet.id).orbitAroundPlanet == null)
 					{
 						continue;
 					}
@@ -259,7 +259,7 @@ public partial class StarmapCamera : MonoBehaviour
 		if (fovWanted != fovWantedSet)
 		{
 			float num = (fov - fovWanted) * dampRatio;
-			fov -= (Mathf.Abs(num) >= 0.05f) ? num : 0.05f;
+			fov -= (Mathf.Abs(num) >= 0.05f) ? num : (fov - fovWanted);
 			SyncState(keepCursor: true);
 		}
 		CameraControl();
@@ -449,7 +449,7 @@ public partial class StarmapCamera : MonoBehaviour
 			}
 			for (int k = 0; k < 3; k++)
 			{
-				if (p_touches[k].index == -1)
+				if (p_touches[k].index == -1 || p_touches[k].index >= Input.touchCount)
 				{
 					continue;
 				}
@@ -493,7 +493,7 @@ public partial class StarmapCamera : MonoBehaviour
 			v = 0f;
 			if (activeSlot != -1)
 			{
-				Touch activeTouch = Input.GetTouch(activeSlot);
+				Touch activeTouch = Input.GetTouch(activeTouchIndex);
 				h = (activeTouch.position.x - p_touches[activeSlot].pos.x) / 2f;
 				v = (p_touches[activeSlot].pos.y - activeTouch.position.y) / 2f;
 			}
@@ -635,8 +635,8 @@ public partial class StarmapCamera : MonoBehaviour
 		else
 		{
 			float rotateScale = 1f * fovScale;
-			float pitchAngle = (float)(pitchInput * (double)viewScale + (!ctrlHeld ? ((double)h * 0.1 * (double)viewScale) : 0.0));
-			float yawAngle = (float)(yawInput * (double)viewScale + (!ctrlHeld ? ((double)v * 0.1 * (double)viewScale) : 0.0));
+			float pitchAngle = (float)(pitchInput * (double)viewScale + (!ctrlHeld ? ((double)v * 0.1 * (double)viewScale) : 0.0));
+			float yawAngle = (float)(yawInput * (double)viewScale + (!ctrlHeld ? ((double)h * 0.1 * (double)viewScale) : 0.0));
 			rollInput = Mathf.Min(1f, ctrlHeld ? ((float)VFInput.leftStickPosition.x * 0.3f) : ((float)VFInput.raw_move_y * 10f)) * mouseRotateZSens;
 			double zoomAmount = VFInput.rightStickPosition.x + VFInput.rightStickPosition.y + (double)VFInput.leftStickPosition.x + (!ctrlHeld ? ((double)Mathf.Max(0f, scroll * 20f)) : 0.0);
 			float zoomStep = Mathf.Min(1f, 0.1f * (float)zoomAmount) * dampRatio;
