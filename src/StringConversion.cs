@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using UnityEngine;
 using System.Runtime.CompilerServices;
+using System.Globalization;
 
 public static class StringConversion {
     public delegate bool ConvertFunc<T>(string s, out T o);
@@ -66,7 +67,7 @@ public static class StringConversion {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool ToFloat(this string s, out float o)
     {
-        return float.TryParse(s, out o);
+        return float.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out o);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -92,10 +93,8 @@ public static class StringConversion {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static object ToEnum(this string s, Type t)
     {
-        for(int i = 0; ; ++i) {
-            string ename = Enum.GetName(t, i);
-            if(ename == null) break;
-            if(s == ename) return i;
+        foreach(string ename in Enum.GetNames(t)) {
+            if(s == ename) return Enum.Parse(t, ename);
         }
         return 0;
     }
@@ -201,8 +200,8 @@ public static class StringConversion {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool ToColor32(this string s, out Color32 o)
     {
-        if(s.Length == 8) {
-            o = HexToColor32(s);
+        if(s.Length == 8 && IsHexString(s)) {
+            o = HexToColor32(s.ToUpperInvariant());
             return true;
         }
 
@@ -215,6 +214,14 @@ public static class StringConversion {
             return true;
         o = new Color32(0, 0, 0, 0);
         return false;
+    }
+
+    private static bool IsHexString(string s)
+    {
+        foreach(char ch in s) {
+            if(!Uri.IsHexDigit(ch)) return false;
+        }
+        return true;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -327,6 +334,24 @@ public static class StringConversion {
         return true;
     }
 
+    private static bool ToGroupedArray<T>(string s, out T[] o, ConvertFunc<T> func, int n)
+    {
+        string[] arr = s.Split(',');
+        if(arr.Length % n != 0) {
+            o = null;
+            return false;
+        }
+        T[] oa = new T[arr.Length / n];
+        for(int i = 0; i < oa.Length; ++i) {
+            if(!func(string.Join(",", arr, i * n, n), out oa[i])) {
+                o = null;
+                return false;
+            }
+        }
+        o = oa;
+        return true;
+    }
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool ToBoolArray(this string s, out bool[] o) { return ToArray(s, out o, ToBool); }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -350,19 +375,19 @@ public static class StringConversion {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool ToDoubleArray(this string s, out double[] o) { return ToArray(s, out o, ToDouble); }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static bool ToIntRangeArray(this string s, out IntRange[] o) { return ToArray(s, out o, ToIntRange); }
+    public static bool ToIntRangeArray(this string s, out IntRange[] o) { return ToGroupedArray(s, out o, ToIntRange, 2); }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static bool ToVector2Array(this string s, out Vector2[] o) { return ToArray(s, out o, ToVector2); }
+    public static bool ToVector2Array(this string s, out Vector2[] o) { return ToGroupedArray(s, out o, ToVector2, 2); }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static bool ToVector3Array(this string s, out Vector3[] o) { return ToArray(s, out o, ToVector3); }
+    public static bool ToVector3Array(this string s, out Vector3[] o) { return ToGroupedArray(s, out o, ToVector3, 3); }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static bool ToVector4Array(this string s, out Vector4[] o) { return ToArray(s, out o, ToVector4); }
+    public static bool ToVector4Array(this string s, out Vector4[] o) { return ToGroupedArray(s, out o, ToVector4, 4); }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static bool ToQuaternionArray(this string s, out Quaternion[] o) { return ToArray(s, out o, ToQuaternion); }
+    public static bool ToQuaternionArray(this string s, out Quaternion[] o) { return ToGroupedArray(s, out o, ToQuaternion, 4); }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static bool ToRectArray(this string s, out Rect[] o) { return ToArray(s, out o, ToRect); }
+    public static bool ToRectArray(this string s, out Rect[] o) { return ToGroupedArray(s, out o, ToRect, 4); }
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public static bool ToRectOffsetArray(this string s, out RectOffset[] o) { return ToArray(s, out o, ToRectOffset); }
+    public static bool ToRectOffsetArray(this string s, out RectOffset[] o) { return ToGroupedArray(s, out o, ToRectOffset, 4); }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static bool ToColorArray(this string s, out Color[] o) { return ToArray(s, out o, ToColor); }
     [MethodImpl(MethodImplOptions.NoInlining)]
