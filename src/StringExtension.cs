@@ -68,7 +68,11 @@ public static class StringExtension {
     public static string Unescape(this string s) {
         System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"_([0-9]+)_");
         string output = regex.Replace(s, match => {
-            return "" + (char)int.Parse(match.Groups[1].Value);
+            int code;
+            if(!int.TryParse(match.Groups[1].Value, out code) || code > char.MaxValue) {
+                return match.Value;
+            }
+            return "" + (char)code;
         });
         return output;
     }
