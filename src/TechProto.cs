@@ -413,6 +413,11 @@ public class TechProto : Proto
         // PropertyOverrideItemArray fill below never run for them.
         if (matrixIds.Contains(base.ID))
         {
+            for (int i = 0; i < ItemPoints.Length; i++)
+            {
+                unlockNeedItemArray[i].id = Items[i];
+                unlockNeedItemArray[i].count = checked(ItemPoints[i] * 5208100);
+            }
             array = new int[LDB.items.dataArray.Length + 1];
             for (int i = 0; i < unlockNeedItemArray.Length; i++)
             {
