@@ -200,10 +200,10 @@ public class ThirdPersonPoser : CameraPoser
             yaw = yawWanted;
             pitch = pitchWanted;
         }
-        Quaternion yawRot = Quaternion.Euler(yaw, 0f, 0f);
-        Quaternion localRot = yawRot * Quaternion.Euler(0f, -pitch, 0f);
+        Quaternion yawRot = Quaternion.Euler(0f, yaw, 0f);
+        Quaternion localRot = yawRot * Quaternion.Euler(pitch, 0f, 0f);
         pose.rotation = defaultPose.rotation * localRot;
-        ++distRatio;
+        distRatio = Mathf.InverseLerp(pitchMin, pitchMax, pitch);
         distRatio = Mathf.Clamp01(pitchDistCurve == null || pitchDistCurve.length == 0 ? distRatio : pitchDistCurve.Evaluate(distRatio));
         float angleRatio = Quaternion.Angle(localRot, Quaternion.identity) / 180f;
         dist = (float)(angleRatio * (float)dist + (1f - angleRatio) * (float)distBlackBoard);
