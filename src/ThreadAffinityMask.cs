@@ -160,8 +160,8 @@ public struct ThreadAffinityMask {
 							p++;
 						}
 					}
-					threadMask.group = currentMask < 64 ? 0 : (int)(currentMask >> 6);
-					threadMask.mask = currentMask < 64 ? 1UL << (int)currentMask : (1UL << (int)(currentMask % 64));
+					threadMask.group = (binary || hex || currentMask < 64) ? 0 : (int)(currentMask >> 6);
+					threadMask.mask = (binary || hex) ? currentMask : (currentMask < 64 ? 1UL << (int)currentMask : (1UL << (int)(currentMask % 64)));
 				}
 			}
 		} catch {
