@@ -148,7 +148,7 @@ public static class ThreadAffinityStrategyUtils {
             // Cores Skip Last
             case ThreadAffinityStrategy.EWorkerThreadStrategyMix.EachPerCoreSkipLast: return t.GetRoundRobinCores(RoundRobinType.Each, mainMask, mainDedicated, ordinal);
 			// Procs
-			case ThreadAffinityStrategy.EWorkerThreadStrategyMix.EachPerPCoreOr2ECores:
+			case ThreadAffinityStrategy.EWorkerThreadStrategyMix.EachPerPCoreOr2ECores: return t.GetRoundRobinCores(RoundRobinType.P1E2, mainMask, mainDedicated, ordinal);
 			case ThreadAffinityStrategy.EWorkerThreadStrategyMix.EachPerProcessor: return GetRoundRobinProcessors(ThreadAffinitySystem.ProcessorCountPerGroup[0], mainMask, mainDedicated, ordinal);
 			// Procs Skip Last
 			case ThreadAffinityStrategy.EWorkerThreadStrategyMix.EachPerProcessorSkipLast: return GetRoundRobinProcessors(ThreadAffinitySystem.ProcessorCountPerGroup[0], mainMask, mainDedicated, ordinal);
@@ -172,11 +172,13 @@ public static class ThreadAffinityStrategyUtils {
                 case ThreadAffinityStrategy.EMainThreadStrategy.First2CoreShared: return ThreadAffinityStrategy.EMainThreadStrategyHybrid.DualPCoreShared;
                 case ThreadAffinityStrategy.EMainThreadStrategy.LastCoreShared: return ThreadAffinityStrategy.EMainThreadStrategyHybrid.SingleECoreShared;
                 case ThreadAffinityStrategy.EMainThreadStrategy.AutoCoreShared: return ThreadAffinityStrategy.EMainThreadStrategyHybrid.AutoCoreShared;
+                case ThreadAffinityStrategy.EMainThreadStrategy.Custom: return ThreadAffinityStrategy.EMainThreadStrategyHybrid.Custom;
             }
             throw new ArgumentException("Wrong value in switch");
         }
     [MethodImpl(MethodImplOptions.NoInlining)] public static ThreadAffinityStrategy.EWorkerThreadStrategyHybrid ToHydrid(this ThreadAffinityStrategy.EWorkerThreadStrategy normal) {
             switch (normal) {
+                case ThreadAffinityStrategy.EWorkerThreadStrategy.Custom: return ThreadAffinityStrategy.EWorkerThreadStrategyHybrid.Custom;
                 case ThreadAffinityStrategy.EWorkerThreadStrategy.AutoCore: return ThreadAffinityStrategy.EWorkerThreadStrategyHybrid.AutoCore;
                 case ThreadAffinityStrategy.EWorkerThreadStrategy.AutoCoreSkipLast: return ThreadAffinityStrategy.EWorkerThreadStrategyHybrid.EachPerCoreSkipLast;
 
@@ -198,11 +200,13 @@ public static class ThreadAffinityStrategyUtils {
                 case ThreadAffinityStrategy.EMainThreadStrategyHybrid.DualPCoreShared: return ThreadAffinityStrategy.EMainThreadStrategy.First2CoreShared;
                 case ThreadAffinityStrategy.EMainThreadStrategyHybrid.SingleECoreShared: return ThreadAffinityStrategy.EMainThreadStrategy.LastCoreShared;
                 case ThreadAffinityStrategy.EMainThreadStrategyHybrid.AutoCoreShared: return ThreadAffinityStrategy.EMainThreadStrategy.AutoCoreShared;
+                case ThreadAffinityStrategy.EMainThreadStrategyHybrid.Custom: return ThreadAffinityStrategy.EMainThreadStrategy.Custom;
             }
             throw new ArgumentException("Wrong value in switch");
         }
     [MethodImpl(MethodImplOptions.NoInlining)] public static ThreadAffinityStrategy.EWorkerThreadStrategy ToNormal(this ThreadAffinityStrategy.EWorkerThreadStrategyHybrid hybrid) {
             switch (hybrid) {
+                case ThreadAffinityStrategy.EWorkerThreadStrategyHybrid.Custom: return ThreadAffinityStrategy.EWorkerThreadStrategy.Custom;
                 case ThreadAffinityStrategy.EWorkerThreadStrategyHybrid.AutoCore: return ThreadAffinityStrategy.EWorkerThreadStrategy.AutoCore;
 
                 case ThreadAffinityStrategy.EWorkerThreadStrategyHybrid.EachPerCore: return ThreadAffinityStrategy.EWorkerThreadStrategy.EachPerCore;
@@ -271,9 +275,14 @@ public static class ThreadAffinityStrategyUtils {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static ThreadAffinityMask GetRoundRobinProcessors(int maxProcessorCount, ThreadAffinityMask mainMask, ThreadAffinityMask dedicated, int ordinal) {
         for (int i = ordinal; i < maxProcessorCount + ordinal; i++) {
-            ulong c = ((1ul << (i % 64)));
+            ulong c = ((1ul << (i % maxProcessorCount)));
             ThreadAffinityMask n = (ThreadAffinityMask)(c);
             if (!n.Intersects(Or(mainMask, dedicated)))
+                return (ThreadAffinityMask)c;
+        }
+        for (int i = ordinal; i < maxProcessorCount + ordinal; i++) {
+            ulong c = ((1ul << (i % maxProcessorCount)));
+            if (!((ThreadAffinityMask)c).Intersects(dedicated))
                 return (ThreadAffinityMask)c;
         }
         throw new ArgumentException();
