@@ -55,13 +55,25 @@ public class UIAbnormalityTip : ManualBehaviour
 				}
 			}
 		}
-		mainTweener.onComplete.AddListener(delegate
+		mainTweener.onComplete.RemoveListener(OnOpenTweenComplete);
+		mainTweener.onComplete.AddListener(OnOpenTweenComplete);
+	}
+
+	private void OnOpenTweenComplete()
+	{
+		if (!willClose)
 		{
-			if (!willClose)
-			{
-				transform.localScale = Vector3.one;
-			}
-		});
+			transform.localScale = Vector3.one;
+		}
+	}
+
+	private void OnCloseTweenComplete()
+	{
+		if (willClose)
+		{
+			_Close();
+			willClose = false;
+		}
 	}
 
 	public override void _OnClose()
@@ -81,14 +93,8 @@ public class UIAbnormalityTip : ManualBehaviour
 			mainTweener.from = new Vector3(1f, 1f, 1f);
 			mainTweener.duration = 0.4f;
 			mainTweener.PlayTween();
-			mainTweener.onComplete.AddListener(delegate
-			{
-				if (willClose)
-				{
-					_Close();
-					willClose = false;
-				}
-			});
+			mainTweener.onComplete.RemoveListener(OnCloseTweenComplete);
+			mainTweener.onComplete.AddListener(OnCloseTweenComplete);
 		}
 	}
 
@@ -153,14 +159,8 @@ public class UIAbnormalityTip : ManualBehaviour
 			mainTweener.to = new Vector3(0f, 1f, 1f);
 			mainTweener.duration = 0.2f;
 			mainTweener.PlayTween();
-			mainTweener.onComplete.AddListener(delegate
-			{
-				if (willClose)
-				{
-					_Close();
-					willClose = false;
-				}
-			});
+			mainTweener.onComplete.RemoveListener(OnCloseTweenComplete);
+			mainTweener.onComplete.AddListener(OnCloseTweenComplete);
 		}
 	}
 
