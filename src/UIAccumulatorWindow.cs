@@ -38,7 +38,7 @@ public class UIAccumulatorWindow : ManualBehaviour
 		}
 		set
 		{
-			if (Configs.builtin.enableEditorUI == false && factory.entityPool[value].id != value)
+			if (Configs.builtin.enableEditorUI == false && factory.powerSystem.accPool[value].id != value)
 			{
 				return;
 			}
@@ -178,7 +178,7 @@ public class UIAccumulatorWindow : ManualBehaviour
 			powerSB.Append("∞");
 		}
 
-		if (energyPerSec > 0f)
+		if (component.maxChargePower != 0L)
 		{
 			powerSB.Append(NumberFormatHelper.EnergySpaceAppender);
 			powerSB.Append("W");
