@@ -14,6 +14,8 @@ public class UIAchievementPopup : MonoBehaviour
 
 	public float delay;
 
+	private float showDuration = 5f;
+
 	public int bottomPadding = 100;
 
 	public int spacingX = 30;
@@ -31,6 +33,7 @@ public class UIAchievementPopup : MonoBehaviour
 		selfRect.localScale = new Vector3(0.1f, 0.1f);
 		delay = _delay;
 		lifeTime = showTime;
+		showDuration = showTime;
 	}
 
 	public void SetPosition(int index, bool centered)
@@ -49,9 +52,9 @@ public class UIAchievementPopup : MonoBehaviour
 		
 		if(lifeTime > 0.0f)
         {
-			if(lifeTime > 5.0f - 0.5f)
+			if(lifeTime > showDuration - 0.5f)
             {
-				var phase = (5.0f - lifeTime) * 2.0f;
+				var phase = (showDuration - lifeTime) * 2.0f;
                 if (phase > 1.0f)
 					phase = 1.0f;
 
