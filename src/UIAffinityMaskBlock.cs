@@ -49,7 +49,7 @@ public partial class UIAffinityMaskBlock : MonoBehaviour
 		int num = 120;
 		int x = (int)(max_x + size.x + 4);
 		rectTrans.anchoredPosition = new Vector2(0, -max_y);
-		rectTrans.sizeDelta = new Vector2(size.x + num + 4, size.x);
+		rectTrans.sizeDelta = new Vector2(size.x + num + 4, size.y);
 		if (bit % perRowCount == 7 || bit % perRowCount == 13)
 		{
 			max_x = 0;
