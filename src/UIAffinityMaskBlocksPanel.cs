@@ -53,12 +53,13 @@ public partial class UIAffinityMaskBlocksPanel : ManualBehaviour
 			this.maskBlocks[i] = UIAffinityMaskBlock.Instantiate<UIAffinityMaskBlock>(this.maskBlockPrefab, this.rectTrans);
 			this.maskBlocks[i].name = "block" + (i + 1).ToString();
 			this.maskBlocks[i].transform.localScale = Vector3.one;
-			UIAffinityMaskBlock.onButtonClick += this.OnBlockButtonClick;
 		}
+		UIAffinityMaskBlock.onButtonClick += this.OnBlockButtonClick;
 	}
 
 	public override void _OnDestroy()
 	{
+		UIAffinityMaskBlock.onButtonClick -= this.OnBlockButtonClick;
 		if (this.maskBlocks != null)
 		{
 			for (int i = 0; i < this.maskBlocks.Length; i++)
