@@ -312,6 +312,8 @@ public class UIAstroLogisticRouteEntry : ManualBehaviour
             // and re-sorts. Example: removing slot 4 from [0, 0, 0, 0, 3, 5] gives [0, 0, 0, 0,
             // 5], which is padded and sorted to [0, 0, 0, 0, 0, 5].
             itemIds.RemoveAt(data);
+            Destroy(itemBtns[itemBtns.Count - 1].gameObject);
+            itemBtns.RemoveAt(itemBtns.Count - 1);
             Refresh();
         }
     }
@@ -343,6 +345,8 @@ public class UIAstroLogisticRouteEntry : ManualBehaviour
                     }
                     AddItem(selectItemId);
                     itemIds.RemoveAt(0);
+                    Destroy(itemBtns[itemBtns.Count - 1].gameObject);
+                    itemBtns.RemoveAt(itemBtns.Count - 1);
                 }
                 else
                 {
