@@ -63,7 +63,7 @@ public class UIBlueprintComponentItem : ManualBehaviour
 
     public int SetDisplay(int _index, int _itemId, int _itemCount, bool _enough)
     {
-        position = (_index % kColCount) * (kMargin + kWidth) + (_index % kColCount) * kWidth + (_index / kColCount) * kHeight;
+        rectTrans.localPosition = new Vector3((_index % kColCount) * (kMargin + kWidth), -(_index / kColCount) * (kMargin + kHeight), 0);
         itemId = _itemId;
         itemCount = _itemCount;
         enough = _enough;
