@@ -85,10 +85,24 @@ public class UIChartSingleMonitor : UIChart
         // Low speed by displaying interval
         productPool[(int)ETimeUnit.Second] = new(EStatKey.GameHistoryCargoTravelFPS, 0, 10);
         productPool[(int)ETimeUnit.Minute] = new(EStatKey.GameHistoryCargoTravelFPS, 0, 10);
+        productPool[(int)ETimeUnit.HalfHour] = new(EStatKey.GameHistoryCargoTravelFPS, 0, 10);
+        productPool[(int)ETimeUnit.Hour] = new(EStatKey.GameHistoryCargoTravelFPS, 0, 10);
     }
+
+    private RenderTexture createdTexture;
 
     public override void _OnDestroy()
     {
+        if (createdTexture != null)
+        {
+            if (cargoFlowImage && cargoFlowImage.texture == createdTexture)
+            {
+                cargoFlowImage.texture = null;
+            }
+            createdTexture.Release();
+            Destroy(createdTexture);
+            createdTexture = null;
+        }
     }
 
     public override bool _OnInit()
@@ -118,6 +132,7 @@ public class UIChartSingleMonitor : UIChart
             {
                 RenderTexture texture = new(384, 256, 16, RenderTextureFormat.ARGB32, 0);
                 cargoFlowImage.texture = texture;
+                createdTexture = texture;
             }
         }
 
