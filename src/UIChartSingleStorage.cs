@@ -62,6 +62,7 @@ public class UIChartSingleStorage : UIChart
     public float[] stackedBarBuffer;
     public int[] itemIdArray;
     public ComputeBuffer itemIdBuffer;
+    private RenderTexture stackedBarTexture;
     public UISimpleGeneralTip.TipSettings stackedBarTipSetting;
 
     #region Steering States
@@ -106,6 +107,17 @@ public class UIChartSingleStorage : UIChart
     {
         itemIdBuffer?.Release();
         itemIdBuffer = null;
+
+        if (stackedBarTexture != null)
+        {
+            if (stackedBar && stackedBar.texture == stackedBarTexture)
+            {
+                stackedBar.texture = null;
+            }
+            stackedBarTexture.Release();
+            Destroy(stackedBarTexture);
+            stackedBarTexture = null;
+        }
     }
 
     public override void _OnRegEvent()
@@ -126,6 +138,7 @@ public class UIChartSingleStorage : UIChart
             {
                 RenderTexture texture = new(384, 6, 0, RenderTextureFormat.ARGB32, 0);
                 stackedBar.texture = texture;
+                stackedBarTexture = texture;
             }
         }
 
