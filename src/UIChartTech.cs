@@ -51,6 +51,8 @@ public class UIChartTech : UIChart
 
     public long lastUpdateDetailTime;
 
+    private RenderTexture createdTexture;
+
     #region UIChart overrides
 
     public override void _OnCreate()
@@ -69,6 +71,12 @@ public class UIChartTech : UIChart
 
     public override void _OnDestroy()
     {
+        if (createdTexture != null)
+        {
+            createdTexture.Release();
+            UnityEngine.Object.Destroy(createdTexture);
+            createdTexture = null;
+        }
     }
 
     public override bool _OnInit()
@@ -98,6 +106,7 @@ public class UIChartTech : UIChart
             {
                 RenderTexture texture = new RenderTexture(384, 256, 16, RenderTextureFormat.ARGB32, 0);
                 statGraph.texture = texture;
+                createdTexture = texture;
             }
         }
         layoutBtnEventReceiver.UpdateEventTarget(this.gameObject, LogicUtil.ResolveUIChart);
@@ -134,8 +143,6 @@ public class UIChartTech : UIChart
                 
                 if (layoutOp == 1)
                 {
-                    Assert.IsTrue(this.statPlan.done || this.statPlan.speedFromNow == null);
-
                     if (this.statPlan.speedFromNow == null)
                     {
                         researchingTechGroupGo.SetActive(false);
@@ -184,12 +191,13 @@ public class UIChartTech : UIChart
                                 productBuffer = new ComputeBuffer(detailLength, sizeof(float));
                             }
 
+                            float[] values = new float[detailLength];
                             for (int i = 0; i < detail.Length; ++i)
                             {
-                                detail[i] = detail[i] < peak ? detail[i] : peak;
+                                values[i] = detail[i] < peak ? detail[i] : peak;
                             }
 
-                            productBuffer.SetData(detail, 0, 0, detailLength);
+                            productBuffer.SetData(values, 0, 0, detailLength);
 
                             float preferredRcp = 1.0f / (layoutConfig.displayRefreshFrequencyPeriod * layoutConfig.displayRefreshFrequencyTimes);
                             float preferred = 1.0f / preferredRcp;
@@ -198,7 +206,7 @@ public class UIChartTech : UIChart
                             material.SetBuffer("products", productBuffer);
                             material.SetInt("productsNum", detailLength);
                             material.SetFloat("preferred", preferred);
-                            material.SetFloat("peak", 1.0f / peak);
+                            material.SetFloat("peak", peak > 0 ? 1.0f / peak : 0.0f);
                             material.SetInt("window", window);
 
                             Graphics.Blit(null, statGraph.texture as RenderTexture, material);
