@@ -169,7 +169,8 @@ public partial class UIComboBox : MonoBehaviour {
         }
         else {
             foreach (var i in ItemButtons)
-                DestroyImmediate(i.gameObject);
+                if (i.gameObject != m_EmptyItemRes.gameObject)
+                    DestroyImmediate(i.gameObject);
             ItemButtons.Clear();
         }
         var j = 0;
@@ -271,19 +272,21 @@ public partial class UIComboBox : MonoBehaviour {
             content.anchoredPosition = Vector2.up * Mathf.Floor(p * this.m_DropDownList.rect.height);
         }
         else {
-            // The list shrinks by the selected row's offset and the content's y becomes -pos: pos
-            // 30 gives a 45-unit list, and itemIndex -1 gives pos -15, a 90-unit list and y 15.
-            drop.sizeDelta = new Vector2(drop.sizeDelta.x, drop_height - pos);
+            // The list keeps drop_height and the content's y becomes -pos: pos 30 gives y -30,
+            // and itemIndex -1 gives pos -15 and y 15.
+            drop.sizeDelta = new Vector2(drop.sizeDelta.x, drop_height);
             delta.y = -pos;
             content.anchoredPosition = delta;
         }
         {
             var drop_width = drop.rect.width;
-            // The list is widened to m_AutoWidthTrans's minimum layout width plus autoWidthAdd,
-            // and is never narrowed here.
-            var new_width = Mathf.Max(drop_width, autoWidthAdd + LayoutUtility.GetMinWidth(m_AutoWidthTrans));
-            if (new_width != drop_width)
-                drop.sizeDelta = new Vector2(new_width, drop.sizeDelta.y);
+            // When autoWidth is set, the list is widened to m_AutoWidthTrans's minimum layout
+            // width plus autoWidthAdd, and is never narrowed here.
+            if (autoWidth) {
+                var new_width = Mathf.Max(drop_width, autoWidthAdd + LayoutUtility.GetMinWidth(m_AutoWidthTrans));
+                if (new_width != drop_width)
+                    drop.sizeDelta = new Vector2(new_width, drop.sizeDelta.y);
+            }
             if (autoWidth)
                 drop.sizeDelta = new Vector2(drop.sizeDelta.x, drop.sizeDelta.y);
             m_SelectionBG.rectTransform.sizeDelta = new Vector2(content.sizeDelta.x, 0);
