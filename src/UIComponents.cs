@@ -301,10 +301,7 @@ public class UITutorialManager : ManualBehaviour
 
     public void OnSuggestCancelButtonClick(int arg)
     {
-        if (currentIndex >= 0)
-        {
-            tutorials[currentIndex].EndTutorial();
-        }
+        SuggestTutorial(-1);
     }
 
     public void OnTutorialAbortClick(int arg)
