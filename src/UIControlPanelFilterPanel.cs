@@ -178,7 +178,7 @@ public class UIControlPanelFilterPanel : ManualBehaviour
             case EUIControlPanelTabIndices.Communication:
                 string com_list = "中继器;中继器·工作中;中继器·运载火箭同步中;中继器·球内轨道待机;中继器·球外轨道待机;中继器·能量警告;中继器·离线;中继器·物流塔满载;中继器·物流塔满·轨道待机;中继器·物流塔满·运载火箭同步中";
                 string com_list2 = ";信号塔;信号塔·工作中;信号塔·工作中·无线输电;信号塔·工作中·无线输电·电量下载;信号塔·工作中·无线输电·建设需求能量不足;信号塔·工作中·无线输电·检修需求能量不足;信号塔·建设其他信号塔";
-                string com_list3 = ";电磁弹射器;电磁弹射器·空闲;电磁弹射器·工作中;电磁弹射器·工作中·能量警告;电磁弹射器·工作中·渔网数量不足;电磁弹射器·工作中·配置错误;电磁弹射器·工作中·渔网已装满;";
+                string com_list3 = ";电磁弹射器;电磁弹射器·空闲;电磁弹射器·工作中;电磁弹射器·工作中·能量警告;电磁弹射器·工作中·渔网数量不足;电磁弹射器·工作中·配置错误;电磁弹射器·工作中·渔网已装满";
                 this.subTypeBox.Items.AddRange((com_list + com_list2 + com_list3).Split(';'));
                 subTypeGroupTrans.gameObject.SetActive(true);
                 subTypeLabel.text = "信号系统".Translate();
@@ -272,6 +272,8 @@ public class UIControlPanelFilterPanel : ManualBehaviour
             }
         }
 
+        if (planets.Length > 0)
+            planets = planets.Substring(0, planets.Length - 1);
         astroFilterBox.Items.AddRange(planets.Split(';'));
     }
 
