@@ -328,10 +328,10 @@ public class UIControlPanelMarkerEntry : UIControlPanelObjectEntry
     public void UpdateComment()
     {
         // just draw it again and again
-        if(sb.Length<50)
-            EUIUtils.GenerateWholeCellTexts(sb.Clear(), factory, marker, 50);
-        // GenerateWholeCellTexts writes into the shared builder only when it holds fewer than 50
-        // characters. The builder is then cleared and reused for the comment lines.
+        sb.Clear();
+        EUIUtils.GenerateWholeCellTexts(sb, factory, marker, 50);
+        // GenerateWholeCellTexts writes into the cleared shared builder. The builder is then
+        // cleared and reused for the comment lines.
         if (previewText.text != sb.ToString())
         {
             previewText.text = sb.ToString();
@@ -375,9 +375,12 @@ public class UIControlPanelMarkerEntry : UIControlPanelObjectEntry
         for (int i = 0; i < count; ++i)
         {
             UIControlPanelMarkerTagEntry entry = CreateOrGetTagEntry();
+            entry.gameObject.SetActive(true);
             entry.tagInfo = tagInfos[i];
             entry.UpdateTag();
         }
+        for (int i = tagCursor; i < tagEntries.Count; ++i)
+            tagEntries[i].gameObject.SetActive(false);
     }
     #endregion
 
