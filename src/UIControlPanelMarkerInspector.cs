@@ -312,8 +312,8 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
         refreshCaret = true;
         refreshToggle = true;
 
-        // Both branches leave the header, content, image, layout and level controls disabled. The
-        // only difference is that a local marker gets an enabled add-toggle button.
+        // A non-local marker leaves the header, content, toggle, image, layout and level controls
+        // disabled; a local marker gets them enabled.
         if (!isLocal)
         {
             headerInputField.interactable = false;
@@ -325,12 +325,12 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
         }
         else
         {
-            headerInputField.interactable = false;
-            contentInputField.enabled = false;
+            headerInputField.interactable = true;
+            contentInputField.enabled = true;
             addToggleButton.button.interactable = true;
-            addImageButton.button.interactable = false;
-            thumbLayoutCombo.box.interactable = false;
-            levelCombo.box.interactable = false;
+            addImageButton.button.interactable = true;
+            thumbLayoutCombo.box.interactable = true;
+            levelCombo.box.interactable = true;
         }
         // Every marker switch clears and locks the thumbnail slots, so no icon from the previous
         // marker stays visible.
@@ -704,9 +704,10 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
             // '#', and the caret moves past the digits.
             caretPosition = contentInputField.caretPosition;
             string str2 = signalId.ToGroupStringNoComma();
-            if (contentInput.Length < 2 && caretPosition == 1)
+            if (contentInput.Length == 2 && caretPosition == 1)
             {
                 contentInput = (contentInput[0] + str2 + contentInput[1]);
+                caretPosition += str2.Length;
             }
             else
             {
