@@ -383,7 +383,7 @@ public class UIControlPanelStationEntry : UIControlPanelObjectEntry
                     image.color = imageColor;
                 }
 
-                warperCountText.text = station.warperCount.ToString(".".Translate());
+                warperCountText.text = station.warperCount.ToString();
                 // The colour is indexed by the search result level into trans.starTypeColor, so
                 // the level must fall within that array.
                 warperCountText.color = this.trans.starTypeColor[result.level];
