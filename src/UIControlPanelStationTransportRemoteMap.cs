@@ -78,23 +78,24 @@ public class UIControlPanelStationTransportRemoteMap
           astroData = AddAstro(otherAstroId);
         }
         astroData.astroId = otherAstroId;
-        astroData.realOffset = galaxy.StarById(otherAstroId / 100).uPosition - galaxy.StarById(centerAstroId / 100).uPosition;
+        astroData.realOffset = galaxy.PlanetById(otherAstroId).uPosition - galaxy.PlanetById(centerAstroId).uPosition;
         astroData.distance = astroData.realOffset.magnitude;
       }
       else {
+        var otherAstroId = otherStation.planetId / 100 * 100;
         for (int j = 0; j < astroCursor; j++) {
           var data = astroDatas[j];
-          if (data.astroId == centerAstroId) {
+          if (data.astroId == otherAstroId) {
             astroData = data;
             break;
           }
         }
         if (astroData == null) {
-          astroData = AddAstro(centerAstroId);
+          astroData = AddAstro(otherAstroId);
         }
-        astroData.astroId = centerAstroId;
-        astroData.realOffset = new VectorLF3(0, 0, 0);
-        astroData.distance = 0;
+        astroData.astroId = otherAstroId;
+        astroData.realOffset = galaxy.StarById(otherAstroId / 100).uPosition - galaxy.StarById(centerStar).uPosition;
+        astroData.distance = astroData.realOffset.magnitude;
       }
       
       for (int j = 0; j < astroData.stationCursor; j++) {
