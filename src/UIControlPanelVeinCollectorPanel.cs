@@ -204,11 +204,11 @@ public class UIControlPanelVeinCollectorPanel : ManualBehaviour
       veinGroup.sizeDelta = new Vector2(veinGroup.sizeDelta.x, 64);
     }
 
-    if (mineral.type != EMinerType.Oil) {
+    if (mineral.type != EMinerType.None) {
       veinAmountSB ??= new StringBuilder();
       veinAmountSB.Clear();
       veinAmountSB.Append(mineral.amount);
-      if (mineral.type != EMinerType.Vein) {
+      if (mineral.type == EMinerType.Oil) {
         veinAmountSB.Append("/秒");
       }
       veinAmountText.text = veinAmountSB.ToString();
@@ -222,7 +222,7 @@ public class UIControlPanelVeinCollectorPanel : ManualBehaviour
       coverText.color = idleColor;
     } 
     else {
-      if (mineral.isCoveredByVein || mineral.type == EMinerType.Vein) {
+      if (mineral.isCoveredByVein) {
         coverText.text = mineral.type == EMinerType.Vein
           ? "资源已由大型或超密矿机覆盖"
           : "资源已由大型或超密矿机覆盖";
