@@ -325,6 +325,8 @@ public class UIDEColorPalettePanel : ManualBehaviour
                 this.hexaDecEndEdit = false;
                 return;
             }
+            RefreshAll();
+            this.hexaDecEndEdit = false;
         }
     }
 
@@ -521,7 +523,7 @@ public class UIDEColorPalettePanel : ManualBehaviour
     public void MoveHueCircleBarFromHSVA()
     {
         int i = this.hsva_tmp.h >= 0 ? 180 - this.hsva_tmp.h : -180 - this.hsva_tmp.h;
-        float x = -Mathf.Cos(180f + i * 0.017453292f) * HUE_CIRCLE_RADIUS;
+        float x = -Mathf.Cos(Mathf.PI + i * 0.017453292f) * HUE_CIRCLE_RADIUS;
         float y = Mathf.Sin((float)i * 0.017453292f) * HUE_CIRCLE_RADIUS;
         this.hueCircleBarRectTrans.localPosition = new Vector2(x, y);
     }
