@@ -243,7 +243,7 @@ public class UIDELayerInfo : ManualBehaviour
 					inclVal.text = text2.Substring(startIndex, num3);
 					EditorFloatInput anVal = controlPanel.editor._editorEnv.anVal;
 					text2 = anValue.text;
-					anVal.text = text2.Substring(startIndex, num3);
+					anVal.text = text2.EndsWith("°") ? text2.Substring(startIndex, text2.Length - 1) : text2;
 					return;
 				}
 				num = float.Parse(text);
@@ -361,10 +361,12 @@ public class UIDELayerInfo : ManualBehaviour
 		}
 		if (val.EndsWith("AU"))
 		{
-			input0.text = val.Substring(0, val.Length - 2);
+			val = val.Substring(0, val.Length - 2);
+		}
+		if (!double.TryParse(val, out var val2))
+		{
 			return;
 		}
-		double.TryParse(val, out var val2);
 		sliderEventLock = true;
 		if (slider0.maxValue <= val2)
 		{
