@@ -139,7 +139,7 @@ public class UIDELayerPanel : ManualBehaviour
 		layerRmvButton.button.onClick.AddListener(RemoveLayer);
 		layerRmvButton.button.onClick.AddListener(delegate
 		{
-			if ((Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(KeyCode.RightAlt)) && editor.layers[editor.layerIndex].orbitCount == 0)
+			if ((Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(KeyCode.RightAlt)) && editor.layers[editor.layerIndex]?.orbitCount == 0)
 			{
 				UIMessageBox.Show("核壳初始化确认".Translate(),
 					"即将删除该壳层且无法恢复".Translate(),
