@@ -271,7 +271,7 @@ public class UIDENodeBrushInputPanel : ManualBehaviour
         if (text != "" && Regex.IsMatch(text, "^[+-]?[0-9]*([.][0-9]*)?([Ee][+-]?[0-9]+)?$"))
         {
             float num = float.Parse(text);
-            if (123f - Mathf.Abs(num - UIDEToolboxBrush_Node.nodeXPrev) < 15.5f)
+            if (123f - Mathf.Abs(num - UIDEToolboxBrush_Node.nodeXPrev) >= 15.5f)
             {
                 Vector3 vector = UIDEToolboxBrush_Node.NormalizeOffsettedNodePos(num, UIDEToolboxBrush_Node.nodeYPrev, SphereModel.layerRadius + this._height);
                 this.longitude = UIDEToolboxBrush_Node.Lon(vector);
@@ -288,7 +288,7 @@ public class UIDENodeBrushInputPanel : ManualBehaviour
             else
             {
                 this.xInput.text = this._nodePos.x.ToString();
-                this.errorString = "Cannot find latitude longitude of Pos".Langue();
+                SetError("Cannot find latitude longitude of Pos".Langue());
                 return;
             }
         }
@@ -303,7 +303,7 @@ public class UIDENodeBrushInputPanel : ManualBehaviour
         if (text != "" && Regex.IsMatch(text, "^[+-]?[0-9]*([.][0-9]*)?([Ee][+-]?[0-9]+)?$"))
         {
             float num = float.Parse(text);
-            if (123f - Mathf.Abs(num - UIDEToolboxBrush_Node.nodeYPrev) < 15.5f)
+            if (123f - Mathf.Abs(num - UIDEToolboxBrush_Node.nodeYPrev) >= 15.5f)
             {
                 Vector3 vector = UIDEToolboxBrush_Node.NormalizeOffsettedNodePos(UIDEToolboxBrush_Node.nodeXPrev, num, SphereModel.layerRadius + this._height);
                 this.longitude = UIDEToolboxBrush_Node.Lon(vector);
@@ -317,7 +317,7 @@ public class UIDENodeBrushInputPanel : ManualBehaviour
                     return;
                 }
                 this.yInput.text = this._nodePos.y.ToString();
-                this.errorString = "Cannot find latitude longitude of Pos".Langue();
+                SetError("Cannot find latitude longitude of Pos".Langue());
                 return;
             }
         }
