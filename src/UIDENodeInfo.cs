@@ -142,7 +142,7 @@ public class UIDENodeInfo : ManualBehaviour
 			{
 				if (nodes[j].frames.Count != nodes[0].frames.Count)
 				{
-					if (j > 1)
+					if (sbw[sbw.Length - 1] != '(')
 					{
 						sbw.Append(",");
 					}
@@ -170,7 +170,7 @@ public class UIDENodeInfo : ManualBehaviour
 			{
 				if (nodes[l].shells.Count != nodes[0].shells.Count)
 				{
-					if (l > 1)
+					if (sbw[sbw.Length - 1] != '(')
 					{
 						sbw.Append(",");
 					}
