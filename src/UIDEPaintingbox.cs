@@ -235,16 +235,12 @@ public class UIDEPaintingbox : ManualBehaviour
     // 브러쉬 범위 + 버튼
     public void OnBrushSizePlusButtonClick(int obj)
     {
-        this.brush_paint.subPaintStrength++;
-        this.brushStrengthSlider.value = this.brush_paint.subPaintStrength;
         this.brush_paint.overrideModel.cursor.Set(this.brush_paint.overrideModel.cursor.radius + 1);
     }
 
     // 브러쉬 범위 - 버튼
     public void OnBrushSizeMiunsButtonClick(int obj)
     {
-        this.brush_paint.subPaintStrength--;
-        this.brushStrengthSlider.value = this.brush_paint.subPaintStrength;
         this.brush_paint.overrideModel.cursor.Set(this.brush_paint.overrideModel.cursor.radius - 1);
     }
 
