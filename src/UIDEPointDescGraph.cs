@@ -160,6 +160,7 @@ public class UIDEPointDescGraph : ManualBehaviour
     {
         if (cpGraph)
         {
+            if (cpImg.sprite != null) UnityEngine.Object.Destroy(cpImg.sprite);
             cpImg.sprite = CutSprite(cpTex, cpLow / cpHigh, cpOrder * 10f / cpHigh);
         }
 
@@ -175,6 +176,7 @@ public class UIDEPointDescGraph : ManualBehaviour
     {
         if (spGraph)
         {
+            if (spImg.sprite != null) UnityEngine.Object.Destroy(spImg.sprite);
             spImg.sprite = CutSprite(spTex, spLow / spHigh, spOrder * 10f / spHigh);
         }
         spPlannedLabelText.color = Color.white;
@@ -191,6 +193,7 @@ public class UIDEPointDescGraph : ManualBehaviour
         else if (heightDelta < 0.0001f) heightDelta = 0.0001f;
         if (lowBound <= 0f) lowBound = 0.0001f;
         else if (lowBound >= 1f) lowBound = 0.9999f;
+        if (lowBound + heightDelta > 1f) heightDelta = 1f - lowBound;
         Rect rect = new Rect(0f, tex.height * lowBound, tex.width, tex.height * heightDelta);
         Vector2 pivot = new Vector2(0f, 0f);
         return Sprite.Create(tex, rect, pivot);
