@@ -72,12 +72,16 @@ public class UIDEPowerDesc : ManualBehaviour
 			dysonSphere.CalcLayerCellCounts(out var nodeCnt, out var frameCnt, out var shellCnt);
 			DysonSwarm swarm = dysonSphere.swarm;
 			long num = nodeCnt + frameCnt + shellCnt;
-			float num2 = (float)dysonSphere.power / (float)dysonSphere.totalConsumption;
+			float num2 = (dysonSphere.totalConsumption == 0) ? ((dysonSphere.power > 0) ? 1f : 0f) : ((float)dysonSphere.power / (float)dysonSphere.totalConsumption);
 			supplyRatioText.text = ((num2 > 1f) ? 100.ToString() : ((int)(num2 * 100f)).ToString()) + "%";
 			long num3 = nodeCnt * 480 + frameCnt * 360 + shellCnt * 720;
 			long num4 = swarm.energy * 4800;
 			long num5 = dysonSphere.totalConsumption - num3 - num4;
 			long num6 = num3 + num4 + num5;
+			if (num6 == 0L)
+			{
+				num6 = 1L;
+			}
 			consCircle.fillAmount = (float)num5 / (float)num6;
 			layerCircle.fillAmount = (float)num3 / (float)num6;
 			swarmCircle.fillAmount = (float)num4 / (float)num6;
