@@ -189,7 +189,7 @@ public class UIDEShellInfo : ManualBehaviour
 					if (dysonNode3 != null)
 					{
 						DysonCell cell3 = dysonNode3.cell;
-						if (cell3 != null && cell3.owner != null && dysonShell.layer.nodePoints[cell3.node.id % cell3.layer.nodeCursor].equals(cell3.node.point))
+						if (cell3 != null && cell3.owner != null && !dysonShell.layer.nodePoints[cell3.node.id % cell3.layer.nodeCursor].equals(cell3.node.point))
 						{
 							dysonShell.layer.nodePoints[cell3.node.id % cell3.layer.nodeCursor] = cell3.node.point;
 							dysonShell.layer.halfNodePoints[cell3.node.id % cell3.layer.nodeCursor] = cell3.node.halfPoint;
