@@ -247,7 +247,7 @@ public class UIDESphereInfo : ManualBehaviour
             if (buffer[i].id == i)
             {
                 float num = buffer[i].t % 20 * 5f;
-                int num2 = (int)num;
+                int num2 = (int)(num * division / 100f);
                 if (num2 < 0) num2 = 0;
                 if (num2 >= division) num2 = division - 1;
                 float num3 = array[num2] += 1f;
@@ -301,11 +301,8 @@ public class UIDESphereInfo : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnRefreshButtonClick(int obj)
     {
-        editor.player.SetHandItem(IDEConstHelper.solarSwarmProtoId, 0, 361064);
-		editor.OpenDysonEditor(editor.state);
-        editor.inspector.state = UIDysonEditor.EInspectorState.Swarm;
-        editor.inspector.swarmOrbit.InitUI();
-        editor.inspector.swarmOrbit._Open();
+        RefreshSailHistogram();
+        RefreshSailStateStats();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -175,6 +175,9 @@ public class DysonLayerTests
 		Assert.Contains("sphereInfo/leftValueText: 180", screen); // a dim star's sails keep the normal status
 		Assert.False(editor.sphere.swarm.eternal);
 		Assert.False(editor.sphere.injectLockRequired[0]);
+		// Its refresh button refreshes and puts nothing in hand.
+		Run("click " + Panel + "sphereInfo/refreshButton");
+		Assert.Equal(0, GameMain.mainPlayer.inhandItemId);
 	}
 
 	[Fact]
