@@ -193,7 +193,6 @@ public class UIDESwarmOrbitInfo : ManualBehaviour
                 if (editColorMode)
                 {
                     OnColorButtonClick(0);
-                    return;
                 }
                 statsRect.sizeDelta = new Vector2(statsRect.sizeDelta.x, 0f);
                 sailHistogram.gameObject.SetActive(true);
@@ -229,6 +228,7 @@ public class UIDESwarmOrbitInfo : ManualBehaviour
         orbitEditMode = false;
         editColorMode = false;
         sbw = new StringBuilder();
+        orbits.Clear();
         for (int i = 0; i < 10; i++)
         {
             if (!swarm.orbits[i].enabled) break;
@@ -656,7 +656,7 @@ public class UIDESwarmOrbitInfo : ManualBehaviour
             if (buffer[i].id == i && buffer[i].nodeId == editor.selection.orbitId)
             {
                 float num = buffer[i].t % 20 * 5f;
-                int num2 = (int)num;
+                int num2 = (int)(num * division / 100f);
                 if (num2 < 0) num2 = 0;
                 if (num2 >= division) num2 = division - 1;
                 float num3 = array[num2] += 1f;
@@ -718,6 +718,7 @@ public class UIDESwarmOrbitInfo : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnRefreshButtonClick(int obj)
     {
+        RefreshSailHistogram();
         RefreshSailStateStats();
     }
 
