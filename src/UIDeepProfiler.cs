@@ -42,12 +42,17 @@ public partial class UIDeepProfiler : ManualBehaviour
 
   public override void _OnRegEvent()
   {
-    DeepProfiler.RegListener( DeepProfiler.buildSettings, (DeepProfilerAssist data)=>{bottomPanel.infos.Refresh();} );
+    DeepProfiler.RegListener( DeepProfiler.buildSettings, OnBuildSettingsChanged );
   }
 
   public override void _OnUnregEvent()
   {
-    DeepProfiler.RemoveListener( DeepProfiler.buildSettings, (DeepProfilerAssist data)=>{bottomPanel.infos.Refresh();} );
+    DeepProfiler.RemoveListener( DeepProfiler.buildSettings, OnBuildSettingsChanged );
+  }
+
+  private void OnBuildSettingsChanged(DeepProfilerAssist data)
+  {
+    bottomPanel.infos.Refresh();
   }
 
   public override void _OnOpen()
