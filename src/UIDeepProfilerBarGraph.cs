@@ -162,11 +162,11 @@ public partial class UIDeepProfilerBarGraph : ManualBehaviour
 
     if( Input.GetAxis("Vertical") > 0 )
     {
-      right_s_sens += right_s_sens * Input.GetAxis("Vertical") * mouseWheelSens * Timer.deltaTimeF;
+      right_s_sens += Input.GetAxis("Vertical") * mouseWheelSens * Timer.deltaTimeF;
       right_s_sens = Mathf.Clamp( right_s_sens, 0, kMaxTimeScale_t);
     } else if( Input.GetAxis("Vertical") < 0 )
     {
-      left_s_sens += left_s_sens * -Input.GetAxis("Vertical") * mouseWheelSens * Timer.deltaTimeF;
+      left_s_sens += -Input.GetAxis("Vertical") * mouseWheelSens * Timer.deltaTimeF;
       left_s_sens = Mathf.Clamp( left_s_sens, 0, kMaxTimeScale_t);
     }
 
@@ -223,9 +223,9 @@ public partial class UIDeepProfilerBarGraph : ManualBehaviour
 
   static float ReverseEaseInOutQuadOf( double currentScale )
   {
-    bool b = currentScale < kMaxTimeScale*0.5f;
-    float c = ((b ? (float)currentScale : (float)(currentScale - kMaxTimeScale*0.5f)) / (float)kMaxTimeScale);
-    return Mathf.Sqrt( c ) / (b ? Mathf.Sqrt(2) * 2f : Mathf.Sqrt(2) * -2f) + (b ? 0.0f : 0.5f);
+    float c = (float)((currentScale - kMinTimeScale) / (kMaxTimeScale - kMinTimeScale));
+    bool b = c < 0.5f;
+    return b ? Mathf.Sqrt( c / 2f ) : 1f - Mathf.Sqrt( (1f - c) / 2f );
   }
 
   public void SetBarAlphaScale(float scale)
@@ -283,7 +283,7 @@ public partial class UIDeepProfilerBarGraph : ManualBehaviour
     int count = DeepProfiler.deepProfilerBackend.gameThreadControllerCollection.Length;
     for (int i = 0; i < count; i++)
     {
-      if( i == 0 || 
+      if( i < 4 || 
         i == mainThreadIndex ||
         (threadManager.alive && (
           i == threadManager.mainTaskQueueMgr.queueIndex ||
