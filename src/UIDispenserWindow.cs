@@ -157,6 +157,7 @@ public partial class UIDispenserWindow : ManualBehaviour
 
     public override void _OnUnregEvent()
     {
+        playerModeSwitch.onStateChange -= OnModeSwitchClicked;
         EventSystem.RemoveUIButtonClickListener(selectItemButton, OnSelectItemButtonClick);
         EventSystem.RemoveUIButtonClickListener(takeBackButton, OnTakeBackButtonClick);
 
@@ -454,6 +455,7 @@ public partial class UIDispenserWindow : ManualBehaviour
     {
         DispenserComponent dispenser = factory.transport.dispenserPool[dispenserId];
         UIToValue(dispenser);
+        dispenser.storageMode = !toggle;
         ValueToUI(dispenser);
     }
     public void UIToValue(DispenserComponent dispenser)
@@ -486,6 +488,7 @@ public partial class UIDispenserWindow : ManualBehaviour
         if (dispenser.storage.GetItemCount(itemProto.ID) > 0)
         {
             UIRealtimeTip.Popup("堆叠设置错误".Translate(), true, 0U); 
+            return;
         }
         if (curItemId > 0)
         {
@@ -624,6 +627,7 @@ public partial class UIDispenserWindow : ManualBehaviour
                                 player.package.SetItemMaxStackCount(curItemId, 1200);
                                 for (int i = 0; i < player.package.size; i++)
                                 {
+                                    if (player.package.grids[i].count > 0) continue;
                                     player.package.grids[i].itemId = 0;
                                     player.package.grids[i].count = 0;
                                     player.package.grids[i].inc = 0;
@@ -708,10 +712,10 @@ public partial class UIDispenserWindow : ManualBehaviour
                             var tripRangeMax = player.mecha.warpStorage.maxBarCount *
                                                   LDB.items.Select(curItemId).PilingLevel * incs;
                             player.tripRangeMax += tripRangeMax;
-                            player.package.SetItemMaxStackCount(curItemId, player.package.grids[startIndex - 11].stackSize);
-                            player.package.grids[startIndex - 11].itemId = curItemId;
-                            player.package.grids[startIndex - 11].count = 1;
-                            player.package.grids[startIndex - 11].inc = incs;
+                            player.package.SetItemMaxStackCount(curItemId, player.package.grids[startIndex - 8].stackSize);
+                            player.package.grids[startIndex - 8].itemId = curItemId;
+                            player.package.grids[startIndex - 8].count = 1;
+                            player.package.grids[startIndex - 8].inc = incs;
                             break;
                     }
                 }
@@ -797,6 +801,7 @@ public partial class UIDispenserWindow : ManualBehaviour
             {
                 ClearCourierData();
                 player.TryAddItemToPackage(dispenser.deliveryPackage.itemId, dispenser.deliveryPackage.count, dispenser.deliveryPackage.inc, true, obj, false);
+                dispenser.deliveryPackage.Clear();
             }
         }
         else
@@ -837,7 +842,7 @@ public partial class UIDispenserWindow : ManualBehaviour
         if (num == 1)
         {
             int num2 = ((dispenser.storageMode && dispenser.storageDirection == EDispenserDirectType.Send) ? dispenser.storage.TakeTailItem(out curItemInc) : // Storage Mode and send to player
-            dispenser.holdupPackage.TakeTailItem(ref itemId, out var inc));// Pairing Mode and take holdupPackage, and inc ignored.
+            dispenser.holdupPackage.TakeTailItem(ref curItemId, out var inc));// Pairing Mode and take holdupPackage, and inc ignored.
             if (num2 > 0)
             {
                 player.TryAddItemToPackage(curItemId, 1, curItemInc, true, 0, false);
@@ -905,7 +910,7 @@ public partial class UIDispenserWindow : ManualBehaviour
     public void ReplenishItemsIfNeeded(int entityId)
     {
         var viewDispenser = factory.transport.dispenserPool[dispenserId];
-        var moveDispenser = factory.transport.dispenserPool[entityId];
+        var moveDispenser = factory.transport.dispenserPool[factory.entityPool[entityId].dispenserId];
 
         // Color setting for different roles
         moveDispenser.onTransferItems = viewDispenser.onTransferItems;

@@ -117,6 +117,11 @@ public class DispenserTests
 		Assert.True(UIItemPicker.isOpened);
 		UIRoot.instance.uiGame.itemPicker.onReturn(LDB.items.Select(1002));
 		Assert.Equal(1002, dispenser.itemId);
+		// Picking the item its storage already holds is refused: nothing goes to the package.
+		StandInHost.RunFrames(1);
+		int held = GameMain.mainPlayer.package.GetItemCount(1002);
+		UIRoot.instance.uiGame.itemPicker.onReturn(LDB.items.Select(1002));
+		Assert.Equal(held, GameMain.mainPlayer.package.GetItemCount(1002));
 		Assert.True(UIDriver.Click(window.selectItemButton.gameObject));
 		Assert.False(UIItemPicker.isOpened);
 		StandInHost.RunFrames(1);
