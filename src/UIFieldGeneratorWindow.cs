@@ -251,7 +251,7 @@ public class UIFieldGeneratorWindow : ManualBehaviour
             powerStatText.text = stringBuilder.ToString();
             stringBuilder = this.energySB;
             stringBuilder.Length = 0;
-            if (energyBarTextColor == idleColor)
+            if (energyBarTextColor != idleColor)
                 stringBuilder.AppendNumber(pCon.requiredEnergy / 1000000.0, 1);
             else
                 stringBuilder.Append("0.0");
@@ -261,13 +261,13 @@ public class UIFieldGeneratorWindow : ManualBehaviour
             {
                 powerText.text = "0.0 MW";
                 stringBuilder.Length = 0;
-                powerStatText.text = stringBuilder.ToString().Translate("低温停机");
+                powerStatText.text = "低温停机".Translate();
                 powerText.text = "0.0 MW";
             }
             powerText.color = energyBarTextColor;
             int energyFactor = factory.CalcEnergyFactor(ref field);
             float num4 = EnergyShieldSystem.EnergySupplyUpperCoefficient();
-            int num5 = (int)(field.mainEnergyCap * (1.0 + 4.0 * (1.0 - field.resistPower) / 3.0) * (1 + energyFactor / 10) * num4);
+            int num5 = (int)(field.mainEnergyCap * (1.0 + 4.0 * (1.0 - field.resistPower) / 3.0) * (1 + energyFactor / 10.0) * num4);
             int mainEnergy = field.mainEnergy;
             if (num5 - mainEnergy <= pCon.requiredEnergy)
             {
@@ -287,12 +287,14 @@ public class UIFieldGeneratorWindow : ManualBehaviour
                         (int min, int sec) = ((int)Math.Floor(time_to_full / 60), (int)(time_to_full % 60));
                         string showed_time = "";
                         if (min <= 0)
-                            showed_time = "00:00";
+                            showed_time = $"00:{sec.ToString("00")}";
                         else if (min > 0 && min < 10)
                             showed_time = $"0{min}:{sec.ToString("00")}";
                         else showed_time = $"{min}:{sec.ToString("00")}";
                         fieldHoldingText.text = "护盾电量充满预计需".Translate() + "" + showed_time + "";
                     }
+                    else
+                        fieldHoldingText.text = "暂无充能预计".Translate();
 
                 }
                 else
@@ -408,9 +410,10 @@ public class UIFieldGeneratorWindow : ManualBehaviour
         if (GameMain.sandboxToolsEnabled && VFInput.control && VFInput.alt)
         {
             ATFieldGenerator[] fGenPool = this.factory.defenseSystem.fGenPool;
+            flag = !(bool)fGenPool[fGenId].alarmState;
             for (int i = 1; i < fGenPool.Length; i++)
             {
-                fGenPool[i].alarmState = true;
+                fGenPool[i].alarmState = flag;
             }
         }
         else
