@@ -125,9 +125,9 @@ public partial class UIFpsStat : ManualBehaviour
 			}
 			this.threshold += this.timeSystem.gameTickPerFrame * 1.0;
 			int logicFrameCount = FrameLogicLimiter.logicFrameCount;
-			if (logicFrameCount != this.lastframe_f)
+			if (logicFrameCount != this.lastTextFrame_f)
 			{
-				this.lastframe_f = logicFrameCount;
+				this.lastTextFrame_f = logicFrameCount;
 				this.fpsText1.Length = 0;
 				this.fpsText1.Append("FPS: ");
 				this.fpsText1.Append("<color=#AACCFF>");
@@ -153,7 +153,7 @@ public partial class UIFpsStat : ManualBehaviour
 					this.fpsText1.Append("  ");
 					this.fpsText1.Append("高级渲染模式");
 					this.fpsText1.Append(" ");
-					this.fpsText1.Append((TimeRenderer.timing += 0.02f).ToString("F1"));
+					this.fpsText1.Append(TimeRenderer.timing.ToString("F1"));
 					this.fpsText1.Append("/");
 					this.fpsText1.Append(TimeRenderer.timingTarget.ToString("F1"));
 				}
@@ -295,6 +295,8 @@ public partial class UIFpsStat : ManualBehaviour
 	public int frame_u;
 
 	public int lastframe_f;
+
+	public int lastTextFrame_f;
 
 	public int lastframe_u;
 
