@@ -150,7 +150,7 @@ public class UIGameMenu : ManualBehaviour
 			showingTech = uiGame.gameData.history.currentTech;
 			showingTechCurLevel = techState.curLevel;
 		}
-		else if (techTip.tips.tipText == null)
+		else
 		{
 			techTipText = "951".Translate();
 			techImage.sprite = defaultTechIcon;
