@@ -114,7 +114,7 @@ public class UIGeneralTips : ManualBehaviour
 	public override void _OnLateUpdate()
 	{
 		int frameCount = (int)base.frameCount;
-		if (this.lastRealtimeTipFrame != frameCount)
+		if (frameCount - this.lastRealtimeTipFrame > 1)
 		{
 			this.lastRealtimeTipDelay = 0f;
 		}
