@@ -288,7 +288,7 @@ public class UIGoalInfoEntry : ManualBehaviour
         Vector2 startTPoint = delLineCount <= 0 ? new Vector2(0, 0) : delLines[0].endTPoint;
         for (int i = 0; i < delLineCount; i++)
         {
-            float percent = uiGoalPanel.state == EUIGoalPanelState.Collapse ? 0 : ((float)i / (delLineCount - 1));
+            float percent = uiGoalPanel.state == EUIGoalPanelState.Collapse ? 0 : (delLineCount > 1 ? ((float)i / (delLineCount - 1)) : 1);
 
             delLines[i].rect.anchoredPosition = Vector2.Lerp(startTPoint, delLines[i].targetRect.anchoredPosition, percent);
             delLines[i].satrtTPoint = delLines[i].rect.anchoredPosition;
@@ -332,7 +332,7 @@ public class UIGoalInfoEntry : ManualBehaviour
             {
                 delLines[delLineCount - 1].gameObject.SetActive(true);
                 delLines[delLineCount - 1].lifeTimer -= Time.deltaTime * uiGoalPanel.delLineSpeed;
-                delLines[delLineCount - 1].color = new Color(1, 1, 1, (delLines[delLineCount - 1].lifeTimer) / delLines[delLineCount - 1].lifeTimer);
+                delLines[delLineCount - 1].color = new Color(1, 1, 1, (delLines[delLineCount - 1].lifeTimer - ((delLineCount - 1) * uiGoalPanel.delLineSpeed * 0.02f)) / delLines[delLineCount - 1].lifeTimer);
             }
 
             // 如果此线段已到达目标点 则视为该线段已完成动画
