@@ -80,7 +80,7 @@ public class UIGridSplit : ManualBehaviour
 			{
 				this.u -= 1.0;
 			}
-			this.u += (double)this.stackCount / (double)this.maxCount * (double)((this.value + 1) / 2) * 2.0 * (double)Mathf.Max(1.01f, (float)this.maxCount / 1000f);
+			this.u += (double)this.stackCount / (double)this.maxCount * (double)Math.Max(1, (this.value + 1) / 2) * 2.0 * (double)Mathf.Max(1.01f, (float)this.maxCount / 1000f);
 			while (this.u > 1.0)
 			{
 				this.u -= 1.0;
@@ -95,7 +95,7 @@ public class UIGridSplit : ManualBehaviour
 		}
 		if (this.stackCount > 0 && Cursor.lockState == CursorLockMode.Locked && (Input.mouseScrollDelta.y < 0f || VFInput._grave))
 		{
-			this.u = Math.Min(this.u - 0.01, (double)this.value / (double)this.maxCount - 1E-05);
+			this.u = Math.Max(0.0, Math.Min(this.u - 0.01, (double)this.value / (double)this.maxCount - 1E-05));
 			this.value = this.fastround((double)this.maxCount * this.u);
 			key = 109;
 			Input.ResetInputAxes();
@@ -189,7 +189,7 @@ public class UIGridSplit : ManualBehaviour
 		if (VFInput.GetKeyDown(93))
 		{
 			key = 125;
-			this.value = (int)Math.Floor((double)(4f * (float)this.value / 3f));
+			this.value = Math.Min(this.maxCount, (int)Math.Floor((double)(4f * (float)this.value / 3f)));
 			this.u = (double)this.value / (double)this.maxCount;
 		}
 		if (VFInput._rightClick)
