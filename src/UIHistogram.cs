@@ -86,6 +86,13 @@ public class UIHistogram : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnFree()
 	{
+        RenderTexture renderTexture = uiCamera.targetTexture;
+        uiCamera.targetTexture = null;
+        rawImg.texture = null;
+        if (renderTexture != null) {
+            renderTexture.Release();
+            UnityEngine.Object.Destroy(renderTexture);
+        }
 	}
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -155,7 +162,7 @@ public class UIHistogram : ManualBehaviour
             float xmax  = 0;
             if (mp.x < lda.x - bd) {
                 index = 0;
-                xmax  = -(lda.x - bd - 0);
+                xmax  = -(lda.x - bd - mp.x);
             } else if (mp.x > lda.x + bd) {
                 index = dataArr.Length;
                 xmax  = mp.x - (lda.x + bd);
