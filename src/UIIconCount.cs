@@ -90,6 +90,7 @@ public class UIIconCount : MonoBehaviour
 			return;
 		}
 		iconImage.enabled = true;
+		iconImage.color = Color.white;
 		Sprite itemIcon = LDB.items.Select(itemId).iconSprite;
 		iconImage.sprite = itemIcon;
 	}
