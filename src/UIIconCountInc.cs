@@ -60,11 +60,13 @@ public class UIIconCountInc : MonoBehaviour
 		if (iconId == 6005 || iconId == 6006)
 		{
 			this.SetVeinIcon(iconId, count);
-			return;
 		}
-		iconImage.enabled = true;
-		Sprite itemIcon = LDB.items.Select(iconId).iconSprite;
-		iconImage.sprite = itemIcon;
+		else
+		{
+			iconImage.enabled = true;
+			Sprite itemIcon = LDB.items.Select(iconId).iconSprite;
+			iconImage.sprite = itemIcon;
+		}
 		if (count <= 0)
 		{
             countText.text = "+";
