@@ -41,6 +41,7 @@ public class UIIllustrationImage : ManualBehaviour, IPointerEnterHandler, IEvent
 	{
 		this.ReleaseRenderTexture();
 		this.rtex = new RenderTexture(this.renderTextureWidth, this.renderTextureHeight, this.renderTextureDepth, this.renderTextureFormat, RenderTextureReadWrite.Linear);
+		this.rtex.antiAliasing = this.renderTextureMSAA;
 		this.rtex.useMipMap = false;
         rtex.hideFlags = HideFlags.DontUnloadUnusedAsset;
 		this.rtex.filterMode = FilterMode.Bilinear;
@@ -104,9 +105,11 @@ public class UIIllustrationImage : ManualBehaviour, IPointerEnterHandler, IEvent
 		if (this.subject)
 		{
 			Ray ray;
-            if (GetMouseRay(out ray))
+            Vector2 pxpos;
+            Vector2 vppos;
+            if (this.GetMouseRay(out pxpos, out vppos, out ray))
 			{
-                this.subject.OnPointerHover(VFInput.localUIWorldMousePos, VFInput.rawMousePosition, ray);
+                this.subject.OnPointerHover(pxpos, vppos, ray);
 			}
 		}
 	}
