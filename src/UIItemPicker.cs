@@ -168,20 +168,20 @@ public class UIItemPicker : ManualBehaviour
 	{
 		int mask = UIItemPicker.showAll ? 2 : 4;
 		int count = 0;
-		for (int i = 1; i <= 16; i++)
+		for (int i = 0; i < LDB.items.dataArray.Length; i++)
 		{
-			ItemProto itemProto = LDB.items.Select(i);
-			if (itemProto != null && (itemProto.prefabDesc.buildInInventory & mask) != 0)
+			ItemProto itemProto = LDB.items.dataArray[i];
+			if (itemProto != null && itemProto.prefabDesc != null && (itemProto.prefabDesc.buildInInventory & mask) != 0)
 			{
 				count++;
 			}
 		}
 		this.protoArray = new ItemProto[count];
 		int index = 0;
-		for (int j = 1; j <= 16; j++)
+		for (int j = 0; j < LDB.items.dataArray.Length; j++)
 		{
-			ItemProto itemProto = LDB.items.Select(j);
-			if (itemProto != null && (itemProto.prefabDesc.buildInInventory & mask) != 0)
+			ItemProto itemProto = LDB.items.dataArray[j];
+			if (itemProto != null && itemProto.prefabDesc != null && (itemProto.prefabDesc.buildInInventory & mask) != 0)
 			{
 				this.protoArray[index++] = itemProto;
 			}
