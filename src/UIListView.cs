@@ -122,6 +122,8 @@ public partial class UIListView : MonoBehaviour, IPointerEnterHandler, IPointerE
         // cleared afterwards.
         if (Selections.Count > 0)
             onSelectionChange.Invoke(this);
+        foreach (var i in Selections)
+            i.selected = false;
         Selections.Clear();
         _pointerInCounter = 0;
         _lastColumnCount = 0;
@@ -165,8 +167,7 @@ public partial class UIListView : MonoBehaviour, IPointerEnterHandler, IPointerE
         }
         if (_lastMaxSelectionCount != MaxSelectionCount) {
             _lastMaxSelectionCount = MaxSelectionCount;
-            if (MaxSelectionCount > 0)
-                ResizeContentPanel();
+            ResizeContentPanel();
         }
         // Padding is compared field by field and a copy is stored, because holding the same
         // RectOffset object would make later edits compare equal.
@@ -225,6 +226,8 @@ public partial class UIListView : MonoBehaviour, IPointerEnterHandler, IPointerE
         // The node leaves Selections and the cull map before its object is destroyed, so neither
         // keeps a reference to it.
         Selections.Remove(item);
+        if (_lastSelNode == item)
+            _lastSelNode = null;
         Items.RemoveAt(index);
         _fastCull.Remove(item);
         Destroy(item.gameObject);
@@ -234,12 +237,14 @@ public partial class UIListView : MonoBehaviour, IPointerEnterHandler, IPointerE
         return true;
     }
     public bool RemoveRange(int begin, int end) {
-        if (begin >= ItemCount || begin < 0 || end < 0)
+        if (begin >= ItemCount || begin < 0 || end < 0 || end >= ItemCount || end < begin - 1)
             return false;
         // begin and end are both inclusive: begin 2 and end 4 remove three items.
         for (var i = 0; i < end - begin + 1; ++i) {
             var item = Items[begin + i];
             Selections.Remove(item);
+            if (_lastSelNode == item)
+                _lastSelNode = null;
             _fastCull.Remove(item);
             Destroy(item.gameObject);
         }
@@ -259,6 +264,7 @@ public partial class UIListView : MonoBehaviour, IPointerEnterHandler, IPointerE
         // Unlike RemoveAt, this only resizes the panel; it queues no reposition and raises no
         // onSelectionChange.
         Selections.Clear();
+        _lastSelNode = null;
         for (var i = 0; i < Items.Count; ++i)
             Destroy(Items[i].gameObject);
         Items.Clear();
