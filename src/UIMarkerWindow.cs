@@ -504,7 +504,7 @@ public class UIMarkerWindow : ManualBehaviour
                     while (!markerComponent.FindIndexForBitTogglesIntoFmA1(factory, factory.entityTime - (uint)markerComponent.id, G_MarkerIconIdUIntType.UIntIcon2, 5, out int result))
                     {
                         markerComponent.FreeBitTogglesBackToFma1(factory, G_MarkerIconIdUIntType.UIntIcon2, 5);
-                        markerComponent.toggleValue &= ~(1u << (markerComponent.anyToggle - 1));
+                        markerComponent.toggleValue &= ~(1u << (markerComponent.imageToggle1 - 1));
                     }
                     markerComponent.imageToggle1 = signalId;
                     return;
@@ -565,7 +565,7 @@ public class UIMarkerWindow : ManualBehaviour
                     while (!markerComponent.FindIndexForBitTogglesIntoFmA1(factory, factory.entityTime - (uint)markerComponent.id, G_MarkerIconIdUIntType.UIntIcon2, 5, out int result))
                     {
                         markerComponent.FreeBitTogglesBackToFma1(factory, G_MarkerIconIdUIntType.UIntIcon2, 5);
-                        markerComponent.toggleValue &= ~(1u << (markerComponent.anyToggle - 1));
+                        markerComponent.toggleValue &= ~(1u << (markerComponent.imageToggle1 - 1));
                     }
                     markerComponent.imageToggle1 = signalId;
                     return;
@@ -683,13 +683,13 @@ public class UIMarkerWindow : ManualBehaviour
         switch (thumbLayoutCombo.CurItemIndex)
         {
             case 0: //auto
-                markerComponent.layoutMode = 2 + (markerComponent.layoutMode & 1);
+                markerComponent.layoutMode = 2;
                 break;
             case 1: //single icon
                 markerComponent.layoutMode = 8;
                 break;
             case 2: //two icons
-                markerComponent.layoutMode = 6 + (markerComponent.layoutMode & 1);
+                markerComponent.layoutMode = 6;
                 break;
             case 3: //four icons
                 markerComponent.layoutMode = 8 | 1;
@@ -733,7 +733,7 @@ public class UIMarkerWindow : ManualBehaviour
 
     public void OnPresetColorBtnRightClick(int _color)
     {
-        for (int i = colorEntries.Count -  1; 0 <= i; i--)
+        for (int i = MarkerComponent.colors.Length - 2; 0 <= i; i--)
         {
             if (i == _color)
             {
@@ -768,9 +768,9 @@ public class UIMarkerWindow : ManualBehaviour
             GameObject.Destroy(colorEntries[colorIndex].gameObject);
             colorEntries.RemoveAt(colorIndex);
             prevLength = MarkerComponent.colors.Length;
+            MarkerComponent.colors[colorIndex] = default;
             Array.Resize(ref MarkerComponent.colors, prevLength - 1);
         }
-        MarkerComponent.colors[colorIndex] = default;
         if(markerComponent.color == colorIndex)
         {
             markerComponent.color = 0;
