@@ -239,9 +239,9 @@ public partial class UIMechaBoneInspector : ManualBehaviour
 		filterPanel.OpenPanel(boneId);
 		materialPanel.ClosePanel();
 		transformPanel.ClosePanel();
-		functionIndex = 2;
 		mechaEditor.SwitchToMoveMode(boneId);
 		OnTransButton2Click();
+		functionIndex = 2;
 	}
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -418,7 +418,7 @@ public partial class UIMechaBoneInspector : ManualBehaviour
         for (int i = index; i >= 0; i--)
         {
             UIMechaBoneInspector inspector = inspectors[i];
-            if ((i != index) && (GetBoneDepth(inspector.boneId) <= depth))
+            if ((i != index) && (inspector.boneId != boneId) && (GetBoneDepth(inspector.boneId) <= depth))
                 break;
 
             //	比如灵境的30006和39006,隐藏30006的时候只能隐藏30000的绑定状态，那么30006就隐藏不掉了，显示的时候又错了
@@ -426,6 +426,8 @@ public partial class UIMechaBoneInspector : ManualBehaviour
                 SetBoneState(inspector.boneId, SOCKET_ARMOR, false);
 
             UnityEngine.Object.Destroy(inspectors[i].gameObject);
+            if (inspector.boneId == boneId)
+                break;
         }
     }
 }
