@@ -102,6 +102,8 @@ public partial class UIMechaBoneInspectorCurveGraph : UIMechaBoneInspectorBase, 
     public override void _OnDestroy()
 	{
 		base._OnDestroy();
+		if (gridMat != null)
+			Destroy(gridMat);
 	}
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -168,7 +170,7 @@ public partial class UIMechaBoneInspectorCurveGraph : UIMechaBoneInspectorBase, 
 					filter.Remove(r);
 					_has_remove = true;
 				}
-				selection.hasFilterChange = _has_remove;
+				if (_has_remove) selection.hasFilterChange = true;
 				ClearSelectedPoints();
 				RefreshAll();
 			}
@@ -188,7 +190,7 @@ public partial class UIMechaBoneInspectorCurveGraph : UIMechaBoneInspectorBase, 
 			{
 				viewCenter += -Vector2.up * l1 * Time.deltaTime * l0;
 			}
-			if (GetCKey() && !pointDragging)
+			if (GetCKey() && !pointDragging && _downCtrlIndex >= 0)
 			{
 				Canvas cv = mechaEditor.editor.raycastCanvas;
 				var game = UIRoot.instance.uiGame;
@@ -207,7 +209,7 @@ public partial class UIMechaBoneInspectorCurveGraph : UIMechaBoneInspectorBase, 
 		{
 			Vector2 p = pointDraggingEvt.position;
 			Vector2 a = ScreenToGridPoint(p);
-			Vector2 d = a - ScreenToGridPoint(pointDraggingEvt.pressPosition);
+			Vector2 d = a - ScreenToGridPoint(p - pointDraggingEvt.delta);
 			int ctrlIndex = _downCtrlIndex;
 			if (GetLShiftKey())
 				d.x = 0f;
@@ -215,8 +217,8 @@ public partial class UIMechaBoneInspectorCurveGraph : UIMechaBoneInspectorBase, 
 				d.y = 0f;
 			d = GridVectorAlignment(d);
 			accPointDragDelta = accPointDragDelta + d;
-			if (Vector2.Min(Vector2.zero, filter.ctrlData[ctrlIndex].point + d) != Vector2.zero
-				|| Vector2.Max(Vector2.one * 10f, filter.ctrlData[ctrlIndex].point + d) != Vector2.one * 10f)
+			if (Vector2.Min(Vector2.zero, filter.ctrlData[ctrlIndex].point + d) == Vector2.zero
+				&& Vector2.Max(Vector2.one * 10f, filter.ctrlData[ctrlIndex].point + d) == Vector2.one * 10f)
 			{
 				Vector4 mmp = minmaxPos;
 				if (Mathf.Approximately(p.x, mmp.x) || Mathf.Approximately(p.y, mmp.y)
@@ -227,12 +229,12 @@ public partial class UIMechaBoneInspectorCurveGraph : UIMechaBoneInspectorBase, 
 						l.x = 1f;
 					else if (Mathf.Approximately(p.x, mmp.z))
 						l.x = -1f;
-					l.y = Mathf.Clamp(filter.ctrlData[ctrlIndex].point.y, 0f, 10f);
+					l.y = Mathf.Clamp(l.y, -1f, 1f);
 					if (Mathf.Approximately(p.y, mmp.y))
 						l.y = 1f;
 					else if (Mathf.Approximately(p.y, mmp.w))
 						l.y = -1f;
-					l.x = Mathf.Clamp(filter.ctrlData[ctrlIndex].point.x, 0f, 10f);
+					l.x = Mathf.Clamp(l.x, -1f, 1f);
 					viewCenter += l;
 				}
 				filter.ctrlData[ctrlIndex].point = Vector2.Min(Vector2.one * 10f, Vector2.Max(Vector2.zero, filter.ctrlData[ctrlIndex].point + d));
@@ -321,7 +323,7 @@ public partial class UIMechaBoneInspectorCurveGraph : UIMechaBoneInspectorBase, 
 		line.transform.localPosition = lp;
 		Vector2 sizeDelta = new Vector2(Vector2.Distance(lp, rp), 2f);
 		(line.transform as RectTransform).sizeDelta = sizeDelta;
-		float angle = Vector2.SignedAngle(rp - lp, Vector2.right);
+		float angle = Vector2.SignedAngle(Vector2.right, rp - lp);
 		line.transform.localEulerAngles = Vector3.forward * angle;
 	}
 	
@@ -510,7 +512,7 @@ public partial class UIMechaBoneInspectorCurveGraph : UIMechaBoneInspectorBase, 
 	{
 		if (!focus && pointDragging)
 		{
-			if (!pointDragged)
+			if (!pointDragged && _downCtrlIndex >= 0)
 			{
 				bool ControlKey = Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl);
 				if (GetLShiftKey())
