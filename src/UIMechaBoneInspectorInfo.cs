@@ -36,15 +36,22 @@ public class UIMechaBoneInspectorInfo : UIMechaBoneInspectorBase
 
 	public override void _OnRegEvent()
 	{
-		variableInputTyper.typers[0].inputField.onEndEdit.AddListener((_) => { boneInspector.homeBox.itemIndex = MechaBoneData.HomePosition.Custom; boneInspector.homeBox.RefreshUI(); });
+		variableInputTyper.typers[0].inputField.onEndEdit.AddListener(OnTyperEndEdit);
 		copyButton.onClick.AddListener(OnCopyButtonClick);
 		pasteButton.onClick.AddListener(OnPasteButtonClick);
 		mirrorButton.onClick.AddListener(OnMirrorButtonClick);
 		base._OnRegEvent();
 	}
 
+	private void OnTyperEndEdit(string _)
+	{
+		boneInspector.homeBox.itemIndex = MechaBoneData.HomePosition.Custom;
+		boneInspector.homeBox.RefreshUI();
+	}
+
 	public override void _OnUnregEvent()
     {
+		variableInputTyper.typers[0].inputField.onEndEdit.RemoveListener(OnTyperEndEdit);
         copyButton.onClick.RemoveListener(OnCopyButtonClick);
         pasteButton.onClick.RemoveListener(OnPasteButtonClick);
 		mirrorButton.onClick.RemoveListener(OnMirrorButtonClick);
@@ -114,7 +121,7 @@ public class UIMechaBoneInspectorInfo : UIMechaBoneInspectorBase
         {
 			for(int i = boneInspector.dataController.mechaBone.id + 1; i < chns.Count; i++)
             {
-				if(chns[i].tag.HasFlag(MechaBoneData.TAG.MIRROR) && chns[i].mirrorIndex == boneInspector.dataController.mechaBone.id)
+				if(chns[i].tag.HasFlag(MechaBoneData.TAG.MIRROR) && chns[i].mirrorIndex == boneInspector.dataController.mechaBone.id && _mirrorSrcId >= 0)
                 {
 					DoMirror();
 					return;
@@ -135,6 +142,7 @@ public class UIMechaBoneInspectorInfo : UIMechaBoneInspectorBase
 			() =>
 			{
 				_mirrorSrcId = -1;
+				mirrorButton.interactable = true;
 				UIRoot.instance.uiGame.mechaEditor.dataController.mechaBone.tag.Remove(MechaBoneData.TAG.TMP);
 			},
 			() =>
@@ -156,6 +164,7 @@ public class UIMechaBoneInspectorInfo : UIMechaBoneInspectorBase
 						chns[_mirrorDstId].mirrorIndex = -1;
 						_mirrorDstId = -1;
 						_mirrorSrcId = -1;
+						mirrorButton.interactable = true;
 						UIRoot.instance.uiGame.mechaEditor.dataController.RevertLogByPreviewState(LogCommandType.Mirror);
 					},
 					() =>
