@@ -912,13 +912,13 @@ public partial class UIMechaEditor : ManualBehaviour
 
         switch(n)
         {
-            case 0: mouseNowSelectPosLocalMin.x += 1; break;
+            case 0: mouseNowSelectPosLocalMax.x += 1; break;
             case 1: mouseNowSelectPosLocalMax.x -= 1; break;
 
-            case 2: mouseNowSelectPosLocalMin.y += 1; break;
+            case 2: mouseNowSelectPosLocalMax.y += 1; break;
             case 3: mouseNowSelectPosLocalMax.y -= 1; break;
             
-            case 4: mouseNowSelectPosLocalMin.z += 1; break;
+            case 4: mouseNowSelectPosLocalMax.z += 1; break;
             case 5: mouseNowSelectPosLocalMax.z -= 1; break;
         }
 
