@@ -292,7 +292,7 @@ public partial class UIMechaEditorColorPicker : ManualBehaviour
             {
                 hueCircleOnClick = true;
             }
-            else if(mousePos.x >= paletteTopSPos.x && mousePos.x <= paletteBottomSPos.x && mousePos.y <= paletteTopSPos.y && mousePos.y >= paletteBottomSPos.y)
+            else if(mousePos.x >= paletteTopSPos.x && mousePos.x <= paletteTopSPos.x + SIDE_LENGTH_MULTIPLE * mechaEditor.screenSize.x && mousePos.y <= paletteTopSPos.y && mousePos.y >= paletteTopSPos.y - SIDE_LENGTH_MULTIPLE * mechaEditor.screenSize.y)
             {
                 paletteOnClick = true;
             }
@@ -481,7 +481,8 @@ public partial class UIMechaEditorColorPicker : ManualBehaviour
             text += "F";
         }
 
-        ColorUtility.TryParseHtmlString("#" + text, out Color col);
+        if(!ColorUtility.TryParseHtmlString("#" + text, out Color col))
+            return;
         hsva_tmp = MechaAppearance.RGBA2HSVA(col);
 
         RefreshAll();
