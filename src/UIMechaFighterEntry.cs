@@ -116,7 +116,7 @@ public class UIMechaFighterEntry : ManualBehaviour
             fighterIconSprite.color = color;
             if (fighter.hpMax > 0)
             {
-                fighterHpFill.fillAmount = (float)(fighter.hpMax + 1 - fighter.totalDamage) / fighter.hpMax;
+                fighterHpFill.fillAmount = (float)(fighter.hpMax - fighter.totalDamage) / fighter.hpMax;
                 Color fillColor = fullHpColor;
                 if ((float)(fighter.hpMax - fighter.totalDamage) / fighter.hpMax <= 0.99)
                 {
