@@ -144,7 +144,6 @@ public class UIMechaFleetEntry : ManualBehaviour
         }
         else if (mouseButton == PointerEventData.InputButton.Right)
         {
-            isSpace = false;
             mecha.RemoveFleet(isSpace, fleetIndex + 1);
         }
     }
