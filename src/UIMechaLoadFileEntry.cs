@@ -196,7 +196,7 @@ public class UIMechaLoadFileEntry : ManualBehaviour, IPointerEnterHandler, IPoin
         {
             System.IO.File.Delete(filepath);
         }
-        if (mechaEditor != null)
+        if (loadGroup != null)
         {
             loadGroup.RefreshFileEntries();
         }
