@@ -27,6 +27,11 @@ public class UIMechaMaterialBall : ManualBehaviour
 
     public override void _OnDestroy()
     {
+        if (this.matInst != null)
+        {
+            Destroy(this.matInst);
+            this.matInst = null;
+        }
         
     }
 
