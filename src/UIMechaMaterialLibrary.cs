@@ -138,10 +138,12 @@ public class UIMechaMaterialLibrary : ManualBehaviour
         if (timeByNow > lastClickTime)
         {
             lastClickTime = timeByNow;
+            mechaEditor.mpanel.lastClickTime = lastClickTime;
         }
         else
         {
             lastClickTime = 0.0;
+            mechaEditor.mpanel.lastClickTime = lastClickTime;
             mechaEditor.SetCategroyMaterial(obj, config);
             mechaEditor.mpanel.rectTrans.gameObject.SetActive(false);
         }
