@@ -96,12 +96,12 @@ public class UIMechaMaterialPanel : ManualBehaviour
         double lastClickTime = mechaEditor.mpanel.lastClickTime;
         if (timeByNow > lastClickTime)
         {
-            lastClickTime = timeByNow;
+            mechaEditor.mpanel.lastClickTime = timeByNow;
             mechaEditor.SetMaterialSetting(obj, mechaEditor.saveConfig.mats[obj].HasVanilla() ? mechaEditor.saveConfig.mats[obj].vanilla : mechaEditor.saveConfig.mats[obj].GetMechaMaterial());
         }
         else
         {
-            lastClickTime = 0.0;
+            mechaEditor.mpanel.lastClickTime = 0.0;
             mechaEditor.mlibrary.lastClickTime = 0.0;
             OnMaterialSelectButtonClick();
         }
