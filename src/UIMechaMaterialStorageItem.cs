@@ -43,7 +43,7 @@ public class UIMechaMaterialStorageItem : MonoBehaviour
 
     public void UpdateUI()
     {
-        costText.text = (cost < 0 ? negativeColor : positiveColor).ToHex() + cost.Tom0000() + "<color=" + (bgImage.color.IsBright() ? "#000000" : "#FFFFFF") + "m>";
+        costText.text = "<color=#" + ColorUtility.ToHtmlStringRGBA(cost < 0 ? negativeColor : positiveColor) + ">" + cost.Tom0000() + "</color><color=" + (bgImage.color.IsBright() ? "#000000" : "#FFFFFF") + ">m</color>";
         countText.text = count.Tom0000();
         countText.color = whiteColor;
         bgImage.color = index % 2 == 1 ? bgColor0 : bgColor1;
