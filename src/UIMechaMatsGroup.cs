@@ -312,7 +312,7 @@ public class UIMechaMatsGroup : ManualBehaviour
         int x = (int)Mathf.Floor(transferCount / 2f);
         if (x <= 0) return;
         transferCount = x;
-        transferSlider.maxValue = x;
+        transferSlider.maxValue = Mathf.Max(transferSlider.maxValue, x);
         transferSlider.SetValueWithoutNotify(transferCount);
     }
 
