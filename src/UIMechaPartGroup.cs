@@ -28,7 +28,7 @@ public class UIMechaPartGroup : ManualBehaviour
     public float _height;
     public float _posY;
     public float height { get { return _height; } set { var cache = _height; _height = value; if (cache != value) OnSelectedPartChange(); } }
-    public float posY { get { return _posY; } set { var cache = _posY; _posY = value; if (cache != value) { rectTrans.anchoredPosition = new Vector2(40, _posY); disableAllButtonTrans.anchoredPosition = new Vector2(3, -82 + _posY); enableAllButtonTrans.anchoredPosition = new Vector2(48, 1 - _posY); } } }
+    public float posY { get { return _posY; } set { var cache = _posY; _posY = value; if (cache != value) { rectTrans.anchoredPosition = new Vector2(40, _posY); disableAllButtonTrans.anchoredPosition = new Vector2(3, -82 + _posY); enableAllButtonTrans.anchoredPosition = new Vector2(48, 1 + _posY); } } }
     public bool expand;
     public bool fullExpanded { get { return height >= GetComponent<RectTransform>().anchoredPosition.y; } }
 
@@ -141,6 +141,8 @@ public class UIMechaPartGroup : ManualBehaviour
                     var color = parts.batch[v.x].GetColor(v.y, v.z);
                     entry.SetColor(color, parts.selectedIndex == v.x && v.y == mechaEditor.UITitleGroup.colorCards.currentSelector);
                     var p = parts.Find(v.x);
+                    entry.group = this;
+                    entry.partId = v.x;
                     entry.RefreshLayout();
                     if ((v.x == 13 || v.x == 14 || v.x == 15) && (parts.selectedIndex < 13 || parts.selectedIndex > 15))
                     {
@@ -150,8 +152,6 @@ public class UIMechaPartGroup : ManualBehaviour
                     {
                         entry.SetNameText(p.name);
                     }
-                    entry.group = this;
-                    entry.partId = v.x;
                     entry.toggleButton.GetComponent<Image>().color = p.isHidden ? new Color32(0, 0, 0, 200) : new Color32(98, 255, 255, 200);
                     entry.gameObject.SetActive(true);
                 }
