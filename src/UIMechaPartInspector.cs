@@ -45,7 +45,7 @@ public class UIMechaPartInspector : ManualBehaviour
             parts.selectedIndex = _partId;
             this.partId = _partId;
 
-            if (0 <= _partId)
+            if (_partId <= 0)
             {
                 canvasGroup.alpha = 0;
                 canvasGroup.interactable = false;
@@ -128,7 +128,7 @@ public class UIMechaPartInspector : ManualBehaviour
     {
         if (gameObject.activeSelf)
         {
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 SetSelectedPartId(0);
             }
