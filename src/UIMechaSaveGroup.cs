@@ -81,7 +81,7 @@ public class UIMechaSaveGroup : ManualBehaviour
         base._OnOpen();
         MechaParts parts = mechaEditor.mainPlayer.mecha.parts;
         string name = parts.templateName;
-        if (name == "默认名称" || (name != null && !name.Contains("-")))
+        if (name == "默认名称")
             name = null;
 
 
