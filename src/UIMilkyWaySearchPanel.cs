@@ -229,7 +229,8 @@ public partial class UIMilkyWaySearchPanel : ManualBehaviour, IPointerEnterHandl
 		selectCombatDiff = combatSettings.maxDifficulty;
 		combatDiffInput.text = selectCombatDiff.ToString();
 		resMultiInput.text = ((1f).ToStringResMult()[0] - '0').ToString();
-		starCntInput.text = selectSeed.ToString();
+		seedInput.text = selectSeed.ToString();
+		starCntInput.text = selectStarCnt.ToString();
 		selectResMulti = 1;
 		if (uiMilkyWay.infiniteResource)
 		{
@@ -303,7 +304,7 @@ public partial class UIMilkyWaySearchPanel : ManualBehaviour, IPointerEnterHandl
 			UIMilkyWayLoadingSplash.instance._Open();
 			UIStarmap._OnSearch();
 
-			UniverseGen.CreateGalaxy(reformSeed, VectorLF3.zero, starCount, num - 1, selectCombatDiff, uiMilkyWay.ifApplyRandomEntropy);
+			UniverseGen.CreateGalaxy(reformSeed, VectorLF3.zero, starCount, num, selectCombatDiff, uiMilkyWay.ifApplyRandomEntropy);
 		}
 		milkyWayData.ClearShowGalaxyForSctuct();
 		ResetSearch();
@@ -329,6 +330,7 @@ public partial class UIMilkyWaySearchPanel : ManualBehaviour, IPointerEnterHandl
 		}
 		else
 		{
+			selectResMulti = resMultiBeforeClick;
 			resMultiInput.text = selectResMulti.ToString();
 		}
 		milkyWayData.ClearShowGalaxyForSctuct();
@@ -344,11 +346,10 @@ public partial class UIMilkyWaySearchPanel : ManualBehaviour, IPointerEnterHandl
 
 	public void OnSeedInputSubmit(string value)
 	{
-		if (!uiMilkyWay.infiniteResource && value != "∞")
+		if (int.TryParse(value, out int seed))
 		{
-			int.TryParse(value, out selectResMulti);
-			selectResMulti = Mathf.Clamp(selectResMulti, 1, 7);
-			resMultiInput.text = selectResMulti.ToString();
+			selectSeed = seed;
+			seedInput.text = selectSeed.ToString();
 		}
 	}
 
@@ -372,10 +373,10 @@ public partial class UIMilkyWaySearchPanel : ManualBehaviour, IPointerEnterHandl
 
 	public void OnStarCntInputSubmit(string value)
 	{
-		if (!uiMilkyWay.infiniteResource)
+		if (int.TryParse(value, out int starCnt))
 		{
-			value = (int.TryParse(value, out selectResMulti) ? selectResMulti.ToStringResMult() : "∞");
-			resMultiInput.text = value;
+			selectStarCnt = starCnt;
+			starCntInput.text = selectStarCnt.ToString();
 		}
 	}
 
@@ -383,7 +384,7 @@ public partial class UIMilkyWaySearchPanel : ManualBehaviour, IPointerEnterHandl
 	{
 		if (int.TryParse(value, out selectStarCnt))
 		{
-			selectStarCnt = Mathf.RoundToInt((float)selectStarCnt * 0.5010727056019071f) * 2;
+			selectStarCnt = Mathf.RoundToInt((float)selectStarCnt * 0.5f) * 2;
 			starCntInput.text = selectStarCnt.ToString();
 		}
 	}
