@@ -96,9 +96,9 @@ public partial class UIMilkyWayStatistics : ManualBehaviour
 
 	public override void _OnUpdate()
 	{
-		if (mouseInGUI)
+		if (mouseInGUI != descActive)
 		{
-			descActive = !descActive;
+			descActive = mouseInGUI;
 			RefreshDescRectTransform();
 		}
 		tweener.Update();
@@ -141,8 +141,8 @@ public partial class UIMilkyWayStatistics : ManualBehaviour
 
 	public void OnUpdateStatisticData()
 	{
-		displayTotalGenCapLessThanE = (long)((double)displayTotalGenCapLessThanE * (6.0 - 5.333333333333333) + (double)targetTotalGenCapLow * 5.333333333333333);
-		displayTotalSailLaunchedLessThanE = (long)((double)displayTotalSailLaunchedLessThanE * (6.0 - 5.333333333333333) + (double)targetTotalSailLaunched * 5.333333333333333);
+		displayTotalGenCapLessThanE = (long)((double)displayTotalGenCapLessThanE * (1.0 - 5.333333333333333 / LERP_SPEED) + (double)targetTotalGenCapLow * (5.333333333333333 / LERP_SPEED));
+		displayTotalSailLaunchedLessThanE = (long)((double)displayTotalSailLaunchedLessThanE * (1.0 - 5.333333333333333 / LERP_SPEED) + (double)targetTotalSailLaunched * (5.333333333333333 / LERP_SPEED));
 		totalGenCapsText.text = PowerGenToString(displayTotalGenCapLessThanE, 0);
 		totalsailLaunchedText.text = SailToString(displayTotalSailLaunchedLessThanE);
 		totalPlayerText.text = UniverseSimulator.currentPlayerCount.ToString();
