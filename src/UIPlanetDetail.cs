@@ -326,7 +326,13 @@ public partial class UIPlanetDetail : ManualBehaviour
     public override void _OnOpen()
     {
         // Replays the stored tab through the shared instance. Because OnTabButtonClick toggles,
-        // opening can hide a group that is already showing.
+        // the groups are hidden first so the stored tab's group ends up showing.
+        if (UIPlanetDetail.instance.tabIndex >= 0 && UIPlanetDetail.instance.tabIndex <= 2)
+        {
+            UIPlanetDetail.instance.baseInfoGroupGo.SetActive(value: false);
+            UIPlanetDetail.instance.planetDescGroupGo.SetActive(value: false);
+            UIPlanetDetail.instance.uiRoutePanel.gameObject.SetActive(value: false);
+        }
         UIPlanetDetail.instance.OnTabButtonClick(UIPlanetDetail.instance.tabIndex);
     }
 
@@ -452,11 +458,12 @@ public partial class UIPlanetDetail : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void OnTabButtonClick(int data)
     {
+        tabIndex = data;
         switch (data)
         {
             case 0:
                 // Each case toggles its own group and hides the other two, so a second click on
-                // the same tab leaves all three hidden. tabIndex is not updated here.
+                // the same tab leaves all three hidden. tabIndex records the chosen tab.
                 baseInfoGroupGo.SetActive(baseInfoGroupGo.activeSelf == false);
                 planetDescGroupGo.SetActive(value: false);
                 uiRoutePanel.gameObject.SetActive(value: false);
