@@ -404,8 +404,8 @@ public class UIPlayerDeliveryPanel : ManualBehaviour
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void ApplySettingPanel()
     {
-        deliveryPackage.grids[_selectIndex].requireCount = Mathf.Clamp(setting_requirecnt, 0, LDB.items.Select(deliveryPackage.grids[_selectIndex].itemId).StackSize);
-        deliveryPackage.grids[_selectIndex].recycleCount = Mathf.Clamp(setting_recyclecnt, 0, LDB.items.Select(deliveryPackage.grids[_selectIndex].itemId).StackSize);
+        deliveryPackage.grids[_selectIndex].requireCount = Mathf.Clamp(setting_requirecnt, 0, (int)(LDB.items.Select(deliveryPackage.grids[_selectIndex].itemId).StackSize * deliveryPackage.stackSizeRate));
+        deliveryPackage.grids[_selectIndex].recycleCount = Mathf.Clamp(setting_recyclecnt, 0, (int)(LDB.items.Select(deliveryPackage.grids[_selectIndex].itemId).StackSize * deliveryPackage.stackSizeRate));
         deliveryPackage.RefreshIndexMapAndStorage();
         settingPanelGroup.gameObject.SetActive(false);
     }
@@ -459,7 +459,7 @@ public class UIPlayerDeliveryPanel : ManualBehaviour
         }
         if (Mathf.Abs(countSliderBtn.rectTrans.anchoredPosition.x) <= 0.5f * stateTipMinWidth)
         {
-            if (countSliderState == ECountSliderState.None || countSliderState == ECountSliderState.Entering)
+            if (countSliderState == ECountSliderState.None)
             {
                 countSliderState = ECountSliderState.Entering;
             }
