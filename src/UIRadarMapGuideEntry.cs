@@ -54,6 +54,7 @@ public class UIRadarMapGuideEntry : ManualBehaviour
 		var q = Quaternion.Inverse(mapCam.transform.rotation);
 		
 		var spos = mapCam.WorldToScreenPoint(rpos);
+		var behind = spos.z < 0f;
 		spos.z = 0;
 		var hpos = new Vector3(0.5f, 0.5f, 0f);
 		
@@ -62,7 +63,7 @@ public class UIRadarMapGuideEntry : ManualBehaviour
 		
 		markIcon.color = new Color(1f, 1f, 1f, (Vector3.Distance(spos, hpos) - (19 * t)) / (0.03f * t));
 		
-		if (spos.z < 0f)
+		if (behind)
         {
 			spos *= -1;
         }
