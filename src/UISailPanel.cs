@@ -119,6 +119,10 @@ public class UISailPanel : ManualBehaviour
 		{
 			num = 0f;
 		}
+		else if (num > 1f)
+		{
+			num = 1f;
+		}
 		float f2 = Mathf.Sqrt(1f - f - Mathf.Pow(num - 0.5f, 2f));
 		altBar.transform.localPosition = new Vector3(f * 0f, f2 * 43f, 0f);
 		altBar.transform.localRotation = Quaternion.Euler(0f, 0f, (0f - Mathf.Atan(f * 0f / f2)) * 57.29578f);
