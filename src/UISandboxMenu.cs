@@ -332,14 +332,14 @@ public class UISandboxMenu : ManualBehaviour
 			obj2.localPosition = localPosition;
 			categoryIcons[i].rectTransform.localPosition = new Vector2(0f, 11f);
 			categoryIcons[i].rectTransform.localScale = new Vector3(1f, 1f);
-			childCanvas.interactable = (float)(int)mainAlpha == 255f;
-			childCanvas.blocksRaycasts = (float)(int)mainAlpha == 255f;
+			childCanvas.interactable = mainAlpha >= 1f;
+			childCanvas.blocksRaycasts = mainAlpha >= 1f;
 			uxCanvas.interactable = (float)(int)childAlpha == 0f;
 			uxCanvas.blocksRaycasts = (float)(int)childAlpha == 0f;
 			veinFilterToggle.isOn = actionPlant.veinFilterStatus;
 			vegeFilterToggle.isOn = actionPlant.vegeFilterStatus;
 			veinRandomRotToggle.isOn = actionPlant.randomRotate;
-			fastBuildBatchSizeSlider.value = actionPlant.fastBuildBatchSize;
+			fastBuildBatchSizeSlider.value = FastBuildBatchSizeToIndex(actionPlant.fastBuildBatchSize);
 			instantDismantleCheck.enabled = actionPlant.instantDismantle;
 			if (uxAreaButton.graphicRaycaster == null)
 			{
@@ -378,7 +378,7 @@ public class UISandboxMenu : ManualBehaviour
 		veinFilterToggle.isOn = actionPlant.veinFilterStatus;
 		vegeFilterToggle.isOn = actionPlant.vegeFilterStatus;
 		veinRandomRotToggle.isOn = actionPlant.randomRotate;
-		fastBuildBatchSizeSlider.value = actionPlant.fastBuildBatchSize;
+		fastBuildBatchSizeSlider.value = FastBuildBatchSizeToIndex(actionPlant.fastBuildBatchSize);
 		instantDismantleCheck.enabled = actionPlant.instantDismantle;
 	}
 
@@ -581,8 +581,31 @@ public class UISandboxMenu : ManualBehaviour
 		veinFilterToggle.isOn = actionPlant.veinFilterStatus;
 		vegeFilterToggle.isOn = actionPlant.vegeFilterStatus;
 		veinRandomRotToggle.isOn = actionPlant.randomRotate;
-		fastBuildBatchSizeSlider.value = actionPlant.fastBuildBatchSize;
+		fastBuildBatchSizeSlider.value = FastBuildBatchSizeToIndex(actionPlant.fastBuildBatchSize);
 		instantDismantleCheck.enabled = actionPlant.instantDismantle;
+	}
+
+	private static int FastBuildBatchSizeToIndex(int size)
+	{
+		switch (size)
+		{
+		case FAST_BUILD_BATCH_SIZE_0:
+			return 0;
+		case FAST_BUILD_BATCH_SIZE_1:
+			return 1;
+		case FAST_BUILD_BATCH_SIZE_2:
+			return 2;
+		case FAST_BUILD_BATCH_SIZE_3:
+			return 3;
+		case FAST_BUILD_BATCH_SIZE_4:
+			return 4;
+		case FAST_BUILD_BATCH_SIZE_5:
+			return 5;
+		case FAST_BUILD_BATCH_SIZE_6:
+			return 6;
+		default:
+			return 3;
+		}
 	}
 
 	public int OilRateToAmount(int rate)
@@ -605,7 +628,7 @@ public class UISandboxMenu : ManualBehaviour
 	public void OnVeinAmountValueChange(float val)
 	{
 		double num = 100.0 * Math.Pow((double)(val - (float)1.0) / 1e9, 1.0 / Math.Pow((double)(val - (float)1.0) / 1e9 + 0.5, 2.0));
-		veinAmountText.text = ((int)(num + 1E-07) / DSPGame.globalOption.miningSpeedScale).ToString("f" + (int)(num - 1E-05) % 100);
+		veinAmountText.text = ((int)(num + 1E-07)).ToString();
 		DSPGame.globalOption.miningSpeedScale = (float)(num / 100.0);
 	}
 
