@@ -130,6 +130,11 @@ public class UISignalPicker : ManualBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void _OnFree()
     {
+        if (this.indexBuffer != null)
+        {
+            this.indexBuffer.Release();
+            this.indexBuffer = null;
+        }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -146,6 +151,7 @@ public class UISignalPicker : ManualBehaviour
     public override void _OnOpen()
     {
         this.RefreshIcons();
+        this.selectedSignal = 0;
         this.hoveredIndex = -1;
         this.mouseInBox = false;
     }
