@@ -72,7 +72,8 @@ public class UISimpleGeneralTip : MonoBehaviour
         {
             this.trans.sizeDelta = new Vector2((float)width, (float)((int)Math.Ceiling((double)text.cachedTextGenerator.rectExtents.height)));
         }
-        this.subTextComp.rectTransform.sizeDelta = new Vector2((float)((int)Math.Ceiling((double)rectTransform.sizeDelta.x)), (float)((int)Math.Ceiling((double)this.subTextComp.preferredHeight)));
+        this.subTextComp.rectTransform.sizeDelta = new Vector2((float)((int)Math.Ceiling((double)this.trans.sizeDelta.x)), this.subTextComp.rectTransform.sizeDelta.y);
+        this.subTextComp.rectTransform.sizeDelta = new Vector2(this.subTextComp.rectTransform.sizeDelta.x, (float)((int)Math.Ceiling((double)this.subTextComp.preferredHeight)));
         this.subTextComp.rectTransform.anchoredPosition = new Vector2(0, 0);
         this.tipImage.rectTransform.anchoredPosition = new Vector2((float)30, (float)(-(float)this.kPaddingY * 2 - 7));
         this.tipImage.rectTransform.sizeDelta = new Vector2(60f, 60f);
@@ -123,6 +124,7 @@ public class UISimpleGeneralTip : MonoBehaviour
     {
         if (settings.tipSprite == null)
         {
+            this.tipImage.sprite = null;
             this.tipImage.gameObject.SetActive(false);
         }
         else
