@@ -147,7 +147,7 @@ public class UISlotPicker : ManualBehaviour, IPointerEnterHandler, IPointerExitH
         this.outputEntityId = entityId;
         this.outputSlotId = slot;
         this.expand = false;
-        this.desc = ((entityId == 0) ? null : (PrefabDesc.IsSpraycoaterEntity(entityId) ? this.gameData.factory.prefabDescPool[this.gameData.factory.entityPool[entityId].stationId] : this.gameData.factory.entityPool[entityId].cargoTraffic.prefabDesc));
+        this.desc = ((entityId == 0) ? null : (PrefabDesc.IsSpraycoaterEntity(entityId) ? LDB.items.Select(this.gameData.factory.entityPool[entityId].protoId).prefabDesc : this.gameData.factory.entityPool[entityId].cargoTraffic.prefabDesc));
         bool flag = this.desc != null && this.desc.isOutputFiltered;
         this.selectTrans.gameObject.SetActive(!flag);
         this.itemGroup.SetActive(!flag);
