@@ -6,7 +6,7 @@ public class ACH_UpgradeTechValue : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override bool OnInit()
 	{
-		this.achievementMutex15.WaitOne(10, true);
+		bool flag = this.achievementMutex15.WaitOne(10, true);
 		try
 		{
 			double av = 1.0;
@@ -75,7 +75,10 @@ public class ACH_UpgradeTechValue : AchievementDeterminator
 		}
 		finally
 		{
-			this.achievementMutex15.ReleaseMutex();
+			if (flag)
+			{
+				this.achievementMutex15.ReleaseMutex();
+			}
 		}
 		return base.val >= this.value;
 	}

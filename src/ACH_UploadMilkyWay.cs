@@ -23,7 +23,10 @@ public class ACH_UploadMilkyWay : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnUploadMilkyWay()
 	{
-		this.achievementMutex27.WaitOne(10, true);
+		if (!this.achievementMutex27.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			this.CheckVal(1L);

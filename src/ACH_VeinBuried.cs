@@ -42,7 +42,10 @@ public class ACH_VeinBuried : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void CheckBuriedVein()
 	{
-		this.achievementMutex20.WaitOne(10, true);
+		if (!this.achievementMutex20.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			if (this.gameData.localPlanet.veinPool[1].id != 0 && this.gameData.localPlanet.veinPool[this.gameData.localPlanet.veinCursor - 1].id != 0)

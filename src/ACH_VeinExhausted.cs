@@ -23,7 +23,10 @@ public class ACH_VeinExhausted : AchievementDeterminator
 	{
 		if (this.unlockFlag)
 		{
-			this.achievementMutex17.WaitOne(10, true);
+			if (!this.achievementMutex17.WaitOne(10, true))
+			{
+				return;
+			}
 			try
 			{
 				if (!base.check)
@@ -58,7 +61,10 @@ public class ACH_VeinExhausted : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnVeinExhausted()
 	{
-		this.achievementMutex17.WaitOne(10, true);
+		if (!this.achievementMutex17.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			this.unlockFlag = true;

@@ -18,7 +18,10 @@ public class ACH_WalkWithLowEnergy : AchievementDeterminator
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public override void OnGameTick(long gameTick)
 	{
-		this.achievementMutex19.WaitOne(10, true);
+		if (!this.achievementMutex19.WaitOne(10, true))
+		{
+			return;
+		}
 		try
 		{
 			if (this.gameData.mainPlayer.mecha.coreEnergy > 0.0 && this.gameData.mainPlayer.sailing)

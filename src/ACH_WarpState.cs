@@ -11,7 +11,10 @@ public class ACH_WarpState : AchievementDeterminator
 		{
 			if (!base.written)
 			{
-				this.achievementMutex34.WaitOne(10, true);
+				if (!this.achievementMutex34.WaitOne(10, true))
+				{
+					return;
+				}
 				try
 				{
 					base.val = Mathf.CeilToInt((float)this.mainPlayer.mecha.warpStartPowerPerSpeed);
