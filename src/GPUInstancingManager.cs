@@ -97,7 +97,7 @@ public partial class GPUInstancingManager
                 return this.specifyPlanet.factory;
             }
             Loader.Log($"game planet {GameMain.localPlanet?.factory}");
-            return null;
+            return GameMain.localPlanet?.factory;
         }
     }
 
