@@ -42,9 +42,9 @@ public partial class UIMechaBoneInspectorCurveFilter : UIMechaBoneInspectorBase
 		UIButton contentXButton		= pointInfoGroup.transform.Find("content-x/button").GetComponent<UIButton>();
 		UIButton contentYButton		= pointInfoGroup.transform.Find("content-y/button").GetComponent<UIButton>();
 
-		pointCenterButton._onClick	= (index) => graph.viewCenter = filter.ctrlData[graph._downCtrlIndex].point;
-		contentXButton._onClick		= (index) => xInput.text = filter.ctrlData[graph._downCtrlIndex].point.x.ToString("0.#");
-		contentYButton._onClick		= (index) => yInput.text = filter.ctrlData[graph._downCtrlIndex].point.y.ToString("0.#");
+		pointCenterButton._onClick	= (index) => { if (graph._downCtrlIndex >= 0) graph.viewCenter = filter.ctrlData[graph._downCtrlIndex].point; };
+		contentXButton._onClick		= (index) => { if (graph._downCtrlIndex >= 0) xInput.text = filter.ctrlData[graph._downCtrlIndex].point.x.ToString("0.#"); };
+		contentYButton._onClick		= (index) => { if (graph._downCtrlIndex >= 0) yInput.text = filter.ctrlData[graph._downCtrlIndex].point.y.ToString("0.#"); };
 	}
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -118,7 +118,7 @@ public partial class UIMechaBoneInspectorCurveFilter : UIMechaBoneInspectorBase
 		Vector3 p;
 		Canvas cv = mechaEditor.editor.raycastCanvas;
 		var game = UIRoot.instance.uiGame;
-		if (cv.renderMode == RenderMode.ScreenSpaceCamera)
+		if (cv.renderMode == RenderMode.ScreenSpaceCamera && graph._downCtrlIndex >= 0)
 		{
 			Vector3 e = (cv.transform as RectTransform).localScale;
 			Vector3 n = Vector3.Scale(filter.ctrlData[graph._downCtrlIndex].point, e);

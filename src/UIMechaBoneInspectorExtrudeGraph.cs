@@ -102,6 +102,8 @@ public partial class UIMechaBoneInspectorExtrudeGraph : UIMechaBoneInspectorBase
     public override void _OnDestroy()
 	{
 		base._OnDestroy();
+		if (gridMat != null)
+			Destroy(gridMat);
 	}
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -168,7 +170,7 @@ public partial class UIMechaBoneInspectorExtrudeGraph : UIMechaBoneInspectorBase
 					filter.Remove(r);
 					_has_remove = true;
 				}
-				selection.hasFilterChange = _has_remove;
+				if (_has_remove) selection.hasFilterChange = true;
 				ClearSelectedPoints();
 				RefreshAll();
 			}
@@ -188,7 +190,7 @@ public partial class UIMechaBoneInspectorExtrudeGraph : UIMechaBoneInspectorBase
 			{
 				viewCenter += -Vector2.up * l1 * Time.deltaTime * l0;
 			}
-			if (GetCKey() && !pointDragging)
+			if (GetCKey() && !pointDragging && _downCtrlIndex >= 0)
 			{
 				viewCenter = filter.ctrlData[_downCtrlIndex].point;
 			}
@@ -198,7 +200,7 @@ public partial class UIMechaBoneInspectorExtrudeGraph : UIMechaBoneInspectorBase
 		{
 			Vector2 p = pointDraggingEvt.position;
 			Vector2 a = ScreenToGridPoint(p);
-			Vector2 d = a - ScreenToGridPoint(pointDraggingEvt.pressPosition);
+			Vector2 d = a - ScreenToGridPoint(p - pointDraggingEvt.delta);
 			Vector2 b0 = Vector2.zero;
 			Vector2 b1 = Vector2.right * 10f + Vector2.up * 20f;
 
@@ -325,7 +327,7 @@ public partial class UIMechaBoneInspectorExtrudeGraph : UIMechaBoneInspectorBase
 		line.transform.localPosition = lp;
 		Vector2 sizeDelta = new Vector2(Vector2.Distance(lp, rp), 2f);
 		(line.transform as RectTransform).sizeDelta = sizeDelta;
-		float angle = Vector2.SignedAngle(rp - lp, Vector2.right);
+		float angle = Vector2.SignedAngle(Vector2.right, rp - lp);
 		line.transform.localEulerAngles = Vector3.forward * angle;
 	}
 	
@@ -509,7 +511,7 @@ public partial class UIMechaBoneInspectorExtrudeGraph : UIMechaBoneInspectorBase
 	{
 		if (!focus && pointDragging)
 		{
-			if (!pointDragged)
+			if (!pointDragged && _downCtrlIndex >= 0)
 			{
 				bool ControlKey = Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl);
 				if (GetLShiftKey())
