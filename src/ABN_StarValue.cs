@@ -68,7 +68,6 @@ public class ABN_StarValue : AbnormalityDeterminator {
 
                             // REPAIR
                             for(int l = 1;l < planetData.factory.factorySystem.minerCursor;l++) {
-                                MinerComponent repairComponent = planetData.factory.factorySystem.minerPool[l];
                                 if(planetData.factory.factorySystem.minerPool[l].id == k)
                                     planetData.factory.factorySystem.minerPool[l].id = k + 1;
                                 else

@@ -57,8 +57,6 @@ public class GraticulePoser : CameraPoser
     }
     public override void Calculate()
     {
-        float mouseRotateXSensScaled = mouseRotateXSens * 0.05f;
-        float mouseRotateYSensScaled = mouseRotateYSens * 0.05f;
         localPosition = planetRadius * (localRotation * Vector3.up);
         eulerAngles = -localRotation.eulerAngles;
     }

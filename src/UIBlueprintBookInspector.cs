@@ -377,33 +377,31 @@ public class UIBlueprintBookInspector : ManualBehaviour
 
     public void SetThumbnailLayout()
     {
-        var _index = 0;
         thumbShortText.supportRichText = header.name.IndexOf('<') != -1;
         thumbShortText.text = header.name;
         SetIconRect(thumbIconImage0.transform as RectTransform, 10 + 52 * 0 + 56 * 0, -53, 48);
-        SetImageIcon(thumbIconImage0, (header.icons.Length > 0 ? header.icons[0] : _index));
+        SetImageIcon(thumbIconImage0, (header.icons.Length > 0 ? header.icons[0] : 0));
         SetIconRect(thumbIconImage1.transform as RectTransform, 10 + 52 * 1 + 56 * 1, -53, 48);
-        SetImageIcon(thumbIconImage1, (header.icons.Length > 1 ? header.icons[1] : _index));
+        SetImageIcon(thumbIconImage1, (header.icons.Length > 1 ? header.icons[1] : 0));
         SetIconRect(thumbIconImage2.transform as RectTransform, 10 + 52 * 2 + 56 * 2, -53, 48);
-        SetImageIcon(thumbIconImage2, (header.icons.Length > 2 ? header.icons[2] : _index));
+        SetImageIcon(thumbIconImage2, (header.icons.Length > 2 ? header.icons[2] : 0));
         SetIconRect(thumbIconImage3.transform as RectTransform, 10 + 52 * 3 + 56 * 3, -53, 48);
-        SetImageIcon(thumbIconImage3, (header.icons.Length > 3 ? header.icons[3] : _index));
+        SetImageIcon(thumbIconImage3, (header.icons.Length > 3 ? header.icons[3] : 0));
         SetIconRect(thumbIconImage4.transform as RectTransform, 10 + 52 * 4 + 56 * 4, -53, 48);
         SetImageIcon(thumbIconImage4, (header.icons.Length > 4 ? header.icons[4] : 0));
     }
 
     public void SetIconsLayout()
     {
-        var _index = 0;
         // thumbIconImage0~4 Set Icon Rect.
         SetIconRect(thumbIconImage0.transform as RectTransform, ((0 % 5) * 52 + (0 % 5) * 56), ((0 / 5) * 56), 48);
-        SetImageIcon(thumbIconImage0, (header.icons.Length > 0 ? header.icons[0] : _index));
+        SetImageIcon(thumbIconImage0, (header.icons.Length > 0 ? header.icons[0] : 0));
         SetIconRect(thumbIconImage1.transform as RectTransform, ((1 % 5) * 52 + (1 % 5) * 56), ((1 / 5) * 56), 48);
-        SetImageIcon(thumbIconImage1, (header.icons.Length > 1 ? header.icons[1] : _index));
+        SetImageIcon(thumbIconImage1, (header.icons.Length > 1 ? header.icons[1] : 0));
         SetIconRect(thumbIconImage2.transform as RectTransform, ((2 % 5) * 52 + (2 % 5) * 56), ((2 / 5) * 56), 48);
-        SetImageIcon(thumbIconImage2, (header.icons.Length > 2 ? header.icons[2] : _index));
+        SetImageIcon(thumbIconImage2, (header.icons.Length > 2 ? header.icons[2] : 0));
         SetIconRect(thumbIconImage3.transform as RectTransform, ((3 % 5) * 52 + (3 % 5) * 56), ((3 / 5) * 56), 48);
-        SetImageIcon(thumbIconImage3, (header.icons.Length > 3 ? header.icons[3] : _index));
+        SetImageIcon(thumbIconImage3, (header.icons.Length > 3 ? header.icons[3] : 0));
         SetIconRect(thumbIconImage4.transform as RectTransform, ((4 % 5) * 52 + (4 % 5) * 56), ((4 / 5) * 56), 48);
         SetImageIcon(thumbIconImage4, (header.icons.Length > 4 ? header.icons[4] : 0));
     }

@@ -200,6 +200,22 @@ public class UIChart : ManualBehaviour
 		return menu.gameObject;
 	}
 
+	// Releases a render texture the chart made for its image, and takes it off the image.
+	protected static void ReleaseCreatedTexture(RawImage image, ref RenderTexture texture)
+	{
+		if (texture == null)
+		{
+			return;
+		}
+		if (image && image.texture == texture)
+		{
+			image.texture = null;
+		}
+		texture.Release();
+		Destroy(texture);
+		texture = null;
+	}
+
 	// The time units; a click chooses one for the interval.
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public UIPopupMenu CreateSelectIntervalMenu(UIPopupMenuButton parentBtn)

@@ -93,16 +93,7 @@ public class UIChartSingleMonitor : UIChart
 
     public override void _OnDestroy()
     {
-        if (createdTexture != null)
-        {
-            if (cargoFlowImage && cargoFlowImage.texture == createdTexture)
-            {
-                cargoFlowImage.texture = null;
-            }
-            createdTexture.Release();
-            Destroy(createdTexture);
-            createdTexture = null;
-        }
+        ReleaseCreatedTexture(cargoFlowImage, ref createdTexture);
     }
 
     public override bool _OnInit()

@@ -107,17 +107,7 @@ public class UIChartSingleStorage : UIChart
     {
         itemIdBuffer?.Release();
         itemIdBuffer = null;
-
-        if (stackedBarTexture != null)
-        {
-            if (stackedBar && stackedBar.texture == stackedBarTexture)
-            {
-                stackedBar.texture = null;
-            }
-            stackedBarTexture.Release();
-            Destroy(stackedBarTexture);
-            stackedBarTexture = null;
-        }
+        ReleaseCreatedTexture(stackedBar, ref stackedBarTexture);
     }
 
     public override void _OnRegEvent()

@@ -71,12 +71,7 @@ public class UIChartTech : UIChart
 
     public override void _OnDestroy()
     {
-        if (createdTexture != null)
-        {
-            createdTexture.Release();
-            UnityEngine.Object.Destroy(createdTexture);
-            createdTexture = null;
-        }
+        ReleaseCreatedTexture(statGraph, ref createdTexture);
     }
 
     public override bool _OnInit()

@@ -312,26 +312,14 @@ public class UIControlPanelMarkerInspector : UIControlPanelInspector
         refreshCaret = true;
         refreshToggle = true;
 
-        // A non-local marker leaves the header, content, toggle, image, layout and level controls
-        // disabled; a local marker gets them enabled.
-        if (!isLocal)
-        {
-            headerInputField.interactable = false;
-            contentInputField.enabled = false;
-            addToggleButton.button.interactable = false;
-            addImageButton.button.interactable = false;
-            thumbLayoutCombo.box.interactable = false;
-            levelCombo.box.interactable = false;
-        }
-        else
-        {
-            headerInputField.interactable = true;
-            contentInputField.enabled = true;
-            addToggleButton.button.interactable = true;
-            addImageButton.button.interactable = true;
-            thumbLayoutCombo.box.interactable = true;
-            levelCombo.box.interactable = true;
-        }
+        // A local marker gets the header, content, toggle, image, layout and level controls
+        // enabled; any other marker leaves them disabled.
+        headerInputField.interactable = isLocal;
+        contentInputField.enabled = isLocal;
+        addToggleButton.button.interactable = isLocal;
+        addImageButton.button.interactable = isLocal;
+        thumbLayoutCombo.box.interactable = isLocal;
+        levelCombo.box.interactable = isLocal;
         // Every marker switch clears and locks the thumbnail slots, so no icon from the previous
         // marker stays visible.
         thumbIconImage0.sprite = null;

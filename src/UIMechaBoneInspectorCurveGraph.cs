@@ -229,12 +229,10 @@ public partial class UIMechaBoneInspectorCurveGraph : UIMechaBoneInspectorBase, 
 						l.x = 1f;
 					else if (Mathf.Approximately(p.x, mmp.z))
 						l.x = -1f;
-					l.y = Mathf.Clamp(l.y, -1f, 1f);
 					if (Mathf.Approximately(p.y, mmp.y))
 						l.y = 1f;
 					else if (Mathf.Approximately(p.y, mmp.w))
 						l.y = -1f;
-					l.x = Mathf.Clamp(l.x, -1f, 1f);
 					viewCenter += l;
 				}
 				filter.ctrlData[ctrlIndex].point = Vector2.Min(Vector2.one * 10f, Vector2.Max(Vector2.zero, filter.ctrlData[ctrlIndex].point + d));
