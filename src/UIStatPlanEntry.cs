@@ -97,7 +97,7 @@ public partial class UIStatPlanEntry : ManualBehaviour
     if( isFocus ) 
       focusTime += Time.unscaledDeltaTime;
     else
-      focusTime -= (focusTime > 0 ? Time.unscaledDeltaTime : 0);
+      focusTime = Mathf.Max(0, focusTime - Time.unscaledDeltaTime);
 
     float t = focusTime / 0.1f;
 
