@@ -90,14 +90,13 @@ public partial class UIStorageCountTip : MonoBehaviour, IPointerEnterHandler, IP
         float y_Pos = -12f;
         for (int i = 0; i < this.entryDatas.Length; i++)
         {
-            if (i >= this.entries.Length - 1)
+            if (i >= this.entries.Length - 3)
             {
                 break;
             }
             num += this.entryDatas[i];
             this.entries[i].Refresh(this.entryDatas[i], ref y_Pos);
         }
-        y_Pos *= -1f;
         if (astroFilter < 1)
         {
             int num2 = GameMain.mainPlayer.package.TryGetItemCount(this.itemId);
@@ -124,6 +123,7 @@ public partial class UIStorageCountTip : MonoBehaviour, IPointerEnterHandler, IP
         {
             y_Pos -= 6f;
         }
+        y_Pos *= -1f;
         this.totalCountText.text = num.ToString();
         this.rectTrans.sizeDelta = new Vector2(60f, 30f + y_Pos);
     }
