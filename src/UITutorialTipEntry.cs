@@ -28,7 +28,7 @@ public partial class UITutorialTipEntry : ManualBehaviour, IPointerClickHandler
         float width = nameText.preferredWidth;
         if (width < 150f)
         {
-            rectTrans.localPosition = new Vector3(x < 0 ? x + (150f - width) : x, y, 0f);
+            rectTrans.localPosition = new Vector3(x, y, 0f);
             rectTrans.sizeDelta = new Vector2(150, 0);
         }
         else
@@ -41,7 +41,7 @@ public partial class UITutorialTipEntry : ManualBehaviour, IPointerClickHandler
     public void SetTutorialId(int _tutorialId)
     {
 
-        x = (tutorialId - 2000f) / 2f;
+        x = (_tutorialId - 2000f) / 2f;
         y = -UITutorialTip.kEntryHeight * parentTip.entryShowed.Count;
 
         TutorialProto proto = LDB.tutorials.Select(_tutorialId);
