@@ -31,11 +31,6 @@ public class GameHistoryData
 		return this.tutorialUnlocked.Contains(tutorialId);
 	}
 
-	public static int TutorialIdToIndex(int tutorialId)
-	{
-		return tutorialId >> 3;
-	}
-
 	public static void TutorialIdToIndex(int tutorialId, out int index, out int bit)
 	{
 		index = tutorialId >> 3;

@@ -98,14 +98,12 @@ public partial class UITutorialWindow : ManualBehaviour
                     tutorialName = UITutorialManager.instance.currentTutorial.overrideNameText;
                 }
             }
-            tutorialId = LDB.tutorialCategories.Select(tutorialProto.Category).defaultTutorialId;
-
             if (!event_lock)
             {
-                int index = GameHistoryData.TutorialIdToIndex(tutorialProto.ID);
+                GameHistoryData.TutorialIdToIndex(tutorialProto.ID, out int index, out int bit);
                 if (index < history.finishedTutorials.Length)
                 {
-                    history.finishedTutorials[index] = 1;
+                    history.finishedTutorials[index] |= (byte)(1 << bit);
                 }
             }
 
@@ -131,7 +129,7 @@ public partial class UITutorialWindow : ManualBehaviour
 
     public void Load(bool ignoreLock = false)
     {
-        if ((!ignoreLock && !active) || readTime < 1f || tutorialProto == null) return;
+        if ((!ignoreLock && (!active || readTime < 1f)) || tutorialProto == null) return;
 
         if (tutorialProto.HasVideo || !string.IsNullOrEmpty(tutorialProto.Link))
         {
@@ -286,11 +284,6 @@ public partial class UITutorialWindow : ManualBehaviour
     public override void _OnUpdate()
     {
         Determine();
-        // The tutorial shown loads once the window has been open for a second.
-        if (readTime >= 1f && readTime - Time.deltaTime < 1f)
-        {
-            Load();
-        }
     }
 
     public void Determine()

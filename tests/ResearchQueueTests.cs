@@ -82,10 +82,12 @@ public class ResearchQueueTests
 		const string Window = "UIRunner/uiRoot/uiGame/tutorialWindow/";
 		string screen = Run("frames 130", "key F1", "frames 2", "screen");
 		Assert.Contains(Window + "entryList/m_ContentPanel/item_0: Basic operation", screen);
-		Assert.DoesNotContain("Move with the mouse and the keys.", screen);
+		Assert.Contains(Window + "preText: Move with the mouse and the keys.", screen);
 		screen = Run("frames 60", "click " + Window + "entryList/m_ContentPanel/item_0", "screen");
 		Assert.Contains(Window + "preText: Move with the mouse and the keys.", screen);
 		Assert.Equal(1001, UIRoot.instance.uiGame.tutorialWindow.tutorialId);
+		Run("key F1", "frames 2");
+		Assert.Contains(1001, GameMain.data.preferences.tutorialShowing);
 	}
 
 	[Fact]
