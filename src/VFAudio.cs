@@ -182,7 +182,7 @@ public class VFAudio : MonoBehaviour
         }
         else
         {
-            vfaudio.audioSource.spatialBlend = Configs.builtin.commonAudioSchema.enable3DAudio ? (0f) : (1f);
+            vfaudio.audioSource.spatialBlend = Configs.builtin.commonAudioSchema.enable3DAudio ? (1f) : (0f);
         }
         ref var loc = ref GameResources.Instance._2DAudioLocs[_id];
         if (loc.Inited)
@@ -306,6 +306,7 @@ public class VFAudio : MonoBehaviour
         else
         {
             this.volumeFade = this.volumeMultiplier;
+            this.fadeTarget = this.volumeMultiplier;
         }
         this.audioSource.volume = this.volumeMultiplier * this.volumeFade;
         this.audioSource.pitch = this.pitchOverride;
