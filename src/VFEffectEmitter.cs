@@ -53,7 +53,7 @@ public class VFEffectEmitter : MonoBehaviour
 	public static void Emit(int effId, Vector3 pos, Quaternion rot)
 	{
 		ParticleSystem particleSystem;
-		if (!VFEffectEmitter.emittersById.TryGetValue(effId, out particleSystem))
+		if (VFEffectEmitter.emittersById == null || !VFEffectEmitter.emittersById.TryGetValue(effId, out particleSystem))
 		{
 			return;
 		}
@@ -70,7 +70,7 @@ public class VFEffectEmitter : MonoBehaviour
 	public static void Emit(string effName, Vector3 pos, Quaternion rot)
 	{
 		ParticleSystem particleSystem;
-		if (!VFEffectEmitter.emittersByName.TryGetValue(effName, out particleSystem))
+		if (VFEffectEmitter.emittersByName == null || !VFEffectEmitter.emittersByName.TryGetValue(effName, out particleSystem))
 		{
 			return;
 		}
