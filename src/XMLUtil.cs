@@ -28,7 +28,7 @@ public static class XMLUtil
 		}
 		else
 		{
-			result = $"{attr_name}=\"{Math.Round(vec.x, 2)},{Math.Round(vec.y, 2)},{Math.Round(vec.z, 2)}\" ";
+			result = $"{attr_name}=\"{Math.Round(vec.x, 2).ToString(CultureInfo.InvariantCulture)},{Math.Round(vec.y, 2).ToString(CultureInfo.InvariantCulture)},{Math.Round(vec.z, 2).ToString(CultureInfo.InvariantCulture)}\" ";
 		}
 		return result;
 	}
@@ -43,7 +43,7 @@ public static class XMLUtil
 		}
 		else
 		{
-			result = $"{attr_name}=\"{Math.Round(vec.x, 2)},{Math.Round(vec.y, 2)},{Math.Round(vec.z, 2)},{Math.Round(vec.w, 2)}\" ";
+			result = $"{attr_name}=\"{Math.Round(vec.x, 2).ToString(CultureInfo.InvariantCulture)},{Math.Round(vec.y, 2).ToString(CultureInfo.InvariantCulture)},{Math.Round(vec.z, 2).ToString(CultureInfo.InvariantCulture)},{Math.Round(vec.w, 2).ToString(CultureInfo.InvariantCulture)}\" ";
 		}
 		return result;
 	}
@@ -60,7 +60,7 @@ public static class XMLUtil
 		}
 		else
 		{
-			result = $"{attr_name}=\"{Math.Round(q.x, 5)},{Math.Round(q.y, 5)},{Math.Round(q.z, 5)},{Math.Round(q.w, 5)}\" ";
+			result = $"{attr_name}=\"{Math.Round(q.x, 5).ToString(CultureInfo.InvariantCulture)},{Math.Round(q.y, 5).ToString(CultureInfo.InvariantCulture)},{Math.Round(q.z, 5).ToString(CultureInfo.InvariantCulture)},{Math.Round(q.w, 5).ToString(CultureInfo.InvariantCulture)}\" ";
 		}
 		return result;
 	}
