@@ -200,8 +200,8 @@ public class UIChart : ManualBehaviour
 		return menu.gameObject;
 	}
 
-	// Releases a render texture the chart made for its image, and takes it off the image.
-	protected static void ReleaseCreatedTexture(RawImage image, ref RenderTexture texture)
+	// Releases a render texture a chart made for its image, and takes it off the image.
+	public static void ReleaseCreatedTexture(RawImage image, ref RenderTexture texture)
 	{
 		if (texture == null)
 		{

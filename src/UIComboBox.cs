@@ -286,9 +286,8 @@ public partial class UIComboBox : MonoBehaviour {
                 var new_width = Mathf.Max(drop_width, autoWidthAdd + LayoutUtility.GetMinWidth(m_AutoWidthTrans));
                 if (new_width != drop_width)
                     drop.sizeDelta = new Vector2(new_width, drop.sizeDelta.y);
-            }
-            if (autoWidth)
                 drop.sizeDelta = new Vector2(drop.sizeDelta.x, drop.sizeDelta.y);
+            }
             m_SelectionBG.rectTransform.sizeDelta = new Vector2(content.sizeDelta.x, 0);
             // m_AutoWidthTrans takes the list's final height.
             m_AutoWidthTrans.sizeDelta = new Vector2(m_AutoWidthTrans.sizeDelta.x, drop.sizeDelta.y);

@@ -88,11 +88,7 @@ public class UIHistogram : ManualBehaviour
 	{
         RenderTexture renderTexture = uiCamera.targetTexture;
         uiCamera.targetTexture = null;
-        rawImg.texture = null;
-        if (renderTexture != null) {
-            renderTexture.Release();
-            UnityEngine.Object.Destroy(renderTexture);
-        }
+        UIChart.ReleaseCreatedTexture(rawImg, ref renderTexture);
 	}
 
     [MethodImpl(MethodImplOptions.NoInlining)]
