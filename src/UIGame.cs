@@ -916,7 +916,7 @@ public class UIGame : ManualBehaviour
 
 	// The space guide on the HUD (the near astros and ships): it opens with the game UI on the game's data.
 	public UISpaceGuide spaceGuide;
-	// The mecha editor (the UI root's), its builder, tooltip and object list panel (issue 14's bone inspector).
+	// The mecha editor (the UI root's), its builder, tooltip and object list panel (its bone inspector).
 	public UIMechaEditor mechaEditor
 	{
 		get

@@ -1030,7 +1030,7 @@ public partial class UIMechaEditor : ManualBehaviour
         return color;
     }
 
-    #region bone inspector (issue 14)
+    #region bone inspector
     // The editor's view (its raycast canvas) and the transform gizmo's bone group.
     public class EditorView
     {

@@ -1,4 +1,4 @@
-// The control panel's list rows (issue 17): the rows made for the factories' planets and stations.
+// The control panel's list rows: the rows made for the factories' planets and stations.
 using UnityEngine;
 using Xunit;
 

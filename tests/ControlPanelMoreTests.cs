@@ -1,4 +1,4 @@
-// The control panel's station inspector, entries and route panels (issue 17).
+// The control panel's station inspector, entries and route panels.
 using UnityEngine;
 using Xunit;
 

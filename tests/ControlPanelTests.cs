@@ -1,4 +1,4 @@
-// The control panel's marker inspector and the building windows of issue 17.
+// The control panel's marker inspector and the building windows that the inspect action opens.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

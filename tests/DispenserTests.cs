@@ -1,4 +1,4 @@
-// The dispenser (issue 17): its window opened through the inspect action, and the control panel's list of its routes.
+// The dispenser: its window opened through the inspect action, and the control panel's list of its routes.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The marker window (issue 17): opened by the player's inspect action on a marker's entity of the local factory.
+// The marker window: opened by the player's inspect action on a marker's entity of the local factory.
 using UnityEngine;
 using Xunit;
 
