@@ -385,7 +385,7 @@ static public class BlueprintUtils {
   public static int GetSnapLatitudeGridHeight(Vector3 _start, Vector3 _end, int _segmentCnt = 200) {
     int snappedLatitudeGridIdx = GetSnappedLatitudeGridIdx(_start, 200);
     int snappedLatitudeGridIdx2 = GetSnappedLatitudeGridIdx(_end, 200);
-    int num = (int)(System.Math.Abs(snappedLatitudeGridIdx2 - snappedLatitudeGridIdx));
+    int num = System.Math.Abs(snappedLatitudeGridIdx2 - snappedLatitudeGridIdx);
     if (num < 2) {
       num = 1;
     }

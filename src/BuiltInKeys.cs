@@ -347,7 +347,7 @@ public struct CombineKey
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			return (int)this.modifier <= (int)CombineKey.currModifierDown && ((int)this.modifier & CombineKey.currModifier) == (int)this.modifier;
+			return (int)this.modifier <= CombineKey.currModifierDown && ((int)this.modifier & CombineKey.currModifier) == (int)this.modifier;
 		}
 	}
 

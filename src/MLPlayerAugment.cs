@@ -10,7 +10,7 @@ public static class MLPlayerAugment
 		PlanetData planet = Shortcut.localPlanet;
 		if (planet != null && planet.runtimeLODLevel < EPlanetRuntimeLODLevel.FarLod)
 		{
-			universalGravity = (planet.uPosition - uPos).normalized * (double)planet.gravity;
+			universalGravity = (planet.uPosition - uPos).normalized * planet.gravity;
 		}
 		localGravity = (Vector3)universalGravity;
 	}

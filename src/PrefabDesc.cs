@@ -75,7 +75,7 @@ public class PrefabDesc
 		{
 			return null;
 		}
-		return (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.prefab, parent);
+		return UnityEngine.Object.Instantiate(this.prefab, parent);
 	}
 
 	// The entity of the local factory is a spraycoater.

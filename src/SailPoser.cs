@@ -131,8 +131,8 @@ public class SailPoser : CameraPoser
         VectorLF3 planetUPos = localPlanet.physics.uPosition;
         relPos = Vector3.Slerp(relPos, playerUPos - planetUPos, adt2);
         relRot = Quaternion.Slerp(relRot, Quaternion.Inverse(player.uRotation), adt2);
-        VectorLF3 relDir = ((VectorLF3)relPos).normalized;
-        VectorLF3 scaledRelPos = (VectorLF3)relPos + relPos * (distCoef - 1f);
+        VectorLF3 relDir = relPos.normalized;
+        VectorLF3 scaledRelPos = relPos + relPos * (distCoef - 1f);
         VectorLF3 wantedUPos = relRot * scaledRelPos + planetUPos;
         VectorLF3 lookOffset = relDir * 1500.0;
         VectorLF3 lookUPos = relRot * lookOffset + planetUPos;

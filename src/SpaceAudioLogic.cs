@@ -154,7 +154,7 @@ public class SpaceAudioLogic
         for (int i = 0; i < this.activeAuHashCount; i++)
         {
             int astroId = this.activeAuHashes[i];
-            if (Mathf.Max(0f, Mathf.Sign((float)((factoryAstroPoses[astroId].uPos - this.sector.coordTran.uPos).magnitude - (double)this.sector.coordTran.astroRadius))) == 0f)
+            if (Mathf.Max(0f, Mathf.Sign((float)((factoryAstroPoses[astroId].uPos - this.sector.coordTran.uPos).magnitude - this.sector.coordTran.astroRadius))) == 0f)
             {
                 AudioContainerLF audioContainerLF = array[SectorAudio.HashAuBlock(astroId)];
                 for (int j = 0; j < audioContainerLF.cursor; j++)

@@ -564,7 +564,7 @@ public partial class StarmapCamera : MonoBehaviour
 				base.transform.rotation *= Quaternion.Inverse(lookMatrix.rotation * Quaternion.Inverse(base.transform.rotation) * Quaternion.Euler(0f, 0f, rollAngleWanted));
 				base.transform.position = fromOrigin.MultiplyPoint(base.transform.position);
 				rollAngleWanted = Mathf.Lerp(rollAngleWanted, 0f, 100f * Time.smoothDeltaTime);
-				if (pads[(int)LayerMask.NameToLayer("TopOrbit")] || pads[(int)LayerMask.NameToLayer("LocalOrbit")] || pads[(int)LayerMask.NameToLayer("AbsOrbit")] || pads[(int)LayerMask.NameToLayer("Rocket")])
+				if (pads[LayerMask.NameToLayer("TopOrbit")] || pads[LayerMask.NameToLayer("LocalOrbit")] || pads[LayerMask.NameToLayer("AbsOrbit")] || pads[LayerMask.NameToLayer("Rocket")])
 				{
 					Vector3 gridForward = gridTrans.forward;
 					Vector3 up = Vector3.up;

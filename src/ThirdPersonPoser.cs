@@ -206,7 +206,7 @@ public class ThirdPersonPoser : CameraPoser
         distRatio = Mathf.InverseLerp(pitchMin, pitchMax, pitch);
         distRatio = Mathf.Clamp01(pitchDistCurve == null || pitchDistCurve.length == 0 ? distRatio : pitchDistCurve.Evaluate(distRatio));
         float angleRatio = Quaternion.Angle(localRot, Quaternion.identity) / 180f;
-        dist = (float)(angleRatio * (float)dist + (1f - angleRatio) * (float)distBlackBoard);
+        dist = angleRatio * dist + (1f - angleRatio) * (float)distBlackBoard;
         if (float.IsNaN(dist))
         {
             dist = 3f;

@@ -410,7 +410,7 @@ public class UIFieldGeneratorWindow : ManualBehaviour
         if (GameMain.sandboxToolsEnabled && VFInput.control && VFInput.alt)
         {
             ATFieldGenerator[] fGenPool = this.factory.defenseSystem.fGenPool;
-            flag = !(bool)fGenPool[fGenId].alarmState;
+            flag = !fGenPool[fGenId].alarmState;
             for (int i = 1; i < fGenPool.Length; i++)
             {
                 fGenPool[i].alarmState = flag;
@@ -418,7 +418,7 @@ public class UIFieldGeneratorWindow : ManualBehaviour
         }
         else
         {
-            flag = !(bool)factory.defenseSystem.fGenPool[fGenId].alarmState;
+            flag = !factory.defenseSystem.fGenPool[fGenId].alarmState;
             factory.defenseSystem.fGenPool[fGenId].alarmState = flag;
         }
 

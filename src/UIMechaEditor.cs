@@ -313,7 +313,7 @@ public partial class UIMechaEditor : ManualBehaviour
     public void SetBrushMode(EBrushMode _next_mode)
     {
         int brush_count = brushes.Length;
-        int whichMode = (int)(EBrushMode)_next_mode;
+        int whichMode = (int)_next_mode;
 
         if(whichMode < 0 || whichMode >= brush_count)
             _next_mode = EBrushMode.None;

@@ -142,7 +142,7 @@ public partial class UIStatPlanEntry : ManualBehaviour
       Vec2i graphPos = Vec2i.zero;
       const int guiGap = 1;
       var refRect = masterWindow.currentStatPlanRef.rectTrans;
-      graphPos.x = (int) Mathf.CeilToInt(refRect.sizeDelta.x) + (int)Mathf.Floor(refRect.anchoredPosition.x) + guiGap;
+      graphPos.x = Mathf.CeilToInt(refRect.sizeDelta.x) + (int)Mathf.Floor(refRect.anchoredPosition.x) + guiGap;
       graphPos.y = (int) Mathf.Floor(refRect.anchoredPosition.y);
       masterWindow.CreateStatGraph( statPlan.CreateNewGraph( graphPos, masterWindow.currentStatPlanRef.statPlan ) );
       masterWindow.OpenGraphOverview();
