@@ -11,7 +11,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class MechaEditorMoreTests
+public class MechaEditorBoneAndColourTests
 {
 	private const string Editor = "UIRunner/uiRoot/uiMechaEditor/";
 

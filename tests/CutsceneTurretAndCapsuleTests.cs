@@ -11,7 +11,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class CutsceneMoreTests
+public class CutsceneTurretAndCapsuleTests
 {
 	[Fact]
 	public void TheTurretSceneTakesThePlayersPlanetAndHivePlaysToItsEndAndTurnsItsTurretsOnThePlanet()

@@ -7,7 +7,7 @@ namespace Tests;
 using Assert = Xunit.Assert;
 
 [Collection("boot")]
-public class ControlPanelMoreTests
+public class ControlPanelStationTests
 {
 	[Fact]
 	public void StationInspectedThroughTheControlPanelShowsItsStorage()
