@@ -134,15 +134,14 @@ public class SpaceAudioLogic
 
     public void MarkActivePos(int astroId)
     {
-        int num = astroId;
         for (int i = 0; i < this.activeAuHashCount; i++)
         {
-            if (this.activeAuHashes[i] == num)
+            if (this.activeAuHashes[i] == astroId)
             {
                 return;
             }
         }
-        this.activeAuHashes[this.activeAuHashCount] = num;
+        this.activeAuHashes[this.activeAuHashCount] = astroId;
         this.activeAuHashCount++;
     }
 
