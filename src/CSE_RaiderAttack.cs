@@ -89,6 +89,7 @@ public class CSE_RaiderAttack : CutsceneExecutor
 
     public void CreateUnits()
     {
+        this.planet = GameMain.galaxy.PlanetById(GameMain.data.mainPlayer.uPlanetId);
         this.sector = GameMain.galaxy.astroPoses[planet.id / 100000 * 100000].uPos.ToSec3();
         this.star = GameMain.galaxy.StarById(planet.id / 100);
         this.planet = GameMain.galaxy.PlanetById(planet.id);

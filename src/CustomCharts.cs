@@ -233,6 +233,8 @@ public class ChartData
 	{
 		w.Write(this.pos.x);
 		w.Write(this.pos.y);
+		w.Write(this.size.x);
+		w.Write(this.size.y);
 		w.Write(this.statPlanId);
 		w.Write(this.genericStyleIndex);
 		w.Write(this.backgroundStyleIndex);
@@ -250,7 +252,7 @@ public class ChartData
 	{
 		this.Free();
 		this.pos = new UnityEngine.Vector2Int(r.ReadInt32(), r.ReadInt32());
-		this.size = new UnityEngine.Vector2Int(2, 2);
+		this.size = new UnityEngine.Vector2Int(r.ReadInt32(), r.ReadInt32());
 		this.statPlanId = r.ReadInt32();
 		this.depth = 0;
 		this.genericStyleIndex = r.ReadInt32();

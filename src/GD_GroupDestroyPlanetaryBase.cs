@@ -41,7 +41,7 @@ public class GD_GroupDestroyPlanetaryBase : GD_Group
             return false;
         }
         PlanetData planet = goalSystem.starData.GetPlanet(goalData.planetId);
-        PlanetFactory factory = GameMain.localPlanet.factory;
+        PlanetFactory factory = planet?.factory;
         if (planet == null || factory == null)
         {
             return false;

@@ -753,7 +753,7 @@ public class MechaForge
         }
         else
         {
-            if (!TryTaskWithTestPackage(recipeId, count, player.package, out bool useBottleneckItem))
+            if (!TryTaskWithTestPackage(recipeId, count, _test_storage, out bool useBottleneckItem))
             {
                 return false;
             }

@@ -232,8 +232,8 @@ public struct SpaceLaserOneShot : IPoolElement
 					int astroId = factorySystem.planet.astroId;
 					PlanetAuxData planetAux = (astroId / 1000000 - 1) switch
 					{
-						-1 => GameMain.data.galacticTransport.stationPool[astroId - 1000000]?.planetAux, 
-						0 => skillSystem.multithreadSystem.GetPlanetFactory(astroId)?.planet?.aux, 
+						0 => GameMain.data.galacticTransport.stationPool[astroId - 1000000]?.planetAux, 
+						-1 => skillSystem.multithreadSystem.GetPlanetFactory(astroId)?.planet?.aux, 
 						_ => null, 
 					};
 					beginPosU += normalized * (float)(factorySystem.astroAttackResult.distance - factorySystem.astroAttackResult.extended);

@@ -1,6 +1,6 @@
 /*
  * Pooled save record for a space ruin, with position, rotation, rendering data and a lifetime
- * countdown. The pool interface's ID reads and writes astroId, not id. Export and Import share one
+ * countdown. The pool interface's ID reads and writes id. Export and Import share one
  * field order, and renderingData is not part of it.
  */
 using System.IO;
@@ -30,12 +30,12 @@ public struct SpaceRuinData : IPoolElement
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		get
 		{
-			return astroId;
+			return id;
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		set
 		{
-			astroId = value;
+			id = value;
 		}
 	}
 

@@ -166,7 +166,7 @@ public static partial class StringBuilderUtility
                             str[lastIndex - 2] = 'K';
                         } else {
                             str[lastIndex - 0] = ' ';
-                            WriteSignedInt(str, -1, 4, (int)valuel);
+                            WriteSignedInt(str, 0, 4, (int)valuel);
                         }
     }
 

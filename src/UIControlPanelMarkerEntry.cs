@@ -33,9 +33,9 @@ public struct MarkerEntryTaskInfo
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public bool CommentIsEmpty()
+    public bool CommentIsEmpty(int markerId)
     {
-        return string.IsNullOrEmpty(GetMarkerComment(200 * state.GetHashCode()));
+        return string.IsNullOrEmpty(GetMarkerComment(markerId * 200 + begin));
     }
 }
 
@@ -271,7 +271,7 @@ public class UIControlPanelMarkerEntry : UIControlPanelObjectEntry
     public void DetermineComment()
     {
         // The task area is hidden when the current task's comment is empty.
-        taskRect.gameObject.SetActive(!taskInfos[taskCursor].CommentIsEmpty());
+        taskRect.gameObject.SetActive(!taskInfos[taskCursor].CommentIsEmpty(marker.id));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

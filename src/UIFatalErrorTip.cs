@@ -126,7 +126,7 @@ public class UIFatalErrorTip : ManualBehaviour
 		this.threadStringMutex.WaitOne();
 		this.showAssertionFailed_ErrorStringThreaded = errorString;
 		this.showAssertionFailed_StackTraceThreaded = stackTrace;
-		this.erroredThreaded = true;
+		this.assertionFailedThreaded = true;
 		this.threadStringMutex.ReleaseMutex();
 	}
 
@@ -142,6 +142,7 @@ public class UIFatalErrorTip : ManualBehaviour
 		}
 		errorString = this.showError_ErrorStringThreaded;
 		stackTrace = this.showError_StackTraceThreaded;
+		this.erroredThreaded = false;
 		this.threadStringMutex.ReleaseMutex();
 		return true;
 	}
@@ -151,13 +152,14 @@ public class UIFatalErrorTip : ManualBehaviour
 		errorString = null;
 		stackTrace = null;
 		this.threadStringMutex.WaitOne();
-		if (!this.erroredThreaded)
+		if (!this.assertionFailedThreaded)
 		{
 			this.threadStringMutex.ReleaseMutex();
 			return false;
 		}
 		errorString = this.showAssertionFailed_ErrorStringThreaded;
 		stackTrace = this.showAssertionFailed_StackTraceThreaded;
+		this.assertionFailedThreaded = false;
 		this.threadStringMutex.ReleaseMutex();
 		return true;
 	}
@@ -223,6 +225,8 @@ public class UIFatalErrorTip : ManualBehaviour
 	public string showAssertionFailed_StackTraceThreaded;
 
 	public bool erroredThreaded;
+
+	public bool assertionFailedThreaded;
 
 	[NonSerialized]
 	public ManualCoroutineRunner manualCoroutineRunner = new ManualCoroutineRunner();

@@ -372,7 +372,7 @@ public class UIFieldGeneratorWindow : ManualBehaviour
 
     public void DetermineMaterial()
     {
-        int targetPlanetIndex = 0;
+        int targetPlanetIndex = (factory != null) ? factory.planetId : 0;
         PlanetData planetById = null;
         CheckDysonSphereValid();
         if (dysonSwarm == null)

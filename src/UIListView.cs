@@ -378,7 +378,7 @@ public partial class UIListView : MonoBehaviour, IPointerEnterHandler, IPointerE
             // leaving B, C, D.
             if (MaxSelectionCount == 1)
                 Selections.Clear();
-            else if (Selections.Count >= MaxSelectionCount && MaxSelectionCount > 0)
+            else if (Selections.Count >= MaxSelectionCount && MaxSelectionCount > 0 && !Selections.Contains(node))
                 DeselectFirstSelection();
             if (!Selections.Contains(node))
                 Selections.Add(node);

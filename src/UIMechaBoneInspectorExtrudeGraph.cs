@@ -217,7 +217,7 @@ public partial class UIMechaBoneInspectorExtrudeGraph : UIMechaBoneInspectorBase
 			d = GridVectorAlignment(d);
 			accPointDragDelta = accPointDragDelta + d;
 
-			if (Vector2.Min(b0, cd.point + d) != b0 || Vector2.Max(b1, cd.point + d) != b1)
+			if (d != Vector2.zero)
 			{
 				Vector4 mmp = minmaxPos;
 				if (a.x < 0.5f + mmp.x || a.x > -0.5f + mmp.z || a.y < -9.5f + mmp.y || a.y > 9.5f + mmp.w)

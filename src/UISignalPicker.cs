@@ -246,7 +246,7 @@ public class UISignalPicker : ManualBehaviour
         {
             if (this.hoveredIndex >= 0 && this.hoveredIndex < this.indexArray.Length)
             {
-                this.indexArray[this.hoveredIndex] = ((this.indexArray[this.hoveredIndex] == uint.MaxValue) ? uint.MaxValue : 0U);
+                this.indexArray[this.hoveredIndex] = ((this.hoveredIndex < this.signalArray.Length) ? (uint)this.signalArray[this.hoveredIndex] : 0U);
             }
             if (num >= 0 && num < this.indexArray.Length)
             {

@@ -328,12 +328,18 @@ public class UIUpdateLogPanel : ManualBehaviour
 	{
 		foreach (var poster in posterImages)
 		{
-			Destroy(poster.gameObject);
+			if (poster != null)
+			{
+				Destroy(poster.gameObject);
+			}
 		}
 
 		foreach (var pageDot in pageDots)
 		{
-			Destroy(pageDot.gameObject);
+			if (pageDot != null)
+			{
+				Destroy(pageDot.gameObject);
+			}
 		}
 	}
 

@@ -143,4 +143,19 @@ public class DashboardTests
 		Assert.False(window.productEntries[0].gameObject.activeSelf);
 		Assert.Equal(0, window.productEntriesLen);
 	}
+
+	[Fact]
+	public void AChartReadBackFromTheChartsDataKeepsItsSize()
+	{
+		SingleProducerStatPlan plan = StartWithPlan(1101);
+		CustomCharts charts = GameMain.data.statistics.charts;
+		Vector2Int cell = Vector2Int.zero;
+		charts.dashboardLayout.pages[0].AddChart(plan, ref cell, 0);
+		System.IO.MemoryStream stream = new System.IO.MemoryStream();
+		charts.Export(new System.IO.BinaryWriter(stream));
+
+		stream.Position = 0;
+		charts.Import(new System.IO.BinaryReader(stream));
+		Assert.Equal(new Vector2Int(4, 3), charts.dashboardLayout.pages[0].chartDatas[0].size);
+	}
 }

@@ -199,4 +199,18 @@ public class UITests
 		StandInHost.RunFrames(600);
 		Assert.True(tip == null);
 	}
+
+	[Fact]
+	public void AnErrorReportedFromAThreadIsShownOnceAsAnErrorAndNotAsAnAssertion()
+	{
+		Boot.Start(new string[0]);
+		StandInHost.RunFrame();
+		UIFatalErrorTip tip = GameObject.Find("UIRunner").GetComponent<UIRunner>().fatalErrorTip;
+		tip.ShowErrorThreaded("boom", " at Tick");
+
+		tip.CheckThreadLogs();
+		tip.CheckThreadLogs();
+		Assert.Equal(1, tip.count);
+		Assert.Equal("报错输出 boom at Tick", tip.errorLogText.text);
+	}
 }
