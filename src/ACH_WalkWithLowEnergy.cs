@@ -24,7 +24,7 @@ public class ACH_WalkWithLowEnergy : AchievementDeterminator
 		}
 		try
 		{
-			if (this.gameData.mainPlayer.mecha.coreEnergy > 0.0 && this.gameData.mainPlayer.sailing)
+			if (this.gameData.mainPlayer.mecha.coreEnergy > 0.0 && this.gameData.mainPlayer.movementState == EMovementState.Walk)
 			{
 				if (this.gameData.mainPlayer.mecha.coreEnergy / this.gameData.mainPlayer.mecha.coreEnergyCap >= this.percent)
 				{

@@ -313,9 +313,9 @@ public class MechaForge
                 }
             }
         }
-        if (c > 0)
+        if (c < extraItems.count)
         {
-            ItemBundle itemBundle = new ItemBundle(c);
+            ItemBundle itemBundle = new ItemBundle(extraItems.bundleItems.Length);
             int j = 0;
             for (int i = 0; i < extraItems.count; i++)
             {
@@ -325,6 +325,7 @@ public class MechaForge
                     j++;
                 }
             }
+            itemBundle.count = j;
             extraItems = itemBundle;
         }
         else

@@ -24,7 +24,7 @@ public static class RaycastHitExtend {
         ov2 = Vector2.Scale(m.uv[vi2], t.localScale);
         ov0 = Vector2.Scale(ov0, t.localScale);
 
-        return bary * ((v1 - v0).magnitude * ov0 + (v2 - v0).magnitude * ov1 + (v2 - v1).magnitude * ov2);
+        return bary.x * ov0 + bary.y * ov1 + bary.z * ov2;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -65,7 +65,7 @@ public class SkillAudioLogic
         {
             int proto = Configs.builtin.mixerMaxAudios.Keys[i].proto;
             var limit = Configs.builtin.mixerMaxAudios.Values[i];
-            this.audioCount[proto] = 0;
+            this.audioCount[i] = 0;
             this.limitedProtos[i] = proto;
             IntRange value = limit;
             value.limit += this.holders.count / GameConfig.skillSFXMixLimit.NumOfTypes;
@@ -130,7 +130,7 @@ public class SkillAudioLogic
                                             int astroId2 = holder.bind.astroId;
                                             if (astroId2 == astroId)
                                             {
-                                                vectorLF = vectorLF - ptr.uPos;
+                                                vectorLF = vectorLF + ptr.uPos;
                                                 vectorLF = holder.bind.uposValue - vectorLF;
                                                 vfaudio.pos = vectorLF;
                                                 vfaudio.pos = VFListener.audioListener.transform.position + vectorLF - upos;
@@ -289,7 +289,7 @@ public class SkillAudioLogic
     public void RemoveAudio(int id)
     {
         this.holders.Remove(id);
-        this.insts[id] = null;
+        this.ReleaseAudioInst(id);
     }
 
     public void RemoveAudioThreaded(int id)

@@ -102,7 +102,7 @@ public static partial class StringBuilderUtility
     public static void WritePositiveFloat(StringBuilder str, int index, int length, float valuef, int deccnt = 2, char blank = ' ') {
         int pdecimals = 0;
         for(int i = pow10.Length - 1; i >= 0; --i) {
-            if(pow10[i] <= deccnt) {
+            if(i <= deccnt) {
                 pdecimals = i;
                 break;
             }

@@ -171,7 +171,7 @@ public class UIControlPanelStationTransportPanel : ManualBehaviour
   {
     if (isRemoteMap) {
       remoteMap.Calculate(gameData, station);
-      for (int j = 0; j < remoteMap.astroDatas.Count; j ++) {
+      for (int j = 0; j < remoteMap.astroCursor; j ++) {
         var astroData = remoteMap.astroDatas[j];
         UIControlPanelStationTransportAstro uiAstro;
         if (j < astroUIs.Count) {
@@ -189,6 +189,9 @@ public class UIControlPanelStationTransportPanel : ManualBehaviour
         uiAstro.SetData(astroData, station);
         uiRoute.SetData(null, astroData.stationDatas.Count > 0 ? astroData.stationDatas[0].shipDatas[0] : null, station);
         uiAstro._Open();
+      }
+      for (int j = remoteMap.astroCursor; j < astroUIs.Count; j++) {
+        astroUIs[j]._Close();
       }
     }
     else {
@@ -217,7 +220,7 @@ public class UIControlPanelStationTransportPanel : ManualBehaviour
   public void ViewToStation()
   {
     if (isRemoteMap) {
-      for (int i = 0; i < remoteMap.astroDatas.Count; i++) {
+      for (int i = 0; i < remoteMap.astroCursor; i++) {
         var astroData = remoteMap.astroDatas[i];
         var astroUI = astroUIs[i];
         bool selected = astroData.stationCursor == astroData.stationDatas.Count;

@@ -257,12 +257,12 @@ public class UIDELayerPanel : ManualBehaviour
 
     public void UpdateRects()
 	{
-		displayGroupHeight = displayGroupExpand ? -50f : 157f;
+		displayGroupHeight = displayGroupExpand ? 157f : -50f;
 		display1PosY = -30f;
 		display2PosY = -74f;
 		display3PosY = -118f;
 		display4PosY = -192f;
-		bpGroupPosY = blueprintGroupExpand ? -50f : 50f;
+		bpGroupPosY = blueprintGroupExpand ? 50f : -50f;
 		bp1PosY = -30f;
 		bp2PosY = -110f;
 

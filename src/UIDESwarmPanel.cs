@@ -168,7 +168,7 @@ public class UIDESwarmPanel : ManualBehaviour
 
     public void UpdateRects()
 	{
-		displayGroupHeight = displayGroupExpand ? -50f : 107f;
+		displayGroupHeight = displayGroupExpand ? 107f : -50f;
 		display1PosY = -30f;
 		display2PosY = -74f;
 		bpGroupPosY = 50f;

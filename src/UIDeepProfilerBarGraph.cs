@@ -195,7 +195,7 @@ public partial class UIDeepProfilerBarGraph : ManualBehaviour
     if( mouseInBarsSection && profiler.barGraph.threadList.mouseHoverControllerIndex >= 0 )
     {
       GameThreadController gameThreadController = DeepProfiler.deepProfilerBackend.gameThreadControllerCollection[profiler.barGraph.threadList.mouseHoverControllerIndex];
-      if( gameThreadController.threadDesc.sysThreadType == SysThreadType.Main || !gameThreadController.episodeTimeline.frameBlocks.empty )
+      if( gameThreadController.threadDesc.sysThreadType != SysThreadType.Main && gameThreadController.episodeTimeline.frameBlocks.empty )
         highlightEntry = null;
     }
 

@@ -196,13 +196,13 @@ public partial class UIMechaBoneInspectorExtrudeGraph : UIMechaBoneInspectorBase
 			}
 		}
 
-		if (pointDragging)
+		if (pointDragging && _downCtrlIndex >= 0)
 		{
 			Vector2 p = pointDraggingEvt.position;
 			Vector2 a = ScreenToGridPoint(p);
 			Vector2 d = a - ScreenToGridPoint(p - pointDraggingEvt.delta);
-			Vector2 b0 = Vector2.zero;
-			Vector2 b1 = Vector2.right * 10f + Vector2.up * 20f;
+			Vector2 b0 = Vector2.up * -10f;
+			Vector2 b1 = Vector2.right * 10f + Vector2.up * 10f;
 
 			int ctrlIndex = _downCtrlIndex;
 			VoxelGridPoint cd = filter.ctrlData[ctrlIndex];

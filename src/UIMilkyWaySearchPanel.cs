@@ -292,7 +292,7 @@ public partial class UIMilkyWaySearchPanel : ManualBehaviour, IPointerEnterHandl
 		OnResMultiInputSubmit(resMultiInput.text);
 		OnCombatDiffInputSubmit(combatDiffInput.text);
 		RefreshInputText();
-		if (Input.GetMouseButton(0))
+		if (!Input.GetMouseButton(0))
 		{
 			if (uiMilkyWay.reformData == null)
 			{

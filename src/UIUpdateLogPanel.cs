@@ -291,6 +291,9 @@ public class UIUpdateLogPanel : ManualBehaviour
 		if(posterPaths.Count > 3)
         {
 			Debug.LogWarning("UIUpdateLogPanel : posters greater than 3 are not supported at this point");
+			posterTextures = new Texture2D[0];
+			posterImages = new RawImage[0];
+			pageDots = new UIButton[0];
 			return;
         }
 		#region 포스터 추가

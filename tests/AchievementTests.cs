@@ -48,4 +48,19 @@ public class AchievementTests
 		Assert.Empty(logic.determinators);
 		Assert.False(logic.active);
 	}
+
+	[Fact]
+	public void WalkingOnTheGroundWithLowCoreEnergyCountsTowardsItsAchievement()
+	{
+		Boot.Start(new[] { "7", "8" });
+		StandInHost.RunFrames(2);
+		Player player = GameMain.mainPlayer;
+		Assert.Equal(EMovementState.Walk, player.movementState);
+		ACH_WalkWithLowEnergy walk = (ACH_WalkWithLowEnergy)GameMain.data.gameLogic.achievementLogic.determinators[6006];
+		walk.percent = 0.5;
+		player.mecha.coreEnergy = player.mecha.coreEnergyCap * 0.1;
+		walk.OnGameTick(walk.unlockTick + 700L);
+		Assert.Equal(100L, walk.val);
+		GameMain.End();
+	}
 }

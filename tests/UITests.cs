@@ -73,6 +73,25 @@ public class UITests
 	}
 
 	[Fact]
+	public void UpdateLogOfAVersionWithMoreThanThreePostersShowsItsTextWithoutPosters()
+	{
+		Boot.Start(new string[0]);
+		string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		StandInHost.SetDataFolder(folder);
+		Directory.CreateDirectory(VFEmbedded.logFolder);
+		File.WriteAllText(VFEmbedded.GetLogFilePath("log_en_2048"), "== update log ==\nposter a.png\nposter b.png\nposter c.png\nposter d.png\n- Four posters.");
+		LocalizeStringSO.SystemLanguage = 1033;
+		UIUpdateLogPanel panel = StandInHost.Boot("UpdateLogPanel", typeof(UIUpdateLogPanel)).GetComponent<UIUpdateLogPanel>();
+		panel._Open();
+
+		UIDriver.Click(panel.versionListButtons0[0].gameObject);
+		Assert.Equal(0, StandInHost.ErrorCount);
+		Assert.Empty(panel.posterImages);
+		Assert.Contains("- Four posters.", Lines(panel.logTexts));
+		Directory.Delete(folder, true);
+	}
+
+	[Fact]
 	public void MainMenuIsOpenAfterBootWithItsVersionText()
 	{
 		Boot.Start(new string[0]);
