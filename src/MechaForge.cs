@@ -226,7 +226,7 @@ public class MechaForge
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void RemoveTaskRange_Direct(int begin, int end)
     {
-        int j = begin + (tasks.Count - end);
+        int j = end;
         for (int i = begin; i < j; i++)
         {
             tasks.RemoveAt(begin);
@@ -260,7 +260,7 @@ public class MechaForge
         if (oldIdx == afterIdx) { return; }
 
         tasks.RemoveAt(oldIdx);
-        tasks.Insert(afterIdx + 1, task);
+        tasks.Insert(oldIdx < afterIdx ? afterIdx : afterIdx + 1, task);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -410,7 +410,7 @@ public class MechaForge
                     num6 += count2;
                     if (pack != null)
                     {
-                        pack.AddItemCount(num4, -num6);
+                        pack.AddItemCount(num4, -count2);
                     }
                 }
             }
@@ -434,12 +434,12 @@ public class MechaForge
                     if (num3 + count > num2)
                     {
                         extraItems.bundleItems[j].count = num3 + count - num2;
-                        pack.AddItemCount(num, -num2);
+                        pack.AddItemCount(num, num3 - num2);
                         break;
                     }
                     extraItems.bundleItems[j].count = 0;
                     num3 += count;
-                    pack.AddItemCount(num, -num3);
+                    pack.AddItemCount(num, -count);
                 }
             }
         }
@@ -474,12 +474,15 @@ public class MechaForge
             }
             if (num3 < 0)
             {
-                for (int k = num4 + 1; k < extraItems.count; k++)
+                if (extraItems.bundleItems[num4].count == 0)
                 {
-                    if (extraItems.bundleItems[k].count > 0)
+                    for (int k = num4 + 1; k <= extraItems.count; k++)
                     {
-                        extraItems.bundleItems[k - 1] = extraItems.bundleItems[k];
-                        extraItems.bundleItems[k].count = 0;
+                        if (extraItems.bundleItems[k].count > 0)
+                        {
+                            extraItems.bundleItems[k - 1] = extraItems.bundleItems[k];
+                            extraItems.bundleItems[k].count = 0;
+                        }
                     }
                 }
                 if (extraItems.count >= 16)
@@ -584,7 +587,10 @@ public class MechaForge
         }
         else
         {
-            player.package.TryTakeItems(recipeProto.Items, recipeProto.ItemCounts, out result);
+            if (!player.package.TryTakeItems(recipeProto.Items, Array.ConvertAll(recipeProto.ItemCounts, n => n * count), out result))
+            {
+                return null;
+            }
             player.package.AddItems(recipeProto.Results, recipeProto.ResultCounts, out result2);
         }
         return AddTask(recipeId, count);
@@ -791,7 +797,7 @@ public class MechaForge
             }
             if (!useBottleneckItem || !predictBottleneckItems)
             {
-                if (!player.package.TryTakeItems(recipe.Items, recipe.ItemCounts, out var _))
+                if (!player.package.TryTakeItems(recipe.Items, Array.ConvertAll(recipe.ItemCounts, n => n * count), out var _))
                 {
                     Log.Error("packageTest worked, but pakcage.TryTakenItems failed.");
                     useBottleneckItem = predictBottleneckItems || useBottleneckItem;

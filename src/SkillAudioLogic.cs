@@ -224,6 +224,7 @@ public class SkillAudioLogic
         vfaudio.trans = (GlobalObject.Get((int)(unchecked((long)float.MaxValue) + this.skillSystem.planetAudio[astroId].id)) ?? GlobalObject.Get((int)(unchecked((long)float.MaxValue) + (long)kickChannel))).transform;
         vfaudio.pos = vfaudio.trans.position;
         ref var holder = ref this.holders.dataPool[id];
+        holder.protoId = protoId;
         holder.life = life;
         holder.bind = SkillTarget.builtin[astroId];
         holder.pos = lpos;
@@ -250,6 +251,7 @@ public class SkillAudioLogic
             vfaudio.fadeOutDuration = life;
             vfaudio.lengthOverride = life;
         }
+        holder.protoId = protoId;
         holder.life = life;
         holder.bind = SkillTarget.builtin[-1];
         holder.pos = lpos;
@@ -271,9 +273,10 @@ public class SkillAudioLogic
         vfaudio.trans = (GlobalObject.Get(0) ?? GlobalObject.Get((int)(unchecked((long)float.MaxValue) + (long)kickChannel))).transform;
         vfaudio.pos = vfaudio.trans.position;
         ref var holder = ref this.holders.dataPool[id];
+        holder.protoId = protoId;
         holder.life = life;
         holder.bind = SkillTarget.builtin[sector.model.astroId];
-        holder.pos = vfaudio.pos;
+        holder.pos = upos;
         holder.SetVolumeByDist(Vector3.Distance(vfaudio.pos, VFListener.audioListener.transform.position));
         holder.tag = (int)ESkillSFXBinding.Point;
         vfaudio.loopOverride = 1;
