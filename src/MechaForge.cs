@@ -226,8 +226,7 @@ public class MechaForge
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void RemoveTaskRange_Direct(int begin, int end)
     {
-        int j = end;
-        for (int i = begin; i < j; i++)
+        for (int i = begin; i < end; i++)
         {
             tasks.RemoveAt(begin);
         }
